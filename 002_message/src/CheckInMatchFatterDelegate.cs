@@ -1,0 +1,4 @@
+using UnityEngine;
+
+//是否在缘分匹配
+public delegate bool CheckInMatchFatterDelegate(int id);

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class DebugGUI : MonoBehaviour
+{
+    public float uiOpenFrameTime { get; set; }
+}

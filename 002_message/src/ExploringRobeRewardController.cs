@@ -1,0 +1,7 @@
+/// <summary>
+/// Controller for the rob reward view; it adds nothing to GameUIController.
+/// </summary>
+public class ExploringRobeRewardController : GameUIController
+{
+
+}

@@ -1,0 +1,18 @@
+using Match;
+
+
+/// <summary>
+/// Supplies the battle configuration tables and the running damage tally.
+/// </summary>
+interface IMatch
+{
+    PlayerInfoConfig GetPlayerConfig();
+
+    FormulaConfig GetFormulaConfig();
+
+    MatchConfig GetMatchConfig();
+
+    ShakeInfoConfig GetShakeInfo();
+
+    MatchDamageInfo mDanageCount { get; set; }
+}

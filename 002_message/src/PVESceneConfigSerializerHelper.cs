@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component with no fields or methods.
+/// </summary>
+public class PVESceneConfigSerializerHelper : MonoBehaviour {
+
+
+	
+}

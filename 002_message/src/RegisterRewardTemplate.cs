@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using ArtNet;
+
+[System.Serializable]
+public class RegisterRewardTemplate
+{
+	/// <summary>
+	/// Registration count at which this reward unlocks.
+	/// </summary>
+	public int mRegisterNum;
+	public List<ResourceRewardInfo> mRewards = new List<ResourceRewardInfo>();
+    public List<ResourceRewardInfo> mFansRewards = new List<ResourceRewardInfo>();
+}

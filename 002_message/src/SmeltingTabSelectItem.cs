@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class SmeltingTabSelectItem : UISelectItem
+{
+    void OnPress(bool isPressed)
+    {
+
+        if (isPressed)
+        {
+            // Normal turns into press while held. A selected tab stays selected and its widgets
+            // are grayed instead.
+            if (state == State.normal)
+            {
+                state = State.press;
+            }
+
+            if (state == State.selected)
+            {
+                gameObject.GetComponent<UIPaintAllWidgets>().GrayAllWidgets();
+            }
+        }
+        else
+        {
+            if (state == State.press)
+            {
+                state = State.normal;
+
+            }
+        }
+    }
+
+
+}

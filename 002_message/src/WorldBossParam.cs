@@ -1,0 +1,7 @@
+//世界boss参数
+public class WorldBossParam
+{
+    public WorldBossParam()
+    {
+    }
+}

@@ -1,0 +1,43 @@
+#pragma warning disable 1591, 0612, 3021, 8981
+namespace message
+{
+    /// <summary>
+    /// Reply to changing carried spirits. ret is optional here and an absent ret reads as zero.
+    /// </summary>
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = @"FightSpirit_ChangeGeneralResponse")]
+    public class FightSpirit_ChangeGeneralResponse : global::ProtoBuf.IExtensible
+    {
+
+        private int _ret;
+        private int _general_id;
+        /// <summary>
+        /// Readonly and appended to when reading, so the list is never null.
+        /// </summary>
+        private readonly global::System.Collections.Generic.List<FightSpirit_CarryInfo> _carry_info = new global::System.Collections.Generic.List<FightSpirit_CarryInfo>();
+
+        [global::System.ComponentModel.DefaultValue(default(int))]
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"ret", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int ret
+        {
+            get { return _ret; }
+            set { _ret = value; }
+        }
+
+        [global::System.ComponentModel.DefaultValue(default(int))]
+        [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name = @"general_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public int general_id
+        {
+            get { return _general_id; }
+            set { _general_id = value; }
+        }
+
+        [global::ProtoBuf.ProtoMember(3, Name = @"carry_info", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public global::System.Collections.Generic.List<FightSpirit_CarryInfo> carry_info
+        {
+            get { return _carry_info; }
+        }
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+            => global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+    }
+}

@@ -1,0 +1,33 @@
+#pragma warning disable CS1591, CS0612, CS3021, IDE1006
+namespace message
+{
+
+    /// <summary>
+    /// Asks the server for guild information about the given user.
+    /// </summary>
+    [global::ProtoBuf.ProtoContract(Name = @"Guild_GetInfoRequest")]
+    [global::System.Serializable]
+    public class Guild_GetInfoRequest : global::ProtoBuf.IExtensible
+    {
+        public Guild_GetInfoRequest() { }
+
+        /// <summary>
+        /// A long varint; zero is the default and is not sent, so a request with user_id 0 goes out
+        /// with no field at all.
+        /// </summary>
+        private long _user_id = default(long);
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"user_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::System.ComponentModel.DefaultValue(default(long))]
+        public long user_id
+        {
+            get { return _user_id; }
+            set { _user_id = value; }
+        }
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+            => global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+    }
+
+}
+
+#pragma warning restore CS1591, CS0612, CS3021, IDE1006

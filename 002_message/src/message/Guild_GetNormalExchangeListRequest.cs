@@ -1,0 +1,32 @@
+using System;
+using ProtoBuf;
+using System.ComponentModel;
+
+namespace message
+{
+    /// <summary>
+    /// Request for the normal exchange list for one user.
+    /// </summary>
+    [Serializable, ProtoContract(Name = @"Guild_GetNormalExchangeListRequest")]
+    public class Guild_GetNormalExchangeListRequest : IExtensible
+    {
+        private long _user_id;
+        private IExtension extensionObject;
+
+        public Guild_GetNormalExchangeListRequest() { }
+
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+
+        /// <summary>
+        /// The default id of 0 is omitted from the message.
+        /// </summary>
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"user_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::System.ComponentModel.DefaultValue(default(long))]
+        public long user_id
+        {
+            get { return _user_id; }
+            set { _user_id = value; }
+        }
+    }
+}
