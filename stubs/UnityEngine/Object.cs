@@ -1,0 +1,7 @@
+// Stands in for the Unity engine: the base of every engine object.
+namespace UnityEngine
+{
+    public class Object
+    {
+    }
+}
