@@ -1,0 +1,7 @@
+// Stands in for the Unity engine: the engine's Component.
+namespace UnityEngine
+{
+    public class Component : Object
+    {
+    }
+}

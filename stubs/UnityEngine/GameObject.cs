@@ -1,0 +1,7 @@
+// Stands in for the Unity engine: the engine's GameObject.
+namespace UnityEngine
+{
+    public class GameObject : Object
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stands in for the Unity engine: the engine's MonoBehaviour.
+namespace UnityEngine
+{
+    public class MonoBehaviour : Behaviour
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stands in for the Unity engine: the engine's ScriptableObject.
+namespace UnityEngine
+{
+    public class ScriptableObject : Object
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stands in for the Unity engine: the engine's Transform.
+namespace UnityEngine
+{
+    public class Transform : Component
+    {
+    }
+}
