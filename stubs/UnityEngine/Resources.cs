@@ -1,0 +1,359 @@
+// Stands in for the Unity engine: Resources, loading assets from the resource folder (UNITY_RESOURCES).
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine
+{
+    public static class Resources
+    {
+        public static Object Load(string path)
+        {
+            return Load(path, typeof(Object));
+        }
+
+        public static T Load<T>(string path) where T : Object
+        {
+            return Load(path, typeof(T)) as T;
+        }
+
+        public static Object Load(string path, Type systemTypeInstance)
+        {
+            return AssetLoader.Load(AssetLoader.ResourceFolder, path, systemTypeInstance);
+        }
+
+        public static void UnloadAsset(Object assetToUnload)
+        {
+            AssetLoader.Forget(assetToUnload);
+        }
+
+        public static AsyncOperation UnloadUnusedAssets()
+        {
+            AssetLoader.ForgetAll();
+            return AsyncOperation.Done();
+        }
+
+        public static T[] FindObjectsOfTypeAll<T>() where T : Object
+        {
+            return AssetLoader.Loaded<T>().ToArray();
+        }
+    }
+
+    // Turns files into assets: a prefab text file into a template GameObject, a JSON file into a
+    // ScriptableObject, text into a TextAsset, any other file into a blank placeholder.
+    internal static class AssetLoader
+    {
+        private static string mResourceFolder;
+        private static readonly Dictionary<string, Object> mCache = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
+        private static readonly Dictionary<string, Type> mTypesByName = new Dictionary<string, Type>();
+
+        private static readonly string[] mTextExtensions = { ".txt", ".xml", ".bytes", ".json", ".html", ".htm", ".csv", ".yaml" };
+
+        public static string ResourceFolder
+        {
+            get
+            {
+                if (mResourceFolder == null)
+                {
+                    mResourceFolder = Environment.GetEnvironmentVariable("UNITY_RESOURCES");
+                    if (string.IsNullOrEmpty(mResourceFolder))
+                    {
+                        mResourceFolder = FindUp(Directory.GetCurrentDirectory()) ?? FindUp(AppContext.BaseDirectory) ?? string.Empty;
+                    }
+                }
+                return mResourceFolder;
+            }
+        }
+
+        private static string FindUp(string start)
+        {
+            for (DirectoryInfo dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
+            {
+                string candidate = Path.Combine(dir.FullName, "002_message", "Resources");
+                if (Directory.Exists(candidate))
+                {
+                    return candidate;
+                }
+            }
+            return null;
+        }
+
+        // Finds the file named by a resource path (no extension; any extension matches), choosing
+        // by the requested type when several files share the name.
+        public static string FindFile(string root, string path, Type type)
+        {
+            if (string.IsNullOrEmpty(root) || string.IsNullOrEmpty(path))
+            {
+                return null;
+            }
+            string full = Path.Combine(root, path.Replace('\\', '/'));
+            string dir = Path.GetDirectoryName(full);
+            string name = Path.GetFileName(full);
+            if (!Directory.Exists(dir))
+            {
+                return null;
+            }
+            string best = null;
+            int bestRank = int.MaxValue;
+            foreach (string file in Directory.GetFiles(dir))
+            {
+                if (!string.Equals(Path.GetFileNameWithoutExtension(file), name, StringComparison.OrdinalIgnoreCase))
+                {
+                    continue;
+                }
+                int rank = Rank(Path.GetExtension(file).ToLowerInvariant(), type);
+                if (rank < bestRank)
+                {
+                    best = file;
+                    bestRank = rank;
+                }
+            }
+            return best;
+        }
+
+        private static int Rank(string ext, Type type)
+        {
+            bool isText = Array.IndexOf(mTextExtensions, ext) >= 0;
+            if (ext == ".prefab")
+            {
+                return type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type) ? 0 : 1;
+            }
+            if (ext == ".json" && typeof(ScriptableObject).IsAssignableFrom(type))
+            {
+                return 0;
+            }
+            if (isText)
+            {
+                return type == typeof(TextAsset) ? 0 : 2;
+            }
+            return 3;
+        }
+
+        public static Object Load(string root, string path, Type type)
+        {
+            if (type == null)
+            {
+                type = typeof(Object);
+            }
+            string file = FindFile(root, path, type);
+            if (file == null)
+            {
+                return null;
+            }
+            string ext = Path.GetExtension(file).ToLowerInvariant();
+            string name = Path.GetFileNameWithoutExtension(file);
+            string key = Path.GetFullPath(file) + (ext == ".prefab" ? string.Empty : "|" + type.FullName);
+            Object cached;
+            if (mCache.TryGetValue(key, out cached) && cached != null)
+            {
+                return ext == ".prefab" ? AsRequested((GameObject)cached, type) : cached;
+            }
+            Object asset;
+            if (ext == ".prefab")
+            {
+                asset = AsRequested(PrefabLoader.LoadTemplate(file, name, key, root), type);
+            }
+            else if (Array.IndexOf(mTextExtensions, ext) >= 0)
+            {
+                asset = LoadText(file, name, type);
+                if (asset != null)
+                {
+                    mCache[key] = asset;
+                }
+            }
+            else
+            {
+                asset = Placeholder(ext, name, type);
+                if (asset != null)
+                {
+                    mCache[key] = asset;
+                }
+            }
+            return asset;
+        }
+
+        // The prefab template is cached before its links load, so prefabs that point at each
+        // other load once.
+        public static void Remember(string key, Object asset)
+        {
+            mCache[key] = asset;
+        }
+
+        public static Object AsRequested(GameObject template, Type type)
+        {
+            if (template == null)
+            {
+                return null;
+            }
+            if (type.IsAssignableFrom(typeof(GameObject)))
+            {
+                return template;
+            }
+            if (type == typeof(Transform))
+            {
+                return template.transform;
+            }
+            if (typeof(Component).IsAssignableFrom(type))
+            {
+                return template.GetComponent(type);
+            }
+            return null;
+        }
+
+        private static Object LoadText(string file, string name, Type type)
+        {
+            byte[] bytes = File.ReadAllBytes(file);
+            if (Path.GetExtension(file).ToLowerInvariant() == ".json" && (type == typeof(Object) || typeof(ScriptableObject).IsAssignableFrom(type)))
+            {
+                ScriptableObject so = JsonAssetFiller.LoadScriptableObject(bytes, type);
+                if (so != null)
+                {
+                    so.name = name;
+                    return so;
+                }
+            }
+            if (!type.IsAssignableFrom(typeof(TextAsset)))
+            {
+                return null;
+            }
+            TextAsset text = new TextAsset(bytes);
+            text.name = name;
+            return text;
+        }
+
+        // Blank art: the requested type, or for an untyped load the type the file's extension names.
+        private static Object Placeholder(string ext, string name, Type type)
+        {
+            if (type == typeof(Object))
+            {
+                type = TypeForExtension(ext);
+            }
+            if (type == null || type.IsAbstract || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)
+                || typeof(ScriptableObject).IsAssignableFrom(type) || type == typeof(TextAsset))
+            {
+                return null;
+            }
+            Object asset = (Object)CreateBlank(type);
+            asset.name = name;
+            return asset;
+        }
+
+        private static Type TypeForExtension(string ext)
+        {
+            switch (ext)
+            {
+                case ".png": case ".jpg": case ".jpeg": case ".tga": case ".psd": case ".bmp": case ".gif": case ".exr":
+                    return FindType("UnityEngine.Texture2D");
+                case ".ogg": case ".wav": case ".mp3": case ".aif": case ".aiff":
+                    return FindType("UnityEngine.AudioClip");
+                case ".mat":
+                    return FindType("UnityEngine.Material");
+                case ".shader":
+                    return FindType("UnityEngine.Shader");
+                case ".ttf": case ".otf": case ".fontsettings":
+                    return FindType("UnityEngine.Font");
+                case ".anim":
+                    return FindType("UnityEngine.AnimationClip");
+            }
+            return null;
+        }
+
+        public static object CreateBlank(Type type)
+        {
+            try
+            {
+                return Activator.CreateInstance(type, true);
+            }
+            catch (MissingMethodException)
+            {
+                return System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+            }
+        }
+
+        // Looks a type up by full or simple name across the loaded assemblies.
+        public static Type FindType(string name)
+        {
+            Type found;
+            if (mTypesByName.TryGetValue(name, out found))
+            {
+                return found;
+            }
+            foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type[] types;
+                try
+                {
+                    types = assembly.GetTypes();
+                }
+                catch (System.Reflection.ReflectionTypeLoadException e)
+                {
+                    types = e.Types;
+                }
+                foreach (Type t in types)
+                {
+                    if (t != null && (t.FullName == name || t.Name == name))
+                    {
+                        found = t;
+                        break;
+                    }
+                }
+                if (found != null)
+                {
+                    break;
+                }
+            }
+            if (found != null)
+            {
+                mTypesByName[name] = found;
+            }
+            return found;
+        }
+
+        public static void Forget(Object asset)
+        {
+            List<string> keys = new List<string>();
+            foreach (KeyValuePair<string, Object> pair in mCache)
+            {
+                if (ReferenceEquals(pair.Value, asset))
+                {
+                    keys.Add(pair.Key);
+                }
+            }
+            foreach (string key in keys)
+            {
+                mCache.Remove(key);
+            }
+        }
+
+        // Prefab templates stay: instances in the scene were copied from them and may load them again.
+        public static void ForgetAll()
+        {
+            List<string> keys = new List<string>();
+            foreach (KeyValuePair<string, Object> pair in mCache)
+            {
+                if (!(pair.Value is GameObject))
+                {
+                    keys.Add(pair.Key);
+                }
+            }
+            foreach (string key in keys)
+            {
+                mCache.Remove(key);
+            }
+        }
+
+        public static List<T> Loaded<T>() where T : Object
+        {
+            List<T> result = new List<T>();
+            foreach (Object asset in mCache.Values)
+            {
+                T t = asset as T;
+                if (t != null && !result.Contains(t))
+                {
+                    result.Add(t);
+                }
+            }
+            return result;
+        }
+    }
+}
