@@ -49,17 +49,19 @@ namespace UnityEngine
 
         private static readonly string[] mTextExtensions = { ".txt", ".xml", ".bytes", ".json", ".html", ".htm", ".csv", ".yaml" };
 
+        // Read on every load, so the setting may change while the process runs.
         public static string ResourceFolder
         {
             get
             {
+                string setting = Environment.GetEnvironmentVariable("UNITY_RESOURCES");
+                if (!string.IsNullOrEmpty(setting))
+                {
+                    return setting;
+                }
                 if (mResourceFolder == null)
                 {
-                    mResourceFolder = Environment.GetEnvironmentVariable("UNITY_RESOURCES");
-                    if (string.IsNullOrEmpty(mResourceFolder))
-                    {
-                        mResourceFolder = FindUp(Directory.GetCurrentDirectory()) ?? FindUp(AppContext.BaseDirectory) ?? string.Empty;
-                    }
+                    mResourceFolder = FindUp(Directory.GetCurrentDirectory()) ?? FindUp(AppContext.BaseDirectory) ?? string.Empty;
                 }
                 return mResourceFolder;
             }
