@@ -19,7 +19,7 @@ namespace UnityEngine
 
         public static void LoadLevel(int index)
         {
-            EngineHost.LoadScene(EngineHost.SceneNameAt(index));
+            EngineHost.LoadScene(index);
         }
 
         public static string loadedLevelName

@@ -30,7 +30,9 @@ namespace UnityEngine
         public static AsyncOperation UnloadUnusedAssets()
         {
             AssetLoader.ForgetAll();
-            return AsyncOperation.Done();
+            AsyncOperation operation = new AsyncOperation();
+            operation.Complete();
+            return operation;
         }
 
         public static T[] FindObjectsOfTypeAll<T>() where T : Object

@@ -12,11 +12,10 @@ namespace UnityEngine
 {
     public class WWW : IDisposable
     {
-        private static readonly HttpClient mClient = new HttpClient(new HttpClientHandler { AutomaticDecompression = DecompressionMethods.None })
+        private static readonly HttpClient mClient = new HttpClient(new HttpClientHandler { AutomaticDecompression = DecompressionMethods.None, UseProxy = false, AllowAutoRedirect = false })
         {
             Timeout = System.Threading.Timeout.InfiniteTimeSpan
         };
-        private static Dictionary<string, string> mHosts;
 
         private readonly string mUrl;
         private readonly CancellationTokenSource mCancel = new CancellationTokenSource();
@@ -96,25 +95,22 @@ namespace UnityEngine
             return null;
         }
 
+        // Read on every request, so the setting may change while the process runs.
         private static Dictionary<string, string> Hosts
         {
             get
             {
-                if (mHosts == null)
+                Dictionary<string, string> hosts = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+                string setting = Environment.GetEnvironmentVariable("UNITY_HOSTS") ?? string.Empty;
+                foreach (string entry in setting.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
                 {
-                    Dictionary<string, string> hosts = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-                    string setting = Environment.GetEnvironmentVariable("UNITY_HOSTS") ?? string.Empty;
-                    foreach (string entry in setting.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+                    int eq = entry.IndexOf('=');
+                    if (eq > 0)
                     {
-                        int eq = entry.IndexOf('=');
-                        if (eq > 0)
-                        {
-                            hosts[entry.Substring(0, eq).Trim()] = entry.Substring(eq + 1).Trim();
-                        }
+                        hosts[entry.Substring(0, eq).Trim()] = entry.Substring(eq + 1).Trim();
                     }
-                    mHosts = hosts;
                 }
-                return mHosts;
+                return hosts;
             }
         }
 
