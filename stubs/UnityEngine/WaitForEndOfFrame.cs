@@ -1,0 +1,7 @@
+// Stands in for the Unity engine: a coroutine wait until the end of the current frame.
+namespace UnityEngine
+{
+    public sealed class WaitForEndOfFrame : YieldInstruction
+    {
+    }
+}
