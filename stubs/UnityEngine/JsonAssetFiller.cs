@@ -46,6 +46,7 @@ namespace UnityEngine
                 }
                 ScriptableObject so = (ScriptableObject)AssetLoader.CreateBlank(type);
                 Fill(so, root);
+                FillDefaults(so, 0);
                 return so;
             }
         }
@@ -78,6 +79,47 @@ namespace UnityEngine
                 }
             }
             return fields;
+        }
+
+        // As the engine's deserialisation leaves them: no serialized string, list, array or
+        // [Serializable] class field is null.
+        public static void FillDefaults(object target, int depth)
+        {
+            if (depth > 7)
+            {
+                return;
+            }
+            foreach (FieldInfo field in SerializedFields(target.GetType()))
+            {
+                Type type = field.FieldType;
+                object value = field.GetValue(target);
+                if (value == null)
+                {
+                    if (type == typeof(string))
+                    {
+                        value = string.Empty;
+                    }
+                    else if (type.IsArray)
+                    {
+                        value = Array.CreateInstance(type.GetElementType(), 0);
+                    }
+                    else if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+                    {
+                        value = Activator.CreateInstance(type);
+                    }
+                    else if (type.IsClass && !type.IsAbstract && type.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(type)
+                        && type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+                    {
+                        value = AssetLoader.CreateBlank(type);
+                        FillDefaults(value, depth + 1);
+                    }
+                    field.SetValue(target, value);
+                }
+                else if (type.IsClass && type.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(type) && type != typeof(string) && !(value is IEnumerable))
+                {
+                    FillDefaults(value, depth + 1);
+                }
+            }
         }
 
         private static void Fill(object target, JsonElement json)
@@ -153,6 +195,10 @@ namespace UnityEngine
             }
             object nested = current ?? AssetLoader.CreateBlank(type);
             Fill(nested, json);
+            if (!type.IsValueType)
+            {
+                FillDefaults(nested, 1);
+            }
             return nested;
         }
     }
