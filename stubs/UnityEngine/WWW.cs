@@ -42,11 +42,6 @@ namespace UnityEngine
                 return;
             }
             HttpRequestMessage request = new HttpRequestMessage(postData != null ? HttpMethod.Post : HttpMethod.Get, target);
-            Uri original = new Uri(url);
-            if (original.Host != target.Host || original.Port != target.Port)
-            {
-                request.Headers.Host = original.IsDefaultPort ? original.Host : original.Host + ":" + original.Port;
-            }
             if (postData != null)
             {
                 request.Content = new ByteArrayContent(postData);
