@@ -147,7 +147,7 @@ namespace UnityEngine
 
         public static Object FindObjectOfType(Type type)
         {
-            foreach (Object o in EngineHost.FindObjects(type, true))
+            foreach (Object o in EngineHost.FindObjects(type))
             {
                 return o;
             }
@@ -161,13 +161,13 @@ namespace UnityEngine
 
         public static Object[] FindObjectsOfType(Type type)
         {
-            return new List<Object>(EngineHost.FindObjects(type, false)).ToArray();
+            return new List<Object>(EngineHost.FindObjects(type)).ToArray();
         }
 
         public static T[] FindObjectsOfType<T>() where T : Object
         {
             List<T> found = new List<T>();
-            foreach (Object o in EngineHost.FindObjects(typeof(T), false))
+            foreach (Object o in EngineHost.FindObjects(typeof(T)))
             {
                 found.Add((T)o);
             }

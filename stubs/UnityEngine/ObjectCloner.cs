@@ -146,7 +146,7 @@ namespace UnityEngine
 
         static bool IsSerialized(FieldInfo f)
         {
-            if (f.IsInitOnly || f.IsNotSerialized)
+            if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false))
             {
                 return false;
             }
@@ -187,7 +187,7 @@ namespace UnityEngine
             {
                 return t.IsValueType;
             }
-            return t.IsSerializable && t.Assembly != typeof(object).Assembly && !typeof(Delegate).IsAssignableFrom(t) && !t.IsAbstract;
+            return t.IsDefined(typeof(SerializableAttribute), false) && t.Assembly != typeof(object).Assembly && !typeof(Delegate).IsAssignableFrom(t) && !t.IsAbstract;
         }
 
         static object CopyValue(object value, Dictionary<Object, Object> map, int depth)

@@ -1,0 +1,183 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityExtension;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class EngineTests
+    {
+        class TaskCounter
+        {
+            public int Running;
+            public int Max;
+        }
+
+        public EngineTests()
+        {
+            EngineHost.Reset();
+        }
+
+        static IEnumerator CountedTask(TaskCounter counter, int frames)
+        {
+            counter.Running++;
+            counter.Max = Math.Max(counter.Max, counter.Running);
+            for (int i = 0; i < frames; i++)
+            {
+                yield return null;
+            }
+            counter.Running--;
+        }
+
+        static IEnumerator AfterCoroutine(Coroutine wait, Action then)
+        {
+            yield return wait;
+            then();
+        }
+
+        static bool Near(Vector3 a, Vector3 b)
+        {
+            return Vector3.Distance(a, b) < 1e-4f;
+        }
+
+        // CoroutineRunner runs its queued tasks as coroutines, at most Concurrent at a time, over frames.
+        [Fact]
+        public void CoroutineRunnerFinishesTasksOverFramesWithinItsConcurrency()
+        {
+            MonoBehaviour worker = new GameObject("worker").AddComponent<Effect_RotateThis>();
+            TaskCounter counter = new TaskCounter();
+            List<string> reports = new List<string>();
+            CoroutineRunner runner = new CoroutineRunner(worker, (r, finished, total) => reports.Add(finished + "/" + total), 2);
+            for (int i = 0; i < 5; i++)
+            {
+                runner.AddTask(CountedTask(counter, 3));
+            }
+            bool allDone = false;
+            worker.StartCoroutine(AfterCoroutine(runner.Process(), () => allDone = true));
+
+            EngineHost.RunFrames(3);
+            Assert.False(allDone);
+            EngineHost.RunFrames(20);
+
+            Assert.True(allDone);
+            Assert.Equal(new[] { "1/5", "2/5", "3/5", "4/5", "5/5" }, reports.ToArray());
+            Assert.Equal(2, counter.Max);
+            Assert.Equal(0, counter.Running);
+        }
+
+        // DelayAction waits on WaitForSeconds of the frame clock; a destroyed object's coroutine never resumes.
+        [Fact]
+        public void DelayActionWaitsItsSecondsAndDiesWithItsObject()
+        {
+            MonoBehaviour mb = new GameObject("delay").AddComponent<Effect_RotateThis>();
+            bool ran = false;
+            mb.DelayAction(0.5f, () => ran = true);
+            EngineHost.RunFrames(14);
+            Assert.False(ran);
+            EngineHost.RunFrames(3);
+            Assert.True(ran);
+
+            GameObject doomed = new GameObject("doomed");
+            bool ranDoomed = false;
+            doomed.AddComponent<Effect_RotateThis>().DelayAction(0.1f, () => ranDoomed = true);
+            UnityEngine.Object.Destroy(doomed);
+            Assert.True(doomed != null);
+            EngineHost.RunFrames(1);
+            Assert.True(doomed == null);
+            EngineHost.RunFrames(10);
+            Assert.False(ranDoomed);
+        }
+
+        // AttachObjectAtOrigin parents and snaps a child (world math, layers of inactive children);
+        // Effect_RotateThis then spins it in Update by the frame clock.
+        [Fact]
+        public void AttachedChildFollowsParentAndSpinsEachFrame()
+        {
+            GameObject parent = new GameObject("parent");
+            parent.layer = 5;
+            parent.transform.position = new Vector3(1f, 2f, 3f);
+            parent.transform.rotation = Quaternion.Euler(0f, 90f, 0f);
+            parent.transform.localScale = new Vector3(2f, 2f, 2f);
+            GameObject child = new GameObject("child");
+            child.transform.position = new Vector3(9f, 9f, 9f);
+            GameObject grand = new GameObject("grand");
+            grand.transform.parent = child.transform;
+            grand.transform.localPosition = new Vector3(1f, 0f, 0f);
+            grand.SetActive(false);
+            child.AddComponent<Effect_RotateThis>();
+
+            GameHelper.AttachObjectAtOrigin(parent.transform, child.transform, true);
+
+            Assert.Same(child.transform, parent.transform.GetChild(0));
+            Assert.True(Near(new Vector3(1f, 2f, 3f), child.transform.position));
+            Assert.True(Near(new Vector3(1f, 2f, 1f), grand.transform.position));
+            Assert.Equal(5, grand.layer);
+
+            EngineHost.RunFrames(15);
+            Assert.True(Quaternion.Angle(Quaternion.Euler(45f, 0f, 0f), child.transform.localRotation) < 0.01f);
+        }
+
+        // Instantiate copies the tree and a script's fields; a reference inside the tree points at the copy.
+        [Fact]
+        public void InstantiateCopiesFieldsAndPointsInnerReferencesAtTheCopy()
+        {
+            GameObject root = new GameObject("fx");
+            GameObject inner = new GameObject("inner");
+            inner.transform.parent = root.transform;
+            GameObject outside = new GameObject("outside");
+            PropertyHandle handle = root.AddComponent<PropertyHandle>();
+            handle.targetObject = inner.transform;
+            handle.fxObj = outside;
+            handle.duration = 2.5f;
+            root.transform.position = new Vector3(4f, 0f, 0f);
+
+            GameObject copy = (GameObject)UnityEngine.Object.Instantiate(root);
+            PropertyHandle copied = copy.GetComponent<PropertyHandle>();
+
+            Assert.Equal("fx(Clone)", copy.name);
+            Assert.NotSame(handle, copied);
+            Assert.Same(copy.transform.Find("inner"), copied.targetObject);
+            Assert.Same(outside, copied.fxObj);
+            Assert.Equal(2.5f, copied.duration);
+            Assert.True(Near(new Vector3(4f, 0f, 0f), copy.transform.position));
+        }
+
+        // RemoveComponent destroys at the end of the frame: until then the component is still found.
+        [Fact]
+        public void RemoveComponentTakesEffectAtTheEndOfTheFrame()
+        {
+            GameObject go = new GameObject("go");
+            Effect_RotateThis spin = go.AddComponentIfNotExist<Effect_RotateThis>();
+            Assert.Same(spin, go.AddComponentIfNotExist<Effect_RotateThis>());
+
+            go.RemoveComponent<Effect_RotateThis>();
+            Assert.Same(spin, go.GetComponent<Effect_RotateThis>());
+            EngineHost.RunFrames(1);
+            Assert.Null(go.GetComponent<Effect_RotateThis>());
+            Assert.True(spin == null);
+        }
+
+        // Loading a scene destroys what was not kept and builds the new one.
+        [Fact]
+        public void LoadSceneKeepsOnlyDontDestroyOnLoadRoots()
+        {
+            GameObject built = null;
+            EngineHost.RegisterScene("Battle", () => built = new GameObject("battle"));
+            EngineHost.RegisterScene("Lobby", () => new GameObject("lobby"));
+            GameObject kept = new GameObject("kept");
+            kept.AddComponent<PropertyHandle>();
+            UnityEngine.Object.DontDestroyOnLoad(kept);
+
+            EngineHost.LoadScene("Battle");
+            Assert.True(built != null);
+            EngineHost.LoadScene("Lobby");
+
+            Assert.True(built == null);
+            Assert.True(kept != null);
+            Assert.Equal("Lobby", EngineHost.LoadedSceneName);
+            Assert.NotNull(GameObject.Find("lobby"));
+        }
+    }
+}
