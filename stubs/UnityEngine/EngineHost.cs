@@ -288,6 +288,16 @@ namespace UnityEngine
 
         // ---- Objects and their life ----
 
+        // A prefab root outside the scene: parent its children under it before adding their
+        // components; Instantiate of it gives scene objects.
+        internal static GameObject CreateAssetObject(string name)
+        {
+            GameObject go = new GameObject(name);
+            sRoots.Remove(go);
+            go.mIsAsset = true;
+            return go;
+        }
+
         internal static void AddRoot(GameObject go)
         {
             sRoots.Add(go);
@@ -339,7 +349,7 @@ namespace UnityEngine
         internal static void OnComponentAdded(Component c)
         {
             MonoBehaviour mb = c as MonoBehaviour;
-            if (mb == null)
+            if (mb == null || !c.mGameObject.InScene)
             {
                 return;
             }
@@ -396,7 +406,7 @@ namespace UnityEngine
         internal static void OnActivityChanged(GameObject go, bool wasActive)
         {
             bool active = go.activeInHierarchy;
-            if (active != wasActive)
+            if (active != wasActive && go.InScene)
             {
                 ApplyActivity(go, active);
             }
@@ -483,6 +493,7 @@ namespace UnityEngine
                 {
                     sRoots.Remove(go);
                 }
+                t.mParent = null;
                 DestroyTree(go);
                 return;
             }

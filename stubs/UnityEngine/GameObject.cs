@@ -10,6 +10,8 @@ namespace UnityEngine
         internal Transform mTransform;
         internal bool mActiveSelf = true;
         internal bool mKeepOnLoad;
+        // Set on the root of a loaded prefab: its tree lives outside the scene and gets no messages.
+        internal bool mIsAsset;
         int mLayer;
         string mTag = "Untagged";
 
@@ -41,6 +43,11 @@ namespace UnityEngine
                     }
                 }
             }
+        }
+
+        internal bool InScene
+        {
+            get { return !mTransform.root.mGameObject.mIsAsset; }
         }
 
         public GameObject gameObject

@@ -87,18 +87,6 @@ namespace UnityEngine
             return ObjectCloner.Clone(original);
         }
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            Object copy = ObjectCloner.Clone(original);
-            Transform t = copy is GameObject ? ((GameObject)copy).transform : copy is Component ? ((Component)copy).transform : null;
-            if (t != null)
-            {
-                t.position = position;
-                t.rotation = rotation;
-            }
-            return copy;
-        }
-
         public static void Destroy(Object obj)
         {
             Destroy(obj, 0f);

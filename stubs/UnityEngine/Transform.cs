@@ -52,7 +52,7 @@ namespace UnityEngine
             {
                 parent.mChildren.Add(this);
             }
-            else
+            else if (!mGameObject.mIsAsset)
             {
                 EngineHost.AddRoot(mGameObject);
             }
