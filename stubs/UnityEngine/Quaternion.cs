@@ -121,7 +121,7 @@ namespace UnityEngine
 
         private static float WrapDegrees(float angle)
         {
-            angle %= 360f;
+            angle = angle % 360f + 0f;
             if (angle < 0f)
             {
                 angle += 360f;
