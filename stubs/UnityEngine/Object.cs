@@ -87,18 +87,6 @@ namespace UnityEngine
             return ObjectCloner.Clone(original);
         }
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            Object copy = ObjectCloner.Clone(original);
-            Transform t = copy is GameObject ? ((GameObject)copy).transform : copy is Component ? ((Component)copy).transform : null;
-            if (t != null)
-            {
-                t.position = position;
-                t.rotation = rotation;
-            }
-            return copy;
-        }
-
         public static void Destroy(Object obj)
         {
             Destroy(obj, 0f);
@@ -147,7 +135,7 @@ namespace UnityEngine
 
         public static Object FindObjectOfType(Type type)
         {
-            foreach (Object o in EngineHost.FindObjects(type, true))
+            foreach (Object o in EngineHost.FindObjects(type))
             {
                 return o;
             }
@@ -161,13 +149,13 @@ namespace UnityEngine
 
         public static Object[] FindObjectsOfType(Type type)
         {
-            return new List<Object>(EngineHost.FindObjects(type, false)).ToArray();
+            return new List<Object>(EngineHost.FindObjects(type)).ToArray();
         }
 
         public static T[] FindObjectsOfType<T>() where T : Object
         {
             List<T> found = new List<T>();
-            foreach (Object o in EngineHost.FindObjects(typeof(T), false))
+            foreach (Object o in EngineHost.FindObjects(typeof(T)))
             {
                 found.Add((T)o);
             }
