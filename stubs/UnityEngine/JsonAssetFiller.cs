@@ -34,7 +34,7 @@ namespace UnityEngine
                 JsonElement typeName;
                 if (root.TryGetProperty("$type", out typeName) && typeName.ValueKind == JsonValueKind.String)
                 {
-                    type = AssetLoader.FindType(typeName.GetString());
+                    type = AssetLoader.FindType(typeName.GetString(), typeof(ScriptableObject));
                 }
                 if (type == null || !requested.IsAssignableFrom(type))
                 {

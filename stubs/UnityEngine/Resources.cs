@@ -168,6 +168,11 @@ namespace UnityEngine
             else
             {
                 asset = Placeholder(ext, name, type);
+                Texture2D texture = asset as Texture2D;
+                if (texture != null)
+                {
+                    texture.LoadImage(File.ReadAllBytes(file));
+                }
                 if (asset != null)
                 {
                     mCache[key] = asset;
@@ -247,17 +252,17 @@ namespace UnityEngine
             switch (ext)
             {
                 case ".png": case ".jpg": case ".jpeg": case ".tga": case ".psd": case ".bmp": case ".gif": case ".exr":
-                    return FindType("UnityEngine.Texture2D");
+                    return typeof(Texture2D);
                 case ".ogg": case ".wav": case ".mp3": case ".aif": case ".aiff":
-                    return FindType("UnityEngine.AudioClip");
+                    return typeof(AudioClip);
                 case ".mat":
-                    return FindType("UnityEngine.Material");
+                    return typeof(Material);
                 case ".shader":
-                    return FindType("UnityEngine.Shader");
+                    return typeof(Shader);
                 case ".ttf": case ".otf": case ".fontsettings":
-                    return FindType("UnityEngine.Font");
+                    return typeof(Font);
                 case ".anim":
-                    return FindType("UnityEngine.AnimationClip");
+                    return typeof(AnimationClip);
             }
             return null;
         }
@@ -274,11 +279,13 @@ namespace UnityEngine
             }
         }
 
-        // Looks a type up by full or simple name across the loaded assemblies.
-        public static Type FindType(string name)
+        // Looks a type up by full or simple name across the loaded assemblies, among the types
+        // derived from baseType.
+        public static Type FindType(string name, Type baseType)
         {
+            string key = baseType.FullName + "|" + name;
             Type found;
-            if (mTypesByName.TryGetValue(name, out found))
+            if (mTypesByName.TryGetValue(key, out found))
             {
                 return found;
             }
@@ -295,7 +302,7 @@ namespace UnityEngine
                 }
                 foreach (Type t in types)
                 {
-                    if (t != null && (t.FullName == name || t.Name == name))
+                    if (t != null && (t.FullName == name || t.Name == name) && baseType.IsAssignableFrom(t))
                     {
                         found = t;
                         break;
@@ -308,7 +315,7 @@ namespace UnityEngine
             }
             if (found != null)
             {
-                mTypesByName[name] = found;
+                mTypesByName[key] = found;
             }
             return found;
         }
