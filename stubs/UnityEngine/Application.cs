@@ -8,6 +8,7 @@ namespace UnityEngine
     public static class Application
     {
         private static string mDataFolder;
+        private static bool mQuitting;
 
         // Stand-in only: raised by Quit, for the host that runs the loop.
         public static event Action quitting;
@@ -102,8 +103,15 @@ namespace UnityEngine
         {
         }
 
+        // Scripts get OnApplicationQuit once; the host, told through quitting, ends the loop.
         public static void Quit()
         {
+            if (mQuitting)
+            {
+                return;
+            }
+            mQuitting = true;
+            EngineHost.BroadcastAll("OnApplicationQuit", null);
             if (quitting != null)
             {
                 quitting();

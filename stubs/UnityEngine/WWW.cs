@@ -25,7 +25,6 @@ namespace UnityEngine
         private byte[] mBytes = new byte[0];
         private Dictionary<string, string> mResponseHeaders = new Dictionary<string, string>();
         private long mBytesDownloaded;
-        private long mLength = -1;
 
         public WWW(string url) : this(url, null, null)
         {
@@ -125,7 +124,6 @@ namespace UnityEngine
                     {
                         headers[header.Key.ToUpperInvariant()] = string.Join(", ", header.Value);
                     }
-                    mLength = response.Content.Headers.ContentLength ?? -1;
                     MemoryStream body = new MemoryStream();
                     using (Stream stream = await response.Content.ReadAsStreamAsync())
                     {
@@ -207,18 +205,6 @@ namespace UnityEngine
         public int bytesDownloaded
         {
             get { return (int)Interlocked.Read(ref mBytesDownloaded); }
-        }
-
-        public float progress
-        {
-            get
-            {
-                if (mDone)
-                {
-                    return 1f;
-                }
-                return mLength > 0 ? (float)Interlocked.Read(ref mBytesDownloaded) / mLength : 0f;
-            }
         }
 
         public Texture2D texture
