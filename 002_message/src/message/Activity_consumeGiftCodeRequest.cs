@@ -1,0 +1,23 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace message
+{
+    [Serializable, ProtoContract(Name=@"Activity_consumeGiftCodeRequest")]
+    public class Activity_consumeGiftCodeRequest : IExtensible
+    {
+        private string _code = "";
+        [ProtoMember(1, IsRequired = false, Name=@"code", DataFormat = DataFormat.Default)]
+        [DefaultValue("")]
+        public string code
+        {
+            get { return _code; }
+            set { _code = value; }
+        }
+        private IExtension extensionObject;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

@@ -1,0 +1,39 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace message
+{
+    [Serializable, ProtoContract(Name=@"Activity_notice")]
+    public class Activity_notice : IExtensible
+    {
+        private int _id = default(int);
+        [ProtoMember(1, IsRequired = false, Name=@"id", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue((int)0)]
+        public int id
+        {
+            get { return _id; }
+            set { _id = value; }
+        }
+        private int _type = default(int);
+        [ProtoMember(2, IsRequired = false, Name=@"type", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue((int)0)]
+        public int type
+        {
+            get { return _type; }
+            set { _type = value; }
+        }
+        private string _info = "";
+        [ProtoMember(3, IsRequired = false, Name=@"info", DataFormat = DataFormat.Default)]
+        [DefaultValue("")]
+        public string info
+        {
+            get { return _info; }
+            set { _info = value; }
+        }
+        private IExtension extensionObject;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace message
+{
+    [Serializable, ProtoContract(Name=@"ChargeReward_GetInfoRequest")]
+    public class ChargeReward_GetInfoRequest : IExtensible
+    {
+        private long _activity_id = default(long);
+        [ProtoMember(1, IsRequired = false, Name=@"activity_id", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue((long)0)]
+        public long activity_id
+        {
+            get { return _activity_id; }
+            set { _activity_id = value; }
+        }
+        private IExtension extensionObject;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

@@ -1,0 +1,10 @@
+using ProtoBuf;
+
+namespace message
+{
+    [ProtoContract(Name=@"Common_ReturnCodeType")]
+    public enum Common_ReturnCodeType
+    {
+
+    }
+}

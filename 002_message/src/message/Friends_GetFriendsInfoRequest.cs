@@ -1,0 +1,15 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace message
+{
+    [Serializable, ProtoContract(Name=@"Friends_GetFriendsInfoRequest")]
+    public class Friends_GetFriendsInfoRequest : IExtensible
+    {
+        private IExtension extensionObject;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace message
+{
+    [Serializable, ProtoContract(Name=@"Friends_StartChallengeFriendRequest")]
+    public class Friends_StartChallengeFriendRequest : IExtensible
+    {
+        private long _friend_id = default(long);
+        [ProtoMember(1, IsRequired = false, Name=@"friend_id", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue((long)0)]
+        public long friend_id
+        {
+            get { return _friend_id; }
+            set { _friend_id = value; }
+        }
+        private IExtension extensionObject;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

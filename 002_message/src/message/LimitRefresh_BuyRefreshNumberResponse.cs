@@ -1,0 +1,31 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace message
+{
+    [Serializable, ProtoContract(Name=@"LimitRefresh_BuyRefreshNumberResponse")]
+    public class LimitRefresh_BuyRefreshNumberResponse : IExtensible
+    {
+        private int _ret = default(int);
+        [ProtoMember(1, IsRequired = false, Name=@"ret", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue((int)0)]
+        public int ret
+        {
+            get { return _ret; }
+            set { _ret = value; }
+        }
+        private LimitRefresh_OneRefreshGeneral _refresh = null;
+        [ProtoMember(2, IsRequired = false, Name=@"refresh", DataFormat = DataFormat.Default)]
+        [DefaultValue(null)]
+        public LimitRefresh_OneRefreshGeneral refresh
+        {
+            get { return _refresh; }
+            set { _refresh = value; }
+        }
+        private IExtension extensionObject;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace message
+{
+    [Serializable, ProtoContract(Name=@"LimitRefresh_SelfRefreshGeneralsRequest")]
+    public class LimitRefresh_SelfRefreshGeneralsRequest : IExtensible
+    {
+        private int _refresh_id = default(int);
+        [ProtoMember(1, IsRequired = false, Name=@"refresh_id", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue((int)0)]
+        public int refresh_id
+        {
+            get { return _refresh_id; }
+            set { _refresh_id = value; }
+        }
+        private IExtension extensionObject;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}

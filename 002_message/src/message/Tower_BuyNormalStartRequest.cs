@@ -1,0 +1,23 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace message
+{
+    [Serializable, ProtoContract(Name=@"Tower_BuyNormalStartRequest")]
+    public class Tower_BuyNormalStartRequest : IExtensible
+    {
+        private int _current_level = default(int);
+        [ProtoMember(1, IsRequired = false, Name=@"current_level", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue((int)0)]
+        public int current_level
+        {
+            get { return _current_level; }
+            set { _current_level = value; }
+        }
+        private IExtension extensionObject;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}
