@@ -16,10 +16,10 @@ namespace message
             get { return _ret; }
             set { _ret = value; }
         }
-        private long _damage = default(long);
+        private int _damage = default(int);
         [ProtoMember(2, IsRequired = false, Name=@"damage", DataFormat = DataFormat.TwosComplement)]
-        [DefaultValue((long)0)]
-        public long damage
+        [DefaultValue((int)0)]
+        public int damage
         {
             get { return _damage; }
             set { _damage = value; }

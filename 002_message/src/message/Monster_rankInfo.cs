@@ -40,10 +40,10 @@ namespace message
             get { return _user_level; }
             set { _user_level = value; }
         }
-        private long _damage_value = default(long);
+        private int _damage_value = default(int);
         [ProtoMember(5, IsRequired = false, Name=@"damage_value", DataFormat = DataFormat.TwosComplement)]
-        [DefaultValue((long)0)]
-        public long damage_value
+        [DefaultValue((int)0)]
+        public int damage_value
         {
             get { return _damage_value; }
             set { _damage_value = value; }
