@@ -5,6 +5,5 @@ namespace message
     [ProtoContract(Name=@"Common_ReturnCodeType")]
     public enum Common_ReturnCodeType
     {
-
     }
 }
