@@ -1,0 +1,9 @@
+using ProtoBuf;
+
+namespace message
+{
+    [ProtoContract(Name=@"Common_ReturnCodeType")]
+    public enum Common_ReturnCodeType
+    {
+    }
+}
