@@ -7,7 +7,7 @@ public class FightSpirit : BaseEquip, ICard
     /// Level is kept in a Spark.int32 field; the MemeryConfusedMgr set up in the constructor is not
     /// read by any member shown.
     /// </summary>
-    private Spark.int32 level = Spark.int32.op_Implicit(0);
+    private Spark.int32 level = (Spark.int32)0;
     private IUser mUserModule;
     private IFightSpirit mParent;
     public FightSpirit(FightSpiritTemplate t, int id, int exp, int lev, IUser user, IFightSpirit parent)
@@ -63,11 +63,11 @@ public class FightSpirit : BaseEquip, ICard
     {
         get
         {
-            return Spark.int32.op_Implicit(level);
+            return (int)level;
         }
         private set
         {
-            level = Spark.int32.op_Implicit(value);
+            level = (Spark.int32)value;
         }
     }
 
@@ -101,7 +101,7 @@ public class FightSpirit : BaseEquip, ICard
     /// </summary>
     public int GetMaxLevel()
     {
-        return 5 + 5 * ((Spark.int32.op_Implicit(mUserModule.mUserInfo.mLevel) - 1) / 10);
+        return 5 + 5 * (((int)mUserModule.mUserInfo.mLevel - 1) / 10);
     }
 
     /// <summary>
