@@ -41,11 +41,11 @@ namespace Spark
                 }
                 if (!string.IsNullOrEmpty(www.error))
                 {
-                    LogWrapper.LogError("bundle download failed : " + url + " : " + www.error);
+                    Debug.LogError("bundle download failed : " + url + " : " + www.error);
                 }
                 else if (crc != 0 && Crc(www.bytes) != crc)
                 {
-                    LogWrapper.LogError("bundle crc mismatch : " + url);
+                    Debug.LogError("bundle crc mismatch : " + url);
                 }
                 else
                 {

@@ -5,8 +5,8 @@ using UnityEngine;
 namespace Spark
 {
     /// <summary>
-    /// Runs callbacks on the main thread, once per frame, from a behaviour on the SparkTools host
-    /// object. Callbacks may be registered from any thread.
+    /// Runs callbacks on the main thread, once per frame, from a behaviour on a host object of its
+    /// own that is kept across scene loads.
     /// </summary>
     public static class Scheduler
     {
@@ -59,10 +59,12 @@ namespace Spark
         private static void EnsureBehaviour()
         {
             // The finalizer thread may remove callbacks, but only the main thread adds, so only it
-            // creates the behaviour.
+            // creates the host.
             if (mBehaviour == null)
             {
-                mBehaviour = SparkTools.AddComponent<SchedulerBehaviour>();
+                GameObject host = new GameObject("_SparkScheduler");
+                GameObject.DontDestroyOnLoad(host);
+                mBehaviour = host.AddComponent<SchedulerBehaviour>();
             }
         }
 
@@ -94,7 +96,7 @@ namespace Spark
             }
             catch (Exception err)
             {
-                LogWrapper.LogError("Scheduler callback exception : " + err);
+                Debug.LogError("Scheduler callback exception : " + err);
             }
         }
 
