@@ -53,6 +53,87 @@ namespace Game.Tests
             Assert.Equal(new byte[] { 1, 2 }, buf.GetBytes());
         }
 
+#if SPARK_COMPRESSION
+        // Spark/Compression.cs builds once the LZMA coder classes (stubs/Plugins, branch plugins) are in.
+        // Round trips through Spark.Compression for each algorithm.
+        [Fact]
+        public void CompressionRoundTripsEachAlgorithm()
+        {
+            byte[] data = Encoding.UTF8.GetBytes(new string('a', 5000) + "spark compression payload");
+            byte[] gzip = Compression.Compress(data, Compression.Algorithm.GZIP);
+            byte[] zlib = Compression.Compress(data, Compression.Algorithm.ZLIB);
+
+            Assert.Equal(new byte[] { 0x1f, 0x8b }, new byte[] { gzip[0], gzip[1] });
+            Assert.Equal(0x78, zlib[0]);
+            Assert.True(gzip.Length < data.Length && zlib.Length < data.Length);
+            Assert.Equal(data, Compression.Uncompress(gzip, Compression.Algorithm.GZIP));
+            Assert.Equal(data, Compression.Uncompress(zlib, Compression.Algorithm.ZLIB));
+            byte[] lzma = Compression.Compress(data, Compression.Algorithm.LZMA);
+            Assert.True(lzma.Length < data.Length);
+            Assert.Equal(data, Compression.Uncompress(lzma, Compression.Algorithm.LZMA));
+        }
+#endif
+
+#if SPARK_SOCKETS
+        // Spark/TCPSocket.cs builds once LogWrapper.cs is in ArtSharedDll.
+        // HTTPSocket sends its request, reads a chunked reply from a loopback server and raises one
+        // DATA event per chunk, on the frame ticks; the second chunk arrives in two pieces.
+        [Fact]
+        public void HTTPSocketRaisesOneEventPerChunk()
+        {
+            EngineHost.Reset();
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            string request = null;
+            Thread server = new Thread(() =>
+            {
+                using (TcpClient client = listener.AcceptTcpClient())
+                {
+                    NetworkStream stream = client.GetStream();
+                    byte[] buf = new byte[1024];
+                    int n = stream.Read(buf, 0, buf.Length);
+                    request = Encoding.ASCII.GetString(buf, 0, n);
+                    Send(stream, "HTTP/1.1 200 OK\r\nTransfer-Encoding: chunked\r\nContent-Type: text/plain\r\n\r\n5\r\nhello\r\n");
+                    Send(stream, "7\r\nwor");
+                    Send(stream, "ld!!\r\n0\r\n\r\n");
+                    Thread.Sleep(300);
+                }
+            });
+            server.Start();
+
+            HTTPSocket socket = new HTTPSocket();
+            List<string> chunks = new List<string>();
+            bool connected = false;
+            socket.AddEventListener(SocketEvent.CONNECT_SUCCESS, e => connected = true, 0);
+            socket.AddEventListener(SocketEvent.DATA, e => chunks.Add(Encoding.UTF8.GetString(((SocketEvent)e).data.GetBytes())), 0);
+            socket.ConnectAndSend("127.0.0.1", port, "GET /push HTTP/1.1\r\nHost: 127.0.0.1\r\n\r\n");
+
+            DateTime deadline = DateTime.Now.AddSeconds(10);
+            while (chunks.Count < 2 && DateTime.Now < deadline)
+            {
+                EngineHost.Frame();
+                Thread.Sleep(5);
+            }
+            server.Join();
+            listener.Stop();
+            socket.Close();
+
+            Assert.True(connected);
+            Assert.StartsWith("GET /push HTTP/1.1", request);
+            Assert.Equal(new string[] { "hello", "world!!" }, chunks.ToArray());
+            Assert.Equal("chunked", socket.responseHeaders[HttpResponseHeader.TransferEncoding]);
+        }
+
+        private static void Send(NetworkStream stream, string text)
+        {
+            byte[] bytes = Encoding.ASCII.GetBytes(text);
+            stream.Write(bytes, 0, bytes.Length);
+            stream.Flush();
+            Thread.Sleep(100);
+        }
+#endif
+
         // FormulaConfig reads its parameters from XML through Mono.Xml.SecurityParser.
         [Fact]
         public void FormulaConfigReadsXmlThroughSecurityParser()
