@@ -72,7 +72,7 @@ namespace Spark
                             {
                                 open[i].mClosed = true;
                             }
-                            open[i].InnerText = input.Substring(starts[i], (i == index ? pos : input.Length) - starts[i]);
+                            open[i].InnerText = input.Substring(starts[i], pos - starts[i]);
                         }
                         current = open[index].ParentNode;
                         open.RemoveRange(index, open.Count - index);

@@ -4,7 +4,6 @@ namespace Spark.Common
     using System.Collections.Generic;
     using Spark;
     using UnityEngine;
-    using Spark.Net;
 
     /// <summary>
     /// 宗门远征副本界面控制脚本

@@ -3,7 +3,6 @@ namespace Spark.Common
     using System;
     using System.Collections.Generic;
     using Spark;
-    using Spark.Net;
     using UnityEngine;
 
     /// <summary>
