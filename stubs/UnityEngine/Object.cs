@@ -43,12 +43,15 @@ namespace UnityEngine
 
         public override bool Equals(object other)
         {
-            Object o = other as Object;
-            if (o == null && other != null)
+            if (ReferenceEquals(this, other))
+            {
+                return true;
+            }
+            if (other != null && !(other is Object))
             {
                 return false;
             }
-            return this == o;
+            return this == (Object)other;
         }
 
         public override int GetHashCode()
