@@ -231,6 +231,29 @@ namespace UnityEngine
             far = inv.MultiplyPoint(new Vector3(x, y, 1f));
         }
 
+        // Takes the other camera's settings, placement and layer.
+        public void CopyFrom(Camera other)
+        {
+            fieldOfView = other.fieldOfView;
+            nearClipPlane = other.nearClipPlane;
+            farClipPlane = other.farClipPlane;
+            orthographic = other.orthographic;
+            orthographicSize = other.orthographicSize;
+            depth = other.depth;
+            cullingMask = other.cullingMask;
+            eventMask = other.eventMask;
+            clearFlags = other.clearFlags;
+            backgroundColor = other.backgroundColor;
+            targetTexture = other.targetTexture;
+            useOcclusionCulling = other.useOcclusionCulling;
+            hdr = other.hdr;
+            mRect = other.mRect;
+            mAspect = other.mAspect;
+            transform.position = other.transform.position;
+            transform.rotation = other.transform.rotation;
+            gameObject.layer = other.gameObject.layer;
+        }
+
         public void Render()
         {
         }
