@@ -33,6 +33,19 @@ namespace UnityEngine
             mTextures["_MainTex"] = null;
         }
 
+        // A material from shader source text takes the shader the text names (Shader "name" {...}).
+        public Material(string contents)
+            : this(Shader.Find(ShaderName(contents)))
+        {
+        }
+
+        private static string ShaderName(string contents)
+        {
+            int start = contents.IndexOf('"');
+            int end = start >= 0 ? contents.IndexOf('"', start + 1) : -1;
+            return end > start ? contents.Substring(start + 1, end - start - 1) : "";
+        }
+
         public Material(Material source)
         {
             name = source.name;
