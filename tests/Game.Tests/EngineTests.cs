@@ -179,5 +179,42 @@ namespace Game.Tests
             Assert.Equal("Lobby", EngineHost.LoadedSceneName);
             Assert.NotNull(GameObject.Find("lobby"));
         }
+
+        // RandomPeriodLoopActive re-activates its effect child each period; the child's SequenceTextureAnimator
+        // restarts in OnEnable and steps its frames in Update.
+        [Fact]
+        public void LoopActiveRestartsTheEffectThroughOnEnable()
+        {
+            GameObject root = new GameObject("fx");
+            GameObject sheet = new GameObject("sheet");
+            sheet.SetActive(false);
+            sheet.transform.parent = root.transform;
+            sheet.AddComponent<MeshRenderer>();
+            ArtSharedDll.SequenceTextureAnimator anim = sheet.AddComponent<ArtSharedDll.SequenceTextureAnimator>();
+            anim._intervalArray = new float[0];
+            anim._texColCount = 2;
+            anim._gridCount = 2;
+            anim._interval = 0.1f;
+            ArtSharedDll.RandomPeriodLoopActive loop = root.AddComponent<ArtSharedDll.RandomPeriodLoopActive>();
+            loop._fx = sheet;
+            loop._min = 0.5f;
+            loop._max = 0.5f;
+
+            sheet.SetActive(true);
+            Material material = sheet.GetComponent<Renderer>().material;
+            Assert.Equal(new Vector2(0.5f, 1f), material.mainTextureScale);
+            List<float> offsets = new List<float>();
+            offsets.Add(material.mainTextureOffset.x);
+            for (int i = 0; i < 22; i++)
+            {
+                EngineHost.Frame();
+                if (material.mainTextureOffset.x != offsets[offsets.Count - 1])
+                {
+                    offsets.Add(material.mainTextureOffset.x);
+                }
+            }
+
+            Assert.Equal(new[] { 0f, 0.5f, 0f, 0.5f }, offsets.ToArray());
+        }
     }
 }
