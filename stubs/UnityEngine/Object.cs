@@ -43,12 +43,15 @@ namespace UnityEngine
 
         public override bool Equals(object other)
         {
-            Object o = other as Object;
-            if (o == null && other != null)
+            if (ReferenceEquals(this, other))
+            {
+                return true;
+            }
+            if (other != null && !(other is Object))
             {
                 return false;
             }
-            return this == o;
+            return this == (Object)other;
         }
 
         public override int GetHashCode()
@@ -85,18 +88,6 @@ namespace UnityEngine
         public static Object Instantiate(Object original)
         {
             return ObjectCloner.Clone(original);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            Object copy = ObjectCloner.Clone(original);
-            Transform t = copy is GameObject ? ((GameObject)copy).transform : copy is Component ? ((Component)copy).transform : null;
-            if (t != null)
-            {
-                t.position = position;
-                t.rotation = rotation;
-            }
-            return copy;
         }
 
         public static void Destroy(Object obj)
@@ -147,7 +138,7 @@ namespace UnityEngine
 
         public static Object FindObjectOfType(Type type)
         {
-            foreach (Object o in EngineHost.FindObjects(type, true))
+            foreach (Object o in EngineHost.FindObjects(type))
             {
                 return o;
             }
@@ -161,13 +152,13 @@ namespace UnityEngine
 
         public static Object[] FindObjectsOfType(Type type)
         {
-            return new List<Object>(EngineHost.FindObjects(type, false)).ToArray();
+            return new List<Object>(EngineHost.FindObjects(type)).ToArray();
         }
 
         public static T[] FindObjectsOfType<T>() where T : Object
         {
             List<T> found = new List<T>();
-            foreach (Object o in EngineHost.FindObjects(typeof(T), false))
+            foreach (Object o in EngineHost.FindObjects(typeof(T)))
             {
                 found.Add((T)o);
             }
