@@ -216,5 +216,63 @@ namespace Game.Tests
 
             Assert.Equal(new[] { 0f, 0.5f, 0f, 0.5f }, offsets.ToArray());
         }
+
+        // SmeltFurnaceEffectData runs its sequence as a coroutine started by name with WaitForSeconds
+        // steps; StopEffect stops it by the same name.
+        [Fact]
+        public void FurnaceSequenceStepsOnTheClockAndStopsByName()
+        {
+            GameObject furnace = new GameObject("furnace");
+            furnace.SetActive(false);
+            new GameObject("lid").AddComponent<Animation>().transform.parent = furnace.transform;
+            ArtSharedDll.SmeltFurnaceEffectData data = furnace.AddComponent<ArtSharedDll.SmeltFurnaceEffectData>();
+            GameObject[] fx = new GameObject[8];
+            for (int i = 0; i < fx.Length; i++)
+            {
+                fx[i] = new GameObject("fx" + i);
+                fx[i].transform.parent = furnace.transform;
+            }
+            data.ronglu_feixing_01 = fx[0];
+            data.ronglu_feixing_02 = fx[1];
+            data.ronglu_feixing_03 = fx[2];
+            data.ronglu_feixing_04 = fx[3];
+            data.ronglu_feixing_05 = fx[4];
+            data.ronglu_kaiqi_01 = fx[5];
+            data.ronglu_kaiqi_02 = fx[6];
+            data.ronglu_kaiqi_03 = fx[7];
+            furnace.SetActive(true);
+            Assert.False(fx[2].activeSelf);
+
+            data.PlayEffect(new[] { true, false, false, false, false });
+            EngineHost.RunFrames(9);
+            Assert.False(fx[2].activeSelf);
+            EngineHost.RunFrames(2);
+            Assert.True(fx[2].activeSelf);
+            Assert.False(fx[0].activeSelf);
+            EngineHost.RunFrames(16);
+            Assert.True(fx[5].activeSelf);
+
+            data.StopEffect();
+            EngineHost.RunFrames(60);
+            Assert.False(fx[5].activeSelf);
+            Assert.False(fx[6].activeSelf);
+        }
+
+        // TrailRendererRester, reached by SendMessage, flips the trails' time and restores it by Invoke.
+        [Fact]
+        public void TrailResterRestoresTrailsThroughInvoke()
+        {
+            GameObject go = new GameObject("trails");
+            TrailRenderer trail = go.AddComponent<TrailRenderer>();
+            trail.time = 2f;
+            go.AddComponent(Type.GetType("TrailRendererRester, ArtSharedDll"));
+
+            go.SendMessage("Reset", new List<TrailRenderer> { trail });
+            Assert.Equal(-2f, trail.time);
+            EngineHost.RunFrames(1);
+            Assert.Equal(-2f, trail.time);
+            EngineHost.RunFrames(1);
+            Assert.Equal(2f, trail.time);
+        }
     }
 }
