@@ -36,7 +36,6 @@ namespace UnityEngine
         public string tag
         {
             get { return mGameObject.tag; }
-            set { mGameObject.tag = value; }
         }
 
         public bool CompareTag(string tag)
@@ -79,11 +78,6 @@ namespace UnityEngine
             return mGameObject.GetComponent(type);
         }
 
-        public Component GetComponent(string type)
-        {
-            return mGameObject.GetComponent(type);
-        }
-
         public T[] GetComponents<T>()
         {
             return mGameObject.GetComponents<T>();
@@ -99,11 +93,6 @@ namespace UnityEngine
             return mGameObject.GetComponentInChildren<T>();
         }
 
-        public Component GetComponentInChildren(Type type)
-        {
-            return mGameObject.GetComponentInChildren(type);
-        }
-
         public T[] GetComponentsInChildren<T>()
         {
             return mGameObject.GetComponentsInChildren<T>();
@@ -114,49 +103,10 @@ namespace UnityEngine
             return mGameObject.GetComponentsInChildren<T>(includeInactive);
         }
 
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive)
-        {
-            return mGameObject.GetComponentsInChildren(type, includeInactive);
-        }
-
         public T GetComponentInParent<T>()
         {
             return mGameObject.GetComponentInParent<T>();
         }
 
-        public Component GetComponentInParent(Type type)
-        {
-            return mGameObject.GetComponentInParent(type);
-        }
-
-        public void SendMessage(string methodName)
-        {
-            mGameObject.SendMessage(methodName);
-        }
-
-        public void SendMessage(string methodName, object value)
-        {
-            mGameObject.SendMessage(methodName, value);
-        }
-
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
-        {
-            mGameObject.SendMessage(methodName, value, options);
-        }
-
-        public void BroadcastMessage(string methodName)
-        {
-            mGameObject.BroadcastMessage(methodName);
-        }
-
-        public void BroadcastMessage(string methodName, object value)
-        {
-            mGameObject.BroadcastMessage(methodName, value);
-        }
-
-        public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
-        {
-            mGameObject.BroadcastMessage(methodName, value, options);
-        }
     }
 }

@@ -21,28 +21,12 @@ namespace UnityEngine
         }
 
         public GameObject(string name)
-            : this(name, null)
-        {
-        }
-
-        public GameObject(string name, params Type[] components)
         {
             this.name = name;
-            bool rect = components != null && Array.IndexOf(components, typeof(RectTransform)) >= 0;
-            mTransform = rect ? new RectTransform() : new Transform();
+            mTransform = new Transform();
             mTransform.mGameObject = this;
             mComponents.Add(mTransform);
             EngineHost.AddRoot(this);
-            if (components != null)
-            {
-                foreach (Type t in components)
-                {
-                    if (t != typeof(RectTransform) && t != typeof(Transform))
-                    {
-                        AddComponent(t);
-                    }
-                }
-            }
         }
 
         internal bool InScene
@@ -168,18 +152,6 @@ namespace UnityEngine
             return null;
         }
 
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in mComponents)
-            {
-                if (!c.mDestroyed && (c.GetType().Name == type || c.GetType().FullName == type))
-                {
-                    return c;
-                }
-            }
-            return null;
-        }
-
         public T[] GetComponents<T>()
         {
             return Cast<T>(GetComponents(typeof(T)));
@@ -197,7 +169,7 @@ namespace UnityEngine
             return (T)(object)GetComponentInChildren(typeof(T));
         }
 
-        public Component GetComponentInChildren(Type type)
+        internal Component GetComponentInChildren(Type type)
         {
             List<Component> found = new List<Component>();
             Collect(type, found, true, false);
@@ -214,7 +186,7 @@ namespace UnityEngine
             return Cast<T>(GetComponentsInChildren(typeof(T), includeInactive));
         }
 
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive)
+        internal Component[] GetComponentsInChildren(Type type, bool includeInactive)
         {
             List<Component> found = new List<Component>();
             Collect(type, found, true, includeInactive);
@@ -226,7 +198,7 @@ namespace UnityEngine
             return (T)(object)GetComponentInParent(typeof(T));
         }
 
-        public Component GetComponentInParent(Type type)
+        internal Component GetComponentInParent(Type type)
         {
             for (Transform t = mTransform; t != null; t = t.mParent)
             {
@@ -276,16 +248,6 @@ namespace UnityEngine
             return result;
         }
 
-        public void SendMessage(string methodName)
-        {
-            SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        }
-
-        public void SendMessage(string methodName, object value)
-        {
-            SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-        }
-
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             if (!EngineHost.SendMessageTo(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
@@ -294,37 +256,10 @@ namespace UnityEngine
             }
         }
 
-        public void BroadcastMessage(string methodName)
-        {
-            BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        }
-
-        public void BroadcastMessage(string methodName, object value)
-        {
-            BroadcastMessage(methodName, value, SendMessageOptions.RequireReceiver);
-        }
-
-        public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
-        {
-            bool received = false;
-            foreach (Transform t in mTransform.SelfAndDescendants())
-            {
-                if (t.mGameObject.activeInHierarchy)
-                {
-                    received |= EngineHost.SendMessageTo(t.mGameObject, methodName, value);
-                }
-            }
-            if (!received && options == SendMessageOptions.RequireReceiver)
-            {
-                EngineHost.Warn("BroadcastMessage " + methodName + " has no receiver on " + name);
-            }
-        }
-
         public static GameObject Find(string name)
         {
             if (name.IndexOf('/') >= 0)
             {
-                bool rooted = name.StartsWith("/");
                 string path = name.TrimStart('/');
                 int slash = path.IndexOf('/');
                 string first = path.Substring(0, slash);
@@ -349,12 +284,6 @@ namespace UnityEngine
                 }
             }
             return null;
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            GameObject[] found = FindGameObjectsWithTag(tag);
-            return found.Length > 0 ? found[0] : null;
         }
 
         public static GameObject[] FindGameObjectsWithTag(string tag)

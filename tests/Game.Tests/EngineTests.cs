@@ -267,7 +267,7 @@ namespace Game.Tests
             trail.time = 2f;
             go.AddComponent(Type.GetType("TrailRendererRester, ArtSharedDll"));
 
-            go.SendMessage("Reset", new List<TrailRenderer> { trail });
+            go.SendMessage("Reset", new List<TrailRenderer> { trail }, SendMessageOptions.RequireReceiver);
             Assert.Equal(-2f, trail.time);
             EngineHost.RunFrames(1);
             Assert.Equal(-2f, trail.time);
