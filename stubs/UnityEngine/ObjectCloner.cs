@@ -185,7 +185,7 @@ namespace UnityEngine
             }
             if (IsEngineType(t))
             {
-                return t.IsValueType;
+                return t.IsValueType || t == typeof(AnimationCurve);
             }
             return t.IsDefined(typeof(SerializableAttribute), false) && t.Assembly != typeof(object).Assembly && !typeof(Delegate).IsAssignableFrom(t) && !t.IsAbstract;
         }
@@ -236,7 +236,7 @@ namespace UnityEngine
                 }
                 return copy;
             }
-            if (depth < kMaxDepth && IsSerializableType(type) && !IsEngineType(type))
+            if (depth < kMaxDepth && IsSerializableType(type))
             {
                 object copy = type.GetConstructor(kDeclared & ~BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null) != null
                     ? Activator.CreateInstance(type, true)
