@@ -43,15 +43,8 @@ namespace UnityEngine
 
         public override bool Equals(object other)
         {
-            if (ReferenceEquals(this, other))
-            {
-                return true;
-            }
-            if (other != null && !(other is Object))
-            {
-                return false;
-            }
-            return this == (Object)other;
+            // Like ==, a destroyed object equals null; otherwise only itself.
+            return ReferenceEquals(this, other) || (other == null && mDestroyed);
         }
 
         public override int GetHashCode()
