@@ -1,4 +1,4 @@
-// Stands in for the Unity engine: Time, a frame clock that EngineHost.Frame advances (real time aside).
+// Stands in for the Unity engine: Time, a frame clock that EngineHost.Frame advances.
 using System.Diagnostics;
 
 namespace UnityEngine
