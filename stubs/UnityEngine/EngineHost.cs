@@ -132,6 +132,7 @@ namespace UnityEngine
             }
             Time.sFrameCount++;
             Time.sTime += Time.deltaTime;
+            Time.sUnscaledTime += Time.sFrameDelta;
         }
 
         public static void RunFrames(int n)
@@ -156,7 +157,7 @@ namespace UnityEngine
             sPendingDestroy.Clear();
             sDelayedDestroy.Clear();
             Time.sTime = 0f;
-            Time.sRealClock = System.Diagnostics.Stopwatch.StartNew();
+            Time.sUnscaledTime = 0f;
             Time.sLevelLoadTime = 0f;
             Time.sFrameCount = 0;
             Time.sFrameDelta = 1f / 30f;

@@ -1,15 +1,13 @@
 // Stands in for the Unity engine: Time, a frame clock that EngineHost.Frame advances.
-using System.Diagnostics;
-
 namespace UnityEngine
 {
     public static class Time
     {
         internal static float sFrameDelta = 1f / 30f;
         internal static float sTime;
+        internal static float sUnscaledTime;
         internal static float sLevelLoadTime;
         internal static int sFrameCount;
-        internal static Stopwatch sRealClock = Stopwatch.StartNew();
         static float sTimeScale = 1f;
 
         public static float time
@@ -27,11 +25,10 @@ namespace UnityEngine
             get { return sFrameDelta; }
         }
 
-        // Wall time, as in the engine: the code times network waits by it, which must not end
-        // early when frames run faster than real time.
+        // The frame clock, unscaled; it stands in for wall time so runs repeat exactly.
         public static float realtimeSinceStartup
         {
-            get { return (float)sRealClock.Elapsed.TotalSeconds; }
+            get { return sUnscaledTime; }
         }
 
         public static int frameCount
