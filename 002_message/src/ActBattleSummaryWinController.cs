@@ -1,4 +1,3 @@
-using ArtNature;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using CaveActivity1_4_Protocol;
-using Protocol;
 
 /// <summary>
 /// Controller for the server-wide purchase milestone screen: it lists each welfare tier, sorted so

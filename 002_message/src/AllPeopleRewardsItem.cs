@@ -1,6 +1,4 @@
 using UnityEngine;
-using CaveActivity1_4_Protocol;
-using Protocol;
 /// <summary>
 /// One row of the milestone list; its style state and button enablement come from the claim status.
 /// </summary>

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using LevelUpGift;
-using CaveActivity1_4_Protocol;
 
 /// <summary>
 /// Milestone list pane; rows come from a prefab pool sized to the list on every SetData.

@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
-using bfcommon;
 using Spark;
 using message;
 using ProtoBuf;
-using LuaInterface;
 
 
 /// <summary>

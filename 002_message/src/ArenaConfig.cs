@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Spark;
-using bfcommon;
 
 /// <summary>
 /// Lookup tables for arena rank rewards and robot opponents, built from the serialized rank

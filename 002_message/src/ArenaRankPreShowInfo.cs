@@ -1,5 +1,4 @@
 using Spark;
-using bfcommon;
 using UnityEngine;
 using message;
 /// <summary>

@@ -1,10 +1,6 @@
 using System.Collections.Generic;
-using document;
 using UnityEngine;
-using article;
 using ProtoBuf;
-using fogs.proto.msg;
-using message = fogs.proto.msg;
 
 /// <summary>
 /// Keeps the client copy of the daily star-sign state. Every Process* handler copies server fields

@@ -1,4 +1,3 @@
-using GameData;
 using UnityEngine;
 /// <summary>
 /// One label pair for an attribute; with showAdd the value gets a leading "+", e.g. "5" becomes

@@ -2,9 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using ArtSharedDll;
 using System;
-using ClientDataModel;
-using ClientDataModel.LobbyGameNetManager;
-using USpeedUI.UWidgets;
 
 /// <summary>
 /// Opens and closes the reward centre window, and passes take requests and their results between

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using ClientDataModel;
 using UnityEngine;
 
 public class AwardCenterWindow : UIBasePane

@@ -1,6 +1,5 @@
 #region using
 using System.Collections.Generic;
-using MatchPVE;
 
 #endregion
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MatchPVE;
 using System.Collections.Generic;
 using Spark;
 

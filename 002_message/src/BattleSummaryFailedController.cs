@@ -3,7 +3,6 @@ using ArtSharedDll;
 using LitJson;
 using Spark;
 using System.Collections.Generic;
-using Utility;
 
 /// <summary>
 /// Result screen after a lost battle. SetType must run before RegistCallback, because the match

@@ -3,7 +3,6 @@ using ArtSharedDll;
 using LitJson;
 using Spark;
 using System.Collections.Generic;
-using Utility;
 
 /// <summary>
 /// Result screen after a won normal PVE battle. It handles rewards, the level-up popup, the bonus

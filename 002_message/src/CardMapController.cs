@@ -1,7 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using ZyGames.Framework.Common;
-using CardModule;
 
 public class CardMapController : GameUIController
 {

@@ -1,8 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Games;
-using Games.GameModules;
-using Games.GameModules.TimeActivity.Charge;
 using LitJson;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using System;
-using Games.GameData;
 using UnityEngine;
 
 public class ChargeItem : MonoBehaviour

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Games.GameModules;
-using Games.GameData;
 
 public class ChargeMonthCardDialogCtrl : GameUIController {
 

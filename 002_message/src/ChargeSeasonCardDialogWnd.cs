@@ -1,9 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Games.GameData;
-using Games.GameDialogData;
-using Games.GameModules;
-using Akumu.PlusGridInspector;
 
 public class ChargeSeasonCardDialogWnd : UIBasePane
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GameFramework;
 
 /// <summary>
 /// Chat state lives here: one bounded message list per channel, plus a cache of fetched replays

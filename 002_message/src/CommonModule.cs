@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using GameFramework;
 
 /// <summary>
 /// One cached profile plus the tick time it was stored, used for expiry.

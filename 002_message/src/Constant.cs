@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ArtNature;
 
 /// <summary>
 /// Item categories. The numbers are fixed on purpose, so new members must be added at the end and

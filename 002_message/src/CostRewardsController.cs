@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Welfare;
-using Protocol;
 
 /// <summary>
 /// Controller for the premium-currency spending reward screen of one activity, chosen by

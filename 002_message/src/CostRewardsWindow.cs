@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Welfare;
 
 /// <summary>
 /// Spending reward pane: reward rows, activity date range, remaining days plus a countdown, and a

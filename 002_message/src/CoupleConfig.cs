@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GameFramework;
 
 /// <summary>
 /// Partner-training tables indexed by level, train count, and advance level, quality and assist

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using ProtoBuf;
-using TABLE = FreakyTable.GamePlaySystem;
 
 /// <summary>
 /// 修炼系统的实现

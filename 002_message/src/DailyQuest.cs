@@ -1,6 +1,5 @@
 using UnityEngine;
 using ProtoBuf;
-using TABLE = FreakyTable.GamePlaySystem;
 
 /// <summary>
 /// 任务

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using TABLE = FreakyTable.GamePlaySystem;
 using System;
 
 #region 数据结构定义

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using ProtoBuf;
-using TABLE = FreakyTable.GamePlaySystem;
 
 /// <summary>
 /// 任务系统实现

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ArtNewResource;
 
 #region 服务器数据段
 [System.Serializable]

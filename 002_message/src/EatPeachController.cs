@@ -1,12 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using zero.cashier.request;
-using zero.cashier.response;
-using Protocol;
-using article;
-using IAP;
-using CaveActivity1_4_Protocol;
-using DG.Tweening;
 
 /// <summary>
 /// Daily claim screen that restores energy. The three arrays are pairs of hours passed to the

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using NorraNia;
 
 class EquipComparer2 : IComparer<Equip>
 {

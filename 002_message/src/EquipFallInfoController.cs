@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ArtsGameRequestNameSpace;
 using Spark;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Module.Log;
 
 /// <summary>
 ///     经验动画.

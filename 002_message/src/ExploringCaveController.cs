@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using NorneVia.ViewComponent;
 
 /// <summary>
 /// Detail panel for one cave: occupy or withdraw on the left button, boost or raid on the right.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Talritec.UI;
 
 /// <summary>
 /// Popup for a single cave. SetData picks one of three states from ownership and drives the layout

@@ -1,4 +1,3 @@
-using Talritec.UI;
 using System.Collections.Generic;
 
 /// <summary>

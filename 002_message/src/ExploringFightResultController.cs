@@ -1,4 +1,3 @@
-using Talritec.UI;
 
 /// <summary>
 /// Fight result screen. Fight data arrives through mOnExploringPlayEnd and is cached in fields

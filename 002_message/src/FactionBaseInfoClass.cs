@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GCGame;
-using GCGame.Table;
 
 public class FactionShopInfo
 {

@@ -1,4 +1,3 @@
-using GCGame;
 
 /// <summary>
 /// One player's row on a duplicate leaderboard; every field is filled after construction.

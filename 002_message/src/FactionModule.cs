@@ -1,5 +1,4 @@
 using UnityEngine;
-using ArtNetwork;
 using System;
 using ProtoBuf;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
-using ArtNatureSDK;
 
 /// <summary>
 /// Message board controller. It filters and masks input, enforces the 40 character counter and

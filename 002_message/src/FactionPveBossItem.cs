@@ -1,4 +1,3 @@
-using ArtNanoRepository;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,3 @@
-using GameProtocol;
-using GameWhole;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using GameProtocol;
 using System.Collections.Generic;
 using UnityEngine;
 

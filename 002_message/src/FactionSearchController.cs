@@ -1,5 +1,3 @@
-using ArtNatureSDK;
-using GameProtocol;
 using System.Collections.Generic;
 using UnityEngine;
 

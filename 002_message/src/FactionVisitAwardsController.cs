@@ -1,4 +1,3 @@
-using ArtNanoRepository;
 using System.Collections.Generic;
 
 /// <summary>

@@ -1,5 +1,3 @@
-using ArtNanoRepository;
-using ArtSharedPackage.Faction;
 using System.Collections.Generic;
 
 /// <summary>

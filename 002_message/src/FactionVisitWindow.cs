@@ -1,5 +1,4 @@
 using Spark;
-using ArtNanoRepository;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,3 @@
-using ArtNetwork;
-using Engine;
 using System.Collections;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using SPacket;
 using System;
 using System.Collections;
 using System.Collections.Generic;

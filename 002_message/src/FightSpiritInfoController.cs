@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using SPacket;
 
 /// <summary>
 /// Popup showing either an owned spirit or a template. Whichever property was set last decides

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using SPacket;
 using UnityEngine;
 
 /// <summary>

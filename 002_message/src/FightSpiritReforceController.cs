@@ -1,8 +1,6 @@
-using libx;
 using System;
 using System.Collections.Generic;
 using System.Collections;
-using ArtNodeAPI;
 
 /// <summary>
 /// 主副吃卡界面

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Collections;
-using CnControls;
 using Spark;
 using UnityEngine;
 using ArtSharedDll;

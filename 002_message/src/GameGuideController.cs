@@ -1,7 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using ArtNetwork;
-using Course;
 
 public class GameGuideController : GameUIController {
 

@@ -1,5 +1,4 @@
 using ArtSharedDll;
-using ClientServiceScript.AccountService;
 using UnityEngine;
 
 public class GameSettingController : GameUIController

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Module.Log;
 
 /// <summary>
 /// Picture quality picker with Low, Mid and High buttons; the current mode is shown in full colour

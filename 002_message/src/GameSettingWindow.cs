@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Module.Log;
 
 /// <summary>
 /// Builds the fixed list of six settings rows; each index is tied to one row type.

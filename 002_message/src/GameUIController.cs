@@ -1,4 +1,3 @@
-using Module.Log;
 
 public class GameUIController : GameBaseController
 {

@@ -5,7 +5,6 @@ using System.Xml.Serialization;
 using System.Collections.Generic;
 using System.Security.Cryptography;
 using System.Text.RegularExpressions;
-using ArtNature;
 using Spark;
 
 /// <summary>

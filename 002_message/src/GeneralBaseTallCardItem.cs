@@ -3,7 +3,6 @@
 /// </summary>
 
 using UnityEngine;
-using ArtNumeric;
 
 /// <summary>
 /// Tall card tile for heroes, spirits, pets and items; set cardState before SetData, since the

@@ -2,7 +2,6 @@
 
 using Spark;
 using UnityEngine;
-using ArtNumeric;
 
 /// <summary>
 /// Round or square hero portrait; isCircle changes which border and background sprites are used and

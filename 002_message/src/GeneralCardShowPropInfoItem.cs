@@ -1,5 +1,4 @@
 using UnityEngine;
-using ArtNumeric;
 
 /// <summary>
 /// 武将属性展示区域

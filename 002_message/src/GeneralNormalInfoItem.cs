@@ -1,5 +1,4 @@
 using System.Collections;
-using ASP.CoreCS;
 using UnityEngine;
 using Match;
 

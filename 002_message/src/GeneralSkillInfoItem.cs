@@ -1,4 +1,3 @@
-using ASP.CoreCS;
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using ASP.CoreCS;
 using UnityEngine;
 using Match;
 using Spark;

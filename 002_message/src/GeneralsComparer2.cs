@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using NorraNia;
 
 internal class GeneralsComparer2 : IComparer<GeneralsCard>
 {

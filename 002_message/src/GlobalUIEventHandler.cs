@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using GameCmd;
-using Module.Log;
 
 /// <summary>
 /// Routes the network manager's request lifecycle into the UI: it locks the screen while a request

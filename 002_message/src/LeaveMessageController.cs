@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Module.Log;
 
 /// <summary>
 /// A message input dialog that stars out blocked words as the player types and checks the player's

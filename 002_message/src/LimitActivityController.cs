@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ArtSpark;
 
 /// <summary>
 /// Controller for the limited-time event list: fills the boss, arena and weapon-dungeon rows,

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using ArtSpark;
 
 /// <summary>
 /// One page of ranking rows, filled from a pooled list of items.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ArtSpark;
 
 /// <summary>
 /// One ranking row. Rank 1 to 3 get special backgrounds and a smaller rank font.

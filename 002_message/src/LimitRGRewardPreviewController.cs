@@ -1,4 +1,3 @@
-using ArtSpark;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ArtSpark;
 using UnityEngine;
 
 public class LimitRGRewardPreviewWindow : UIBasePane

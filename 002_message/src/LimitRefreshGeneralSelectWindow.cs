@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Games.GlobalDefine;
-using Games.LogicObj;
 
 public class LimitRefreshGeneralSelectWindow : UIBasePane
 {

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Games.Events;
-using Games.GlobalDefine;
-using Games.LogicObj;
 
 public class LimitRefreshGeneralWindow : UIBasePane
 {

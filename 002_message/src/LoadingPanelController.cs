@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Module.Log;
 
 /// <summary>
 /// Drives loading progress as a ratio of loaded to total resources. totalResCount must be set above

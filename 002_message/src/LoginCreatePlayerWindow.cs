@@ -2,8 +2,6 @@ using ArtSharedDll;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using WeldaNix.ClientClass;
-using Hello_Dny;
 
 /// <summary>
 /// 玩家在创建角色的时候的选人界面

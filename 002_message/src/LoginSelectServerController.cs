@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using WeldaNix;
 using UnityEngine;
 
 public class LoginSelectServerController : GameUIController

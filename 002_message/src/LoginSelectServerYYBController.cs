@@ -1,4 +1,3 @@
-using GameData;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

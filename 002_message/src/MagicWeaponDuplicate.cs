@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ArtSharedPacket;
-using ArtSharedData;
 
 [System.Serializable]
 public class MagicWeaponDuplicateTemplate

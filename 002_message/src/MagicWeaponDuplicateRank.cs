@@ -1,5 +1,4 @@
 using UnityEngine;
-using ArtSharedData;
 /// <summary>
 /// One leaderboard row for this mode; every field starts at its default until it is assigned.
 /// </summary>

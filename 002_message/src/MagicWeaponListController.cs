@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Spark;
-using Games.EliteDuplicate;
 using Object = UnityEngine.Object;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using ExitGames.Client.Photon.StructWrapping;
 using UnityEngine;
 
 /// <summary>

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Wcf;
 using ProtoBuf;
-using CustomResourceRequest;
 using LitJson;
 
 /// <summary>

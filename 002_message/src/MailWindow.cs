@@ -1,7 +1,5 @@
 using System.Collections;
-using Wcf;
 using UnityEngine;
-using CustomResourceRequest;
 using LitJson;
 
 /// <summary>

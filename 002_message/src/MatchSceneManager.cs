@@ -5,7 +5,6 @@ using System;
 using Match;
 using Prime31.GoKitLite;
 using ArtSharedDll;
-using BehaviorEditor;
 using UnityExtension;
 
 public class MatchSceneManager : SceneManagerBase

@@ -1,6 +1,5 @@
 using ArtSharedDll;
 using Match;
-using NewResourceSolution;
 using System;
 using UnityEngine;
 

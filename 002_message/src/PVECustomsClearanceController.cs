@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Module.Log;
 /// <summary>
 /// pve间通关控制器
 /// </summary>

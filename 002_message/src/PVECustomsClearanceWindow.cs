@@ -1,7 +1,5 @@
 using System.Collections;
-using Data;
 using UnityEngine;
-using Module.Log;
 
 /// <summary>
 /// pve通过界面窗口.

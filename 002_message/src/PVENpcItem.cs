@@ -1,7 +1,6 @@
 using System;
 
 using UnityEngine;
-using Data;
 
 /// <summary>
 /// pve npc对象说明.

@@ -1,6 +1,4 @@
-using Data;
 using System.Collections.Generic;
-using Module.Log;
 using UnityEngine;
 
 /// <summary>

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Data;
-using Module.Log;
 /// <summary>
 /// pve排名单个项目说明.
 /// </summary>

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Module.Log;
 
 /// <summary> 
 /// pve排名item容器

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Data;
 
 /// <summary>
 /// pve关卡排行界面.

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Spark;
-using SparkShare;
 
 public class PetBagController : GameUIController
 {

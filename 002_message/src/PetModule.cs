@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq.Expressions;
 using ProtoBuf;
 using UnityEngine;
-using common.ErrorCode;
 using message;
 
 public class PetModule : GameModule,IPet

@@ -2,12 +2,6 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 using ArtSharedDll;
-using DG.Tweening;
-using AssetPipeline;
-using PureMVC.Interfaces;
-using PureMVC.Patterns;
-using Spark.Protocols;
-using Data;
 using Spark;
 
 public class PropItemBagWindow : UIBasePane

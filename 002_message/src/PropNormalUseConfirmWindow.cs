@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using ArtSharedDll;
-using Spark.Protocols;
 
 public class PropNormalUseConfirmWindow : UIBasePane
 {

@@ -1,6 +1,4 @@
 using System;
-using PureMVC.Patterns;
-using Spark.Protocols;
 using ArtSharedDll;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ArtNet;
 
 /// <summary>
 /// Fixed base return amounts for recycling, keyed by quality; Init must run before any getter,

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ArtNet;
 
 /// <summary>
 /// Runtime view of one draw type: fixed data comes from the template, cooldown and pity counter

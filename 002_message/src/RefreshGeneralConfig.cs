@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ArtNet;
 
 /// <summary>
 /// Holds the draw templates read from the game config data.

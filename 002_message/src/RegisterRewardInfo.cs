@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ArtNet;
  
 /// <summary>
 /// One registration milestone reward and its claim state; starts as not claimable.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using SG;
 
 /// <summary>
 /// Lists the hero cards that may be sold, tracks a multi-selection of up to 50, and totals their

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SG;
 
 /// <summary>
 /// One sale tile showing the card, its selling price, its position icon, any advanced level, and a

@@ -1,5 +1,4 @@
 using UnityEngine;
-using NorneVia.ViewComponent;
 
 /// <summary>
 /// List cell for one sellable equip or treasure; it owns a pooled tall card and forwards clicks to

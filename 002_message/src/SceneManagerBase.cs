@@ -1,5 +1,4 @@
 using UnityEngine;
-using BestHTTP;
 
 public class SceneManagerBase : MonoBehaviour
 {

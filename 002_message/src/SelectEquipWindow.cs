@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using com.game.module.fight.vo;
-using Module.Log;
 
 /// <summary>
 /// Picker window: a grid list on the right and a detail panel on the left for the highlighted

@@ -1,4 +1,3 @@
-using ArtNet;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using ProtoBuf;
 using message;
 using Spark;
-using Module;
 
 /// <summary>
 /// 商店模块

@@ -2,7 +2,6 @@ using UnityEngine;
 using Spark;
 using System;
 using System.Collections.Generic;
-using NorraNia;
 
 /// <summary>
 /// Screen controller for two modes selected by mSelectMenuIndex: 0 is smelting (several cards of

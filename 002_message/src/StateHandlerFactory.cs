@@ -1,4 +1,3 @@
-using BestHTTP;
 
 public class StateHandlerFactory
 {

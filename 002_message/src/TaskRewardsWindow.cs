@@ -1,4 +1,3 @@
-using ArtNature;
 using Spark;
 using System;
 using System.Collections.Generic;

@@ -1,11 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Spark;
-using TelsaLia;
-using TelsaLia.GamePlay.Cameras;
-using TelsaLia.AI;
-using TelsaLia.GamePlay;
-using TelsaLia.Effects;
 using UnityEngine.Rendering;
 using ArtSharedDll;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Spark;
-using TelsaLia;
 using ArtSharedDll;
 
 public class TowerMysticFloorFailedPanel : UIBasePane

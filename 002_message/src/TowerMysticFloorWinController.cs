@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
-using TelsaLia;
 using Spark;
 using System.Xml.Serialization;
 using ArtSharedDll;
-using ASObject;
 
 /// <summary>
 /// 爬塔幸运层过关界面控制器

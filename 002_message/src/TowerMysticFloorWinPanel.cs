@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Spark;
-using TelsaLia;
 
 public class TowerMysticFloorWinPanel : UIBasePane
 {

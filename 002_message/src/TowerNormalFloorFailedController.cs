@@ -1,12 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Spark;
-using TelsaLia;
-using TelsaLia.GamePlay.Cameras;
-using TelsaLia.AI;
-using TelsaLia.GamePlay;
 using ArtSharedDll;
-using ASObject;
 
 /// <summary>
 /// 爬塔普通层失败界面控制器

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Spark;
-using TelsaLia;
 
 public class TowerNormalFloorFailedPanel : UIBasePane
 {

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using TelsaLia;
 using ArtSharedDll;
-using ASObject;
 
 /// <summary>
 /// 爬塔普通层通过界面控制器

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameProtocol;
 
 /// <summary>
 /// Wraps one board message together with the row height used by the dynamic scroll.

@@ -1,4 +1,3 @@
-using GameCommonData;
 using message;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using NorneVia.ViewComponent;
 
 /// <summary>
 /// Shows how many of a wash cost item the player currently has.

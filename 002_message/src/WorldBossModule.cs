@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using message;
 using ProtoBuf;
 using Match;
-using Proto_CmdInfo;
 
 /// <summary>
 /// Client side of the world boss: sends requests, applies the server replies to local state, then

@@ -1,13 +1,9 @@
 using System;
 using System.Collections;
-using Common;
 using System.Collections.Generic;
 using System.Linq;
 using Logic;
-using ScrollView;
 using UnityEngine;
-using Common.ResMgr;
-using Mobile_GeneralManager.Protocol;
 
 namespace Logic
 {

@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using Common.ResMgr;
-using Mobile_GeneralManager.Protocol;
 
 namespace Logic
 {

@@ -1,4 +1,3 @@
-using Mobile_GeneralManager.Protocol;
 
 namespace Logic
 {

@@ -1,5 +1,4 @@
 using Logic;
-using Mobile_GeneralManager.Protocol;
 
 namespace Logic
 {

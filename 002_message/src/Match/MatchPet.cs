@@ -1,4 +1,3 @@
-using GameFramework;
 using ArtSharedDll;
 
 namespace Match

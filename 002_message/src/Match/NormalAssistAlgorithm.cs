@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ArtSortDll.Logic;
 using UnityEngine;
 
 namespace Match

@@ -1,9 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using ArtSdkC;
 using Robot.Actions;
-using SdkC.Wrapper;
 using UnityEngine;
 
 namespace Robot
