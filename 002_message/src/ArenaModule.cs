@@ -241,7 +241,7 @@ public class ArenaModule : GameModule , IArena
             GeneralsCard card = CreateOtherPlayerGeneral(id++, g, info);
             if (card != null)
             {
-                if (card.mType == ArtSharedDll.GeneralsType.GT_MainCard)
+                if (card.mType == GeneralsType.GT_MainCard)
                 {
                     card.mMainCard = true;
                     card.mName = t.name;

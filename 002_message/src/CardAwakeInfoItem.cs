@@ -1,4 +1,5 @@
 using UnityEngine;
+using Logic;
 
 /// <summary>
 /// One page of the awake screen, recycled by the dynamic scroll to show whichever card it is

@@ -12,7 +12,7 @@ public class DailyQuestInfoItem : UnityEngine.MonoBehaviour
     public UISprite iconSprite;
     public UnityEngine.GameObject boxButton;
     public UIPaintAllWidgets paintWidget;
-    public delegate void DailyQuestInfoItemDelegate(ArtSharedDll.QuestTargetType type);
+    public delegate void DailyQuestInfoItemDelegate(QuestTargetType type);
 
     /// <summary>
     /// 设置数据
@@ -56,41 +56,41 @@ public class DailyQuestInfoItem : UnityEngine.MonoBehaviour
     /// Maps a quest target type to an icon sprite name; unlisted types fall back to "tubiao", and
     /// several types share one icon.
     /// </summary>
-    private string OnDailyQuestItemIcon(ArtSharedDll.QuestTargetType type)
+    private string OnDailyQuestItemIcon(QuestTargetType type)
     {
         string iconStr = "tubiao";
-        if (type == ArtSharedDll.QuestTargetType.QTT_FinishPveLevel
-            || type == ArtSharedDll.QuestTargetType.QTT_FinishElite)
+        if (type == QuestTargetType.QTT_FinishPveLevel
+            || type == QuestTargetType.QTT_FinishElite)
         {
             iconStr = "putongfuben";
         }
-        else if (type == ArtSharedDll.QuestTargetType.QTT_FinishAcivityDuplicate)
+        else if (type == QuestTargetType.QTT_FinishAcivityDuplicate)
             iconStr = "shilianzhidi";
-        else if (type == ArtSharedDll.QuestTargetType.QTT_FinishMagicWeaponDuplicate)
+        else if (type == QuestTargetType.QTT_FinishMagicWeaponDuplicate)
             iconStr = "fabaomijing";
-        else if (type == ArtSharedDll.QuestTargetType.QTT_Astrology)
+        else if (type == QuestTargetType.QTT_Astrology)
             iconStr = "chouka";
-        else if (type == ArtSharedDll.QuestTargetType.QTT_Cultivation)
+        else if (type == QuestTargetType.QTT_Cultivation)
             iconStr = "lingxiu";
-        else if (type == ArtSharedDll.QuestTargetType.QTT_EquipWash)
+        else if (type == QuestTargetType.QTT_EquipWash)
             iconStr = "zhuangbei";
-        else if (type == ArtSharedDll.QuestTargetType.QTT_MagicGod)
+        else if (type == QuestTargetType.QTT_MagicGod)
             iconStr = "shangguoshenshou";
-        else if (type == ArtSharedDll.QuestTargetType.QTT_SendEndurance)
+        else if (type == QuestTargetType.QTT_SendEndurance)
             iconStr = "songtili";
-        else if (type == ArtSharedDll.QuestTargetType.QTT_StartSnatchTreasure)
+        else if (type == QuestTargetType.QTT_StartSnatchTreasure)
             iconStr = "duobao";
-        else if (type == ArtSharedDll.QuestTargetType.QTT_StartArena || type == ArtSharedDll.QuestTargetType.QTT_StartContest)
+        else if (type == QuestTargetType.QTT_StartArena || type == QuestTargetType.QTT_StartContest)
             iconStr = "jingjichang";
-        else if (type == ArtSharedDll.QuestTargetType.QTT_TrialTower)
+        else if (type == QuestTargetType.QTT_TrialTower)
             iconStr = "shilianta";
-        else if (type == ArtSharedDll.QuestTargetType.QTT_SendFamousGeneralReward)
+        else if (type == QuestTargetType.QTT_SendFamousGeneralReward)
             iconStr = "chaoshen";
-        else if (type == ArtSharedDll.QuestTargetType.QTT_Sign)
+        else if (type == QuestTargetType.QTT_Sign)
             iconStr = "qianka";
-        else if (type == ArtSharedDll.QuestTargetType.QTT_DrawCard)
+        else if (type == QuestTargetType.QTT_DrawCard)
             iconStr = "chouka";
-        else if (type == ArtSharedDll.QuestTargetType.QTT_RefreshMysticShop)
+        else if (type == QuestTargetType.QTT_RefreshMysticShop)
             iconStr = "shenmishangdian";
         else
             iconStr = "tubiao";

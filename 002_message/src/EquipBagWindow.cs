@@ -1,5 +1,6 @@
 using System.Collections;
 using UnityEngine;
+using Logic;
 
 /// <summary>
 /// 角色界面 装备包裹界面

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Logic;
 
 /// <summary>
 /// Small head icon for equipment, treasure and magic cards: border, background, level, stars and

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Spark.Common;
 
 /// <summary>
 /// Controller for the guild main screen: wires the window's buttons and building clicks to server

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Logic;
 
 /// <summary>
 /// One boss entry; its name colour, frame, background and offset are chosen by index.

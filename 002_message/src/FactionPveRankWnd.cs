@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using Spark;
 
 /// <summary>
 /// Ranking window that splits entries into pages of six, with swipe and arrow-button paging.

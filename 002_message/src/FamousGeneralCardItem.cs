@@ -1,4 +1,5 @@
 using UnityEngine;
+using Logic;
 
 /// <summary>
 /// 名将卡片单条数据

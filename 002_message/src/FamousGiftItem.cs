@@ -1,4 +1,5 @@
 using UnityEngine;
+using Logic;
 
 /// <summary>
 /// One gift slot; a click gives one of this item to the current hero.

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Logic;
 
 /// <summary>
 /// Round reward icon on the fan event; it keeps the VO and forwards taps to the click handler.

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using Logic;
 
 /// <summary>
 /// Left pane of the bag: shows the selected spirit's card, owner, attribute and level preview, or

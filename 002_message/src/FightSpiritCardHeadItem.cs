@@ -1,4 +1,5 @@
 using UnityEngine;
+using Logic;
 
 /// <summary>
 /// Small head icon of a spirit with its star count, level and a border tinted by quality.

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using Logic;
 
 /// <summary>
 /// Popup content. Each SetData overload fills the same widgets from either an owned spirit or a

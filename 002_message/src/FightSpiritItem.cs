@@ -1,4 +1,5 @@
 using UnityEngine;
+using Logic;
 
 /// <summary>
 /// Template tile in the spirit list. A click passes the template back through onClickItemCard.

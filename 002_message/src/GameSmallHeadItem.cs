@@ -1,4 +1,5 @@
 using UnityEngine;
+using Logic;
 
 /// <summary>
 /// Small item head showing icon, border, count, name and a corner mark for fragments or special

@@ -1,3 +1,4 @@
+using Logic;
 /// <summary>
 /// Builds the small icon data (icon, id, quality, stars, name, count, type) for a reward or drop
 /// from its resource type and template id.

@@ -904,7 +904,7 @@ public class GeneralsEffectMgr
     /// <summary>
     /// 天赋属性效果
     /// </summary>
-    public void AddTalentEffect(Match.GeneralsTalent t)
+    public void AddTalentEffect(GeneralsTalent t)
     {
         foreach (DataRecord.GeneralsEffect e in t.mTalentTemplate.mEffects)
         {
@@ -912,7 +912,7 @@ public class GeneralsEffectMgr
             AddEffectValue(e.mType, e.mParam);
         }
     }
-    public void RemoveTalentEffect(Match.GeneralsTalent t)
+    public void RemoveTalentEffect(GeneralsTalent t)
     {
         foreach (DataRecord.GeneralsEffect e in t.mTalentTemplate.mEffects)
         {
@@ -922,14 +922,14 @@ public class GeneralsEffectMgr
         }
     }
 
-    public void AddAwakeTalentEffect(Match.GeneralAwakeTalent t)
+    public void AddAwakeTalentEffect(GeneralAwakeTalent t)
     {
         foreach (DataRecord.GeneralsEffect e in t.mTalentTemplate.mEffects)
         {
             AddEffectValue(e.mType, e.mParam);
         }
     }
-    public void RemoveAwakeTalentEffect(Match.GeneralAwakeTalent t)
+    public void RemoveAwakeTalentEffect(GeneralAwakeTalent t)
     {
         foreach (DataRecord.GeneralsEffect e in t.mTalentTemplate.mEffects)
         {

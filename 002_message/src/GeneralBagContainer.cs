@@ -1,3 +1,4 @@
+using Logic;
 public class GeneralBagContainer : UIDynamicScorllComp
 {
     public GeneralBaseTallCardItem.OnClickItemHandler onClickBagItemHandler;

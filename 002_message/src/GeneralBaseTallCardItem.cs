@@ -3,6 +3,7 @@
 /// </summary>
 
 using UnityEngine;
+using Logic;
 
 /// <summary>
 /// Tall card tile for heroes, spirits, pets and items; set cardState before SetData, since the

@@ -2,6 +2,7 @@
 
 using Spark;
 using UnityEngine;
+using Logic;
 
 /// <summary>
 /// Round or square hero portrait; isCircle changes which border and background sprites are used and

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using Logic;
 
 /// <summary>
 /// Shows one hero card's details and hosts three panels (skill, model, fight spirit) in tweenGos,

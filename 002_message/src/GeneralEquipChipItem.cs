@@ -1,5 +1,6 @@
 using Spark;
 using UnityEngine;
+using Logic;
 
 
 public class GeneralEquipChipItem : MonoBehaviour

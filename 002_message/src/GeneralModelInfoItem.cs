@@ -1,5 +1,6 @@
 using ArtSharedDll;
 using UnityEngine;
+using Logic;
 
 public class GeneralModelInfoItem : UIStyleStateItem
 {

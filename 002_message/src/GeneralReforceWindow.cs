@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using Logic;
 
 /// <summary>
 /// Paged view of the cards to strengthen, with buttons, swipe paging and result animations.

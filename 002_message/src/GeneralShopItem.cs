@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using Logic;
 
 /// <summary>
 /// Shop grid cell: shows one PropShopItemVO with stars, price, stock text and sold-out or bought

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Logic;
 
 /// <summary>
 /// Cost slot showing an icon, star border, name and have/need count.

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using ArtSharedDll;
+using Logic;
 
 /// <summary>
 /// 大厅主界面

@@ -1,5 +1,6 @@
 using ArtSharedDll;
 using UnityEngine;
+using Spark.Common;
 
 /// <summary>
 /// Lobby screen state. Init registers one controller per lobby window tag, EnterState opens the
@@ -352,7 +353,7 @@ public class LobbyStateHandler : GameStateHandlerBase
 
         // ViewTag picks which window to open. Tags without a case below go to the default branch
         // and open with no extra data.
-        ArtSharedDll.GameViewTag viewTag = mParam.ViewTag;
+        GameViewTag viewTag = mParam.ViewTag;
 
         //special handler
         switch (viewTag)

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Logic;
 
 /// <summary>
 /// Profile panel view. The controller fills it through SetData, and FreshData updates only values

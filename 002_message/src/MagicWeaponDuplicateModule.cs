@@ -846,7 +846,7 @@ public class MagicWeaponDuplicateModule : GameModule, IMagicWeaponDuplicate
 
     }
     //战斗返回声明实例
-    void OnMagicWeaponDuplicateMatchEnd(Match.MatchReturnResult res,
+    void OnMagicWeaponDuplicateMatchEnd(MatchReturnResult res,
         message.Match_Result result, object otherParam)
     {
         MagicWeaponDuplicateMatchParam p = otherParam as MagicWeaponDuplicateMatchParam;

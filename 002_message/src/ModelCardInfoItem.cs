@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using Logic;
 
 /// <summary>
 /// Scroll item previewing a card: name coloured by quality, stars, and a model that plays its next

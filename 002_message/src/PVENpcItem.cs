@@ -1,6 +1,7 @@
 using System;
 
 using UnityEngine;
+using Logic;
 
 /// <summary>
 /// pve npc对象说明.

@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using ArtSharedDll;
+using Logic;
 
 /// <summary>
 /// Marker for one station; its style state name comes from the StationState value.

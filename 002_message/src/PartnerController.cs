@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Collections;
+using Logic;
 
 public class PartnerController : GameUIController {
 	private List<PartnerItemVO> mPartnerCards = new List<PartnerItemVO>();

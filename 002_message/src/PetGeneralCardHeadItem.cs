@@ -1,4 +1,5 @@
 using UnityEngine;
+using Logic;
 
 /// <summary>
 /// Head card for the hero a pet is linked to: portrait, border, stars, position and awaken mark.

@@ -1,6 +1,7 @@
 using UnityEngine;
 using ArtSharedDll;
 using Spark;
+using Logic;
 
 /// <summary>
 /// Shows a pet's model, name, level or exp, skills, mood and bonus stats, for an owned pet or a

@@ -2,6 +2,7 @@ using Spark;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
+using Logic;
 
 /// <summary>
 /// One card of the nest scroll list, filled from the first entry of the item data; all button

@@ -1,5 +1,6 @@
 using UnityEngine;
 using ArtSharedDll;
+using Logic;
 
 /// <summary>
 /// Icon for an item: stars, count label, quality border, bottom background and a type badge.

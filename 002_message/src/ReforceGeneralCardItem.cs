@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using Logic;
 
 /// <summary>
 /// One page of a swipe list, showing a single card's strengthen panel. Menu index 0 feeds selected

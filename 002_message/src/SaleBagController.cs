@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using Logic;
 
 /// <summary>
 /// Lists the hero cards that may be sold, tracks a multi-selection of up to 50, and totals their

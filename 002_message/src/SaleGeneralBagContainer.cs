@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using Logic;
 
 public class SaleGeneralBagContainer : UIDynamicScorllComp
 {

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using Logic;
 
 /// <summary>
 /// Hero picker with tabs 0 all, 1 front row, 2 back row. The picked card, or null on close, goes to

@@ -1,6 +1,7 @@
 using UnityEngine;
 using ArtSharedDll;
 using System;
+using Logic;
 
 /// <summary>
 /// One entry in the bottom selection list, holding either a GeneralsCard or a Pet according to

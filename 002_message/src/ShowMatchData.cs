@@ -174,7 +174,7 @@ public class ShowMatchData
                 continue;//此处为服务器脏数据添加，不添加任何技能
             }
 
-            Match.MatchSkill tmpMatchSkill = new Match.MatchSkill(skillInfo, 1, null);
+            MatchSkill tmpMatchSkill = new MatchSkill(skillInfo, 1, null);
             matachPlayerInfo.mSkillInfo.mSkills.Add(tmpMatchSkill);
         }
 
@@ -190,7 +190,7 @@ public class ShowMatchData
                 {
                     continue;//此处为服务器脏数据添加，不添加任何技能
                 }
-                Match.MatchSkill tmpMatchSkill = new Match.MatchSkill(skillInfo, 1, null);
+                MatchSkill tmpMatchSkill = new MatchSkill(skillInfo, 1, null);
                 matachPlayerInfo.mSkillInfo.mSkills.Add(tmpMatchSkill);
             }
         }

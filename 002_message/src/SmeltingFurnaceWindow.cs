@@ -2,6 +2,7 @@ using ArtSharedDll;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using Logic;
 
 /// <summary>
 /// Forge furnace screen with two modes: smelting fills one cell per child of smeltingGroup, and

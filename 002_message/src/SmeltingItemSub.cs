@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using Logic;
 
 /// <summary>
 /// One furnace slot. Passing a null card shows the add flag; passing a card shows its head, border,

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Logic;
 
 /**================================
  * 武将碎片item

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Logic;
 
 /// <summary>
 /// One reward tile in the won list, also reused as the flying tile in the fly-in animation.

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using ArtSharedDll;
 using UnityEngine;
+using Logic;
 
 public class TestUIController : GameUIController
 {

@@ -1,5 +1,6 @@
 using System.Collections;
 using UnityEngine;
+using Logic;
 
 public class TowerWindow : UIBasePane {
     /// <summary>

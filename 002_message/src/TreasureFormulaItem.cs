@@ -1,4 +1,5 @@
 using UnityEngine;
+using Logic;
 
 /// <summary>
 /// Selectable entry for one compose formula, showing owned chips against the count needed.

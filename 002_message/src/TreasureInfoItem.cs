@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using Logic;
 
 /// <summary>
 /// Fills one treasure panel from either an owned Treasure or a TreasureTemplate. Child views are

@@ -120,7 +120,7 @@ public class WeaponCarbonInfoController : GameUIController
 		return pieceItem == null ? 0 : pieceItem.mCount;
 	}
 
-    void OnOpenServerBuffCb(int error_code, Spark.ServerBuffType t)
+    void OnOpenServerBuffCb(int error_code, ServerBuffType t)
     {
         if (error_code == 0)
         {

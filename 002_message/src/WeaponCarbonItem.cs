@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using Logic;
 
 /// <summary>
 /// List cell for one magic-weapon dungeon: locked dungeons show their unlock conditions, open or

@@ -1743,15 +1743,15 @@ namespace Match
         {
             return mMatch.GetShakeInfo();
         }
-        public ArtSharedDll.BuffInfo GetBuffInfo(int buff_id)
+        public BuffInfo GetBuffInfo(int buff_id)
         {
             return mGenerals.GetBuffInfo(buff_id);
         }
-        public ArtSharedDll.SkillInfo GetSkillInfo(int skill_id)
+        public SkillInfo GetSkillInfo(int skill_id)
         {
             return mGenerals.GetSkillInfo(skill_id);
         }
-        public ArtSharedDll.GeneralsTemplate GetGeneralsTemplate(int general_id)
+        public GeneralsTemplate GetGeneralsTemplate(int general_id)
         {
             return mGenerals.GetGeneralsTemplate(general_id);
         }

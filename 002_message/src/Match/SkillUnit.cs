@@ -222,7 +222,7 @@ namespace Match
 
         void AbsorbHeroComplete(int tempId, bool isFragment)
         {
-            GeneralsTemplate gt = GameApp.Inst.ModuleMgr.GetModule<Match.IGenerals>().GetGeneralsTemplate(tempId);
+            GeneralsTemplate gt = GameApp.Inst.ModuleMgr.GetModule<IGenerals>().GetGeneralsTemplate(tempId);
             if (gt != null)
             {
                 mLogic.playAbsorbDropItemAnimation(mAttackPlayer.AvatarCtrl.HpPosition, isFragment, gt.mHead);
