@@ -189,7 +189,7 @@ public class AvatarController : MonoBehaviour, IFightPlayer {
 
     public void DieAndFadeout() {
         PlayOnHitEffect(HitDamageType.HDT_Critical);
-        PlayAnim(AvatarAnim.Avatar_Anim_Die.ToString());
+        PlayAnim(AvatarAnim.Die.ToString());
         foreach (var v in mMagicWeaponCtrlList) {
             v.Value.Die();
         }
@@ -216,9 +216,9 @@ public class AvatarController : MonoBehaviour, IFightPlayer {
 
     public void OnRoundEnd() {
         IsNewCreated = false;
-        PlayAnim(AvatarAnim.Avatar_Anim_Idle.ToString());
+        PlayAnim(AvatarAnim.Idle.ToString());
         foreach (var kv in mMagicWeaponCtrlList) {
-            kv.Value.appearance.PlayConbinedAnimation(AvatarAnim.Avatar_Anim_Idle.ToString());
+            kv.Value.appearance.PlayConbinedAnimation(AvatarAnim.Idle.ToString());
         }
     }
 
@@ -226,7 +226,7 @@ public class AvatarController : MonoBehaviour, IFightPlayer {
         // While paused the hit clip is played on the appearance directly, bypassing the
         // current-animation tracking so resume can still restore the stored state.
         if (IsPaused) {
-            Appearance.PlayConbinedAnimation(AvatarAnim.Avatar_Anim_Hit.ToString());
+            Appearance.PlayConbinedAnimation(AvatarAnim.Hit.ToString());
             return;
         }
         // A hit reaction never interrupts a skill animation.
@@ -234,7 +234,7 @@ public class AvatarController : MonoBehaviour, IFightPlayer {
             //如果正在做动技不做击打动画更改
             return;
         } else {
-            PlayAnim(AvatarAnim.Avatar_Anim_Hit.ToString());
+            PlayAnim(AvatarAnim.Hit.ToString());
         }
     }
     
@@ -253,12 +253,12 @@ public class AvatarController : MonoBehaviour, IFightPlayer {
         if (mwSkill) {
             //魔器技能只是抽出了魔器外观为技能动作，和战魂技能作区分
             switch(animator.mwAnimData.animType) {
-                case MWAnimType.None:
-                case MWAnimType.Soul:
+                case MWAnimType.Weapon_Ranged:
+                case MWAnimType.Weapon_Melee:
                     animator.avatarState = PlayAnim(vi.combinedAnimationClip, VisualSkillInfo.DUMMY);
                     break;
-                case MWAnimType.Soul2Fabao:
-                case MWAnimType.Soul2NotFabao:
+                case MWAnimType.Avatar_Ranged:
+                case MWAnimType.Avatar_Melee:
                     animator.avatarState = PlayAnim(animator.mwAnimData.preCastAnimName);
                     break;
             }
@@ -276,7 +276,7 @@ public class AvatarController : MonoBehaviour, IFightPlayer {
         if (!IsPaused) {
             // Switches to idle and stores the current state so Resume can restore it; the IsPaused
             // guard keeps a second Pause from overwriting the stored state.
-            Appearance.PlayConbinedAnimationAndStoreCurrState(AvatarAnim.Avatar_Anim_Idle.ToString());
+            Appearance.PlayConbinedAnimationAndStoreCurrState(AvatarAnim.Idle.ToString());
             Appearance.StopHitColorAnim();
             Appearance.PauseAvatar();
             foreach (var kv in mMagicWeaponCtrlList) {
@@ -331,7 +331,7 @@ public class AvatarController : MonoBehaviour, IFightPlayer {
             newApp.SetTintColor(sceneData.TintColor, sceneData.TintIntensity, sceneData.TintBrightness);
         }
 
-        newApp.PlayConbinedAnimation(AvatarAnim.Avatar_Anim_Idle.ToString());
+        newApp.PlayConbinedAnimation(AvatarAnim.Idle.ToString());
 
         var oldAppearance = DefAppearance;
         DefAppearance = newApp;
@@ -406,7 +406,7 @@ public class AvatarController : MonoBehaviour, IFightPlayer {
                     }
                     // Continues the default model's current animation on the new model if it has
                     // that clip, else idle; this reads mDefCurrentAnim, so one must exist.
-                    AltAppearance.PlayConbinedAnimation(!AltAppearance.HasCombinedAnimation(mDefCurrentAnim.CombinedAnimName) ? AvatarAnim.Avatar_Anim_Idle.ToString() : mDefCurrentAnim.CombinedAnimName);
+                    AltAppearance.PlayConbinedAnimation(!AltAppearance.HasCombinedAnimation(mDefCurrentAnim.CombinedAnimName) ? AvatarAnim.Idle.ToString() : mDefCurrentAnim.CombinedAnimName);
                     Appearance.TriggerTransformEffect(vi);
                     VisualBuffCtrl.AffectAvatar(Appearance, vi.affectType);
                     NGUITools.SetLayer(AltAppearance.gameObject, DefAppearance.gameObject.layer);

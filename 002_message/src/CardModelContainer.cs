@@ -23,7 +23,7 @@ public class CardModelContainer : MonoBehaviour {
     AvatarAppearanceData            mAvatarData;
     AvatarAppearance                mAc = null;
     string                          mCurModelName = string.Empty;
-    string                          curIdleName = AvatarAnim.idle.ToString();
+    string                          curIdleName = AvatarAnim.Idle.ToString();
     bool                            mPlayClickAnimation = false;
     int                             mClickAnimIndex = 0;
     bool attackLeft = false;
@@ -53,7 +53,7 @@ public class CardModelContainer : MonoBehaviour {
         }
         else
         {
-            curIdleName = AvatarAnim.idle.ToString();
+            curIdleName = AvatarAnim.Idle.ToString();
         }
 
         mOnModelHasLoadedHandler = onModelHasLoadedHandler;
@@ -96,7 +96,7 @@ public class CardModelContainer : MonoBehaviour {
     {
         if(null != mAc)
         {
-            mAc.PlayConbinedAnimation(AvatarAnim.idle.ToString());
+            mAc.PlayConbinedAnimation(AvatarAnim.Idle.ToString());
         }
     }
     /// <summary>
@@ -140,7 +140,7 @@ public class CardModelContainer : MonoBehaviour {
         // empty.
         if (mPlayFxOnAnimation)
         {
-            usedClips.Add(AvatarAnim.idle.ToString());
+            usedClips.Add(AvatarAnim.Idle.ToString());
             //界面得特效资源预加载
             if (mPlayClickAnimation)
             {

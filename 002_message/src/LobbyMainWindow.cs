@@ -450,7 +450,7 @@ public class LobbyMainWindow : UIBasePane
             tv.enabled = false;
         }
         NGUITools.SetActive(mCoupleModelContainer.gameObject, true);
-        mCoupleModelContainer.PlayShowAnimation(AvatarAnim.Battle_portal.ToString());
+        mCoupleModelContainer.PlayShowAnimation(AvatarAnim.Into.ToString());
         coupleModelIsShow = true;
         // The marker appears 1.8 s after the show animation starts. Then the loop in
         // StartCoroutTimeToPlayAni begins.

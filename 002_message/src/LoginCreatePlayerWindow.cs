@@ -200,12 +200,12 @@ public class LoginCreatePlayerWindow : UIBasePane
 
         internal void PlayIdleBack()
         {
-            Play(AvatarAnim.bg_idle_1.ToString());
+            Play(AvatarAnim.Idle_yuanchu.ToString());
         }
 
         internal void PlayIdleFront()
         {
-            Play(AvatarAnim.bd_idle_1.ToString());
+            Play(AvatarAnim.Idle_yuandi.ToString());
         }
 
         /// <summary>
@@ -213,7 +213,7 @@ public class LoginCreatePlayerWindow : UIBasePane
         /// </summary>
         internal float PlayMoveBack()
         {
-            Play(AvatarAnim.bg_move_1.ToString());
+            Play(AvatarAnim.Zouhui.ToString());
             float totalTime = charApp.CombinedAnimState.CombinedAnimPlayLength;
             moveDurationBack = totalTime * 0.5f;
             return totalTime;
@@ -221,7 +221,7 @@ public class LoginCreatePlayerWindow : UIBasePane
 
         internal float PlayMoveFront()
         {
-            Play(AvatarAnim.bd_move_1.ToString());
+            Play(AvatarAnim.Zouchu.ToString());
             float totalTime = charApp.CombinedAnimState.CombinedAnimPlayLength;
             moveDurationFront = totalTime * 0.5f; // 由于动作制作时,模型前进回传的动作长度仅为1:2,所以,此处的权重为0.5f
             return totalTime;

@@ -24,7 +24,7 @@ public class MagicWeaponController : MonoBehaviour {
 
         appearance.avatarVisible = false;
         appearance.shadowEnabled = false;
-        PlayAnim(AvatarAnim.Avatar_Anim_Idle.ToString());
+        PlayAnim(AvatarAnim.Idle.ToString());
     }
 
     public void DoUpdate(float dt) {

@@ -456,9 +456,9 @@ public class MatchSceneManager : SceneManagerBase
                 avatarCtrl.gameObject.SetActive(true);
                 ret = true;
 
-                // Avatars with their own EnterFromBG animation skip the transform effect; the
+                // Avatars with their own Enter animation skip the transform effect; the
                 // others stay hidden until EnterBattleField reveals them.
-                if (!avatarCtrl.Appearance.HasCombinedAnimation(AvatarAnim.EnterFromBG.ToString()) && visualBuffInfo != null)
+                if (!avatarCtrl.Appearance.HasCombinedAnimation(AvatarAnim.Enter.ToString()) && visualBuffInfo != null)
                 {
                     avatarCtrl.Appearance.TriggerTransformEffect(visualBuffInfo);
                     avatarCtrl.Appearance.avatarVisible = false;
@@ -471,7 +471,7 @@ public class MatchSceneManager : SceneManagerBase
                 avatarCtrl.gameObject.SetActive(true);
                 ret = true;
 
-                if (!avatarCtrl.Appearance.HasCombinedAnimation(AvatarAnim.EnterFromBG.ToString()) && visualBuffInfo != null)
+                if (!avatarCtrl.Appearance.HasCombinedAnimation(AvatarAnim.Enter.ToString()) && visualBuffInfo != null)
                 {
                     avatarCtrl.Appearance.TriggerTransformEffect(visualBuffInfo);
                     avatarCtrl.Appearance.avatarVisible = false;
@@ -551,7 +551,7 @@ public class MatchSceneManager : SceneManagerBase
             }
         }
 
-        if (isReinforce && ac.IsNewCreated && !ac.Appearance.HasCombinedAnimation(AvatarAnim.EnterFromBG.ToString()))
+        if (isReinforce && ac.IsNewCreated && !ac.Appearance.HasCombinedAnimation(AvatarAnim.Enter.ToString()))
         {
             ac.SetDirection(isPlayer ? Vector3.right : -Vector3.right);
             ac.PlayAnim(AvatarAnim.Idle.ToString(), null, false, false);
@@ -559,17 +559,17 @@ public class MatchSceneManager : SceneManagerBase
             return 0f;
         }
 
-        if ((firstRound || (isReinforce && ac.IsNewCreated)) && ac.Appearance.HasCombinedAnimation(AvatarAnim.EnterFromBG.ToString()))
+        if ((firstRound || (isReinforce && ac.IsNewCreated)) && ac.Appearance.HasCombinedAnimation(AvatarAnim.Enter.ToString()))
         {
             //---------------以下是采用cg入场的流程
 
             // avatar face opponent and begin mark in
             ac.SetDirection(isPlayer ? Vector3.right : -Vector3.right);
 
-            CombinedAnimationClip cg = ac.Appearance.GetCombinedAnimation(AvatarAnim.EnterFromBG.ToString());
+            CombinedAnimationClip cg = ac.Appearance.GetCombinedAnimation(AvatarAnim.Enter.ToString());
 
             // play bg-entering animation, using PlayAnim() interface:
-            CombinedAnimationState state = ac.PlayAnim(AvatarAnim.EnterFromBG.ToString(), null, false, true);
+            CombinedAnimationState state = ac.PlayAnim(AvatarAnim.Enter.ToString(), null, false, true);
 
             // wait until bg preparation finish and animation play finish
             float cgPlayLength = state.CombinedAnimPlayLength;
@@ -634,7 +634,7 @@ public class MatchSceneManager : SceneManagerBase
                         }
                         // The CG is restarted here, since it was stopped after the earlier
                         // PlayAnim call that was used only to read its length.
-                        ac.PlayAnim(AvatarAnim.EnterFromBG.ToString(), null, false, true);
+                        ac.PlayAnim(AvatarAnim.Enter.ToString(), null, false, true);
                         prevUpdateTimestamp = Time.time;
                     }
                 );

@@ -604,14 +604,14 @@ namespace Match
             mMoveTargetPlayer = target;
             Vector3 dir = GetSkillDir(target);
             mPlayerAvatar.SetDirection(dir);
-            mPlayerAvatar.PlayAnim(AvatarAnim.AA_Walk.ToString());
+            mPlayerAvatar.PlayAnim(AvatarAnim.Run.ToString());
             if (MatchUtil.IsMain(this))
             {
                 MatchMainPlayer main = this as MatchMainPlayer;
                 if (main.mPet != null && !main.mPet.mUseSkill)
                 {
                     main.mPet.AvatarCtrl.SetDirection(dir);
-                    main.mPet.AvatarCtrl.PlayAnim(AvatarAnim.AA_Walk.ToString());
+                    main.mPet.AvatarCtrl.PlayAnim(AvatarAnim.Run.ToString());
                 }
             }
         }
@@ -715,7 +715,7 @@ namespace Match
                 MatchMainPlayer main = this as MatchMainPlayer;
                 if (main.mPet != null && !main.mPet.mUseSkill)
                 {
-                    main.mPet.AvatarCtrl.PlayAnim(AvatarAnim.AA_Idle.ToString());
+                    main.mPet.AvatarCtrl.PlayAnim(AvatarAnim.Idle.ToString());
                 }
             }
         }
@@ -851,7 +851,7 @@ namespace Match
             b.CancelEffect();
             if (prev_status == FightPlayerStatus.FPS_Control && mStatus != FightPlayerStatus.FPS_Control)
             {
-                AvatarCtrl.PlayAnim(AvatarAnim.AA_Idle.ToString(), null, true);
+                AvatarCtrl.PlayAnim(AvatarAnim.Idle.ToString(), null, true);
             }
         }
         public void RoundEndRemoveBuff()

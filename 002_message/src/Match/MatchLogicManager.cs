@@ -453,7 +453,7 @@ namespace Match
                         continue;
                     }
                     if (p.AvatarCtrl != null)
-                        p.AvatarCtrl.Appearance.PlayConbinedAnimationAndStoreCurrState(AvatarAnim.Stand.ToString(), true, forceStoreAnimState);
+                        p.AvatarCtrl.Appearance.PlayConbinedAnimationAndStoreCurrState(AvatarAnim.Idle.ToString(), true, forceStoreAnimState);
                 }
                 foreach (var p in mAwayTeam.mFightPlayer)
                 {
@@ -462,7 +462,7 @@ namespace Match
                         continue;
                     }
                     if(p.AvatarCtrl != null)
-                        p.AvatarCtrl.Appearance.PlayConbinedAnimationAndStoreCurrState(AvatarAnim.Stand.ToString(), true, forceStoreAnimState);
+                        p.AvatarCtrl.Appearance.PlayConbinedAnimationAndStoreCurrState(AvatarAnim.Idle.ToString(), true, forceStoreAnimState);
                 }
             }
             else

@@ -482,19 +482,19 @@ namespace Match
 
             if (IsInControl())
             {
-                AvatarCtrl.PlayAnim(AvatarAnim.ST.ToString(), null, false, false);
+                AvatarCtrl.PlayAnim(AvatarAnim.Idle.ToString(), null, false, false);
                 return;
             }
 
-            // Both branches currently do the same thing: play RUN and face the skill direction.
+            // Both branches currently do the same thing: play Run and face the skill direction.
             if (mCurSkillMethods.Count > 0)
             {
-                AvatarCtrl.PlayAnim(AvatarAnim.RUN.ToString(), null, false, false);
+                AvatarCtrl.PlayAnim(AvatarAnim.Run.ToString(), null, false, false);
                 AvatarCtrl.SetDirection(GetSkillDir(this));
             }
             else
             {
-                AvatarCtrl.PlayAnim(AvatarAnim.RUN.ToString(), null, false, false);
+                AvatarCtrl.PlayAnim(AvatarAnim.Run.ToString(), null, false, false);
                 AvatarCtrl.SetDirection(GetSkillDir(this));
             }
         }

@@ -149,7 +149,7 @@ namespace Match
                 {
                     for (int i = 0; i < runtimeNode.Count; ++i)
                     {
-                        if (runtimeNode[i].Catagory == TimeLineEventCatagory.TL_SUBOBJ)
+                        if (runtimeNode[i].Catagory == TimeLineEventCatagory.RuntimeSubObj)
                         {
                             RuntimeSubObjInfo subOjb = ArtSharedDll.TypeCaster.TypeCastWithCheck<RuntimeSubObjInfo>(runtimeNode[i]);
                             mUnitManager.AddSkillUnit(mAttackPlayer, mSkill, mAffectedPlayers, mComputeAttr, subOjb, mSklAnimator.mwAnimData.animType);
@@ -165,7 +165,7 @@ namespace Match
                     mSklAnimator = null;
 
                     // OnSkillEnd and the pause resume run exactly once, here, for non-weapon
-                    // skills. Weapon skills do this in NeedPostCast or AttackFinished, depending
+                    // skills. Weapon skills do this in SubObjectEventFinished or AllDone, depending
                     // on the animation type.
                     mAttackPlayer.OnSkillEnd(mSkill);
 
@@ -184,16 +184,16 @@ namespace Match
                     MagicWeaponAnimator.Retcode retcode = mSklAnimator.Update(driveSecond);
                     switch (retcode)
                     {
-                        case MagicWeaponAnimator.Retcode.Uninitialized:
+                        case MagicWeaponAnimator.Retcode.None:
                             //No need to do anything!
                             break;
 
-                        // Only AnimationWithAttach ends the skill here. The other animation types
-                        // have already done so at NeedPostCast, so doing it again would call
+                        // Only Avatar_Melee ends the skill here. The other animation types
+                        // have already done so at SubObjectEventFinished, so doing it again would call
                         // OnSkillEnd twice.
-                        case MagicWeaponAnimator.Retcode.AttackFinished:
+                        case MagicWeaponAnimator.Retcode.AllDone:
                             {
-                                if (mSklAnimator.mwAnimData.animType == MWAnimType.AnimationWithAttach)
+                                if (mSklAnimator.mwAnimData.animType == MWAnimType.Avatar_Melee)
                                 {
                                     mAttackPlayer.OnSkillEnd(mSkill);
 
@@ -205,16 +205,16 @@ namespace Match
                                 return true;
                             }
 
-                        case MagicWeaponAnimator.Retcode.NeedCast:
+                        case MagicWeaponAnimator.Retcode.ReleaseMagicWeapon:
                             //Play pre-cast animation
                             mSklAnimator.mwState = mAttackPlayer.AvatarCtrl.GetMagicWeapon(mSkill.mMagicSkillInfo.mAvatarName).PlayAnim(mSklAnimator.mwAnimData.preCastAnimName);
                             break;
 
-                        case MagicWeaponAnimator.Retcode.NeedMove:
+                        case MagicWeaponAnimator.Retcode.PreCastAnimFinished:
                             switch (mSklAnimator.mwAnimData.animType)
                             {
-                                case MWAnimType.StaticMagicCombineAnim:
-                                case MWAnimType.SingleLineLaunchAnim:
+                                case MWAnimType.Weapon_Melee:
+                                case MWAnimType.Weapon_Ranged:
                                     {
                                         var avatar = mAttackPlayer.AvatarCtrl.GetMagicWeapon(mSkill.mMagicSkillInfo.mAvatarName);
 
@@ -230,9 +230,9 @@ namespace Match
                                             !mSklAnimator.mwAnimData.adjustMoveLenByMoveAnimLen ? -1f : clipLenth / mSklAnimator.mwAnimData.preMoveSpeed));
                                         break;
                                     }
-                                case MWAnimType.StaticCombinedAnim:
+                                case MWAnimType.Avatar_Ranged:
                                     break;
-                                case MWAnimType.AnimationWithAttach:
+                                case MWAnimType.Avatar_Melee:
                                     //Play move animation
                                     mSklAnimator.avatarState = mAttackPlayer.AvatarCtrl.PlayAnim(mSklAnimator.mwAnimData.moveAnimName, null, false, false);
                                     break;
@@ -240,26 +240,26 @@ namespace Match
 
                             break;
 
-                        case MagicWeaponAnimator.Retcode.NeedLaunch:
+                        case MagicWeaponAnimator.Retcode.PreMoveFinished:
                             switch (mSklAnimator.mwAnimData.animType)
                             {
-                                case MWAnimType.StaticMagicCombineAnim:
-                                case MWAnimType.SingleLineLaunchAnim:
+                                case MWAnimType.Weapon_Melee:
+                                case MWAnimType.Weapon_Ranged:
                                     //Play magic weapon animation
                                     mSklAnimator.mwState = mAttackPlayer.AvatarCtrl.GetMagicWeapon(mSkill.mMagicSkillInfo.mAvatarName)
                                         .PlayAnim(mSklAnimator.skillInfo.mwAnimationClip, mSklAnimator.skillInfo);
                                     break;
-                                case MWAnimType.StaticCombinedAnim:
-                                case MWAnimType.AnimationWithAttach:
+                                case MWAnimType.Avatar_Ranged:
+                                case MWAnimType.Avatar_Melee:
                                     mSklAnimator.avatarState = mAttackPlayer.AvatarCtrl.PlayAnim(mSklAnimator.skillInfo.combinedAnimationClip, mSklAnimator.skillInfo, false, false);
                                     break;
                             }
                             break;
 
-                        case MagicWeaponAnimator.Retcode.NeedPostCast:
-                            // AnimationWithAttach defers OnSkillEnd to AttackFinished because its
+                        case MagicWeaponAnimator.Retcode.SubObjectEventFinished:
+                            // Avatar_Melee defers OnSkillEnd to AllDone because its
                             // body animation is still playing at this point.
-                            if (mSklAnimator.mwAnimData.animType != MWAnimType.AnimationWithAttach)
+                            if (mSklAnimator.mwAnimData.animType != MWAnimType.Avatar_Melee)
                             {
                                 mAttackPlayer.OnSkillEnd(mSkill);
 
@@ -268,12 +268,11 @@ namespace Match
                             }
                             break;
 
-                        case MagicWeaponAnimator.Retcode.WaitingMove:
-                        case MagicWeaponAnimator.Retcode.WaitingLaunch:
+                        case MagicWeaponAnimator.Retcode.PostMoveFinished:
                             //No need to do anything!
                             break;
 
-                        case MagicWeaponAnimator.Retcode.CastFinish:
+                        case MagicWeaponAnimator.Retcode.AttackAndHideFinished:
                             //Play attacking animation
                             mAttackPlayer.AvatarCtrl.PlayAnim(mSklAnimator.mwAnimData.postCastAnimName, null, false, false);
 
@@ -295,7 +294,7 @@ namespace Match
                     {
                         for (int i = 0; i < soList.Count; ++i)
                         {
-                            if (soList[i].Catagory == TimeLineEventCatagory.TL_SUBOBJ)
+                            if (soList[i].Catagory == TimeLineEventCatagory.RuntimeSubObj)
                             {
                                 RuntimeSubObjInfo subOjb = ArtSharedDll.TypeCaster.TypeCastWithCheck<RuntimeSubObjInfo>(soList[i]);
                                 mUnitManager.AddSkillUnit(mAttackPlayer, mSkill, mAffectedPlayers, mComputeAttr, subOjb, mSklAnimator.mwAnimData.animType);

@@ -207,7 +207,7 @@ namespace Match
             //hack: if animation for some reason stopped at the beginning
             if (mCurSkillMethods.Count == 0 && !AvatarCtrl.IsPaused && AvatarCtrl.Appearance.CombinedAnimState.IsFinished())
             {
-                AvatarCtrl.PlayAnim(AvatarAnim.Attacking.ToString());
+                AvatarCtrl.PlayAnim(AvatarAnim.Attack.ToString());
             }
         }
 
@@ -225,17 +225,17 @@ namespace Match
             {
                 if (IsInControl())
                 {
-                    AvatarCtrl.PlayAnim(AvatarAnim.Standby.ToString());
+                    AvatarCtrl.PlayAnim(AvatarAnim.Idle.ToString());
                 }
                 else
                 {
                     if (mCurSkillMethods.Count > 0)
                     {
-                        AvatarCtrl.PlayAnim(AvatarAnim.Attacking.ToString());
+                        AvatarCtrl.PlayAnim(AvatarAnim.Attack.ToString());
                     }
                     else
                     {
-                        AvatarCtrl.PlayAnim(AvatarAnim.Attacking.ToString());
+                        AvatarCtrl.PlayAnim(AvatarAnim.Attack.ToString());
                     }
                 }
             }

@@ -36,12 +36,12 @@ namespace Match
             {
                 switch(mwAnimType)
                 {
-                    case MWAnimType.AnimationWithAttach:
-                    case MWAnimType.StaticCombinedAnim:
+                    case MWAnimType.Avatar_Melee:
+                    case MWAnimType.Avatar_Ranged:
                         mSubObj = SubObjectFactory.CreateSubObject(soInfo, att_pl.AvatarCtrl.Appearance, spList, Vector3.zero, defaultRoot);
                         break;
-                    case MWAnimType.StaticMagicCombineAnim:
-                    case MWAnimType.SingleLineLaunchAnim:
+                    case MWAnimType.Weapon_Melee:
+                    case MWAnimType.Weapon_Ranged:
                         mSubObj = SubObjectFactory.CreateSubObject(soInfo, att_pl.AvatarCtrl.GetMagicWeapon(mSkill.mMagicSkillInfo.mAvatarName).appearance, spList, Vector3.zero, defaultRoot);
                         break;
                 }
@@ -101,12 +101,12 @@ namespace Match
             List<AvatarAppearance> targetHit = mSubObj.Update(0.02f, out updateRet);
             switch (updateRet)
             {
-                case SubObjectCtrlBase.UpdateResult.Normal:
+                case SubObjectCtrlBase.UpdateResult.Continue:
                     break;
-                case SubObjectCtrlBase.UpdateResult.HitTarget:
+                case SubObjectCtrlBase.UpdateResult.Hit:
                     mSubObj.DoHit(DoCollision(targetHit));
                     break;
-                case SubObjectCtrlBase.UpdateResult.Finish:
+                case SubObjectCtrlBase.UpdateResult.Die:
                     return true;
             }
 
@@ -130,7 +130,7 @@ namespace Match
         {
             // A single-target hit is widened into the skill's full area around the actual hit
             // player, so splash follows the projectile and not the original target.
-            if (mSOInfo.subObjInfo.TargetCountType() == SubObjTargetCountType.TCT_Single)
+            if (mSOInfo.subObjInfo.TargetCountType() == SubObjTargetCountType.SingleTarget)
             {
                 // single target
                 List<AvatarAppearance> actualHitTargets = new List<AvatarAppearance>();

@@ -50,14 +50,14 @@ namespace Match
 			{
 				switch (soInfo.subObjInfo.TargetCountType ())
 				{
-				case SubObjTargetCountType.TCT_SingleTarget:
+				case SubObjTargetCountType.SingleTarget:
 					// Single target takes only the first affected player and ignores the rest.
 					mSkillUnits.AddLast (new SkillUnit (att_pl, sk, new List<SkillPlayer> { affected [0] }, sa, mParent, this, soInfo, mwAnimType));
 					break;
-				case SubObjTargetCountType.TCT_MultipleTarget:
+				case SubObjTargetCountType.MultipleTargetBy1SubObj:
 					mSkillUnits.AddLast (new SkillUnit (att_pl, sk, affected, sa, mParent, this, soInfo, mwAnimType));
 					break;
-				case SubObjTargetCountType.TCT_MultipleSameTarget:
+				case SubObjTargetCountType.MultipleTargetByMultipleSubObj:
 					// One unit per affected player, each holding just that one target.
 					for (int i = 0; i < affected.Count; i++)
 					{
@@ -69,9 +69,9 @@ namespace Match
 					break;
 				}
 			}
-			else if (soInfo.subObjInfo.TargetCountType () == SubObjTargetCountType.TCT_MultipleTarget
-				&& soInfo.subObjInfo.SOType == SubObjectType.SOT_MISSILE
-				&& TypeCaster.TypeCastWithCheck<MissileSubObjectInfo>(soInfo.subObjInfo).subType == MissileSubObjectInfo.MissileSubType.Straight)
+			else if (soInfo.subObjInfo.TargetCountType () == SubObjTargetCountType.MultipleTargetBy1SubObj
+				&& soInfo.subObjInfo.SOType == SubObjectType.Missile
+				&& TypeCaster.TypeCastWithCheck<MissileSubObjectInfo>(soInfo.subObjInfo).subType == MissileSubObjectInfo.MissileSubType.AOE)
 			{
 				// A straight missile flies without a target, so an empty affected list is allowed
 				// here.
