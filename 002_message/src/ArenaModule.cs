@@ -808,7 +808,7 @@ public class ArenaModule : GameModule , IArena
         param.mTargetPower = info.GetPower();
         param.mTargetName = info.mName;
         param.mTargetStar = info.mMainCard.mQua;
-        param.mBGM = BGM.BGM_JJCZDZ.ToString();
+        param.mBGM = BGM.Battle_jifen_1.ToString();
         ArenaMatchParam otherparam = new ArenaMatchParam();
         otherparam.mUserId = info.mUserId;
         param.mOtherParam = otherparam;
@@ -870,7 +870,7 @@ public class ArenaModule : GameModule , IArena
         param.mHomeStar = mUserModule.mUserInfo.mMainGeneralsCard.mQua; 
 
         param.mUserId = mUserModule.mUserInfo.mId;
-        param.mBGM = BGM.BGM_JJCZDZ.ToString();
+        param.mBGM = BGM.Battle_jifen_1.ToString();
         ArenaMatchParam otherparam = new ArenaMatchParam();
         otherparam.mUserId = info.mRobotId;
         param.mOtherParam = otherparam;

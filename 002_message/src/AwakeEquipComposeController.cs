@@ -102,7 +102,7 @@ public class AwakeEquipComposeController : GameUIController
     {
         if (resCode == 0)
         {
-            SoundManager.PlayUISound(UISound.composeSoul);
+            SoundManager.PlayUISound(UISound.Trigger_HeCheng);
             LockUI();
             AwakeEquipComposeWindow window = GameView<AwakeEquipComposeWindow>();
             window.ShowEffect();

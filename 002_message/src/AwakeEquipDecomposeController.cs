@@ -70,7 +70,7 @@ public class AwakeEquipDecomposeController : GameUIController
     {
         if (resCode == 0)
         {
-            SoundManager.PlayUISound(UISound.card_DevourAct);
+            SoundManager.PlayUISound(UISound.Trigger_DaoJu);
             SetViewActive(false);
             ShowMessageTip(string.Format(LanguageMgr.languageData.cardAwake_decompose, addValue));
         }

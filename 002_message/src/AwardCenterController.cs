@@ -64,7 +64,7 @@ public class AwardCenterController : GameUIController {
     {
         if (ret == 0)
         {
-            SoundManager.PlayUISound(UISound.UI_ButtonClick);
+            SoundManager.PlayUISound(UISound.Click_Btn1);
             ShowMessageTip(LanguageMgr.languageData.registerRaw_ReceiveSuccess);
             FreshData();
         }

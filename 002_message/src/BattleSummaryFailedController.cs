@@ -32,7 +32,7 @@ public class BattleSummaryFailedController : GameUIController
             restoreBGMOnExit = true;
         }
         //战斗失败音
-        ArtSharedDll.SoundManager.PlayUISound(ArtSharedDll.UISound.UI_BattleFailed);
+        ArtSharedDll.SoundManager.PlayUISound(ArtSharedDll.UISound.Trigger_Lose);
 
         CoverMask(true);
         BattleSummaryFailedPanel kPanel = this.GameView<BattleSummaryFailedPanel>();

@@ -26,7 +26,7 @@ public class BattleSummaryWinController : GameUIController
             restoreBGMOnExit = true;
         }
         //胜利...
-        ArtSharedDll.SoundManager.PlayUISound(ArtSharedDll.UISound.UI_BattleWin);
+        ArtSharedDll.SoundManager.PlayUISound(ArtSharedDll.UISound.Trigger_Win);
 
         //显示UI主界面遮罩
         CoverMask(true);

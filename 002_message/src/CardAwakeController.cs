@@ -145,7 +145,7 @@ public class CardAwakeController : GameUIController
 	{
 		if (error_code == 0)
 		{
-			ArtSharedDll.SoundManager.PlayUISound(UISound.gengduo);
+			ArtSharedDll.SoundManager.PlayUISound(UISound.Trigger_JinHua);
 			if (hasAdvanced)
 			{
 				this.SetViewActive(false);

@@ -19,7 +19,7 @@ public class EntrySceneManager : SceneManagerBase
 		// Waits a few frames before playing the start sound, since playing it too early gives no
 		// sound on iOS and Android.
 		yield return 3;
-		SoundManager.PlayUISound(UISound.sound_Start);
+		SoundManager.PlayUISound(UISound.Click_EnterGame);
 	}
 
 	IEnumerator LoadConfigAsync()

@@ -438,7 +438,7 @@ public class EquipBagController : GameUIController
             // redrawn.
             ShowChipsItems();
             // 播放合成音效
-            SoundManager.PlayUISound((ArtSharedDll.UISound)ArtSharedDll.UISound.SND_EQUIP_COMPOSE_OK);
+            SoundManager.PlayUISound((ArtSharedDll.UISound)ArtSharedDll.UISound.Trigger_HeCheng);
 
             EquipCardInfoController controller = GetController<EquipCardInfoController>(GameViewTag.equipCardInfo);
             controller.SetShowCardIdList(id, EquipCardInfoState.EquipCompose_State, false);

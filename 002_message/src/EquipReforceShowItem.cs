@@ -166,11 +166,11 @@ public class EquipReforceShowItem : UIStyleStateItem
 				// as a normal success.
 				if(upCount > 1) 
 				{
-					SoundManager.PlayUISound(UISound.equip_freinforce);		
+					SoundManager.PlayUISound(UISound.Trigger_QiangHuaBaoJi);		
 				}
 				else
 				{
-					SoundManager.PlayUISound(UISound.equip_reinforce);					   
+					SoundManager.PlayUISound(UISound.Trigger_QiangHua);					   
 				}
 			}
 			animShowAttr.Reset();

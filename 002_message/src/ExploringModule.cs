@@ -389,7 +389,7 @@ public class ExploringModule :GameModule,IExploring
         param.mTargetName = info.mName;
         param.mTargetStar = info.mMainCard.mQua;
         param.mAutoBattle = true;
-        param.mBGM = BGM.Bgm_bosszhandou.ToString();
+        param.mBGM = BGM.Battle_jinzhang_1.ToString();
         // isRob travels with the match so OnExploringMatchEnd can choose the finish request.
         param.mOtherParam = new ExploringMatchParam() { caveId = caveId, areaId = areaId,isRob = isRob};
         param.mIsHomeFirst = true;

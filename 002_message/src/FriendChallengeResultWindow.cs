@@ -27,11 +27,11 @@ public class FriendChallengeResultWindow : UIBasePane
 	{
         if (!isWin)
         {
-            ArtSharedDll.SoundManager.PlayUISound(ArtSharedDll.UISound.Battle_Failure);
+            ArtSharedDll.SoundManager.PlayUISound(ArtSharedDll.UISound.Trigger_Lose);
         }
         else
         {
-            ArtSharedDll.SoundManager.PlayUISound(ArtSharedDll.UISound.Battle_Victory);
+            ArtSharedDll.SoundManager.PlayUISound(ArtSharedDll.UISound.Trigger_Win);
         }
 	    userNameLabel.text = userName;
 		userPowerLabel.text = userPower.ToString();

@@ -528,7 +528,7 @@ public class FriendModule : GameModule, IFriend
         matchParam.mTargetName = info.mName;
         matchParam.mTargetStar = info.mMainCard.mQua;
 
-        matchParam.mBGM = (ArtSharedDll.BGM.BGM_BATTLE_JJC).ToString();
+        matchParam.mBGM = (ArtSharedDll.BGM.Battle_jifen_1).ToString();
         matchParam.mIsHomeFirst = ((mUserModule.GetPower() < info.GetPower()) ? false : true);
         matchParam.SceneName = "jingjichang";
 

@@ -72,7 +72,7 @@ public class GameSettingController : GameUIController
                 SoundManager.Inst.SoundOnBGM = GameLocalSetting.backgroundMusic;
 				// 如果背景音乐是被关闭状态，则需要重播背景音乐
                 if(GameLocalSetting.backgroundMusic)
-                    GameApp.Inst.StartCoroutine(GameApp.Inst.PlayUIBGM(BGM.BGMMain));
+                    GameApp.Inst.StartCoroutine(GameApp.Inst.PlayUIBGM(BGM.UI_Lobby_Day));
 
                 // The view refreshes from GameLocalSetting, so the value is changed before
                 // RefreshData and saved after.

@@ -261,7 +261,7 @@ public class GeneralAdvenceController : GameUIController
     {
         if (retCode == (int)ReturnCode.SUCCEED)
         {
-           ArtSharedDll.SoundManager.PlayUISound(ArtSharedDll.UISound.UIEnhancesStarvs);
+           ArtSharedDll.SoundManager.PlayUISound(ArtSharedDll.UISound.Trigger_JinJie);
             // Consumed cards no longer exist in the module, so they are dropped from the page list
             // before it is shown again.
             RemoveDirtyData(mCardList);

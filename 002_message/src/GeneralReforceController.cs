@@ -223,7 +223,7 @@ public class GeneralReforceController : GameUIController
     {
         if (retCode == (int)ErrorCode.Success)
         {
-            SoundManager.PlayUISound(UISound.UI_Promotion);
+            SoundManager.PlayUISound(UISound.Trigger_LevUp);
 
             GeneralReforceWindow window = GameView<GeneralReforceWindow>();
 

@@ -81,7 +81,7 @@ public class PropGiftBoxController : GameUIController
                 return;
             }
             ShowMessageTip(LanguageMgr.languageData.propItem_recieve_sucess);
-            SoundManager.PlayUISound(UISound.US_free_gift);
+            SoundManager.PlayUISound(UISound.Trigger_LiBao);
             // Close first, then refresh the bag so it shows the used box removed.
             OnClosedHandler();
             GetController<PropItemBagController>(GameViewTag.propItemBag).FreshView();

@@ -92,7 +92,7 @@ public class PropUseConfirmController : GameUIController
         if (retCode == 0)
         {
             LogWrapper.LogInfo("使用道具成功！");
-            SoundManager.PlayUISound(UISound.propItem_use);
+            SoundManager.PlayUISound(UISound.Trigger_DaoJu);
             OnCloseThis();
             GetController<PropItemBagController>(GameViewTag.propItemBag).FreshView();
         }
@@ -112,7 +112,7 @@ public class PropUseConfirmController : GameUIController
                 return;
 
             ShowMessageTip(LanguageMgr.languageData.propItem_recieve_sucess);
-			SoundManager.PlayUISound(UISound.use_reward_box);
+			SoundManager.PlayUISound(UISound.Trigger_LingJiang);
 			OnCloseThis();
 			// The bag is refreshed before the reward panel opens, so counts are already up to date
 			// behind it.
@@ -134,7 +134,7 @@ public class PropUseConfirmController : GameUIController
         if (retCode == 0)
         {
             ShowMessageTip(LanguageMgr.languageData.propItem_open_box_success);
-			SoundManager.PlayUISound(UISound.use_box);
+			SoundManager.PlayUISound(UISound.Trigger_BaoXiang);
             OnCloseThis();
             GetController<PropItemBagController>(GameViewTag.propItemBag).FreshView();
             TreasureRewardController controller = GetController<TreasureRewardController>(GameViewTag.treasureReward);

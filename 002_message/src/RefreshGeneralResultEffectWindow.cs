@@ -92,7 +92,7 @@ public class RefreshGeneralResultEffectWindow : UIBasePane
             // null argument.
             Camera componentInChildren = this.sceneModel.GetComponentInChildren<Camera>();
             this.SetViewPortToCamera(componentInChildren);
-            SoundManager.PlayUISound(UISound.fanpai);
+            SoundManager.PlayUISound(UISound.Trigger_ShuaJiang);
         }
     }
 

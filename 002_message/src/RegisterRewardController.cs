@@ -60,7 +60,7 @@ public class RegisterRewardController : GameUIController
         // Zero is success; any other code is shown as an error tip and the row is left unchanged.
         if (ret == 0)
         {
-            SoundManager.PlayUISound(UISound.button5);
+            SoundManager.PlayUISound(UISound.Click_Btn2);
             RegisterRewardWindow window = this.GameView<RegisterRewardWindow>();
             window.SetState(this.curRegister);
             this.ShowMessageTip(LanguageMgr.languageData.registerRaw_ReceiveSuccess);

@@ -9,7 +9,7 @@ public class ShowMatchData
 	/// </summary>
 	public const int GuideMatchLevelId = 999999;
 	public const string GuideMatchSceneName = "tianting";
-	public const BGM GuidBGM = BGM.BGM_GameplayAutoFight;
+	public const BGM GuidBGM = BGM.Battle_rexue_1;
 
     //武将对应的方格
     public class GeneralGridPair

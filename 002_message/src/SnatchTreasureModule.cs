@@ -516,7 +516,7 @@ public class SnatchTreasureModule : GameModule, ISnatchTreasure
         param.mUserName = mUserModule.mUserInfo.mName;
         param.mPower = mUserModule.GetPower();
         param.mUserId = mUserModule.mUserInfo.mId;
-        param.mBGM = BGM.BGM_BATTLE1.ToString();
+        param.mBGM = BGM.Battle_rexue_1.ToString();
 
         SnatchTreasureMatchParam otherParam = new SnatchTreasureMatchParam();
         otherParam.mFormulaId = formula_id;

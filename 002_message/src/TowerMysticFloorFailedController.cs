@@ -16,7 +16,7 @@ public class TowerMysticFloorFailedController : GameUIController
     /// </summary>
     protected override void OnOpenView()
     {
-        SoundManager.PlayUISound(UISound.SFX_Other_Fault);
+        SoundManager.PlayUISound(UISound.Trigger_Lose);
         CoverMask(true);
         TowerMysticFloorFailedPanel view = GameView<TowerMysticFloorFailedPanel>();
         EventDelegate.Set(view.backBtn.onClick, OnClickBackBtn);

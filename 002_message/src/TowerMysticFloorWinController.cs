@@ -23,7 +23,7 @@ public class TowerMysticFloorWinController : GameUIController
     /// </summary>
     protected override void OnOpenView()
     {
-        SoundManager.PlayUISound(UISound.SFX_Other_Success);
+        SoundManager.PlayUISound(UISound.Trigger_Win);
         CoverMask(true);
         TowerMysticFloorWinPanel view = GameView<TowerMysticFloorWinPanel>();
         EventDelegate.Set(view.shareBtn.onClick, OnClickDamageInfoBtn);

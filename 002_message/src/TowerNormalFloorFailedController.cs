@@ -16,7 +16,7 @@ public class TowerNormalFloorFailedController : GameUIController
 
     protected override void OnOpenView()
     {
-        SoundManager.PlayUISound(UISound.SFX_Other_Fault);
+        SoundManager.PlayUISound(UISound.Trigger_Lose);
         CoverMask(true);
         TowerNormalFloorFailedPanel view = GameView<TowerNormalFloorFailedPanel>();
         EventDelegate.Set(view.backBtn.onClick, OnClickBackBtn);

@@ -15,7 +15,7 @@ public class TowerNormalFloorPassController : GameUIController
 
     protected override void OnOpenView()
     {
-        SoundManager.PlayUISound(UISound.SFX_Other_Success);
+        SoundManager.PlayUISound(UISound.Trigger_Win);
         CoverMask(true);
         TowerNormalFloorPassPanel view = GameView<TowerNormalFloorPassPanel>();
         EventDelegate.Set(view.shareBtn.onClick, OnClickDamageInfoBtn);

@@ -25,7 +25,7 @@ public class UIBasePane : MonoBehaviour
     public int minDepth = UIDefaultDepth.DEFAULT_MIN_DEPTH;
 
     // 界面打开和关闭时播放的BGM
-    public BGM bgm = BGM.Unknown;
+    public BGM bgm = BGM.UI_BGM_None;
 
     // 获取界面中的最小depth
     [ContextMenu("Get Minimum Depth")]

@@ -115,11 +115,11 @@ public class UIGameMaskPanel : MonoBehaviour
         {
             if (this.onGameMaskPanelClickHandler != null)
             {
-                eL.clickSound = UISound.ButtonCommon;
+                eL.clickSound = UISound.Click_Btn1;
             }
             else
             {
-                eL.clickSound = UISound.None;
+                eL.clickSound = UISound.Sound_None;
             }
         }
     }
