@@ -89,9 +89,9 @@ public partial class ChangeNameController : GameUIController
     void OnNameInputChange()
     {
         ChangeNameWindow mWindow = GameView<ChangeNameWindow>();
-        // Names longer than 14 characters under the THD locale, or 12 elsewhere, are rejected
+        // Names longer than 14 characters under the th_TH locale, or 12 elsewhere, are rejected
         // before any banned-word check; the limit counts UTF-16 chars.
-        if (mWindow.nameInput.value.Length > (GameApp.Inst.LocaleType == ELocaleType.THD ? 14 : 12))
+        if (mWindow.nameInput.value.Length > (GameApp.Inst.LocaleType == ELocaleType.th_TH ? 14 : 12))
         {
             NGUITools.SetActive(mWindow.logIllegality.gameObject, true);
             mWindow.logIllegality.text = LanguageMgr.languageData.login_inputValueExceedSix;

@@ -30,7 +30,7 @@ public class ContinuousSnatchItem : MonoBehaviour
             NGUITools.SetActive(snatchedChipLabel.gameObject, true);
             snatchedChipLabel.text = snatchedChipName + LanguageMgr.languageData.chipStr;
             // The English locale puts the chip word before the name; other locales put it after.
-            if(GameApp.Inst.LocaleType == ArtSharedDll.ELocaleType.ELocale_EN)
+            if(GameApp.Inst.LocaleType == ArtSharedDll.ELocaleType.en)
             {
                 snatchedChipLabel.text = LanguageMgr.languageData.chipStr + snatchedChipName;
             }

@@ -51,9 +51,9 @@ public class ContinuousSnatchResultWindow : UIBasePane
 				" <font name='UI/Font/FZY3JW' size='22' color='#fffcd3'>" + info.Count.ToString() + "</font> ",
 				" <font name='UI/Font/FZDHTJW' size='22' color='#" + NGUIText.EncodeColor(CardUtil.GetEquipTreasureCardTextColor(num)) + "'><effect style='shadow' color='#251a10bf' x='2' y='2'>" + text + LanguageMgr.languageData.chipStr + "</effect></font> "
 			});
-			// The NA locale puts chipStr before the item name; other locales put it after. The
+			// The en locale puts chipStr before the item name; other locales put it after. The
 			// other arguments are the same in both branches.
-			if (GameApp.Inst.LocaleType == ELocaleType.ELocaleType_NA)
+			if (GameApp.Inst.LocaleType == ELocaleType.en)
 			{
 				this.snatchResultLabel.text = string.Format(LanguageMgr.languageData.snatchResultLabel, new object[]
 				{

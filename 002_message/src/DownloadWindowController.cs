@@ -28,16 +28,16 @@ public class DownloadWindowController : GameUIController
         string content = LanguageMgr.languageData.assetLoading;
         switch (GameApp.Inst.LocaleType)
         {
-            case ArtSharedDll.ELocaleType.CN:
+            case ArtSharedDll.ELocaleType.zh_CN:
                 content = "加载资源中，请稍后";
                 break;
-            case ArtSharedDll.ELocaleType.EN:
+            case ArtSharedDll.ELocaleType.en:
                 content = "Loading the resources, please wait.";
                 break;
-            case ArtSharedDll.ELocaleType.TH:
+            case ArtSharedDll.ELocaleType.th_TH:
                 content = "กำลังโหลดข้อมูล，รอสักครู่";
                 break;
-            case ArtSharedDll.ELocaleType.VI:
+            case ArtSharedDll.ELocaleType.vi_VN:
                 content = "Đang tải, hãy đợi";
                 break;
         }

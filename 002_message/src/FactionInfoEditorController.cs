@@ -129,11 +129,11 @@ public class FactionInfoEditorController : GameUIController
     private void NameInputOnChange()
     {
         var view = GameView<FactionInfoEditorWindow>();
-        // The name limit is 14 characters for ELT_BORA and 12 otherwise; the same expression is
+        // The name limit is 14 characters for th_TH and 12 otherwise; the same expression is
         // used for the counter and the check below.
-        view.nameWordNumLabel.text = "(" + view.nameInput.value.Length + "/" + (GameApp.Inst.LocaleType == ArtSharedDll.ELocaleType.ELT_BORA ? 14 : 12) + ")";
+        view.nameWordNumLabel.text = "(" + view.nameInput.value.Length + "/" + (GameApp.Inst.LocaleType == ArtSharedDll.ELocaleType.th_TH ? 14 : 12) + ")";
         // Over the limit, the button is disabled and the masking step is skipped entirely.
-        if (view.nameInput.value.Length > (GameApp.Inst.LocaleType == ArtSharedDll.ELocaleType.ELT_BORA ? 14 : 12))
+        if (view.nameInput.value.Length > (GameApp.Inst.LocaleType == ArtSharedDll.ELocaleType.th_TH ? 14 : 12))
         {
             NGUITools.SetActive(view.nameInputWarn.gameObject, true);
             view.nameInputWarn.text = LanguageMgr.languageData.login_inputValueExceedSix;

@@ -35,7 +35,7 @@ public class GameApp : MonoBehaviour
 {
 
     CheatAppMgr cheatAppMgr = new CheatAppMgr();
-    public ELocaleType LocaleType = ELocaleType.Cns;
+    public ELocaleType LocaleType = ELocaleType.zh_CN;
     public GameVersion gameVersion = new GameVersion();
 
     public GameApp()

@@ -105,7 +105,7 @@ public class GameConfigData
     /// </summary>
     public static string i18nDataPath
     {
-	    get { return Application.isPlaying ? (GameApp.Inst.LocaleType).ToString () + "/" : ELocaleType.EN.ToString (); }
+	    get { return Application.isPlaying ? (GameApp.Inst.LocaleType).ToString () + "/" : ELocaleType.en.ToString (); }
     }
 
     /// <summary>

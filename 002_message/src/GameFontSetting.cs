@@ -32,22 +32,22 @@ public class GameFontSetting : MonoBehaviour
 	{
 		switch (et)
 		{
-		case ELocaleType.VI:
-			// fzFont and fzyFont are given the same array instance here, and likewise under EN and
+		case ELocaleType.vi_VN:
+			// fzFont and fzyFont are given the same array instance here, and likewise under en and
 			// TH.
 			fzFont.fontNames = viFont;
 			fzyFont.fontNames = viFont;
 			arialFont.fontNames = viArialFont;
 			LogWrapper.LogCritical("VIarialFont" + arialFont.fontNames[0]);
 			break;
-		case ELocaleType.EN:
+		case ELocaleType.en:
 			fzFont.fontNames = enFont;
 			fzyFont.fontNames = enFont;
 			// Under EN, all three fonts are given the same single-name array.
 			arialFont.fontNames = enFont;
 			LogWrapper.LogCritical("ENarialFont" + arialFont.fontNames[0]);
 			break;
-		case ELocaleType.TH:
+		case ELocaleType.th_TH:
 			fzFont.fontNames = thFont;
 			fzyFont.fontNames = thFont;
 			arialFont.fontNames = thArialFont;

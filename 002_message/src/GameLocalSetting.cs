@@ -34,7 +34,7 @@ public class GameLocalSetting
 	public static ResolutionSetting.ResolutionMode resolutionMode = ResolutionSetting.mode;
 
     //语言种类
-    public static ELocaleType localeType =ELocaleType.Chinese;
+    public static ELocaleType localeType =ELocaleType.zh_CN;
 
 	public static bool hasGottenGeneral = false;
 

@@ -44,7 +44,7 @@ public class GameSettingController : GameUIController
         bool gameMusicOn = GameLocalSetting.gameMusicEffect;
         ResolutionSetting.ResolutionMode resMode = GameLocalSetting.resolutionMode;
 
-        LanguageType lanType = GameLocalSetting.localeType;
+        LanguageType lanType = (LanguageType)GameLocalSetting.localeType;
 
         gameSetting.SetData(OnItemButtonClickHandler, bgMusicOn, gameMusicOn, 
             resMode, OnPQBtnClickHandler,GetGameModule<IUser>().mOpenTranferGift, lanType, OnSetLanguage);
@@ -121,7 +121,7 @@ public class GameSettingController : GameUIController
     {
 		// The language is saved before returning to login so that the reload uses it; the native
 		// plugin is told the new value by number.
-		GameApp.Inst.LocaleType = GameLocalSetting.localeType = lanType; 
+		GameApp.Inst.LocaleType = GameLocalSetting.localeType = (ELocaleType)lanType; 
         GameLocalSetting.SaveSetting();
         GameApp.Inst.ReturnToLogin();
         PluginMgr.Call("SetLang", (int)GameLocalSetting.localeType);

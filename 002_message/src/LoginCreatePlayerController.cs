@@ -82,9 +82,9 @@ public class LoginCreatePlayerController : GameUIController
     void OnNameInputChange()
     {
         var loginCreatePlayerWindow = GameView<LoginCreatePlayerWindow>();
-        // The length limit is 14 characters for the Sea locale and 12 otherwise; longer input
+        // The length limit is 14 characters for the th_TH locale and 12 otherwise; longer input
         // disables the start button before any word check.
-        if (loginCreatePlayerWindow.nameInput.value.Length > (GameApp.Inst.LocaleType == ELocaleType.Sea ? 14 : 12))
+        if (loginCreatePlayerWindow.nameInput.value.Length > (GameApp.Inst.LocaleType == ELocaleType.th_TH ? 14 : 12))
         {
             NGUITools.SetActive(loginCreatePlayerWindow.logIllegality.gameObject, true);
             loginCreatePlayerWindow.logIllegality.text = LanguageMgr.languageData.login_inputValueExceedSix;

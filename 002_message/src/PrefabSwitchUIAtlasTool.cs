@@ -5,7 +5,7 @@ public class PrefabSwitchUIAtlasTool : PrefabSwitchTool
 {
     UIAtlas atlas;
 
-    ELocaleType mCurLocalType = ELocaleType.General;
+    ELocaleType mCurLocalType = ELocaleType.empty;
     public void StartCheckAtlas()
     {
         if (Application.isPlaying && null != atlas && atlas.replacement != null && GameApp.Inst != null && mCurLocalType == GameApp.Inst.LocaleType)
@@ -28,7 +28,7 @@ public class PrefabSwitchUIAtlasTool : PrefabSwitchTool
 
     public void SetDefaultLocal()
     {
-        mCurLocalType = ELocaleType.General;
+        mCurLocalType = ELocaleType.empty;
     }
 
     public override string realSourcePath

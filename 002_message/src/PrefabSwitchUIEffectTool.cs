@@ -5,7 +5,7 @@ public class PrefabSwitchUIEffectTool : PrefabSwitchTool
 {
     UIEffectPrefabSpawn effectSpawn;
 
-    ELocaleType mCurLocalType = ELocaleType.General;
+    ELocaleType mCurLocalType = ELocaleType.empty;
     public void StartCheckEffect()
     {
         if (null != effectSpawn && null != effectSpawn.game_Prefab && GameApp.Inst != null && mCurLocalType == GameApp.Inst.LocaleType)
@@ -28,7 +28,7 @@ public class PrefabSwitchUIEffectTool : PrefabSwitchTool
 
     public void SetDefaultLocal()
     {
-        mCurLocalType = ELocaleType.General;
+        mCurLocalType = ELocaleType.empty;
     }
 
     public override string realSourcePath

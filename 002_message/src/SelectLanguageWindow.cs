@@ -24,13 +24,13 @@ public class SelectLanguageWindow : UIBasePane
         // Assumes selectIndex is within selectItems and that the entry is a LanguageSelectItem;
         // otherwise the cast yields null and langType throws.
         LanguageSelectItem selectItem = this.selectComp.selectItems[this.selectComp.selectIndex] as LanguageSelectItem;
-        return selectItem.langType;
+        return (ArtSharedDll.ELocaleType)selectItem.langType;
     }
 
     private void OnSelectItemHandler(int index)
     {
         LanguageSelectItem selectItem = this.selectComp.selectItems[index] as LanguageSelectItem;
-        ArtSharedDll.ELocaleType localeType = selectItem.langType;
+        ArtSharedDll.ELocaleType localeType = (ArtSharedDll.ELocaleType)selectItem.langType;
         string titleLang = string.Empty;
         string confirmLang = string.Empty;
         // Locales missing from the switch leave both strings empty, so the labels are cleared
@@ -48,19 +48,19 @@ public class SelectLanguageWindow : UIBasePane
     {
         switch (localeType)
         {
-            case ArtSharedDll.ELocaleType.English:
+            case ArtSharedDll.ELocaleType.en:
                 titleLang = "Tip";
                 confirmLang = "Confirm";
                 break;
-            case ArtSharedDll.ELocaleType.Vietnamese:
+            case ArtSharedDll.ELocaleType.vi_VN:
                 titleLang = "Nhắc nhở";
                 confirmLang = "Xác nhận";
                 break;
-            case ArtSharedDll.ELocaleType.Thailand:
+            case ArtSharedDll.ELocaleType.th_TH:
                 titleLang = "แสดง";
                 confirmLang = "ยืนยัน";
                 break;
-            case ArtSharedDll.ELocaleType.Chinese:
+            case ArtSharedDll.ELocaleType.zh_CN:
                 titleLang = "提示";
                 confirmLang = "确定";
                 break;
