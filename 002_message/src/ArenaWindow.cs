@@ -211,7 +211,7 @@ public class ArenaWindow : UIBasePane
 
 	public void SetSelectItem(GeneralsTemplate template,int index,bool isSelf)
 	{
-		modelLoader.avatarPrevSettingIndex = ArtSharedDll.AvatarUIPrevSetting.ItemLeft;
+		modelLoader.avatarPrevSettingIndex = ArtSharedDll.AvatarUIPrevSetting.PvP;
 		modelLoader.SetData(template.mAppearanceData, false, false);
 
 		

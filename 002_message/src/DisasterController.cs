@@ -140,14 +140,14 @@ public class DisasterController : GameUIController
                 window.effectLabel.SetItem3(tipNodes[2].mTemplate.mName);
                 if (!window.mDisasterItem1.gameObject.activeInHierarchy)
                 {
-                    window.DisasEffect.timeState = DisasterEffectData.PlayTimeState.one_one;
-                    window.effectLabel.timeState = DisasterEffectData.PlayTimeState.one_one;
+                    window.DisasEffect.timeState = DisasterEffectData.PlayTimeState.first;
+                    window.effectLabel.timeState = DisasterEffectData.PlayTimeState.first;
                     window.DisasEffect.Excute();
                 }
                 else
                 {
-                    window.DisasEffect.timeState = DisasterEffectData.PlayTimeState.not_one_one;
-                    window.effectLabel.timeState = DisasterEffectData.PlayTimeState.not_one_one;
+                    window.DisasEffect.timeState = DisasterEffectData.PlayTimeState.center;
+                    window.effectLabel.timeState = DisasterEffectData.PlayTimeState.center;
                     window.DisasEffect.Excute();
                 }
             }
@@ -155,14 +155,14 @@ public class DisasterController : GameUIController
             {
                 if (!window.mDisasterItem3.gameObject.activeInHierarchy)
                 {
-                    window.DisasEffect.timeState = DisasterEffectData.PlayTimeState.three_one;
-                    window.effectLabel.timeState = DisasterEffectData.PlayTimeState.three_one;
+                    window.DisasEffect.timeState = DisasterEffectData.PlayTimeState.last;
+                    window.effectLabel.timeState = DisasterEffectData.PlayTimeState.last;
                     window.DisasEffect.Excute();
                 }
                 else
                 {
-                    window.DisasEffect.timeState = DisasterEffectData.PlayTimeState.not_three_one;
-                    window.effectLabel.timeState = DisasterEffectData.PlayTimeState.not_three_one;
+                    window.DisasEffect.timeState = DisasterEffectData.PlayTimeState.lastFirst;
+                    window.effectLabel.timeState = DisasterEffectData.PlayTimeState.lastFirst;
                     window.DisasEffect.Excute();
                 }
             }

@@ -7,24 +7,24 @@ using ArtSharedDll;
 public class DisasterEffectLabel : UnityEngine.MonoBehaviour
 {
 
-    private DisasterEffectData.PlayTimeState mTimeState = DisasterEffectData.PlayTimeState.HAVE_ALL;
+    private DisasterEffectData.PlayTimeState mTimeState = DisasterEffectData.PlayTimeState.center;
     /// <summary>
-    /// Write-only; maps the play state to label visibility. EMPTY still shows labels 1 and 2, only
+    /// Write-only; maps the play state to label visibility. first still shows labels 1 and 2, only
     /// 0 and 3 follow the state.
     /// </summary>
     public DisasterEffectData.PlayTimeState timeState{
         set{
         switch(value){
-        case DisasterEffectData.PlayTimeState.EMPTY:
+        case DisasterEffectData.PlayTimeState.first:
             SetActive(false, true, true, true);
             break;
-        case DisasterEffectData.PlayTimeState.HAVE_ALL:
+        case DisasterEffectData.PlayTimeState.center:
             SetActive(true, true, true, true);
             break;
-        case DisasterEffectData.PlayTimeState.ONLY_ITEM0:
+        case DisasterEffectData.PlayTimeState.lastFirst:
             SetActive(true, true, true, false);
             break;
-        case DisasterEffectData.PlayTimeState.ONLY_ITEM3:
+        case DisasterEffectData.PlayTimeState.last:
             SetActive(true, true, false, false);
             break;
         }

@@ -101,19 +101,19 @@ public class FactionBuildingItem : UIStyleStateItem
     {
         switch (buildType)
         {
-            case FactioMainData.Building.Building_GeneralShop:
+            case FactioMainData.Building.zongmenCangBaoGe:
                 return "zongmenshangdian";
 
-            case FactioMainData.Building.Building_Hall:
+            case FactioMainData.Building.zongmenDaDian:
                 return "zongmendating";
 
-            case FactioMainData.Building.Building_Dungeon:
+            case FactioMainData.Building.zongmenMiJing:
                 return "zongmenfuben";
 
-            case FactioMainData.Building.Building_Collection:
+            case FactioMainData.Building.zongmenShengDi:
                 return "zongmencanbai";
 
-            case FactioMainData.Building.Building_Mission:
+            case FactioMainData.Building.zongmenYaoWu:
                 return "zongmenrenwu";
         }
         return string.Empty;

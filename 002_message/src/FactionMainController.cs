@@ -97,13 +97,13 @@ public class FactionMainController : GameUIController
         int openNeedHallLevel = 1;
         switch (buildingType)
         { 
-            case ArtSharedDll.FactioMainData.Building.Building_PVE:
+            case ArtSharedDll.FactioMainData.Building.zongmenMiJing:
                 openNeedHallLevel = GetGameModule<IFactionDuplicate>().IsOpen() ? GetGameModule<IFactionDuplicate>().GetOpenNeedHallLevel() : int.MaxValue;
                 break;
-            case ArtSharedDll.FactioMainData.Building.Building_Shop:
+            case ArtSharedDll.FactioMainData.Building.zongmenCangBaoGe:
                 openNeedHallLevel = 2;
                 break;
-            case ArtSharedDll.FactioMainData.Building.Building_TakePhoto:
+            case ArtSharedDll.FactioMainData.Building.zongmenYaoWu:
                 openNeedHallLevel = int.MaxValue;
                 break;
         }
@@ -199,12 +199,12 @@ public class FactionMainController : GameUIController
         var module = GetGameModule<IFaction>();
         switch (buildingType)
         {
-            case ArtSharedDll.FactioMainData.Building.Building_HD:
+            case ArtSharedDll.FactioMainData.Building.zongmenDaDian:
                 module.mOnQueryFactionHallInfoCb += OnQueryFactionHallInfoCb;
                 module.SendQueryFactionHallInfoRequest();
                 break;
 
-            case ArtSharedDll.FactioMainData.Building.Building_PVE:
+            case ArtSharedDll.FactioMainData.Building.zongmenMiJing:
                 {
                     //Show tip   Pve unlock
                     if (!GetGameModule<IFactionDuplicate>().IsOpen())
@@ -226,7 +226,7 @@ public class FactionMainController : GameUIController
                     }
                     break;
                 }
-            case ArtSharedDll.FactioMainData.Building.Building_Shop:
+            case ArtSharedDll.FactioMainData.Building.zongmenCangBaoGe:
                 {
                     if (module.mFactionInfo.mHall.mLevel >= GetOpenNeedHallLevel(buildingType))
                     {
@@ -240,10 +240,10 @@ public class FactionMainController : GameUIController
                     }
                     break;
                 }
-            case ArtSharedDll.FactioMainData.Building.Building_TakePhoto:
+            case ArtSharedDll.FactioMainData.Building.zongmenYaoWu:
                 MessageBox(string.Empty, LanguageMgr.languageData.com_functionNoOpen, CloseMessageBox);
                 break;
-            case ArtSharedDll.FactioMainData.Building.Building_HuiZhang:
+            case ArtSharedDll.FactioMainData.Building.zongmenShengDi:
                 module.mOnQueryFactionRespectCb += OnQueryFactionRespectCb;
                 module.SendQueryFactionRespectRequest();
                 break;

@@ -226,11 +226,11 @@ public class FactionMainWindow : UIBasePane
 
         switch (building)
         {
-            case ArtSharedDll.FactioMainData.Building.Building_HD:
+            case ArtSharedDll.FactioMainData.Building.zongmenDaDian:
                 buildingLevel = mMyFactionInfo.mHall.mLevel;
                 upgrade = mMyFactionInfo.mHall.mUpgradeNeedBuild <= mMyFactionInfo.mFactionbuilding && buildingLevel < 20;
                 break;
-            case ArtSharedDll.FactioMainData.Building.Building_PVE:
+            case ArtSharedDll.FactioMainData.Building.zongmenMiJing:
                 buildingLevel = mMyFactionInfo.mVirtualLevel;
                 if (mFactionPveOpen)
                 {
@@ -242,14 +242,14 @@ public class FactionMainWindow : UIBasePane
                 }
 
                 break;
-            case ArtSharedDll.FactioMainData.Building.Building_Shop:
+            case ArtSharedDll.FactioMainData.Building.zongmenCangBaoGe:
                 buildingLevel = mMyFactionInfo.mShopLevel;
                 upgrade = mMyFactionInfo.mShop.mUpgradeNeedBuild <= mMyFactionInfo.mFactionbuilding && buildingLevel < 20;
                 break;
-            case ArtSharedDll.FactioMainData.Building.Building_TakePhoto:
+            case ArtSharedDll.FactioMainData.Building.zongmenYaoWu:
 
                 break;
-            case ArtSharedDll.FactioMainData.Building.Building_HuiZhang:
+            case ArtSharedDll.FactioMainData.Building.zongmenShengDi:
                 buildingLevel = mMyFactionInfo.mRespectLevel;
                 upgrade = mMyFactionInfo.mRespect.mUpgradeNeedBuild <= mMyFactionInfo.mFactionbuilding && buildingLevel < 20;
                 break;

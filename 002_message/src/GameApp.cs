@@ -114,7 +114,7 @@ public class GameApp : MonoBehaviour
 
         StartCoroutine(TrackInfo(SystemInfo.deviceUniqueIdentifier, "LoadApp", string.Empty));
 
-        LogWrapper.Init(GameAppData.persistentDataPath, LogWrapper.LogType.File, false, false);
+        LogWrapper.Init(GameAppData.persistentDataPath, LogWrapper.LogType.LT_Phone, false, false);
 		cacheUIAll = true;
 
 #if BUILD_RELEASE 
@@ -174,7 +174,7 @@ public class GameApp : MonoBehaviour
 			PluginMgr.CallPluginMethod(PluginMethod.InitSDK);
 		}
 
-        DefaultSkillFxMgr = new SkillSystemResourcePool(new ClientSkillSystemResoucesLoader(), SkillSystemResourcePool.EStratigy.StratigyRemoveOne);
+        DefaultSkillFxMgr = new SkillSystemResourcePool(new ClientSkillSystemResoucesLoader(), SkillSystemResourcePool.EStratigy.LessMemory);
         ResourceManagerHolder.Instance = DefaultSkillFxMgr;
 
         gameObject.AddComponent<PrintMemInfo>();

@@ -324,39 +324,39 @@ public class LobbyMainController : GameUIController
         int curLevel = userMd.mUserInfo.mLevel;
         switch (type)
         {
-            case ArtSharedDll.LobbyMainData.Building.Disaster:
+            case ArtSharedDll.LobbyMainData.Building.dujie:
                 return curLevel >= GetGameModule<ICatastrophe>().GetOpenLevel();
-            case ArtSharedDll.LobbyMainData.Building.SummonBuilding:
+            case ArtSharedDll.LobbyMainData.Building.huanjin:
                 // The summon building counts as unlocked if any one of its three sub-features is
                 // open, even when the others are still locked.
                 return curLevel >= GetGameModule<IMagicWeaponDuplicate>().GetOpenLevel() || curLevel >= GetGameModule<IPet>().GetOpenLevel() || curLevel >= GetGameModule<ICatchMonsterDuplicate>().GetOpenLevel();
-            case ArtSharedDll.LobbyMainData.Building.ActivityBuilding:
+            case ArtSharedDll.LobbyMainData.Building.huodongfuben:
                 return curLevel >= GetGameModule<IActivityDuplicate>().GetActivityDuplicateOpenLevel();
-            case ArtSharedDll.LobbyMainData.Building.PetBuilding:
+            case ArtSharedDll.LobbyMainData.Building.tianmoge:
                 return curLevel >= GetGameModule<IPet>().GetOpenLevel();
-            case ArtSharedDll.LobbyMainData.Building.RefiningBuilding:
+            case ArtSharedDll.LobbyMainData.Building.lianhualu:
                 return curLevel >= GetGameModule<IRefineFurnace>().GetOpenLevel();
-            case ArtSharedDll.LobbyMainData.Building.FightBuilding:
+            case ArtSharedDll.LobbyMainData.Building.lingtaiyanwu:
                 // The fight building counts as unlocked if either snatch treasure or arena is
                 // open.
                 return curLevel >= GetGameModule<ISnatchTreasure>().GetOpenLevel() || curLevel >= GetGameModule<IArena>().GetArenaOpenLevel();
-            case ArtSharedDll.LobbyMainData.Building.FightSpiritBuilding:
+            case ArtSharedDll.LobbyMainData.Building.lingxiu:
                 return curLevel >= GetGameModule<ICultivation>().GetOpenLevel();
-            case ArtSharedDll.LobbyMainData.Building.MystaryShopBuilding:
+            case ArtSharedDll.LobbyMainData.Building.shenmishangdian:
                 return curLevel >= GetGameModule<IShop>().GetMysticOpenLevel();
-            case ArtSharedDll.LobbyMainData.Building.TowerBuilding:
+            case ArtSharedDll.LobbyMainData.Building.shilianta:
                 return curLevel >= GetGameModule<ITower>().GetTowerOpenLevel();
-            case ArtSharedDll.LobbyMainData.Building.FamousGeneralBuilding:
+            case ArtSharedDll.LobbyMainData.Building.juxiantai:
                 return curLevel >= GetGameModule<IFamousGeneral>().GetOpenLevel();
-            case ArtSharedDll.LobbyMainData.Building.WorldBoss:
+            case ArtSharedDll.LobbyMainData.Building.shijieboss:
                 return curLevel >= GetGameModule<IWorldBoss>().GetOpenLevel();
-            case ArtSharedDll.LobbyMainData.Building.FactionBuilding:
+            case ArtSharedDll.LobbyMainData.Building.zongmen:
                 // The faction and astrology buildings also need the module's IsOpen to be true.
                 // Reaching the level alone is not enough.
                 return GetGameModule<IFaction>().IsOpen() && curLevel >= GetGameModule<IFaction>().GetOpenLevel();
-            case ArtSharedDll.LobbyMainData.Building.AstrologyBuilding:
+            case ArtSharedDll.LobbyMainData.Building.zhanxin:
                 return GetGameModule<IAstrology>().IsOpen() && curLevel >= GetGameModule<IAstrology>().GetOpenLevel();
-            case ArtSharedDll.LobbyMainData.Building.CoupleTrainBuilding:
+            case ArtSharedDll.LobbyMainData.Building.yuanhu:
                 return curLevel >= GetGameModule<ICouple>().GetOpenLevel();
             default:
                 return false;
@@ -401,46 +401,46 @@ public class LobbyMainController : GameUIController
     {
         switch (buildType)
         {
-            case ArtSharedDll.LobbyMainData.Building.Disaster:
+            case ArtSharedDll.LobbyMainData.Building.dujie:
                 OnClickDisasterHandler();
                 break;
-            case ArtSharedDll.LobbyMainData.Building.SummonBuilding:
+            case ArtSharedDll.LobbyMainData.Building.huanjin:
                 ClickAndCreatItemPveBuildingData();
                 break;
-            case ArtSharedDll.LobbyMainData.Building.ActivityBuilding:
+            case ArtSharedDll.LobbyMainData.Building.huodongfuben:
                 OnClickActivityPVEHandler();
                 break;
-            case ArtSharedDll.LobbyMainData.Building.PetBuilding:
+            case ArtSharedDll.LobbyMainData.Building.tianmoge:
                 OnClickPetCarbonHandler();
                 break;
-            case ArtSharedDll.LobbyMainData.Building.RefiningBuilding:
+            case ArtSharedDll.LobbyMainData.Building.lianhualu:
                 OnClickRefiningHandler();
                 break;
-            case ArtSharedDll.LobbyMainData.Building.FightBuilding:
+            case ArtSharedDll.LobbyMainData.Building.lingtaiyanwu:
                 ClickAndCreatFightBuildingData();
                 break;
-            case ArtSharedDll.LobbyMainData.Building.FightSpiritBuilding:
+            case ArtSharedDll.LobbyMainData.Building.lingxiu:
                 OnClickFightSpiritHandler();
                 break;
-            case ArtSharedDll.LobbyMainData.Building.MystaryShopBuilding:
+            case ArtSharedDll.LobbyMainData.Building.shenmishangdian:
                 OnOpenMysteryShopHandler();
                 break;
-            case ArtSharedDll.LobbyMainData.Building.WorldBoss:
+            case ArtSharedDll.LobbyMainData.Building.shijieboss:
                 OnClickBoss();
                 break;
-            case ArtSharedDll.LobbyMainData.Building.TowerBuilding:
+            case ArtSharedDll.LobbyMainData.Building.shilianta:
                 OnClickTowerHandler();
                 break;
-            case ArtSharedDll.LobbyMainData.Building.FamousGeneralBuilding:
+            case ArtSharedDll.LobbyMainData.Building.juxiantai:
                 OnClickFamousGeneralHandler();
                 break;
-            case ArtSharedDll.LobbyMainData.Building.AstrologyBuilding:
+            case ArtSharedDll.LobbyMainData.Building.zhanxin:
                 OnClickAstrologyHandler();
                 break;
-            case ArtSharedDll.LobbyMainData.Building.FactionBuilding:
+            case ArtSharedDll.LobbyMainData.Building.zongmen:
                 OnClickFactionHandler();
                 break;
-            case ArtSharedDll.LobbyMainData.Building.CoupleTrainBuilding:
+            case ArtSharedDll.LobbyMainData.Building.yuanhu:
                 OnClickCoupleTrainHandler();
                 break;
             default:

@@ -485,18 +485,18 @@ public class LobbyMainWindow : UIBasePane
             // InitBuildingItem, and both must change together.
             if(mCheckVirsion)
             {
-                if (data.buildingTag == LobbyMainData.Building.Home || data.buildingTag == LobbyMainData.Building.Partner 
-                || data.buildingTag == LobbyMainData.Building.MaqueSword || data.buildingTag == LobbyMainData.Building.Equipment 
-                || data.buildingTag == LobbyMainData.Building.Crafting || data.buildingTag == LobbyMainData.Building.Archaeology
-                || data.buildingTag == LobbyMainData.Building.Hero || data.buildingTag == LobbyMainData.Building.House
-                || data.buildingTag == LobbyMainData.Building.Adventure)
+                if (data.buildingTag == LobbyMainData.Building.zongmen || data.buildingTag == LobbyMainData.Building.tianmoge 
+                || data.buildingTag == LobbyMainData.Building.lingtaiyanwu || data.buildingTag == LobbyMainData.Building.lingxiu 
+                || data.buildingTag == LobbyMainData.Building.lianhualu || data.buildingTag == LobbyMainData.Building.huanjin
+                || data.buildingTag == LobbyMainData.Building.juxiantai || data.buildingTag == LobbyMainData.Building.shenmishangdian
+                || data.buildingTag == LobbyMainData.Building.huodongfuben)
                 {
                     NGUITools.SetActive(building.gameObject, false);
                 }
             }
-            // The Night building hosts the partner model. Its item and data are re-bound here so
+            // The yuanhu building hosts the partner model. Its item and data are re-bound here so
             // the model follows the refreshed flags.
-            if(data.buildingTag == LobbyMainData.Building.Night)
+            if(data.buildingTag == LobbyMainData.Building.yuanhu)
             {
                 mCoupleBuildingItem = building;
                 mCoupleBuildingData = data;
@@ -523,11 +523,11 @@ public class LobbyMainWindow : UIBasePane
             buildingItem.SetData(buildingData, configAsset.buildingsList , onGetBuildingOpenFlagHandler(buildingData.buildingTag), false);
             if (mCheckVirsion)
             {
-                if (buildingData.buildingTag == LobbyMainData.Building.Home || buildingData.buildingTag == LobbyMainData.Building.Partner
-                || buildingData.buildingTag == LobbyMainData.Building.MaqueSword || buildingData.buildingTag == LobbyMainData.Building.Equipment
-                || buildingData.buildingTag == LobbyMainData.Building.Crafting || buildingData.buildingTag == LobbyMainData.Building.Archaeology
-                || buildingData.buildingTag == LobbyMainData.Building.Hero || buildingData.buildingTag == LobbyMainData.Building.House
-                || buildingData.buildingTag == LobbyMainData.Building.Adventure)
+                if (buildingData.buildingTag == LobbyMainData.Building.zongmen || buildingData.buildingTag == LobbyMainData.Building.tianmoge
+                || buildingData.buildingTag == LobbyMainData.Building.lingtaiyanwu || buildingData.buildingTag == LobbyMainData.Building.lingxiu
+                || buildingData.buildingTag == LobbyMainData.Building.lianhualu || buildingData.buildingTag == LobbyMainData.Building.huanjin
+                || buildingData.buildingTag == LobbyMainData.Building.juxiantai || buildingData.buildingTag == LobbyMainData.Building.shenmishangdian
+                || buildingData.buildingTag == LobbyMainData.Building.huodongfuben)
                 {
                     NGUITools.SetActive(buildingItem.gameObject, false);
                 }
@@ -553,9 +553,9 @@ public class LobbyMainWindow : UIBasePane
                     }
                 };
             #region boss暂时只制作一个(有兴趣同学可去掉)
-            // If several Boss buildings exist, the last one wins, and only one boss entry is
+            // If several shijieboss buildings exist, the last one wins, and only one boss entry is
             // created.
-            if(buildingItem.buildingType == LobbyMainData.Building.Boss)
+            if(buildingItem.buildingType == LobbyMainData.Building.shijieboss)
             {
                 bossBuildingItem = buildingItem;
                 bossBuildingData = buildingData;
@@ -563,7 +563,7 @@ public class LobbyMainWindow : UIBasePane
             }
             #endregion
 
-            if (buildingItem.buildingType == LobbyMainData.Building.Night)
+            if (buildingItem.buildingType == LobbyMainData.Building.yuanhu)
             {
                 mCoupleBuildingItem = buildingItem;
                 mCoupleBuildingData = buildingData;

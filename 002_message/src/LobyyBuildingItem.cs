@@ -88,20 +88,20 @@ public class LobyyBuildingItem : UIStyleStateItem
 	{
 		switch (buildType)
 		{
-		case LobbyMainData.Building.kFragment: return "dujie";
-		case LobbyMainData.Building.kFuben1: return "huanjing";
-		case LobbyMainData.Building.kRide: return "lilianzhidi";
-		case LobbyMainData.Building.kAchievement: return "yulingge";
-		case LobbyMainData.Building.kGuide: return "lianhualu";
-		case LobbyMainData.Building.kActivity: return "lingtaiyanwu";
-		case LobbyMainData.Building.kHouseOfCrane: return "lingxiu";
-		case LobbyMainData.Building.kPresentSmall: return "shenmishagndian";
-		case LobbyMainData.Building.kHouseReading: return "shagngushenshou";
-		case LobbyMainData.Building.kTower: return "shilianta";
-		case LobbyMainData.Building.kSkillCard: return "tianmoge";
-		case LobbyMainData.Building.kMicrobid: return "zhanxingtai";
-		case LobbyMainData.Building.kDormitory: return "zongmen";
-		case LobbyMainData.Building.kImmortalTable: return "xianlv";
+		case LobbyMainData.Building.dujie: return "dujie";
+		case LobbyMainData.Building.huanjin: return "huanjing";
+		case LobbyMainData.Building.huodongfuben: return "lilianzhidi";
+		case LobbyMainData.Building.juxiantai: return "yulingge";
+		case LobbyMainData.Building.lianhualu: return "lianhualu";
+		case LobbyMainData.Building.lingtaiyanwu: return "lingtaiyanwu";
+		case LobbyMainData.Building.lingxiu: return "lingxiu";
+		case LobbyMainData.Building.shenmishangdian: return "shenmishagndian";
+		case LobbyMainData.Building.shijieboss: return "shagngushenshou";
+		case LobbyMainData.Building.shilianta: return "shilianta";
+		case LobbyMainData.Building.tianmoge: return "tianmoge";
+		case LobbyMainData.Building.zhanxin: return "zhanxingtai";
+		case LobbyMainData.Building.zongmen: return "zongmen";
+		case LobbyMainData.Building.yuanhu: return "xianlv";
 		// Unlisted building types get an empty sprite name.
 		default: return string.Empty;
 		}
