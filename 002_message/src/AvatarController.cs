@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityExtension;
 using ArtSharedDll;
 using Match;
+using EffectType = Match.EffectType;
 
 /// <summary>
 /// Owns one fighter's on-screen model: a default appearance, an optional alternate one while a

@@ -1659,7 +1659,7 @@ public class MatchSceneManager : SceneManagerBase
         if (buff == null) return;
         for (int j = 0; j < buff.mEffects.Count; ++j)
         {
-            if (buff.mEffects[j].mType == EffectType.ET_Summon)
+            if (buff.mEffects[j].mType == Match.EffectType.ET_Summon)
             {
                 // Any summon effect adds template 96 once per buff, however many summon effects it
                 // has.
