@@ -38,7 +38,7 @@ public class AllPeopleRewardsController : GameUIController
 
     private void OnGetChargeInfoCbHandle(int error_code)
     {
-        if (error_code == (int)ErrorCode.ERR_SUCCEED)
+        if (error_code == (int)ErrorCode.OperateSucess)
         {
             CloseAllView(GameViewTag.lobbyMenu);
             ChargeController cc = GetController<ChargeController>(GameViewTag.charge);

@@ -294,7 +294,7 @@ public class ArenaController : GameUIController
 
 	private void OnSucQureryUserDetailInfoHandler(int errorCode, PvpTargetUserInfo info)
 	{
-		if(errorCode == (int)ErrorCode.OK)
+		if(errorCode == (int)ErrorCode.OperateSucess)
 		{
 			PlayerInfoController controller = GetController<PlayerInfoController>(GameViewTag.playerInfo);
 
@@ -309,7 +309,7 @@ public class ArenaController : GameUIController
 
 	private void OnQueryArenaRank(int errorCode, System.Collections.Generic.List<ArenaRankPreShowInfo> infos)
 	{
-		if(errorCode == (int)ErrorCode.OK)
+		if(errorCode == (int)ErrorCode.OperateSucess)
 		{
 			ArenaRankingController controller = GetController<ArenaRankingController>(GameViewTag.ArenaRanking);
 			
@@ -325,7 +325,7 @@ public class ArenaController : GameUIController
 
 	private void OnQueryArenaLog(int errorCode, System.Collections.Generic.List<ArenaLogInfo> log)
 	{
-		if(errorCode == (int)ErrorCode.OK)
+		if(errorCode == (int)ErrorCode.OperateSucess)
 		{
 			// The report list is also kept in the lobby state parameter so the report view can be
 			// found again after a state change.
@@ -372,7 +372,7 @@ public class ArenaController : GameUIController
 	#region event callback	
 	private void OnStartArenaChallengeHandler(int errCode, MatchStateParam param)
 	{
-		if( errCode == (int)ErrorCode.OK )
+		if( errCode == (int)ErrorCode.OperateSucess )
 		{
 			// A started challenge moves to the loading state with the match parameters.
 			GameApp.Inst.StateMgr.SwitchState(GameStateType.Loading, param);

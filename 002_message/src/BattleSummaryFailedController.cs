@@ -107,7 +107,7 @@ public class BattleSummaryFailedController : GameUIController
         mNpcId = npc_id;
         mLevelId = level_id;
        
-        if (error_code == (int)ErrorCode.NoError)
+        if (error_code == (int)ErrorCode.OperateSucess)
         {
             SetViewActive(true);
             BattleSummaryFailedPanel panel = this.GameView<BattleSummaryFailedPanel>();
@@ -144,7 +144,7 @@ public class BattleSummaryFailedController : GameUIController
     public void OnFinishActivityDuplicateCB(int error_code, bool win, ActivityDupliacteType t, int damage, int damage_money,
                                 List<ResourceRewardInfo> rewards, LevelUpShowInfo levleInfo)
     {
-        if (error_code == (int)ErrorCode.NoError)
+        if (error_code == (int)ErrorCode.OperateSucess)
         {
             SetViewActive(true);
             BattleSummaryFailedPanel panel = this.GameView<BattleSummaryFailedPanel>();
@@ -182,7 +182,7 @@ public class BattleSummaryFailedController : GameUIController
     public void OnFinishCatchMonsterDuplicateCbHandle(int error_code, bool win, int duplicate_id, int add_silver, int add_soul, int add_god_soul,
                                             List<ResourceRewardInfo> rewards, LevelUpShowInfo levInfo)
     {
-        if (error_code == (int)ErrorCode.NoError)
+        if (error_code == (int)ErrorCode.OperateSucess)
         {
             SetViewActive(true);
             BattleSummaryFailedPanel panel = this.GameView<BattleSummaryFailedPanel>();
@@ -284,7 +284,7 @@ public class BattleSummaryFailedController : GameUIController
                                                  LevelUpShowInfo levInfo,
                                                  MagicWeaponDuplicate randMagicWeapon, bool newOpen)
     {
-        if (error_code == (int)ErrorCode.NoError)
+        if (error_code == (int)ErrorCode.OperateSucess)
         {
             magDup = l.mParent;
 
@@ -413,7 +413,7 @@ public class BattleSummaryFailedController : GameUIController
 
     void OnQueryActivityDuplicateCBHandler(int error_code)
     {
-        if (error_code == (int)ErrorCode.NoError)
+        if (error_code == (int)ErrorCode.OperateSucess)
         {
             LobbyStateParam param = new LobbyStateParam();
             param.ViewTag = GameViewTag.ActivityPVE;
@@ -496,7 +496,7 @@ public class BattleSummaryFailedController : GameUIController
 
     void OnStartLevelCallBack(int error_code, MatchStateParam param)
     {
-        if (error_code == (int)ErrorCode.NoError)
+        if (error_code == (int)ErrorCode.OperateSucess)
         {
             GameApp.Inst.StateMgr.SwitchState(GameStateType.Loading, param);
         }

@@ -71,7 +71,7 @@ public class BattleSummaryWinController : GameUIController
         // Read before the error check, so it is captured even on a failed finish.
         mMatchDamageInfo = GetGameModule<IMatch>().mDanageCount;
 
-        if (error_code == (int)ErrorCode.NoError)
+        if (error_code == (int)ErrorCode.OperateSucess)
         {
             SetViewActive(true);
 
@@ -189,7 +189,7 @@ public class BattleSummaryWinController : GameUIController
 
     void OnStartLevelCallBack(int error_code, MatchStateParam param)
     {
-        if (error_code == (int)ErrorCode.NoError)
+        if (error_code == (int)ErrorCode.OperateSucess)
         {
             //连续战斗 不执行与剧情相关的
             param.ignoreNonGuideMatchStory = true;

@@ -44,7 +44,7 @@ public class EatPeachController : GameUIController
 
     private void OnCanReciveChicken(int errCode)
     {
-        if (errCode == (int)ErrorCode.ERR_SUCCEED)
+        if (errCode == (int)ErrorCode.OperateSucess)
         {
             IAmazingActivity mAGame = GetGameModule<IAmazingActivity>();
             // Refreshes only when the flag actually changes, so repeated query replies do not
@@ -71,7 +71,7 @@ public class EatPeachController : GameUIController
 
     private void OnEatChickenCallBack(int ret, int addEnergy)
     {
-        if (ret == (int)ErrorCode.ERR_SUCCEED)
+        if (ret == (int)ErrorCode.OperateSucess)
         {
             // The claimed state is written to the menu controller and the module as well, so all
             // three agree before the menu refreshes.

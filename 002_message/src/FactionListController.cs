@@ -105,7 +105,7 @@ public class FactionListController : GameUIController
 
     private void OnJoinApplyFactionCb(int error_code)
     {
-        if (error_code == (int)ErrorCode.ERR_SUCCEED)
+        if (error_code == (int)ErrorCode.OperateSucess)
         {
             ShowMessageTip(resultDesc);
             RefreshData();
@@ -132,7 +132,7 @@ public class FactionListController : GameUIController
 
     private void OnFindFactionByNameCb(int error_code, QueryFactionInfo info)
     {
-        if (error_code == (int)ErrorCode.ERR_SUCCEED)
+        if (error_code == (int)ErrorCode.OperateSucess)
         {
             var factionSearchController = GetController<FactionSearchController>(GameViewTag.factionSearch);
             factionSearchController.mIsRankShow = false;
@@ -168,7 +168,7 @@ public class FactionListController : GameUIController
 
     private void OnCreateFactionCb(int error_code)
     {
-        if (error_code == (int)ErrorCode.ERR_SUCCEED)
+        if (error_code == (int)ErrorCode.OperateSucess)
         {
             //关闭创建MSGBOX
             var infoEditor = GetController<FactionInfoEditorController>(GameViewTag.factionInfoEditor);

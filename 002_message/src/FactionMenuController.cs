@@ -98,7 +98,7 @@ public class FactionMenuController : GameUIController {
         faction.mOnQueryPlayerDetailInfoCb -= OnQueryPlayerInfoCb;
         // Only a successful query closes the menu; on failure it stays open so the player can
         // retry or pick another action.
-        if (error_code == (int)ErrorCode.ERR_SUCCEED) {
+        if (error_code == (int)ErrorCode.OperateSucess) {
             CloseThis();
         }
         else
@@ -121,7 +121,7 @@ public class FactionMenuController : GameUIController {
     {
         IFriend friend = GetGameModule<IFriend>();
         friend.mOnInviteUserToFriendCb -= AddFriendCb;
-        if (retCode == (int)ErrorCode.ERR_SUCCEED) {
+        if (retCode == (int)ErrorCode.OperateSucess) {
             ShowMessageTip(LanguageMgr.languageData.faction_addFriend);
             RefreshFactionHallPanel();
         }
@@ -159,7 +159,7 @@ public class FactionMenuController : GameUIController {
     {
         IMail mail = GetGameModule<IMail>();
         mail.mOnSendLeaveMessageCB -= SendLeaveMessageCB;
-        if (retCode == (int)ErrorCode.ERR_SUCCEED) {
+        if (retCode == (int)ErrorCode.OperateSucess) {
             ShowMessageTip(LanguageMgr.languageData.friend_InviteSuccess);
         }
         else {
@@ -184,7 +184,7 @@ public class FactionMenuController : GameUIController {
     {
         IFriend friend = GetGameModule<IFriend>();
         friend.mOnAddBlackCb -= AddBlackCb;
-        if (retCode == (int)ErrorCode.ERR_SUCCEED)
+        if (retCode == (int)ErrorCode.OperateSucess)
             ShowMessageTip(LanguageMgr.languageData.friendMenu_AddBlackSuccess);
         else
             ProcessErrorCode(retCode, ShowMessageType.messageTip);
@@ -217,7 +217,7 @@ public class FactionMenuController : GameUIController {
     {
         IFaction faction = GetGameModule<IFaction>();
         faction.mOnSetViceLeaderCb -= OnSetViceLeaderCb;
-        if (retCode == (int)ErrorCode.ERR_SUCCEED) {
+        if (retCode == (int)ErrorCode.OperateSucess) {
             ShowMessageTip(LanguageMgr.languageData.faction_setSuccess);
             RefreshFactionHallPanel();
         }
@@ -229,7 +229,7 @@ public class FactionMenuController : GameUIController {
     {
         IFaction faction = GetGameModule<IFaction>();
         faction.mOnUnsetViceLeaderCb -= OnUnSetViceLeaderCb;
-        if (retCode == (int)ErrorCode.ERR_SUCCEED) {
+        if (retCode == (int)ErrorCode.OperateSucess) {
             ShowMessageTip(LanguageMgr.languageData.faction_unsetSuccess);
             RefreshFactionHallPanel();
         }
@@ -271,7 +271,7 @@ public class FactionMenuController : GameUIController {
     {
         IFaction faction = GetGameModule<IFaction>();
         faction.mOnChangeFactionLeaderCb -= OnChangeFactionLeaderCb;
-        if (retCode == (int)ErrorCode.ERR_SUCCEED) {
+        if (retCode == (int)ErrorCode.OperateSucess) {
             ShowMessageTip(LanguageMgr.languageData.faction_changeSuccess);
             RefreshFactionHallPanel();
         }
@@ -307,7 +307,7 @@ public class FactionMenuController : GameUIController {
     {
         IFaction faction = GetGameModule<IFaction>();
         faction.mOnReplaceFactionLeaderCb -= OnReplaceFactionLeaderCb;
-        if (retCode == (int)ErrorCode.ERR_SUCCEED)
+        if (retCode == (int)ErrorCode.OperateSucess)
         {
             ShowMessageTip(LanguageMgr.languageData.faction_replaceLeaderSucc);
             RefreshFactionHallPanel();
@@ -346,7 +346,7 @@ public class FactionMenuController : GameUIController {
     {
         IFaction faction = GetGameModule<IFaction>();
         faction.mOnKickMemberCb -= OnKickMemberCb;
-        if (retCode == (int)ErrorCode.ERR_SUCCEED) {
+        if (retCode == (int)ErrorCode.OperateSucess) {
             ShowMessageTip(LanguageMgr.languageData.faction_kickOutSucc);
             RefreshFactionHallPanel();
         }

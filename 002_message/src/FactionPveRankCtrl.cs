@@ -72,7 +72,7 @@ public class FactionPveRankCtrl : GameUIController
     /// </summary>
     void OnSucQureryUserDetailInfoHandler(int errorCode, PvpTargetUserInfo info)
     {
-        if (errorCode == (int)ProtoErrorCode.SUCCESS)
+        if (errorCode == (int)ErrorCode.OperateSucess)
         {
             var ctrl = GetController<PlayerInfoController>(GameViewTag.playerInfo);
             ctrl.pvpTargetUserInfo = info;

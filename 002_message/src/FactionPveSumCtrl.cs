@@ -93,7 +93,7 @@ public class FactionPveSumCtrl : GameUIController
         int add_god_soul,
         FactionDuplicateRandInfo rand)
     {
-        if (error_code == (int)ProtoErrorCode.SUCCESS)
+        if (error_code == (int)ErrorCode.OperateSucess)
         {
             SetViewActive(true);
             ui.SetData(win, false, add_score, add_pres, add_contirbute, add_god_soul);
@@ -105,11 +105,11 @@ public class FactionPveSumCtrl : GameUIController
                 eventCtrl.SetViewActive(true);
             }
         }
-        else if (error_code == (int)ProtoErrorCode.FACTION_PVE_END)
+        else if (error_code == (int)ErrorCode.GD_PVE_TIME_OUTDATE)
         {
             SetViewActive(true);
             ui.SetData(win, true);
-            // FACTION_PVE_END still shows the result view, in its error state, and forces exit to
+            // GD_PVE_TIME_OUTDATE still shows the result view, in its error state, and forces exit to
             // the main view.
             isError = true;
         }

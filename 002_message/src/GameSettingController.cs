@@ -129,7 +129,7 @@ public class GameSettingController : GameUIController
 
     private void OnGetGameNoticeHandler(int ret)
     {
-        if (ret == (int)Sys_NoteId.SN_SUCCESS)
+        if (ret == (int)ErrorCode.OperateSucess)
         {
             ICreatePlayer iCreatePlayer = GetGameModule<ICreatePlayer>();
             // Only the first notice is shown; an empty list shows a no-announcement tip instead.

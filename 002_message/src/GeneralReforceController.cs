@@ -221,7 +221,7 @@ public class GeneralReforceController : GameUIController
     /// </summary>
     private void OnReforceCallHandler(int retCode)
     {
-        if (retCode == (int)ErrorCode.Success)
+        if (retCode == (int)ErrorCode.OperateSucess)
         {
             SoundManager.PlayUISound(UISound.Trigger_LevUp);
 

@@ -231,7 +231,7 @@ public class GeneralsAwakeModule : GameModule,IGeneralsAwake
     {
         Awake_LevelUpResponse resp = retMsg as Awake_LevelUpResponse;
         bool is_awake_advanced = false;
-        if (resp.ret == (int)ProtoErrorCode.SUCCESS)
+        if (resp.ret == (int)ErrorCode.OperateSucess)
         {
             // 武将信息更新
             GeneralsCard card = this.mGeneralsModule.GetGeneralById(resp.general_id);
@@ -294,7 +294,7 @@ public class GeneralsAwakeModule : GameModule,IGeneralsAwake
     {
         Awake_EquipResponse resp = retMsg as Awake_EquipResponse;
 
-        if (resp.ret == (int)ProtoErrorCode.SUCCESS)
+        if (resp.ret == (int)ErrorCode.OperateSucess)
         {
             GeneralsCard card = this.mGeneralsModule.GetGeneralById(resp.general_id);
             if (card != null)
@@ -328,7 +328,7 @@ public class GeneralsAwakeModule : GameModule,IGeneralsAwake
     {
         AwakenShop_GetInfoResponse resp = retMsg as AwakenShop_GetInfoResponse;
 
-        if (resp.ret == (int)ProtoErrorCode.SUCCESS)
+        if (resp.ret == (int)ErrorCode.OperateSucess)
         {
             this.ProcessAwakeShopCommodityInfo(resp.comms);
             this.SetBuyInfo(resp.pur_comm_recs);
@@ -398,7 +398,7 @@ public class GeneralsAwakeModule : GameModule,IGeneralsAwake
     {
         AwakenShop_RefreshResponse resp = retMsg as AwakenShop_RefreshResponse;
 
-        if (resp.ret == (int)ProtoErrorCode.SUCCESS)
+        if (resp.ret == (int)ErrorCode.OperateSucess)
         {
             this.ProcessAwakeShopCommodityInfo(resp.comms);
             this.mHasGoldRefreshCount = (int)resp.today_buy_count;
@@ -449,7 +449,7 @@ public class GeneralsAwakeModule : GameModule,IGeneralsAwake
     {
         AwakenShop_BuyCommodityResponse resp = retMsg as AwakenShop_BuyCommodityResponse;
 
-        if (resp.ret == (int)ProtoErrorCode.SUCCESS)
+        if (resp.ret == (int)ErrorCode.OperateSucess)
         {
             this.mUserModule.SetCurrency(CurrencyType.CT_Diamond, (int)resp.left_gold);
             this.mUserModule.SetCurrency(CurrencyType.CT_Money, (int)resp.left_silver);
@@ -469,7 +469,7 @@ public class GeneralsAwakeModule : GameModule,IGeneralsAwake
 
         // A disabled commodity means the server list changed, so the reply's list replaces the
         // local one even though the purchase failed.
-        if (resp.ret == (int)ProtoErrorCode.SHOP_COMMODITY_DISABLED)
+        if (resp.ret == (int)ErrorCode.MS_CannotBuyDueCommRefresh)
         {
             // 商品更新了
             this.ProcessAwakeShopCommodityInfo(resp.comms);
@@ -498,7 +498,7 @@ public class GeneralsAwakeModule : GameModule,IGeneralsAwake
     {
         Awake_DecomposeEquipResponse resp = retMsg as Awake_DecomposeEquipResponse;
 
-        if (resp.ret == (int)ProtoErrorCode.SUCCESS)
+        if (resp.ret == (int)ErrorCode.OperateSucess)
         {
             // 装备数量变化
             this.SetAwakeEquipInfo(resp.equip.equip_id,resp.equip.equip_num);
@@ -530,7 +530,7 @@ public class GeneralsAwakeModule : GameModule,IGeneralsAwake
 
         // The composed piece is set first, then each consumed piece, all as absolute counts. If an
         // id appears in both, the consumed entry's count ends up stored.
-        if (resp.ret == (int)ProtoErrorCode.SUCCESS)
+        if (resp.ret == (int)ErrorCode.OperateSucess)
         {
             this.SetAwakeEquipInfo(resp.compose_equip.equip_id, resp.compose_equip.equip_num);
 

@@ -818,7 +818,7 @@ public class GeneralsModule : GameModule, IGenerals
 	{
 		General_ChangeEquipResponse resq = retMsg as General_ChangeEquipResponse;
 		// Local equipment changes only on success. The UI callback still gets every return code.
-		if (resq.ret == (int)ErrorCode.ERR_SUCCEED)
+		if (resq.ret == (int)ErrorCode.OperateSucess)
 		{
 			GeneralsCard card = GetGeneralById(resq.general_id);
 			if (card != null)
@@ -860,7 +860,7 @@ public class GeneralsModule : GameModule, IGenerals
 	private void ProcessChangeFightSpiritPosInfoResponse(int retCode, IExtensible retMsg)
 	{
 		FightSpirit_ChangeGeneralResponse resq = retMsg as FightSpirit_ChangeGeneralResponse;
-		if (resq.ret == (int)ErrorCode.ERR_SUCCEED)
+		if (resq.ret == (int)ErrorCode.OperateSucess)
 		{
 			GeneralsCard card = GetGeneralById(resq.general_id);
 			if (card != null)
@@ -1016,7 +1016,7 @@ public class GeneralsModule : GameModule, IGenerals
 		General_SellGeneralResponse resp = retMsg as General_SellGeneralResponse;
 		// Cards are removed only for the ids the server confirms as sold, not for the ids that
 		// were sent.
-		if (resp.ret == (int)ErrorCode.ERR_SUCCEED)
+		if (resp.ret == (int)ErrorCode.OperateSucess)
 		{
 			mUserModule.SetMoney(resp.left_slivercoins);
 			
@@ -1054,7 +1054,7 @@ public class GeneralsModule : GameModule, IGenerals
 	private void ProcessGeneralsAddExpResponse(int retCode, IExtensible retMsg)
 	{
 		General_AddGeneralExpResponse resp = retMsg as General_AddGeneralExpResponse;
-		if (resp.ret == (int)ErrorCode.ERR_SUCCEED)
+		if (resp.ret == (int)ErrorCode.OperateSucess)
 		{
 			mUserModule.SetMoney(resp.left_slivercoins);
 			mUserModule.mUserInfo.mSoul = resp.left_gensouls;
@@ -1074,11 +1074,11 @@ public class GeneralsModule : GameModule, IGenerals
 			
 			mGooglePlayAchieveModule.OnEvent(GooglePlayAchieveType.GPAT_Power, mUserModule.GetPower());
 		}
-		else if (resp.ret == (int)ErrorCode.ERR_GENERAL_EXP_COIN_NOT_ENOUGH)
+		else if (resp.ret == (int)ErrorCode.GG_NotEnoughSilver)
 		{
 			mUserModule.SetMoney(resp.left_slivercoins);
 		}
-		else if (resp.ret == (int)ErrorCode.ERR_GENERAL_EXP_SOUL_NOT_ENOUGH) {
+		else if (resp.ret == (int)ErrorCode.GG_NotEnoughGeneralSoul) {
 			mUserModule.mUserInfo.mSoul = resp.left_gensouls;
 		}
 		
@@ -1105,7 +1105,7 @@ public class GeneralsModule : GameModule, IGenerals
 	private void ProcessGeneralsAdvancedResponse(int retCode, IExtensible retMsg)
 	{
 		General_AdvancedGeneralResponse resp = retMsg as General_AdvancedGeneralResponse;
-		if (resp.ret == (int)ErrorCode.ERR_SUCCEED)
+		if (resp.ret == (int)ErrorCode.OperateSucess)
 		{
 			mUserModule.SetMoney(resp.left_slivercoins);
 			
@@ -1156,7 +1156,7 @@ public class GeneralsModule : GameModule, IGenerals
 			
 			mGooglePlayAchieveModule.OnEvent(GooglePlayAchieveType.GPAT_Power, mUserModule.GetPower());
 		}
-		else if (resp.ret == (int)ErrorCode.ERR_GENERAL_EXP_COIN_NOT_ENOUGH)
+		else if (resp.ret == (int)ErrorCode.GG_NotEnoughSilver)
 		{
 			mUserModule.SetMoney(resp.left_slivercoins);
 		}

@@ -760,7 +760,7 @@ public class MagicWeaponDuplicateModule : GameModule, IMagicWeaponDuplicate
             }
             mUserModule.SetEnergyInfo(cmd.energy, cmd.last_update_energy_time, true);
         }
-        else if (cmd.ret == (int)ErrorCode.ITEM_NOT_ENOUGH_PHYSICAL)
+        else if (cmd.ret == (int)ErrorCode.ENERGY_NOT_ENOUGH)
         {
             mUserModule.SetEnergyInfo(cmd.energy, cmd.last_update_energy_time, true);
         }

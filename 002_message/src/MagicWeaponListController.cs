@@ -275,7 +275,7 @@ public class MagicWeaponListController : GameUIController
 
     void ChangeEquipPosCallHandler(int retCode)
     {
-        if (retCode == (int)ErrorCode.Ok)
+        if (retCode == (int)ErrorCode.OperateSucess)
         {
             IGenerals iGenerals = GetGameModule<IGenerals>();
             // The callback is unsubscribed only on success. After a failure it stays attached,
@@ -393,7 +393,7 @@ public class MagicWeaponListController : GameUIController
 
     private void OnBuyPackageCapacityUICb(int retCode, PackageType packageType)
     {
-        if (retCode == (int)ErrorCode.Ok)
+        if (retCode == (int)ErrorCode.OperateSucess)
         {
             int packageCapacity = 0;
             UserInfo userInfo = GetGameModule<IUser>().mUserInfo;
@@ -463,7 +463,7 @@ public class MagicWeaponListController : GameUIController
         IMagicWeaponDuplicate gm = GetGameModule<IMagicWeaponDuplicate>();
         // Unsubscribes before checking the result, so each query fires this handler at most once.
         gm.mOnQueryMagicWeaponDuipicateInfoCb -= OnQueryMagicWeaponDuipicateInfoHandler;
-        if ((int)ErrorCode.Ok == retCode)
+        if ((int)ErrorCode.OperateSucess == retCode)
         {
             CloseAllView(GameViewTag.lobbyMenu);
             GetController<WeaponCarbonController>(GameViewTag.weaponCarbon).SetViewActive(true);

@@ -62,7 +62,7 @@ public class MagicWeaponRankingController : GameUIController
 
     void OnQueryQueryRankPlayerInfo(int error_code, PvpTargetUserInfo info)
     {
-        if (error_code == (int)ErrorCode.Ok)
+        if (error_code == (int)ErrorCode.OperateSucess)
         {
             PlayerInfoController ctrl = this.GetController<PlayerInfoController>(GameViewTag.playerInfo);
             ctrl.pvpTargetUserInfo = info;

@@ -55,7 +55,7 @@ public class MoneyTreeSummaryController : GameUIController
 	/// </summary>
 	private void OnQueryActivityDuplicateCBHandler(int error_code)
 	{
-		if(error_code == (int)ErrorCode.OK)
+		if(error_code == (int)ErrorCode.OperateSucess)
 		{
 			LobbyStateParam param = new LobbyStateParam();
 			param.ViewTag = GameViewTag.ActivityPVE;
@@ -89,7 +89,7 @@ public class MoneyTreeSummaryController : GameUIController
 	/// </summary>
 	public void OnFinishActivityDuplicateCB(int error_code, bool win, ActivityDupliacteType t, int damage,int damage_money, List<ResourceRewardInfo> rewards, LevelUpShowInfo levelInfo)
 	{
-		if(error_code == (int)ErrorCode.OK)
+		if(error_code == (int)ErrorCode.OperateSucess)
 		{
 			SetViewActive(true);
 			MoneyTreeSummaryWindow window = this.GameView<MoneyTreeSummaryWindow>();

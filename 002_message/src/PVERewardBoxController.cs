@@ -84,7 +84,7 @@ public class PVERewardBoxController : GameUIController
 
         switch (error_code)
         {
-            case (int)ErrorCode.Success:
+            case (int)ErrorCode.OperateSucess:
                 if( OnTakeStarRewardHandler != null)
                 {
                     OnTakeStarRewardHandler();

@@ -126,7 +126,7 @@ public class PVESceneController : GameUIController
     {
         switch (error_code)
         {
-            case (int)ErrorCode.Success:
+            case (int)ErrorCode.OperateSucess:
 
                 // Finds the animation setting for the chosen chapter. It is null when none is
                 // configured.

@@ -484,7 +484,7 @@ public class PetModule : GameModule,IPet
     void ProcessChangePetTrainStatusResponse(int retCode, IExtensible retMsg)
     {
         var res = retMsg as Pet_ChangeRoomResponse;
-        if (res.ret == (int)ErrorCode.SUCCESS)
+        if (res.ret == (int)ErrorCode.OperateSucess)
         {
             foreach (var pet in res.pets)
             {
@@ -568,7 +568,7 @@ public class PetModule : GameModule,IPet
     void ProcessChangePetFightResponse(int retCode, IExtensible retMsg)
     {
         var res = retMsg as Pet_ChangeFormationResponse;
-        if (res.ret == (int)ErrorCode.SUCCESS)
+        if (res.ret == (int)ErrorCode.OperateSucess)
         {
             ChangeFightPet(res.pet_id);
         }
@@ -590,7 +590,7 @@ public class PetModule : GameModule,IPet
         var res = retMsg as Pet_UpgradePetHouseResponse;
         PetNest nest = null;
 
-        if (res.ret == (int)ErrorCode.SUCCESS)
+        if (res.ret == (int)ErrorCode.OperateSucess)
         {
             nest = GetPetNest(res.room_id);
             if(nest == null)
@@ -625,7 +625,7 @@ public class PetModule : GameModule,IPet
         // stays null on failure.
         Pet chagePet = null;
 
-        if (res.ret == (int)ErrorCode.SUCCESS)
+        if (res.ret == (int)ErrorCode.OperateSucess)
         {
             chagePet = GetPetById(res.pet.pet_id);
             ProcessPetInfo(res.pet);
@@ -664,7 +664,7 @@ public class PetModule : GameModule,IPet
         var res = retMsg as Pet_PetAdvancedResponse;
         Pet chagePet = null;
 
-        if (res.ret == (int)ErrorCode.SUCCESS)
+        if (res.ret == (int)ErrorCode.OperateSucess)
         {
             mUserModule.SetCurrency(CurrencyType.CT_Money,res.silver);
             chagePet = GetPetById(res.pet_id);
@@ -716,7 +716,7 @@ public class PetModule : GameModule,IPet
         PetNest nest = null;
         List<ResourceRewardInfo> proceedRewards = null ;
 
-        if (res.ret == (int)ErrorCode.SUCCESS)
+        if (res.ret == (int)ErrorCode.OperateSucess)
         {
             nest = GetPetNest(res.nest_id);
             if(nest != null)
@@ -765,7 +765,7 @@ public class PetModule : GameModule,IPet
     {
         var res = retMsg as Pet_SellPetResponse;
        
-        if (res.ret == (int)ErrorCode.SUCCESS)
+        if (res.ret == (int)ErrorCode.OperateSucess)
         {
             foreach (var id in res.sell_pets)
             {
@@ -928,7 +928,7 @@ public class PetModule : GameModule,IPet
     {
         var res = retMsg as Pet_WashPetResponse;
 
-        if (res.ret == (int)ErrorCode.SUCCESS)
+        if (res.ret == (int)ErrorCode.OperateSucess)
         {
             Pet pet = GetPetById(res.pet_id);
             if(pet != null)
@@ -971,7 +971,7 @@ public class PetModule : GameModule,IPet
     void ProcessPetReplaceWashResponse(int retCode, IExtensible retMsg)
     {
         var res = retMsg as Pet_ReplaceWashInfoResponse;
-        if (res.ret == (int)ErrorCode.SUCCESS)
+        if (res.ret == (int)ErrorCode.OperateSucess)
         {
             Pet pet = GetPetById(res.pet_id);
             if(pet != null)
@@ -1008,7 +1008,7 @@ public class PetModule : GameModule,IPet
     void ProcessPetUpgradeWashLimitResponse(int retCode, IExtensible retMsg)
     {
         var res = retMsg as Pet_UpgradeWashLimitResponse;
-        if (res.ret == (int)ErrorCode.SUCCESS)
+        if (res.ret == (int)ErrorCode.OperateSucess)
         {
             Pet pet = GetPetById(res.pet_id);
             if(pet != null)
@@ -1033,7 +1033,7 @@ public class PetModule : GameModule,IPet
     {
         var res = retMsg as Pet_ChangeSkillResponse;
 
-        if (res.ret == (int)ErrorCode.SUCCESS)
+        if (res.ret == (int)ErrorCode.OperateSucess)
         {
             Pet pet = GetPetById(res.pet_id);
             if(pet != null)
@@ -1074,7 +1074,7 @@ public class PetModule : GameModule,IPet
     {
         var res = retMsg as Pet_ReplaceSkillResponse;
         SkillType t = SkillType.ST_PetPassive;
-        if (res.ret == (int)ErrorCode.SUCCESS)
+        if (res.ret == (int)ErrorCode.OperateSucess)
         {
             Pet pet = GetPetById(res.pet_id);
             if (pet != null)
@@ -1113,7 +1113,7 @@ public class PetModule : GameModule,IPet
     {
         var res = retMsg as Pet_EquipResponse;
 
-        if (res.ret == (int)ErrorCode.SUCCESS)
+        if (res.ret == (int)ErrorCode.OperateSucess)
         {
             foreach (var info in res.infos)
             {

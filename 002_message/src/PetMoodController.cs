@@ -80,7 +80,7 @@ public class PetMoodController : GameUIController
     
     private void OnPetAddMoodCB(int retCode, Pet p)
     {
-        if (retCode == (int)ErrorCode.ERR_SUCCEED)
+        if (retCode == (int)ErrorCode.OperateSucess)
         {
             // Shows the gain as a positive amount, e.g. 40 before and 65 after shows 25.
             ShowMessageTip(string.Format(LanguageMgr.languageData.petMood_Value,
@@ -148,7 +148,7 @@ public class PetMoodController : GameUIController
     private void OnSccessQueryShopInfoHanlder(int errCode, ShopType type) 
     {
         // Replies for other shop types or failed queries are ignored.
-        if (errCode == (int) ErrorCode.ERR_SUCCEED && type == ShopType.ST_Item)
+        if (errCode == (int) ErrorCode.OperateSucess && type == ShopType.ST_Item)
         {
             var shopController = GetController<PropShopController>(GameViewTag.propItemShop);
             (shopController).onCloseHandler = () =>

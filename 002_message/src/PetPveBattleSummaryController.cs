@@ -31,7 +31,7 @@ public class PetPveBattleSummaryController : GameUIController
     /// </summary>
     public void OnFinishActivityDuplicateCB(int error_code,bool win, int add_pet_exp)
     {
-        if (error_code == (int)ErrorCode.SUCCESS)
+        if (error_code == (int)ErrorCode.OperateSucess)
         {
             SetViewActive(true);
             PetPveBattleSummaryWindow summary = GameView<PetPveBattleSummaryWindow>();

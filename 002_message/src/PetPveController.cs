@@ -226,7 +226,7 @@ public class PetPveController : GameUIController
 
     private void OnBuyChallengeCB(int error_code)
     {
-        if (error_code == (int)ErrorCode.SUCCESS)
+        if (error_code == (int)ErrorCode.OperateSucess)
         {
             ShowMessageTip(LanguageMgr.languageData.VipBoxBuy_BuySuccess);
             // Closes the purchase box and refreshes the attempts count and the add button.
@@ -241,7 +241,7 @@ public class PetPveController : GameUIController
 
     private void OnStartPetDuplicateCB(int error_code, MatchStateParam param)
     {
-        if (error_code == (int)ErrorCode.SUCCESS)
+        if (error_code == (int)ErrorCode.OperateSucess)
         {
             // A successful start loads the battle using the server-provided match parameters.
             GameApp.Inst.StateMgr.SwitchState(GameStateType.Loading, param);
@@ -254,7 +254,7 @@ public class PetPveController : GameUIController
 
     private void OnSweepHandler(int error_code, List<SweapOneInfo> infos)
     {
-        if (error_code == (int)ErrorCode.SUCCESS)
+        if (error_code == (int)ErrorCode.OperateSucess)
         {
             // Refreshes first so the menu shows the spent attempts behind the sweep result popup.
             RefreshData();

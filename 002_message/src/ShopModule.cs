@@ -335,7 +335,7 @@ public class ShopModule : GameModule,IShop
     void ProcessQueryShopBuyInfoResponse(int retCode, IExtensible retMsg)
     {
         Shop_GetCommoditiesListResponse res = retMsg as Shop_GetCommoditiesListResponse;
-        if (res.ret == (int)ErrorCode.ERR_SUCCEED)
+        if (res.ret == (int)ErrorCode.OperateSucess)
         {
             // Buy records are replaced wholesale. Clearing first is needed because
             // CreateBuyCommodityInfo uses Dictionary.Add and would throw on an existing id.
@@ -377,7 +377,7 @@ public class ShopModule : GameModule,IShop
         mCanRefreshCount = (int)res.refresh_count;
         if (mOnQueryShopInfoCB != null)
         {
-            mOnQueryShopInfoCB(ErrorCode.ERR_SUCCEED, ShopType.ST_Mystic);
+            mOnQueryShopInfoCB(ErrorCode.OperateSucess, ShopType.ST_Mystic);
         }
     }
 
@@ -428,7 +428,7 @@ public class ShopModule : GameModule,IShop
         }
         if (mOnQueryShopInfoCB != null)
         {
-            mOnQueryShopInfoCB(ErrorCode.ERR_SUCCEED, ShopType.ST_Arena);
+            mOnQueryShopInfoCB(ErrorCode.OperateSucess, ShopType.ST_Arena);
         }
     }
     #endregion
@@ -517,7 +517,7 @@ public class ShopModule : GameModule,IShop
     void ProcessBuyCommodityResponse(int retCode, IExtensible retMsg)
     {
         Shop_PurchseCommodityResponse res = retMsg as Shop_PurchseCommodityResponse;
-        if (res.ret == (int)ErrorCode.ERR_SUCCEED)
+        if (res.ret == (int)ErrorCode.OperateSucess)
         {
             mUserModule.SetCurrency((CurrencyType)res.currency_type, res.currency_left);
             mUserModule.ProceeRewardInfo(res.ins_item);
@@ -550,7 +550,7 @@ public class ShopModule : GameModule,IShop
     void ProcessBuyMysticShopCommodityResponse(int retCode, IExtensible retMsg)
     {
         MysticShop_BuyCommodityResponse res = retMsg as MysticShop_BuyCommodityResponse;
-        if(res.ret == (int)ErrorCode.ERR_SUCCEED)
+        if(res.ret == (int)ErrorCode.OperateSucess)
         {
             mUserModule.SetCurrency(CurrencyType.CT_Diamond, res.left_gold);
             mUserModule.SetCurrency(CurrencyType.CT_SoulRade, res.left_decomposed_soul);
@@ -568,7 +568,7 @@ public class ShopModule : GameModule,IShop
                 CreateBuyCommodityInfo(ShopType.ST_Mystic, res.commodity_id, 1);
             }
         }
-        else if (res.ret == (int)ErrorCode.MYSTICSHOP_COMMODITY_NOT_EXIST)
+        else if (res.ret == (int)ErrorCode.MS_CommodityNotExist)
         {
             ProcessMysticCommodityInfo(res.comms);
         }
@@ -593,7 +593,7 @@ public class ShopModule : GameModule,IShop
         Arenashop_BuyCommodityResponse res = retMsg as Arenashop_BuyCommodityResponse;
         // Stays -1 on failure, because commodity_info is only read on success.
         int shop_id = -1;
-        if(res.ret == (int)ErrorCode.ERR_SUCCEED)
+        if(res.ret == (int)ErrorCode.OperateSucess)
         {
             mUserModule.SetCurrency((CurrencyType)res.currency_type, res.currency_left);
             mUserModule.ProceeRewardInfo(res.rewards);
@@ -632,7 +632,7 @@ public class ShopModule : GameModule,IShop
     void ProcessRefreshMysticResponse(int retCode, IExtensible retMsg)
     {
         MysticShop_RefreshResponse res = retMsg as MysticShop_RefreshResponse;
-        if(res.ret == (int)ErrorCode.ERR_SUCCEED)
+        if(res.ret == (int)ErrorCode.OperateSucess)
         {
             // A refresh brings new goods, so the old purchase counts no longer apply.
             ClearShopBuyInfo(ShopType.ST_Mystic);

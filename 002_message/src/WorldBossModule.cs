@@ -213,7 +213,7 @@ public class WorldBossModule:GameModule, IWorldBoss
         Monster_getMonsterInfoResponse getRes = retMsg as Monster_getMonsterInfoResponse;
         List<WorldBossPlayerDamageInfo> damageInfo = null;
         // The callback still fires on failure, with null damage info.
-        if (getRes.ret == (int)ProtoErrorCode.SUCCESS)
+        if (getRes.ret == (int)ErrorCode.OperateSucess)
         {
             mRank = getRes.rank;
             // Any participate value other than NOT_FIGHT or FIGHT counts as finished.
@@ -375,7 +375,7 @@ public class WorldBossModule:GameModule, IWorldBoss
     {
         Monster_startBattleResponse stRes = retMsg as Monster_startBattleResponse;
         List<WorldBossPlayerDamageInfo> damageInfo = null;
-        if(stRes.ret == (int)ProtoErrorCode.SUCCESS)
+        if(stRes.ret == (int)ErrorCode.OperateSucess)
         {
             SetCurWorldBoss(stRes.monster_id);
             mRank = stRes.rank;
@@ -426,7 +426,7 @@ public class WorldBossModule:GameModule, IWorldBoss
         Monster_refreshMonsterInfoResponse res = retMsg as Monster_refreshMonsterInfoResponse;
         List<WorldBossPlayerDamageInfo> damageInfo = null;
         WorldBossEndAccount endAccount = null;
-        if (res.ret == (int)ProtoErrorCode.SUCCESS)
+        if (res.ret == (int)ErrorCode.OperateSucess)
         {
             damageInfo = generateDamageInfo(res.monster_damage);
             // A present monster_status means the event is over; the reward summary is built from
@@ -477,7 +477,7 @@ public class WorldBossModule:GameModule, IWorldBoss
         bool silver = false;
         bool addDamageResult = true;
         WorldBossEndAccount endAccount = null;
-        if (res.ret == (int)ProtoErrorCode.SUCCESS)
+        if (res.ret == (int)ErrorCode.OperateSucess)
         {
             if (res.type == (int)ElevateType.USE_SLIVER)
             {
@@ -535,7 +535,7 @@ public class WorldBossModule:GameModule, IWorldBoss
         Monster_startAttackResponse res = retMsg as Monster_startAttackResponse;
         MatchStateParam param = null;
         WorldBossEndAccount endAccount = null;
-        if(res.ret == (int)ProtoErrorCode.SUCCESS)
+        if(res.ret == (int)ErrorCode.OperateSucess)
         {
             mInFighInfo.mCurBossHp = res.surplus_blood;
             mInFighInfo.mNextCanFightTime = TimeUtil.ConvertServerTime(res.relive_cd);
@@ -631,7 +631,7 @@ public class WorldBossModule:GameModule, IWorldBoss
         int addRepu = 0;
         bool canAttack = false;
         WorldBossEndAccount endAccount = null;
-        if(res.ret == (int)ProtoErrorCode.SUCCESS)
+        if(res.ret == (int)ErrorCode.OperateSucess)
         {
             // Gain is found as the new total minus the old honor, so it must run before
             // SetCurrency overwrites the old value.
@@ -695,7 +695,7 @@ public class WorldBossModule:GameModule, IWorldBoss
     {
         Monster_cancelReliveCdResponse res = retMsg as Monster_cancelReliveCdResponse;
         WorldBossEndAccount account = null;
-        if(res.ret == (int)ProtoErrorCode.SUCCESS)
+        if(res.ret == (int)ErrorCode.OperateSucess)
         {
             // Zero marks the fight cooldown as cleared.
             mInFighInfo.mNextCanFightTime = 0;
@@ -780,7 +780,7 @@ public class WorldBossModule:GameModule, IWorldBoss
         {
             if (mOnQueryUserDetialInfoCB != null)
             {
-                mOnQueryUserDetialInfoCB.Invoke((int)ProtoErrorCode.SUCCESS, target);
+                mOnQueryUserDetialInfoCB.Invoke((int)ErrorCode.OperateSucess, target);
             }
         }
     }
@@ -790,7 +790,7 @@ public class WorldBossModule:GameModule, IWorldBoss
     {
         Monster_getUserInfoResponse res = retMsg as Monster_getUserInfoResponse;
         PvpTargetUserInfo target = null;
-        if(res.ret == (int)ProtoErrorCode.SUCCESS)
+        if(res.ret == (int)ErrorCode.OperateSucess)
         {
             target = mArenaModule.CreateOtherPlayer(res.info);
             // The reply is cached so that the next lookup of this player skips the server.
