@@ -308,7 +308,7 @@ public class CatastropheModule : GameModule, ICatastrophe
                         case CatastropheOtherReward.COTR_NewCard:
                             // Config rule: the first param is the female template, the second is
                             // for any other sex; a NewCard reward needs both.
-                            if (mUserModule.mUserInfo.mMainGeneralsCard.mSex == GeneralsSexType.GST_FeMale)
+                            if (mUserModule.mUserInfo.mMainGeneralsCard.mSex == GeneralsSex.GS_Female)
                             {
                                 mUserModule.mUserInfo.mMainGeneralsCard.ChangeTemplate(r.mParam[0]);
                             }
@@ -420,7 +420,7 @@ public class CatastropheModule : GameModule, ICatastrophe
             switch (r.mType)
             {
                 case CatastropheOtherReward.COTR_NewCard:
-                    if (mUserModule.mUserInfo.mMainGeneralsCard.mSex == GeneralsSexType.GST_FeMale)
+                    if (mUserModule.mUserInfo.mMainGeneralsCard.mSex == GeneralsSex.GS_Female)
                     {
                         mUserModule.mUserInfo.mMainGeneralsCard.ChangeTemplate(r.mParam[0]);
                     }

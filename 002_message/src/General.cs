@@ -17,8 +17,8 @@ public class FatterShowInfo
     /// This list only ever holds user templates. GetTypeFetterInfo scans mUserTemplates and never
     /// NPC templates.
     /// </summary>
-    public List<DataRecord.GeneralsTemplate> mHostGenerals = new List<DataRecord.GeneralsTemplate>();
-    public DataRecord.FetterInfo mFatterInfo { get; set; }
+    public List<GeneralsTemplate> mHostGenerals = new List<GeneralsTemplate>();
+    public FetterInfo mFatterInfo { get; set; }
 }
 /// <summary>
 /// 武将配置数据管理类
@@ -33,10 +33,10 @@ public class GeneralsConfig
     {
         // 模板数据
 		// 用来查找数据
-        mTemplates = new Dictionary<int, DataRecord.GeneralsTemplate>();
+        mTemplates = new Dictionary<int, GeneralsTemplate>();
 		//用户武将
-		mUserTemplates = new Dictionary<int, DataRecord.GeneralsTemplate> ();
-        foreach (DataRecord.GeneralsTemplate template in config.generals_template.mTemplates)
+		mUserTemplates = new Dictionary<int, GeneralsTemplate> ();
+        foreach (GeneralsTemplate template in config.generals_template.mTemplates)
         {
             // User templates go into both maps. mTemplates serves all lookups, while
             // mUserTemplates lets bond display leave out NPCs.
@@ -44,7 +44,7 @@ public class GeneralsConfig
 			mUserTemplates.Add (template.mTemplateId, template);
         }
 
-        foreach (DataRecord.GeneralsTemplate template in config.generals_template.mNpcTemplates)
+        foreach (GeneralsTemplate template in config.generals_template.mNpcTemplates)
         {
             // NPC templates share mTemplates with user templates, so an NPC id equal to a user id
             // throws here.
@@ -52,22 +52,22 @@ public class GeneralsConfig
         }
 
         // 缘分数据
-        mFetterInfos = new Dictionary<int, DataRecord.FetterInfo>();
-        foreach (DataRecord.FetterInfo fetter in config.generals_template.mFetters)
+        mFetterInfos = new Dictionary<int, FetterInfo>();
+        foreach (FetterInfo fetter in config.generals_template.mFetters)
         {
             mFetterInfos.Add(fetter.mTemplateId, fetter);
         }
 
         // 天赋数据
-        mTalentInfos = new Dictionary<int, DataRecord.TalentInfo>();
-        foreach (DataRecord.TalentInfo talent in config.generals_template.mTalents)
+        mTalentInfos = new Dictionary<int, TalentInfo>();
+        foreach (TalentInfo talent in config.generals_template.mTalents)
         {
             mTalentInfos.Add(talent.mTemplateId, talent);
         }
 
         // 技能数据
-        mSkikllInfos = new Dictionary<int, DataRecord.SkillInfo>();
-        foreach (DataRecord.SkillInfo skill in config.generals_template.mSkills)
+        mSkikllInfos = new Dictionary<int, SkillInfo>();
+        foreach (SkillInfo skill in config.generals_template.mSkills)
         {
             mSkikllInfos.Add(skill.mId, skill);
         }
@@ -80,30 +80,30 @@ public class GeneralsConfig
         }
 
         // 进阶参数
-        mAdvancedCond = new Dictionary<int, DataRecord.GeneralsAdvancedCond>();
-        foreach (DataRecord.GeneralsAdvancedCond cond in config.generals_upgrade.mAdvancedCond)
+        mAdvancedCond = new Dictionary<int, GeneralsAdvancedCond>();
+        foreach (GeneralsAdvancedCond cond in config.generals_upgrade.mAdvancedCond)
         {
             // This is keyed by advanced level alone, so one cost row applies to every quality.
             // GetMaxAdvancedLevel uses the row count of this table.
             mAdvancedCond.Add(cond.mAdvancedLevel, cond);
         }
 		//主角进阶参数
-		mMainAdvancedCond = new Dictionary<int, DataRecord.GeneralsAdvancedCond> ();
-		foreach (DataRecord.GeneralsAdvancedCond cond in config.generals_upgrade.mMainAdvancedCond) {
+		mMainAdvancedCond = new Dictionary<int, GeneralsAdvancedCond> ();
+		foreach (GeneralsAdvancedCond cond in config.generals_upgrade.mMainAdvancedCond) {
 			mMainAdvancedCond.Add (cond.mAdvancedLevel, cond);
 		}
 		//御灵进阶卡牌参数 
-		mAdvancedCard = new Dictionary<int, DataRecord.GeneralsAdvancedCard> ();
-		foreach (DataRecord.GeneralsAdvancedCard card in config.generals_upgrade.mAdvancedCard) {
+		mAdvancedCard = new Dictionary<int, GeneralsAdvancedCard> ();
+		foreach (GeneralsAdvancedCard card in config.generals_upgrade.mAdvancedCard) {
 			// This is keyed by the card being promoted, not by the card it costs.
 			// SetGeneralsAdvancedCard reads the per-level cost card from here.
 			mAdvancedCard.Add (card.mTargetCardTemplateId, card);
 		}
         // 升级参数
-        mLevels = new Dictionary<int, Dictionary<int, DataRecord.GeneralsExpInfo>>();
+        mLevels = new Dictionary<int, Dictionary<int, GeneralsExpInfo>>();
         // This builds a two-level map, quality then level. A repeated (quality, level) pair throws
         // on the inner Add.
-        foreach (DataRecord.GeneralsLevelExpInfo info in config.generals_upgrade.mLevels)
+        foreach (GeneralsLevelExpInfo info in config.generals_upgrade.mLevels)
         {
             //  第一级是品质
             if (mLevels.ContainsKey(info.mQua))
@@ -113,18 +113,18 @@ public class GeneralsConfig
             }
             else
             {
-                Dictionary<int, DataRecord.GeneralsExpInfo> new_lev_info
-                        = new Dictionary<int, DataRecord.GeneralsExpInfo>();
+                Dictionary<int, GeneralsExpInfo> new_lev_info
+                        = new Dictionary<int, GeneralsExpInfo>();
                 new_lev_info.Add(info.mLevel, info.mInfo);
                 mLevels.Add(info.mQua, new_lev_info);
             }
         }
 
         // 解锁属性
-        mAdvancedAttr = new Dictionary<int, Dictionary<int, DataRecord.GeneralsAdvancedAttrEffect>>();
+        mAdvancedAttr = new Dictionary<int, Dictionary<int, GeneralsAdvancedAttrEffect>>();
         // This uses the same quality-then-advanced-level layout as mLevels. The GetTotalAdvanced*
         // sums walk its inner keys from 0 upward.
-        foreach (DataRecord.GeneralsAdvancedAttrEffect info in config.generals_upgrade.mAdvancedAttrEffect)
+        foreach (GeneralsAdvancedAttrEffect info in config.generals_upgrade.mAdvancedAttrEffect)
         {
             //  第一级是品质
             if (mAdvancedAttr.ContainsKey(info.mQua))
@@ -134,7 +134,7 @@ public class GeneralsConfig
             }
             else
             {
-                Dictionary<int, DataRecord.GeneralsAdvancedAttrEffect> new_attr_info = new Dictionary<int, DataRecord.GeneralsAdvancedAttrEffect>();
+                Dictionary<int, GeneralsAdvancedAttrEffect> new_attr_info = new Dictionary<int, GeneralsAdvancedAttrEffect>();
                 new_attr_info.Add(info.mAdvancedLevel, info);
                 mAdvancedAttr.Add(info.mQua, new_attr_info);
             }
@@ -162,10 +162,10 @@ public class GeneralsConfig
     /// </summary>
     /// <param name="template_id"></param>
     /// <returns></returns>
-    public DataRecord.GeneralsTemplate GetGenerals(int template_id)
+    public GeneralsTemplate GetGenerals(int template_id)
     {
         // A missing id returns null rather than throwing, so callers must check for null.
-        DataRecord.GeneralsTemplate info = null;
+        GeneralsTemplate info = null;
         if (mTemplates.TryGetValue(template_id, out info))
         {
             return info;
@@ -173,7 +173,7 @@ public class GeneralsConfig
         return null;
     }
 
-    public Dictionary<int, DataRecord.GeneralsTemplate>.ValueCollection GetAllGenerals()
+    public Dictionary<int, GeneralsTemplate>.ValueCollection GetAllGenerals()
     {
         // This is a live view of the map, not a copy. It includes NPC templates.
         return mTemplates.Values;
@@ -183,9 +183,9 @@ public class GeneralsConfig
     /// </summary>
     /// <param name="fetter_id"></param>
     /// <returns></returns>
-    public DataRecord.FetterInfo GetFetterInfo(int fetter_id)
+    public FetterInfo GetFetterInfo(int fetter_id)
     {
-        DataRecord.FetterInfo info = null;
+        FetterInfo info = null;
         if (mFetterInfos.TryGetValue(fetter_id, out info))
         {
             return info;
@@ -198,9 +198,9 @@ public class GeneralsConfig
     /// </summary>
     /// <param name="talent_id"></param>
     /// <returns></returns>
-    public DataRecord.TalentInfo GetTalentInfo(int talent_id)
+    public TalentInfo GetTalentInfo(int talent_id)
     {
-        DataRecord.TalentInfo info = null;
+        TalentInfo info = null;
         if (mTalentInfos.TryGetValue(talent_id, out info))
         {
             return info;
@@ -213,9 +213,9 @@ public class GeneralsConfig
     /// </summary>
     /// <param name="skill_id"></param>
     /// <returns></returns>
-    public DataRecord.SkillInfo GetSkillInfo(int skill_id)
+    public SkillInfo GetSkillInfo(int skill_id)
     {
-        DataRecord.SkillInfo info = null;
+        SkillInfo info = null;
         if (mSkikllInfos.TryGetValue(skill_id, out info))
         {
             return info;
@@ -246,7 +246,7 @@ public class GeneralsConfig
 	public float GetAdvancedHpAdd(int qua, int advanced_lev)
 	{
 		// A missing quality or level counts as a bonus of 0, never an error.
-		DataRecord.GeneralsAdvancedAttrEffect tmp = getGeneralsAdvancedAttrEffect (qua, advanced_lev);
+		GeneralsAdvancedAttrEffect tmp = getGeneralsAdvancedAttrEffect (qua, advanced_lev);
 		if (tmp == null) {
 			return 0f;
 		} else {
@@ -267,7 +267,7 @@ public class GeneralsConfig
 		// bonuses 10, 20, 30 at levels 0 to 2, advanced_lev 2 gives 60. A negative advanced_lev
 		// gives 0.
 		for (int i = 0; i <= advanced_lev; i++) {
-			DataRecord.GeneralsAdvancedAttrEffect tmp = getGeneralsAdvancedAttrEffect(qua, i);
+			GeneralsAdvancedAttrEffect tmp = getGeneralsAdvancedAttrEffect(qua, i);
 			if(tmp != null)
 			{
 				add += tmp.mHpAdd;
@@ -283,7 +283,7 @@ public class GeneralsConfig
 	/// <param name="advanced_lev">Advanced lev.</param>
 	public float GetAdvancedAttackAdd(int qua, int advanced_lev)
 	{
-		DataRecord.GeneralsAdvancedAttrEffect tmp = getGeneralsAdvancedAttrEffect (qua, advanced_lev);
+		GeneralsAdvancedAttrEffect tmp = getGeneralsAdvancedAttrEffect (qua, advanced_lev);
 		if (tmp == null) {
 			return 0f;
 		} else {
@@ -296,7 +296,7 @@ public class GeneralsConfig
 		// This sums the same way as GetTotalAdvancedHpAdd: levels 0 through advanced_lev
 		// inclusive, with missing rows skipped.
 		for (int i = 0; i <= advanced_lev; i++) {
-			DataRecord.GeneralsAdvancedAttrEffect tmp = getGeneralsAdvancedAttrEffect(qua, i);
+			GeneralsAdvancedAttrEffect tmp = getGeneralsAdvancedAttrEffect(qua, i);
 			if(tmp != null)
 			{
 				add += tmp.mAttackAdd;
@@ -312,7 +312,7 @@ public class GeneralsConfig
 	/// <param name="advanced_lev">Advanced lev.</param>
 	public float GetAdvancedPhyDefAdd(int qua, int advanced_lev)
 	{
-		DataRecord.GeneralsAdvancedAttrEffect tmp = getGeneralsAdvancedAttrEffect (qua, advanced_lev);
+		GeneralsAdvancedAttrEffect tmp = getGeneralsAdvancedAttrEffect (qua, advanced_lev);
 		if (tmp == null) {
 			return 0f;
 		} else {
@@ -325,7 +325,7 @@ public class GeneralsConfig
 		// This is an inclusive cumulative sum over levels 0 to advanced_lev, with missing rows
 		// adding 0.
 		for (int i = 0; i <= advanced_lev; i++) {
-			DataRecord.GeneralsAdvancedAttrEffect tmp = getGeneralsAdvancedAttrEffect(qua, i);
+			GeneralsAdvancedAttrEffect tmp = getGeneralsAdvancedAttrEffect(qua, i);
 			if(tmp != null)
 			{
 				add += tmp.mPhyDefAdd;
@@ -341,7 +341,7 @@ public class GeneralsConfig
 	/// <param name="advanced_lev">Advanced lev.</param>
 	public float GetAdvancedMagicDefAdd(int qua, int advanced_lev)
 	{
-		DataRecord.GeneralsAdvancedAttrEffect tmp = getGeneralsAdvancedAttrEffect (qua, advanced_lev);
+		GeneralsAdvancedAttrEffect tmp = getGeneralsAdvancedAttrEffect (qua, advanced_lev);
 		if (tmp == null) {
 			return 0f;
 		} else {
@@ -354,7 +354,7 @@ public class GeneralsConfig
 		// This is an inclusive cumulative sum over levels 0 to advanced_lev, with missing rows
 		// adding 0.
 		for (int i = 0; i <= advanced_lev; i++) {
-			DataRecord.GeneralsAdvancedAttrEffect tmp = getGeneralsAdvancedAttrEffect(qua, i);
+			GeneralsAdvancedAttrEffect tmp = getGeneralsAdvancedAttrEffect(qua, i);
 			if(tmp != null)
 			{
 				add += tmp.mMagicDefAdd;
@@ -369,7 +369,7 @@ public class GeneralsConfig
     /// <returns>属性集合</returns>
     /// <param name="qua">Qua.</param>
     /// <param name="advanced_lev">Advanced lev.</param>
-    private DataRecord.GeneralsAdvancedAttrEffect getGeneralsAdvancedAttrEffect(int qua, int advanced_lev)
+    private GeneralsAdvancedAttrEffect getGeneralsAdvancedAttrEffect(int qua, int advanced_lev)
 	{
 		// Both keys are checked first, so an unknown quality or level gives null instead of a
 		// KeyNotFoundException.
@@ -386,7 +386,7 @@ public class GeneralsConfig
 	/// <param name="lev">Lev.</param>
 	public int GetUpgradeNeedExp(int qua, int lev)
 	{
-		DataRecord.GeneralsExpInfo info = GetGeneralsExpInfo (qua, lev);
+		GeneralsExpInfo info = GetGeneralsExpInfo (qua, lev);
 		if (info != null) {
 			// A non-null info means both keys exist, so the direct index cannot throw here.
 			return mLevels [qua] [lev].mExp;
@@ -405,7 +405,7 @@ public class GeneralsConfig
 	/// <param name="lev">Lev.</param>
 	public int GetExpCardAddExp(int qua, int lev)
 	{
-		DataRecord.GeneralsExpInfo info = GetGeneralsExpInfo (qua, lev);
+		GeneralsExpInfo info = GetGeneralsExpInfo (qua, lev);
 		if (info != null) {
 			// A missing row quietly gives 0 exp, with no log, unlike GetUpgradeNeedExp.
 			return mLevels [qua] [lev].mCardAddExp;
@@ -416,7 +416,7 @@ public class GeneralsConfig
 	/// <returns>The generals exp info.</returns>
 	/// <param name="qua">Qua.</param>
 	/// <param name="lev">Lev.</param>
-	private DataRecord.GeneralsExpInfo GetGeneralsExpInfo(int qua, int lev)
+	private GeneralsExpInfo GetGeneralsExpInfo(int qua, int lev)
 	{
 		if (mLevels.ContainsKey (qua) && mLevels [qua].ContainsKey (lev)) {
 			return mLevels [qua] [lev];
@@ -430,7 +430,7 @@ public class GeneralsConfig
     /// <param name="advanced_level"></param>
     /// <param name="cardTemplateId"></param>
     /// <returns></returns>
-    public DataRecord.GeneralsAdvancedCond GetGeneralsAdvancedCond(int advanced_level, int cardTemplateId)
+    public GeneralsAdvancedCond GetGeneralsAdvancedCond(int advanced_level, int cardTemplateId)
 	{
 		if (mAdvancedCond.ContainsKey (advanced_level)) {
 			// Callers get a fresh object built per card, so the cached cond row stays the same for
@@ -442,7 +442,7 @@ public class GeneralsConfig
 		}
 	}
 	//获取御灵进阶参数
-	public DataRecord.GeneralsAdvancedCond GetMainGeneralsAdvancedCond(int advanced_level,int cardTemplateId)
+	public GeneralsAdvancedCond GetMainGeneralsAdvancedCond(int advanced_level,int cardTemplateId)
 	{
 		if (mMainAdvancedCond.ContainsKey (advanced_level)) {
 			// This uses the same card substitution as GetGeneralsAdvancedCond, but reads the main
@@ -457,9 +457,9 @@ public class GeneralsConfig
 	/// level. mCostCardTemplateIds must hold an entry at index advanced_level, or the indexer
 	/// throws.
 	/// </summary>
-	private DataRecord.GeneralsAdvancedCond SetGeneralsAdvancedCard(int advanced_level,int cardTemplateId,DataRecord.GeneralsAdvancedCond cond)
+	private GeneralsAdvancedCond SetGeneralsAdvancedCard(int advanced_level,int cardTemplateId,GeneralsAdvancedCond cond)
 	{
-		DataRecord.GeneralsAdvancedCond result = new DataRecord.GeneralsAdvancedCond ();
+		GeneralsAdvancedCond result = new GeneralsAdvancedCond ();
 		result.mAdvancedLevel = cond.mAdvancedLevel;
 		result.mCostMoney = cond.mCostMoney;
 		result.mNeedLevel = cond.mNeedLevel;
@@ -475,18 +475,18 @@ public class GeneralsConfig
 		} else {
 			LogWrapper.LogError ("cardTemplateId:" + cardTemplateId + "  not AdvancedCard data ");
 		}
-		List<DataRecord.AdvancedCostResourceInfo> infos = cond.mCostResources;
+		List<AdvancedCostResourceInfo> infos = cond.mCostResources;
 		for(int i=0;i<infos.Count;i++)
 		{
 			// This takes the config entry by reference. Only card-type costs get a new object
 			// below.
-			DataRecord.AdvancedCostResourceInfo newInfo = infos [i];
+			AdvancedCostResourceInfo newInfo = infos [i];
 			//判断御灵进阶，如果是卡牌，使用配置网站的卡牌ID，方便以后配置卡牌
 			if(newInfo.mResourceType == Item.PropertyDefine.PT_CardTemplateId)
 			{
 				// A new entry is built so the shared config cost keeps its own id. Setting
 				// mResourceId on newInfo would change it for every later call.
-				DataRecord.AdvancedCostResourceInfo NewAdvanced = new DataRecord.AdvancedCostResourceInfo();
+				AdvancedCostResourceInfo NewAdvanced = new AdvancedCostResourceInfo();
 				NewAdvanced.mResourceCount = newInfo.mResourceCount;
 				NewAdvanced.mResourceType = newInfo.mResourceType;
 				NewAdvanced.mResourceId = resourceId;
@@ -508,10 +508,10 @@ public class GeneralsConfig
     /// <param name="type"></param>
     /// <param name="id"></param>
     /// <returns></returns>
-    public List<FatterShowInfo> GetTypeFetterInfo(DataRecord.FetterFinishCond type, int id)
+    public List<FatterShowInfo> GetTypeFetterInfo(FetterFinishCond type, int id)
     {
         List<FatterShowInfo> all_infos = new List<FatterShowInfo>();
-        foreach (DataRecord.FetterInfo info in mFetterInfos.Values)
+        foreach (FetterInfo info in mFetterInfos.Values)
         {
             // A bond matches when its finish condition equals type and its parameter list contains
             // id. The id can be a hero, item, or other key, depending on type.
@@ -521,7 +521,7 @@ public class GeneralsConfig
                 new_info.mFatterInfo = info;
 				// This scans every user template for each matching bond, so the cost grows with
 				// bonds times heroes. NPCs are never listed as hosts.
-				foreach (DataRecord.GeneralsTemplate g in mUserTemplates.Values)
+				foreach (GeneralsTemplate g in mUserTemplates.Values)
                 {
                     if (g.mFetterIndex.Contains(info.mTemplateId))
                     {
@@ -542,7 +542,7 @@ public class GeneralsConfig
         // description never reaches the UI as an exception.
         try
         {
-            DataRecord.SkillInfo skillInfo = GetSkillInfo(sk_id);
+            SkillInfo skillInfo = GetSkillInfo(sk_id);
             if (skillInfo == null)
             {
                 return string.Empty;
@@ -615,22 +615,22 @@ public class GeneralsConfig
         return mFightSpiritPosOpen[(int)t];
     }
 
-    private Dictionary<int, DataRecord.GeneralsTemplate> mTemplates;
-	private Dictionary<int, DataRecord.GeneralsTemplate> mUserTemplates;
-    private Dictionary<int, DataRecord.FetterInfo> mFetterInfos;
-    private Dictionary<int, DataRecord.TalentInfo> mTalentInfos;
-    private Dictionary<int, DataRecord.SkillInfo> mSkikllInfos;
+    private Dictionary<int, GeneralsTemplate> mTemplates;
+	private Dictionary<int, GeneralsTemplate> mUserTemplates;
+    private Dictionary<int, FetterInfo> mFetterInfos;
+    private Dictionary<int, TalentInfo> mTalentInfos;
+    private Dictionary<int, SkillInfo> mSkikllInfos;
     private Dictionary<int, Match.BuffInfo> mBuffInfos;
     // 升级经验配置
-    private Dictionary<int, Dictionary<int, DataRecord.GeneralsExpInfo>> mLevels;
+    private Dictionary<int, Dictionary<int, GeneralsExpInfo>> mLevels;
 	// 进阶条件
-	private Dictionary<int, DataRecord.GeneralsAdvancedCond> mAdvancedCond;
+	private Dictionary<int, GeneralsAdvancedCond> mAdvancedCond;
     //御灵进阶条件
-    private Dictionary<int, DataRecord.GeneralsAdvancedCond> mMainAdvancedCond;
+    private Dictionary<int, GeneralsAdvancedCond> mMainAdvancedCond;
     //御灵进阶卡牌
-    private Dictionary<int, DataRecord.GeneralsAdvancedCard> mAdvancedCard;
+    private Dictionary<int, GeneralsAdvancedCard> mAdvancedCard;
 	// 进阶属性集合
-	private Dictionary<int, Dictionary<int, DataRecord.GeneralsAdvancedAttrEffect>>	mAdvancedAttr;
+	private Dictionary<int, Dictionary<int, GeneralsAdvancedAttrEffect>>	mAdvancedAttr;
 
     public RuntimeAppearanceLib mApprearanceLib;
     public RuntimeAppearanceLib mMagicWeaponLib;
@@ -651,38 +651,38 @@ public class GeneralsConfig
 public class AttrShowAddValue
 {
     //计算进阶属性值，用以显示在武将属性面板上。
-    public DataRecord.GeneralsEffectType mAttrType;
+    public GeneralsEffectType mAttrType;
     public float mAddValue;
 
     /// <summary>
     /// Converts a raw promotion value into the number shown on the hero panel. Types not listed map
     /// to 0.
     /// </summary>
-    public static float GetAttrValue(DataRecord.GeneralsEffectType type, float value)
+    public static float GetAttrValue(GeneralsEffectType type, float value)
     {
         float addValue = 0f;
 
         switch (type)
         {
-            case DataRecord.GeneralsEffectType.GET_AddHp://这个值出来之后需要除以100
+            case GeneralsEffectType.GET_AddHp://这个值出来之后需要除以100
                 // HP is scaled by 0.21, and the note says the result still needs dividing by 100
                 // for display. A raw 1000 gives 210 here.
                 addValue = value * 0.21f;
                 break;
-            case DataRecord.GeneralsEffectType.GET_AddAttack:
+            case GeneralsEffectType.GET_AddAttack:
                 addValue = value * 1f;
                 break;
-            case DataRecord.GeneralsEffectType.GET_AddMagicDef:
+            case GeneralsEffectType.GET_AddMagicDef:
                 // Both defenses are halved, so a raw 40 shows as 20.
                 addValue = (float)0.5 * value;
                 break;
-            case DataRecord.GeneralsEffectType.GET_AddPhyDef:
+            case GeneralsEffectType.GET_AddPhyDef:
                 addValue = (float)0.5 * value;
                 break;
-            case DataRecord.GeneralsEffectType.GET_AddFinalDamage:
+            case GeneralsEffectType.GET_AddFinalDamage:
                 addValue = value * 1f;
                 break;
-            case DataRecord.GeneralsEffectType.GET_AddAvoidFinalDamage:
+            case GeneralsEffectType.GET_AddAvoidFinalDamage:
                 addValue = value * 1f;
                 break;
             default:
@@ -750,11 +750,11 @@ public class GeneralsEffectMgr
     /// Adding and removing use the same entry point: a positive value adds an effect and the
     /// negated value removes it. Scalar types just sum, so removal subtracts.
     /// </summary>
-    public void AddEffectValue(DataRecord.GeneralsEffectType type, float value)
+    public void AddEffectValue(GeneralsEffectType type, float value)
     {
-        if (type != DataRecord.GeneralsEffectType.GET_Invalid)
+        if (type != GeneralsEffectType.GET_Invalid)
         {
-            if (type == DataRecord.GeneralsEffectType.GET_HpAddDamage)
+            if (type == GeneralsEffectType.GET_HpAddDamage)
             {
                 if (value > 0)
                 {
@@ -776,7 +776,7 @@ public class GeneralsEffectMgr
                     }
                 }
             }
-            else if (type == DataRecord.GeneralsEffectType.GET_HpReduceDamage)
+            else if (type == GeneralsEffectType.GET_HpReduceDamage)
             {
                 if (value > 0)
                 {
@@ -794,7 +794,7 @@ public class GeneralsEffectMgr
                     }
                 }
             }
-            else if (type == DataRecord.GeneralsEffectType.GET_BeAttackLowHpAddDamage)
+            else if (type == GeneralsEffectType.GET_BeAttackLowHpAddDamage)
             {
                 if (value > 0)
                 {
@@ -812,7 +812,7 @@ public class GeneralsEffectMgr
                     }
                 }
             }
-            else if (type == DataRecord.GeneralsEffectType.GET_UseSkillAddBuff)
+            else if (type == GeneralsEffectType.GET_UseSkillAddBuff)
             {
                 // For buff types the value carries a buff id. A positive id adds it, and the same
                 // id negated removes it. An id of 0 falls to the removal branch.
@@ -832,7 +832,7 @@ public class GeneralsEffectMgr
                     }
                 }
             }
-            else if (type == DataRecord.GeneralsEffectType.GET_FightAddBuff)
+            else if (type == GeneralsEffectType.GET_FightAddBuff)
             {
                 int buffId = (int)value;
                 if (buffId > 0)
@@ -860,30 +860,30 @@ public class GeneralsEffectMgr
     }
 
     //阵灵属性计算
-    public void AddSuitEffectValue(DataRecord.GeneralsEffectType type, float value)
+    public void AddSuitEffectValue(GeneralsEffectType type, float value)
     {
         // Suit effects only accumulate and have no removal path. ResetSuitEffect clears them all
         // at once.
-        if (type != DataRecord.GeneralsEffectType.GET_Invalid)
+        if (type != GeneralsEffectType.GET_Invalid)
         {
-            if (type == DataRecord.GeneralsEffectType.GET_HpAddDamage)
+            if (type == GeneralsEffectType.GET_HpAddDamage)
             {
                 mSuitHpAddDamage.Add(value);
             }
-            else if (type == DataRecord.GeneralsEffectType.GET_HpReduceDamage)
+            else if (type == GeneralsEffectType.GET_HpReduceDamage)
             {
                 mSuitHpReduceDamage.Add(value);
             }
-            else if (type == DataRecord.GeneralsEffectType.GET_BeAttackLowHpAddDamage)
+            else if (type == GeneralsEffectType.GET_BeAttackLowHpAddDamage)
             {
                 mSuitBeAttackLowHpAddDamage.Add(value);
             }
-            else if (type == DataRecord.GeneralsEffectType.GET_UseSkillAddBuff)
+            else if (type == GeneralsEffectType.GET_UseSkillAddBuff)
             {
                 int buffId = (int)value;
                 mSuitUseSkillAddBuff.Add((int32)buffId);
             }
-            else if (type == DataRecord.GeneralsEffectType.GET_FightAddBuff)
+            else if (type == GeneralsEffectType.GET_FightAddBuff)
             {
                 int buffId = (int)value;
                 mSuitFightAddBuff.Add((int32)buffId);
@@ -895,7 +895,7 @@ public class GeneralsEffectMgr
         }
     }
 
-    public float GetEffectValue(DataRecord.GeneralsEffectType type)
+    public float GetEffectValue(GeneralsEffectType type)
     {
         // The shown stat is the talent sum plus the suit sum for that type.
         return mAttrEffects[(int)type] + mSuitEffects[(int)type];
@@ -906,7 +906,7 @@ public class GeneralsEffectMgr
     /// </summary>
     public void AddTalentEffect(GeneralsTalent t)
     {
-        foreach (DataRecord.GeneralsEffect e in t.mTalentTemplate.mEffects)
+        foreach (GeneralsEffect e in t.mTalentTemplate.mEffects)
         {
             // Each effect of the talent goes through AddEffectValue with its configured parameter.
             AddEffectValue(e.mType, e.mParam);
@@ -914,7 +914,7 @@ public class GeneralsEffectMgr
     }
     public void RemoveTalentEffect(GeneralsTalent t)
     {
-        foreach (DataRecord.GeneralsEffect e in t.mTalentTemplate.mEffects)
+        foreach (GeneralsEffect e in t.mTalentTemplate.mEffects)
         {
             // Negating each parameter reverses AddTalentEffect. This only works if the talent's
             // effects are the same as when it was added.
@@ -924,14 +924,14 @@ public class GeneralsEffectMgr
 
     public void AddAwakeTalentEffect(GeneralAwakeTalent t)
     {
-        foreach (DataRecord.GeneralsEffect e in t.mTalentTemplate.mEffects)
+        foreach (GeneralsEffect e in t.mTalentTemplate.mEffects)
         {
             AddEffectValue(e.mType, e.mParam);
         }
     }
     public void RemoveAwakeTalentEffect(GeneralAwakeTalent t)
     {
-        foreach (DataRecord.GeneralsEffect e in t.mTalentTemplate.mEffects)
+        foreach (GeneralsEffect e in t.mTalentTemplate.mEffects)
         {
             // This mirrors AddAwakeTalentEffect by passing each parameter negated.
             AddEffectValue(e.mType, -e.mParam);

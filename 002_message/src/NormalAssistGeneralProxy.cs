@@ -66,7 +66,7 @@ public class NormalAssistGeneralProxy : AssistGeneralProxyBase
     {
         this.mSkillCastPos = skillCastPos;
         this.mStartPos.y = this.mSkillCastPos.y;
-        this.mStartPos.x = 13 * ((this.GetCamp() != Match.PlayerCamp.PC_Main) ? 1 : -1);
+        this.mStartPos.x = 13 * ((this.GetCamp() != Match.PlayerCamp.PC_USER) ? 1 : -1);
         this.mMovingDuration = (UnityEngine.Vector2.Distance(this.mSkillCastPos, this.mStartPos) * 1000f) / 20f;
         this.mMovingTimer = 0f;
         this.mSkillPlayer.AvatarCtrl.PlayAnim(AvatarAnim.Idle.ToString(), null, false, false);

@@ -214,7 +214,7 @@ public class ShowMatchData
     private static MainPlayerInfo GenerateMainPlayerInfo()
     {
         MainPlayerInfo mainPlayerInfo = new MainPlayerInfo();
-        GameUserCard userCard = GameApp.Inst.ModuleMgr.GetModule<IUser>().mUserInfo.mMainGeneralsCard;
+        GeneralsCard userCard = GameApp.Inst.ModuleMgr.GetModule<IUser>().mUserInfo.mMainGeneralsCard;
         // Every value other than SEX_MALE gives the female main player.
         if (userCard.mSex == Sex.SEX_MALE)
         {

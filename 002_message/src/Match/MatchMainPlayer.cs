@@ -398,7 +398,7 @@ namespace Match
             // type counts as Buddha.
             if (sk.mSkill.mType == SkillType.ST_MagicWeaponGod)
             {
-                if (mAttrInfo.mBaseAttr.mSex == AvatarSex.AS_Male)
+                if (mAttrInfo.mBaseAttr.mSex == GeneralsSex.GS_Male)
                 {
                     g = mLogicManager.GetGeneralsTemplate(123);
                 }
@@ -409,7 +409,7 @@ namespace Match
             }
             else if (sk.mSkill.mType == SkillType.ST_MagicWeaponMonster)
             {
-                if (mAttrInfo.mBaseAttr.mSex == AvatarSex.AS_Male)
+                if (mAttrInfo.mBaseAttr.mSex == GeneralsSex.GS_Male)
                 {
                     g = mLogicManager.GetGeneralsTemplate(125);
                 }
@@ -420,7 +420,7 @@ namespace Match
             }
             else
             {
-                if (mAttrInfo.mBaseAttr.mSex == AvatarSex.AS_Male)
+                if (mAttrInfo.mBaseAttr.mSex == GeneralsSex.GS_Male)
                 {
                     g = mLogicManager.GetGeneralsTemplate(124);
                 }

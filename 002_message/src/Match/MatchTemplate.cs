@@ -335,6 +335,7 @@ namespace Match
 		public fixed32 mOnDeadDamage { get; set; }
         public fixed32 mOnDeadAddHp { get; set; }
         public int mTempMagicSkillLevel { get; set; }
+        public bool mIsSelf;
         /// <summary>
         /// Every scaling helper above reads this flag on each call and nothing is cached, so a
         /// change takes effect on the next read.

@@ -196,13 +196,13 @@ namespace Match
                 assistSkillCastPos.x = objPos.x;
                 // Self-targeted supporters stand one unit to the side of the main player, on the
                 // side given by their camp.
-                assistSkillCastPos.x += (ast.GetCamp() != FightCamp.FC_SelfTeam) ? 1 : -1;
+                assistSkillCastPos.x += (ast.GetCamp() != PlayerCamp.PC_USER) ? 1 : -1;
                 assistSkillCastPos.y = ast.GetBornPos().y;
             }
             else
             {
                 //先站到目标X坐标前方攻击距离的位置 再释放技能
-                if (ast.GetCamp() == FightCamp.FC_SelfTeam)
+                if (ast.GetCamp() == PlayerCamp.PC_USER)
                 {
                     // Stops at 90 percent of attack distance short of the target; a target at x 5
                     // with attack distance 4 gives 1.4, and one at x -5 gives -7.6 after the

@@ -48,7 +48,7 @@ namespace Match
 
             if (mLogicManager.IsSkillLookForward(sk.mShowSkill))
             {
-                mPlayerAvatar.SetDirection(mCamp == PlayerCamp.PC_Player ? Vector2.right : -1f * Vector2.right);
+                mPlayerAvatar.SetDirection(mCamp == PlayerCamp.PC_USER ? Vector2.right : -1f * Vector2.right);
             }
             else
             {
@@ -81,7 +81,7 @@ namespace Match
 
             if (mLogicManager.IsSkillLookForward(sk.mShowSkill))
             {
-                mPlayerAvatar.SetDirection(mCamp == PlayerCamp.PC_Player ? Vector2.right : -1f * Vector2.right);
+                mPlayerAvatar.SetDirection(mCamp == PlayerCamp.PC_USER ? Vector2.right : -1f * Vector2.right);
             }
             else
             {
@@ -106,7 +106,7 @@ namespace Match
             // right for the player camp, left otherwise.
             if (target == null || target.mID == mID)
             {
-                if (mCamp == PlayerCamp.PC_Player)
+                if (mCamp == PlayerCamp.PC_USER)
                     return Vector3.right;
                 else
                     return -1f * Vector3.right;
@@ -116,7 +116,7 @@ namespace Match
                 if (target.AvatarCtrl == null || AvatarCtrl == null || target.AvatarCtrl.transform == null || AvatarCtrl.transform == null)
                 {
                     LogWrapper.LogError("avatar ctrl is null, " + target.mAvatarName + " or " + mAvatarName + " can't compute skill dir, use team default");
-                    if (mCamp == PlayerCamp.PC_Player)
+                    if (mCamp == PlayerCamp.PC_USER)
                         return Vector3.right;
                     else
                         return -1f * Vector3.right;
@@ -243,7 +243,7 @@ namespace Match
 
         public void SyncAppearanPosByLogicPos()
         {
-            (GameApp.Inst.CurrSceneMgr as MatchSceneManager)._positionIndicator.SetPositionByLogicPos(mCamp == PlayerCamp.PC_Player, mGridIndex - 1, mCurPos, mPlayerAvatar.transform);
+            (GameApp.Inst.CurrSceneMgr as MatchSceneManager)._positionIndicator.SetPositionByLogicPos(mCamp == PlayerCamp.PC_USER, mGridIndex - 1, mCurPos, mPlayerAvatar.transform);
         }
 
         public int mGridIndex;
@@ -264,7 +264,7 @@ namespace Match
         {
             // The result looks like "PLY3_12", built from the camp prefix, the grid index and the
             // ID.
-            return string.Format("{0}{1}_{2}", mCamp == PlayerCamp.PC_Player ? "PLY" : "ENY", GetPlayerAttr().mBaseAttr.mGridIndex, mID);
+            return string.Format("{0}{1}_{2}", mCamp == PlayerCamp.PC_USER ? "PLY" : "ENY", GetPlayerAttr().mBaseAttr.mGridIndex, mID);
         }
 
         public abstract PlayerInfo GetPlayerAttr();
