@@ -1,13 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-public enum ConstType
-{
-	CT_LevelGiveMoney,
-	CT_PlayerStartLevel,
-	CT_PlayerStartMoney,
-}
-
 /// <summary>
 /// Serializable so Unity can store entries inside the ScriptableObject asset below.
 /// </summary>

@@ -197,12 +197,6 @@ public enum LevelRewardStatus
 }
 
 /// <summary>
-/// Raised when a value checked before and after does not match; both values are passed so the
-/// mismatch can be logged.
-/// </summary>
-public delegate void OnConfusedValueCheckFalse(string debug_name, int beforeValue, int afterValue);
-
-/// <summary>
 /// How a mystic shop refresh is paid for.
 /// </summary>
 public enum MysticRefreshType
@@ -419,19 +413,3 @@ public delegate void OnBuyPetDuplicateChallengeCountCb(int error_code);
 
 public delegate void OnChangePetTrainStatusCB(int retCode);
 public delegate void OnChangePetFightCB(int retCode);
-
-/// <summary>
-/// Currency kinds. No values are given explicitly, so each one takes its position in the list
-/// counting from 0. Reordering the members changes every value.
-/// </summary>
-public enum CurrencyType
-{
-    CT_Diamond,
-    CT_Honor,
-    CT_EnduranceFetter,
-    CT_Money,
-    CT_Contribution,
-    CT_PetSchoolPoint,
-    CT_CatchMonsterItem,
-    CT_PveTicket
-}

@@ -8,7 +8,6 @@ public class SendRewardInfo
 }
 
 
-public delegate void OnSendFamousGeneralRewardCb(int ret, SendFamousGeneralRewardResultInfo info);
 public class FamousGeneralModule : GameModule, IFamousGeneral
 {
     /// <summary>

@@ -1,7 +1,3 @@
-public delegate void OnQueryFansActivityInfoCb(int ret);
-public delegate void OnFansRespectCb(int ret);
-public delegate void OnBuyOutCb(int ret);
-public delegate void OnTakeFansRewardCb(int ret);
 
 public class FansActivityModule : GameModule, IFansActivity
 {

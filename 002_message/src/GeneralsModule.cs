@@ -5,11 +5,6 @@ using ArtSharedDll;
 using message;
 using ProtoBuf;
 
-public delegate void OnChangeChangeEquipPosCb (int ret);
-public delegate void OnSellGeneralsCardCb (int ret);
-public delegate void OnAddGeneralExpCb (int ret);
-public delegate void OnGeneralAdvancedCb (int ret);
-public delegate void OnChangeChangeFightSpiritPosCb (int ret);
 
 public class GeneralsModule : GameModule, IGenerals
 {

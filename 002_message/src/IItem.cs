@@ -1,22 +1,6 @@
 using System.Collections.Generic;
 using message;
 
-/// <summary>
-/// Each callback receives the token of the request it answers, so replies can be matched to
-/// requests.
-/// </summary>
-public delegate void OnSellItemCb(int token, User_ItemProfit profit, List<Item_OneItem> added_items, List<SellItemInfo> sell_items);
-
-public delegate void  OnUseItemCb(int token, UserProfit profit, List<Item_OneItem> added_item, Common_ReturnCodeType result,int  buy6_lv); 
-
-public delegate void OnUseBoxCb(int token, Common_ReturnCodeType result, List<Item_UserItemBoxReward> rewarditem,
-    List<Item_OneItem> changendItem);
-
-public delegate void OnUseRewardBoxCb(int token, Common_ReturnCodeType result, Item_UserItemBoxReward boxReward, List<Item_OneItem> consumedItem);
-
-public delegate void OnItemChipComposeCb(int token, Common_ReturnCodeType result, List<Item_OneItem> consumedItem,
-    List<Item_OneItem> addedItem);
-
 public interface IItem
 {
     void InitItem(List<Item_OneItem> items);

@@ -1,16 +1,6 @@
 using Match;
 using message;
 
-/// <summary>
-/// Selects the replay layout: a normal match or one of two comparison views.
-/// </summary>
-public enum  MatchType
-{
-    MT_NORMAL,
-    MT_TEAM_COMPARE,
-    MT_COLUMN_COMPARE,
-}
-
 public interface IReplay
 {
     /// <summary>

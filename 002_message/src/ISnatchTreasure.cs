@@ -2,29 +2,8 @@ using UnityEngine;
 using System.Collections.Generic;
 using message;
 
-/// <summary>
-/// Every callback here takes the server's result code first, so a handler can check it before
-/// touching any other argument.
-/// </summary>
-public delegate void OnQueryTreasureFormulaInfoCB(int error_code);
-public delegate void OnQueryTreasureChipTargetInfoCB(int error_code);
 public delegate void OnComposeTreasureCB(int error_code, Treasure t, int count);
-public delegate void OnStartSnatchTreasureChallengeCB(int error_code, SnatchTreasureTargetType type, long target_id);
-/// <summary>
-/// Carries the new log id and both the pre-show reward and the resource reward, plus the damage
-/// values, so the result screen can be drawn from this one call.
-/// </summary>
-public delegate void OnFinishSnatchTreasureChallengeCB(int error_code, long new_log_id, SnatchTreasurePreShowRewardInfo rewardInfo, ResourceRewardInfo rs, SnatchTreasureTargetType type, int damage_param, int damage_money);
-/// <summary>
-/// The count argument tells the handler how many snatch rounds this single reply covers.
-/// </summary>
-public delegate void OnMultiSnatchTreasureCB(int error_code, SnatchTreasurePreShowRewardInfo reward, ResourceRewardInfo rs, SnatchTreasureTargetType type, int damage_param, int count);
 public delegate void OnAvoidWarCb(int error_code);
-public delegate void OnQueryLogCB(int error_code, SnatchTreasureTargetType target_type, int target_id);
-/// <summary>
-/// Fired when a replay finishes; opp is the opponent shown on the end screen.
-/// </summary>
-public delegate void OnReplayEndCB(int ret_code, MatchType type, bool isWin, TargetInfo opp);
 
 /// <summary>
 /// Raised once for each recorded step while a replay plays back.

@@ -2,11 +2,6 @@ using System.Collections.Generic;
 using message;
 
 /// <summary>
-/// Raised when at least one player or operator notice is ready to be shown.
-/// </summary>
-public delegate void OnHasCanPlayPublish();
-
-/// <summary>
 ///系统公告发布系统
 /// </summary>
 public interface ISystemPublish : IGameModuleInterface

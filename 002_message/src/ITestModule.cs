@@ -1,10 +1,5 @@
 using message;
 
-/// <summary>
-/// Parameterless UI hook invoked after a test response arrives.
-/// </summary>
-public delegate void UICallbackFunc();
-public delegate void TestReturn(message.Player player);
 
 public interface ITestModoule : IGameModuleInterface
 {

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using message;
 
-public delegate void OnQueryTotalRechargeDaysCb(int retCode);
-public delegate void OnQueryGetRewardsCb(int retCode);
 
 public interface ITotalRechargeDays : ITemplateModule
 {

@@ -2,29 +2,8 @@ using UnityEngine;
 using message;
 using System.Collections.Generic;
 
-public delegate void OnQueryTowerInfoCb(int error_code);
-public delegate void OnStartChallengeNormalFloorCb(int error_code);
-/// <summary>
-/// Carries the general before and after the fight, the main, common and first-clear reward lists,
-/// and the play time, so the result screen can show the change.
-/// </summary>
-public delegate void OnFinishChallengeNormalFloorCb(int error_code, General general, General pre_general, bool win, int main_res_num, System.Collections.Generic.List<ResourceRewardInfo> main_res, System.Collections.Generic.List<ResourceRewardInfo> common_res, List<ResourceRewardInfo> fisrt_res, float play_time, TowerType type);
 public delegate void OnBuyNormalFloorChallengeCountCb(int error_code);
-public delegate void OnResetTowerCb(int error_code);
-public delegate void OnGoldTowerResetCb(int error_code);
-public delegate void OnStartSweepCb(int error_code);
-/// <summary>
-/// time goes with the sweep reward that is being handed over.
-/// </summary>
-public delegate void OnFinishSweepCb(int error_code, TowerSweepReward reward, int time);
-/// <summary>
-/// Paying finishes a sweep that is still running before its end time.
-/// </summary>
-public delegate void OnPayFinishSweepCb(int error_code);
-public delegate void OnStartChallengeMysticCb(int error_code);
-public delegate void OnFinishMysticCb(int error_code, bool win, int cur_floor, ResourceRewardInfo mystic_drop);
 public delegate void OnBuyMysticCb(int error_code);
-public delegate void OnQueryTowerRankCb(int error_code);
 public delegate void OnQueryPlayerInfoCb(int error_code);
 
 /// <summary>

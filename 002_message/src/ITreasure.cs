@@ -1,19 +1,6 @@
 using System.Collections.Generic;
 using message;
 
-/// <summary>
-/// Selects which information panel is shown for a treasure.
-/// </summary>
-public enum TreasureInfoState
-{
-    NormalInfo_State = 0,
-    UpgradeInfo_State = 1,
-    DropInfo_State = 2,
-}
-
-public delegate void OnTreasureSellCb(int retCode);
-public delegate void OnTreasureStrenthCb(int retCode);
-public delegate void OnTreasureRefineCb(int retCode);
 
 /// <summary>
 /// Keeps the player's treasure inventory and handles strengthening, selling and refining requests.

@@ -9,13 +9,8 @@ public delegate void OnChangeFormationCb(int retCode);
 public delegate void OnChangePartnerFormationCb(int retCode);
 public delegate void OnEnergyChange(int cur);
 public delegate void OnEnduranceChange(int cur, int max);
-public delegate void OnMoneyChange(int cur);
 public delegate void OnDiamondChange(int cur);
 public delegate void OnBuyPackageCapacityCb(int retCode, PackageType packageType);
-/// <summary>
-/// open_tranfer_gift ends up in mOpenTranferGift.
-/// </summary>
-public delegate void OnQueryGiftInfoCb(int error_code, bool open_tranfer_gift);
 public delegate void OnChangeNameCb(int ret);
 
 /// <summary>

@@ -3,8 +3,6 @@ using message;
 
 
 
-public delegate void OnTakeDailyRewardCb(int error_code);
-public delegate void OnQueryVipboxRewardCb(int error_code);
 public delegate void OnBuyVipBoxRewardCb(int error_code);
 
 public interface IVip : ITemplateModule

@@ -1,11 +1,6 @@
 using System.Collections.Generic;
 using message;
 
-public delegate void OnQueryWelfareLoginCb(int error_code);
-public delegate void OnQueryWelfareChargeCb(int error_code);
-public delegate void OnQueryWelfareConmuseCb(int error_code);
-public delegate void OnQueryWelfareQuestCb(int error_code);
-public delegate void OnTakeWelfareRewardCb(int error_code);
 
 /// <summary>
 /// Four kinds of welfare activity: login, charge, consume and quest. Each one has its own list,

@@ -4,23 +4,9 @@ using message;
 
 
 /// <summary>
-/// World boss replies arrive here. Each callback starts with a result code.
-/// </summary>
-public delegate void OnQueryBossInfoCb(int error_code);
-public delegate void OnStartWorldBossCb(int error_code);
-public delegate void OnRefreshBossDamageCb(int error_code);
-public delegate void OnInspireCb(int error_code);
-public delegate void OnStartChallengeBossCb(int error_code);
-/// <summary>
-/// hp is the boss health after the attack; add_sliver is the silver gained from it.
-/// </summary>
-public delegate void OnFinishChallengeBossCb(int error_code, long hp, bool result, int add_sliver, ResourceRewardInfo rd, List<ResourceRewardInfo> show_rewards, LevelUpShowInfo levInfo);
-/// <summary>
 /// endReward goes with the reply for a bought challenge cooldown.
 /// </summary>
 public delegate void OnBuyChallengeCdCb(int ret, WorldBossEndAccount endReward);
-public delegate void OnQueryBossRankInfoCb(int error_code);
-public delegate void OnQueryUserDetialInfoCB(int error_code);
 /// <summary>
 /// Reports the boss health as cur and max, which is enough to draw a bar. These are longs because
 /// boss health can go past the int range.

@@ -1,11 +1,6 @@
 using System.Collections.Generic;
 using message;
 
-public delegate void OnUseBoxCb(int ret, List<ResourceRewardInfo> rewards);
-public delegate void OnUseItemCb(int ret, ResourceRewardInfo item);
-public delegate void OnSellItemCb(int ret);
-public delegate void OnItemChipComposeCb(int ret, ChipComposeType ct, int item_id);
-public delegate void OnUseRewardBoxCb(int ret, bool decCount, List<ResourceRewardInfo> rewards);
 
 /// <summary>
 /// Client-side inventory: one Item per item id in mItems, kept in step with counts the server sends

@@ -2,15 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 
 
-public enum PackageType
-{
-    PT_USER, //玩家包裹
-    PT_GENERAL, //武将包裹
-    PT_ITEM,  //物品
-    PT_FATE, //缘分
-    PT_TREASURE,
-}
-
 [System.Serializable]
 public class PackageTemplate
 {

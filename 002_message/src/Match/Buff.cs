@@ -2,16 +2,6 @@ using System;
 using System.Collections.Generic;
 namespace Match
 {
-    /// <summary>
-    /// Hit outcome of one damage tick; Parry starts at 1, so no member maps to zero and the switch
-    /// in CalcReduceHP has no default.
-    /// </summary>
-    enum BuffEffectDamageHitType
-    {
-       BEDHT_Parry=1,
-       BEDHT_Crit,
-       BEDHT_NormalHit,
-    }
    
    
     [Serializable]
