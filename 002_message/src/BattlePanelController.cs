@@ -415,7 +415,7 @@ public class BattlePanelController : GameUIController
         SetBattleSpeed(nSpeed);
         // Level matches keep their own speed setting; 3x or boost saves nothing new there, though
         // SaveSetting still runs.
-        if (mParam.mType == MatchType.MT_Level)
+        if (mParam.mType == MatchType.MT_NormalPve)
         {
             if (nSpeed == BattlePlaySpeed.Speed_1x)
             {
@@ -535,7 +535,7 @@ public class BattlePanelController : GameUIController
             if (mLogic.WaitPlayNextMatch())
                 OnClickNext();
         }
-        if (mParam.mType == MatchType.MT_Level)
+        if (mParam.mType == MatchType.MT_NormalPve)
         {
             GameLocalSetting.PVEAuto = mLogic.IsAutoFight;
             GameLocalSetting.SaveSetting();

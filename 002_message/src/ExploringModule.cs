@@ -657,7 +657,7 @@ public class ExploringModule :GameModule,IExploring
                 // PvE branch here. The silver argument is 0, where the occupy path passes -1.
                 if (mCurTargetUserInfo != null)
                 {
-                    mOnExploringPlayEnd(res.ret, true, MatchType.MT_ExploringRobPVP, true, (mCurresult.home_win == 1 ? true : false), userModule.mUserInfo.mMainGeneralsCard.mQua,
+                    mOnExploringPlayEnd(res.ret, true, MatchType.MT_ExploringPVP, true, (mCurresult.home_win == 1 ? true : false), userModule.mUserInfo.mMainGeneralsCard.mQua,
                         userModule.mUserInfo.mName, userModule.GetPower(), mCurTargetUserInfo.mMainCard.mQua, mCurTargetUserInfo.mName, mCurTargetUserInfo.GetPower(),
                         false, ExploringReportType.none, null, 0, ExploringFightErrorType.limitTime);
                 }
@@ -672,7 +672,7 @@ public class ExploringModule :GameModule,IExploring
                     ExploringCave oC = GetAreaCave(res.cave.cave_id);
                     if (mCurTargetUserInfo != null)
                     {
-                        mOnExploringPlayEnd(res.ret, true, MatchType.MT_ExploringRobPVP, true, (mCurresult.home_win == 1 ? true : false), userModule.mUserInfo.mMainGeneralsCard.mQua,
+                        mOnExploringPlayEnd(res.ret, true, MatchType.MT_ExploringPVP, true, (mCurresult.home_win == 1 ? true : false), userModule.mUserInfo.mMainGeneralsCard.mQua,
                             userModule.mUserInfo.mName, userModule.GetPower(), mCurTargetUserInfo.mMainCard.mQua, mCurTargetUserInfo.mName, mCurTargetUserInfo.GetPower(),
                             false, ExploringReportType.none,  oC, GetAreaCave(res.cave.cave_id).caveTemplate.loseRewardSliver, ExploringFightErrorType.none);
 
@@ -680,7 +680,7 @@ public class ExploringModule :GameModule,IExploring
                 }
                 else if (mCurTargetUserInfo != null)
                 {
-                    mOnExploringPlayEnd(res.ret, true, MatchType.MT_ExploringRobPVP, true, (mCurresult.home_win == 1 ? true : false), userModule.mUserInfo.mMainGeneralsCard.mQua,
+                    mOnExploringPlayEnd(res.ret, true, MatchType.MT_ExploringPVP, true, (mCurresult.home_win == 1 ? true : false), userModule.mUserInfo.mMainGeneralsCard.mQua,
                         userModule.mUserInfo.mName, userModule.GetPower(), mCurTargetUserInfo.mMainCard.mQua, mCurTargetUserInfo.mName, mCurTargetUserInfo.GetPower(),
                         false, ExploringReportType.none, null, 0, ExploringFightErrorType.cannotGetSerInfo);
                 }

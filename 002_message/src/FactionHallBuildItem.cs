@@ -45,7 +45,7 @@ public class FactionHallBuildItem : MonoBehaviour
     /// </summary>
     public void RefreshBuildState(MyFactionInfo myFactionInfo)
     {
-        resourceItem.SetData(mFactionBuildTemplate.mCostCount, mFactionBuildTemplate.mCostType == FactionBuildCostType.FBCT_Gold ? CurrencyType.Coin : CurrencyType.Diamond, mFactionBuildTemplate.mCostType == FactionBuildCostType.FBCT_Gold ? getUserInfo().mMoney : getUserInfo().mDiamond, true);
+        resourceItem.SetData(mFactionBuildTemplate.mCostCount, mFactionBuildTemplate.mCostType == FactionBuildCostType.FBCT_Gold ? CurrencyType.CT_Money : CurrencyType.CT_Diamond, mFactionBuildTemplate.mCostType == FactionBuildCostType.FBCT_Gold ? getUserInfo().mMoney : getUserInfo().mDiamond, true);
         bool hasBuild = HasBuild(myFactionInfo.mHall.mFactionBuildInfos);
         NGUITools.SetActive(constructedSpri.gameObject, hasBuild);
         NGUITools.SetActive(constructBtn.gameObject, !hasBuild);

@@ -260,7 +260,7 @@ class ModuleUtility
 
     public static bool IsNpcMatch(MatchType t)
     {
-        if(t == MatchType.MT_None ||
+        if(t == MatchType.MT_NormalPve ||
             t == MatchType.MT_MoneySpinner ||
             t == MatchType.MT_ExpTreasure ||
             t == MatchType.MT_ExpPanda ||

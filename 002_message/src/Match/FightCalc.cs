@@ -254,8 +254,8 @@ namespace Match
         }
         private bool TestCatchPort()
         {
-            // Single matches flagged for a guaranteed catch, and guide shows, always catch.
-            if ((mParent.mParam.mType == MatchType.MT_Single && mParent.mParam.mCatch100) || mParent.mParam.mType == MatchType.MT_GuideShow)
+            // Normal PvE matches flagged for a guaranteed catch, and guide shows, always catch.
+            if ((mParent.mParam.mType == MatchType.MT_NormalPve && mParent.mParam.mCatch100) || mParent.mParam.mType == MatchType.MT_GuideShow)
             {
                 return true;
             }
