@@ -47,7 +47,7 @@ public class ArenaNormalFailedController : GameUIController
 
         // Players and robots keep their power in different places, so the opponent's power comes
         // from mPvpInfo for players and from mRobot.mShowPower for everyone else.
-        if (mType == ArenaTargetType.ATT_Player)
+        if (mType == ArenaTargetType.ATT_User)
         {
             window.SetData(mAddExp, mAddMoney, mAddHonor, userMd.mUserInfo.mName, userMd.GetPower(), mOpp.mName, mOpp.mPvpInfo.GetPower(), mPreExp, mPreLv, userMd.mUserInfo.mMainGeneralsCard.mQua, mOpp.mMainCard.mQua,mType);
         }

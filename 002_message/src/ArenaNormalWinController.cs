@@ -37,7 +37,7 @@ public class ArenaNormalWinController : GameUIController
         EventDelegate.Set(window.sendInfoBt.onClick, OnClickReportBtn);
         window.onGetCurrentLevelUpExpHandler = OnGetCurLevelUpHandler;
         
-        if (mType == ArenaTargetType.ATT_Player)
+        if (mType == ArenaTargetType.ATT_User)
         {
             // The reward count passed is one more than the shown rewards, counting the reward the
             // player actually gets.

@@ -315,7 +315,7 @@ public class BattleSummaryFailedController : GameUIController
         // Uses the ids stored by OnFinishChallengeCB, so it is only meaningful for normal PVE. The
         // activity screens hide this button.
         CanChallengLevelErrorCode ret = pveModule.CanChallengePveLevel(mSectionId, mNpcId, mLevelId);
-        if (ret != CanChallengLevelErrorCode.CCLEC_OK)
+        if (ret != CanChallengLevelErrorCode.CCLEC_Sucess)
         {
             if (ret == CanChallengLevelErrorCode.CCLEC_NpcChallengeNotEnergy)
             {

@@ -162,7 +162,7 @@ public class BattleSummaryWinController : GameUIController
     {
         IPve pveModule = GetGameModule<IPve>();
         CanChallengLevelErrorCode ret = pveModule.CanChallengePveLevel(mSectionId, mNpcId, mLevelId);
-        if (ret != CanChallengLevelErrorCode.CCLEC_OK)
+        if (ret != CanChallengLevelErrorCode.CCLEC_Sucess)
         {
             if (ret == CanChallengLevelErrorCode.CCLEC_NpcChallengeNotEnergy)
             {

@@ -146,7 +146,7 @@ public class CardMapController : GameUIController
                     var equipTemplate = iEquip.GetEquipTemplate(cTemplate.mTemplateId);
                     if ((index == 0 && equipTemplate.mEquipType == EquipType.ET_Weapon) ||
                       (index == 1 && equipTemplate.mEquipType == EquipType.ET_Armor) ||
-                      (index == 2 && equipTemplate.mEquipType == EquipType.ET_Hat) ||
+                      (index == 2 && equipTemplate.mEquipType == EquipType.ET_Helmet) ||
                       (index == 3 && equipTemplate.mEquipType == EquipType.ET_Necklace))
                     {
                         viewDataArr.Add(CardMapVOUtil.CreatCardMapVO(equipTemplate,

@@ -175,7 +175,7 @@ public class ChatMessageFactory
             {
                 return CreatePlayerPrivateChatSendMessage(mUserModule.mUserInfo.mId, mUserModule.mUserInfo.mName, mUserModule.mUserInfo.mVipLevel, mFactionModule.mFactionName, info, template, recivedId, recivedName);
             }
-            else if (c == ChatChannel.CC_Publish)
+            else if (c == ChatChannel.CC_World)
             {
                 return CreatePlayerPublishChatMessage(mUserModule.mUserInfo.mId, mUserModule.mUserInfo.mName, mUserModule.mUserInfo.mVipLevel, mFactionModule.mFactionName, info, template);
             }
@@ -202,7 +202,7 @@ public class ChatMessageFactory
 
         if (sendId == -1)
         {
-            if (channel == ChatChannel.CC_Publish)
+            if (channel == ChatChannel.CC_World)
             {
                 return CreateSystemChatMessage(info);
             }
@@ -211,7 +211,7 @@ public class ChatMessageFactory
         {
             // For an echo of one's own message the local name and VIP level replace the pushed
             // ones, and the guild case also uses the local guild name.
-            if (channel == ChatChannel.CC_Publish)
+            if (channel == ChatChannel.CC_World)
             {
                 return CreatePlayerPublishChatMessage(mUserModule.mUserInfo.mId, mUserModule.mUserInfo.mName, mUserModule.mUserInfo.mVipLevel, factionName, info, card);
             }

@@ -214,7 +214,7 @@ public class CoupleModule : GameModule, ICouple
     public float GetAssistGeneralSkillParam(GeneralsCard cd)
     {
         // Normal-assist cards look up the normal table; every other type is treated as senior.
-        CoupleNormalGeneralAttr config = mConfig.GetCoupleNormalGeneralAttr(cd.mAdvancedLevel, cd.mQua, cd.mType == GeneralsType.GT_NormalAssist ? GeneralAssistType.GAT_Normal : GeneralAssistType.GAT_Senior);
+        CoupleNormalGeneralAttr config = mConfig.GetCoupleNormalGeneralAttr(cd.mAdvancedLevel, cd.mQua, cd.mType == GeneralsType.GT_NormalAssist ? GeneralAssistType.GAT_Normal : GeneralAssistType.GAT_Monster);
         if (config != null && cd.mAssistSkill != null)
         {
             return cd.mAssistSkill.mSkillPara + config.mSkillAddParam;

@@ -97,19 +97,19 @@ public class EquipConfig
         cond1.mNeedWashCount = 2;
         cond1.mNeedMoney = 0;
         cond1.mNeedDiamond = 0;
-        mWashCond.Add((int)EquipWashType.EWT_CurrentWash, cond1);
+        mWashCond.Add((int)EquipWashType.EWT_Item, cond1);
 
         var cond2 = new EQuipWashCond();
         cond2.mNeedWashCount = 1;
         cond2.mNeedMoney = 4000;
         cond2.mNeedDiamond = 0;
-        mWashCond.Add((int)EquipWashType.EWT_MoneyWash, cond2);
+        mWashCond.Add((int)EquipWashType.EWT_Sliver, cond2);
 
         var cond3 = new EQuipWashCond();
         cond3.mNeedWashCount = 1;
         cond3.mNeedMoney = 0;
         cond3.mNeedDiamond = 3;
-        mWashCond.Add((int)EquipWashType.EWT_DiamondWash, cond3);
+        mWashCond.Add((int)EquipWashType.EWT_Diamond, cond3);
     }
 
     public EquipTemplate GetEquipTemplate(int template_id)

@@ -61,7 +61,7 @@ public class EquipWashShowItem : UIStyleStateItem
     public delegate int OnGetMaxEquipWashAttr(Equip e, GeneralsEffectType type);
     public OnGetMaxEquipWashAttr onGetMaxEquipWashAttr;
 
-    private EquipWashType mCurWashType = EquipWashType.none;
+    private EquipWashType mCurWashType = EquipWashType.EWT_Sum;
 
     private List<WashAttribuesItem> washAttrItems = new List<WashAttribuesItem>();
 

@@ -325,7 +325,7 @@ public class FactionModule : GameModule, IFaction
     /// </summary>
     void SetBuildLevel( int type, int lev )
     {
-        if (type == (int)FactionBuildType.FBT_Faction)
+        if (type == (int)FactionBuildType.FBT_Hall)
         {
             mFactionInfo.mBaseInfo.mFactionLevel = lev;
         }
@@ -337,7 +337,7 @@ public class FactionModule : GameModule, IFaction
         {
             mFactionInfo.mRespectLevel = lev;
         }
-        else if (type == (int)FactionBuildType.FBT_Talent)
+        else if (type == (int)FactionBuildType.FBT_Virtual)
         {
             mFactionInfo.mVirtualLevel = lev;
         }

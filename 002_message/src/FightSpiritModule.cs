@@ -172,7 +172,7 @@ public class FightSpiritModule : GameModule, IFightSpirit
     // 战魂能否作为主卡
     public bool FightSpiritCanAddExpMainCard(FightSpirit card)
     {
-        if (card.mFightSpiritType == FightSpiritType.FST_White) // 白色战魂无战魂属性，不能作为主卡
+        if (card.mFightSpiritType == FightSpiritType.FST_Exp) // 白色战魂无战魂属性，不能作为主卡
             return false;
 
         if (card.mLevel >= card.GetMaxLevel())

@@ -23,7 +23,7 @@ public class GeneralAdvenceResultController : GameUIController
         ICouple mCouple = GetGameModule<ICouple>();
         // Normal assist cards use the attack table; every other type uses the defence table.
         CoupleNormalGeneralAttr value = mCouple.GetNoramlAssistGeneralSkillAddParam(card.mAdvancedLevel, card.mQua, card.mType == GeneralsType.GT_NormalAssist
-?GeneralAssistType.GAT_Attack: GeneralAssistType.GAT_Defence);
+?GeneralAssistType.GAT_Normal: GeneralAssistType.GAT_Monster);
 
         // Without a matching entry the bonus shows as 0.
         window.SetData(card, value == null ? 0 : value.mAttackValue);

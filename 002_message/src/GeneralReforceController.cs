@@ -135,7 +135,7 @@ public class GeneralReforceController : GameUIController
         {
             return;
         }
-        if (type == GeneralsAddExpType.GAET_General)
+        if (type == GeneralsAddExpType.GAET_Card)
         {
             // Feeding any card of 5 stars or more needs confirmation first; the arguments are
             // stored so the confirm callback can send them later.

@@ -107,7 +107,7 @@ public class GeneralSkillInfosItem : MonoBehaviour
                     float curAssistSkillParam = GameApp.Inst.ModuleMgr.GetModule<ICouple>().GetAssistGeneralSkillParam(generalCard);
                     // The assist bonus type depends on the card type: GT_NormalAssist uses attack,
                     // and any other type uses defence. A missing bonus counts as 0 attack.
-                    CoupleNormalGeneralAttr assistGeneralCoupleAttr = GameApp.Inst.ModuleMgr.GetModule<ICouple>().GetNoramlAssistGeneralSkillAddParam(generalCard.mAdvancedLevel, generalCard.mQua, generalCard.mType == GeneralsType.GT_NormalAssist ? GeneralAssistType.attack : GeneralAssistType.defence);
+                    CoupleNormalGeneralAttr assistGeneralCoupleAttr = GameApp.Inst.ModuleMgr.GetModule<ICouple>().GetNoramlAssistGeneralSkillAddParam(generalCard.mAdvancedLevel, generalCard.mQua, generalCard.mType == GeneralsType.GT_NormalAssist ? GeneralAssistType.GAT_Normal : GeneralAssistType.GAT_Monster);
 					int phyAttackValue = assistGeneralCoupleAttr == null ? 0 : assistGeneralCoupleAttr.mAttackValue;
                     curItemObject.SetData(curItemSkill, CardUtil.GetAssistSkillDesc(curItemSkill, curAssistSkillParam, phyAttackValue, "#fff0c2"), true);
                     totalHeight += curItemObject.GetSkillItemTotalHeight();
@@ -229,7 +229,7 @@ public class GeneralSkillInfosItem : MonoBehaviour
                     NGUITools.SetActive(curItemObject.gameObject, true);
                     float curAssistSkillParam = curItemSkill.mSkillPara;
                     // The template preview looks up the assist bonus at advanced level 1.
-                    CoupleNormalGeneralAttr assistGeneralCoupleAttr = GameApp.Inst.ModuleMgr.GetModule<ICouple>().GetNoramlAssistGeneralSkillAddParam(1, generalsVO.mQua, generalsVO.mType == GeneralsType.GT_NormalAssist ? GeneralAssistType.attack : GeneralAssistType.defence);
+                    CoupleNormalGeneralAttr assistGeneralCoupleAttr = GameApp.Inst.ModuleMgr.GetModule<ICouple>().GetNoramlAssistGeneralSkillAddParam(1, generalsVO.mQua, generalsVO.mType == GeneralsType.GT_NormalAssist ? GeneralAssistType.GAT_Normal : GeneralAssistType.GAT_Monster);
 					int phyAttackValue = assistGeneralCoupleAttr == null ? 0 : assistGeneralCoupleAttr.mAttackValue;                  
 					curItemObject.SetData(curItemSkill, CardUtil.GetAssistSkillDesc(curItemSkill, curAssistSkillParam, phyAttackValue, "#fff0c2"), true);
                     totalHeight += curItemObject.GetSkillItemTotalHeight();

@@ -31,7 +31,7 @@ internal class GeneralsLevelAttrCalcFunc
     /// </summary>
     public static int CalcLevelAddAttack(int level, GeneralsTemplate t, int wl, int fl)
     {
-        if (t.mAttackType == AttackCalcType.ACT_Physical)
+        if (t.mAttackType == AttackCalcType.ACT_Phy)
         {
             return (int)(t.mAttackAdd * wl / 99.0f * (t.mQua / CalcParam2) * (level - 1));
         }
@@ -69,7 +69,7 @@ internal class GeneralsLevelAttrCalcFunc
     /// </summary>
     public static int CalcDiffLevelAddAttack(int beginLevel, int dl, GeneralsTemplate t, int wl, int fl)
     {
-        if (t.mAttackType == AttackCalcType.ACT_Physical)
+        if (t.mAttackType == AttackCalcType.ACT_Phy)
         {
             float beginValue = (t.mAttackAdd * wl / 99.0f * (t.mQua / CalcParam2) * (beginLevel - 1));
             float destValue = (t.mAttackAdd * wl / 99.0f * (t.mQua / CalcParam2) * (beginLevel + dl - 1));

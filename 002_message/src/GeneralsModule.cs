@@ -355,7 +355,7 @@ public class GeneralsModule : GameModule, IGenerals
 			}
 			Equip cur = e as Equip;
 			// * is same equip type
-			if ((pos == GeneralsEquipPosType.GEPT_Defence && cur.mEquipType != EquipType.ET_Defence) 
+			if ((pos == GeneralsEquipPosType.GEPT_Defence && cur.mEquipType != EquipType.ET_Armor) 
 				|| (pos == GeneralsEquipPosType.GEPT_Armor && cur.mEquipType != EquipType.ET_Armor)
 					|| (pos == GeneralsEquipPosType.GEPT_Weapon && cur.mEquipType != EquipType.ET_Weapon)
 						|| (pos == GeneralsEquipPosType.GEPT_Necklace && cur.mEquipType != EquipType.ET_Necklace))
@@ -397,7 +397,7 @@ public class GeneralsModule : GameModule, IGenerals
 			FightSpirit f = e as FightSpirit;
 			// * fight spirit type valid
 			// * can't put same type fight spirit
-			if (f.mFightSpiritType == FightSpiritType.FST_None || HasSameFightSpiritTypeInPos(card, f.mFightSpiritType))
+			if (f.mFightSpiritType == FightSpiritType.FST_Exp || HasSameFightSpiritTypeInPos(card, f.mFightSpiritType))
 			{
 				return false;
 			}
@@ -451,7 +451,7 @@ public class GeneralsModule : GameModule, IGenerals
 		FightSpirit f = e as FightSpirit;
 		// * fight spirit type valid
 		// * can't put same type fight spirit
-		if (f.mFightSpiritType == FightSpiritType.FST_None)
+		if (f.mFightSpiritType == FightSpiritType.FST_Exp)
 		{
 			return false;
 		}
@@ -1032,9 +1032,9 @@ public class GeneralsModule : GameModule, IGenerals
 		msg.max_count = max_count;
 		
 		msg.op_type = (int)type;
-		// Offered cards are sent only for GAET_OFFER. Other types send just the target and
+		// Offered cards are sent only for GAET_Card. Other types send just the target and
 		// max_count.
-		if (type == GeneralsAddExpType.GAET_OFFER)
+		if (type == GeneralsAddExpType.GAET_Card)
 		{
 			// * 被吞噬的武将
 			foreach(GeneralsCard card in mGenerals)

@@ -587,7 +587,7 @@ public class PveModoule : GameModule, IPve
     {
         //计算战斗后技能参数
         CoupleNormalGeneralAttr attr = mCoupleModule.GetNoramlAssistGeneralSkillAddParam(advance_level, t.mQua,
-            t.mType == GeneralsType.GT_NormalAssist ? GeneralAssistType.GAT_MAstar : GeneralAssistType.GAT_Monster);
+            t.mType == GeneralsType.GT_NormalAssist ? GeneralAssistType.GAT_Normal : GeneralAssistType.GAT_Monster);
         if (attr != null)
         {
             SkillInfo source = mGenerals.GetSkillInfo(t.mAssistSkill);

@@ -120,9 +120,9 @@ public class ReforceGeneralCardItem : UIDynamicScrollItem
                 lastPower = mGeneralsCard.GetPower();
                 if (onSendReforceHandler != null)
                 {
-                    // Menu 0 sends GAET_None and any other index sends GAET_Surface, always with a
+                    // Menu 0 sends GAET_Card and any other index sends GAET_Soul, always with a
                     // count of 1.
-                    onSendReforceHandler(mGeneralsCard, menuBt.selectIndex == 0 ? GeneralsAddExpType.GAET_None : GeneralsAddExpType.GAET_Surface, 1);
+                    onSendReforceHandler(mGeneralsCard, menuBt.selectIndex == 0 ? GeneralsAddExpType.GAET_Card : GeneralsAddExpType.GAET_Soul, 1);
                 }
             });
             EventDelegate.Set(reforceTenBt.onClick, () =>

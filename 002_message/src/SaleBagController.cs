@@ -153,7 +153,7 @@ public class SaleBagController : GameUIController
                 dataSource = new ArrayList();
                 foreach (GeneralsCard item in cards)
                 {
-                    if (item.mPos == GeneralPositionType.GPT_Fore)
+                    if (item.mPos == GeneralPositionType.GPT_Front)
                     {
                         dataSource.Add(item);
                     }
