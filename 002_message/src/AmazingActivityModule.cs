@@ -122,7 +122,7 @@ public class AmazingActivityModule : GameModule, IAmazingActivity
     {
         foreach (LevelReward l in mLevelRewards)
         {
-            if (l.mStatus == LevelRewardStatus.LRS_Cannt && mUserModule.mUserInfo.mLevel >= l.mNeedLevel)
+            if (l.mStatus == LevelRewardStatus.LRS_CanntRecive && mUserModule.mUserInfo.mLevel >= l.mNeedLevel)
             {
                 l.mStatus = LevelRewardStatus.LRS_CanRecive;
             }

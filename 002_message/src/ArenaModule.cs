@@ -241,7 +241,7 @@ public class ArenaModule : GameModule , IArena
             GeneralsCard card = CreateOtherPlayerGeneral(id++, g, info);
             if (card != null)
             {
-                if (card.mType == GeneralsType.GT_MainCard)
+                if (card.mType == GeneralsType.GT_Main)
                 {
                     card.mMainCard = true;
                     card.mName = t.name;

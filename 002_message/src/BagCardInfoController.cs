@@ -648,7 +648,7 @@ public class BagCardInfoController : GameUIController
         List<GeneralsEquipPosInfo> posInfos = new List<GeneralsEquipPosInfo>();
         List<FightSpirit> haveFoundList = GetGeneralsCardFightSpirits();
 
-        for (int i = (int)GeneralsEquipPosType.GEPT_FightSpirit1; i < (int)GeneralsEquipPosType.GEPT_MaxType; i++)
+        for (int i = (int)GeneralsEquipPosType.GEPT_FightSpirit1; i < (int)GeneralsEquipPosType.GEPT_Count; i++)
         {
             GeneralsEquipPosType posType = (GeneralsEquipPosType)i;
             // The loop stops at the first closed slot rather than skipping it, so the slots are
@@ -694,7 +694,7 @@ public class BagCardInfoController : GameUIController
     {
         List<FightSpirit> haveFoundList = new List<FightSpirit>();
         IGenerals generalsModule = GetGameModule<IGenerals>();
-        for (int i = (int)GeneralsEquipPosType.GEPT_FightSpirit1; i < (int)GeneralsEquipPosType.GEPT_MaxType; i++)
+        for (int i = (int)GeneralsEquipPosType.GEPT_FightSpirit1; i < (int)GeneralsEquipPosType.GEPT_Count; i++)
         {
             GeneralsEquipPosType posType = (GeneralsEquipPosType)i;
             if (generalsModule.IsFightSpiritPosOpen(posType))
@@ -798,7 +798,7 @@ public class BagCardInfoController : GameUIController
                 case GeneralsEquipPosType.GEPT_FightSpirit7:
                 case GeneralsEquipPosType.GEPT_FightSpirit8:
                     {
-                        for (int i = (int)GeneralsEquipPosType.GEPT_FightSpirit1; i < (int)GeneralsEquipPosType.GEPT_MaxType; i++)
+                        for (int i = (int)GeneralsEquipPosType.GEPT_FightSpirit1; i < (int)GeneralsEquipPosType.GEPT_Count; i++)
                         {
                             GeneralsEquipPosInfo posInfo = new GeneralsEquipPosInfo();
                             posInfo.mType = (GeneralsEquipPosType)i;

@@ -159,7 +159,7 @@ public class CardMapController : GameUIController
 
                 case CardViewType.CVT_MagicWeapon:
                     var mwTemplate = iMagicWeapon.GetMagicWeaponTemplate(cTemplate.mTemplateId);
-                    if ((index == 0 && mwTemplate.mMagicWeaponType == MagicWeaponType.MWT_Sub) ||
+                    if ((index == 0 && mwTemplate.mMagicWeaponType == MagicWeaponType.MWT_Normal) ||
                       (index == 1 && mwTemplate.mMagicWeaponType == MagicWeaponType.MWT_Main_Buddha) ||
                       (index == 2 && mwTemplate.mMagicWeaponType == MagicWeaponType.MWT_Main_Monster))
                     {
@@ -173,7 +173,7 @@ public class CardMapController : GameUIController
                 case CardViewType.CVT_Treasure:
                     var treasureTemplate = iTreasure.GetTreasureTemplate(cTemplate.mTemplateId);
                     if ((index == 0 && treasureTemplate.mTreasureType == TreasureType.TT_Horse) ||
-                      (index == 1 && treasureTemplate.mTreasureType == TreasureType.TT_OTHER))
+                      (index == 1 && treasureTemplate.mTreasureType == TreasureType.TT_Book))
                     {
                         viewDataArr.Add(CardMapVOUtil.CreatCardMapVO(treasureTemplate, element.mHasOwned));
 

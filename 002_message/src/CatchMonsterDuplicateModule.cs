@@ -249,7 +249,7 @@ public class CatchMonsterDuplicateModule : GameModule, ICatchMonsterDuplicate
         else
         {
             // drop_type 0 maps to a card drop and any other value maps to a soul drop.
-            mPveModule.GeneratePveLevelMatchPlayerInfo(levelTmplate, param.mAwayTeam, true, drop.general_id, drop.drop_type == 0 ? Match.PlayerDropType.PDT_Card : Match.PlayerDropType.PDT_Soul);
+            mPveModule.GeneratePveLevelMatchPlayerInfo(levelTmplate, param.mAwayTeam, true, drop.general_id, drop.drop_type == 0 ? Match.PlayerDropType.PDT_Card : Match.PlayerDropType.PDT_Chip);
         }
 
         return param;

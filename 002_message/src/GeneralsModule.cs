@@ -177,7 +177,7 @@ public class GeneralsModule : GameModule, IGenerals
 					mGenerals[i].UnEquipPet(mGenerals[i].mPetId);
 				}
 				// * remove magic weapon
-				for (int p = (int)GeneralsEquipPosType.GEPT_MagicWeapon1; p <= (int)GeneralsEquipPosType.GEPT_MagicWeapon3; ++p) {
+				for (int p = (int)GeneralsEquipPosType.GEPT_MagicWeapon_God; p <= (int)GeneralsEquipPosType.GEPT_MagicWeapon_Monster; ++p) {
 					BaseEquip e = mGenerals[i].GetEquip((GeneralsEquipPosType)p);
 					if (e != null) {
 						mGenerals[i].PutOffEquip((GeneralsEquipPosType)p, e);
@@ -208,7 +208,7 @@ public class GeneralsModule : GameModule, IGenerals
 		if (card != null) {
 			
 			// reset magic weapon level
-			for(int i=(int)GeneralsEquipPosType.GEPT_MagicWeapon1;i<=(int)GeneralsEquipPosType.GEPT_MagicWeapon3;i++){
+			for(int i=(int)GeneralsEquipPosType.GEPT_MagicWeapon_God;i<=(int)GeneralsEquipPosType.GEPT_MagicWeapon_Monster;i++){
 				BaseEquip be = card.GetEquip((GeneralsEquipPosType)i);
 				if(be != null){
 					MagicWeapon m = be as MagicWeapon;
@@ -355,7 +355,7 @@ public class GeneralsModule : GameModule, IGenerals
 			}
 			Equip cur = e as Equip;
 			// * is same equip type
-			if ((pos == GeneralsEquipPosType.GEPT_Defence && cur.mEquipType != EquipType.ET_Armor) 
+			if ((pos == GeneralsEquipPosType.GEPT_Armor && cur.mEquipType != EquipType.ET_Armor) 
 				|| (pos == GeneralsEquipPosType.GEPT_Armor && cur.mEquipType != EquipType.ET_Armor)
 					|| (pos == GeneralsEquipPosType.GEPT_Weapon && cur.mEquipType != EquipType.ET_Weapon)
 						|| (pos == GeneralsEquipPosType.GEPT_Necklace && cur.mEquipType != EquipType.ET_Necklace))
@@ -464,7 +464,7 @@ public class GeneralsModule : GameModule, IGenerals
 				continue;
 			}
 			
-			if(i + (int)GeneralsEquipPosType.GEPT_FightSpirit_1 == (int)pos){
+			if(i + (int)GeneralsEquipPosType.GEPT_FightSpirit1 == (int)pos){
 				continue;
 			}
 			if(curFS.mFightSpiritType == f.mFightSpiritType){
@@ -478,7 +478,7 @@ public class GeneralsModule : GameModule, IGenerals
 	private bool HasSameFightSpiritTypeInPos(GeneralsCard cd, FightSpiritType type)
 	{
 		// search all fightspirit pos
-		for (int i = (int)GeneralsEquipPosType.GEPT_FightSpirit_1; i <= (int)GeneralsEquipPosType.GEPT_FightSpirit_8; i++)
+		for (int i = (int)GeneralsEquipPosType.GEPT_FightSpirit1; i <= (int)GeneralsEquipPosType.GEPT_FightSpirit8; i++)
 		{
 			BaseEquip e = cd.GetEquip((GeneralsEquipPosType)i);
 			if (e != null)
@@ -744,7 +744,7 @@ public class GeneralsModule : GameModule, IGenerals
 	/// </summary>
 	public int GetGeneralsTemplateMaxLevel(GeneralsTemplate t)
 	{
-		if (t.mType == GeneralsType.GT_MainCard)
+		if (t.mType == GeneralsType.GT_Main)
 		{
 			return mUserModule.GetUserMaxLevel();
 		}
@@ -933,13 +933,13 @@ public class GeneralsModule : GameModule, IGenerals
 		int ePos = 0;
 		if (bEquip)
 		{
-			sPos = (int)GeneralsEquipPosType.GEPT_Defence;
-			ePos = (int)GeneralsEquipPosType.GEPT_MagicWeapon3;
+			sPos = (int)GeneralsEquipPosType.GEPT_Armor;
+			ePos = (int)GeneralsEquipPosType.GEPT_MagicWeapon_Monster;
 		}
 		else
 		{
-			sPos = (int)GeneralsEquipPosType.GEPT_FightSpirit_1;		
-			ePos = (int)GeneralsEquipPosType.GEPT_FightSpirit_8;
+			sPos = (int)GeneralsEquipPosType.GEPT_FightSpirit1;		
+			ePos = (int)GeneralsEquipPosType.GEPT_FightSpirit8;
 		}
 		
 		for (int i = sPos; i <= ePos; ++i)

@@ -220,7 +220,7 @@ public class GlobalUIEventHandler
         #region if curTopController is default, login, pveScene, servers list, or any uis contained fullscreen transparent mask, confirm exit.
         // These views are roots, loading screens or full-screen masks with nothing behind them to
         // return to, so back means exit.
-        if (curtopController.viewTag == GameViewTag.Default || 
+        if (curtopController.viewTag == GameViewTag.none || 
             curtopController.viewTag == GameViewTag.loading || 
             curtopController.viewTag== GameViewTag.logInSelectServer ||
             curtopController.viewTag == GameViewTag.logInSelectServerYYB ||

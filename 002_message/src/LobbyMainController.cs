@@ -1655,7 +1655,7 @@ public class LobbyMainController : GameUIController
             WelfareCharge welfare = welfareMd.mChargeWelfare[i];
             // Entries marked WSS_HideAll are skipped. Each visible entry gets its own icon
             // carrying its activity id, so the menu can open that exact activity.
-            if (welfare.mStatus != WelfareShowStatus.WSS_HideAll)
+            if (welfare.mStatus != WelfareShowStatus.WSS_NotShow)
             {
                 activityVOList.Add(LobbyActivityVOUtil.CreatLobbyActivityVO(GetLobbyActivityItemIconString(LobbyActivityType.payReward),
                     GetLobbyActivityItemNameString(LobbyActivityType.payReward), welfare.mStatus == WelfareShowStatus.WSS_HasCanReciveReward,
@@ -1668,7 +1668,7 @@ public class LobbyMainController : GameUIController
         for (int i = 0; i < count; ++i)
         {
             ChargeRewardActivity chargeRewards = chargeRewardsMd.mChargeRewardActivitys[i];
-            if (chargeRewards.mStatus != WelfareShowStatus.WSS_HideAll)
+            if (chargeRewards.mStatus != WelfareShowStatus.WSS_NotShow)
             {
                 activityVOList.Add(LobbyActivityVOUtil.CreatLobbyActivityVO(GetLobbyActivityItemIconString(LobbyActivityType.onePayReward),
                     GetLobbyActivityItemNameString(LobbyActivityType.onePayReward), chargeRewards.mStatus == WelfareShowStatus.WSS_HasCanReciveReward,
@@ -1681,7 +1681,7 @@ public class LobbyMainController : GameUIController
         for (int i = 0; i < count; ++i)
         {
             WelfareConsume welfare = welfareMd.mConsumeWelfare[i];
-            if (welfare.mStatus != WelfareShowStatus.WSS_HideAll)
+            if (welfare.mStatus != WelfareShowStatus.WSS_NotShow)
             {
                 activityVOList.Add(LobbyActivityVOUtil.CreatLobbyActivityVO(GetLobbyActivityItemIconString(LobbyActivityType.costReward),
                     GetLobbyActivityItemNameString(LobbyActivityType.costReward), welfare.mStatus == WelfareShowStatus.WSS_HasCanReciveReward,
@@ -1694,7 +1694,7 @@ public class LobbyMainController : GameUIController
         for (int i = 0; i < count; ++i)
         {
             WelfareQuest welfare = welfareMd.mQuestWelfare[i];
-            if (welfare.mStatus != WelfareShowStatus.WSS_HideAll)
+            if (welfare.mStatus != WelfareShowStatus.WSS_NotShow)
             {
                 activityVOList.Add(LobbyActivityVOUtil.CreatLobbyActivityVO(GetLobbyActivityItemIconString(LobbyActivityType.taskReward),
                     GetLobbyActivityItemNameString(LobbyActivityType.taskReward), welfare.mStatus == WelfareShowStatus.WSS_HasCanReciveReward,
@@ -1707,7 +1707,7 @@ public class LobbyMainController : GameUIController
         for (int i = 0; i < count; ++i)
         {
             WelfareLogin welfare = welfareMd.mLoginWelfare[i];
-            if (welfare.mStatus != WelfareShowStatus.WSS_HideAll)
+            if (welfare.mStatus != WelfareShowStatus.WSS_NotShow)
             {
                 activityVOList.Add(LobbyActivityVOUtil.CreatLobbyActivityVO(GetLobbyActivityItemIconString(LobbyActivityType.LoadReward),
                     GetLobbyActivityItemNameString(LobbyActivityType.LoadReward), welfare.mStatus == WelfareShowStatus.WSS_HasCanReciveReward,
@@ -1719,7 +1719,7 @@ public class LobbyMainController : GameUIController
         for (int i = 0; i < count; ++i)
         {
             TotalRechargeDaysData trData = TrDaysMd.mTotalRechargeDaysDatas[i];
-            if (trData.mStatus != WelfareShowStatus.WSS_HideAll)
+            if (trData.mStatus != WelfareShowStatus.WSS_NotShow)
             {
                 activityVOList.Add(LobbyActivityVOUtil.CreatLobbyActivityVO(GetLobbyActivityItemIconString(LobbyActivityType.totalRechargeDays),
                     GetLobbyActivityItemNameString(LobbyActivityType.totalRechargeDays), trData.mStatus == WelfareShowStatus.WSS_HasCanReciveReward,

@@ -433,7 +433,7 @@ public class LobbyMenuController : GameUIController
 		mIsUnfold = open;
 		// Only when a view is registered as the one this menu depends on: opening the bar shows
 		// the cover mask, and the mask callback folds the bar again.
-		if(mDependOnView != GameViewTag.None)
+		if(mDependOnView != GameViewTag.none)
 		{
 			LobbyMenuUI mUI = GameView<LobbyMenuUI>();
 			CoverMask(open, delegate {
@@ -448,7 +448,7 @@ public class LobbyMenuController : GameUIController
 	/// </summary>
 	private void SetCoverMask(bool barActive = false)
 	{
-		if(mDependOnView != GameViewTag.None)
+		if(mDependOnView != GameViewTag.none)
 		{
 			CoverMask(false);
 		}
@@ -579,7 +579,7 @@ public class LobbyMenuController : GameUIController
 		// Only Main_Buddha, None and Main_Monster weapons count toward the magic weapon dot; other
 		// types never light it.
 		for (int i = 0; i < magicWeapon.Count; i++) {
-			if(magicWeapon[i].mMagicWeaponType ==  MagicWeaponType.MWT_Main_Buddha||magicWeapon[i].mMagicWeaponType == MagicWeaponType.MWT_None||magicWeapon[i].mMagicWeaponType == MagicWeaponType.MWT_Main_Monster)
+			if(magicWeapon[i].mMagicWeaponType ==  MagicWeaponType.MWT_Main_Buddha||magicWeapon[i].mMagicWeaponType == MagicWeaponType.MWT_Main_God||magicWeapon[i].mMagicWeaponType == MagicWeaponType.MWT_Main_Monster)
 			{
 				showMagicWeapon.Add(magicWeapon[i]);
 			}

@@ -15,7 +15,7 @@ public class MagicWeaponInfoController : GameUIController
     {
         CoverMask();
         MagicWeaponInfoWindow window = GameView<MagicWeaponInfoWindow>();
-        if (mState == MagicWeaponInfoState.Intensify)
+        if (mState == MagicWeaponInfoState.NormalInfo_State)
         {
             MagicWeapon weapon = GetGameModule<IMagicWeapon>().GetMagicWeaponById(mId);
             window.SetData(weapon, OnGetBuffInfoHandler);

@@ -125,7 +125,7 @@ public class TreasureFormula
     public bool CanShow()
     {
         // Auto-owned formulas are always listed; others only once at least one chip is held.
-        if(mOwnType == TreasureFormulaOwnType.TFOWT_AUTO)
+        if(mOwnType == TreasureFormulaOwnType.TFOT_Auto)
         {
             return true;
         }

@@ -32,9 +32,9 @@ public class PetInfoController : GameUIController
         CoverMask(true, CloseThisView);
         PetInfoWindow view = GameView<PetInfoWindow>();
         EventDelegate.Set(view.mForceCloseBtn.onClick, CloseThisView);
-        // Any state other than TypeByPet opens a template preview with skills looked up from the
+        // Any state other than NormalInfo_State opens a template preview with skills looked up from the
         // template.
-        if (mState == PetInfoState.TypeByPet)
+        if (mState == PetInfoState.NormalInfo_State)
         {
             mPet = GetGameModule<IPet>().GetPetById(mId);
             view.SetData(mPet);

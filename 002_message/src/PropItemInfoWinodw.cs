@@ -23,7 +23,7 @@ public class PropItemInfoWinodw : UIBasePane
     /// </summary>
     public void SetData(PropItemVO propItemVO)
     {
-        if (propItemVO.mUseType == ItemUseType.IUT_AddResource || propItemVO.mUseType == ItemUseType.IUT_None || propItemVO.mUseType == ItemUseType.IUT_TreasureBoxKey || propItemVO.mUseType == ItemUseType.IUT_SelectRewardBox)
+        if (propItemVO.mUseType == ItemUseType.IUT_AddResource || propItemVO.mUseType == ItemUseType.IUT_NoUse || propItemVO.mUseType == ItemUseType.IUT_TreasureBoxKey || propItemVO.mUseType == ItemUseType.IUT_SelectRewardBox)
         {
             //使用按钮
             NGUITools.SetActive(applyButton.gameObject, true);

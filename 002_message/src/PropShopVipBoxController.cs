@@ -120,7 +120,7 @@ class VipBoxRewardComparer : IComparer<VipBoxReward>
         {
             return box1.mVipLevel.CompareTo(box2.mVipLevel);
         }
-        else if (box1.mStatus == VipBoxRewardStatus.VBRS_CanRecive && box2.mStatus == VipBoxRewardStatus.VBRS_NotBuy)
+        else if (box1.mStatus == VipBoxRewardStatus.VBRS_CanRecive && box2.mStatus == VipBoxRewardStatus.VBRS_CanntRecive)
         {
             return -1;
         }
@@ -128,15 +128,15 @@ class VipBoxRewardComparer : IComparer<VipBoxReward>
         {
             return -1;
         }
-        else if (box1.mStatus == VipBoxRewardStatus.VBRS_NotBuy && box2.mStatus == VipBoxRewardStatus.VBRS_CanRecive)
+        else if (box1.mStatus == VipBoxRewardStatus.VBRS_CanntRecive && box2.mStatus == VipBoxRewardStatus.VBRS_CanRecive)
         {
             return 1;
         }
-        else if (box1.mStatus == VipBoxRewardStatus.VBRS_NotBuy && box2.mStatus == VipBoxRewardStatus.VBRS_NotBuy)
+        else if (box1.mStatus == VipBoxRewardStatus.VBRS_CanntRecive && box2.mStatus == VipBoxRewardStatus.VBRS_CanntRecive)
         {
             return box1.mVipLevel.CompareTo(box2.mVipLevel);
         }
-        else if (box1.mStatus == VipBoxRewardStatus.VBRS_NotBuy && box2.mStatus == VipBoxRewardStatus.VBRS_Recived)
+        else if (box1.mStatus == VipBoxRewardStatus.VBRS_CanntRecive && box2.mStatus == VipBoxRewardStatus.VBRS_Recived)
         {
             return -1;
         }
@@ -144,7 +144,7 @@ class VipBoxRewardComparer : IComparer<VipBoxReward>
         {
             return 1;
         }
-        else if (box1.mStatus == VipBoxRewardStatus.VBRS_Recived && box2.mStatus == VipBoxRewardStatus.VBRS_NotBuy)
+        else if (box1.mStatus == VipBoxRewardStatus.VBRS_Recived && box2.mStatus == VipBoxRewardStatus.VBRS_CanntRecive)
         {
             return 1;
         }

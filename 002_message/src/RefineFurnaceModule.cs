@@ -68,7 +68,7 @@ public class RefineFurnaceModule : GameModule, IRefineFurnace
     {
         // Only unused 4-star-or-better heroes with no advancement or awakening may be recycled; a
         // hero on a grid slot or partnered (index >= 0) is refused.
-        if (cd.mType == GeneralsType.GT_NPC ||
+        if (cd.mType == GeneralsType.GT_Main ||
             cd.mStar < 4 ||
             cd.mAdvancedLevel > 0 ||
             cd.mGridIndex >=0 ||
@@ -82,7 +82,7 @@ public class RefineFurnaceModule : GameModule, IRefineFurnace
     //神将是否可以分解
     public bool GeneralCanRebirth(GeneralsCard cd)
     {
-        if (cd.mType == GeneralsType.GT_NPC ||
+        if (cd.mType == GeneralsType.GT_Main ||
             cd.mStar < 4 ||           
             cd.mGridIndex >= 0 ||
             cd.mPartnerIndex >= 0)

@@ -154,7 +154,7 @@ public class RefreshGeneralModule : GameModule, IRefreshGeneral
             // The free flag is recomputed only after a draw; a query response leaves it unchanged.
             CheckFreeStatus();
 
-            if (ret.draw_type == (int)RefreshGeneralType.RGT_Multi_Level)
+            if (ret.draw_type == (int)RefreshGeneralType.RGT_High_Level_Multi)
             {
                 mHasFirstTenRefresh = true;
             }

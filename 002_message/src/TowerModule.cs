@@ -417,7 +417,7 @@ public class TowerModule : GameModule, ITower
         if (drop != null)
         {
             // drop_type 0 selects a general drop, any other value a card drop.
-            mPveModule.GeneratePveLevelMatchPlayerInfo(level, match_param.mAwayTeam, true, drop.general_id, drop.drop_type == 0 ? Match.PlayerDropType.PDT_General : Match.PlayerDropType.PDT_Card);
+            mPveModule.GeneratePveLevelMatchPlayerInfo(level, match_param.mAwayTeam, true, drop.general_id, drop.drop_type == 0 ? Match.PlayerDropType.PDT_Card : Match.PlayerDropType.PDT_Card);
         }
         else //mystic
         {

@@ -334,7 +334,7 @@ public class TreasureCarbonController : GameUIController
         if (mSelectMenuIndex == 0)
         {
             list = snatch.mTreasureFormulaList.FindAll(item => (
-                    item.mComposeTreasure.mTreasureType == TreasureType.TT_Artifact && item.CanShow()
+                    item.mComposeTreasure.mTreasureType == TreasureType.TT_Book && item.CanShow()
                 ));
         }
         else

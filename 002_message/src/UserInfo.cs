@@ -272,7 +272,7 @@ public class UserInfo
 		// Creates one locked slot per position from the first value up to PartnerPos7 inclusive,
 		// with unlock levels from the config. This assumes the positions are numbered contiguously
 		// from zero.
-		for ( int i = 0; i <= ((int)(PartnerPos.PartnerPos7)); ++i)
+		for ( int i = 0; i <= ((int)(PartnerPos.PP_7)); ++i)
 		{
 			ParterInfo partnerInfo = new ParterInfo();
 

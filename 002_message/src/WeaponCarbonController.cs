@@ -112,7 +112,7 @@ public class WeaponCarbonController : GameUIController
             return;
         }
         // Dungeons not yet open ignore the click with no message.
-        if (carbon.mStatus != MagicWeaponDuplicateStatus.MWDS_NoOpen)
+        if (carbon.mStatus != MagicWeaponDuplicateStatus.MWDS_Locked)
         {
             CloseAllView();
             WeaponCarbonInfoController weaponCarbonInfoController = GetController<WeaponCarbonInfoController>(GameViewTag.weaponCarbonInfo);

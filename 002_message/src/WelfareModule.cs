@@ -620,7 +620,7 @@ public class WelfareModule : GameModule,IWelfare
             {
                 return WelfareShowStatus.WSS_HasCanReciveReward;
             }
-            else if(p.mStatus == WelfareStatus.WS_UnRecive)
+            else if(p.mStatus == WelfareStatus.WS_CannotRecive)
             {
                 hasnone = true;
             }
@@ -646,7 +646,7 @@ public class WelfareModule : GameModule,IWelfare
             {
                 return WelfareShowStatus.WSS_HasCanReciveReward;
             }
-            else if (p.mStatus == WelfareStatus.WS_UnRecive)
+            else if (p.mStatus == WelfareStatus.WS_CannotRecive)
             {
                 hasnone = true;
             }

@@ -38,7 +38,7 @@ namespace Match
                     avatarTransforms[mAffectedPlayers[i].AvatarCtrl.PosIdx] = mAffectedPlayers[i].AvatarCtrl.transform;
             // The last argument is true only for a player-side attacker using a pet-manual or one
             // of the three magic weapon skill types.
-            mSklAnimator.Prepare(avatarTransforms, att_pl.mType == MatchPlayerType.MPT_Player &&
+            mSklAnimator.Prepare(avatarTransforms, att_pl.mType == MatchPlayerType.MPT_Main &&
                 (sk.mType == SkillType.ST_PetManual || sk.mType == SkillType.ST_MagicWeaponBuddha ||
                 sk.mType == SkillType.ST_MagicWeaponGod || sk.mType == SkillType.ST_MagicWeaponMonster));
         }
