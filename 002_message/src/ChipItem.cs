@@ -11,7 +11,7 @@ public class ChipItem : Item
     {
         // Only person and equip-fragment types are matched; for other types, or when no view
         // matches, mCardView stays null.
-        if ( t.mType == ItemType.IT_Person )
+        if ( t.mType == ItemType.IT_GeneralsChip )
         {
             foreach( CardViewGeneral generalView in cardViewModule.mGeneralsViewList )
             {

@@ -88,7 +88,7 @@ public class HonorShopController : GameUIController
         for (int i = 0; i < count; i++)
         {
             var el = items[i];
-            if (el.mType!= ItemType.IT_General && el.mType != ItemType.IT_EquipChip)
+            if (el.mType!= ItemType.IT_GeneralsChip && el.mType != ItemType.IT_EquipChip)
             {
                 newItems.Add(el);
             }

@@ -656,9 +656,9 @@ public class LobbyMenuController : GameUIController
         for (int idx = 0; idx < count; idx++)
         {
             Item item = items[idx];
-            // Items of type None, equipment chips and magic weapon chips are dropped, so they
+            // Items of type IT_GeneralsChip, equipment chips and magic weapon chips are dropped, so they
             // never light the prop item dot.
-            if (item.mType != ItemType.IT_None && item.mType != ItemType.IT_EquipChip && item.mType != ItemType.IT_MagicWeaponChip)
+            if (item.mType != ItemType.IT_GeneralsChip && item.mType != ItemType.IT_EquipChip && item.mType != ItemType.IT_MagicWeaponChip)
             {
                 temp.Add(item);
             }

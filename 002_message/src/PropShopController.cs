@@ -196,7 +196,7 @@ public class PropShopController : GameUIController
         for (int i = 0; i < count; i++)
         {
             Item item = items[i];
-            if (item.mType != ItemType.IT_General && item.mType != ItemType.IT_EquipChip)
+            if (item.mType != ItemType.IT_GeneralsChip && item.mType != ItemType.IT_EquipChip)
             {
                 list.Add(item);
             }
