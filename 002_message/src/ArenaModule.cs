@@ -982,7 +982,7 @@ public class ArenaModule : GameModule , IArena
                    
                     // Only the first copper-coin reward counts toward coinanc, while
                     // silverOrGoldInfo ends up holding the last non-friend reward in the list.
-                    if ((r.reward_type == (int)ResourceType.RT_CopperCoin) && !silverAdd)
+                    if ((r.reward_type == (int)ResourceType.RT_Silver) && !silverAdd)
                     {
                         coinanc = info.mCount;
                         silverAdd = true;

@@ -146,7 +146,7 @@ public class GeneralEquipItem : UIStyleStateItem
 
         // The FightSpirit card state applies only to fight spirit; every other kind is set back to
         // Normal.
-        this.mBaseItem.cardState = equipType == BaseEquipType.BET_FightSpirit ? GeneralBaseTallCardItem.CardState.FightSpirit : GeneralBaseTallCardItem.CardState.Normal;
+        this.mBaseItem.cardState = equipType == BaseEquipType.BET_FightSpirit ? GeneralBaseTallCardItem.CardState.fightSpirit : GeneralBaseTallCardItem.CardState.normal;
     }
 
     private void SetBaseItemData(BaseEquip card, bool isShowBorder = true)

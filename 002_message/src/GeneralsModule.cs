@@ -1114,12 +1114,12 @@ public class GeneralsModule : GameModule, IGenerals
 			{
 				switch (res.res_type)
 				{
-				case (int)ResourceType.RT_GENERAL_CARD:
+				case (int)ResourceType.RT_General:
 					{
 						RemoveGeneralsCard(res.res_id);
 						break;
 					}
-				case (int)ResourceType.RT_ITEM:
+				case (int)ResourceType.RT_Item:
 					{
 						// A remaining count of 0 or less removes the item. Otherwise only the
 						// count is updated.
@@ -1136,7 +1136,7 @@ public class GeneralsModule : GameModule, IGenerals
 						}
 						break;
 					}
-				case (int)ResourceType.RT_TREASURE:
+				case (int)ResourceType.RT_Terasure:
 					{
 						mTreasureModule.RemoveTreasure(res.res_id);
 						break;

@@ -722,7 +722,7 @@ public class LobbyMainWindow : UIBasePane
         NGUITools.SetActive(redPointVipObj, isShowVipRed);
         this.headCardTexture.SetData(headPath, preHeadPath, 3);
         UIEventListener.Get(headCollider.gameObject).onClick = OnClickHeadHandler;
-        rightMenuBarItem.SetData(rightMenuIsUnfold ? MenuBarItem.MenuState.open : MenuBarItem.MenuState.close);
+        rightMenuBarItem.SetData(rightMenuIsUnfold ? MenuBarItem.MenuState.unfold : MenuBarItem.MenuState.normal);
 
         // In review mode the activity entry is hidden along with the blocked buildings.
         if (mCheckVirsion)

@@ -31,9 +31,9 @@ public class LobbyMenuUI : UIBasePane
 		// triggers reaches the controller.
 		menuBarItem.onChangeStateHandler = onMenuChangeStateHandler;
 
-		// An unfolded bar starts in the retractable state and a folded one in normal. The back
+		// An unfolded bar starts in the unfold state and a folded one in normal. The back
 		// button works only in normal.
-		menuBarItem.SetData ( isUnfold ? MenuBarItem.MenuState.retractable : MenuBarItem.MenuState.normal);
+		menuBarItem.SetData ( isUnfold ? MenuBarItem.MenuState.unfold : MenuBarItem.MenuState.normal);
 	}
 
     public void SetMenuBackButtonState(bool backButtonShow)

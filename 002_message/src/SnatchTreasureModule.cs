@@ -704,7 +704,7 @@ public class SnatchTreasureModule : GameModule, ISnatchTreasure
             // Applying each reward here changes user state, so this method must run exactly once
             // per reward list. Calling it twice would grant the rewards twice on the client.
             mUserModule.ProceeOneRewardInfo(one);
-            if (one.reward_type == (int)ResourceType.RT_Exp)
+            if (one.reward_type == (int)ResourceType.RT_USER_EXP)
             {
                 // Only the last exp entry is kept if several are present. Its count is assigned,
                 // not summed.
