@@ -201,7 +201,7 @@ public class FriendModule : GameModule, IFriend
             retMsg as message.Friends_GetFriendsInfoResponse;
         // The callback fires on failure too, and in that case the existing lists and counts stay
         // as they were.
-        if (response.ret == (int)message.ErrorCode.OperateSucess)
+        if (response.ret == (int)message.ErrorCode.Success)
         {
             mHasRecivedEnduranceCount = response.received_count;
             mHasChanllengeFriendCount = response.challenge_count;
@@ -266,7 +266,7 @@ public class FriendModule : GameModule, IFriend
         message.Friends_GetRecommendFriendsResponse response = 
             retMsg as message.Friends_GetRecommendFriendsResponse;
 
-        if (response.ret == (int)message.ErrorCode.OperateSucess)
+        if (response.ret == (int)message.ErrorCode.Success)
         {
             mRecommendList.Clear();
             foreach (message.Friends_BasicInfo info in response.infos)
@@ -318,7 +318,7 @@ public class FriendModule : GameModule, IFriend
     {
         message.Friends_GetBlackListResponse response = 
             retMsg as message.Friends_GetBlackListResponse;
-        if (response.ret == (int)message.ErrorCode.OperateSucess)
+        if (response.ret == (int)message.ErrorCode.Success)
         {
             // The flag is set only on success, so a failed fetch will be retried on the next call.
             mHasSendQueryBlack = true;
@@ -364,7 +364,7 @@ public class FriendModule : GameModule, IFriend
 
         message.Friends_ReceiveEnduranceResponse
             response = retMsg as message.Friends_ReceiveEnduranceResponse;
-        if (response.ret == (int)message.ErrorCode.OperateSucess)
+        if (response.ret == (int)message.ErrorCode.Success)
         {
             mUserModule.SetEnduranceInfo(response.left_redurance, response.redurance_time, -1);
 
@@ -441,7 +441,7 @@ public class FriendModule : GameModule, IFriend
     {
         message.Friends_SendEnduranceResponse response = 
             retMsg as message.Friends_SendEnduranceResponse;
-        if (response.ret == (int)message.ErrorCode.OperateSucess)
+        if (response.ret == (int)message.ErrorCode.Success)
         {
             foreach(long user_id in response.send_ids)
             {
@@ -483,7 +483,7 @@ public class FriendModule : GameModule, IFriend
         message.Friends_StartChallengeFriendResponse response = 
             retMsg as message.Friends_StartChallengeFriendResponse;
         MatchStateParam match_param = null;
-        if (response.ret == (int)message.ErrorCode.OperateSucess)
+        if (response.ret == (int)message.ErrorCode.Success)
         {
             // mFightPlayer is kept so the match-end handler and the finish response can refer to
             // the opponent.
@@ -579,7 +579,7 @@ public class FriendModule : GameModule, IFriend
     {
         message.Friends_FinishChallengeFriendResponse response = 
             retMsg as message.Friends_FinishChallengeFriendResponse;
-        if (response.ret == (int)message.ErrorCode.OperateSucess)
+        if (response.ret == (int)message.ErrorCode.Success)
         {
         }
 
@@ -605,7 +605,7 @@ public class FriendModule : GameModule, IFriend
     {
         message.Friends_AddBlackListResponse response = 
             retMsg as message.Friends_AddBlackListResponse;
-        if (response.ret == (int)message.ErrorCode.OperateSucess)
+        if (response.ret == (int)message.ErrorCode.Success)
         {
             // Blocking a player also removes them from the friend list. If the template lookup
             // fails, they are left out of mBlackList even though the server succeeded.
@@ -640,7 +640,7 @@ public class FriendModule : GameModule, IFriend
         message.Friends_DelFriendResponse response = 
             retMsg as message.Friends_DelFriendResponse;
         // "Not a friend" is handled like success: in both cases the entry is dropped locally.
-        if (response.ret == (int)message.ErrorCode.OperateSucess || 
+        if (response.ret == (int)message.ErrorCode.Success || 
             response.ret == (int)message.ErrorCode.FriendErrorNotFriend)
         {
             RemoveFriendById(response.friend_id);
@@ -668,7 +668,7 @@ public class FriendModule : GameModule, IFriend
     {
         message.Friends_GetRecommendFriendsByNameResponse response = 
             retMsg as message.Friends_GetRecommendFriendsByNameResponse;
-        if (response.ret == (int)message.ErrorCode.OperateSucess)
+        if (response.ret == (int)message.ErrorCode.Success)
         {
             // Can still be null on success when the template lookup fails.
             mNameQueryInfo = CreateBasePlayerInfo(response.info);
@@ -702,7 +702,7 @@ public class FriendModule : GameModule, IFriend
         message.Friends_InviteFriendResponse response = 
             retMsg as message.Friends_InviteFriendResponse;
         // "Already invited" is treated like success, so the invite button will show as used.
-        if (response.ret == (int)message.ErrorCode.OperateSucess ||
+        if (response.ret == (int)message.ErrorCode.Success ||
             response.ret == (int)message.ErrorCode.FriendErrorHasInvite)
         {
             RecommendUser recommend_user = GetRecommendUserById(response.user_id);
@@ -744,7 +744,7 @@ public class FriendModule : GameModule, IFriend
     {
         message.Friends_DelBlackListResponse response = 
             retMsg as message.Friends_DelBlackListResponse;
-        if (response.ret == (int)message.ErrorCode.OperateSucess)
+        if (response.ret == (int)message.ErrorCode.Success)
         {
             RemoveBlackById(response.target_id);
         }
@@ -787,7 +787,7 @@ public class FriendModule : GameModule, IFriend
         message.Friends_GetFriendInfoResponse response = 
             retMsg as message.Friends_GetFriendInfoResponse;
         PvpTargetUserInfo info = null;
-        if (response.ret == (int)message.ErrorCode.OperateSucess)
+        if (response.ret == (int)message.ErrorCode.Success)
         {
             info = mArenaModule.CreateOtherPlayer(response.info);
             mCommonModule.SetCachePlayerInfo(info.mUserId, info);

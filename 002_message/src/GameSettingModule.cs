@@ -47,7 +47,7 @@ public class GameSettingModule : GameModule, IGameSetting
     {
         message.Activity_getNoticeResponse response = 
             retMsg as message.Activity_getNoticeResponse;
-        if (response.ret == (int)message.ErrorCode.OperateSucess)
+        if (response.ret == (int)message.ErrorCode.Success)
         {
             mCreatePlayerModule.ProcessGameNotice(response.notices);
         }
@@ -73,7 +73,7 @@ public class GameSettingModule : GameModule, IGameSetting
     {
         Activity_consumeGiftCodeResponse response = retMsg as Activity_consumeGiftCodeResponse;
         List<ResourceRewardInfo> rewards = null;
-        if (response.ret == (int)message.ErrorCode.OperateSucess)
+        if (response.ret == (int)message.ErrorCode.Success)
         {
             rewards = new List<ResourceRewardInfo>();
             mUserModule.ProceeRewardInfo(response.rewards, rewards);
