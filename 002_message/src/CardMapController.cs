@@ -1,7 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using ZyGames.Framework.Common;
-using CardModule;
 
 public class CardMapController : GameUIController
 {
@@ -148,7 +146,7 @@ public class CardMapController : GameUIController
                     var equipTemplate = iEquip.GetEquipTemplate(cTemplate.mTemplateId);
                     if ((index == 0 && equipTemplate.mEquipType == EquipType.ET_Weapon) ||
                       (index == 1 && equipTemplate.mEquipType == EquipType.ET_Armor) ||
-                      (index == 2 && equipTemplate.mEquipType == EquipType.ET_Hat) ||
+                      (index == 2 && equipTemplate.mEquipType == EquipType.ET_Helmet) ||
                       (index == 3 && equipTemplate.mEquipType == EquipType.ET_Necklace))
                     {
                         viewDataArr.Add(CardMapVOUtil.CreatCardMapVO(equipTemplate,
@@ -161,7 +159,7 @@ public class CardMapController : GameUIController
 
                 case CardViewType.CVT_MagicWeapon:
                     var mwTemplate = iMagicWeapon.GetMagicWeaponTemplate(cTemplate.mTemplateId);
-                    if ((index == 0 && mwTemplate.mMagicWeaponType == MagicWeaponType.MWT_Sub) ||
+                    if ((index == 0 && mwTemplate.mMagicWeaponType == MagicWeaponType.MWT_Normal) ||
                       (index == 1 && mwTemplate.mMagicWeaponType == MagicWeaponType.MWT_Main_Buddha) ||
                       (index == 2 && mwTemplate.mMagicWeaponType == MagicWeaponType.MWT_Main_Monster))
                     {
@@ -175,7 +173,7 @@ public class CardMapController : GameUIController
                 case CardViewType.CVT_Treasure:
                     var treasureTemplate = iTreasure.GetTreasureTemplate(cTemplate.mTemplateId);
                     if ((index == 0 && treasureTemplate.mTreasureType == TreasureType.TT_Horse) ||
-                      (index == 1 && treasureTemplate.mTreasureType == TreasureType.TT_OTHER))
+                      (index == 1 && treasureTemplate.mTreasureType == TreasureType.TT_Book))
                     {
                         viewDataArr.Add(CardMapVOUtil.CreatCardMapVO(treasureTemplate, element.mHasOwned));
 

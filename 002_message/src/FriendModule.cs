@@ -309,7 +309,7 @@ public class FriendModule : GameModule, IFriend
         {
             if (mOnQueryBalckCb != null)
             {
-                mOnQueryBalckCb((int)ErrorCode.Success);
+                mOnQueryBalckCb((int)ErrorCode.OperateSucess);
             }
         }
     }
@@ -528,7 +528,7 @@ public class FriendModule : GameModule, IFriend
         matchParam.mTargetName = info.mName;
         matchParam.mTargetStar = info.mMainCard.mQua;
 
-        matchParam.mBGM = (ArtSharedDll.BGM.BGM_BATTLE_JJC).ToString();
+        matchParam.mBGM = (ArtSharedDll.BGM.Battle_jifen_1).ToString();
         matchParam.mIsHomeFirst = ((mUserModule.GetPower() < info.GetPower()) ? false : true);
         matchParam.SceneName = "jingjichang";
 
@@ -777,7 +777,7 @@ public class FriendModule : GameModule, IFriend
         {
             if (mOnQueryPlayerDetailInfoCb != null)
             {
-                mOnQueryPlayerDetailInfoCb((int)ErrorCode.Success, cache_info);
+                mOnQueryPlayerDetailInfoCb((int)ErrorCode.OperateSucess, cache_info);
             }
         }
     }

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-using Utility;
 
 using ArtSharedDll;
 using UnityExtension;
@@ -106,7 +105,7 @@ public class GameConfigData
     /// </summary>
     public static string i18nDataPath
     {
-	    get { return Application.isPlaying ? (GameApp.Inst.LocaleType).ToString () + "/" : ELocaleType.EN.ToString (); }
+	    get { return Application.isPlaying ? (GameApp.Inst.LocaleType).ToString () + "/" : ELocaleType.en.ToString (); }
     }
 
     /// <summary>

@@ -1,5 +1,4 @@
 using ArtSharedDll;
-using ClientServiceScript.AccountService;
 using UnityEngine;
 
 public class GameSettingController : GameUIController
@@ -45,7 +44,7 @@ public class GameSettingController : GameUIController
         bool gameMusicOn = GameLocalSetting.gameMusicEffect;
         ResolutionSetting.ResolutionMode resMode = GameLocalSetting.resolutionMode;
 
-        LanguageType lanType = GameLocalSetting.localeType;
+        LanguageType lanType = (LanguageType)GameLocalSetting.localeType;
 
         gameSetting.SetData(OnItemButtonClickHandler, bgMusicOn, gameMusicOn, 
             resMode, OnPQBtnClickHandler,GetGameModule<IUser>().mOpenTranferGift, lanType, OnSetLanguage);
@@ -73,7 +72,7 @@ public class GameSettingController : GameUIController
                 SoundManager.Inst.SoundOnBGM = GameLocalSetting.backgroundMusic;
 				// 如果背景音乐是被关闭状态，则需要重播背景音乐
                 if(GameLocalSetting.backgroundMusic)
-                    GameApp.Inst.StartCoroutine(GameApp.Inst.PlayUIBGM(BGM.BGMMain));
+                    GameApp.Inst.StartCoroutine(GameApp.Inst.PlayUIBGM(BGM.UI_Lobby_Day));
 
                 // The view refreshes from GameLocalSetting, so the value is changed before
                 // RefreshData and saved after.
@@ -122,7 +121,7 @@ public class GameSettingController : GameUIController
     {
 		// The language is saved before returning to login so that the reload uses it; the native
 		// plugin is told the new value by number.
-		GameApp.Inst.LocaleType = GameLocalSetting.localeType = lanType; 
+		GameApp.Inst.LocaleType = GameLocalSetting.localeType = (ELocaleType)lanType; 
         GameLocalSetting.SaveSetting();
         GameApp.Inst.ReturnToLogin();
         PluginMgr.Call("SetLang", (int)GameLocalSetting.localeType);
@@ -130,7 +129,7 @@ public class GameSettingController : GameUIController
 
     private void OnGetGameNoticeHandler(int ret)
     {
-        if (ret == (int)Sys_NoteId.SN_SUCCESS)
+        if (ret == (int)ErrorCode.OperateSucess)
         {
             ICreatePlayer iCreatePlayer = GetGameModule<ICreatePlayer>();
             // Only the first notice is shown; an empty list shows a no-announcement tip instead.

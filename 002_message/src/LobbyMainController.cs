@@ -324,39 +324,39 @@ public class LobbyMainController : GameUIController
         int curLevel = userMd.mUserInfo.mLevel;
         switch (type)
         {
-            case ArtSharedDll.LobbyMainData.Building.Disaster:
+            case ArtSharedDll.LobbyMainData.Building.dujie:
                 return curLevel >= GetGameModule<ICatastrophe>().GetOpenLevel();
-            case ArtSharedDll.LobbyMainData.Building.SummonBuilding:
+            case ArtSharedDll.LobbyMainData.Building.huanjin:
                 // The summon building counts as unlocked if any one of its three sub-features is
                 // open, even when the others are still locked.
                 return curLevel >= GetGameModule<IMagicWeaponDuplicate>().GetOpenLevel() || curLevel >= GetGameModule<IPet>().GetOpenLevel() || curLevel >= GetGameModule<ICatchMonsterDuplicate>().GetOpenLevel();
-            case ArtSharedDll.LobbyMainData.Building.ActivityBuilding:
+            case ArtSharedDll.LobbyMainData.Building.huodongfuben:
                 return curLevel >= GetGameModule<IActivityDuplicate>().GetActivityDuplicateOpenLevel();
-            case ArtSharedDll.LobbyMainData.Building.PetBuilding:
+            case ArtSharedDll.LobbyMainData.Building.tianmoge:
                 return curLevel >= GetGameModule<IPet>().GetOpenLevel();
-            case ArtSharedDll.LobbyMainData.Building.RefiningBuilding:
+            case ArtSharedDll.LobbyMainData.Building.lianhualu:
                 return curLevel >= GetGameModule<IRefineFurnace>().GetOpenLevel();
-            case ArtSharedDll.LobbyMainData.Building.FightBuilding:
+            case ArtSharedDll.LobbyMainData.Building.lingtaiyanwu:
                 // The fight building counts as unlocked if either snatch treasure or arena is
                 // open.
                 return curLevel >= GetGameModule<ISnatchTreasure>().GetOpenLevel() || curLevel >= GetGameModule<IArena>().GetArenaOpenLevel();
-            case ArtSharedDll.LobbyMainData.Building.FightSpiritBuilding:
+            case ArtSharedDll.LobbyMainData.Building.lingxiu:
                 return curLevel >= GetGameModule<ICultivation>().GetOpenLevel();
-            case ArtSharedDll.LobbyMainData.Building.MystaryShopBuilding:
+            case ArtSharedDll.LobbyMainData.Building.shenmishangdian:
                 return curLevel >= GetGameModule<IShop>().GetMysticOpenLevel();
-            case ArtSharedDll.LobbyMainData.Building.TowerBuilding:
+            case ArtSharedDll.LobbyMainData.Building.shilianta:
                 return curLevel >= GetGameModule<ITower>().GetTowerOpenLevel();
-            case ArtSharedDll.LobbyMainData.Building.FamousGeneralBuilding:
+            case ArtSharedDll.LobbyMainData.Building.juxiantai:
                 return curLevel >= GetGameModule<IFamousGeneral>().GetOpenLevel();
-            case ArtSharedDll.LobbyMainData.Building.WorldBoss:
+            case ArtSharedDll.LobbyMainData.Building.shijieboss:
                 return curLevel >= GetGameModule<IWorldBoss>().GetOpenLevel();
-            case ArtSharedDll.LobbyMainData.Building.FactionBuilding:
+            case ArtSharedDll.LobbyMainData.Building.zongmen:
                 // The faction and astrology buildings also need the module's IsOpen to be true.
                 // Reaching the level alone is not enough.
                 return GetGameModule<IFaction>().IsOpen() && curLevel >= GetGameModule<IFaction>().GetOpenLevel();
-            case ArtSharedDll.LobbyMainData.Building.AstrologyBuilding:
+            case ArtSharedDll.LobbyMainData.Building.zhanxin:
                 return GetGameModule<IAstrology>().IsOpen() && curLevel >= GetGameModule<IAstrology>().GetOpenLevel();
-            case ArtSharedDll.LobbyMainData.Building.CoupleTrainBuilding:
+            case ArtSharedDll.LobbyMainData.Building.yuanhu:
                 return curLevel >= GetGameModule<ICouple>().GetOpenLevel();
             default:
                 return false;
@@ -401,46 +401,46 @@ public class LobbyMainController : GameUIController
     {
         switch (buildType)
         {
-            case ArtSharedDll.LobbyMainData.Building.Disaster:
+            case ArtSharedDll.LobbyMainData.Building.dujie:
                 OnClickDisasterHandler();
                 break;
-            case ArtSharedDll.LobbyMainData.Building.SummonBuilding:
+            case ArtSharedDll.LobbyMainData.Building.huanjin:
                 ClickAndCreatItemPveBuildingData();
                 break;
-            case ArtSharedDll.LobbyMainData.Building.ActivityBuilding:
+            case ArtSharedDll.LobbyMainData.Building.huodongfuben:
                 OnClickActivityPVEHandler();
                 break;
-            case ArtSharedDll.LobbyMainData.Building.PetBuilding:
+            case ArtSharedDll.LobbyMainData.Building.tianmoge:
                 OnClickPetCarbonHandler();
                 break;
-            case ArtSharedDll.LobbyMainData.Building.RefiningBuilding:
+            case ArtSharedDll.LobbyMainData.Building.lianhualu:
                 OnClickRefiningHandler();
                 break;
-            case ArtSharedDll.LobbyMainData.Building.FightBuilding:
+            case ArtSharedDll.LobbyMainData.Building.lingtaiyanwu:
                 ClickAndCreatFightBuildingData();
                 break;
-            case ArtSharedDll.LobbyMainData.Building.FightSpiritBuilding:
+            case ArtSharedDll.LobbyMainData.Building.lingxiu:
                 OnClickFightSpiritHandler();
                 break;
-            case ArtSharedDll.LobbyMainData.Building.MystaryShopBuilding:
+            case ArtSharedDll.LobbyMainData.Building.shenmishangdian:
                 OnOpenMysteryShopHandler();
                 break;
-            case ArtSharedDll.LobbyMainData.Building.WorldBoss:
+            case ArtSharedDll.LobbyMainData.Building.shijieboss:
                 OnClickBoss();
                 break;
-            case ArtSharedDll.LobbyMainData.Building.TowerBuilding:
+            case ArtSharedDll.LobbyMainData.Building.shilianta:
                 OnClickTowerHandler();
                 break;
-            case ArtSharedDll.LobbyMainData.Building.FamousGeneralBuilding:
+            case ArtSharedDll.LobbyMainData.Building.juxiantai:
                 OnClickFamousGeneralHandler();
                 break;
-            case ArtSharedDll.LobbyMainData.Building.AstrologyBuilding:
+            case ArtSharedDll.LobbyMainData.Building.zhanxin:
                 OnClickAstrologyHandler();
                 break;
-            case ArtSharedDll.LobbyMainData.Building.FactionBuilding:
+            case ArtSharedDll.LobbyMainData.Building.zongmen:
                 OnClickFactionHandler();
                 break;
-            case ArtSharedDll.LobbyMainData.Building.CoupleTrainBuilding:
+            case ArtSharedDll.LobbyMainData.Building.yuanhu:
                 OnClickCoupleTrainHandler();
                 break;
             default:
@@ -1655,7 +1655,7 @@ public class LobbyMainController : GameUIController
             WelfareCharge welfare = welfareMd.mChargeWelfare[i];
             // Entries marked WSS_HideAll are skipped. Each visible entry gets its own icon
             // carrying its activity id, so the menu can open that exact activity.
-            if (welfare.mStatus != WelfareShowStatus.WSS_HideAll)
+            if (welfare.mStatus != WelfareShowStatus.WSS_NotShow)
             {
                 activityVOList.Add(LobbyActivityVOUtil.CreatLobbyActivityVO(GetLobbyActivityItemIconString(LobbyActivityType.payReward),
                     GetLobbyActivityItemNameString(LobbyActivityType.payReward), welfare.mStatus == WelfareShowStatus.WSS_HasCanReciveReward,
@@ -1668,7 +1668,7 @@ public class LobbyMainController : GameUIController
         for (int i = 0; i < count; ++i)
         {
             ChargeRewardActivity chargeRewards = chargeRewardsMd.mChargeRewardActivitys[i];
-            if (chargeRewards.mStatus != WelfareShowStatus.WSS_HideAll)
+            if (chargeRewards.mStatus != WelfareShowStatus.WSS_NotShow)
             {
                 activityVOList.Add(LobbyActivityVOUtil.CreatLobbyActivityVO(GetLobbyActivityItemIconString(LobbyActivityType.onePayReward),
                     GetLobbyActivityItemNameString(LobbyActivityType.onePayReward), chargeRewards.mStatus == WelfareShowStatus.WSS_HasCanReciveReward,
@@ -1681,7 +1681,7 @@ public class LobbyMainController : GameUIController
         for (int i = 0; i < count; ++i)
         {
             WelfareConsume welfare = welfareMd.mConsumeWelfare[i];
-            if (welfare.mStatus != WelfareShowStatus.WSS_HideAll)
+            if (welfare.mStatus != WelfareShowStatus.WSS_NotShow)
             {
                 activityVOList.Add(LobbyActivityVOUtil.CreatLobbyActivityVO(GetLobbyActivityItemIconString(LobbyActivityType.costReward),
                     GetLobbyActivityItemNameString(LobbyActivityType.costReward), welfare.mStatus == WelfareShowStatus.WSS_HasCanReciveReward,
@@ -1694,7 +1694,7 @@ public class LobbyMainController : GameUIController
         for (int i = 0; i < count; ++i)
         {
             WelfareQuest welfare = welfareMd.mQuestWelfare[i];
-            if (welfare.mStatus != WelfareShowStatus.WSS_HideAll)
+            if (welfare.mStatus != WelfareShowStatus.WSS_NotShow)
             {
                 activityVOList.Add(LobbyActivityVOUtil.CreatLobbyActivityVO(GetLobbyActivityItemIconString(LobbyActivityType.taskReward),
                     GetLobbyActivityItemNameString(LobbyActivityType.taskReward), welfare.mStatus == WelfareShowStatus.WSS_HasCanReciveReward,
@@ -1707,7 +1707,7 @@ public class LobbyMainController : GameUIController
         for (int i = 0; i < count; ++i)
         {
             WelfareLogin welfare = welfareMd.mLoginWelfare[i];
-            if (welfare.mStatus != WelfareShowStatus.WSS_HideAll)
+            if (welfare.mStatus != WelfareShowStatus.WSS_NotShow)
             {
                 activityVOList.Add(LobbyActivityVOUtil.CreatLobbyActivityVO(GetLobbyActivityItemIconString(LobbyActivityType.LoadReward),
                     GetLobbyActivityItemNameString(LobbyActivityType.LoadReward), welfare.mStatus == WelfareShowStatus.WSS_HasCanReciveReward,
@@ -1719,7 +1719,7 @@ public class LobbyMainController : GameUIController
         for (int i = 0; i < count; ++i)
         {
             TotalRechargeDaysData trData = TrDaysMd.mTotalRechargeDaysDatas[i];
-            if (trData.mStatus != WelfareShowStatus.WSS_HideAll)
+            if (trData.mStatus != WelfareShowStatus.WSS_NotShow)
             {
                 activityVOList.Add(LobbyActivityVOUtil.CreatLobbyActivityVO(GetLobbyActivityItemIconString(LobbyActivityType.totalRechargeDays),
                     GetLobbyActivityItemNameString(LobbyActivityType.totalRechargeDays), trData.mStatus == WelfareShowStatus.WSS_HasCanReciveReward,

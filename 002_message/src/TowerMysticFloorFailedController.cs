@@ -1,11 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Spark;
-using TelsaLia;
-using TelsaLia.GamePlay.Cameras;
-using TelsaLia.AI;
-using TelsaLia.GamePlay;
-using TelsaLia.Effects;
 using UnityEngine.Rendering;
 using ArtSharedDll;
 
@@ -21,7 +16,7 @@ public class TowerMysticFloorFailedController : GameUIController
     /// </summary>
     protected override void OnOpenView()
     {
-        SoundManager.PlayUISound(UISound.SFX_Other_Fault);
+        SoundManager.PlayUISound(UISound.Trigger_Lose);
         CoverMask(true);
         TowerMysticFloorFailedPanel view = GameView<TowerMysticFloorFailedPanel>();
         EventDelegate.Set(view.backBtn.onClick, OnClickBackBtn);

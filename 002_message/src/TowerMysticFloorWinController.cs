@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
-using TelsaLia;
 using Spark;
 using System.Xml.Serialization;
 using ArtSharedDll;
-using ASObject;
 
 /// <summary>
 /// 爬塔幸运层过关界面控制器
@@ -25,7 +23,7 @@ public class TowerMysticFloorWinController : GameUIController
     /// </summary>
     protected override void OnOpenView()
     {
-        SoundManager.PlayUISound(UISound.SFX_Other_Success);
+        SoundManager.PlayUISound(UISound.Trigger_Win);
         CoverMask(true);
         TowerMysticFloorWinPanel view = GameView<TowerMysticFloorWinPanel>();
         EventDelegate.Set(view.shareBtn.onClick, OnClickDamageInfoBtn);
