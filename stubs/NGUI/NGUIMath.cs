@@ -93,4 +93,10 @@ public static class NGUIMath
         b.Encapsulate(max);
         return b;
     }
+
+    // The share of the remaining way a spring covers in one step: exponential approach.
+    public static float SpringLerp(float strength, float deltaTime)
+    {
+        return 1f - Mathf.Exp(-strength * Mathf.Max(0f, deltaTime));
+    }
 }

@@ -43,7 +43,8 @@ public static class NGUIText
         return sb.ToString();
     }
 
-    static int SymbolLength(string text, int i)
+    // The length of the colour or style code that starts at i, or 0.
+    public static int SymbolLength(string text, int i)
     {
         if (text[i] != '[')
         {
