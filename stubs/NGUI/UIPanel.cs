@@ -19,10 +19,20 @@ public class UIPanel : UIRect
     [SerializeField] Vector2 mClipSoftness = new Vector2(4f, 4f);
     [SerializeField] Vector2 mClipOffset = Vector2.zero;
 
+    public delegate void OnClippingMoved(UIPanel panel);
+
     public int startingRenderQueue = 3000;
+
+    // Told whenever the clip offset moves (the content scrolled).
+    public OnClippingMoved onClipMove;
 
     UIPanel mParentPanel;
     UIDrawCall mDrawCall;
+    GameObject mAnchorTarget;
+    int mAnchorLeft;
+    int mAnchorBottom;
+    int mAnchorRight;
+    int mAnchorTop;
 
     public override float alpha
     {
@@ -66,7 +76,18 @@ public class UIPanel : UIRect
     public Vector2 clipOffset
     {
         get { return mClipOffset; }
-        set { mClipOffset = value; }
+        set
+        {
+            if (mClipOffset == value)
+            {
+                return;
+            }
+            mClipOffset = value;
+            if (onClipMove != null)
+            {
+                onClipMove(this);
+            }
+        }
     }
 
     public Vector2 clipSoftness
@@ -168,6 +189,56 @@ public class UIPanel : UIRect
         }
         mDrawCall.depthStart = lo == int.MaxValue ? 0 : lo;
         mDrawCall.depthEnd = hi == int.MinValue ? 0 : hi;
+    }
+
+    // Puts the clipped area on the target: a camera's whole view, or a widget's rectangle, with the
+    // edges moved out by the offsets (in UI pixels).
+    public void SetAnchor(GameObject go, int left, int bottom, int right, int top)
+    {
+        mAnchorTarget = go;
+        mAnchorLeft = left;
+        mAnchorBottom = bottom;
+        mAnchorRight = right;
+        mAnchorTop = top;
+        UpdateAnchors();
+    }
+
+    public override void UpdateAnchors()
+    {
+        if (mAnchorTarget == null)
+        {
+            return;
+        }
+        float x0;
+        float y0;
+        float x1;
+        float y1;
+        UIWidget w = mAnchorTarget.GetComponent<UIWidget>();
+        if (w != null)
+        {
+            Vector3[] c = w.localCorners;
+            Vector3 a = cachedTransform.InverseTransformPoint(w.cachedTransform.TransformPoint(c[0]));
+            Vector3 b = cachedTransform.InverseTransformPoint(w.cachedTransform.TransformPoint(c[2]));
+            x0 = a.x;
+            y0 = a.y;
+            x1 = b.x;
+            y1 = b.y;
+        }
+        else
+        {
+            // A camera's view is the screen, centred where the panel's unscrolled origin is.
+            Vector2 size = GetWindowSize();
+            x0 = mClipOffset.x - size.x * 0.5f;
+            y0 = mClipOffset.y - size.y * 0.5f;
+            x1 = mClipOffset.x + size.x * 0.5f;
+            y1 = mClipOffset.y + size.y * 0.5f;
+        }
+        x0 += mAnchorLeft;
+        y0 += mAnchorBottom;
+        x1 += mAnchorRight;
+        y1 += mAnchorTop;
+        // The region is kept before the clip offset, which scrolling moves.
+        mClipRange = new Vector4((x0 + x1) * 0.5f - mClipOffset.x, (y0 + y1) * 0.5f - mClipOffset.y, x1 - x0, y1 - y0);
     }
 
     public static UIPanel Find(Transform trans)
