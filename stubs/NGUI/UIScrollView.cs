@@ -87,6 +87,12 @@ public class UIScrollView : MonoBehaviour
 
     void OnEnable()
     {
+        ListenToScrollBars();
+    }
+
+    // Scroll bars given after the view was enabled are listened to from its start.
+    void ListenToScrollBars()
+    {
         if (horizontalScrollBar != null)
         {
             EventDelegate.Add(horizontalScrollBar.onChange, OnScrollBar);
@@ -111,6 +117,7 @@ public class UIScrollView : MonoBehaviour
 
     void Start()
     {
+        ListenToScrollBars();
         UpdateScrollbars(true);
     }
 
