@@ -200,7 +200,7 @@ public static class NGUITools
         return "\"" + path + "\"";
     }
 
-    // The depth a ray hit on the object counts at: its own widget's, else the highest widget's below it.
+    // The depth a ray hit on the object counts at: its own widget's, else the lowest of the widgets below it.
     public static int CalculateRaycastDepth(GameObject go)
     {
         UIWidget w = go.GetComponent<UIWidget>();
@@ -208,11 +208,8 @@ public static class NGUITools
         {
             return w.raycastDepth;
         }
+        // With no enabled widget it is int.MaxValue: nothing of the UI was hit.
         UIWidget[] widgets = go.GetComponentsInChildren<UIWidget>();
-        if (widgets.Length == 0)
-        {
-            return 0;
-        }
         int depth = int.MaxValue;
         for (int i = 0; i < widgets.Length; ++i)
         {

@@ -34,6 +34,7 @@ public class UIButtonColor : UIWidgetContainer
         set
         {
             Init();
+            mInitDone = true;
             mDefaultColor = value;
             if (mState == State.Normal)
             {
@@ -63,17 +64,17 @@ public class UIButtonColor : UIWidgetContainer
         }
     }
 
-    // The normal colour is what the target widget shows when first looked at.
+    // The normal colour is what the target widget shows when first looked at once it is there.
     protected void Init()
     {
         if (mInitDone)
         {
             return;
         }
-        mInitDone = true;
         UIWidget w = targetWidget;
         if (w != null)
         {
+            mInitDone = true;
             mDefaultColor = w.color;
         }
     }
