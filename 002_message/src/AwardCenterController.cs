@@ -2,9 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using ArtSharedDll;
 using System;
-using ClientDataModel;
-using ClientDataModel.LobbyGameNetManager;
-using USpeedUI.UWidgets;
 
 /// <summary>
 /// Opens and closes the reward centre window, and passes take requests and their results between
@@ -67,7 +64,7 @@ public class AwardCenterController : GameUIController {
     {
         if (ret == 0)
         {
-            SoundManager.PlayUISound(UISound.UI_ButtonClick);
+            SoundManager.PlayUISound(UISound.Click_Btn1);
             ShowMessageTip(LanguageMgr.languageData.registerRaw_ReceiveSuccess);
             FreshData();
         }

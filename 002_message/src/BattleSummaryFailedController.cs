@@ -3,7 +3,6 @@ using ArtSharedDll;
 using LitJson;
 using Spark;
 using System.Collections.Generic;
-using Utility;
 
 /// <summary>
 /// Result screen after a lost battle. SetType must run before RegistCallback, because the match
@@ -33,7 +32,7 @@ public class BattleSummaryFailedController : GameUIController
             restoreBGMOnExit = true;
         }
         //战斗失败音
-        ArtSharedDll.SoundManager.PlayUISound(ArtSharedDll.UISound.UI_BattleFailed);
+        ArtSharedDll.SoundManager.PlayUISound(ArtSharedDll.UISound.Trigger_Lose);
 
         CoverMask(true);
         BattleSummaryFailedPanel kPanel = this.GameView<BattleSummaryFailedPanel>();
@@ -108,7 +107,7 @@ public class BattleSummaryFailedController : GameUIController
         mNpcId = npc_id;
         mLevelId = level_id;
        
-        if (error_code == (int)ErrorCode.NoError)
+        if (error_code == (int)ErrorCode.OperateSucess)
         {
             SetViewActive(true);
             BattleSummaryFailedPanel panel = this.GameView<BattleSummaryFailedPanel>();
@@ -145,7 +144,7 @@ public class BattleSummaryFailedController : GameUIController
     public void OnFinishActivityDuplicateCB(int error_code, bool win, ActivityDupliacteType t, int damage, int damage_money,
                                 List<ResourceRewardInfo> rewards, LevelUpShowInfo levleInfo)
     {
-        if (error_code == (int)ErrorCode.NoError)
+        if (error_code == (int)ErrorCode.OperateSucess)
         {
             SetViewActive(true);
             BattleSummaryFailedPanel panel = this.GameView<BattleSummaryFailedPanel>();
@@ -183,7 +182,7 @@ public class BattleSummaryFailedController : GameUIController
     public void OnFinishCatchMonsterDuplicateCbHandle(int error_code, bool win, int duplicate_id, int add_silver, int add_soul, int add_god_soul,
                                             List<ResourceRewardInfo> rewards, LevelUpShowInfo levInfo)
     {
-        if (error_code == (int)ErrorCode.NoError)
+        if (error_code == (int)ErrorCode.OperateSucess)
         {
             SetViewActive(true);
             BattleSummaryFailedPanel panel = this.GameView<BattleSummaryFailedPanel>();
@@ -285,7 +284,7 @@ public class BattleSummaryFailedController : GameUIController
                                                  LevelUpShowInfo levInfo,
                                                  MagicWeaponDuplicate randMagicWeapon, bool newOpen)
     {
-        if (error_code == (int)ErrorCode.NoError)
+        if (error_code == (int)ErrorCode.OperateSucess)
         {
             magDup = l.mParent;
 
@@ -316,7 +315,7 @@ public class BattleSummaryFailedController : GameUIController
         // Uses the ids stored by OnFinishChallengeCB, so it is only meaningful for normal PVE. The
         // activity screens hide this button.
         CanChallengLevelErrorCode ret = pveModule.CanChallengePveLevel(mSectionId, mNpcId, mLevelId);
-        if (ret != CanChallengLevelErrorCode.CCLEC_OK)
+        if (ret != CanChallengLevelErrorCode.CCLEC_Sucess)
         {
             if (ret == CanChallengLevelErrorCode.CCLEC_NpcChallengeNotEnergy)
             {
@@ -414,7 +413,7 @@ public class BattleSummaryFailedController : GameUIController
 
     void OnQueryActivityDuplicateCBHandler(int error_code)
     {
-        if (error_code == (int)ErrorCode.NoError)
+        if (error_code == (int)ErrorCode.OperateSucess)
         {
             LobbyStateParam param = new LobbyStateParam();
             param.ViewTag = GameViewTag.ActivityPVE;
@@ -497,7 +496,7 @@ public class BattleSummaryFailedController : GameUIController
 
     void OnStartLevelCallBack(int error_code, MatchStateParam param)
     {
-        if (error_code == (int)ErrorCode.NoError)
+        if (error_code == (int)ErrorCode.OperateSucess)
         {
             GameApp.Inst.StateMgr.SwitchState(GameStateType.Loading, param);
         }

@@ -1,5 +1,5 @@
-using ArtNanoRepository;
 using UnityEngine;
+using Logic;
 
 /// <summary>
 /// One boss entry; its name colour, frame, background and offset are chosen by index.

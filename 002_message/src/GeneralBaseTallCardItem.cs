@@ -3,7 +3,7 @@
 /// </summary>
 
 using UnityEngine;
-using ArtNumeric;
+using Logic;
 
 /// <summary>
 /// Tall card tile for heroes, spirits, pets and items; set cardState before SetData, since the

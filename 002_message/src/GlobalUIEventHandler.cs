@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using GameCmd;
-using Module.Log;
 
 /// <summary>
 /// Routes the network manager's request lifecycle into the UI: it locks the screen while a request
@@ -222,7 +220,7 @@ public class GlobalUIEventHandler
         #region if curTopController is default, login, pveScene, servers list, or any uis contained fullscreen transparent mask, confirm exit.
         // These views are roots, loading screens or full-screen masks with nothing behind them to
         // return to, so back means exit.
-        if (curtopController.viewTag == GameViewTag.Default || 
+        if (curtopController.viewTag == GameViewTag.none || 
             curtopController.viewTag == GameViewTag.loading || 
             curtopController.viewTag== GameViewTag.logInSelectServer ||
             curtopController.viewTag == GameViewTag.logInSelectServerYYB ||

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using SG;
+using Logic;
 
 /// <summary>
 /// Lists the hero cards that may be sold, tracks a multi-selection of up to 50, and totals their
@@ -153,7 +153,7 @@ public class SaleBagController : GameUIController
                 dataSource = new ArrayList();
                 foreach (GeneralsCard item in cards)
                 {
-                    if (item.mPos == GeneralPositionType.GPT_Fore)
+                    if (item.mPos == GeneralPositionType.GPT_Front)
                     {
                         dataSource.Add(item);
                     }
