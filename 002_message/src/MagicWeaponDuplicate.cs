@@ -193,3 +193,110 @@ public class MagicWeaponDuplicateMatchParam
     public int mSectionId;
     public int mLevelId;
 }
+
+/// <summary>
+/// One magic weapon duplicate: its chain of levels, optional boss level, unlock conditions and
+/// leaderboard.
+/// </summary>
+public class MagicWeaponDuplicate
+{
+    public MagicWeaponDuplicate(MagicWeaponDuplicateTemplate t, MagicWeaponDuplicateStatus status, MagicWeaponTemplate magicWeapon, MagicWeaponDuplicateBossLevel bossLevel)
+    {
+        mTemplate = t;
+        mStatus = status;
+        mMagicWeaponTemplate = magicWeapon;
+        mBossLevel = bossLevel;
+        if (bossLevel != null)
+        {
+            bossLevel.mParent = this;
+        }
+        mLevelList = new List<MagicWeaponDuplicateLevel>();
+        mRankList = new List<MagicWeaponDuplicateRank>();
+        mLockCondList = new List<MagicWeaponDuplicateLockCond>();
+        foreach (MagicWeaponDuplicateLockCondTemplate c in t.mLockConds)
+        {
+            mLockCondList.Add(new MagicWeaponDuplicateLockCond(c));
+        }
+    }
+
+    public MagicWeaponDuplicateTemplate mTemplate { get; private set; }
+    public MagicWeaponTemplate mMagicWeaponTemplate { get; private set; }
+    public MagicWeaponDuplicateBossLevel mBossLevel { get; private set; }
+    public MagicWeaponDuplicateStatus mStatus { get; set; }
+    public List<MagicWeaponDuplicateLevel> mLevelList { get; private set; }
+    public List<MagicWeaponDuplicateLockCond> mLockCondList { get; private set; }
+    public List<MagicWeaponDuplicateRank> mRankList { get; private set; }
+    public int mCloseTime { get; set; }
+    public int mLastUpdateRankTime { get; set; }
+
+    public int mId { get { return mTemplate.mTemplateId; } }
+    public MagicWeaponDuplicateType mType { get { return mTemplate.mType; } }
+    public string mName { get { return mTemplate.mName; } }
+    public int mMagicWeaponChipId { get { return mTemplate.mMagicWeaponChipId; } }
+    public int mCostEnergy { get { return mTemplate.mCostEnergy; } }
+    public string mFightScene { get { return mTemplate.mFightScene; } }
+
+    public void SetStatus(MagicWeaponDuplicateStatus status)
+    {
+        mStatus = status;
+    }
+
+    public void AddMagicWeaponDuplicateLevel(MagicWeaponDuplicateLevel level)
+    {
+        mLevelList.Add(level);
+    }
+
+    /// <summary>
+    /// The level with this id; the boss level is looked at too when withBoss is set.
+    /// </summary>
+    public MagicWeaponDuplicateLevel GetLevel(int level_id, bool withBoss)
+    {
+        foreach (MagicWeaponDuplicateLevel l in mLevelList)
+        {
+            if (l.mLevelId == level_id)
+            {
+                return l;
+            }
+        }
+        if (withBoss && mBossLevel != null && mBossLevel.mLevelId == level_id)
+        {
+            return mBossLevel;
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// Marks the duplicate passed once every level is passed; true only when this call passed it.
+    /// </summary>
+    public bool CheckPassStatus()
+    {
+        if (mStatus == MagicWeaponDuplicateStatus.MWDS_Passed)
+        {
+            return false;
+        }
+        foreach (MagicWeaponDuplicateLevel l in mLevelList)
+        {
+            if (l.mStatus != MagicWeaponDuplicateLevelStatus.MWDLS_Pass)
+            {
+                return false;
+            }
+        }
+        mStatus = MagicWeaponDuplicateStatus.MWDS_Passed;
+        return true;
+    }
+
+    public int GetTotalScore()
+    {
+        int score = 0;
+        foreach (MagicWeaponDuplicateLevel l in mLevelList)
+        {
+            score += l.mScore;
+        }
+        return score;
+    }
+
+    public MagicWeaponDuplicateRank GetRankPlayerInfo(long user_id)
+    {
+        return mRankList.Find(r => r.mUserId == user_id);
+    }
+}

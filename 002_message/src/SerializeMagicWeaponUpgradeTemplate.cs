@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class SerializeMagicWeaponUpgradeTemplate : ScriptableObject
+{
+    public List<MagicWeaponUpgradeInfo> mUpgrades = new List<MagicWeaponUpgradeInfo>();
+}
