@@ -3,7 +3,6 @@ using ArtSharedDll;
 using LitJson;
 using Spark;
 using System.Collections.Generic;
-using Utility;
 
 /// <summary>
 /// Result screen after a won normal PVE battle. It handles rewards, the level-up popup, the bonus
@@ -27,7 +26,7 @@ public class BattleSummaryWinController : GameUIController
             restoreBGMOnExit = true;
         }
         //胜利...
-        ArtSharedDll.SoundManager.PlayUISound(ArtSharedDll.UISound.UI_BattleWin);
+        ArtSharedDll.SoundManager.PlayUISound(ArtSharedDll.UISound.Trigger_Win);
 
         //显示UI主界面遮罩
         CoverMask(true);
@@ -72,7 +71,7 @@ public class BattleSummaryWinController : GameUIController
         // Read before the error check, so it is captured even on a failed finish.
         mMatchDamageInfo = GetGameModule<IMatch>().mDanageCount;
 
-        if (error_code == (int)ErrorCode.NoError)
+        if (error_code == (int)ErrorCode.OperateSucess)
         {
             SetViewActive(true);
 
@@ -163,7 +162,7 @@ public class BattleSummaryWinController : GameUIController
     {
         IPve pveModule = GetGameModule<IPve>();
         CanChallengLevelErrorCode ret = pveModule.CanChallengePveLevel(mSectionId, mNpcId, mLevelId);
-        if (ret != CanChallengLevelErrorCode.CCLEC_OK)
+        if (ret != CanChallengLevelErrorCode.CCLEC_Sucess)
         {
             if (ret == CanChallengLevelErrorCode.CCLEC_NpcChallengeNotEnergy)
             {
@@ -190,7 +189,7 @@ public class BattleSummaryWinController : GameUIController
 
     void OnStartLevelCallBack(int error_code, MatchStateParam param)
     {
-        if (error_code == (int)ErrorCode.NoError)
+        if (error_code == (int)ErrorCode.OperateSucess)
         {
             //连续战斗 不执行与剧情相关的
             param.ignoreNonGuideMatchStory = true;

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Collections;
-using CnControls;
 using Spark;
 using UnityEngine;
 using ArtSharedDll;
@@ -36,7 +35,7 @@ public class GameApp : MonoBehaviour
 {
 
     CheatAppMgr cheatAppMgr = new CheatAppMgr();
-    public ELocaleType LocaleType = ELocaleType.Cns;
+    public ELocaleType LocaleType = ELocaleType.zh_CN;
     public GameVersion gameVersion = new GameVersion();
 
     public GameApp()
@@ -115,7 +114,7 @@ public class GameApp : MonoBehaviour
 
         StartCoroutine(TrackInfo(SystemInfo.deviceUniqueIdentifier, "LoadApp", string.Empty));
 
-        LogWrapper.Init(GameAppData.persistentDataPath, LogWrapper.LogType.File, false, false);
+        LogWrapper.Init(GameAppData.persistentDataPath, LogWrapper.LogType.LT_Phone, false, false);
 		cacheUIAll = true;
 
 #if BUILD_RELEASE 
@@ -175,7 +174,7 @@ public class GameApp : MonoBehaviour
 			PluginMgr.CallPluginMethod(PluginMethod.InitSDK);
 		}
 
-        DefaultSkillFxMgr = new SkillSystemResourcePool(new ClientSkillSystemResoucesLoader(), SkillSystemResourcePool.EStratigy.StratigyRemoveOne);
+        DefaultSkillFxMgr = new SkillSystemResourcePool(new ClientSkillSystemResoucesLoader(), SkillSystemResourcePool.EStratigy.LessMemory);
         ResourceManagerHolder.Instance = DefaultSkillFxMgr;
 
         gameObject.AddComponent<PrintMemInfo>();

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
-using ArtNetwork;
-using Course;
+using Logic;
 
 public class GameGuideController : GameUIController {
 
