@@ -1,0 +1,4 @@
+public interface ILearnSkill
+{
+    int GetLearnOpenLv();
+}

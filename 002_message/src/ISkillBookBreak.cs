@@ -1,0 +1,4 @@
+public interface ISkillBookBreak
+{
+    int GetOpenLevel();
+}
