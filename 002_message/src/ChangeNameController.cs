@@ -43,7 +43,7 @@ public partial class ChangeNameController : GameUIController
     protected override void OnOpenView()
     {
         CoverMask(true);
-        UserModoule userModule = GetGameModule<UserModoule>();
+        UserModule userModule = GetGameModule<UserModule>();
         userModule.mOnChangeNameCb = mOnChangeNameCb;
         ChangeNameWindow mWindow = GameView<ChangeNameWindow>();
         EventDelegate.Set(mWindow.nameInput.onChange, OnNameInputChange);
@@ -60,7 +60,7 @@ public partial class ChangeNameController : GameUIController
     protected override void OnCloseView()
     {
         CoverMask(false);
-        UserModoule userModule = GetGameModule<UserModoule>();
+        UserModule userModule = GetGameModule<UserModule>();
         // Removes the callback set on open, so a closed window no longer gets rename replies.
         userModule.mOnChangeNameCb -= new OnChangeNameCb(mOnChangeNameCb);
         ChangeNameWindow mWindow = GameView<ChangeNameWindow>();

@@ -14,7 +14,7 @@ public partial class ChangeNameController
                 LogWrapper.LogInfo("change name :" + mWindow.nameInput.value);
                 // The card sent is always the first stack in the list, whatever the other stacks
                 // hold.
-                GetGameModule<UserModoule>().SendChangeNameRequest(mWindow.nameInput.value, changeNames[0].mId);
+                GetGameModule<UserModule>().SendChangeNameRequest(mWindow.nameInput.value, changeNames[0].mId);
             }
             else
             {

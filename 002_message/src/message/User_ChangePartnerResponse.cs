@@ -1,0 +1,22 @@
+using System;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace message
+{
+    [Serializable, ProtoContract(Name=@"User_ChangePartnerResponse")]
+    public class User_ChangePartnerResponse : IExtensible
+    {
+        private int _ret = default(int);
+        [ProtoMember(1, IsRequired = false, Name=@"ret", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue((int)0)]
+        public int ret
+        {
+            get { return _ret; }
+            set { _ret = value; }
+        }
+        private IExtension extensionObject;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}
