@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using CaveActivity1_4_Protocol;
-using Protocol;
 
 /// <summary>
 /// Controller for the server-wide purchase milestone screen: it lists each welfare tier, sorted so
@@ -40,7 +38,7 @@ public class AllPeopleRewardsController : GameUIController
 
     private void OnGetChargeInfoCbHandle(int error_code)
     {
-        if (error_code == (int)ErrorCode.ERR_SUCCEED)
+        if (error_code == (int)ErrorCode.OperateSucess)
         {
             CloseAllView(GameViewTag.lobbyMenu);
             ChargeController cc = GetController<ChargeController>(GameViewTag.charge);

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ArtNature;
 
 /// <summary>
 /// Item categories. The numbers are fixed on purpose, so new members must be added at the end and
@@ -196,12 +195,6 @@ public enum LevelRewardStatus
     LRS_CanRecive = 1,
     LRS_Recived = 2
 }
-
-/// <summary>
-/// Raised when a value checked before and after does not match; both values are passed so the
-/// mismatch can be logged.
-/// </summary>
-public delegate void OnConfusedValueCheckFalse(string debug_name, int beforeValue, int afterValue);
 
 /// <summary>
 /// How a mystic shop refresh is paid for.
@@ -420,19 +413,3 @@ public delegate void OnBuyPetDuplicateChallengeCountCb(int error_code);
 
 public delegate void OnChangePetTrainStatusCB(int retCode);
 public delegate void OnChangePetFightCB(int retCode);
-
-/// <summary>
-/// Currency kinds. No values are given explicitly, so each one takes its position in the list
-/// counting from 0. Reordering the members changes every value.
-/// </summary>
-public enum CurrencyType
-{
-    CT_Diamond,
-    CT_Honor,
-    CT_EnduranceFetter,
-    CT_Money,
-    CT_Contribution,
-    CT_PetSchoolPoint,
-    CT_CatchMonsterItem,
-    CT_PveTicket
-}

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using SPacket;
 using UnityEngine;
+using Logic;
 
 /// <summary>
 /// Popup content. Each SetData overload fills the same widgets from either an owned spirit or a

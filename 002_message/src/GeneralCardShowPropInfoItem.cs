@@ -1,5 +1,5 @@
 using UnityEngine;
-using ArtNumeric;
+using Logic;
 
 /// <summary>
 /// 武将属性展示区域

@@ -1,7 +1,7 @@
 using System;
 
 using UnityEngine;
-using Data;
+using Logic;
 
 /// <summary>
 /// pve npc对象说明.

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using TelsaLia;
 using ArtSharedDll;
-using ASObject;
 
 /// <summary>
 /// 爬塔普通层通过界面控制器
@@ -17,7 +15,7 @@ public class TowerNormalFloorPassController : GameUIController
 
     protected override void OnOpenView()
     {
-        SoundManager.PlayUISound(UISound.SFX_Other_Success);
+        SoundManager.PlayUISound(UISound.Trigger_Win);
         CoverMask(true);
         TowerNormalFloorPassPanel view = GameView<TowerNormalFloorPassPanel>();
         EventDelegate.Set(view.shareBtn.onClick, OnClickDamageInfoBtn);

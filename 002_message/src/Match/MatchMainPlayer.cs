@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Extend;
 using Spark;
 
 namespace Match
@@ -399,7 +398,7 @@ namespace Match
             // type counts as Buddha.
             if (sk.mSkill.mType == SkillType.ST_MagicWeaponGod)
             {
-                if (mAttrInfo.mBaseAttr.mSex == AvatarSex.AS_Male)
+                if (mAttrInfo.mBaseAttr.mSex == GeneralsSex.GS_Male)
                 {
                     g = mLogicManager.GetGeneralsTemplate(123);
                 }
@@ -410,7 +409,7 @@ namespace Match
             }
             else if (sk.mSkill.mType == SkillType.ST_MagicWeaponMonster)
             {
-                if (mAttrInfo.mBaseAttr.mSex == AvatarSex.AS_Male)
+                if (mAttrInfo.mBaseAttr.mSex == GeneralsSex.GS_Male)
                 {
                     g = mLogicManager.GetGeneralsTemplate(125);
                 }
@@ -421,7 +420,7 @@ namespace Match
             }
             else
             {
-                if (mAttrInfo.mBaseAttr.mSex == AvatarSex.AS_Male)
+                if (mAttrInfo.mBaseAttr.mSex == GeneralsSex.GS_Male)
                 {
                     g = mLogicManager.GetGeneralsTemplate(124);
                 }
