@@ -156,6 +156,11 @@ public class UserModule : GameModule, IUser
             awake.SetAwakeEquipInfo(equip.equip_id, equip.equip_num);
         }
         GetModule<ICultivation>().InitCultivationLevel(userInfo.get_spirit_level);
+        IAmazingActivity amazing = GetModule<IAmazingActivity>();
+        amazing.mLastEatChickenTime = userInfo.last_eat_time;
+        amazing.InitLevelRewardInfo(userInfo.taken_levels);
+        amazing.CheckLevelRewardStatus();
+        amazing.InitVipGrowPlan(userInfo.grow_plan == 1, userInfo.plan_info);
         if (userInfo.couple != null)
         {
             GetModule<ICouple>().SetCoupleInfo(userInfo.couple);
@@ -308,6 +313,7 @@ public class UserModule : GameModule, IUser
         mUserInfo.mLevel = lev;
         mUserInfo.mExp = exp;
         mUserInfo.CheckPartnerUnlock();
+        GetModule<IAmazingActivity>().CheckLevelRewardStatus();
     }
 
     public void SetVipLevelInfo(int lev, int exp)
