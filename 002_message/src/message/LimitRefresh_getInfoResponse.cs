@@ -1,0 +1,30 @@
+using System;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace message
+{
+    [Serializable, ProtoContract(Name=@"LimitRefresh_getInfoResponse")]
+    public class LimitRefresh_getInfoResponse : IExtensible
+    {
+        private int _ret = default(int);
+        [ProtoMember(1, IsRequired = false, Name=@"ret", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue((int)0)]
+        public int ret
+        {
+            get { return _ret; }
+            set { _ret = value; }
+        }
+        private LimitRefresh_OneRefreshGeneral _info = null;
+        [ProtoMember(2, IsRequired = false, Name=@"info", DataFormat = DataFormat.Default)]
+        [DefaultValue(null)]
+        public LimitRefresh_OneRefreshGeneral info
+        {
+            get { return _info; }
+            set { _info = value; }
+        }
+        private IExtension extensionObject;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}
