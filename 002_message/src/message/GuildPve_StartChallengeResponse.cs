@@ -1,0 +1,46 @@
+using System;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace message
+{
+    [Serializable, ProtoContract(Name=@"GuildPve_StartChallengeResponse")]
+    public class GuildPve_StartChallengeResponse : IExtensible
+    {
+        private int _ret = default(int);
+        [ProtoMember(1, IsRequired = false, Name=@"ret", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue((int)0)]
+        public int ret
+        {
+            get { return _ret; }
+            set { _ret = value; }
+        }
+        private int _duplicate_id = default(int);
+        [ProtoMember(2, IsRequired = false, Name=@"duplicate_id", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue((int)0)]
+        public int duplicate_id
+        {
+            get { return _duplicate_id; }
+            set { _duplicate_id = value; }
+        }
+        private int _level_id = default(int);
+        [ProtoMember(3, IsRequired = false, Name=@"level_id", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue((int)0)]
+        public int level_id
+        {
+            get { return _level_id; }
+            set { _level_id = value; }
+        }
+        private int _seed = default(int);
+        [ProtoMember(4, IsRequired = false, Name=@"seed", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue((int)0)]
+        public int seed
+        {
+            get { return _seed; }
+            set { _seed = value; }
+        }
+        private IExtension extensionObject;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}
