@@ -181,7 +181,7 @@ public class ReplayModule : GameModule, IReplay
         }
     }
 
-    private CoupleAssistInfo GenerateCoupleAssist(Match_PVP_Assist_Couple_Info couple)
+    private Match.CoupleAssistInfo GenerateCoupleAssist(Match_PVP_Assist_Couple_Info couple)
     {
         if (couple == null)
         {

@@ -785,7 +785,7 @@ public class UserModule : GameModule, IUser
         }
         if (mOnQueryGiftInfoCb != null)
         {
-            mOnQueryGiftInfoCb(response.ret, mOpenTranferGift);
+            mOnQueryGiftInfoCb(response.ret);
         }
     }
 
