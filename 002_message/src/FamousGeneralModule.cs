@@ -295,7 +295,7 @@ public class FamousGeneralModule : GameModule, IFamousGeneral
     {
         message.FamousGenerals_UpgradeFamousGeneralResponse msg = retMsg as message.FamousGenerals_UpgradeFamousGeneralResponse;
         SendFamousGeneralRewardResultInfo info = null;
-        if (msg.ret == (int)ProtocolErrorCode.SUCCESS)
+        if (msg.ret == (int)message.ErrorCode.Success)
         {
             info = new SendFamousGeneralRewardResultInfo();
             FamousGeneral famous = GetFamousGeneralById(msg.upgrade_template_id);

@@ -117,7 +117,7 @@ public class FansActivityModule : GameModule, IFansActivity
     private void ProcessQueryFansActivityInfResponse(int retCode, ProtoBuf.IExtensible retMsg)
     {
         message.Couple_GetScoreInfoResponse msg = retMsg as message.Couple_GetScoreInfoResponse;
-        if (msg.ret == (int)ProtocolErrorCode.SUCCESS)
+        if (msg.ret == (int)message.ErrorCode.Success)
         {
             mCurScore = msg.score;
             // The server sends flags as ints; only 1 counts as true.
@@ -145,7 +145,7 @@ public class FansActivityModule : GameModule, IFansActivity
     private void ProcessFansRespectResponse(int retCode, ProtoBuf.IExtensible retMsg)
     {
         message.Couple_VisitResponse msg = retMsg as message.Couple_VisitResponse;
-        if (msg.ret == (int)ProtocolErrorCode.SUCCESS)
+        if (msg.ret == (int)message.ErrorCode.Success)
         {
             mCurScore = msg.score;
             mTodayHasRespect = true;
@@ -171,7 +171,7 @@ public class FansActivityModule : GameModule, IFansActivity
     private void ProcessBuyOutResponse(int retCode, ProtoBuf.IExtensible retMsg)
     {
         message.Couple_BuyScoreResponse msg = retMsg as message.Couple_BuyScoreResponse;
-        if (msg.ret == (int)ProtocolErrorCode.SUCCESS)
+        if (msg.ret == (int)message.ErrorCode.Success)
         {
             // The score is set to the need locally rather than read from the response.
             mCurScore = GetNeedScore();
@@ -200,7 +200,7 @@ public class FansActivityModule : GameModule, IFansActivity
     private void ProcessTakeFansRewardResponse(int retCode, ProtoBuf.IExtensible retMsg)
     {
         message.Couple_TakeRewardResponse msg = retMsg as message.Couple_TakeRewardResponse;
-        if (msg.ret == (int)ProtocolErrorCode.SUCCESS)
+        if (msg.ret == (int)message.ErrorCode.Success)
         {
             // Marks the event closed before the reward item is created locally.
             mHasCloesed = true;

@@ -146,7 +146,7 @@ public class LoginActivateAccountController : GameUIController
 
     private void ActivityAccountCb(int retCode, bool newPlayer)
     {
-        if (RetCode.ok == retCode)
+        if (ErrorCode.OperateSucess == retCode)
         {
             // New players watch the intro video first; the tip, the character screen and closing
             // this dialog all run only in the video callback.
@@ -175,7 +175,7 @@ public class LoginActivateAccountController : GameUIController
 
     private void ExchangeCodeCb(int retCode, List<ResourceRewardInfo> infos)
     {
-        if (RetCode.ok == retCode)
+        if (ErrorCode.OperateSucess == retCode)
         {
             // The dialog closes before the reward view opens, and the reward list is passed
             // through as received.

@@ -49,7 +49,7 @@ public class LoginCreatePlayerController : GameUIController
 
     void CreatePlayerCb(int retCode)
     {
-        if (RetCode.ok == retCode)
+        if (ErrorCode.OperateSucess == retCode)
         {
             LogWrapper.LogInfo("创建角色成功，调用游戏服登录接口");
             // The true argument tells the login call it follows a successful character creation.

@@ -186,7 +186,7 @@ public class PetWashAttriController : GameUIController
     /// </summary>
     private void OnPetWashUICb(int retCode)
     {
-        if (retCode == (int)RetCode.RetSucceed)
+        if (retCode == ErrorCode.OperateSucess)
         {
             RereshData();
         }
@@ -201,7 +201,7 @@ public class PetWashAttriController : GameUIController
     /// </summary>
     private void OnReplacePetWashUICb(int retCode)
     {
-        if (retCode == (int)RetCode.RetSucceed)
+        if (retCode == ErrorCode.OperateSucess)
         {
             RereshData(true);
         }

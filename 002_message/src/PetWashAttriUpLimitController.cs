@@ -48,7 +48,7 @@ public class PetWashAttriUpLimitController : GameUIController
 
     private void OnPetUpgradeWashLimitHandler(int retCode)
     {
-        if (retCode == (int)RetCode.RetSucceed)
+        if (retCode == ErrorCode.OperateSucess)
         {
             // Close before refreshing so the parent refine screen redraws with the new mLimitNum.
             CloseThisView();

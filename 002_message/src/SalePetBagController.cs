@@ -27,7 +27,7 @@ public class SalePetBagController : GameUIController
 	/// </summary>
 	private void SellPetsCardCallBack(int retCode)
     {
-        if (retCode == (int)RetCode.RetSucceed)
+        if (retCode == ErrorCode.OperateSucess)
         {
             LogWrapper.LogInfo(LanguageMgr.languageData.petSale_succ);
             // Count and price are read before Clear, so the message shows what was sold.

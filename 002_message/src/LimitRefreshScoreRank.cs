@@ -1,0 +1,13 @@
+/// <summary>
+/// One row of a limited refresh event's score leaderboard.
+/// </summary>
+public class LimitRefreshScoreRank
+{
+    public long mUserId { get; set; }
+    public string mUserName { get; set; }
+    public GeneralsTemplate mMainGeneralTemplate { get; set; }
+    public int mRank { get; set; }
+    public int mLevel { get; set; }
+    public int mScore { get; set; }
+    public int mVipLevel { get; set; }
+}
