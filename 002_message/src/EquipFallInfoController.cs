@@ -80,7 +80,7 @@ public class EquipFallInfoController : GameUIController
 
         // Sorting happens after both loops so stage and system entries are ordered together by
         // FallTranVOComparer.
-        allVoList.Sort(new FallTranVOComparer());
+        allVoList.Sort(new GeneralFallInfoController.FallTranVOComparer());
 
         win.SetData(cardVo, allVoList, mIsChip, OnClickTransItemHandler);
     }

@@ -312,7 +312,7 @@ public class GeneralFallInfoController : GameUIController
     /// sources by jump type; stages by section, then NPC id. Example: open stage (1,2) &lt; open
     /// stage (1,5) &lt; open stage (2,1).
     /// </summary>
-    class FallTranVOComparer : IComparer<FallTranVO>
+    internal class FallTranVOComparer : IComparer<FallTranVO>
     {
         public int Compare(FallTranVO x, FallTranVO y)
         {

@@ -60,7 +60,7 @@ public class MagicWeaponFallInfoController : GameUIController
 
         // Sorting runs after both kinds are added, so the comparer sets the final order, not
         // insertion order.
-        tranvoList.Sort(new FallTranVOComparer());
+        tranvoList.Sort(new GeneralFallInfoController.FallTranVOComparer());
         window.onClickHandler = OnClickTransItemHandler;
         window.onGetBuffInfoHandler = OnGetBuffInfoHandler;
         window.getInfoHandler = GetMagicWeaponSkillInfo;

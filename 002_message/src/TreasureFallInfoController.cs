@@ -71,7 +71,7 @@ public class TreasureFallInfoController : GameUIController
         win.onGetRefineShowAttrHandler = OnGetRefineShowAttrTemplate;
         // Sorting happens after both kinds of entry are added, so stages and systems share one
         // order defined by FallTranVOComparer.
-        fallTranVoList.Sort(new FallTranVOComparer());
+        fallTranVoList.Sort(new GeneralFallInfoController.FallTranVOComparer());
         win.onClickHandler = OnClickTransItemHandler;
         win.SetData(mTreasureTemplate, fallTranVoList);
     }
