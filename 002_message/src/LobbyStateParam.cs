@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// auto-property or backing field with no checks, so reference members stay null and numbers stay
 /// zero until a caller sets them.
 /// </summary>
-public class LobbyStateParam
+public class LobbyStateParam : GameStateParam
 {
     private GameViewTag mFootStoneViewTag;
     /// <summary>
