@@ -78,6 +78,67 @@ namespace Game.Tests
             });
         }
 
+#if SERVER_NETMANAGER
+        // NetManager.cs builds once GameDefines1.cs, LogicMain (branch logic), GameApp and HttpPush
+        // are in the build; MakeWWW reads GameApp.Inst.gameVersion, so a GameApp must be awake.
+        // A request sent by NetManager is answered by the stand-in and read back into the
+        // registered callback.
+        [Fact]
+        public void NetManagerRequestReachesItsCallback()
+        {
+            WithServer(server =>
+            {
+                EngineHost.Reset();
+                new GameObject("GameApp").AddComponent<GameApp>();
+                NetManager net = new NetManager(new LogicMain());
+                net.SetServerURL("http://127.0.0.1:" + server.Port);
+                message.Charge_getChargeInfoResponse got = null;
+                net.RegisterMessage(typeof(message.Charge_getChargeInfoRequest), typeof(message.Charge_getChargeInfoResponse), "Charge.getChargeInfo",
+                    (ret, msg) => got = msg as message.Charge_getChargeInfoResponse);
+                net.SendRequest(new message.Charge_getChargeInfoRequest());
+
+                Pump(() =>
+                {
+                    net.Update();
+                    return got != null;
+                });
+                Assert.Equal(300, got.left_gold);
+            });
+        }
+#endif
+
+#if SERVER_PLUGINMGR
+        // PluginMgr.cs builds once GameDefines1.cs (PluginMethod) is in the build.
+        // A purchase through PluginMgr reaches the platform SDK stand-in, whose answer comes back
+        // through PluginMgr.OnPluginCallback on a following frame: not paid.
+        [Fact]
+        public void PurchaseThroughPluginMgrIsUnpaid()
+        {
+            EngineHost.Reset();
+            PlatformSdk.Sdk.Register();
+            int retCode = 0;
+            bool answered = false;
+            PluginMgr.PluginCallback cb = (code, msg) =>
+            {
+                retCode = code;
+                answered = true;
+            };
+            PluginMgr.purchaseCb += cb;
+            try
+            {
+                new GameObject("PluginMgr").AddComponent<PluginMgr>();
+                PluginMgr.CallPluginMethod(PluginMethod.Purchase, "60 gold", 600, 10, "1_42", "gold60");
+                Pump(() => answered);
+                Assert.NotEqual(0, retCode);
+            }
+            finally
+            {
+                PluginMgr.purchaseCb -= cb;
+                AndroidJavaBridge.Handler = null;
+            }
+        }
+#endif
+
         private static message.BaseResponse Send(GameServer.Server server, string act, IExtensible request, int guide)
         {
             MemoryStream plain = new MemoryStream();
