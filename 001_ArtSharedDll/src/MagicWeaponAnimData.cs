@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Events;
 using System;
 using System.Collections.Generic;
 using UnityExtension;

@@ -68,6 +68,11 @@ namespace UnityEngine
             get { return GetComponent<ParticleSystem>(); }
         }
 
+        public AudioSource audio
+        {
+            get { return GetComponent<AudioSource>(); }
+        }
+
         public T GetComponent<T>()
         {
             return mGameObject.GetComponent<T>();

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using ArtSharedDll;
-using Runtime;
 using UnityExtension;
 
 namespace ArtSharedDll

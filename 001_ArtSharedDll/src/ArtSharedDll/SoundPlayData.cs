@@ -20,7 +20,7 @@ namespace ArtSharedDll
         [Range(0, 10)]
         public float interval = 0;
 
-        [MinMaxRange(0, 30)]
+        [MinMaxRange(0, 30, null)]
         public float duration = 0;
     }
 }
