@@ -77,9 +77,7 @@ public class UserModule : GameModule, IUser
 
     public void InitUserInfoByServer(User_UserInfo userInfo, Pve_info pveInfo)
     {
-        int guidStep = mUserInfo.mGuidStep;
         mUserInfo = new UserInfo(mConfig, userInfo.user_id);
-        mUserInfo.mGuidStep = guidStep;
         mUserInfo.mName = userInfo.name;
         mUserInfo.mLevel = userInfo.level;
         mUserInfo.mExp = userInfo.experience;
