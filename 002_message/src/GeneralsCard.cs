@@ -28,7 +28,7 @@ public class GeneralsCard : ICard
         mLevel = level;
         mExp = exp;
         mName = t.mName;
-        mMainCard = t.mType == GeneralsType.GT_MainCard;
+        mMainCard = t.mType == GeneralsType.GT_Main;
         mGridIndex = -1;
         mPartnerIndex = -1;
         mEffectAttrMgr = new GeneralsEffectMgr();
