@@ -150,23 +150,11 @@ namespace UnityEngine
             {
                 return false;
             }
-            if (!f.IsPublic && !HasAttribute(f, "SerializeFieldAttribute"))
+            if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true))
             {
                 return false;
             }
             return IsSerializableType(f.FieldType);
-        }
-
-        static bool HasAttribute(FieldInfo f, string name)
-        {
-            foreach (object a in f.GetCustomAttributes(true))
-            {
-                if (a.GetType().Name == name)
-                {
-                    return true;
-                }
-            }
-            return false;
         }
 
         static bool IsSerializableType(Type t)
@@ -185,7 +173,7 @@ namespace UnityEngine
             }
             if (IsEngineType(t))
             {
-                return t.IsValueType;
+                return t.IsValueType || t == typeof(AnimationCurve);
             }
             return t.IsDefined(typeof(SerializableAttribute), false) && t.Assembly != typeof(object).Assembly && !typeof(Delegate).IsAssignableFrom(t) && !t.IsAbstract;
         }
@@ -236,7 +224,7 @@ namespace UnityEngine
                 }
                 return copy;
             }
-            if (depth < kMaxDepth && IsSerializableType(type) && !IsEngineType(type))
+            if (depth < kMaxDepth && IsSerializableType(type))
             {
                 object copy = type.GetConstructor(kDeclared & ~BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null) != null
                     ? Activator.CreateInstance(type, true)
