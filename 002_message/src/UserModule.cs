@@ -77,9 +77,7 @@ public class UserModule : GameModule, IUser
 
     public void InitUserInfoByServer(User_UserInfo userInfo, Pve_info pveInfo)
     {
-        int guidStep = mUserInfo.mGuidStep;
         mUserInfo = new UserInfo(mConfig, userInfo.user_id);
-        mUserInfo.mGuidStep = guidStep;
         mUserInfo.mName = userInfo.name;
         mUserInfo.mLevel = userInfo.level;
         mUserInfo.mExp = userInfo.experience;
@@ -156,6 +154,11 @@ public class UserModule : GameModule, IUser
             awake.SetAwakeEquipInfo(equip.equip_id, equip.equip_num);
         }
         GetModule<ICultivation>().InitCultivationLevel(userInfo.get_spirit_level);
+        IAmazingActivity amazing = GetModule<IAmazingActivity>();
+        amazing.mLastEatChickenTime = userInfo.last_eat_time;
+        amazing.InitLevelRewardInfo(userInfo.taken_levels);
+        amazing.CheckLevelRewardStatus();
+        amazing.InitVipGrowPlan(userInfo.grow_plan == 1, userInfo.plan_info);
         if (userInfo.couple != null)
         {
             GetModule<ICouple>().SetCoupleInfo(userInfo.couple);
@@ -308,6 +311,7 @@ public class UserModule : GameModule, IUser
         mUserInfo.mLevel = lev;
         mUserInfo.mExp = exp;
         mUserInfo.CheckPartnerUnlock();
+        GetModule<IAmazingActivity>().CheckLevelRewardStatus();
     }
 
     public void SetVipLevelInfo(int lev, int exp)
@@ -779,7 +783,7 @@ public class UserModule : GameModule, IUser
         }
         if (mOnQueryGiftInfoCb != null)
         {
-            mOnQueryGiftInfoCb(response.ret, mOpenTranferGift);
+            mOnQueryGiftInfoCb(response.ret);
         }
     }
 
