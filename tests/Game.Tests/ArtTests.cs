@@ -150,8 +150,9 @@ namespace Game.Tests
             Assert.True(go.activeSelf);
             batch.Update(0.2f);
             Assert.False(go.activeSelf);
-            Assert.NotSame(parent.transform, go.transform.parent);
             Assert.Null(((EntityEffectController)effect).Entity);
+            // The ended effect went back to the pool and is handed out next.
+            Assert.Same(go, ResourceManagerHolder.Instance.GetGameObject("Art/Fx/Spark"));
         }
 
         [Fact]
@@ -183,6 +184,7 @@ namespace Game.Tests
             Assert.Equal(SubObjectCtrlBase.UpdateResult.Continue, result);
             Assert.Equal(new Vector3(5f, 0f, 0f), FindUnder(body, "Art/Fx/Boom").position);
             missile.Update(0.2f, out result);
+            Assert.Equal(SubObjectCtrlBase.UpdateResult.Continue, result);
             missile.Update(0.1f, out result);
             Assert.Equal(SubObjectCtrlBase.UpdateResult.Die, result);
         }
