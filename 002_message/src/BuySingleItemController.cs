@@ -183,14 +183,14 @@ public class BuySingleItemController : GameUIController
 		});
 		// Kept so OnUseItemCb can show the amount gained from mParam1.
 		mNormalItem=itemModule.GetItemByTemplateId(items[0].mTemplateId) as NormalItem;
-		itemModule.SendUseOtherItemRequest(items[0].mId);
+		itemModule.SendUseOtherItemRequest(items[0].mId, 1);
 
 	}
 	
 	private void OnClickBuyBtn()
 	{
 
-		GetGameModule<IShop>().SendBuyCommodityRequest(ShopType.ST_Item, mCommodity.mId);
+		GetGameModule<IShop>().SendBuyCommodityRequest(ShopType.ST_Item, mCommodity.mId, 1);
 	}
 	
 	

@@ -36,7 +36,7 @@ public partial class ChangeNameController
     /// </summary>
     void mOnChangeNameCb(int retCode)
     {
-        if (retCode == (int)EErrorCode.Success)
+        if (retCode == (int)message.ErrorCode.Success)
         {
             ChangeNameWindow mWindow = GameView<ChangeNameWindow>();
             UIEventListener.Get(mWindow.randomNameBtn).onClick -= mWindow.RandName;

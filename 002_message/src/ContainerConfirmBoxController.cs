@@ -87,7 +87,7 @@ public class ContainerConfirmBoxController :GameUIController
 
     protected override void OnOpenView()
     {
-        CoverMask();
+        CoverMask(true);
         ContainerConfirmBoxWindow proxy = GameView<ContainerConfirmBoxWindow>();
 
         // EventDelegate.Set replaces any existing listeners, so reopening the box never stacks

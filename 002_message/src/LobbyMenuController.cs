@@ -608,7 +608,7 @@ public class LobbyMenuController : GameUIController
         // dot.
         while(posCtr < 8)
         {
-            var p = partterList.Find((ParterInfo obj) => obj.mPos == posCtr);
+            var p = partterList.Find((ParterInfo obj) => (int)obj.mPos == posCtr);
             if (!p.mLocked)
             {
             	partnerCount++;

@@ -100,7 +100,7 @@ public class MysteryShopController : GameUIController {
                     ShowMessageTip(LanguageMgr.languageData.mysteryShop_freeRefresh);
                     return;
                 }
-                shopModule.SendRefreshMysticRequest(type);
+                shopModule.SendRefreshMysticRequest(type, 0);
 
                 break;
             case MysticRefreshType.MRT_Diamond:
@@ -111,7 +111,7 @@ public class MysteryShopController : GameUIController {
                         ShowMessageTip(LanguageMgr.languageData.text_lackGold);
                     }
                     else {
-                        shopModule.SendRefreshMysticRequest(type);
+                        shopModule.SendRefreshMysticRequest(type, 0);
                     }
                 }
                 else {

@@ -139,7 +139,7 @@ public class PropNormalUseConfirmController : GameUIController
                     // The mystic shop does not open here; the lobby shows it once the shop query
                     // comes back, in the normal query state.
                     GetController<LobbyMenuController>(GameViewTag.lobbyMenu).queryShopInfoState = LobbyMenuController.QueryShopInfoState.normal;
-                    GetGameModule<IShop>().SendQueryShopBuyInfoRequest(Protocols.ShopType.ST_Mystic);
+                    GetGameModule<IShop>().SendQueryShopBuyInfoRequest(ShopType.ST_Mystic);
                 }
                 break;
             case ItemType.IT_Dragon:

@@ -40,7 +40,7 @@ public class TestUIController : GameUIController
    {
       RegistHandler();
       this.CoverMask(true);
-      this.ShowMenu(showExit: true, cb: CloseThisView);
+      this.ShowMenu(true, CloseThisView);
       // The callback is assigned rather than added, replacing any other subscriber. OnCloseView
       // removes it with -=.
       this.GetGameModule<IItem>().mOnItemChipComposeCb = OnItemChipComposeCb;
