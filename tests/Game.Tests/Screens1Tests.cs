@@ -1,0 +1,49 @@
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // Screens part 1, each loaded from its prefab under 002_message/Resources as its UILoaderXml
+    // entry names it.
+    public class Screens1Tests
+    {
+        public Screens1Tests()
+        {
+            EngineHost.Reset();
+        }
+
+        static T OpenView<T>(string url) where T : Component
+        {
+            GameObject go = Object.Instantiate(Resources.Load(url)) as GameObject;
+            return go.GetComponent<T>();
+        }
+
+        // The rule window shows the title and the text it is given.
+        [Fact]
+        public void RuleWindowShowsTitleAndContent()
+        {
+            RuleWindow view = OpenView<RuleWindow>("UI/Prefab/Common/RuleWindow");
+            view.SetData("Rules", "Refresh once a day.");
+            Assert.Equal("Rules", view.titleLabel.text);
+            Assert.Equal("Refresh once a day.", view.contentLabel.text);
+        }
+
+        // The login button hands the typed account and password to the login handler.
+        [Fact]
+        public void LoginButtonHandsTypedAccountToHandler()
+        {
+            LoginWindow view = OpenView<LoginWindow>("UI/Prefab/Login/LoginWindow");
+            string account = null;
+            string password = null;
+            view.onLoginBtnClickHandler = (id, pwd) =>
+            {
+                account = id;
+                password = pwd;
+            };
+            view.SetData("10001", "secret");
+            UICamera.Notify(view.mLoginBtn.gameObject, "OnClick", null);
+            Assert.Equal("10001", account);
+            Assert.Equal("secret", password);
+        }
+    }
+}
