@@ -29,7 +29,7 @@ public class ChargeMonthCardDialogCtrl : GameUIController {
     private int GetSeasonDailyGold(MonthCard monthCard)
     {
         foreach (DailyQuestResourceReward reward in monthCard.mRewards) {
-            if (reward.mRewardType == ResourceType.RT_Coin) {
+            if (reward.mRewardType == ResourceType.RT_Gold) {
                 return reward.mRewardCount;
             }
         }

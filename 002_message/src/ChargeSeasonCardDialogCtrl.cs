@@ -27,7 +27,7 @@ public class ChargeSeasonCardDialogCtrl : GameUIController {
     private int GetSeasonDailyGold(SeasonCard seasonCard)
     {
         foreach (DailyQuestResourceReward reward in seasonCard.mRewards) {
-            if (reward.mRewardType == ResourceType.RT_Coin) {
+            if (reward.mRewardType == ResourceType.RT_Gold) {
                 return reward.mRewardCount;
             }
         }

@@ -55,7 +55,7 @@ public class MysteryShopController : GameUIController {
         int tempOpenLevel = mRefineFurnaceModule.GetOpenLevel();
         IUser userModule = GetGameModule<IUser>();
         if (userModule.mUserInfo.mLevel < tempOpenLevel) {
-            MessageBox(string.Empty, LanguageMgr.languageData.mysteryShop_openLevel + tempOpenLevel);
+            MessageBox(string.Empty, LanguageMgr.languageData.mysteryShop_openLevel + tempOpenLevel, CloseMessageBox);
             return;
         }
         CloseAllView(GameViewTag.lobbyMenu);
