@@ -149,10 +149,10 @@ public class LoginCreatePlayerWindow : UIBasePane
             }
 
             charApp = avatar.AddComponent<AvatarAppearance>();
-            charApp.Init(charData, false);
+            charApp.Init(charData, false, null, null);
             charApp.shadowEnabled = false;
             shadowApp = shadow.AddComponent<AvatarAppearance>();
-            shadowApp.Init(charData, false);
+            shadowApp.Init(charData, false, null, null);
             shadowApp.shadowEnabled = false;
 
             avatar.transform.SetParent(rootTf, false);
