@@ -311,8 +311,8 @@ public class LoginCreatePlayerWindow : UIBasePane
 
     void Update()
     {
-        maleData.charApp.UpdateAvatar(Time.deltaTime);
-        femaleData.charApp.UpdateAvatar(Time.deltaTime);
+        maleData.charApp.UpdateAvatar(Time.deltaTime, true);
+        femaleData.charApp.UpdateAvatar(Time.deltaTime, true);
 
         if (isCamAnimPlaying)
         {
