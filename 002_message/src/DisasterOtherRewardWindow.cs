@@ -63,7 +63,7 @@ public class DisasterOtherRewardWindow : UIBasePane {
         else {
             List<SingleLabelItem> fetterAttrs = new List<SingleLabelItem>();
             // fetterAttrs has one row per bond, so the indexing below stays in range.
-            fetterItemPool.SetSpawnCount<SingleLabelItem>(mFatterList.Count, out fetterAttrs);
+            fetterItemPool.SetSpawnCount<SingleLabelItem>(mFatterList.Count, ref fetterAttrs);
             for (int i = 0; i < mFatterList.Count; i++)
             {
                 GeneralsFetter gf = mFatterList[i];

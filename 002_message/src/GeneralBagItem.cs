@@ -41,6 +41,6 @@ public class GeneralBagItem : MonoBehaviour
 
     public void SetSelect(bool select)
     {
-        mBaseItem.state = select ? UISelectItem.State.selected : UISelectItem.State.noraml;
+        mBaseItem.state = select ? UISelectItem.State.selected : UISelectItem.State.normal;
     }
 }

@@ -49,6 +49,6 @@ public class GeneralEquipChipItem : MonoBehaviour
     public void SetSelect(bool select)
     {
         // Calling this before SetData throws, because mBaseItem is still null.
-        this.mBaseItem.state = (select ? UISelectItem.State.Actived : UISelectItem.State.Normal);
+        this.mBaseItem.state = (select ? UISelectItem.State.selected : UISelectItem.State.normal);
     }
 }

@@ -201,7 +201,7 @@ public class GeneralEquipItem : UIStyleStateItem
         {
             return;
         }
-        this.mBaseItem.state = (select ? UISelectItem.State.Actived : UISelectItem.State.Normal);
+        this.mBaseItem.state = (select ? UISelectItem.State.selected : UISelectItem.State.normal);
     }
 
 }

@@ -137,7 +137,7 @@ public class WeaponCarbonItem : UIStyleStateItem
             List<SingLeftleLabelItem> list = new List<SingLeftleLabelItem>();
             // One pooled label per lock condition; a null entry stops filling, so any labels after
             // it keep their previous text.
-            mOpenConditionPool.SetSpawnCount<SingLeftleLabelItem>(mCarbon.mLockCondList.Count, out list);
+            mOpenConditionPool.SetSpawnCount<SingLeftleLabelItem>(mCarbon.mLockCondList.Count, ref list);
 
             for (int i = 0; i < list.Count; i++)
             {

@@ -68,7 +68,7 @@ public class WeaponCarbonItemWindow : UIBasePane
             if (mCarbon.mStatus == MagicWeaponDuplicateStatus.MWDS_Locked)
             {
                 List<SingLeftleLabelItem> list = new List<SingLeftleLabelItem>();
-                mOpenConditionPool.SetSpawnCount<SingLeftleLabelItem>(mCarbon.mLockCondList.Count, out list);
+                mOpenConditionPool.SetSpawnCount<SingLeftleLabelItem>(mCarbon.mLockCondList.Count, ref list);
 
                 for (int i = 0; i < list.Count; i++)
 				{
