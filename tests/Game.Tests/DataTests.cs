@@ -1,13 +1,39 @@
-// GeneralsModule, the config tables and the data classes join the build once the modules, the
-// engine's art types and the NGUI widgets compile; until then these tests stay behind
-// DATA_CLASSES.
-#if DATA_CLASSES
 using System;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
 
+namespace Game.Tests
+{
+    public class TimeDataTests
+    {
+        // A GM notice plays once per cycle while the client clock is inside its window, and not
+        // after the window has closed.
+        [Fact]
+        public void GmNoticePlaysOncePerCycleInsideItsWindow()
+        {
+            int now = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            GMPublishInfo open = new GMPublishInfo();
+            open.mBeginTime = now - 3600;
+            open.mEndTime = now + 3600;
+            open.mCycle = 600;
+            GMPublishInfo closed = new GMPublishInfo();
+            closed.mBeginTime = now - 7200;
+            closed.mEndTime = now - 3600;
+            closed.mCycle = 600;
+
+            Assert.True(open.IsShouldPlay());
+            Assert.False(open.IsShouldPlay());
+            Assert.False(closed.IsShouldPlay());
+        }
+    }
+}
+
+// GeneralsModule, the config tables and the data classes join the build once the modules, the
+// engine's art types and the NGUI widgets compile; until then these tests stay behind
+// DATA_CLASSES.
+#if DATA_CLASSES
 namespace Game.Tests
 {
     public class DataTests
