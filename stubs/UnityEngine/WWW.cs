@@ -59,7 +59,8 @@ namespace UnityEngine
             Task.Run(() => Send(request));
         }
 
-        // A host named in UNITY_HOSTS goes to its loopback address; only loopback hosts are reached.
+        // A host named in UNITY_HOSTS goes to its loopback address, over plain http as the stand-in servers
+        // speak it; only loopback hosts are reached.
         private static string Resolve(string url, out Uri target)
         {
             target = null;
@@ -72,6 +73,7 @@ namespace UnityEngine
             if (Hosts.TryGetValue(uri.Host, out mapped))
             {
                 UriBuilder builder = new UriBuilder(uri);
+                builder.Scheme = "http";
                 int colon = mapped.LastIndexOf(':');
                 builder.Host = colon >= 0 ? mapped.Substring(0, colon) : mapped;
                 if (colon >= 0)
