@@ -241,7 +241,7 @@ public class ArenaModule : GameModule , IArena
             GeneralsCard card = CreateOtherPlayerGeneral(id++, g, info);
             if (card != null)
             {
-                if (card.mType == ArtSharedDll.GeneralsType.GT_MainCard)
+                if (card.mType == GeneralsType.GT_Main)
                 {
                     card.mMainCard = true;
                     card.mName = t.name;
@@ -808,7 +808,7 @@ public class ArenaModule : GameModule , IArena
         param.mTargetPower = info.GetPower();
         param.mTargetName = info.mName;
         param.mTargetStar = info.mMainCard.mQua;
-        param.mBGM = BGM.BGM_JJCZDZ.ToString();
+        param.mBGM = BGM.Battle_jifen_1.ToString();
         ArenaMatchParam otherparam = new ArenaMatchParam();
         otherparam.mUserId = info.mUserId;
         param.mOtherParam = otherparam;
@@ -870,7 +870,7 @@ public class ArenaModule : GameModule , IArena
         param.mHomeStar = mUserModule.mUserInfo.mMainGeneralsCard.mQua; 
 
         param.mUserId = mUserModule.mUserInfo.mId;
-        param.mBGM = BGM.BGM_JJCZDZ.ToString();
+        param.mBGM = BGM.Battle_jifen_1.ToString();
         ArenaMatchParam otherparam = new ArenaMatchParam();
         otherparam.mUserId = info.mRobotId;
         param.mOtherParam = otherparam;
@@ -982,7 +982,7 @@ public class ArenaModule : GameModule , IArena
                    
                     // Only the first copper-coin reward counts toward coinanc, while
                     // silverOrGoldInfo ends up holding the last non-friend reward in the list.
-                    if ((r.reward_type == (int)ResourceType.RT_CopperCoin) && !silverAdd)
+                    if ((r.reward_type == (int)ResourceType.RT_Silver) && !silverAdd)
                     {
                         coinanc = info.mCount;
                         silverAdd = true;

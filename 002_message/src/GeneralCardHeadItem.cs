@@ -2,7 +2,7 @@
 
 using Spark;
 using UnityEngine;
-using ArtNumeric;
+using Logic;
 
 /// <summary>
 /// Round or square hero portrait; isCircle changes which border and background sprites are used and

@@ -5,11 +5,6 @@ using ArtSharedDll;
 using message;
 using ProtoBuf;
 
-public delegate void OnChangeChangeEquipPosCb (int ret);
-public delegate void OnSellGeneralsCardCb (int ret);
-public delegate void OnAddGeneralExpCb (int ret);
-public delegate void OnGeneralAdvancedCb (int ret);
-public delegate void OnChangeChangeFightSpiritPosCb (int ret);
 
 public class GeneralsModule : GameModule, IGenerals
 {
@@ -182,7 +177,7 @@ public class GeneralsModule : GameModule, IGenerals
 					mGenerals[i].UnEquipPet(mGenerals[i].mPetId);
 				}
 				// * remove magic weapon
-				for (int p = (int)GeneralsEquipPosType.GEPT_MagicWeapon1; p <= (int)GeneralsEquipPosType.GEPT_MagicWeapon3; ++p) {
+				for (int p = (int)GeneralsEquipPosType.GEPT_MagicWeapon_God; p <= (int)GeneralsEquipPosType.GEPT_MagicWeapon_Monster; ++p) {
 					BaseEquip e = mGenerals[i].GetEquip((GeneralsEquipPosType)p);
 					if (e != null) {
 						mGenerals[i].PutOffEquip((GeneralsEquipPosType)p, e);
@@ -213,7 +208,7 @@ public class GeneralsModule : GameModule, IGenerals
 		if (card != null) {
 			
 			// reset magic weapon level
-			for(int i=(int)GeneralsEquipPosType.GEPT_MagicWeapon1;i<=(int)GeneralsEquipPosType.GEPT_MagicWeapon3;i++){
+			for(int i=(int)GeneralsEquipPosType.GEPT_MagicWeapon_God;i<=(int)GeneralsEquipPosType.GEPT_MagicWeapon_Monster;i++){
 				BaseEquip be = card.GetEquip((GeneralsEquipPosType)i);
 				if(be != null){
 					MagicWeapon m = be as MagicWeapon;
@@ -360,7 +355,7 @@ public class GeneralsModule : GameModule, IGenerals
 			}
 			Equip cur = e as Equip;
 			// * is same equip type
-			if ((pos == GeneralsEquipPosType.GEPT_Defence && cur.mEquipType != EquipType.ET_Defence) 
+			if ((pos == GeneralsEquipPosType.GEPT_Armor && cur.mEquipType != EquipType.ET_Armor) 
 				|| (pos == GeneralsEquipPosType.GEPT_Armor && cur.mEquipType != EquipType.ET_Armor)
 					|| (pos == GeneralsEquipPosType.GEPT_Weapon && cur.mEquipType != EquipType.ET_Weapon)
 						|| (pos == GeneralsEquipPosType.GEPT_Necklace && cur.mEquipType != EquipType.ET_Necklace))
@@ -402,7 +397,7 @@ public class GeneralsModule : GameModule, IGenerals
 			FightSpirit f = e as FightSpirit;
 			// * fight spirit type valid
 			// * can't put same type fight spirit
-			if (f.mFightSpiritType == FightSpiritType.FST_None || HasSameFightSpiritTypeInPos(card, f.mFightSpiritType))
+			if (f.mFightSpiritType == FightSpiritType.FST_Exp || HasSameFightSpiritTypeInPos(card, f.mFightSpiritType))
 			{
 				return false;
 			}
@@ -456,7 +451,7 @@ public class GeneralsModule : GameModule, IGenerals
 		FightSpirit f = e as FightSpirit;
 		// * fight spirit type valid
 		// * can't put same type fight spirit
-		if (f.mFightSpiritType == FightSpiritType.FST_None)
+		if (f.mFightSpiritType == FightSpiritType.FST_Exp)
 		{
 			return false;
 		}
@@ -469,7 +464,7 @@ public class GeneralsModule : GameModule, IGenerals
 				continue;
 			}
 			
-			if(i + (int)GeneralsEquipPosType.GEPT_FightSpirit_1 == (int)pos){
+			if(i + (int)GeneralsEquipPosType.GEPT_FightSpirit1 == (int)pos){
 				continue;
 			}
 			if(curFS.mFightSpiritType == f.mFightSpiritType){
@@ -483,7 +478,7 @@ public class GeneralsModule : GameModule, IGenerals
 	private bool HasSameFightSpiritTypeInPos(GeneralsCard cd, FightSpiritType type)
 	{
 		// search all fightspirit pos
-		for (int i = (int)GeneralsEquipPosType.GEPT_FightSpirit_1; i <= (int)GeneralsEquipPosType.GEPT_FightSpirit_8; i++)
+		for (int i = (int)GeneralsEquipPosType.GEPT_FightSpirit1; i <= (int)GeneralsEquipPosType.GEPT_FightSpirit8; i++)
 		{
 			BaseEquip e = cd.GetEquip((GeneralsEquipPosType)i);
 			if (e != null)
@@ -749,7 +744,7 @@ public class GeneralsModule : GameModule, IGenerals
 	/// </summary>
 	public int GetGeneralsTemplateMaxLevel(GeneralsTemplate t)
 	{
-		if (t.mType == GeneralsType.GT_MainCard)
+		if (t.mType == GeneralsType.GT_Main)
 		{
 			return mUserModule.GetUserMaxLevel();
 		}
@@ -818,7 +813,7 @@ public class GeneralsModule : GameModule, IGenerals
 	{
 		General_ChangeEquipResponse resq = retMsg as General_ChangeEquipResponse;
 		// Local equipment changes only on success. The UI callback still gets every return code.
-		if (resq.ret == (int)ErrorCode.ERR_SUCCEED)
+		if (resq.ret == (int)ErrorCode.OperateSucess)
 		{
 			GeneralsCard card = GetGeneralById(resq.general_id);
 			if (card != null)
@@ -860,7 +855,7 @@ public class GeneralsModule : GameModule, IGenerals
 	private void ProcessChangeFightSpiritPosInfoResponse(int retCode, IExtensible retMsg)
 	{
 		FightSpirit_ChangeGeneralResponse resq = retMsg as FightSpirit_ChangeGeneralResponse;
-		if (resq.ret == (int)ErrorCode.ERR_SUCCEED)
+		if (resq.ret == (int)ErrorCode.OperateSucess)
 		{
 			GeneralsCard card = GetGeneralById(resq.general_id);
 			if (card != null)
@@ -938,13 +933,13 @@ public class GeneralsModule : GameModule, IGenerals
 		int ePos = 0;
 		if (bEquip)
 		{
-			sPos = (int)GeneralsEquipPosType.GEPT_Defence;
-			ePos = (int)GeneralsEquipPosType.GEPT_MagicWeapon3;
+			sPos = (int)GeneralsEquipPosType.GEPT_Armor;
+			ePos = (int)GeneralsEquipPosType.GEPT_MagicWeapon_Monster;
 		}
 		else
 		{
-			sPos = (int)GeneralsEquipPosType.GEPT_FightSpirit_1;		
-			ePos = (int)GeneralsEquipPosType.GEPT_FightSpirit_8;
+			sPos = (int)GeneralsEquipPosType.GEPT_FightSpirit1;		
+			ePos = (int)GeneralsEquipPosType.GEPT_FightSpirit8;
 		}
 		
 		for (int i = sPos; i <= ePos; ++i)
@@ -1016,7 +1011,7 @@ public class GeneralsModule : GameModule, IGenerals
 		General_SellGeneralResponse resp = retMsg as General_SellGeneralResponse;
 		// Cards are removed only for the ids the server confirms as sold, not for the ids that
 		// were sent.
-		if (resp.ret == (int)ErrorCode.ERR_SUCCEED)
+		if (resp.ret == (int)ErrorCode.OperateSucess)
 		{
 			mUserModule.SetMoney(resp.left_slivercoins);
 			
@@ -1037,9 +1032,9 @@ public class GeneralsModule : GameModule, IGenerals
 		msg.max_count = max_count;
 		
 		msg.op_type = (int)type;
-		// Offered cards are sent only for GAET_OFFER. Other types send just the target and
+		// Offered cards are sent only for GAET_Card. Other types send just the target and
 		// max_count.
-		if (type == GeneralsAddExpType.GAET_OFFER)
+		if (type == GeneralsAddExpType.GAET_Card)
 		{
 			// * 被吞噬的武将
 			foreach(GeneralsCard card in mGenerals)
@@ -1054,7 +1049,7 @@ public class GeneralsModule : GameModule, IGenerals
 	private void ProcessGeneralsAddExpResponse(int retCode, IExtensible retMsg)
 	{
 		General_AddGeneralExpResponse resp = retMsg as General_AddGeneralExpResponse;
-		if (resp.ret == (int)ErrorCode.ERR_SUCCEED)
+		if (resp.ret == (int)ErrorCode.OperateSucess)
 		{
 			mUserModule.SetMoney(resp.left_slivercoins);
 			mUserModule.mUserInfo.mSoul = resp.left_gensouls;
@@ -1074,11 +1069,11 @@ public class GeneralsModule : GameModule, IGenerals
 			
 			mGooglePlayAchieveModule.OnEvent(GooglePlayAchieveType.GPAT_Power, mUserModule.GetPower());
 		}
-		else if (resp.ret == (int)ErrorCode.ERR_GENERAL_EXP_COIN_NOT_ENOUGH)
+		else if (resp.ret == (int)ErrorCode.GG_NotEnoughSilver)
 		{
 			mUserModule.SetMoney(resp.left_slivercoins);
 		}
-		else if (resp.ret == (int)ErrorCode.ERR_GENERAL_EXP_SOUL_NOT_ENOUGH) {
+		else if (resp.ret == (int)ErrorCode.GG_NotEnoughGeneralSoul) {
 			mUserModule.mUserInfo.mSoul = resp.left_gensouls;
 		}
 		
@@ -1105,7 +1100,7 @@ public class GeneralsModule : GameModule, IGenerals
 	private void ProcessGeneralsAdvancedResponse(int retCode, IExtensible retMsg)
 	{
 		General_AdvancedGeneralResponse resp = retMsg as General_AdvancedGeneralResponse;
-		if (resp.ret == (int)ErrorCode.ERR_SUCCEED)
+		if (resp.ret == (int)ErrorCode.OperateSucess)
 		{
 			mUserModule.SetMoney(resp.left_slivercoins);
 			
@@ -1119,12 +1114,12 @@ public class GeneralsModule : GameModule, IGenerals
 			{
 				switch (res.res_type)
 				{
-				case (int)ResourceType.RT_GENERAL_CARD:
+				case (int)ResourceType.RT_General:
 					{
 						RemoveGeneralsCard(res.res_id);
 						break;
 					}
-				case (int)ResourceType.RT_ITEM:
+				case (int)ResourceType.RT_Item:
 					{
 						// A remaining count of 0 or less removes the item. Otherwise only the
 						// count is updated.
@@ -1141,7 +1136,7 @@ public class GeneralsModule : GameModule, IGenerals
 						}
 						break;
 					}
-				case (int)ResourceType.RT_TREASURE:
+				case (int)ResourceType.RT_Terasure:
 					{
 						mTreasureModule.RemoveTreasure(res.res_id);
 						break;
@@ -1156,7 +1151,7 @@ public class GeneralsModule : GameModule, IGenerals
 			
 			mGooglePlayAchieveModule.OnEvent(GooglePlayAchieveType.GPAT_Power, mUserModule.GetPower());
 		}
-		else if (resp.ret == (int)ErrorCode.ERR_GENERAL_EXP_COIN_NOT_ENOUGH)
+		else if (resp.ret == (int)ErrorCode.GG_NotEnoughSilver)
 		{
 			mUserModule.SetMoney(resp.left_slivercoins);
 		}

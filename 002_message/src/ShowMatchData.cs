@@ -9,7 +9,7 @@ public class ShowMatchData
 	/// </summary>
 	public const int GuideMatchLevelId = 999999;
 	public const string GuideMatchSceneName = "tianting";
-	public const BGM GuidBGM = BGM.BGM_GameplayAutoFight;
+	public const BGM GuidBGM = BGM.Battle_rexue_1;
 
     //武将对应的方格
     public class GeneralGridPair
@@ -174,7 +174,7 @@ public class ShowMatchData
                 continue;//此处为服务器脏数据添加，不添加任何技能
             }
 
-            Match.MatchSkill tmpMatchSkill = new Match.MatchSkill(skillInfo, 1, null);
+            MatchSkill tmpMatchSkill = new MatchSkill(skillInfo, 1, null);
             matachPlayerInfo.mSkillInfo.mSkills.Add(tmpMatchSkill);
         }
 
@@ -190,7 +190,7 @@ public class ShowMatchData
                 {
                     continue;//此处为服务器脏数据添加，不添加任何技能
                 }
-                Match.MatchSkill tmpMatchSkill = new Match.MatchSkill(skillInfo, 1, null);
+                MatchSkill tmpMatchSkill = new MatchSkill(skillInfo, 1, null);
                 matachPlayerInfo.mSkillInfo.mSkills.Add(tmpMatchSkill);
             }
         }
@@ -214,7 +214,7 @@ public class ShowMatchData
     private static MainPlayerInfo GenerateMainPlayerInfo()
     {
         MainPlayerInfo mainPlayerInfo = new MainPlayerInfo();
-        GameUserCard userCard = GameApp.Inst.ModuleMgr.GetModule<IUser>().mUserInfo.mMainGeneralsCard;
+        GeneralsCard userCard = GameApp.Inst.ModuleMgr.GetModule<IUser>().mUserInfo.mMainGeneralsCard;
         // Every value other than SEX_MALE gives the female main player.
         if (userCard.mSex == Sex.SEX_MALE)
         {

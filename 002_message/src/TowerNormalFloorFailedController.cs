@@ -1,12 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Spark;
-using TelsaLia;
-using TelsaLia.GamePlay.Cameras;
-using TelsaLia.AI;
-using TelsaLia.GamePlay;
 using ArtSharedDll;
-using ASObject;
 
 /// <summary>
 /// 爬塔普通层失败界面控制器
@@ -21,7 +16,7 @@ public class TowerNormalFloorFailedController : GameUIController
 
     protected override void OnOpenView()
     {
-        SoundManager.PlayUISound(UISound.SFX_Other_Fault);
+        SoundManager.PlayUISound(UISound.Trigger_Lose);
         CoverMask(true);
         TowerNormalFloorFailedPanel view = GameView<TowerNormalFloorFailedPanel>();
         EventDelegate.Set(view.backBtn.onClick, OnClickBackBtn);
