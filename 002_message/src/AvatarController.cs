@@ -66,7 +66,7 @@ public class AvatarController : MonoBehaviour, IFightPlayer {
             Appearance.UpdateAvatarBasic(dt);
         }
         else {
-            Appearance.UpdateAvatar(dt);
+            Appearance.UpdateAvatar(dt, true);
             if(mCurrentAnim != null) {
                 // Skill animations are advanced elsewhere; only non-skill ones are stepped here,
                 // and they are expected never to yield a sub-object event.
@@ -277,7 +277,7 @@ public class AvatarController : MonoBehaviour, IFightPlayer {
         if (!IsPaused) {
             // Switches to idle and stores the current state so Resume can restore it; the IsPaused
             // guard keeps a second Pause from overwriting the stored state.
-            Appearance.PlayConbinedAnimationAndStoreCurrState(AvatarAnim.Idle.ToString());
+            Appearance.PlayConbinedAnimationAndStoreCurrState(AvatarAnim.Idle.ToString(), true);
             Appearance.StopHitColorAnim();
             Appearance.PauseAvatar();
             foreach (var kv in mMagicWeaponCtrlList) {

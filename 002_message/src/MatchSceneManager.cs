@@ -776,7 +776,7 @@ public class MatchSceneManager : SceneManagerBase
 
         var magicAppearances = new Dictionary<string, AvatarController.AppearanceDataInstPair>();
 
-        if (pl.IsMain())
+        if (MatchUtil.IsMain(pl))
         {
             MatchMainPlayer mp = pl as MatchMainPlayer;
 
@@ -833,7 +833,7 @@ public class MatchSceneManager : SceneManagerBase
             mEnemyAvatarCtrl[idx] = ac;
         }
 
-        if (!pl.IsPet() && !pl.IsAssist())
+        if (!MatchUtil.IsPet(pl) && !MatchUtil.IsAssist(pl))
         {
             bool isCanDrop = false;
             MatchNormalGeneral ng = pl as MatchNormalGeneral;

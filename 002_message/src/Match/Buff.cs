@@ -560,7 +560,7 @@ namespace Match
         }
 
         /// <summary>
-        /// Rolls one number in [0, BasicMagnification): below crit is a crit, the next parry-sized
+        /// Rolls one number in [0, RandBase): below crit is a crit, the next parry-sized
         /// band is a parry, and the rest are normal. With crit 2000 and parry 1500 out of 10000,
         /// rolls 0 to 1999 crit and 2000 to 3499 parry. Anti-crit can push crit below zero, which
         /// shrinks the parry band too.
@@ -569,7 +569,7 @@ namespace Match
         {
             int temCrile = mEffectCalcInfo.mCritPort - (int)mHostPlayer.GetPlayerAttr().mBaseAttr.mAntiCrit;
             int temParry = (int)mHostPlayer.GetPlayerAttr().mBaseAttr.mParry;
-            int random = mRandom.Next(Framework.SharedConstValue.BasicMagnification);
+            int random = mRandom.Next(FormulaConfig.RandBase);
 
             if (random < temCrile)
             {

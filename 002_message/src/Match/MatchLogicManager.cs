@@ -384,7 +384,7 @@ namespace Match
                 mSkillUnitManager.SetPauseState(false);
                 mHomeTeam.PauseAssist(false);
                 mAwayTeam.PauseAssist(false);
-                mSceneManager.SetAvatarMaskEnable(false, 0);
+                mSceneManager.SetAvatarMaskEnable(false, 0, null);
                 if (mOnSetPause != null)
                 {
                     mOnSetPause(false);

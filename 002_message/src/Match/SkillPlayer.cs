@@ -44,7 +44,7 @@ namespace Match
         /// </summary>
         public void UseSkill(MatchSkill sk, SkillPlayer target)
         {
-            int playTime = sk.mAnimalPlayTime >= GetPlayerAttr().mBaseAttr.mAttackCD ? GetPlayerAttr().mBaseAttr.mAttackCD : sk.mAnimalPlayTime;
+            int playTime = sk.mAnimalPlayTime >= GetPlayerAttr().mBaseAttr.mAttackCD ? (int)GetPlayerAttr().mBaseAttr.mAttackCD : sk.mAnimalPlayTime;
 
             if (mLogicManager.IsSkillLookForward(sk.mShowSkill))
             {
@@ -77,7 +77,7 @@ namespace Match
         /// </summary>
         public void UseImmediatelySkill(MatchSkill sk, SkillPlayer target)
         {
-            int playTime = sk.mAnimalPlayTime >= GetPlayerAttr().mBaseAttr.mAttackCD ? GetPlayerAttr().mBaseAttr.mAttackCD : sk.mAnimalPlayTime;
+            int playTime = sk.mAnimalPlayTime >= GetPlayerAttr().mBaseAttr.mAttackCD ? (int)GetPlayerAttr().mBaseAttr.mAttackCD : sk.mAnimalPlayTime;
 
             if (mLogicManager.IsSkillLookForward(sk.mShowSkill))
             {

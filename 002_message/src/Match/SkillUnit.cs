@@ -139,7 +139,7 @@ namespace Match
                     LogWrapper.LogError("single target subObj hit multiple target");
                 }
                 // Assumes at least one target was hit. An empty list throws here.
-                List<LogicPlayer> updateTargetList = mLogic.GetAffectedPlayers(mAttackPlayer, mSkill, FindFightPlayer(targetHit[0]), useBackUpMethod: false);
+                List<LogicPlayer> updateTargetList = mLogic.GetAffectedPlayers(mAttackPlayer, mSkill, FindFightPlayer(targetHit[0]), withoutDead: false);
                 // Dead players are kept only if they were part of the original target set. Others
                 // who are already dead are skipped.
                 updateTargetList.RemoveAll(item => item == null || (item.IsDead() && !mAffectedPlayers.Contains(item)));
