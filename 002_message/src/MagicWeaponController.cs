@@ -20,7 +20,7 @@ public class MagicWeaponController : MonoBehaviour {
         appearance = this.GetComponent<AvatarAppearance>() as AvatarAppearance;
         // The weapon model starts hidden with no shadow and idle; it is shown only when a weapon
         // skill plays.
-        appearance.Init(appData, !isplayer, owner.Appearance);
+        appearance.Init(appData, !isplayer, owner.Appearance, owner);
 
         appearance.avatarVisible = false;
         appearance.shadowEnabled = false;
@@ -28,7 +28,7 @@ public class MagicWeaponController : MonoBehaviour {
     }
 
     public void DoUpdate(float dt) {
-        appearance.UpdateAvatar(dt);
+        appearance.UpdateAvatar(dt, true);
         // Skill animations are left to their animator; only non-skill states advance here.
         if((mCurAnimState != null) && (!mCurAnimState.HasSkill())) {
             mCurAnimState.Update(dt);

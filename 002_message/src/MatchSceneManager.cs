@@ -95,12 +95,12 @@ public class MatchSceneManager : SceneManagerBase
         if(hpLoading.GetUIGameObject() == null)
         {
             hpLoading.LoadUIResource();
-            hpLoading.Open();
+            hpLoading.Open(null);
         }
         if(textLoading.GetUIGameObject() == null)
         {
             textLoading.LoadUIResource();
-            textLoading.Open();
+            textLoading.Open(null);
             textLoading.Hide();
         }
         yield break;
