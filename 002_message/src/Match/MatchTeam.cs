@@ -50,8 +50,9 @@ namespace Match
 
         /// <summary>
         /// A side with fewer rounds than the match (the home side has one) keeps fighting with its
-        /// last round. Fighters that died in an earlier round stay out; reinforcements listed for
-        /// this round join unless non-guide stories and reinforcements are switched off.
+        /// last round. Fighters that died in an earlier round stay out, living reinforcements stay
+        /// with the round they joined, and the reinforcements listed for this round join unless
+        /// non-guide stories and reinforcements are switched off.
         /// </summary>
         public void InitRound(int round, MatchLogicManager logicManager, bool ignoreNonGuideMatchStory)
         {
@@ -59,6 +60,11 @@ namespace Match
             mCurRound = mRoundList.Count > 0 ? mRoundList[Mathf.Min(round, mRoundList.Count - 1)] : null;
 
             mFightPlayer.Clear();
+            if (mReinforceRound != mCurRound)
+            {
+                mReinforcements.Clear();
+                mReinforceRound = mCurRound;
+            }
             if (mCurRound != null)
             {
                 if (mCurRound.mMainPlayer != null && !mCurRound.mMainPlayer.IsDead())
@@ -71,6 +77,13 @@ namespace Match
                     {
                         mFightPlayer.Add(g);
                     }
+                }
+            }
+            foreach (MatchNormalGeneral g in mReinforcements)
+            {
+                if (!g.IsDead())
+                {
+                    mFightPlayer.Add(g);
                 }
             }
             if (!ignoreNonGuideMatchStory)
@@ -107,6 +120,7 @@ namespace Match
                 // The entry's ratio applies to the row's full HP.
                 pair.Key.mBaseAttr.mInitHp = (long)(pair.Key.mBaseAttr.mMaxHP * pair.Value);
                 MatchNormalGeneral g = MatchPlayerFactory.CreateMatchNormalGeneral(mLogicManager, this, mCamp, pair.Key, true, mCamp == PlayerCamp.PC_USER);
+                mReinforcements.Add(g);
                 mFightPlayer.Add(g);
             }
         }
@@ -161,7 +175,8 @@ namespace Match
         }
 
         /// <summary>
-        /// Ends the fight of every fighter; summons do not outlive their round.
+        /// Ends the fight of every fighter; living summons do not outlive their round. Dead ones
+        /// stay listed, like dead generals, until the scene has cleared them away.
         /// </summary>
         public void RoundEnd()
         {
@@ -171,12 +186,9 @@ namespace Match
                 LogicPlayer p = mFightPlayer[i];
                 p.FightEnd();
                 MatchSummon s = p as MatchSummon;
-                if (s != null)
+                if (s != null && !s.IsDead())
                 {
-                    if (!s.IsDead())
-                    {
-                        s.OnDisappear();
-                    }
+                    s.OnDisappear();
                     mFightPlayer.RemoveAt(i);
                 }
             }
@@ -423,5 +435,7 @@ namespace Match
         PlayerCamp mCamp;
         MatchLogicManager mLogicManager;
         NormalAssistAlgorithm mAssistAlgorithm;
+        List<MatchNormalGeneral> mReinforcements = new List<MatchNormalGeneral>();
+        MatchRound mReinforceRound;
     }
 }
