@@ -150,23 +150,11 @@ namespace UnityEngine
             {
                 return false;
             }
-            if (!f.IsPublic && !HasAttribute(f, "SerializeFieldAttribute"))
+            if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true))
             {
                 return false;
             }
             return IsSerializableType(f.FieldType);
-        }
-
-        static bool HasAttribute(FieldInfo f, string name)
-        {
-            foreach (object a in f.GetCustomAttributes(true))
-            {
-                if (a.GetType().Name == name)
-                {
-                    return true;
-                }
-            }
-            return false;
         }
 
         static bool IsSerializableType(Type t)
