@@ -1,6 +1,7 @@
 using System;
 using System.Security.Cryptography;
 using System.Text;
+using UnityEngine;
 
 public static class Utility
 {
@@ -17,20 +18,15 @@ public static class Utility
     }
 
     /// <summary>
-    /// The share of the screen (as a camera viewport) that a view of the given size fills when it
-    /// is fitted to the screen and centred: bars at the sides on a wider screen, above and below
-    /// on a taller one.
+    /// The camera viewport (0..1 of the screen) of a view of the given size in UI units, centred on
+    /// the screen.
     /// </summary>
-    public static UnityEngine.Rect GetRealViewPortRect(float viewWidth, float viewHeight)
+    public static Rect GetRealViewPortRect(float view_width, float view_height)
     {
-        float screenAspect = (float)UnityEngine.Screen.width / UnityEngine.Screen.height;
-        float viewAspect = viewWidth / viewHeight;
-        if (screenAspect > viewAspect)
-        {
-            float w = viewAspect / screenAspect;
-            return new UnityEngine.Rect((1f - w) / 2f, 0f, w, 1f);
-        }
-        float h = screenAspect / viewAspect;
-        return new UnityEngine.Rect(0f, (1f - h) / 2f, 1f, h);
+        UIRoot root = UnityEngine.Object.FindObjectOfType<UIRoot>();
+        float adjustment = root != null ? root.pixelSizeAdjustment : 1f;
+        float w = Mathf.Clamp01(view_width / (Screen.width * adjustment));
+        float h = Mathf.Clamp01(view_height / (Screen.height * adjustment));
+        return new Rect((1f - w) / 2f, (1f - h) / 2f, w, h);
     }
 }
