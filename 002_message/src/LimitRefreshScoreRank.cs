@@ -1,5 +1,5 @@
 /// <summary>
-/// One row of a limited refresh event's score leaderboard.
+/// One player's row on the limited-time general refresh score board.
 /// </summary>
 public class LimitRefreshScoreRank
 {
@@ -8,6 +8,6 @@ public class LimitRefreshScoreRank
     public GeneralsTemplate mMainGeneralTemplate { get; set; }
     public int mRank { get; set; }
     public int mLevel { get; set; }
-    public int mScore { get; set; }
     public int mVipLevel { get; set; }
+    public int mScore { get; set; }
 }
