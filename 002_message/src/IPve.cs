@@ -110,5 +110,5 @@ public interface IPve
 
     MainPlayerInfo GenerateMainPlayerInfo(PvePlayerTemplate t);
     NormalAssistInfo GenerateNormalAssistInfo(GeneralsTemplate t,int advance_level,int assist_pos);
-    CoupleAssistInfo GenerateCoupleAssistInfo(GeneralsTemplate t,int couple_level,int train_count);
+    Match.CoupleAssistInfo GenerateCoupleAssistInfo(GeneralsTemplate t,int couple_level,int train_count);
 }

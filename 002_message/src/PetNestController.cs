@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Spark;
-using UnityEngine.EventSystems;
 
 public class PetNestController : GameUIController
 {

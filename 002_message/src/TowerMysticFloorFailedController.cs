@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Spark;
-using UnityEngine.Rendering;
 using ArtSharedDll;
 
 /// <summary>
