@@ -1,82 +1,60 @@
 using UnityEngine;
 
 /// <summary>
-/// A fighter's HP bar in the UI: it follows a point of the battle scene (seen by worldCamera) on
-/// the UI (seen by uiCamera), shows the HP share and fades in and out.
+/// A fighter's HP bar over its avatar: the filled share, whether it shows, and a fade in or out
+/// over a given time.
 /// </summary>
 public class HPContrl : MonoBehaviour
 {
-    public UISprite hpSprite;
-    public UIWidget root;
-    public GameObject dropSign;
-    public Camera worldCamera;
-    public Camera uiCamera;
-
-    private bool mVisible = true;
-
     public float hpRatio
     {
-        get { return hpSprite != null ? hpSprite.fillAmount : 0f; }
-        set
-        {
-            if (hpSprite != null)
-            {
-                hpSprite.fillAmount = Mathf.Clamp01(value);
-            }
-        }
+        get { return mHpRatio; }
+        set { mHpRatio = Mathf.Clamp01(value); }
     }
 
-    public bool visible
+    public bool visible { get; set; }
+
+    /// <summary>
+    /// 0 is faded out, 1 fully shown.
+    /// </summary>
+    public float alpha
     {
-        get { return mVisible; }
-        set
-        {
-            mVisible = value;
-            if (root != null)
-            {
-                root.alpha = value ? 1f : 0f;
-            }
-        }
+        get { return mAlpha; }
     }
 
     public void SetPosition(Vector3 worldPos)
     {
-        Camera world = worldCamera != null ? worldCamera : Camera.main;
-        Camera ui = uiCamera != null ? uiCamera : UICamera.mainCamera;
-        if (world == null || ui == null)
-        {
-            return;
-        }
-        Vector3 screen = world.WorldToScreenPoint(worldPos);
-        screen.z = 0f;
-        Vector3 pos = ui.ScreenToWorldPoint(screen);
-        pos.z = transform.position.z;
-        transform.position = pos;
+        transform.position = worldPos;
     }
 
-    /// <summary>
-    /// Shows (or hides) the bar over duration seconds; 0 is at once.
-    /// </summary>
-    public void Fade(bool show, float duration)
+    public void Fade(bool fadeIn, float time)
     {
-        mVisible = show;
-        if (root == null)
+        mTargetAlpha = fadeIn ? 1f : 0f;
+        if (fadeIn)
         {
-            return;
+            visible = true;
         }
-        if (duration <= 0f)
+        if (time <= 0f)
         {
-            root.alpha = show ? 1f : 0f;
-            return;
+            mAlpha = mTargetAlpha;
+            mFadeSpeed = 0f;
         }
-        TweenAlpha.Begin(root.gameObject, duration, show ? 1f : 0f);
+        else
+        {
+            mFadeSpeed = 1f / time;
+        }
     }
 
-    public void SetDrop(bool canDrop)
+    void Update()
     {
-        if (dropSign != null)
+        if (mAlpha != mTargetAlpha && mFadeSpeed > 0f)
         {
-            NGUITools.SetActive(dropSign, canDrop);
+            mAlpha = Mathf.MoveTowards(mAlpha, mTargetAlpha, mFadeSpeed * Time.deltaTime);
         }
     }
+
+    float mHpRatio = 1f;
+    float mAlpha;
+    float mTargetAlpha;
+    float mFadeSpeed;
 }

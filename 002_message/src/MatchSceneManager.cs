@@ -95,12 +95,12 @@ public class MatchSceneManager : SceneManagerBase
         if(hpLoading.GetUIGameObject() == null)
         {
             hpLoading.LoadUIResource();
-            hpLoading.Open();
+            hpLoading.Open(null);
         }
         if(textLoading.GetUIGameObject() == null)
         {
             textLoading.LoadUIResource();
-            textLoading.Open();
+            textLoading.Open(null);
             textLoading.Hide();
         }
         yield break;
@@ -776,7 +776,7 @@ public class MatchSceneManager : SceneManagerBase
 
         var magicAppearances = new Dictionary<string, AvatarController.AppearanceDataInstPair>();
 
-        if (pl.IsMain())
+        if (MatchUtil.IsMain(pl))
         {
             MatchMainPlayer mp = pl as MatchMainPlayer;
 
@@ -833,7 +833,7 @@ public class MatchSceneManager : SceneManagerBase
             mEnemyAvatarCtrl[idx] = ac;
         }
 
-        if (!pl.IsPet() && !pl.IsAssist())
+        if (!MatchUtil.IsPet(pl) && !MatchUtil.IsAssist(pl))
         {
             bool isCanDrop = false;
             MatchNormalGeneral ng = pl as MatchNormalGeneral;
