@@ -1,0 +1,275 @@
+// The start: the four scenes as their scene files hold them, built when the game loads one.
+using System;
+using System.Collections;
+using System.Reflection;
+using UnityEngine;
+
+namespace Host
+{
+    // Each builder makes the scene's root objects, the scripts on them and the inspector fields the
+    // code reads. Scripts are named as a scene file names them, so a scene holds what of the game
+    // is built. Roots stay inactive until the scene is whole; then they wake in order, the scene
+    // manager before the kept GameApp root, whose Awake looks the scene manager up.
+    public static class Scenes
+    {
+        const BindingFlags kFields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+        static readonly string[] kAssemblies = { "Game", "ArtSharedDll", "NGUI", "Plugins", "UnityEngine" };
+
+        public static void Register()
+        {
+            EngineHost.RegisterScene("Entry", BuildEntry);
+            EngineHost.RegisterScene("Lobby", BuildLobby);
+            EngineHost.RegisterScene("Match", BuildMatch);
+            EngineHost.RegisterScene("BattleSimulator", BuildBattleSimulator);
+        }
+
+        static void BuildEntry()
+        {
+            Component manager = SceneManager("EntrySceneManager", "Entry");
+
+            GameObject app = Root("GameApp");
+            Component gameApp = Add(app, "GameApp");
+            Add(app, "ArtSharedDll.SoundManager");
+            Set(gameApp, "StateMgr", Add(app, "GameStateManager"));
+            Set(gameApp, "UILockMgr", Add(app, "UILock"));
+            Set(gameApp, "_debugGUI", Add(app, "DebugGUI"));
+            Set(gameApp, "_fpsCounter", Add(app, "FPS"));
+            Type languageData = FindType("LanguageData");
+            if (gameApp != null && languageData != null)
+            {
+                Set(gameApp, "_locale", Resources.Load("Locale/" + Get(gameApp, "LocaleType"), languageData));
+            }
+
+            Transform ui = UIRoot(app.transform, "UI Root (Global)");
+            Set(gameApp, "globalUIRoot", ui);
+            Set(gameApp, "gloabalCamera", ui.Find("Camera").gameObject);
+            Set(gameApp, "globalloaderRegistHandler", Loaders(ui, "Global"));
+
+            GameObject mask = Child(ui, "MaskPanel");
+            mask.AddComponent<UIPanel>();
+            Child(mask.transform, "Mask").AddComponent<UISprite>();
+            Set(gameApp, "maskPanel", Add(mask, "UIGameMaskPanel"));
+            mask.SetActive(false);
+
+            Set(gameApp, "cullState", Add(Child(ui, "CullBorder"), "UICullBorderState"));
+
+            Component fonts = Add(Child(app.transform, "FontSetting"), "GameFontSetting");
+            Set(fonts, "fzFont", new Font("fz"));
+            Set(fonts, "fzyFont", new Font("fzy"));
+            Set(fonts, "arialFont", new Font("arial"));
+            Set(gameApp, "fontsetting", fonts);
+
+            Wake(manager, app);
+        }
+
+        static void BuildLobby()
+        {
+            Component manager = SceneManager("LobbySceneManager", "Lobby");
+            Transform ui = (Transform)Get(manager, "viewUIRoot");
+            if (ui != null)
+            {
+                Set(manager, "baseDragContainer", Add(Child(ui, "BaseDragContainer"), "GameBaseDragConainer"));
+                Set(manager, "shadowDragContainer", Add(Child(ui, "ShadowDragContainer"), "GameBaseDragConainer"));
+            }
+            Wake(manager);
+        }
+
+        static void BuildMatch()
+        {
+            Wake(MatchManager());
+        }
+
+        // The battle simulator's scene: the match scene and the simulator's panel, with nine
+        // slots a side (the formation grid) and three magic-weapon pickers.
+        static void BuildBattleSimulator()
+        {
+            Component manager = MatchManager();
+            GameObject simulator = Root("Simulator");
+            Component panel = Add(simulator, "BattleSimulator.BattleSimulator");
+            if (panel != null)
+            {
+                Set(panel, "leftSlots", Slots<UIToggle>(simulator.transform, "left", 9));
+                Set(panel, "rightSlots", Slots<UIToggle>(simulator.transform, "right", 9));
+                Set(panel, "mwId", Slots<UIPopupList>(simulator.transform, "mwId", 3));
+                Set(panel, "mwSklLv", Slots<UIInput>(simulator.transform, "mwSklLv", 3));
+                Fill(panel);
+            }
+            Wake(manager, simulator);
+        }
+
+        static Component MatchManager()
+        {
+            Component manager = SceneManager("MatchSceneManager", "Match");
+            if (manager != null)
+            {
+                Fill(manager);
+                Component spawner = (Component)Get(manager, "_positionIndicator");
+                if (spawner != null)
+                {
+                    Fill(spawner);
+                }
+            }
+            return manager;
+        }
+
+        // A scene manager root, its view root (an NGUI root with its camera) and, under it, the
+        // loader handler for the scene's views.
+        static Component SceneManager(string typeName, string sceneTag)
+        {
+            GameObject root = Root(typeName);
+            Component manager = Add(root, typeName);
+            Transform ui = UIRoot(root.transform, "UI Root");
+            Set(manager, "viewUIRoot", ui);
+            Set(manager, "loaderRegistHandler", Loaders(ui, sceneTag));
+            return manager;
+        }
+
+        static Transform UIRoot(Transform parent, string name)
+        {
+            GameObject root = Child(parent, name);
+            root.AddComponent<UIRoot>();
+            root.AddComponent<UIPanel>();
+            GameObject camera = Child(root.transform, "Camera");
+            camera.AddComponent<Camera>();
+            camera.AddComponent<UICamera>();
+            return root.transform;
+        }
+
+        static Component Loaders(Transform ui, string sceneTag)
+        {
+            Component handler = Add(Child(ui, "UILoader"), "UILoaderRegistHandler");
+            Set(handler, "sceneTag", sceneTag);
+            return handler;
+        }
+
+        static T[] Slots<T>(Transform parent, string name, int count) where T : Component
+        {
+            T[] slots = new T[count];
+            for (int i = 0; i < count; i++)
+            {
+                GameObject slot = Child(parent, name + i);
+                Child(slot.transform, "name").AddComponent<UILabel>();
+                slots[i] = slot.AddComponent<T>();
+            }
+            return slots;
+        }
+
+        // Every object field still unset gets a blank child named after it, holding a component of
+        // the field's type, as a prefab's unset fields do.
+        static void Fill(Component component)
+        {
+            for (Type t = component.GetType(); t != null && t.Assembly != typeof(Component).Assembly; t = t.BaseType)
+            {
+                foreach (FieldInfo field in t.GetFields(kFields))
+                {
+                    if (field.IsStatic || (!field.IsPublic && !field.IsDefined(typeof(SerializeField), true)))
+                    {
+                        continue;
+                    }
+                    Type type = field.FieldType;
+                    if ((type != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract))
+                        || (UnityEngine.Object)field.GetValue(component) != null)
+                    {
+                        continue;
+                    }
+                    GameObject child = Child(component.transform, field.Name);
+                    if (type == typeof(GameObject))
+                    {
+                        field.SetValue(component, child);
+                    }
+                    else if (type == typeof(Transform))
+                    {
+                        field.SetValue(component, child.transform);
+                    }
+                    else
+                    {
+                        field.SetValue(component, child.AddComponent(type));
+                    }
+                }
+            }
+        }
+
+        static GameObject Root(string name)
+        {
+            GameObject go = new GameObject(name);
+            go.SetActive(false);
+            return go;
+        }
+
+        static GameObject Child(Transform parent, string name)
+        {
+            GameObject go = new GameObject(name);
+            go.transform.parent = parent;
+            return go;
+        }
+
+        static void Wake(params object[] roots)
+        {
+            foreach (object root in roots)
+            {
+                GameObject go = root as GameObject ?? (root != null ? ((Component)root).gameObject : null);
+                if (go != null)
+                {
+                    go.transform.root.gameObject.SetActive(true);
+                }
+            }
+        }
+
+        static Component Add(GameObject go, string typeName)
+        {
+            Type type = FindType(typeName);
+            if (type == null)
+            {
+                Console.Error.WriteLine("[host] no script " + typeName + " in the build; " + go.name + " goes without it");
+                return null;
+            }
+            return go.AddComponent(type);
+        }
+
+        static Type FindType(string name)
+        {
+            foreach (string assembly in kAssemblies)
+            {
+                Type type = Assembly.Load(assembly).GetType(name);
+                if (type != null)
+                {
+                    return type;
+                }
+            }
+            return null;
+        }
+
+        static FieldInfo Field(object target, string name)
+        {
+            for (Type t = target.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo field = t.GetField(name, kFields);
+                if (field != null)
+                {
+                    return field;
+                }
+            }
+            throw new MissingFieldException(target.GetType().Name, name);
+        }
+
+        static object Get(object target, string name)
+        {
+            return target == null ? null : Field(target, name).GetValue(target);
+        }
+
+        // A string given for an enum field names its member.
+        static void Set(object target, string name, object value)
+        {
+            if (target == null || value == null)
+            {
+                return;
+            }
+            FieldInfo field = Field(target, name);
+            if (field.FieldType.IsEnum && value is string)
+            {
+                value = Enum.Parse(field.FieldType, (string)value);
+            }
+            field.SetValue(target, value);
+        }
+    }
+}
