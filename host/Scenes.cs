@@ -31,7 +31,6 @@ namespace Host
             Component gameApp = Add(app, "GameApp");
             Add(app, "ArtSharedDll.SoundManager");
             Set(gameApp, "StateMgr", Add(app, "GameStateManager"));
-            Set(gameApp, "UILockMgr", Add(app, "UILock"));
             Set(gameApp, "_debugGUI", Add(app, "DebugGUI"));
             Set(gameApp, "_fpsCounter", Add(app, "FPS"));
             Type languageData = FindType("LanguageData");
@@ -44,6 +43,15 @@ namespace Host
             Set(gameApp, "globalUIRoot", ui);
             Set(gameApp, "gloabalCamera", ui.Find("Camera").gameObject);
             Set(gameApp, "globalloaderRegistHandler", Loaders(ui, "Global"));
+
+            Component uiLock = Add(Child(ui, "UILock"), "UILock");
+            if (uiLock != null)
+            {
+                GameObject lockMask = Child(uiLock.transform, "LockMask");
+                lockMask.SetActive(false);
+                Set(uiLock, "lockMask", lockMask);
+            }
+            Set(gameApp, "UILockMgr", uiLock);
 
             GameObject mask = Child(ui, "MaskPanel");
             mask.AddComponent<UIPanel>();
