@@ -166,7 +166,7 @@ public class LoginActivateAccountController : GameUIController
                 LogWrapper.LogInfo("老用户直接调用游戏服登录接口");
                 // Existing players skip character creation and go straight to the game-server
                 // login.
-                GameApp.Inst.StartLoginSDK();
+                GameApp.Inst.StartLoginSDK(false);
             }
         }
         else

@@ -40,12 +40,12 @@ public class LoginController : GameUIController {
     /// </summary>
     private void OnSelectItemHandler(string userId, string password) {
         if (string.IsNullOrEmpty(userId)) {
-            MessageBox(messageContent: "请输入用户ID", extraCallback: CloseMessageBox);
+            MessageBox(string.Empty, "请输入用户ID", CloseMessageBox);
             return;
         }
 
         if (!IsNum(userId)) {
-            MessageBox(messageContent: "请输入数字账号", extraCallback: CloseMessageBox);
+            MessageBox(string.Empty, "请输入数字账号", CloseMessageBox);
             return;
         }
 
