@@ -22,7 +22,7 @@ namespace Game.Tests
         [Fact]
         public void RuleWindowShowsTitleAndContent()
         {
-            RuleWindow view = OpenView<RuleWindow>("UI/Prefab/Common/RuleWindow");
+            RuleWindow view = OpenView<RuleWindow>("UI/Prefab/RuleWindow");
             view.SetData("Rules", "Refresh once a day.");
             Assert.Equal("Rules", view.titleLabel.text);
             Assert.Equal("Refresh once a day.", view.contentLabel.text);
@@ -32,7 +32,7 @@ namespace Game.Tests
         [Fact]
         public void LoginButtonHandsTypedAccountToHandler()
         {
-            LoginWindow view = OpenView<LoginWindow>("UI/Prefab/Login/LoginWindow");
+            LoginWindow view = OpenView<LoginWindow>("UI/Prefab/LoginWindow");
             string account = null;
             string password = null;
             view.onLoginBtnClickHandler = (id, pwd) =>
