@@ -45,5 +45,34 @@ namespace Game.Tests
             Assert.Equal("10001", account);
             Assert.Equal("secret", password);
         }
+
+        // A month card with days left offers renewal and shows the days; the total counts the
+        // one-off gold and the daily gold over the card's days.
+        [Fact]
+        public void MonthCardDialogOffersRenewalWhileDaysRemain()
+        {
+            LanguageMgr.languageData = ScriptableObject.CreateInstance<LanguageData>();
+            ChargeMonthCardDialogWnd view = OpenView<ChargeMonthCardDialogWnd>("UI/Prefab/ChargeMonthCardDialogWnd");
+            view.SetData(25, 300, 100, 30, 12);
+            Assert.True(view.renewBt.gameObject.activeSelf);
+            Assert.False(view.confirmBt.gameObject.activeSelf);
+            Assert.Contains(">12</font>", view.richTxtRemainDay.text);
+            Assert.Contains(">3300</effect>", view.richTxtHint.text);
+        }
+
+        // A tip reports that it has finished once it has shown and faded out.
+        [Fact]
+        public void MessageTipReportsFinishAfterShowAndFade()
+        {
+            MessageTipWindow view = OpenView<MessageTipWindow>("UI/Prefab/MessageTipWindow");
+            int finished = 0;
+            view.onMessageTipShowFinishHandler = () => finished++;
+            view.SetData("Saved");
+            EngineHost.RunFrames((int)((view.unShowTime + view.alphaShowTime - 0.5f) / EngineHost.FrameDelta));
+            Assert.Equal(0, finished);
+            EngineHost.RunFrames((int)(1f / EngineHost.FrameDelta));
+            Assert.Equal(1, finished);
+            Assert.Equal("Saved", view.innerText.text);
+        }
     }
 }
