@@ -48,7 +48,7 @@ public class SaleGeneralBagItem : UISelectItem
     }
     public void SetSelect(bool select)
     {
-        mBaseItem.state = select ? State.selected : State.unSelected;
+        mBaseItem.state = select ? State.selected : State.normal;
     }
 
     protected override void OnDisableHandler()

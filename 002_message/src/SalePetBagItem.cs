@@ -42,7 +42,7 @@ public class SalePetBagItem : UISelectItem
 
     public void SetSelect(bool select)
     {
-        mBaseItem.state = select?State.Selected:State.Normal;
+        mBaseItem.state = select?State.selected:State.normal;
     }
     /// <summary>
     /// Cells with no pet bound ignore selection so an empty slot never shows the select mark.

@@ -45,7 +45,7 @@ public class SelectFightSpiritItem : UISelectItem {
     /// SetData must have run with a non-null spirit first, otherwise mBaseItem is null.
     /// </summary>
     public void SetSelect(bool select) {
-        mBaseItem.state = select ? State.COMFIRM : State.NORMAL;
+        mBaseItem.state = select ? State.selected : State.normal;
     }
 
     /// <summary>

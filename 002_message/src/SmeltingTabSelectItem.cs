@@ -11,7 +11,7 @@ public class SmeltingTabSelectItem : UISelectItem
             // are grayed instead.
             if (state == State.normal)
             {
-                state = State.press;
+                state = State.pressed;
             }
 
             if (state == State.selected)
@@ -21,7 +21,7 @@ public class SmeltingTabSelectItem : UISelectItem
         }
         else
         {
-            if (state == State.press)
+            if (state == State.pressed)
             {
                 state = State.normal;
 
