@@ -87,7 +87,7 @@ namespace PlatformSdk
             string user = Environment.GetEnvironmentVariable("SDK_USER");
             if (string.IsNullOrEmpty(user))
             {
-                user = "player";
+                user = "10001";
             }
             Dictionary<string, object> info = new Dictionary<string, object>();
             info["userId"] = user;
