@@ -25,6 +25,11 @@ public static class ResourceManager
 		return Assets.Load(resPath);
 	}
 
+	public static T LoadResource<T>(string resPath) where T : Object
+	{
+		return Assets.Load<T>(resPath);
+	}
+
 	public static GameObject InstantiateGameObject(string resPath)
 	{
 		GameObject go = Assets.Load<GameObject>(resPath, null);
