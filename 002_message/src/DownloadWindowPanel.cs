@@ -18,6 +18,6 @@ public class DownloadWindowPanel : UIBasePane
     public void SetData(string title)
     {
         progessTitleLabel.text = title;
-        bgTexture.mainTexture = ResourceManager.LoadResource(textureUrl) as Texture;
+        bgTexture.mainTexture = ResourceManager.LoadResource<Texture>(textureUrl);
     }
 }
