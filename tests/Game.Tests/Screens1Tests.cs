@@ -60,6 +60,20 @@ namespace Game.Tests
             Assert.Contains(">3300</effect>", view.richTxtHint.text);
         }
 
+        // A confirm box above every screen shows the warn-styled cancel button with the given texts.
+        [Fact]
+        public void TopmostConfirmBoxShowsWarnCancelButton()
+        {
+            LanguageMgr.languageData = ScriptableObject.CreateInstance<LanguageData>();
+            ContainerConfirmBoxWindow view = OpenView<ContainerConfirmBoxWindow>("UI/Prefab/ContainerConfirmBoxWindow");
+            view.SetData(string.Empty, "Connection lost", true, "Retry", "Log in", false, true, false);
+            Assert.True(view.cancleBt.gameObject.activeSelf);
+            Assert.False(view.useBt.gameObject.activeSelf);
+            Assert.False(view.forceCloseBt.gameObject.activeSelf);
+            Assert.Equal("Log in", view.cancleLabel.text);
+            Assert.Equal(120, view.mainPanel.depth);
+        }
+
         // A tip reports that it has finished once it has shown and faded out.
         [Fact]
         public void MessageTipReportsFinishAfterShowAndFade()
