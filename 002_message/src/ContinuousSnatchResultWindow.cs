@@ -39,7 +39,7 @@ public class ContinuousSnatchResultWindow : UIBasePane
 		List<ContinuousSnatchItem> outList = new List<ContinuousSnatchItem>();
 		// The row pool is sized to info.Count, so outList and info share indices through the loops
 		// below.
-		this.resultItemPool.SetSpawnCount<ContinuousSnatchItem>(info.Count, out outList);
+		this.resultItemPool.SetSpawnCount<ContinuousSnatchItem>(info.Count, ref outList);
 		string text = null;
 		int num = qua;
 		if (getChip != null)
@@ -89,7 +89,7 @@ public class ContinuousSnatchResultWindow : UIBasePane
 		if (voList != null)
 		{
 			// The pool returns its spawned list into headItems, which Dispose reads back later.
-			this.rewardItemPool.SetSpawnCount<GameSmallHeadItem>(voList.Count, out this.headItems);
+			this.rewardItemPool.SetSpawnCount<GameSmallHeadItem>(voList.Count, ref this.headItems);
 			List<GameSmallHeadItemVO> list = voList;
 			for (i = 0; i < this.headItems.Count; i++)
 			{
@@ -117,7 +117,7 @@ public class ContinuousSnatchResultWindow : UIBasePane
 	public void Dispose(GameSmallHeadItem.OnGameSmallHeadItemClick onSmallHeadItemClickHandler)
 	{
 		EventDelegate.Remove(this.resultBtn.onClick, new EventDelegate.Callback(this.OpenResourceReward));
-		this.rewardItemPool.GetAllSpawnList<GameSmallHeadItem>(out this.headItems);
+		this.rewardItemPool.GetAllSpawnList<GameSmallHeadItem>(ref this.headItems);
 		foreach (GameSmallHeadItem current in this.headItems)
 		{
 			current.Dispose(onSmallHeadItemClickHandler);

@@ -176,7 +176,7 @@ public class FightSpiritReforceWindow : UIBasePane {
     /// Confirm is enabled only while at least one spirit is selected, and the count and exp labels
     /// hide when nothing is selected.
     /// </summary>
-    public void SetSelected(List<FightSpirit> selectItemList, int totalPrice,bool isGaryOther,FightSpirit selectFightSpirit) {
+    public void SetSelected(List<FightSpirit> selectItemList, int totalPrice,bool isGaryOther,FightSpirit selectFightSpirit = null) {
         int count = selectItemList.Count;
         NGUITools.SetActive(selectLabel.parent.gameObject, count > 0);
         NGUITools.SetActive(addExpLabel.parent.gameObject, count > 0);

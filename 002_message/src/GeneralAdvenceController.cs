@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using message;
 using System.Collections;
 
 /// <summary>

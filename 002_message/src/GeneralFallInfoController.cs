@@ -58,7 +58,7 @@ public class GeneralFallInfoController : GameUIController
 
         var systemJumpInfoCount = sysJumInfoList.Count;
         SystemJumpType jtype;
-        int userLevel = mUser.mUserInfo.mLevel;
+        int userLevel = GetGameModule<IUser>().mUserInfo.mLevel;
         for (int i = 0; i < systemJumpInfoCount; i++)
         {
             // Each stored int is cast straight to SystemJumpType; any value outside the switch
@@ -118,7 +118,7 @@ public class GeneralFallInfoController : GameUIController
     /// </summary>
     int HasTranTargetOpenLevel(SystemJumpType jtype)
     {
-        int userLevel = mUser.mUserInfo.mLevel;
+        int userLevel = GetGameModule<IUser>().mUserInfo.mLevel;
         switch (jtype)
         {
             case SystemJumpType.SJT_ArenaShop:

@@ -25,7 +25,7 @@ public class MagicWeaponFallInfoController : GameUIController
 
     protected override void OnOpenView()
     {
-        CoverMask();
+        CoverMask(true);
         MagicWeaponFallInfoWindow window = GameView<MagicWeaponFallInfoWindow>();
 
         IPve module = GetGameModule<IPve>();

@@ -13,7 +13,7 @@ public class MagicWeaponInfoController : GameUIController
 
     protected override void OnOpenView()
     {
-        CoverMask();
+        CoverMask(true);
         MagicWeaponInfoWindow window = GameView<MagicWeaponInfoWindow>();
         if (mState == MagicWeaponInfoState.NormalInfo_State)
         {

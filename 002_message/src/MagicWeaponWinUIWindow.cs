@@ -152,9 +152,9 @@ public class TitleItem : MonoBehaviour
 
         isBossLevel = bossLevel.mType == MagicMagicWeaponDuplicateLevelType.MWWDLT_Boss;
 
-        // A boss level with any status other than MWDS_Locked shows the boss name; the cast assumes
+        // A boss level with any status other than MWDLS_Locked shows the boss name; the cast assumes
         // every boss-type level is a MagicWeaponDuplicateBossLevel.
-        if (isBossLevel && bossLevel.mStatus != MagicWeaponDuplicateStatus.MWDS_Locked)
+        if (isBossLevel && bossLevel.mStatus != MagicWeaponDuplicateLevelStatus.MWDLS_Locked)
         {
             MagicWeaponDuplicateBossLevel tmpLevel = bossLevel as MagicWeaponDuplicateBossLevel;
 

@@ -10,7 +10,7 @@ public class RefreshGeneralPreviewController : GameUIController
 
     protected override void OnOpenView()
     {
-        CoverMask();
+        CoverMask(true);
         var window = GameView<RefreshGeneralPreviewWindow>();
         window.selectBtMenus.onSeletItemTriggerHandler = SelectItemHandler;
         EventDelegate.Set(window.closeBtn.onClick, CloseThis);

@@ -132,7 +132,7 @@ public class SaleEquipWindow : UIBasePane
         {
             treasureInfo.onGetFetterInforHandler = onGetFetterInfoHandler;
         }
-        treasureInfo.SetData(mBaseEquip as Treasure, true);
+        treasureInfo.SetData(mBaseEquip as Treasure, true, false, false);
     }
 
     public void SetLeftEquipData(EquipCardVO equipCardVO, bool isChip = false)
@@ -341,4 +341,14 @@ public class SaleGeneralEquipContainer : UIDynamicScorllComp
         FreshItemSelect(1);
     }
 
+}
+
+/// <summary>
+/// The sale screen's tabs, in the order of the controller's tab indexes.
+/// </summary>
+public enum MenuCategory
+{
+    Equip,
+    Treasure,
+    EquipChip,
 }

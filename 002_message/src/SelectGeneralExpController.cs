@@ -51,7 +51,7 @@ public class SelectGeneralExpController : GameUIController
     #endregion
     protected override void OnOpenView()
     {
-        CoverMask();
+        CoverMask(true);
         ShowMenu(true, false, true, CloseThis, false, null);
 
         SelectGeneralExpWindow window = GameView<SelectGeneralExpWindow>();

@@ -92,12 +92,12 @@ public class WeaponCarbonInfoWindow : UIBasePane
         for (i = 0; i < mCarbon.mLevelList.Count; i++)
         {
             levelList.Add(mCarbon.mLevelList[i]);
-            if (mCarbon.mLevelList[i].mStatus == MagicWeaponIconCarbonLock.MagicWeaponIconCarbonLock_Lock)
+            if (mCarbon.mLevelList[i].mStatus == MagicWeaponDuplicateLevelStatus.MWDLS_Locked)
             {
                 break;
             }
         }
-        if (mCarbon.mBossLevel != null && mCarbon.mBossLevel.mStatus != MagicWeaponIconCarbonLock.MagicWeaponIconCarbonLock_Lock)
+        if (mCarbon.mBossLevel != null && mCarbon.mBossLevel.mStatus != MagicWeaponDuplicateLevelStatus.MWDLS_Locked)
         {
             levelList.Add(mCarbon.mBossLevel);
         }
@@ -163,7 +163,7 @@ public class WeaponCarbonInfoWindow : UIBasePane
 	public void OnClosePopUp()
 	{
 		NGUITools.SetActive(mPopupPanel.gameObject, false);
-		GameApp.Inst.maskPanel.MaskCover(false, 3, GameViewTag.weaponCarbonInfo);
+		GameApp.Inst.maskPanel.MaskCover(false, 3, GameViewTag.weaponCarbonInfo, null);
 	}
 
 	private void onClickGoalBtnHandler(MagicWeaponDuplicateLevel carbonItem, Vector3 pos)
@@ -176,7 +176,7 @@ public class WeaponCarbonInfoWindow : UIBasePane
 			if(NGUITools.GetActive(mPopupPanel))
 			{
 				NGUITools.SetActive(mPopupPanel.gameObject, false);
-				GameApp.Inst.maskPanel.MaskCover(false, 3, GameViewTag.weaponCarbonInfo);
+				GameApp.Inst.maskPanel.MaskCover(false, 3, GameViewTag.weaponCarbonInfo, null);
 			}
 		});
 		NGUITools.SetActive(mPopupPanel.gameObject, true);
