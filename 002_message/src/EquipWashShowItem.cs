@@ -216,7 +216,7 @@ public class EquipWashShowItem : UIStyleStateItem
             }
             else
             {
-                widgetItem.SetData(kv.Key, kv.Value / 10000, string.Format("<font name='UI/Font/FZY3JE' size='18' color='#a17f69'>（" + LanguageMgr.languageData.propItem_max + "</font><font name='Arial' size='20' color='#a17f69'>{0}</font><font name='UI/Font/FZY3JE' size='18' color='#a17f69'>）</font>", maxValue / 10000));
+                widgetItem.SetData(kv.Key, kv.Value / 10000, string.Format("<font name='UI/Font/FZY3JE' size='18' color='#a17f69'>（" + LanguageMgr.languageData.propItem_max + "</font><font name='Arial' size='20' color='#a17f69'>{0}</font><font name='UI/Font/FZY3JE' size='18' color='#a17f69'>）</font>", maxValue / 10000), false);
 
                 if (playAni)
                 {

@@ -79,7 +79,7 @@ public class TreasureCarbonReportItem : MonoBehaviour
             ResourceRewardInfo info = new ResourceRewardInfo();
             info.mTemplateId = mlogInfo.mSnatchTreasure.mTemplateId;
             info.mResourceType = ResourceType.RT_TREASURE_PIECES;
-            mGameSmallHeadItem.SetData(GameSmallHeadItemVOUtil.CreatSmallHeadItemVO(info));
+            mGameSmallHeadItem.SetData(GameSmallHeadItemVOUtil.CreatSmallHeadItemVO(info), null);
             // mParam1 is looked up as the treasure template and decides the name colour.
             TreasureTemplate template = GameApp.Inst.ModuleMgr.GetModule<ITreasure>().GetTreasureTemplate(mlogInfo.mSnatchTreasure.mParam1);
             goodsNameLabel.color = CardUtil.GetCardNameTextColor(ResourceType.RT_TREASURE_PIECES, template.mStar, template.mQua);

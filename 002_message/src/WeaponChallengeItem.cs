@@ -50,12 +50,12 @@ public class WeaponChallengeItem : MonoBehaviour {
 		// MWWDLT_Boss.
 		carbonBossItem = mCarbonLevelItem as MagicWeaponDuplicateBossLevel;
 		// A row is locked by its status, or, for a boss, when mCanChallengeCount is zero.
-		bool isForbidden = (MagicMagicWeaponDuplicateLevelStatus.MWWDLS_Lock == mCarbonLevelItem.mStatus) 
+		bool isForbidden = (MagicWeaponDuplicateLevelStatus.MWDLS_Locked == mCarbonLevelItem.mStatus) 
 			|| (MagicMagicWeaponDuplicateLevelType.MWWDLT_Boss == mCarbonLevelItem.mType && carbonBossItem.mCanChallengeCount == 0);
 		mBgSprite.spriteName = (MagicMagicWeaponDuplicateLevelType.MWWDLT_Boss == mCarbonLevelItem.mType) ? "CellBgSelect" : "CellBg";
 		NGUITools.SetActive (mChallengeNumLabel.gameObject, MagicMagicWeaponDuplicateLevelType.MWWDLT_Boss == mCarbonLevelItem.mType);
-		NGUITools.SetActive (mGoalBtn.gameObject, (MagicMagicWeaponDuplicateType.MWWDT_Classic == carbon.mType) && MagicMagicWeaponDuplicateLevelType.MWWDLT_Boss != mCarbonLevelItem.mType);
-		NGUITools.SetActive (mScoreRichText.gameObject, (MagicMagicWeaponDuplicateType.MWWDT_Classic == carbon.mType) 
+		NGUITools.SetActive (mGoalBtn.gameObject, (MagicWeaponDuplicateType.MWDT_Normal == carbon.mType) && MagicMagicWeaponDuplicateLevelType.MWWDLT_Boss != mCarbonLevelItem.mType);
+		NGUITools.SetActive (mScoreRichText.gameObject, (MagicWeaponDuplicateType.MWDT_Normal == carbon.mType) 
 			&& MagicMagicWeaponDuplicateLevelType.MWWDLT_Normal == mCarbonLevelItem.mType);
 
 
