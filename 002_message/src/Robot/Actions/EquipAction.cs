@@ -1,0 +1,32 @@
+using System.Collections;
+
+namespace Robot.Actions
+{
+    /// <summary>
+    /// Equipment requests the server must refuse.
+    /// </summary>
+    public class EquipAction : BaseAction
+    {
+        public EquipAction(AbstractBot bot) : base(bot)
+        {
+        }
+
+        /// <summary>
+        /// Strengthens an equipment id the player does not hold.
+        /// </summary>
+        public IEnumerator TestNotExistEquipStrength()
+        {
+            IEquip equip = GetModule<IEquip>();
+            int id = -1;
+            while (equip.GetEquipById(id) != null)
+            {
+                id--;
+            }
+            bool replied = false;
+            equip.mEquipStrenthUICb = (retCode, info) => replied = true;
+            equip.SendEquipStrenthRequest(id, false);
+            yield return WaitFor(() => replied);
+            equip.mEquipStrenthUICb = null;
+        }
+    }
+}

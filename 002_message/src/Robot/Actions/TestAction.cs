@@ -1,0 +1,24 @@
+using System.Collections;
+
+namespace Robot.Actions
+{
+    /// <summary>
+    /// The network test the game sends after logging in: the test module's request and its reply.
+    /// </summary>
+    public class TestAction : BaseAction
+    {
+        public TestAction(AbstractBot bot) : base(bot)
+        {
+        }
+
+        public IEnumerator Test()
+        {
+            ITestModoule test = GetModule<ITestModoule>();
+            bool replied = false;
+            test.TestReturn_cb = player => replied = true;
+            test.test();
+            yield return WaitFor(() => replied);
+            test.TestReturn_cb = null;
+        }
+    }
+}

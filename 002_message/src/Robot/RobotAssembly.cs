@@ -1,0 +1,4 @@
+using System.Runtime.CompilerServices;
+
+// The robot's start (robot/) creates the bots through RobotRegister and reads CommandLine.
+[assembly: InternalsVisibleTo("Robot")]
