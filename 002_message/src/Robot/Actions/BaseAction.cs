@@ -22,15 +22,21 @@ namespace Robot.Actions
         }
 
         /// <summary>
-        /// Ends when done() holds, or after the net manager's request timeout.
+        /// Sends the request and ends once the net manager has handled its reply (the module's
+        /// callback has then run, or failed), or after the request timeout.
         /// </summary>
-        protected IEnumerator WaitFor(Func<bool> done)
+        protected IEnumerator Request(Action send)
         {
+            NetManager net = mBot.Logic.ModuleManager.NetMgr;
+            bool replied = false;
+            net.ReplyHandlerFunc = req => replied = true;
+            send();
             int start = Environment.TickCount;
-            while (!done() && Environment.TickCount - start < NetManager.m_TTL)
+            while (!replied && Environment.TickCount - start < NetManager.m_TTL)
             {
                 yield return null;
             }
+            net.ReplyHandlerFunc = null;
         }
 
         protected IEnumerator Pause(int milliseconds)

@@ -22,11 +22,7 @@ namespace Robot.Actions
             {
                 id--;
             }
-            bool replied = false;
-            equip.mEquipStrenthUICb = (retCode, info) => replied = true;
-            equip.SendEquipStrenthRequest(id, false);
-            yield return WaitFor(() => replied);
-            equip.mEquipStrenthUICb = null;
+            return Request(() => equip.SendEquipStrenthRequest(id, false));
         }
     }
 }

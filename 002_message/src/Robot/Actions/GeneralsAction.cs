@@ -100,12 +100,7 @@ namespace Robot.Actions
 
         private IEnumerator Sell(List<int> ids)
         {
-            IGenerals generals = GetModule<IGenerals>();
-            bool replied = false;
-            generals.mSellGeneralsCardUICb = retCode => replied = true;
-            generals.SendSellGeneralsRequest(ids);
-            yield return WaitFor(() => replied);
-            generals.mSellGeneralsCardUICb = null;
+            return Request(() => GetModule<IGenerals>().SendSellGeneralsRequest(ids));
         }
 
         private IEnumerator ChangePos(params GeneralsEquipPosInfo[] pos)
@@ -113,14 +108,9 @@ namespace Robot.Actions
             GeneralsCard main = GetModule<IUser>().mUserInfo.mMainGeneralsCard;
             if (main == null)
             {
-                yield break;
+                return null;
             }
-            IGenerals generals = GetModule<IGenerals>();
-            bool replied = false;
-            generals.mChangeChangeEquipPosUICb = retCode => replied = true;
-            generals.SendChangeEquipPosInfo(main.mId, new List<GeneralsEquipPosInfo>(pos));
-            yield return WaitFor(() => replied);
-            generals.mChangeChangeEquipPosUICb = null;
+            return Request(() => GetModule<IGenerals>().SendChangeEquipPosInfo(main.mId, new List<GeneralsEquipPosInfo>(pos)));
         }
     }
 }

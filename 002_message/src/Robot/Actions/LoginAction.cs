@@ -15,7 +15,7 @@ namespace Robot.Actions
         }
 
         /// <summary>
-        /// True once the last login was answered and the user module holds the account.
+        /// True once the last login's reply has been taken in by the user module.
         /// </summary>
         public bool IsActionDone()
         {
@@ -26,13 +26,9 @@ namespace Robot.Actions
         {
             mDone = false;
             IUser user = GetModule<IUser>();
-            bool replied = false;
-            user.m_uicb = info => replied = true;
-            LogWrapper.LogInfo("[" + mBot.Accid + "] login");
-            user.SendLogInRequest();
-            yield return WaitFor(() => replied);
+            user.m_uicb = info => mDone = true;
+            yield return Request(user.SendLogInRequest);
             user.m_uicb = null;
-            mDone = replied && user.mUserInfo.mId != 0;
             mBot.Status = mDone ? "logged in" : "login failed";
             LogWrapper.LogInfo("[" + mBot.Accid + "] " + mBot.Status);
         }

@@ -13,12 +13,7 @@ namespace Robot.Actions
 
         public IEnumerator Test()
         {
-            ITestModoule test = GetModule<ITestModoule>();
-            bool replied = false;
-            test.TestReturn_cb = player => replied = true;
-            test.test();
-            yield return WaitFor(() => replied);
-            test.TestReturn_cb = null;
+            return Request(GetModule<ITestModoule>().test);
         }
     }
 }

@@ -14,35 +14,21 @@ namespace Robot.Actions
         public IEnumerator Test()
         {
             IPve pve = GetModule<IPve>();
-            PveLevel level = null;
-            PveNpc levelNpc = null;
-            PveSection levelSection = null;
             foreach (PveSection section in pve.mPveSections)
             {
                 foreach (PveNpc npc in section.mNpcs)
                 {
-                    foreach (PveLevel l in npc.mLevels)
+                    foreach (PveLevel level in npc.mLevels)
                     {
-                        if (level == null && pve.CanChallengePveLevel(section.mSectionId, npc.mNpcId, l.mLevelId) == CanChallengLevelErrorCode.CCLEC_Sucess)
+                        if (pve.CanChallengePveLevel(section.mSectionId, npc.mNpcId, level.mLevelId) == CanChallengLevelErrorCode.CCLEC_Sucess)
                         {
-                            level = l;
-                            levelNpc = npc;
-                            levelSection = section;
+                            return Request(() => pve.SendStartPveChallengeRequest(section.mSectionId, npc.mNpcId, level.mLevelId));
                         }
                     }
                 }
             }
-            if (level == null)
-            {
-                LogWrapper.LogWarning("[" + mBot.Accid + "] no pve level to challenge");
-                yield break;
-            }
-
-            bool replied = false;
-            pve.mOnStartChallengeCB = (error_code, param) => replied = true;
-            pve.SendStartPveChallengeRequest(levelSection.mSectionId, levelNpc.mNpcId, level.mLevelId);
-            yield return WaitFor(() => replied);
-            pve.mOnStartChallengeCB = null;
+            LogWrapper.LogWarning("[" + mBot.Accid + "] no pve level to challenge");
+            return null;
         }
     }
 }
