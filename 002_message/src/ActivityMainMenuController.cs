@@ -1,0 +1,169 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// The activities screen: a menu of tabs, each the screen of one activity opened beneath it.
+/// Choosing a tab (tabSelectIndexType, OnSelectTabMenu) first asks the server for that activity
+/// where it needs fresh data; onSelectPreSendRequestHanlder hears whether that worked, and the
+/// caller opens the menu on success.
+/// </summary>
+public class ActivityMainMenuController : GameUIController
+{
+    public delegate void OnSelectPreSendRequestHandler(bool sucReq);
+
+    public OnSelectPreSendRequestHandler onSelectPreSendRequestHanlder;
+
+    /// <summary>
+    /// Whether the tabs' reward states are to be checked again when the menu shows.
+    /// </summary>
+    public bool checkTabItemState;
+
+    /// <summary>
+    /// The activity id of a tab that shows one of several activities (the recharge days one).
+    /// </summary>
+    public long multShowAcivityId;
+
+    public bool mCanReciveChicken;
+
+    private ActivityTabType mTabType = ActivityTabType.limitActivity;
+    private GameBaseController mTabController;
+
+    private static readonly Dictionary<ActivityTabType, GameViewTag> TabViews = new Dictionary<ActivityTabType, GameViewTag>
+    {
+        { ActivityTabType.limitActivity, GameViewTag.limitActivity },
+        { ActivityTabType.levelAwards, GameViewTag.activityLevelGift },
+        { ActivityTabType.limitRefreshGeneral, GameViewTag.limitRefreshGeneral },
+        { ActivityTabType.limitShop, GameViewTag.limitShop },
+        { ActivityTabType.loadRewards, GameViewTag.loadRewards },
+        { ActivityTabType.payRewards, GameViewTag.payRewards },
+        { ActivityTabType.payOnceRewards, GameViewTag.payOnceRewards },
+        { ActivityTabType.costRewards, GameViewTag.costRewards },
+        { ActivityTabType.taskRewards, GameViewTag.taskRewards },
+        { ActivityTabType.growPlan, GameViewTag.grownPlan },
+        { ActivityTabType.allPeopleRewards, GameViewTag.allPeopleRewards },
+        { ActivityTabType.seasonCard, GameViewTag.seasonCard },
+        { ActivityTabType.eatPeach, GameViewTag.eatPeach },
+        { ActivityTabType.fansCorps, GameViewTag.fansCorps },
+        { ActivityTabType.totalRechargeDays, GameViewTag.activityTotalRechargeDays },
+    };
+
+    public ActivityTabType tabSelectIndexType
+    {
+        get { return mTabType; }
+        set { OnSelectTabMenu(value, multShowAcivityId); }
+    }
+
+    protected override void OnOpenView()
+    {
+        ShowMenu(true, OnClickClose);
+        RefreshData(checkTabItemState);
+        ShowTab();
+    }
+
+    protected override void OnCloseView()
+    {
+        ShowMenu(false);
+        CloseTab();
+    }
+
+    private void OnClickClose()
+    {
+        SetViewActive(false);
+        GetController<LobbyMainController>(GameViewTag.lobbyMain).SetViewActive(true);
+    }
+
+    /// <summary>
+    /// Selects a tab; an id of -1 keeps the activity id already set.
+    /// </summary>
+    public void OnSelectTabMenu(ActivityTabType type, long activityId)
+    {
+        mTabType = type;
+        if (activityId != -1L)
+        {
+            multShowAcivityId = activityId;
+        }
+        switch (type)
+        {
+            case ActivityTabType.limitRefreshGeneral:
+                {
+                    ILimitRefresh module = GetGameModule<ILimitRefresh>();
+                    module.mOnQueryLimitRefreshInfoCb = OnPreRequestCb;
+                    module.SendQueryLimitRefreshInfoRequest();
+                }
+                break;
+            case ActivityTabType.totalRechargeDays:
+                {
+                    ITotalRechargeDays module = GetGameModule<ITotalRechargeDays>();
+                    module.mOnTotalRechargeDaysReponseCb = OnTotalRechargeDaysCb;
+                    module.SendTotalRechargeDaysRequest(multShowAcivityId);
+                }
+                break;
+            default:
+                OnPreRequestCb(0);
+                break;
+        }
+    }
+
+    private void OnTotalRechargeDaysCb(int ret, long activityId)
+    {
+        GetGameModule<ITotalRechargeDays>().mOnTotalRechargeDaysReponseCb -= OnTotalRechargeDaysCb;
+        OnPreRequestCb(ret);
+    }
+
+    private void OnPreRequestCb(int ret)
+    {
+        if (mTabType == ActivityTabType.limitRefreshGeneral)
+        {
+            GetGameModule<ILimitRefresh>().mOnQueryLimitRefreshInfoCb -= OnPreRequestCb;
+        }
+        bool suc = ret == 0;
+        if (!suc)
+        {
+            ProcessErrorCode(ret);
+        }
+        else if (IsActive())
+        {
+            ShowTab();
+        }
+        if (onSelectPreSendRequestHanlder != null)
+        {
+            onSelectPreSendRequestHanlder(suc);
+        }
+    }
+
+    /// <summary>
+    /// A tab screen has claimed something: the tabs' reward states are to be read again.
+    /// </summary>
+    public void RefreshData(bool checkState)
+    {
+        checkTabItemState = checkState;
+    }
+
+    private void ShowTab()
+    {
+        GameViewTag tag;
+        if (!TabViews.TryGetValue(mTabType, out tag))
+        {
+            return;
+        }
+        GameBaseController controller = GetController<GameBaseController>(tag);
+        if (controller == mTabController && controller != null && controller.IsActive())
+        {
+            return;
+        }
+        CloseTab();
+        mTabController = controller;
+        if (mTabController != null)
+        {
+            mTabController.SetViewActive(true);
+        }
+    }
+
+    private void CloseTab()
+    {
+        if (mTabController != null)
+        {
+            mTabController.SetViewActive(false);
+            mTabController = null;
+        }
+    }
+}
