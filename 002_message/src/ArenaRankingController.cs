@@ -40,7 +40,7 @@ public class ArenaRankingController : GameUIController
 
 	protected override void OnOpenView()
 	{
-		CoverMask();
+		CoverMask(true);
 		
 		IArena arenaModule = GetGameModule<IArena>();
 		arenaModule.mOnQueryArenaLuckyRankCB = OnQueryArenaLuckyRank;

@@ -29,7 +29,7 @@ public class ArenaReportController : GameUIController {
 
 	protected override void OnOpenView()
 	{
-		CoverMask();
+		CoverMask(true);
 		
 		IArena arenaModule = GetGameModule<IArena>();
 		// Assigned with =, so this replaces any handler another screen left on the module.

@@ -256,7 +256,7 @@ public class ArenaWindow : UIBasePane
 
 	public void SetScrollDragAmount(int index, int position, bool updateScrollbars)
 	{
-		CardUtil.SetScrollDragAmount(scrollView, arenaGrid, index, position, arenaItems.Count);
+		CardUtil.SetScrollDragAmount(scrollView, arenaGrid, index, position, arenaItems.Count, updateScrollbars);
         // Index 0 is the top of the list, so the view is reset to its start position instead of
         // being offset.
         if (index==0)

@@ -111,7 +111,7 @@ public class DailyQuestWindows : UIBasePane
         NGUITools.SetActive(OpenBoxEffect.gameObject, false);
         // Lowers the mask for the daily quest view that was raised while the chest effect was
         // shown.
-        GameApp.Inst.maskPanel.MaskCover(false,3,GameViewTag.dailyQuest);
+        GameApp.Inst.maskPanel.MaskCover(false,3,GameViewTag.dailyQuest, null);
     }
 
 }

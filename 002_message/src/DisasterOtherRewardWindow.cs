@@ -45,7 +45,7 @@ public class DisasterOtherRewardWindow : UIBasePane {
             List<CardAttributeItem> attrItems = new List<CardAttributeItem>();
             // The pool is sized to the five rows built above, so attrItems and attrList have the
             // same length.
-            cardAttrItemPool.SetSpawnCount<CardAttributeItem>(attrList.Count,out attrItems);
+            cardAttrItemPool.SetSpawnCount<CardAttributeItem>(attrList.Count,ref attrItems);
             for (int i = 0; i < attrItems.Count; i++)
             {
                 // A null entry ends the fill, leaving later pooled rows with old data.

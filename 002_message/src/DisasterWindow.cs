@@ -230,7 +230,7 @@ public class DisasterWindow : UIBasePane
         if (allTypes.Count > 0 && attrItems.Count < 4)
         {
             int totalCount = Mathf.Min(attrItems.Count + allTypes.Count, 4);
-            mAttrirPool.SetSpawnCount<DisasterAttrItem>(totalCount, out attrItems);
+            mAttrirPool.SetSpawnCount<DisasterAttrItem>(totalCount, ref attrItems);
             isAdd = true;
             mAttrirGrid.repositionNow = true;
             int n = 0;
@@ -426,7 +426,7 @@ public class DisasterWindow : UIBasePane
         }
         else {
             int totalCount = Mathf.Min(allTypes.Count, 4);
-            mAttrirPool.SetSpawnCount<DisasterAttrItem>(totalCount, out attrItems);
+            mAttrirPool.SetSpawnCount<DisasterAttrItem>(totalCount, ref attrItems);
             for (int j = 0; j < totalCount; j++)
             {
                 attrItems[j].setData(ModuleUtility.GetGeneralEffectNameShowStr(allTypes[j].mAttrType),

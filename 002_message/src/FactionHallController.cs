@@ -229,7 +229,7 @@ public class FactionHallController : GameUIController
 
     void OnQueryPlayerInfoCb(int error_code, PvpTargetUserInfo info)
     {
-        if (error_code == (int)ErrorCodes.OK)
+        if (error_code == ErrorCode.OperateSucess)
         {
             PlayerInfoController playerInfoController = GetController<PlayerInfoController>(GameViewTag.playerInfo);
             playerInfoController.pvpTargetUserInfo = info;
@@ -243,7 +243,7 @@ public class FactionHallController : GameUIController
 
     void OnBuildFactionCallBack(int error_code)
     {
-        if (error_code == (int)ErrorCodes.OK)
+        if (error_code == ErrorCode.OperateSucess)
         {
             FactionBuildTemplate tempFactionBuildTemplate = GetFactionBuildTemplate(mBuildLevel);
             if (tempFactionBuildTemplate != null)
@@ -275,7 +275,7 @@ public class FactionHallController : GameUIController
     void OnJoinApplyOperationCallBack(int error_code)
     {
         OnOperationCallBack(error_code);
-        if (error_code != (int)ErrorCodes.OK)
+        if (error_code != ErrorCode.OperateSucess)
         {
             // On success, OnOperationCallBack has already refreshed. On failure the list is
             // reloaded so it matches the server again.
@@ -285,7 +285,7 @@ public class FactionHallController : GameUIController
 
     void OnOperationCallBack(int error_code)
     {
-        if (error_code == (int)ErrorCodes.OK)
+        if (error_code == ErrorCode.OperateSucess)
         {
             ShowMessageTip(!string.IsNullOrEmpty(resultStr) ? resultStr : LanguageMgr.languageData.faction_operSucc);
             // Refresh happens before resultStr is cleared, but RefreshData does not read
@@ -301,7 +301,7 @@ public class FactionHallController : GameUIController
 
     void OnQueryFactionMemberInfoCb(int error_code)
     {
-        if (error_code == (int)ErrorCodes.OK)
+        if (error_code == ErrorCode.OperateSucess)
         {
             FactionHallWindow factionHallView = GameView<FactionHallWindow>();
 
@@ -319,7 +319,7 @@ public class FactionHallController : GameUIController
 
     void OnGetJoinApplyCb(int error_code)
     {
-        if (error_code == (int)ErrorCodes.OK)
+        if (error_code == ErrorCode.OperateSucess)
         {
             FactionHallWindow factionHallView = GameView<FactionHallWindow>();
 
@@ -335,7 +335,7 @@ public class FactionHallController : GameUIController
 
     void OnQuitFactionCb(int error_code)
     {
-        if (error_code == (int)ErrorCodes.OK)
+        if (error_code == ErrorCode.OperateSucess)
         {
             SetViewActive(false);
             GetController<LobbyMainController>(GameViewTag.lobbyMain).SetViewActive(true);

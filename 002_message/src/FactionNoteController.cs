@@ -28,7 +28,7 @@ public class FactionNoteController : GameUIController
     protected override void OnOpenView()
     {
         CoverMask(true);
-        userName = GetGameModule<GameProtocol.IUser>().mUserInfo.mName;
+        userName = GetGameModule<IUser>().mUserInfo.mName;
         factionModule = GetGameModule<IFaction>();
         illegalityWords = GetGameModule<IIllegalityWords>().KeyWords;
         ui = GameView<FactionNoteWindow>();

@@ -55,7 +55,7 @@ public class FactionVisitInfoPanel :MonoBehaviour
                 info.mResourceType = ResourceType.RT_HONER;
                 info.mCount = curLevelRespectTemplate.mRewardPrestige;
             }
-            items[i].SetData(GameSmallHeadItemVOUtil.CreatSmallHeadItemVO(info));
+            items[i].SetData(GameSmallHeadItemVOUtil.CreatSmallHeadItemVO(info), null);
         }
         awardsGrid.repositionNow = true;
 

@@ -123,7 +123,7 @@ public class PVESelectionController : GameUIController
         // An empty drop list gives an empty result. The window then shows its "no reward" tip.
         for (int i = 0, length = infos.Count; i < length; i++)
         {
-            result.Add(infos[i].CreatSmallHeadItemVO());
+            result.Add(GameSmallHeadItemVOUtil.CreatSmallHeadItemVO(infos[i]));
         }
         return result;
     }

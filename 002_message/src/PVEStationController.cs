@@ -1,4 +1,6 @@
+using System.Collections;
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// One section's stage picker. Set pveSection, selectNpc, selectLastNpc and willShowPashView (and
@@ -69,20 +71,27 @@ public class PVEStationController : GameUIController
         pve.mOnTakeStarRewardCB += OnTakeStarRewardHandler;
         pve.mOnQueryRankInfoCB += OnQueryRankInfoHandler;
 
-        // The stage to centre: the one asked for, else the last one open.
-        PveNpc mustSelect = mSelectNpc;
-        if (mustSelect == null || mSelectLastNpc && !mWillShowPashView)
-        {
-            mustSelect = mPveSection.GetLastUnlockedNpc();
-        }
-        PveNpc lastSelect = mWillShowPashView && mustSelect != null ? mustSelect.PreNpc : mustSelect;
+        // After a won fight that opened a stage (selectLastNpc), the view moves from the stage
+        // fought to the last one open; otherwise it centres the stage asked for.
+        PveNpc mustSelect = mSelectLastNpc || mSelectNpc == null ? mPveSection.GetLastUnlockedNpc() : mSelectNpc;
+        PveNpc lastSelect = mSelectNpc != null ? mSelectNpc : mustSelect;
         int levelIndex = 0;
         if (mSelectLevel != null && mustSelect != null)
         {
             levelIndex = System.Math.Max(0, mustSelect.mLevels.IndexOf(mSelectLevel));
         }
         mCurNpc = mustSelect;
-        window.SetData(pve.mPveSections, mPveSection, lastSelect, mustSelect, mWillShowPashView && lastSelect != null, levelIndex);
+        window.SetData(pve.mPveSections, mPveSection, lastSelect, mustSelect, mWillShowPashView && lastSelect != mustSelect, levelIndex);
+
+        // The won fight passed the section's last stage: the section's clearance shows.
+        if (mWillShowPashView && mSelectLastNpc && mSelectNpc != null && mPveSection.mNpcs.IndexOf(mSelectNpc) == mPveSection.mNpcs.Count - 1 && mPveSection.HasPassed())
+        {
+            PVECustomsClearanceController clearance = GetController<PVECustomsClearanceController>(GameViewTag.pveCustoms);
+            clearance.StationName = mPveSection.mName;
+            clearance.ShowNextName = mPveSection.NextSection != null;
+            clearance.NextStationName = mPveSection.NextSection != null ? mPveSection.NextSection.mName : string.Empty;
+            clearance.SetViewActive(true);
+        }
 
         mWillShowPashView = false;
         mSelectLevel = null;
@@ -188,7 +197,7 @@ public class PVEStationController : GameUIController
         dropInfos = new List<GameSmallHeadItemVO>();
         for (int i = 0; i < npc.mShowDropInfos.Count; i++)
         {
-            dropInfos.Add(npc.mShowDropInfos[i].CreatSmallHeadItemVO());
+            dropInfos.Add(GameSmallHeadItemVOUtil.CreatSmallHeadItemVO(npc.mShowDropInfos[i]));
         }
         List<GameSmallHeadItemVO> generals = new List<GameSmallHeadItemVO>();
         CardLogicController cardLogic = GetController<CardLogicController>(GameViewTag.cardLogic);
@@ -283,20 +292,22 @@ public class PVEStationController : GameUIController
             HandleFightError(error_code);
             return;
         }
-        SetViewActive(false);
         PVEMultResultController result = GetController<PVEMultResultController>(GameViewTag.pveMultResult);
         result.SetMultResultData(mCurNpc, rewards, levInfo, skyTreasureReward, false);
         result.SetViewActive(true);
+        // The level-up notice waits until the result has shown.
         if (levInfo.mPreLev != levInfo.mAfterLev)
         {
-            LobbySceneManager lobby = GameApp.Inst.CurrSceneMgr as LobbySceneManager;
-            lobby.DelayAction(2, () =>
-            {
-                LevelUpController levelup = GetController<LevelUpController>(GameViewTag.levelUp);
-                levelup.SetLevelInfo(levInfo);
-                levelup.SetViewActive(true);
-            });
+            GameView<PVEStationWindow>().StartCoroutine(ShowLevelUp(levInfo, 2f));
         }
+    }
+
+    private IEnumerator ShowLevelUp(LevelUpShowInfo levInfo, float delay)
+    {
+        yield return new WaitForSeconds(delay);
+        LevelUpController levelup = GetController<LevelUpController>(GameViewTag.levelUp);
+        levelup.SetLevelInfo(levInfo);
+        levelup.SetViewActive(true);
     }
 
     private void HandleFightError(int error_code)

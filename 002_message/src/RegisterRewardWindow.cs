@@ -33,7 +33,7 @@ public class RegisterRewardWindow : UIBasePane
         grid.repositionNow = true;
         // Scrolling waits for onReposition because row positions are only known after the grid
         // lays out.
-        grid.onReposition = delegate { CardUtil.SetScrollDragAmount(verScrollView, grid, indexOfCanReceive, 2, registerInfo.Count); };
+        grid.onReposition = delegate { CardUtil.SetScrollDragAmount(verScrollView, grid, indexOfCanReceive, 2, registerInfo.Count, false); };
     }
 
     /// <summary>

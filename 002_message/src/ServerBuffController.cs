@@ -3,7 +3,7 @@ public class ServerBuffController : GameUIController
     protected override void OnOpenView()
     { 
         base.OnOpenView();
-        CoverMask();
+        CoverMask(true);
         ServerBuffWindow window = GameView<ServerBuffWindow>();
         EventDelegate.Add(window.closeBtn.onClick, CloseThis);
         RegistCallback();

@@ -60,7 +60,7 @@ public class ServerBuffItem : MonoBehaviour
         else
         {
             countDownLabel.SetValue(leftTime);
-            countDownLabel.onCountFinishHandler = (uiTimeCountDownLabel) => 
+            countDownLabel.onCountFinishHandler = () =>
             {
                 FreshItem(mbuff, false);
             };
