@@ -50,7 +50,7 @@ public class ActivityPVEItem : MonoBehaviour
         staticLabel.text =string.Format("{1}{0}", LanguageMgr.languageData.activityPve_StaticDesc, "[ffdcc2]");
 
 
-        IGenerals gModule = GameApp.Inst.GetGameModule(ModuleName.GENERAL_MODULE) as IGenerals;
+        IGenerals gModule = GameApp.Inst.ModuleMgr.GetModule<IGenerals>();
         modelLoader.SetData(gModule.GetAppearanceData(mInfo.mAvatar),false);
 
         if (info.mDuplicateId == ActivityDupliacteType.ADT_ExpPanda)
@@ -94,7 +94,7 @@ public class ActivityPVEItem : MonoBehaviour
         else
         {
             NGUITools.SetActive(itemCountLabel.gameObject, true);
-            IItem itemModule = GameApp.Inst.GetGameModule(ModuleName.ITEM_MODULE) as IItem;
+            IItem itemModule = GameApp.Inst.ModuleMgr.GetModule<IItem>();
             System.Collections.Generic.List<Item> list = itemModule.GetItemListByType(ItemType.IT_RefreshMoneySpinner);
             if (list != null && list.Count > 0)
             {
@@ -120,7 +120,7 @@ public class ActivityPVEItem : MonoBehaviour
         
         countItem.SetData(mInfo);
 
-        IUser user1 = GameApp.Inst.GetGameModule(ModuleName.USER_MODULE) as IUser;
+        IUser user1 = GameApp.Inst.ModuleMgr.GetModule<IUser>();
         // The mask covers the card, and the light is turned off, when the event is closed or the
         // player's level is below the required level.
         if (mInfo.mIsOpen && mInfo.mNeedLevel <= user1.mUserInfo.mLevel)
