@@ -72,7 +72,7 @@ public class PVERewardBoxWindow : UIBasePane
     {
         // Reads the pool's current spawn list rather than trusting shItems, then unhooks the click
         // handler from each item.
-        rewardPrefabPool.GetAllSpawnList(out shItems);
+        rewardPrefabPool.GetAllSpawnList(ref shItems);
         int count = shItems.Count;
         for (int i = 0; i < count; i++)
         {
