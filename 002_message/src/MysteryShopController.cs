@@ -55,7 +55,7 @@ public class MysteryShopController : GameUIController {
         int tempOpenLevel = mRefineFurnaceModule.GetOpenLevel();
         IUser userModule = GetGameModule<IUser>();
         if (userModule.mUserInfo.mLevel < tempOpenLevel) {
-            MessageBox(string.Empty, LanguageMgr.languageData.mysteryShop_openLevel + tempOpenLevel);
+            MessageBox(string.Empty, LanguageMgr.languageData.mysteryShop_openLevel + tempOpenLevel, CloseMessageBox);
             return;
         }
         CloseAllView(GameViewTag.lobbyMenu);
@@ -100,7 +100,7 @@ public class MysteryShopController : GameUIController {
                     ShowMessageTip(LanguageMgr.languageData.mysteryShop_freeRefresh);
                     return;
                 }
-                shopModule.SendRefreshMysticRequest(type);
+                shopModule.SendRefreshMysticRequest(type, 0);
 
                 break;
             case MysticRefreshType.MRT_Diamond:
@@ -111,7 +111,7 @@ public class MysteryShopController : GameUIController {
                         ShowMessageTip(LanguageMgr.languageData.text_lackGold);
                     }
                     else {
-                        shopModule.SendRefreshMysticRequest(type);
+                        shopModule.SendRefreshMysticRequest(type, 0);
                     }
                 }
                 else {
