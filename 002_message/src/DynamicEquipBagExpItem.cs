@@ -23,7 +23,7 @@ public class DynamicEquipBagExpItem : UIDynamicScrollItem
 	{
 		base.SetGameItemData(itemArr);
 		int count = itemArr.Count;
-		this.itemPool.SetSpawnCount<SelectTreasureItem>(itemArr.Count, out this.treasureItems);
+		this.itemPool.SetSpawnCount<SelectTreasureItem>(itemArr.Count, ref this.treasureItems);
 		for (int i = 0; i < count; i++)
 		{
 			SelectTreasureItem selectTreasureItem = this.treasureItems[i];

@@ -20,7 +20,7 @@ public class DynamicTreasureFormulaItem : UIDynamicScrollItem
 	{
 		base.SetGameItemData(itemArr);
 		int count = itemArr.Count;
-		this.generalBagItemPool.SetSpawnCount<TreasureFormulaItem>(itemArr.Count, out this.listItems);
+		this.generalBagItemPool.SetSpawnCount<TreasureFormulaItem>(itemArr.Count, ref this.listItems);
 		for (int i = 0; i < count; i++)
 		{
 			TreasureFormulaItem treasureFormulaItem = this.listItems[i];

@@ -24,7 +24,7 @@ public class FamousGeneralAchieveItem : MonoBehaviour
         // way.
         NGUITools.SetActive(expItem.gameObject, !achievement.mReach);
         // The bar shows the total level against the needed level, for example 35 out of 50.
-        expItem.SetData(totalCount, achievement.mTemplate.mNeedLevel);
+        expItem.SetData(totalCount, achievement.mTemplate.mNeedLevel, string.Empty, false);
         addDesc.color = !achievement.mReach ? new Color(255f / 255, 220f / 255, 194f / 255) : new Color(136f / 255, 213f / 255, 44f / 255);
         addLabel.color = !achievement.mReach ? new Color(255f / 255, 220f / 255, 194f / 255) : new Color(136f / 255, 213f / 255, 44f / 255);
 

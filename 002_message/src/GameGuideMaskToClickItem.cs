@@ -111,7 +111,7 @@ public class GameGuideMaskToClickItem : UIStyleStateItem
                 richTextBgSpr.width = config.maskDialogueType == GuideMaskDialogueType.left ? baseLeftRichTextWidth : baseRightRichTextWidth;
                 richTextBgSpr.height = normalRichTextHeight;
 
-                if (config.skipPosSide == GuideAnchorSide.left)
+                if (config.skipPosSide == SkipPosSide.top)
                 {
                     skipMoveToY = 67;
                     skipMoveFromY = 225;
@@ -128,7 +128,7 @@ public class GameGuideMaskToClickItem : UIStyleStateItem
                 richTextBgSpr.width = (config.maskDialogueType == GuideMaskDialogueType.left ? baseLeftRichTextWidth : baseRightRichTextWidth) + 10;
                 richTextBgSpr.height = normalRichTextHeight;
 
-                if (config.skipPosSide == GuideAnchorSide.left)
+                if (config.skipPosSide == SkipPosSide.top)
                 {
                     skipMoveToY = 67;
                     skipMoveFromY = 225;
@@ -143,7 +143,7 @@ public class GameGuideMaskToClickItem : UIStyleStateItem
                 richTextBgSpr.width = (config.maskDialogueType == GuideMaskDialogueType.left ? baseLeftRichTextWidth : baseRightRichTextWidth) + 20;
                 richTextBgSpr.height = higherRichTextHeight;
 
-                if (config.skipPosSide == GuideAnchorSide.left)
+                if (config.skipPosSide == SkipPosSide.top)
                 {
                     skipMoveToY = 77;
                     skipMoveFromY = 215;

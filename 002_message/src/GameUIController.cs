@@ -54,12 +54,15 @@ public class GameUIController : GameBaseController
         }
     }
 
-    protected void ShowMessageTip(string tip)
+    /// <summary>
+    /// onFinish, when given, runs once the tip has finished showing.
+    /// </summary>
+    protected void ShowMessageTip(string tip, ControllerVoidDelegate onFinish = null)
     {
         MessageTipController tipController = GetController<MessageTipController>(GameViewTag.messageTip);
         if (tipController != null)
         {
-            tipController.ShowMessageTip(tip);
+            tipController.ShowMessageTip(tip, onFinish);
         }
         else
         {

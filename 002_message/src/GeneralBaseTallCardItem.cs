@@ -79,7 +79,7 @@ public class GeneralBaseTallCardItem : UISelectItem
         nameLabel.pivot = UIRichText.Direction.Center;
         nameLabel.transform.localPosition = nameCenterVec;
 
-        if (card.mCardType == ArtNumeric.CardType.CT_General)
+        if (card.mCardType == CardType.CT_General)
         {
             int advanceLev = (card as GeneralsCard).mAwakeInfo.mAwakeAdvancedLevel;
             SetStarItem(card.mStar,advanceLev);

@@ -178,7 +178,7 @@ public class GeneralCardHeadItem : MonoBehaviour
     {
         levelLabel.text = "Lv." + level;
         SetBorderAndHeadBg(QualityType.general, template.mStar, template.mQua);
-        headTexture.SetData(template.mHead);
+        headTexture.SetData(template.mHead, "UI/HeadIcon/");
 
         if (null != starItem)
         {
@@ -197,7 +197,7 @@ public class GeneralCardHeadItem : MonoBehaviour
 	{
 		levelLabel.text = "Lv." + cardVo.mLevel;
 		SetBorderAndHeadBg(QualityType.general, cardVo.mStar, cardVo.mQua);
-		headTexture.SetData(cardVo.headImgUrl);
+		headTexture.SetData(cardVo.headImgUrl, "UI/HeadIcon/");
 
 		if (null != starItem)
 		{

@@ -21,11 +21,11 @@ public class LobbyActivityIconItem : MonoBehaviour
         NGUITools.SetActive(redPoint, vo.haveRedPoint);
         // The countdown shows only for timed activities whose end is still ahead; the name label
         // shows whenever the countdown is hidden.
-        NGUITools.SetActive(countdownLabel.gameObject, vo.aType == LobbyActivityType.time && vo.countValue - TimeUtil.GetNowUnixTicks() > 0);
+        NGUITools.SetActive(countdownLabel.gameObject, vo.aType == LobbyActivityType.onLineReward && vo.countValue - TimeUtil.GetNowUnixTicks() > 0);
         NGUITools.SetActive(nameLabel.gameObject, !NGUITools.GetActive(countdownLabel.gameObject));
         // Clamped at 0, so an already-passed end time never shows a negative count.
         countdownLabel.SetValue(Mathf.Max(0, vo.countValue - TimeUtil.GetNowUnixTicks()), true);
-        if (vo.aType == LobbyActivityType.time)
+        if (vo.aType == LobbyActivityType.onLineReward)
         {
             // When the count ends the VO is marked expired (-1) with the effect on and redrawn,
             // which hides the countdown; the handler clears itself so it runs once.

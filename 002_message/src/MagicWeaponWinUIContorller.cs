@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using UnityExtension;
 
 /// <summary>
 /// Victory screen for a treasure-weapon dungeon level; it caches the finish-challenge result and

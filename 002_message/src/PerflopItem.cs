@@ -92,7 +92,7 @@ public class PerflopItem : UISelectItem
             mSmallHeadItem = go.GetComponent<GameSmallHeadItem>();
         }
       mSmallHeadItem.gameObject.transform.localScale= new Vector3(1.4f, 1.4f,1.0f);
-      mSmallHeadItem.SetData(vo);
+      mSmallHeadItem.SetData(vo, null);
       NGUITools.SetActive(mSmallHeadItem.gameObject,false);
 
         if (autoToPlay)

@@ -42,7 +42,7 @@ public class SelectMaterialEquipItem : UISelectItem
             {
                 // The item's state before the click is passed, so true tells the controller to
                 // unpick.
-                onClickBagItemCard(mBaseEquip, state == State.selected);
+                onClickBagItemCard(mBaseEquip as ICard, state == State.selected);
             }
         };
         mBaseItem.SetData(card, true, true);

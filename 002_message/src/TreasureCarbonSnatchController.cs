@@ -1,5 +1,6 @@
 using Spark;
 using System.Collections.Generic;
+using UnityExtension;
 
 /// <summary>
 /// Screen listing raid targets for one treasure fragment; Formula, Piece and Targets must be set
