@@ -708,6 +708,7 @@ public enum GameViewTag
     /// 1001, or one of them would share a value with bagLogic.
     /// </summary>
     selectLanguage,
+    skillBookBreak,
     //下面是界面逻辑模块枚举
     bagLogic = 1001,
     cardLogic = 1002,

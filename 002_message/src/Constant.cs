@@ -37,7 +37,9 @@ public enum ItemType
     IT_AwakeRefreshStone = 28,
     IT_ChangeName = 29,
     IT_PetChangeSkillItem = 30,
-    IT_PetWashItem = 31
+    IT_PetWashItem = 31,
+    IT_IllExterminate = 32,
+    IT_SkillBookBreak = 33
 }
 
 /// <summary>

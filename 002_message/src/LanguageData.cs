@@ -39,6 +39,9 @@ public class LanguageData : ScriptableObject
     public string BattleAutoOnlyPrompt = "{0}只支持自动战斗";
     public string BattleTypeName_Area = "竞技场";
     public string BattleTypeName_SnatchTreasure = "夺宝";
+    public string BattleTypeName_LearnSkill = "学习技能";
+    public string SkillBookBreak_SkillBookBreak = "技能书分解";
+    public string ilegalArgument = "参数错误";
     public string BattleSkipPrompt = "战斗正在跳过";
     /// <summary>
     /// The "vip" prefix and "{0}" are joined with no space, so the number reads as part of the

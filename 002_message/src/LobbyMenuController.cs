@@ -666,6 +666,14 @@ public class LobbyMenuController : GameUIController
         return temp;
     }
 	
+    /// <summary>
+    /// This client has no learn-skill screen, so opening one only logs which menu was asked for.
+    /// </summary>
+    public void ShowLearnSkill(LearnSkillMenu menu)
+    {
+        LogWrapper.LogWarning("learn skill screen is not in this client: " + menu + " / " + LearnSkillCommon.learnMenu);
+    }
+
 	private void OnQuaryGameNewPointCallHandler( int errCode)
 	{
 		if(errCode != 0)return;

@@ -1,0 +1,7 @@
+/// <summary>
+/// State shared with the learn-skill screen: the sub-menu to preselect when it opens.
+/// </summary>
+public static class LearnSkillCommon
+{
+    public static LearnSkillMenu learnMenu = LearnSkillMenu.e_Stroke;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Reserve counts for SkillSystemResourcePool.Add. Reside keeps one pooled copy of the resource.
+/// </summary>
+public static class ResourceLoadLevel
+{
+    public const int Reside = 1;
+}
