@@ -309,6 +309,7 @@ public class LobbyStateHandler : GameStateHandlerBase
         RegistControllerHandler(new ChargeAddMonthCardDialogCtrl(), GameViewTag.chargeAddMonthCardDialog);
         RegistControllerHandler(new FansCorpsController(), GameViewTag.fansCorps);
         RegistControllerHandler(new ActivityTotalRechargeDaysController(), GameViewTag.activityTotalRechargeDays);
+        RegistControllerHandler(new SkillBookBreakController(), GameViewTag.skillBookBreak);
 	}
 
     /// <summary>

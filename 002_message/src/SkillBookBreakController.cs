@@ -1,5 +1,6 @@
 /// <summary>
-/// Controller of the skill-book break screen. This client has no view for it, so nothing registers it.
+/// Controller of the skill-book break screen. This client has no view for it, so opening it only
+/// logs that no loader is registered.
 /// </summary>
 public class SkillBookBreakController : GameUIController
 {
