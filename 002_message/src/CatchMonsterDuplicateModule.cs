@@ -178,7 +178,7 @@ public class CatchMonsterDuplicateModule : GameModule, ICatchMonsterDuplicate
         CheckDuplicateOpen();
         if (mOnQueryCatchMonsterDuplicateInfoCb != null)
         {
-            mOnQueryCatchMonsterDuplicateInfoCb((message.ReturnCode)response.ret);
+            mOnQueryCatchMonsterDuplicateInfoCb(response.ret);
         }
     }
 
@@ -219,7 +219,7 @@ public class CatchMonsterDuplicateModule : GameModule, ICatchMonsterDuplicate
         CheckDuplicateOpen();
         if (mOnStartChallengeCatchMonsterDuplicateCb != null)
         {
-            mOnStartChallengeCatchMonsterDuplicateCb((ReturnCode)response.ret, matchParam);
+            mOnStartChallengeCatchMonsterDuplicateCb(response.ret, matchParam);
         }
     }
 
@@ -392,7 +392,7 @@ public class CatchMonsterDuplicateModule : GameModule, ICatchMonsterDuplicate
         CheckDuplicateOpen();
         if (OnBuyCatchMonsterDuplicateChallengeCountCb != null)
         {
-            OnBuyCatchMonsterDuplicateChallengeCountCb((ReturnCode)response.ret);
+            OnBuyCatchMonsterDuplicateChallengeCountCb(response.ret);
         }
     }
 

@@ -159,7 +159,7 @@ public class ChargeModule : GameModule, ICharge
         }
         if (mOnGetChargeInfoCb != null)
         {
-            mOnGetChargeInfoCb((ReturnCode)response.ret);
+            mOnGetChargeInfoCb(response.ret);
         }
     }
 
@@ -195,7 +195,7 @@ public class ChargeModule : GameModule, ICharge
 
         if (mOnGetMonthCardInfoCb != null)
         {
-            mOnGetMonthCardInfoCb((ReturnCode)response.ret);
+            mOnGetMonthCardInfoCb(response.ret);
         }
     }
 
@@ -218,7 +218,7 @@ public class ChargeModule : GameModule, ICharge
 
         if (mOnTakeMonthCardRewardCb != null)
         {
-            mOnTakeMonthCardRewardCb((ReturnCode)response.ret);
+            mOnTakeMonthCardRewardCb(response.ret);
         }
     }
 

@@ -947,7 +947,8 @@ public enum GeneralsType
     GT_NormalAssist,
     GT_MonsterAssist,
     GT_CoupleNormal,
-    CT_CoupleIdol
+    CT_CoupleIdol,
+    GT_Sub
 };
 
 

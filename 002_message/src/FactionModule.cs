@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using message;
 using ProtoBuf;
 using System.Collections.Generic;
 

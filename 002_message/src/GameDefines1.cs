@@ -353,6 +353,7 @@ public enum PushType
     PT_FightShare = 2,
     PT_Charge = 3,
     PT_SystemPublish = 4,
+    PT_Login = 5,
 }
 
 public enum PveLevelDiffType
@@ -469,6 +470,8 @@ public enum ResourceType
     RT_Pet = 19,
     TYPE_GOLD_SOUL = 20,
     TYPE_AWAKE_EQUIP = 21,
+    RT_Friend = 22,
+    RT_None = 23,
 }
 
 /// <summary>

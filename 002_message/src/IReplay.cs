@@ -6,7 +6,7 @@ public interface IReplay
     /// <summary>
     /// cb runs when playback ends and receives param back unchanged.
     /// </summary>
-    int  PlayReplay(Match_Replay replay,MatchType type,OnReplayPlayEndCB cb,object param);
+    int  PlayReplay(Match_Replay replay,MatchType type,OnReplayPlayEndCB cb,object param = null);
 
     void PlayAgain();
 

@@ -81,7 +81,7 @@ public interface IUser : ITemplateModule
     /// <summary>
     /// Turns raw reward entries into display entries and appends them to showInfos.
     /// </summary>
-    void ProceeRewardInfo(List<Common_RewardInfo> rds, List<ResourceRewardInfo> showInfos);
+    void ProceeRewardInfo(List<Common_RewardInfo> rds, List<ResourceRewardInfo> showInfos = null);
     ResourceRewardInfo ProceeOneRewardInfo(Common_RewardInfo rd);
 
     void SetCurrency(CurrencyType type, int value);

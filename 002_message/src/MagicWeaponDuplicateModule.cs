@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Spark;
 using Match;
+using message;
 
 public class MagicWeaponDuplicateModule : GameModule, IMagicWeaponDuplicate
 {

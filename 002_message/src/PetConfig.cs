@@ -17,6 +17,11 @@ public class PetConfig
     private List<PetWashUpLimitTemplate> mPetWashUpLimits;
     private List<PetWashInfo> mPetWashInfos;
 
+    // Seconds between two exp/mood ticks of a pet in its nest.
+    public static int mTimeIntervalCommon = 60;
+    // One above the highest level the exp table has a row for.
+    public static int mMaxPetLev;
+
     public PetConfig()
     {
     }
@@ -66,6 +71,7 @@ public class PetConfig
         mPetExps = new Dictionary<int, Dictionary<int, PetExpTemplate>>();
         foreach (var e in config.pet_other_template.mExps)
         {
+            mMaxPetLev = System.Math.Max(mMaxPetLev, e.mLevel + 1);
             if (mPetExps.ContainsKey(e.mAdvancedLevel))
             {
                 mPetExps[e.mAdvancedLevel].Add(e.mLevel, e);

@@ -613,7 +613,7 @@ public class PveModoule : GameModule, IPve
             // GT_CoupleNormal uses the normal attack parameter and every other type uses the idol
             // one.
             float add_damage_skill_param = cttemplate == null ? 0f : t.mType == GeneralsType.GT_CoupleNormal ? cttemplate.mAddAttackSkillParam : cttemplate.mIdolAddAttackSkillParam;
-            CoupleAssistInfo answer = new CoupleAssistInfo(cltemplate.mTriggerPort, t,
+            Match.CoupleAssistInfo answer = new Match.CoupleAssistInfo(cltemplate.mTriggerPort, t,
                 source, add_damage_skill_param, cltemplate.mAddHpPercent, couple_level, train_count);
             return answer;
         }

@@ -178,7 +178,7 @@ public class RefineFurnaceModule : GameModule, IRefineFurnace
         if ( e.mOwner != null )
             return false;
         // Normal-type magic weapons are excluded whatever their state.
-        if( e.mMagicWeaponType == ArtNet.MagicWeaponType.MWT_Normal )
+        if( e.mMagicWeaponType == MagicWeaponType.MWT_Normal )
             return false;
 
         return true;

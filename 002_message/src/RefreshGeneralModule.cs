@@ -93,7 +93,7 @@ public class RefreshGeneralModule : GameModule, IRefreshGeneral
     private void ProcessQueryRefreshGeneralResponse(int retCode, ProtoBuf.IExtensible retMsg)
     {
         RefreshGeneral_GetInfoResponse ret = retMsg as RefreshGeneral_GetInfoResponse;
-        if (ret.ret == (int)ArtNet.ErrorCode.OperateSucess)
+        if (ret.ret == (int)ErrorCode.OperateSucess)
         {
             RefreshGeneral normal = GetRefreshGeneral(RefreshGeneralType.RGT_Normal_Level);
             if (normal != null)
@@ -128,7 +128,7 @@ public class RefreshGeneralModule : GameModule, IRefreshGeneral
         RefreshGeneral_DrawResponse ret = retMsg as RefreshGeneral_DrawResponse;
         List<ResourceRewardInfo> rewardInfo = null;
         int costMoney = 0;
-        if (ret.ret == (int)ArtNet.ErrorCode.OperateSucess)
+        if (ret.ret == (int)ErrorCode.OperateSucess)
         {
             rewardInfo = new List<ResourceRewardInfo>();
             mUserModule.ProceeRewardInfo(ret.draw_general, rewardInfo);

@@ -54,7 +54,7 @@ public class ReplayModule : GameModule, IReplay
         return Serializer.NonGeneric.Deserialize(typeof(Match_Replay), data) as Match_Replay;
     }
 
-    public int PlayReplay(Match_Replay replay, MatchType type, OnReplayPlayEndCB cb, object param)
+    public int PlayReplay(Match_Replay replay, MatchType type, OnReplayPlayEndCB cb, object param = null)
     {
         if (replay == null || replay.home_player == null)
         {

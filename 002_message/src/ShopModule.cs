@@ -349,7 +349,7 @@ public class ShopModule : GameModule,IShop
         // The callback also runs on failure, with the server code, so the UI can stop waiting.
         if (mOnQueryShopInfoCB != null)
         {
-            mOnQueryShopInfoCB((ErrorCode)res.ret, (ShopType)res.shop_type);
+            mOnQueryShopInfoCB(res.ret, (ShopType)res.shop_type);
         }
     }
 
@@ -536,7 +536,7 @@ public class ShopModule : GameModule,IShop
 
         if (mOnBuyCommodityCB != null)
         {
-            mOnBuyCommodityCB((ErrorCode)res.ret, (ShopType)res.shop_type, res.comm_id);
+            mOnBuyCommodityCB(res.ret, (ShopType)res.shop_type, res.comm_id);
         }
     }
 
@@ -575,7 +575,7 @@ public class ShopModule : GameModule,IShop
 
         if (mOnBuyCommodityCB != null)
         {
-            mOnBuyCommodityCB((ErrorCode)res.ret, ShopType.ST_Mystic, (int)res.commodity_id);
+            mOnBuyCommodityCB(res.ret, ShopType.ST_Mystic, (int)res.commodity_id);
         }
     }
 
@@ -614,7 +614,7 @@ public class ShopModule : GameModule,IShop
 
         if (mOnBuyCommodityCB != null)
         {
-            mOnBuyCommodityCB((ErrorCode)res.ret, ShopType.ST_Mystic, shop_id);
+            mOnBuyCommodityCB(res.ret, ShopType.ST_Mystic, shop_id);
         }
     }  
     #endregion
@@ -665,7 +665,7 @@ public class ShopModule : GameModule,IShop
 
         if (mOnMysticShopRefreshCB != null)
         {
-            mOnMysticShopRefreshCB((ErrorCode)res.ret);
+            mOnMysticShopRefreshCB(res.ret);
         }
     }
     #endregion

@@ -216,7 +216,7 @@ public class ShowMatchData
         MainPlayerInfo mainPlayerInfo = new MainPlayerInfo();
         GeneralsCard userCard = GameApp.Inst.ModuleMgr.GetModule<IUser>().mUserInfo.mMainGeneralsCard;
         // Every value other than SEX_MALE gives the female main player.
-        if (userCard.mSex == Sex.SEX_MALE)
+        if (userCard.mSex == GeneralsSex.GS_Male)
         {
             mainPlayerInfo.mBaseInfo = GenerateMatchPlayerInfo(HomeMaleMainPlayer);
         }

@@ -369,7 +369,7 @@ public class UserModule : GameModule, IUser
     #endregion
 
     #region rewards
-    public void ProceeRewardInfo(List<Common_RewardInfo> rds, List<ResourceRewardInfo> showInfos)
+    public void ProceeRewardInfo(List<Common_RewardInfo> rds, List<ResourceRewardInfo> showInfos = null)
     {
         foreach (Common_RewardInfo rd in rds)
         {

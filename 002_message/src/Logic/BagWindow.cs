@@ -331,7 +331,7 @@ namespace Logic
                 }
             }
             // Always called, so a null cardVo clears the model.
-            modelItem.SetData(cardVo, isChipInfo: true);
+            modelItem.SetData(cardVo, isChip: true);
         }
 
         /// <summary>
