@@ -482,7 +482,7 @@ public class GeneralsConfig
 			// below.
 			AdvancedCostResourceInfo newInfo = infos [i];
 			//判断御灵进阶，如果是卡牌，使用配置网站的卡牌ID，方便以后配置卡牌
-			if(newInfo.mResourceType == Item.PropertyDefine.PT_CardTemplateId)
+			if(newInfo.mResourceType == AdvancedCostResourceType.ACRT_General)
 			{
 				// A new entry is built so the shared config cost keeps its own id. Setting
 				// mResourceId on newInfo would change it for every later call.

@@ -42,7 +42,7 @@ public class GeneralsFetter
 			return false;
         // Only bonds whose condition type is a card are matched, against any template id in their
         // parameters.
-        if (mFetterTemplate.mType == Fetter_Conditions.GENERAL)
+        if (mFetterTemplate.mType == FetterFinishCond.FFC_InWithGenerals)
         {
             foreach (int id in mFetterTemplate.mParams)
             {
