@@ -382,8 +382,7 @@ public class GlobalUIEventHandler
                 , null
                 , true
                 , false
-                , timerShow:false
-                , contentTitle: String.Empty);
+                , topTitleString: String.Empty);
         }
     }
 }
