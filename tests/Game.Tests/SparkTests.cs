@@ -53,7 +53,6 @@ namespace Game.Tests
             Assert.Equal(new byte[] { 1, 2 }, buf.GetBytes());
         }
 
-#if SPARK_COMPRESSION
         // Spark/Compression.cs builds once the LZMA coder classes (stubs/Plugins, branch plugins) are in.
         // Round trips through Spark.Compression for each algorithm.
         [Fact]
@@ -72,9 +71,7 @@ namespace Game.Tests
             Assert.True(lzma.Length < data.Length);
             Assert.Equal(data, Compression.Uncompress(lzma, Compression.Algorithm.LZMA));
         }
-#endif
 
-#if SPARK_SOCKETS
         // Spark/TCPSocket.cs builds once LogWrapper.cs is in ArtSharedDll.
         // HTTPSocket sends its request, reads a chunked reply from a loopback server and raises one
         // DATA event per chunk, on the frame ticks; the second chunk arrives in two pieces.
@@ -132,7 +129,6 @@ namespace Game.Tests
             stream.Flush();
             Thread.Sleep(100);
         }
-#endif
 
         // FormulaConfig reads its parameters from XML through Mono.Xml.SecurityParser.
         [Fact]
