@@ -12,7 +12,7 @@ namespace Game.Tests
     public class LogicTests
     {
         // Every table present and empty, with the one VIP row the user module needs for its cap.
-        private static GameConfigData EmptyConfig()
+        internal static GameConfigData EmptyConfig()
         {
             GameConfigData config = new GameConfigData();
             foreach (FieldInfo f in typeof(GameConfigData).GetFields())

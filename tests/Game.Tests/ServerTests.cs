@@ -159,7 +159,7 @@ namespace Game.Tests
             return Serializer.Deserialize<message.BaseResponse>(new MemoryStream(www.bytes));
         }
 
-        private static void Pump(Func<bool> done)
+        internal static void Pump(Func<bool> done)
         {
             DateTime deadline = DateTime.Now.AddSeconds(10);
             while (!done() && DateTime.Now < deadline)
@@ -172,10 +172,10 @@ namespace Game.Tests
 
         // Starts the server (which reads the request-body key, DATA/key, when no one has yet) and
         // afterwards puts Tools.Encryption back as it found it: InitEncryption may run only once.
-        private static void WithServer(Action<GameServer.Server> test)
+        internal static void WithServer(Action<GameServer.Server> test, string dataFolder = null)
         {
             bool initialised = Tools.Encryption.EncryptKey == null;
-            GameServer.Server server = new GameServer.Server(0, DataFolder(), null);
+            GameServer.Server server = new GameServer.Server(0, dataFolder ?? DataFolder("Server"), null);
             try
             {
                 server.Start();
@@ -193,17 +193,17 @@ namespace Game.Tests
             }
         }
 
-        private static string DataFolder()
+        internal static string DataFolder(string name)
         {
             for (DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
             {
-                string candidate = Path.Combine(dir.FullName, "tests", "Game.Tests", "Server", "data");
+                string candidate = Path.Combine(dir.FullName, "tests", "Game.Tests", name, "data");
                 if (Directory.Exists(candidate))
                 {
                     return candidate;
                 }
             }
-            throw new DirectoryNotFoundException("tests/Game.Tests/Server/data");
+            throw new DirectoryNotFoundException("tests/Game.Tests/" + name + "/data");
         }
     }
 }
