@@ -85,7 +85,7 @@ public class ActivityPVEController : GameUIController
                 if (module.CheckPackageCanAdd(PackageType.PKG_GENERAL))
                 {
                     IActivityDuplicate pveModule = this.GetGameModule<IActivityDuplicate>();
-                    pveModule.SendStartChallengeRequest(info.mDuplicateId);
+                    pveModule.SendStartChallengeRequest(info.mDuplicateId, -1);
                 }
                 else
                 {
@@ -98,7 +98,7 @@ public class ActivityPVEController : GameUIController
                 if (module.CheckPackageCanAdd(PackageType.PKG_TREASURE))
                 {
                     IActivityDuplicate pveModule = this.GetGameModule<IActivityDuplicate>();
-                    pveModule.SendStartChallengeRequest(info.mDuplicateId);
+                    pveModule.SendStartChallengeRequest(info.mDuplicateId, -1);
                 }
                 else
                 {
@@ -109,7 +109,7 @@ public class ActivityPVEController : GameUIController
             if (info.mDuplicateId == ActivityDupliacteType.ADT_MoneySpinner)
             {
                 IActivityDuplicate pveModule = this.GetGameModule<IActivityDuplicate>();
-                pveModule.SendGetMoneyTreeRequest();
+                pveModule.SendGetMoneyTreeRequest(-1);
             }
 
         }

@@ -60,7 +60,7 @@ public class DisasterController : GameUIController
 
     private void InitWindow()
     {
-        starTotalNum = module.mTotalStar;
+        starTotalNum = GetGameModule<IUser>().mUserInfo.mCatastropheStar;
         List<Catastrophe> tipNodes = GetDisastersShowed(module);
 
         DisasterWindow window = GameView<DisasterWindow>();
@@ -239,7 +239,7 @@ public class DisasterController : GameUIController
                     ShowMessageTip(LanguageMgr.languageData.disaster_starNoFull);
                     return;
                 }
-                if (GetGameModule<IUser>().mUserInfo.mMoney.ToLobConvert < curDisaster.mTemplate.mCostMoney)
+                if (GetGameModule<IUser>().mUserInfo.mMoney.Value < curDisaster.mTemplate.mCostMoney)
                 {
                     GetController<LobbyMenuController>(GameViewTag.lobbyMenu).OpenMoneyConfirmWindow(true, curDisaster.mTemplate.mCostMoney);
                     return;
@@ -282,7 +282,7 @@ public class DisasterController : GameUIController
             ShowMessageTip(LanguageMgr.languageData.disaster_starNoFull);
             return;
         }
-        if (GetGameModule<IUser>().mUserInfo.mMoney.ToLobConvert < curDisaster.mTemplate.mCostMoney)
+        if (GetGameModule<IUser>().mUserInfo.mMoney.Value < curDisaster.mTemplate.mCostMoney)
         {
             GetController<LobbyMenuController>(GameViewTag.lobbyMenu).OpenMoneyConfirmWindow(true, curDisaster.mTemplate.mCostMoney);
             return;

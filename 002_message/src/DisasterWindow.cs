@@ -292,11 +292,11 @@ public class DisasterWindow : UIBasePane
                 {
                     mUpdateTipsLabel.text = string.Format(LanguageMgr.languageData.disaster_TipsLabel,
                                              " <font name='Arial' size='20' color='#ffce37'><effect style='shadow' color='#251010bf'>" + disasterNeedNum.ToString() + "</effect></font> ",
-                                             ((CatastropheOtherRewardType)rewardCatastrophe.mTemplate.mOtherReward[0].mType) == CatastropheOtherRewardType.NEW_CARD ? LanguageMgr.languageData.disaster_NewCardStr : LanguageMgr.languageData.disaster_fatter);
+                                             ((CatastropheOtherReward)rewardCatastrophe.mTemplate.mOtherReward[0].mType) == CatastropheOtherReward.COTR_NewCard ? LanguageMgr.languageData.disaster_NewCardStr : LanguageMgr.languageData.disaster_fatter);
                 }
                 else {
                     mUpdateTipsLabel.text =  string.Format(LanguageMgr.languageData.disaster_CurTipsLabel,
-                                             ((CatastropheOtherRewardType)rewardCatastrophe.mTemplate.mOtherReward[0].mType) == CatastropheOtherRewardType.NEW_CARD ? LanguageMgr.languageData.disaster_NewCardStr : LanguageMgr.languageData.disaster_fatter);
+                                             ((CatastropheOtherReward)rewardCatastrophe.mTemplate.mOtherReward[0].mType) == CatastropheOtherReward.COTR_NewCard ? LanguageMgr.languageData.disaster_NewCardStr : LanguageMgr.languageData.disaster_fatter);
                 }
             }
             else {

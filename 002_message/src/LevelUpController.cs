@@ -26,7 +26,7 @@ public class LevelUpController : GameUIController
 
         // The rating prompt shows only on the crossing from below level 10 to 10 or above, and
         // only on that platform.
-        if (mInfo.mPreLev < 10 && mInfo.mAfterLev >= 10 && PluginMgr.GetPlatformCode() == PlatformType.AndroidDemo_Normal)
+        if (mInfo.mPreLev < 10 && mInfo.mAfterLev >= 10 && PluginMgr.GetPlatformCode() == WsdkPlatform.AndroidDemo_Normal)
         {
             PluginMgr.RateMsgbox(LanguageMgr.languageData.androidRate_Title, LanguageMgr.languageData.androidRate_Msg, LanguageMgr.languageData.androidRate_OkStr, LanguageMgr.languageData.androidRate_CancelStr, LanguageMgr.languageData.androidRate_AppUrl);
         }

@@ -205,7 +205,7 @@ public class LimitRefreshGeneralMultResultController : GameUIController
 
         // The index comes from the reward component. It must fall within draws.Count, since both
         // lists come from the same draws.
-        generalNormalInfoController.SetShowList(mGeneralTemplates[index]);
+        generalNormalInfoController.SetShowList(mGeneralTemplates[index], GeneralNormalInfoState.unHaveGeneral);
         generalNormalInfoController.SetViewActive(true);
     }
 }

@@ -78,7 +78,7 @@ public class LimitRefreshGeneralResultController : GameUIController
         GeneralNormalInfoController generalNormalInfoController =
             GetController<GeneralNormalInfoController>(GameViewTag.generalNormalInfo);
 
-        generalNormalInfoController.SetShowList(mGeneralsTemplate);
+        generalNormalInfoController.SetShowList(mGeneralsTemplate, GeneralNormalInfoState.unHaveGeneral);
         generalNormalInfoController.SetViewActive(true);
     }
 

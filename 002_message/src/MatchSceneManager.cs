@@ -1178,6 +1178,23 @@ public class MatchSceneManager : SceneManagerBase
     }
     #endregion
 
+    /// <summary>
+    /// Screen point above the head of the living player at the grid index, seen through the battle
+    /// camera; false (and the zero point) when no living player stands there.
+    /// </summary>
+    public bool GuideGetPlayerScreenPoint(bool isplayer, int index, out Vector3 screenPos)
+    {
+        MatchTeam team = isplayer ? mLogic.mHomeTeam : mLogic.mAwayTeam;
+        LogicPlayer lp = team.mFightPlayer.Find(item => item.mGridIndex == index && !item.IsDead());
+        if (lp == null || lp.AvatarCtrl == null)
+        {
+            screenPos = Vector3.zero;
+            return false;
+        }
+        screenPos = _positionIndicator._mainCamera.WorldToScreenPoint(lp.AvatarCtrl.HpPosition);
+        return true;
+    }
+
     public void GuideSetPlayerHighlight(bool isplayer, int index)
     {
         MatchTeam team = isplayer ? mLogic.mHomeTeam : mLogic.mAwayTeam;

@@ -181,7 +181,7 @@ public class UIFactionNoteMessageItem : UIStyleStateItem
     {
         FactionLeaveMessage p = chatMessage.mNoteMessage;
         
-        cardHead.SetData(p.mGeneralsTemplate.mHead, "UI/HeadIcon/", StandardType.small);
+        cardHead.SetData(p.mGeneralsTemplate.mHead, "UI/HeadIcon/", 3);
         NGUITools.SetActive(cardHead.gameObject, true);
         NGUITools.SetActive(imgHeadBottomBg.gameObject, true);
         imgHeadBack.spriteName = CardUtil.GetGeneralCardBorderSpr(p.mGeneralsTemplate.mQua, CardUtil.CardStandard.small);

@@ -4,4 +4,5 @@
 public static class WsdkPlatform
 {
     public const int Pf_Dalderex_YYB = 3;
+    public const int AndroidDemo_Normal = 4;
 }
