@@ -30,6 +30,8 @@ public abstract class UITweener : MonoBehaviour
     public float delay = 0f;
     public float duration = 1f;
     public int tweenGroup = 0;
+    // When set, the eased factor is mapped through it before it is shown.
+    public AnimationCurve animationCurve;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
 
     bool mStarted = false;
@@ -144,7 +146,12 @@ public abstract class UITweener : MonoBehaviour
     // Shows the tween at a factor (0..1, before the curve).
     public void Sample(float factor, bool isFinished)
     {
-        OnUpdate(Curve(method, Mathf.Clamp01(factor)), isFinished);
+        float value = Curve(method, Mathf.Clamp01(factor));
+        if (animationCurve != null)
+        {
+            value = animationCurve.Evaluate(value);
+        }
+        OnUpdate(value, isFinished);
     }
 
     public static float Curve(Method method, float t)
