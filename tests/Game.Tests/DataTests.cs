@@ -30,15 +30,13 @@ namespace Game.Tests
     }
 }
 
-// GeneralsModule, the config tables and the data classes join the build once the modules, the
-// engine's art types and the NGUI widgets compile; until then these tests stay behind
-// DATA_CLASSES.
-#if DATA_CLASSES
 namespace Game.Tests
 {
     public class DataTests
     {
-        // Every table present and empty, with the one VIP row the user module needs for its cap.
+        // Every table present and empty (the XML texts with one unread element, as their readers walk the
+        // children), with the one VIP row the user module needs for its cap
+        // and a zero row for every constant the modules read at start.
         private static GameConfigData EmptyConfig()
         {
             GameConfigData config = new GameConfigData();
@@ -50,12 +48,18 @@ namespace Game.Tests
                 }
                 else if (f.FieldType == typeof(string))
                 {
-                    f.SetValue(config, string.Empty);
+                    f.SetValue(config, "<config><none /></config>");
                 }
             }
             VipInfo vip = new VipInfo();
             vip.mLevel = 0;
             config.vip_exp.mInfos.Add(vip);
+            foreach (ConstType t in Enum.GetValues(typeof(ConstType)))
+            {
+                ConstConfig c = new ConstConfig();
+                c.mKey = t;
+                config.const_template.mConsts.Add(c);
+            }
             config.appearanceLib = new RuntimeAppearanceLib(null);
             config.mwAppLib = new RuntimeAppearanceLib(null);
             return config;
@@ -144,4 +148,3 @@ namespace Game.Tests
         }
     }
 }
-#endif

@@ -1,6 +1,3 @@
-// LogicMain and the modules join the build once GameModuleManager, NetManager, GameApp and the
-// module files compile; until then these tests stay behind LOGIC_MODULES.
-#if LOGIC_MODULES
 using System;
 using System.Reflection;
 using System.Runtime.Serialization;
@@ -11,7 +8,9 @@ namespace Game.Tests
 {
     public class LogicTests
     {
-        // Every table present and empty, with the one VIP row the user module needs for its cap.
+        // Every table present and empty (the XML texts with one unread element, as their readers walk the
+        // children), with the one VIP row the user module needs for its cap
+        // and a zero row for every constant the modules read at start.
         internal static GameConfigData EmptyConfig()
         {
             GameConfigData config = new GameConfigData();
@@ -23,12 +22,18 @@ namespace Game.Tests
                 }
                 else if (f.FieldType == typeof(string))
                 {
-                    f.SetValue(config, string.Empty);
+                    f.SetValue(config, "<config><none /></config>");
                 }
             }
             VipInfo vip = new VipInfo();
             vip.mLevel = 0;
             config.vip_exp.mInfos.Add(vip);
+            foreach (ConstType t in Enum.GetValues(typeof(ConstType)))
+            {
+                ConstConfig c = new ConstConfig();
+                c.mKey = t;
+                config.const_template.mConsts.Add(c);
+            }
             return config;
         }
 
@@ -77,4 +82,3 @@ namespace Game.Tests
         }
     }
 }
-#endif

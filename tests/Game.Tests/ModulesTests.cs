@@ -1,8 +1,5 @@
 // Each module's main request goes through LogicMain's NetManager to the stand-in game server
 // (in-process, data folder tests/Game.Tests/Modules/data) and back into the module.
-// LogicMain and the modules join the build once GameApp's and GameDefines1's screens compile; until
-// then these tests stay behind LOGIC_MODULES.
-#if LOGIC_MODULES
 using System;
 using System.Reflection;
 using System.Runtime.Serialization;
@@ -125,4 +122,3 @@ namespace Game.Tests
         }
     }
 }
-#endif

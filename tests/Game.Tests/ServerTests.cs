@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Text;
 using System.Threading;
 using ProtoBuf;
@@ -78,9 +79,8 @@ namespace Game.Tests
             });
         }
 
-#if SERVER_NETMANAGER
-        // NetManager.cs builds once GameDefines1.cs, LogicMain (branch logic), GameApp and HttpPush
-        // are in the build; MakeWWW reads GameApp.Inst.gameVersion, so a GameApp must be awake.
+        // MakeWWW reads GameApp.Inst.gameVersion; the GameApp is set without its Awake, whose
+        // LogWrapper.Init would silence the log for every later test.
         // A request sent by NetManager is answered by the stand-in and read back into the
         // registered callback.
         [Fact]
@@ -89,7 +89,9 @@ namespace Game.Tests
             WithServer(server =>
             {
                 EngineHost.Reset();
-                new GameObject("GameApp").AddComponent<GameApp>();
+                GameApp app = (GameApp)FormatterServices.GetUninitializedObject(typeof(GameApp));
+                app.gameVersion = new GameVersion();
+                typeof(GameApp).GetField("_Inst", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, app);
                 NetManager net = new NetManager(new LogicMain());
                 net.SetServerURL("http://127.0.0.1:" + server.Port);
                 message.Charge_getChargeInfoResponse got = null;
@@ -105,10 +107,7 @@ namespace Game.Tests
                 Assert.Equal(300, got.left_gold);
             });
         }
-#endif
 
-#if SERVER_PLUGINMGR
-        // PluginMgr.cs builds once GameDefines1.cs (PluginMethod) is in the build.
         // A purchase through PluginMgr reaches the platform SDK stand-in, whose answer comes back
         // through PluginMgr.OnPluginCallback on a following frame: not paid.
         [Fact]
@@ -137,7 +136,6 @@ namespace Game.Tests
                 AndroidJavaBridge.Handler = null;
             }
         }
-#endif
 
         private static message.BaseResponse Send(GameServer.Server server, string act, IExtensible request, int guide)
         {
