@@ -1,0 +1,103 @@
+using System;
+using System.Reflection;
+using System.Runtime.Serialization;
+using Match;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The battle logic headless: MatchLogicManager set up from a MatchStateParam as the match state
+    // does, over a GameApp whose modules read empty tables plus the fight formula.
+    [Collection("EngineHost")]
+    public class BattleTests
+    {
+        private const string Formula = "<formula><params m=\"1\" n=\"0.5\" a=\"1\" crit_add=\"0.5\" parry_reduce=\"0.5\" KillAddFrenzy=\"0\" AttackAddFrenzy=\"0\" BeAttackAddFrenzy=\"0\" FightEndAddFrenzy=\"0\"/></formula>";
+
+        private static GameConfigData Config()
+        {
+            GameConfigData config = new GameConfigData();
+            foreach (FieldInfo f in typeof(GameConfigData).GetFields())
+            {
+                if (typeof(ScriptableObject).IsAssignableFrom(f.FieldType))
+                {
+                    f.SetValue(config, Activator.CreateInstance(f.FieldType));
+                }
+                else if (f.FieldType == typeof(string))
+                {
+                    f.SetValue(config, "<config><none/></config>");
+                }
+            }
+            config.formula = Formula;
+            config.vip_exp.mInfos.Add(new VipInfo());
+            return config;
+        }
+
+        private static void WithGameApp()
+        {
+            EngineHost.Reset();
+            GameApp app = (GameApp)FormatterServices.GetUninitializedObject(typeof(GameApp));
+            app.gameVersion = new GameVersion();
+            LogicMain logic = new LogicMain();
+            logic.InitModules(Config());
+            typeof(GameApp).GetField("_Logic", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(app, logic);
+            typeof(GameApp).GetField("_Inst", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, app);
+        }
+
+        private static PlayerInfo General(int grid, int attack, int hp)
+        {
+            PlayerInfo p = new PlayerInfo();
+            p.mBaseAttr.mGridIndex = grid;
+            p.mBaseAttr.mTemplateId = 100 + grid;
+            p.mBaseAttr.mAttackValue = attack;
+            p.mBaseAttr.mMaxHP = hp;
+            p.mBaseAttr.mInitHp = hp;
+            p.mBaseAttr.mAvatarName = "general";
+            return p;
+        }
+
+        private static MatchLogicManager Match(int seed)
+        {
+            WithGameApp();
+            MatchStateParam param = new MatchStateParam(MatchType.MT_NormalPve);
+            param.mSeed = seed;
+            param.mTimeOut = 90;
+            param.mIsHome = true;
+            param.mIsHomeFirst = true;
+            param.EnableSuperSpeed = true;
+            param.mHomeTeam.mRound.mNormalPlayer.Add(General(1, 1000, 5000));
+            MatchInputRound away = new MatchInputRound();
+            away.mNormalPlayer.Add(General(1, 800, 4000));
+            param.mAwayTeam.mRounds.Add(away);
+            MatchLogicManager logic = new MatchLogicManager();
+            logic.Init(param);
+            return logic;
+        }
+
+        // A physical hit is (attack * m - defence * n) * a * skill param; a target under an
+        // "add be-attack damage" effect of 1 (what a summon carries) takes twice that.
+        [Fact]
+        public void BeAttackDamageEffectDoublesTheHit()
+        {
+            MatchLogicManager logic = Match(7);
+            LogicPlayer home = logic.mHomeTeam.mRoundList[0].mNorGenerals[0];
+            LogicPlayer away = logic.mAwayTeam.mRoundList[0].mNorGenerals[0];
+            SkillInfo info = new SkillInfo();
+            info.mEffectType = SkillEffectType.SET_IgnoreMissPhysicalDamage;
+            info.mSkillPara = 1f;
+            info.mName = "hit";
+            MatchSkill skill = new MatchSkill(info);
+            SkillComputeAttr attr = new SkillComputeAttr();
+            attr.mAttackValue = 1000;
+
+            FightCalc calc = new FightCalc(new System.Random(1), logic);
+            calc.Init(home, away, skill, attr);
+            calc.DoSkillProcess();
+            Assert.Equal(3000, (int)away.mCurHP);
+
+            away.mEffectAttrMgr.AddFloatEffectValue(LogicPlayerFloatEffectType.LPFET_AddBeAttackDamage, 1f);
+            calc.DoSkillProcess();
+            Assert.Equal(1000, (int)away.mCurHP);
+        }
+    }
+}
