@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.Serialization;
 using Match;
@@ -68,6 +69,7 @@ namespace Game.Tests
             param.mHomeTeam.mRound.mNormalPlayer.Add(General(1, 1000, 5000));
             MatchInputRound away = new MatchInputRound();
             away.mNormalPlayer.Add(General(1, 800, 4000));
+            away.mNormalPlayer.Add(General(2, 800, 4000));
             param.mAwayTeam.mRounds.Add(away);
             MatchLogicManager logic = new MatchLogicManager();
             logic.Init(param);
@@ -98,6 +100,28 @@ namespace Game.Tests
             away.mEffectAttrMgr.AddFloatEffectValue(LogicPlayerFloatEffectType.LPFET_AddBeAttackDamage, 1f);
             calc.DoSkillProcess();
             Assert.Equal(1000, (int)away.mCurHP);
+        }
+
+        // The players a skill reaches (what SkillMethod hands its units): a circle around the
+        // target takes the enemies within its radius and leaves the far one out.
+        [Fact]
+        public void CircleSkillReachesTheEnemiesNearItsTarget()
+        {
+            MatchLogicManager logic = Match(7);
+            logic.PlayRound(0);
+            LogicPlayer home = logic.mHomeTeam.mRoundList[0].mNorGenerals[0];
+            LogicPlayer near = logic.mAwayTeam.mRoundList[0].mNorGenerals[0];
+            LogicPlayer far = logic.mAwayTeam.mRoundList[0].mNorGenerals[1];
+            near.mCurPos = new Vector2(3f, 0f);
+            far.mCurPos = new Vector2(6f, 0f);
+            SkillInfo info = new SkillInfo();
+            info.mEffectType = SkillEffectType.SET_PhysicalDamage;
+            info.mEffectRange = SkillEffectRange.SER_Circle_Enemy;
+            info.mEffectRangeParam = 2f;
+
+            List<LogicPlayer> reached = logic.GetAffectedPlayers(home, new MatchSkill(info), near, true);
+
+            Assert.Equal(new List<LogicPlayer> { near }, reached);
         }
     }
 }
