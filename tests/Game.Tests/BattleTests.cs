@@ -123,5 +123,32 @@ namespace Game.Tests
 
             Assert.Equal(new List<LogicPlayer> { near }, reached);
         }
+
+        // Init seeds the match's random source from the param, so a replay of the same seed rolls
+        // the same crits and blocks: ten even-odds hits leave the same HP both times.
+        [Fact]
+        public void SameSeedRollsTheSameHits()
+        {
+            Assert.Equal(HpAfterTenHits(12345), HpAfterTenHits(12345));
+        }
+
+        private static long HpAfterTenHits(int seed)
+        {
+            MatchLogicManager logic = Match(seed);
+            LogicPlayer home = logic.mHomeTeam.mRoundList[0].mNorGenerals[0];
+            LogicPlayer away = logic.mAwayTeam.mRoundList[0].mNorGenerals[0];
+            away.GetPlayerAttr().mBaseAttr.mParry = 3000;
+            SkillInfo info = new SkillInfo();
+            info.mEffectType = SkillEffectType.SET_PhysicalDamage;
+            info.mSkillPara = 0.1f;
+            info.mCritical = 3000;
+            FightCalc calc = new FightCalc(logic.mRandom, logic);
+            calc.Init(home, away, new MatchSkill(info), new SkillComputeAttr { mAttackValue = 1000 });
+            for (int i = 0; i < 10; ++i)
+            {
+                calc.DoSkillProcess();
+            }
+            return (long)away.mCurHP;
+        }
     }
 }
