@@ -5,6 +5,7 @@ namespace Robot.Actions
     /// <summary>
     /// Logs the bot's account in as the game's debug login does: the account id is already the
     /// player id that every request carries, so the user module's login request is all it takes.
+    /// A bot logs in once: a second login reply would set up the push service a second time.
     /// </summary>
     public class LoginAction : BaseAction
     {
@@ -15,7 +16,7 @@ namespace Robot.Actions
         }
 
         /// <summary>
-        /// True once the last login's reply has been taken in by the user module.
+        /// True once a login's reply has been taken in by the user module.
         /// </summary>
         public bool IsActionDone()
         {
@@ -24,7 +25,10 @@ namespace Robot.Actions
 
         public IEnumerator Login()
         {
-            mDone = false;
+            if (mDone)
+            {
+                yield break;
+            }
             IUser user = GetModule<IUser>();
             user.m_uicb = info => mDone = true;
             yield return Request(user.SendLogInRequest);
