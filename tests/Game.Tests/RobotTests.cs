@@ -53,6 +53,7 @@ namespace Game.Tests
             finally
             {
                 server.Dispose();
+                typeof(GameApp).GetField("_Inst", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
                 Directory.Delete(data, true);
                 if (initialised)
                 {
