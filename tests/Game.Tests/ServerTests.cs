@@ -108,6 +108,67 @@ namespace Game.Tests
             });
         }
 
+        // NetManager.InitPushService, as the user module calls it with the log-in reply's chat
+        // server, opens HttpPush on the stand-in's push channel; the push from push.json reaches the
+        // handler registered with RegisterPushMessage.
+        [Fact]
+        public void PushReachesItsRegisteredHandler()
+        {
+            WithServer(server =>
+            {
+                EngineHost.Reset();
+                LogicMain logic = new LogicMain();
+                logic.InitModules(LogicTests.EmptyConfig());
+                logic.SetAccountId(42);
+                NetManager net = logic.ModuleManager.NetMgr;
+                message.Push_Charge got = null;
+                net.RegisterPushMessage(PushType.PT_Charge, typeof(message.Push_Charge), msg => got = msg as message.Push_Charge);
+                net.InitPushService("127.0.0.1:" + server.Port, 0, logic.ModuleManager.GetModule<IFaction>());
+
+                Pump(() =>
+                {
+                    net.Update();
+                    return got != null;
+                });
+                Assert.Equal(5, got.charge_id);
+            });
+        }
+
+        // ChargeModule's charge-result query after a purchase comes back unpaid: its callback is
+        // told nothing was got and the diamonds stay as they were.
+        [Fact]
+        public void ChargeModuleQueryIsAnsweredUnpaid()
+        {
+            WithServer(server =>
+            {
+                EngineHost.Reset();
+                GameApp app = (GameApp)FormatterServices.GetUninitializedObject(typeof(GameApp));
+                app.gameVersion = new GameVersion();
+                typeof(GameApp).GetField("_Inst", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, app);
+                LogicMain logic = new LogicMain();
+                logic.InitModules(LogicTests.EmptyConfig());
+                logic.Start();
+                logic.ModuleManager.NetMgr.SetServerURL("http://127.0.0.1:" + server.Port);
+                ICharge charge = logic.ModuleManager.GetModule<ICharge>();
+                bool answered = false;
+                bool paid = true;
+                charge.mOnQueryChargeInfoCb = (got, first, type, addGold, addMonthCard) =>
+                {
+                    answered = true;
+                    paid = got;
+                };
+                charge.SendQueryChargeInfoRequest(1);
+
+                Pump(() =>
+                {
+                    logic.Update();
+                    return answered;
+                });
+                Assert.False(paid);
+                Assert.Equal(0, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mDiamond);
+            });
+        }
+
         // A purchase through PluginMgr reaches the platform SDK stand-in, whose answer comes back
         // through PluginMgr.OnPluginCallback on a following frame: not paid.
         [Fact]
