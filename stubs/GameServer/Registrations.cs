@@ -1,9 +1,8 @@
-// Stands in for the game server's act table: act -> request/response types, read from the modules' RegisterMessage calls.
+// Stands in for the game server's act table: act -> request/response types, as the project's modules register them.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Reflection;
-using System.Text.RegularExpressions;
+using UnityEngine;
 
 namespace GameServer
 {
@@ -14,66 +13,55 @@ namespace GameServer
         public Type ResponseType;
     }
 
-    // The modules register each act in code (RegisterMessage(typeof(Req), typeof(Res), "Module.method", cb)).
-    // Most modules are not in the build yet, so the calls are read from the project's own sources
-    // (002_message/src) and the named types are taken from the Game assembly's message classes.
+    // The modules register each act in their Start (RegisterMessage(typeof(Req), typeof(Res), "Module.method", cb));
+    // the table is read from the net manager of a LogicMain whose modules were built and started on an
+    // empty config.
     public static class Registrations
     {
-        private static readonly Regex mRegisterCall = new Regex(
-            @"RegisterMessage\s*\(\s*typeof\s*\(\s*([\w.]+)\s*\)\s*,\s*typeof\s*\(\s*([\w.]+)\s*\)\s*,\s*""([^""]+)""");
-
-        public static Dictionary<string, Registration> Read(string sourceFolder)
+        public static Dictionary<string, Registration> Read()
         {
+            LogicMain logic = new LogicMain();
+            logic.InitModules(EmptyConfig());
+            logic.Start();
+            FieldInfo field = typeof(NetManager).GetField("m_msgtypes", BindingFlags.NonPublic | BindingFlags.Instance);
             Dictionary<string, Registration> acts = new Dictionary<string, Registration>();
-            if (sourceFolder == null || !Directory.Exists(sourceFolder))
+            foreach (KeyValuePair<Type, MessageRegisterInfo> pair in (Dictionary<Type, MessageRegisterInfo>)field.GetValue(logic.ModuleManager.NetMgr))
             {
-                return acts;
-            }
-            Assembly game = typeof(message.BaseResponse).Assembly;
-            foreach (string file in Directory.GetFiles(sourceFolder, "*.cs", SearchOption.AllDirectories))
-            {
-                foreach (System.Text.RegularExpressions.Match m in mRegisterCall.Matches(File.ReadAllText(file)))
-                {
-                    Type request = FindMessageType(game, m.Groups[1].Value);
-                    Type response = FindMessageType(game, m.Groups[2].Value);
-                    if (request == null || response == null)
-                    {
-                        Console.Error.WriteLine("GameServer: {0}: no message class for {1} / {2}", m.Groups[3].Value, m.Groups[1].Value, m.Groups[2].Value);
-                        continue;
-                    }
-                    Registration reg = new Registration();
-                    reg.Act = m.Groups[3].Value;
-                    reg.RequestType = request;
-                    reg.ResponseType = response;
-                    acts[reg.Act] = reg;
-                }
+                Registration reg = new Registration();
+                reg.Act = pair.Value.call_name_;
+                reg.RequestType = pair.Key;
+                reg.ResponseType = pair.Value.res_type_;
+                acts[reg.Act] = reg;
             }
             return acts;
         }
 
-        private static Type FindMessageType(Assembly game, string name)
+        // Every table present and empty (the XML texts with one unread element), with the one VIP row
+        // the user module needs and a zero row for every constant the modules read at start.
+        private static GameConfigData EmptyConfig()
         {
-            return game.GetType(name) ?? game.GetType("message." + name);
-        }
-
-        // 002_message/src, looked for from the working folder and from the program's folder upwards.
-        public static string FindSourceFolder()
-        {
-            return FindUp(Directory.GetCurrentDirectory(), Path.Combine("002_message", "src"))
-                ?? FindUp(AppContext.BaseDirectory, Path.Combine("002_message", "src"));
-        }
-
-        private static string FindUp(string start, string relative)
-        {
-            for (DirectoryInfo dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
+            GameConfigData config = new GameConfigData();
+            foreach (FieldInfo f in typeof(GameConfigData).GetFields())
             {
-                string candidate = Path.Combine(dir.FullName, relative);
-                if (Directory.Exists(candidate))
+                if (typeof(ScriptableObject).IsAssignableFrom(f.FieldType))
                 {
-                    return candidate;
+                    f.SetValue(config, Activator.CreateInstance(f.FieldType));
+                }
+                else if (f.FieldType == typeof(string))
+                {
+                    f.SetValue(config, "<config><none /></config>");
                 }
             }
-            return null;
+            VipInfo vip = new VipInfo();
+            vip.mLevel = 0;
+            config.vip_exp.mInfos.Add(vip);
+            foreach (ConstType t in Enum.GetValues(typeof(ConstType)))
+            {
+                ConstConfig c = new ConstConfig();
+                c.mKey = t;
+                config.const_template.mConsts.Add(c);
+            }
+            return config;
         }
     }
 }

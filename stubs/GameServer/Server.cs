@@ -33,17 +33,16 @@ namespace GameServer
 
         private readonly int mRequestedPort;
         private readonly string mDataFolder;
-        private readonly string mSourceFolder;
         private readonly ManualResetEvent mStopped = new ManualResetEvent(false);
         private TcpListener mListener;
         private Dictionary<string, Registration> mActs;
         private long mPushVersion;
 
+        // sourceFolder is no longer read: the acts come from the modules' own registrations.
         public Server(int port, string dataFolder, string sourceFolder)
         {
             mRequestedPort = port;
             mDataFolder = dataFolder;
-            mSourceFolder = sourceFolder ?? Registrations.FindSourceFolder();
         }
 
         public int Port { get; private set; }
@@ -62,7 +61,7 @@ namespace GameServer
                     Tools.Encryption.InitEncryption();
                 }
             }
-            mActs = Registrations.Read(mSourceFolder);
+            mActs = Registrations.Read();
             mListener = new TcpListener(IPAddress.Loopback, mRequestedPort);
             mListener.Start();
             Port = ((IPEndPoint)mListener.LocalEndpoint).Port;
