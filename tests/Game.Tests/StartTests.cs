@@ -1,9 +1,9 @@
 // The start: GameApp from the Entry scene to the lobby, as a player runs it, against the stand-in
-// server in-process. GameApp, the state handlers and the login screens do not all compile yet;
-// until they do, this test stays behind HOST_START (it also needs a reference to host/Host.csproj).
-#if HOST_START
+// server in-process, with the player host/data/User.login.json gives.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -14,17 +14,56 @@ namespace Game.Tests
         const int kFrameLimit = 30 * 120;
 
         // First run: language choice, download view and asset check, config load, login screen,
-        // SDK sign-in and server list, start; the server's empty answers make a new player, who
-        // names the hero, sees the avatar cutscene and reaches the lobby's main screen.
+        // SDK sign-in and server list, start (Index.getKey), log in (User.login), and the lobby's
+        // main screen shows the level from the server's reply.
         [Fact]
-        public void NewPlayerGoesFromTheEntrySceneToTheLobby()
+        public void PlayerGoesFromTheEntrySceneToTheLobby()
         {
+            string[] settings = { "UNITY_DATA", "SDK_USER", "GAME_SERVER_URL", "UNITY_HOSTS" };
+            string[] oldSettings = Array.ConvertAll(settings, Environment.GetEnvironmentVariable);
             string data = Path.Combine(Path.GetTempPath(), "start-tests-" + Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("UNITY_DATA", data);
             Environment.SetEnvironmentVariable("SDK_USER", "10001");
-            using (GameServer.Server server = new GameServer.Server(0, null, null))
+            bool encryptionWasOff = Tools.Encryption.EncryptKey == null;
+            FieldInfo[] logState = typeof(LogWrapper).GetFields(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static);
+            object[] logValues = Array.ConvertAll(logState, f => f.GetValue(null));
+            FieldInfo map = typeof(Tools.Encryption).GetField("mRotStrMap", BindingFlags.NonPublic | BindingFlags.Static);
+            try
+            {
+                Run();
+            }
+            finally
+            {
+                // GameApp made the log final and read the request key; later tests start afresh.
+                for (int i = 0; i < logState.Length; i++)
+                {
+                    if (!logState[i].IsLiteral && !logState[i].IsInitOnly)
+                    {
+                        logState[i].SetValue(null, logValues[i]);
+                    }
+                }
+                if (encryptionWasOff)
+                {
+                    Tools.Encryption.EncryptKey = null;
+                    ((Dictionary<byte, byte>)map.GetValue(null)).Clear();
+                }
+                for (int i = 0; i < settings.Length; i++)
+                {
+                    Environment.SetEnvironmentVariable(settings[i], oldSettings[i]);
+                }
+                EngineHost.Reset();
+            }
+        }
+
+        static void Run()
+        {
+            FieldInfo map = typeof(Tools.Encryption).GetField("mRotStrMap", BindingFlags.NonPublic | BindingFlags.Static);
+            using (GameServer.Server server = new GameServer.Server(0, ServerData(), null))
             {
                 server.Start();
+                // The server read the request key; the game, a process of its own, reads it again
+                // in GameApp.Awake, and InitEncryption may fill its table only once.
+                ((Dictionary<byte, byte>)map.GetValue(null)).Clear();
                 string loopback = "127.0.0.1:" + server.Port;
                 Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://" + loopback);
                 Environment.SetEnvironmentVariable("UNITY_HOSTS", "assets.example=" + loopback + ";track.example=" + loopback);
@@ -40,16 +79,23 @@ namespace Game.Tests
                 RunUntil(() => login.changeServerBtn.isEnabled || login.serverRichText.text != LanguageMgr.languageData.login_wairtForServerList);
                 Click(login.startGameBtn.gameObject);
 
-                LoginCreatePlayerWindow create = RunUntilOpen<LoginCreatePlayerWindow>();
-                create.nameInput.value = "Hero";
-                Click(create.startGameBtn.gameObject);
-
-                ChooseAvatarCutsceneWindow cutscene = RunUntilOpen<ChooseAvatarCutsceneWindow>();
-                Click(cutscene._skipBtn.gameObject);
-
-                RunUntilOpen<LobbyMainWindow>();
+                LobbyMainWindow lobby = RunUntilOpen<LobbyMainWindow>();
                 Assert.Equal("Lobby", Application.loadedLevelName);
+                Assert.Equal("5", lobby.levelLabel.text);
             }
+        }
+
+        static string ServerData()
+        {
+            for (DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
+            {
+                string data = Path.Combine(dir.FullName, "host", "data");
+                if (Directory.Exists(data))
+                {
+                    return data;
+                }
+            }
+            return null;
         }
 
         static T RunUntilOpen<T>() where T : Component
@@ -77,4 +123,3 @@ namespace Game.Tests
         }
     }
 }
-#endif
