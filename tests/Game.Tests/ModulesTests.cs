@@ -73,6 +73,72 @@ namespace Game.Tests
             });
         }
 
+        // Selling generals sets the silver the server reports and calls back with its code.
+        [Fact]
+        public void SellingGeneralsSetsTheSilver()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                IGenerals generals = logic.ModuleManager.GetModule<IGenerals>();
+                int ret = -1;
+                generals.mSellGeneralsCardUICb = code => ret = code;
+
+                generals.SendSellGeneralsRequest(new System.Collections.Generic.List<int> { 3 });
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(6500, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mMoney);
+            });
+        }
+
+        // Selling items sets the silver the server reports and calls back with its code.
+        [Fact]
+        public void SellingItemsSetsTheSilver()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                IItem items = logic.ModuleManager.GetModule<IItem>();
+                int ret = -1;
+                items.mSellItemUICb = code => ret = code;
+
+                SellItemInfo sold = new SellItemInfo();
+                sold.item_id = 4;
+                sold.sell_count = 1;
+                items.SendSellItemRequest(new System.Collections.Generic.List<SellItemInfo> { sold });
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(5400, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mMoney);
+            });
+        }
+
+        // The item shop's list gives each commodity's bought count and calls back for that shop.
+        [Fact]
+        public void ShopListGivesBoughtCounts()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                IShop shop = logic.ModuleManager.GetModule<IShop>();
+                int ret = -1;
+                ShopType got = ShopType.ST_Awake;
+                shop.mOnQueryShopInfoCB = (code, type) =>
+                {
+                    ret = code;
+                    got = type;
+                };
+
+                shop.SendQueryShopBuyInfoRequest(ShopType.ST_Item);
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(ShopType.ST_Item, got);
+                Assert.Equal(3, shop.GetComodityHasBuyCount(ShopType.ST_Item, 11));
+            });
+        }
+
         private static void LogIn(LogicMain logic)
         {
             IUser user = logic.ModuleManager.GetModule<IUser>();
