@@ -139,6 +139,70 @@ namespace Game.Tests
             });
         }
 
+        // Selling equipment sets the silver the server reports and calls back with its code.
+        [Fact]
+        public void SellingEquipSetsTheSilver()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                IEquip equips = logic.ModuleManager.GetModule<IEquip>();
+                int ret = -1;
+                equips.mEquipSellUICb = code => ret = code;
+
+                equips.SendEquipSellRequest(new System.Collections.Generic.List<int> { 8 });
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(5900, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mMoney);
+            });
+        }
+
+        // The campaign query calls back with the server's result.
+        [Fact]
+        public void PveInfoQueryCallsBack()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                IPve pve = logic.ModuleManager.GetModule<IPve>();
+                int ret = -1;
+                pve.mOnGetAllPveInfoCB = code => ret = code;
+
+                pve.SendGetUserAllPveInfoRequest();
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+            });
+        }
+
+        // Entering the arena sets the rank and lists the opponents the server matched.
+        [Fact]
+        public void EnteringTheArenaListsOpponents()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                IArena arena = logic.ModuleManager.GetModule<IArena>();
+                int ret = -1;
+                System.Collections.Generic.List<ArenaUserPreShowInfo> opps = null;
+                arena.mOnQueryArenaMatchInfoCb = (code, list) =>
+                {
+                    ret = code;
+                    opps = list;
+                };
+
+                arena.SendQueryArenaMatchInfoRequest();
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(120, arena.mRank);
+                Assert.Single(opps);
+                Assert.Equal("Rival", opps[0].mName);
+                Assert.Equal(119, opps[0].mRank);
+            });
+        }
+
         private static void LogIn(LogicMain logic)
         {
             IUser user = logic.ModuleManager.GetModule<IUser>();
