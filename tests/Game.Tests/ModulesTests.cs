@@ -203,6 +203,37 @@ namespace Game.Tests
             });
         }
 
+        // The friend list is rebuilt from the server's, each friend with its main general's
+        // template, and the day's counts are kept.
+        [Fact]
+        public void FriendListIsRebuilt()
+        {
+            WithGame(config =>
+            {
+                GeneralsTemplate general = new GeneralsTemplate();
+                general.mTemplateId = 501;
+                config.generals_template.mTemplates.Add(general);
+            }, logic =>
+            {
+                LogIn(logic);
+                IFriend friends = logic.ModuleManager.GetModule<IFriend>();
+                int ret = -1;
+                friends.mOnQueryFriendInfoCb = code => ret = code;
+
+                friends.SendQueryFriendInfoRequest();
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(2, friends.mHasRecivedEnduranceCount);
+                Assert.Equal(1, friends.mHasChanllengeFriendCount);
+                Friend friend = Assert.Single(friends.mFriendList);
+                Assert.Equal("Pal", friend.mBaseInfo.mName);
+                Assert.Equal(501, friend.mBaseInfo.mMainCard.mTemplateId);
+                Assert.True(friend.mCanRecive);
+                Assert.False(friend.mCanSend);
+            });
+        }
+
         private static void LogIn(LogicMain logic)
         {
             IUser user = logic.ModuleManager.GetModule<IUser>();
@@ -235,6 +266,12 @@ namespace Game.Tests
         // tables, talking to the stand-in server for player 42.
         private static void WithGame(Action<LogicMain> test)
         {
+            WithGame(config => { }, test);
+        }
+
+        // The same, over tables the test first fills in.
+        private static void WithGame(Action<GameConfigData> tables, Action<LogicMain> test)
+        {
             ServerTests.WithServer(server =>
             {
                 EngineHost.Reset();
@@ -243,7 +280,9 @@ namespace Game.Tests
                 typeof(GameApp).GetField("_Inst", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, app);
 
                 LogicMain logic = new LogicMain();
-                logic.InitModules(LogicTests.EmptyConfig());
+                GameConfigData config = LogicTests.EmptyConfig();
+                tables(config);
+                logic.InitModules(config);
                 logic.SetAccountId(42);
                 logic.Start();
                 logic.ModuleManager.NetMgr.SetServerURL("http://127.0.0.1:" + server.Port);
