@@ -234,6 +234,66 @@ namespace Game.Tests
             });
         }
 
+        // Selling pets sets the silver through the user's currency and calls back with the code.
+        [Fact]
+        public void SellingPetsSetsTheSilver()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                IPet pets = logic.ModuleManager.GetModule<IPet>();
+                int ret = -1;
+                pets.mOnSellPetCB = code => ret = code;
+
+                pets.SendSellPetRequest(new System.Collections.Generic.List<int> { 6 });
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(5600, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mMoney);
+            });
+        }
+
+        // Selling treasures sets the silver the server reports and calls back with its code.
+        [Fact]
+        public void SellingTreasuresSetsTheSilver()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                ITreasure treasures = logic.ModuleManager.GetModule<ITreasure>();
+                int ret = -1;
+                treasures.mOnTreasureSellUICb = code => ret = code;
+
+                treasures.SendTreasureSellequest(new System.Collections.Generic.List<int> { 2 });
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(5200, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mMoney);
+            });
+        }
+
+        // The tower's info gives the resets left and bought, the highest floor and the mystic buys.
+        [Fact]
+        public void TowerInfoGivesTheCounts()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                ITower tower = logic.ModuleManager.GetModule<ITower>();
+                int ret = -1;
+                tower.mOnQueryTowerInfoCb = code => ret = code;
+
+                tower.SendQueryTowerInfoRequest();
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(2, tower.mRemainResetCount);
+                Assert.Equal(1, tower.mTowerHasBuyResetCount);
+                Assert.Equal(17, tower.mHistoryFloorNum);
+                Assert.Equal(3, tower.mMysticHasBuyCount);
+            });
+        }
+
         private static void LogIn(LogicMain logic)
         {
             IUser user = logic.ModuleManager.GetModule<IUser>();
