@@ -294,6 +294,47 @@ namespace Game.Tests
             });
         }
 
+        // The daily quest info sets the score, which on the first query is also the last-open score.
+        [Fact]
+        public void DailyQuestInfoSetsTheScore()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                IDailyQuest quests = logic.ModuleManager.GetModule<IDailyQuest>();
+                int ret = -1;
+                quests.mOnQueryDailyQuestInfoCb = code => ret = code;
+
+                quests.SendQueryDailyQuestInfoRequest();
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(60, quests.mTotalScore);
+                Assert.Equal(60, quests.mLastOpenScore);
+            });
+        }
+
+        // The astrology info sets the stars and the calls and refreshes left.
+        [Fact]
+        public void AstrologyInfoSetsTheCounts()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                IAstrology astrology = logic.ModuleManager.GetModule<IAstrology>();
+                int ret = -1;
+                astrology.mOnQueryAstrologyInfoCb = code => ret = code;
+
+                astrology.SendQueryAstrologyInfoRequest();
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(9, astrology.mStarCount);
+                Assert.Equal(4, astrology.mRemainCallCount);
+                Assert.Equal(1, astrology.mRemainRefreshCount);
+            });
+        }
+
         private static void LogIn(LogicMain logic)
         {
             IUser user = logic.ModuleManager.GetModule<IUser>();
