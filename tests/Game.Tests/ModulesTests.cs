@@ -335,6 +335,26 @@ namespace Game.Tests
             });
         }
 
+        // The world boss info sets the player's rank and whether the player is in the fight.
+        [Fact]
+        public void WorldBossInfoSetsRankAndFight()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                IWorldBoss boss = logic.ModuleManager.GetModule<IWorldBoss>();
+                int ret = -1;
+                boss.mOnQueryBossInfoCb = (code, damages) => ret = code;
+
+                boss.SendQueryBossInfoRequest();
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(5, boss.mRank);
+                Assert.Equal(WorldBossStatus.WBS_Fight, boss.mInFight);
+            });
+        }
+
         private static void LogIn(LogicMain logic)
         {
             IUser user = logic.ModuleManager.GetModule<IUser>();
