@@ -355,6 +355,31 @@ namespace Game.Tests
             });
         }
 
+        // The half-price shop's list gives each commodity's price, limits and rewards.
+        [Fact]
+        public void HalfShopListIsBuilt()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                IHalfShop shop = logic.ModuleManager.GetModule<IHalfShop>();
+                int ret = -1;
+                shop.mOnQueryAllCommodity = code => ret = code;
+
+                shop.SendQueryAllCommodityRequest();
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                HalfShopCommodity comm = Assert.Single(shop.mHalfShopCommoditys);
+                Assert.Equal(31, comm.mId);
+                Assert.Equal(50, comm.mPrice);
+                Assert.Equal(2, comm.mMaxCanBuyCount);
+                Assert.Equal(1, comm.mHasBuyCount);
+                Assert.Equal(ResourceType.RT_Silver, comm.mRewards[0].mRewardType);
+                Assert.Equal(1000, comm.mRewards[0].mRewardCount);
+            });
+        }
+
         private static void LogIn(LogicMain logic)
         {
             IUser user = logic.ModuleManager.GetModule<IUser>();
