@@ -380,6 +380,26 @@ namespace Game.Tests
             });
         }
 
+        // The monster-catching dungeon's info sets the challenges left and bought.
+        [Fact]
+        public void CatchDungeonInfoSetsTheCounts()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                ICatchMonsterDuplicate dungeon = logic.ModuleManager.GetModule<ICatchMonsterDuplicate>();
+                int ret = -1;
+                dungeon.mOnQueryCatchMonsterDuplicateInfoCb = code => ret = code;
+
+                dungeon.SendQueryCatchMonsterDuplicateInfoRequest();
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(3, dungeon.mRemainChallengeCount);
+                Assert.Equal(1, dungeon.mHasBuyChallengeCount);
+            });
+        }
+
         private static void LogIn(LogicMain logic)
         {
             IUser user = logic.ModuleManager.GetModule<IUser>();
