@@ -400,6 +400,26 @@ namespace Game.Tests
             });
         }
 
+        // The pet dungeon's info sets the challenges left and bought today.
+        [Fact]
+        public void PetDungeonInfoSetsTheCounts()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                IPetDuplicate dungeon = logic.ModuleManager.GetModule<IPetDuplicate>();
+                int ret = -1;
+                dungeon.mOnQueryPetDuplicateInfoCb = code => ret = code;
+
+                dungeon.SendQueryPetDuplicateInfoRequest();
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(4, dungeon.mRemainChallengeCount);
+                Assert.Equal(2, dungeon.mHasBuyChallengeCount);
+            });
+        }
+
         private static void LogIn(LogicMain logic)
         {
             IUser user = logic.ModuleManager.GetModule<IUser>();
