@@ -420,6 +420,28 @@ namespace Game.Tests
             });
         }
 
+        // The reward center lists each reward with where it came from and what it gives.
+        [Fact]
+        public void RewardCenterIsListed()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                IRewardCenter center = logic.ModuleManager.GetModule<IRewardCenter>();
+                int ret = -1;
+                center.mOnQueryRewardInfoCB = code => ret = code;
+
+                center.SendQueryRewardInfo();
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                RewardCenterInfo reward = Assert.Single(center.mRewards);
+                Assert.Equal(12L, reward.mId);
+                Assert.Equal(RewardCenterType.RCT_ArenaRank, reward.mRewardType);
+                Assert.Equal(20, reward.mRewards[0].mCount);
+            });
+        }
+
         private static void LogIn(LogicMain logic)
         {
             IUser user = logic.ModuleManager.GetModule<IUser>();
