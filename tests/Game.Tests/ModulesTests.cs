@@ -442,6 +442,38 @@ namespace Game.Tests
             });
         }
 
+        // The VIP boxes bought are marked received; of the others, those within the user's VIP
+        // level can be bought.
+        [Fact]
+        public void VipBoxesAreMarked()
+        {
+            WithGame(config =>
+            {
+                for (int lev = 1; lev <= 3; ++lev)
+                {
+                    VipBoxRewardTemplate box = new VipBoxRewardTemplate();
+                    box.mVipLevel = lev;
+                    config.vip_reward.mBoxRewards.Add(box);
+                }
+            }, logic =>
+            {
+                LogIn(logic);
+                logic.ModuleManager.GetModule<IUser>().mUserInfo.mVipLevel = 2;
+                IVip vip = logic.ModuleManager.GetModule<IVip>();
+                int ret = -1;
+                vip.mOnQueryVipboxRewardCb = code => ret = code;
+
+                vip.SendQueryVipboxRewardRequest();
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(VipBoxRewardStatus.VBRS_Recived, vip.mVipBoxRewards[0].mStatus);
+                Assert.Equal(VipBoxRewardStatus.VBRS_CanRecive, vip.mVipBoxRewards[1].mStatus);
+                Assert.Equal(VipBoxRewardStatus.VBRS_CanntRecive, vip.mVipBoxRewards[2].mStatus);
+                Assert.True(vip.mHasCanBuyBox);
+            });
+        }
+
         private static void LogIn(LogicMain logic)
         {
             IUser user = logic.ModuleManager.GetModule<IUser>();
