@@ -474,6 +474,35 @@ namespace Game.Tests
             });
         }
 
+        // Taking the energy meal sets the user's energy and calls back with the energy added.
+        [Fact]
+        public void EnergyMealSetsTheEnergy()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                IUser user = logic.ModuleManager.GetModule<IUser>();
+                IAmazingActivity activity = logic.ModuleManager.GetModule<IAmazingActivity>();
+                int ret = -1;
+                int added = 0;
+                int energy = 0;
+                // Read at the callback: later frames let the energy grow back since the given time.
+                activity.mOnEatChickenCB = (code, add) =>
+                {
+                    ret = code;
+                    added = add;
+                    energy = user.mUserInfo.mEnergy;
+                };
+
+                activity.SendEatChickenRequest();
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(60, added);
+                Assert.Equal(90, energy);
+            });
+        }
+
         private static void LogIn(LogicMain logic)
         {
             IUser user = logic.ModuleManager.GetModule<IUser>();
