@@ -503,6 +503,26 @@ namespace Game.Tests
             });
         }
 
+        // Taking the online reward adds its silver to the user's; reward id -1 next means none is left.
+        [Fact]
+        public void OnlineRewardAddsTheSilver()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                IOnLineReward online = logic.ModuleManager.GetModule<IOnLineReward>();
+                int ret = -1;
+                online.mOnTakeOnLineRewardCB = code => ret = code;
+
+                online.SendTakeOnLineRewardRequest(1);
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(5100, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mMoney);
+                Assert.Null(online.mCurOnLineReward);
+            });
+        }
+
         private static void LogIn(LogicMain logic)
         {
             IUser user = logic.ModuleManager.GetModule<IUser>();
