@@ -523,6 +523,25 @@ namespace Game.Tests
             });
         }
 
+        // The all-people welfare info sets how many have bought the growth plan.
+        [Fact]
+        public void GrowWelfareSetsTheBuyCount()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                IAllPeopleWelfare welfare = logic.ModuleManager.GetModule<IAllPeopleWelfare>();
+                int ret = -1;
+                welfare.mOnQueryAllPeopleWelfareCb = code => ret = code;
+
+                welfare.SendQueryAllPeopleWelfareRequest();
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(250, welfare.mTotalBuyCount);
+            });
+        }
+
         private static void LogIn(LogicMain logic)
         {
             IUser user = logic.ModuleManager.GetModule<IUser>();
