@@ -73,6 +73,475 @@ namespace Game.Tests
             });
         }
 
+        // Selling generals sets the silver the server reports and calls back with its code.
+        [Fact]
+        public void SellingGeneralsSetsTheSilver()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                IGenerals generals = logic.ModuleManager.GetModule<IGenerals>();
+                int ret = -1;
+                generals.mSellGeneralsCardUICb = code => ret = code;
+
+                generals.SendSellGeneralsRequest(new System.Collections.Generic.List<int> { 3 });
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(6500, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mMoney);
+            });
+        }
+
+        // Selling items sets the silver the server reports and calls back with its code.
+        [Fact]
+        public void SellingItemsSetsTheSilver()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                IItem items = logic.ModuleManager.GetModule<IItem>();
+                int ret = -1;
+                items.mSellItemUICb = code => ret = code;
+
+                SellItemInfo sold = new SellItemInfo();
+                sold.item_id = 4;
+                sold.sell_count = 1;
+                items.SendSellItemRequest(new System.Collections.Generic.List<SellItemInfo> { sold });
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(5400, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mMoney);
+            });
+        }
+
+        // The item shop's list gives each commodity's bought count and calls back for that shop.
+        [Fact]
+        public void ShopListGivesBoughtCounts()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                IShop shop = logic.ModuleManager.GetModule<IShop>();
+                int ret = -1;
+                ShopType got = ShopType.ST_Awake;
+                shop.mOnQueryShopInfoCB = (code, type) =>
+                {
+                    ret = code;
+                    got = type;
+                };
+
+                shop.SendQueryShopBuyInfoRequest(ShopType.ST_Item);
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(ShopType.ST_Item, got);
+                Assert.Equal(3, shop.GetComodityHasBuyCount(ShopType.ST_Item, 11));
+            });
+        }
+
+        // Selling equipment sets the silver the server reports and calls back with its code.
+        [Fact]
+        public void SellingEquipSetsTheSilver()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                IEquip equips = logic.ModuleManager.GetModule<IEquip>();
+                int ret = -1;
+                equips.mEquipSellUICb = code => ret = code;
+
+                equips.SendEquipSellRequest(new System.Collections.Generic.List<int> { 8 });
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(5900, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mMoney);
+            });
+        }
+
+        // The campaign query calls back with the server's result.
+        [Fact]
+        public void PveInfoQueryCallsBack()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                IPve pve = logic.ModuleManager.GetModule<IPve>();
+                int ret = -1;
+                pve.mOnGetAllPveInfoCB = code => ret = code;
+
+                pve.SendGetUserAllPveInfoRequest();
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+            });
+        }
+
+        // Entering the arena sets the rank and lists the opponents the server matched.
+        [Fact]
+        public void EnteringTheArenaListsOpponents()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                IArena arena = logic.ModuleManager.GetModule<IArena>();
+                int ret = -1;
+                System.Collections.Generic.List<ArenaUserPreShowInfo> opps = null;
+                arena.mOnQueryArenaMatchInfoCb = (code, list) =>
+                {
+                    ret = code;
+                    opps = list;
+                };
+
+                arena.SendQueryArenaMatchInfoRequest();
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(120, arena.mRank);
+                Assert.Single(opps);
+                Assert.Equal("Rival", opps[0].mName);
+                Assert.Equal(119, opps[0].mRank);
+            });
+        }
+
+        // The friend list is rebuilt from the server's, each friend with its main general's
+        // template, and the day's counts are kept.
+        [Fact]
+        public void FriendListIsRebuilt()
+        {
+            WithGame(config =>
+            {
+                GeneralsTemplate general = new GeneralsTemplate();
+                general.mTemplateId = 501;
+                config.generals_template.mTemplates.Add(general);
+            }, logic =>
+            {
+                LogIn(logic);
+                IFriend friends = logic.ModuleManager.GetModule<IFriend>();
+                int ret = -1;
+                friends.mOnQueryFriendInfoCb = code => ret = code;
+
+                friends.SendQueryFriendInfoRequest();
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(2, friends.mHasRecivedEnduranceCount);
+                Assert.Equal(1, friends.mHasChanllengeFriendCount);
+                Friend friend = Assert.Single(friends.mFriendList);
+                Assert.Equal("Pal", friend.mBaseInfo.mName);
+                Assert.Equal(501, friend.mBaseInfo.mMainCard.mTemplateId);
+                Assert.True(friend.mCanRecive);
+                Assert.False(friend.mCanSend);
+            });
+        }
+
+        // Selling pets sets the silver through the user's currency and calls back with the code.
+        [Fact]
+        public void SellingPetsSetsTheSilver()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                IPet pets = logic.ModuleManager.GetModule<IPet>();
+                int ret = -1;
+                pets.mOnSellPetCB = code => ret = code;
+
+                pets.SendSellPetRequest(new System.Collections.Generic.List<int> { 6 });
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(5600, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mMoney);
+            });
+        }
+
+        // Selling treasures sets the silver the server reports and calls back with its code.
+        [Fact]
+        public void SellingTreasuresSetsTheSilver()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                ITreasure treasures = logic.ModuleManager.GetModule<ITreasure>();
+                int ret = -1;
+                treasures.mOnTreasureSellUICb = code => ret = code;
+
+                treasures.SendTreasureSellequest(new System.Collections.Generic.List<int> { 2 });
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(5200, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mMoney);
+            });
+        }
+
+        // The tower's info gives the resets left and bought, the highest floor and the mystic buys.
+        [Fact]
+        public void TowerInfoGivesTheCounts()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                ITower tower = logic.ModuleManager.GetModule<ITower>();
+                int ret = -1;
+                tower.mOnQueryTowerInfoCb = code => ret = code;
+
+                tower.SendQueryTowerInfoRequest();
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(2, tower.mRemainResetCount);
+                Assert.Equal(1, tower.mTowerHasBuyResetCount);
+                Assert.Equal(17, tower.mHistoryFloorNum);
+                Assert.Equal(3, tower.mMysticHasBuyCount);
+            });
+        }
+
+        // The daily quest info sets the score, which on the first query is also the last-open score.
+        [Fact]
+        public void DailyQuestInfoSetsTheScore()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                IDailyQuest quests = logic.ModuleManager.GetModule<IDailyQuest>();
+                int ret = -1;
+                quests.mOnQueryDailyQuestInfoCb = code => ret = code;
+
+                quests.SendQueryDailyQuestInfoRequest();
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(60, quests.mTotalScore);
+                Assert.Equal(60, quests.mLastOpenScore);
+            });
+        }
+
+        // The astrology info sets the stars and the calls and refreshes left.
+        [Fact]
+        public void AstrologyInfoSetsTheCounts()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                IAstrology astrology = logic.ModuleManager.GetModule<IAstrology>();
+                int ret = -1;
+                astrology.mOnQueryAstrologyInfoCb = code => ret = code;
+
+                astrology.SendQueryAstrologyInfoRequest();
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(9, astrology.mStarCount);
+                Assert.Equal(4, astrology.mRemainCallCount);
+                Assert.Equal(1, astrology.mRemainRefreshCount);
+            });
+        }
+
+        // The world boss info sets the player's rank and whether the player is in the fight.
+        [Fact]
+        public void WorldBossInfoSetsRankAndFight()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                IWorldBoss boss = logic.ModuleManager.GetModule<IWorldBoss>();
+                int ret = -1;
+                boss.mOnQueryBossInfoCb = (code, damages) => ret = code;
+
+                boss.SendQueryBossInfoRequest();
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(5, boss.mRank);
+                Assert.Equal(WorldBossStatus.WBS_Fight, boss.mInFight);
+            });
+        }
+
+        // The half-price shop's list gives each commodity's price, limits and rewards.
+        [Fact]
+        public void HalfShopListIsBuilt()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                IHalfShop shop = logic.ModuleManager.GetModule<IHalfShop>();
+                int ret = -1;
+                shop.mOnQueryAllCommodity = code => ret = code;
+
+                shop.SendQueryAllCommodityRequest();
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                HalfShopCommodity comm = Assert.Single(shop.mHalfShopCommoditys);
+                Assert.Equal(31, comm.mId);
+                Assert.Equal(50, comm.mPrice);
+                Assert.Equal(2, comm.mMaxCanBuyCount);
+                Assert.Equal(1, comm.mHasBuyCount);
+                Assert.Equal(ResourceType.RT_Silver, comm.mRewards[0].mRewardType);
+                Assert.Equal(1000, comm.mRewards[0].mRewardCount);
+            });
+        }
+
+        // The monster-catching dungeon's info sets the challenges left and bought.
+        [Fact]
+        public void CatchDungeonInfoSetsTheCounts()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                ICatchMonsterDuplicate dungeon = logic.ModuleManager.GetModule<ICatchMonsterDuplicate>();
+                int ret = -1;
+                dungeon.mOnQueryCatchMonsterDuplicateInfoCb = code => ret = code;
+
+                dungeon.SendQueryCatchMonsterDuplicateInfoRequest();
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(3, dungeon.mRemainChallengeCount);
+                Assert.Equal(1, dungeon.mHasBuyChallengeCount);
+            });
+        }
+
+        // The pet dungeon's info sets the challenges left and bought today.
+        [Fact]
+        public void PetDungeonInfoSetsTheCounts()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                IPetDuplicate dungeon = logic.ModuleManager.GetModule<IPetDuplicate>();
+                int ret = -1;
+                dungeon.mOnQueryPetDuplicateInfoCb = code => ret = code;
+
+                dungeon.SendQueryPetDuplicateInfoRequest();
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(4, dungeon.mRemainChallengeCount);
+                Assert.Equal(2, dungeon.mHasBuyChallengeCount);
+            });
+        }
+
+        // The reward center lists each reward with where it came from and what it gives.
+        [Fact]
+        public void RewardCenterIsListed()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                IRewardCenter center = logic.ModuleManager.GetModule<IRewardCenter>();
+                int ret = -1;
+                center.mOnQueryRewardInfoCB = code => ret = code;
+
+                center.SendQueryRewardInfo();
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                RewardCenterInfo reward = Assert.Single(center.mRewards);
+                Assert.Equal(12L, reward.mId);
+                Assert.Equal(RewardCenterType.RCT_ArenaRank, reward.mRewardType);
+                Assert.Equal(20, reward.mRewards[0].mCount);
+            });
+        }
+
+        // The VIP boxes bought are marked received; of the others, those within the user's VIP
+        // level can be bought.
+        [Fact]
+        public void VipBoxesAreMarked()
+        {
+            WithGame(config =>
+            {
+                for (int lev = 1; lev <= 3; ++lev)
+                {
+                    VipBoxRewardTemplate box = new VipBoxRewardTemplate();
+                    box.mVipLevel = lev;
+                    config.vip_reward.mBoxRewards.Add(box);
+                }
+            }, logic =>
+            {
+                LogIn(logic);
+                logic.ModuleManager.GetModule<IUser>().mUserInfo.mVipLevel = 2;
+                IVip vip = logic.ModuleManager.GetModule<IVip>();
+                int ret = -1;
+                vip.mOnQueryVipboxRewardCb = code => ret = code;
+
+                vip.SendQueryVipboxRewardRequest();
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(VipBoxRewardStatus.VBRS_Recived, vip.mVipBoxRewards[0].mStatus);
+                Assert.Equal(VipBoxRewardStatus.VBRS_CanRecive, vip.mVipBoxRewards[1].mStatus);
+                Assert.Equal(VipBoxRewardStatus.VBRS_CanntRecive, vip.mVipBoxRewards[2].mStatus);
+                Assert.True(vip.mHasCanBuyBox);
+            });
+        }
+
+        // Taking the energy meal sets the user's energy and calls back with the energy added.
+        [Fact]
+        public void EnergyMealSetsTheEnergy()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                IUser user = logic.ModuleManager.GetModule<IUser>();
+                IAmazingActivity activity = logic.ModuleManager.GetModule<IAmazingActivity>();
+                int ret = -1;
+                int added = 0;
+                int energy = 0;
+                // Read at the callback: later frames let the energy grow back since the given time.
+                activity.mOnEatChickenCB = (code, add) =>
+                {
+                    ret = code;
+                    added = add;
+                    energy = user.mUserInfo.mEnergy;
+                };
+
+                activity.SendEatChickenRequest();
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(60, added);
+                Assert.Equal(90, energy);
+            });
+        }
+
+        // Taking the online reward adds its silver to the user's; reward id -1 next means none is left.
+        [Fact]
+        public void OnlineRewardAddsTheSilver()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                IOnLineReward online = logic.ModuleManager.GetModule<IOnLineReward>();
+                int ret = -1;
+                online.mOnTakeOnLineRewardCB = code => ret = code;
+
+                online.SendTakeOnLineRewardRequest(1);
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(5100, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mMoney);
+                Assert.Null(online.mCurOnLineReward);
+            });
+        }
+
+        // The all-people welfare info sets how many have bought the growth plan.
+        [Fact]
+        public void GrowWelfareSetsTheBuyCount()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                IAllPeopleWelfare welfare = logic.ModuleManager.GetModule<IAllPeopleWelfare>();
+                int ret = -1;
+                welfare.mOnQueryAllPeopleWelfareCb = code => ret = code;
+
+                welfare.SendQueryAllPeopleWelfareRequest();
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(250, welfare.mTotalBuyCount);
+            });
+        }
+
         private static void LogIn(LogicMain logic)
         {
             IUser user = logic.ModuleManager.GetModule<IUser>();
@@ -105,6 +574,12 @@ namespace Game.Tests
         // tables, talking to the stand-in server for player 42.
         private static void WithGame(Action<LogicMain> test)
         {
+            WithGame(config => { }, test);
+        }
+
+        // The same, over tables the test first fills in.
+        private static void WithGame(Action<GameConfigData> tables, Action<LogicMain> test)
+        {
             ServerTests.WithServer(server =>
             {
                 EngineHost.Reset();
@@ -113,7 +588,9 @@ namespace Game.Tests
                 typeof(GameApp).GetField("_Inst", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, app);
 
                 LogicMain logic = new LogicMain();
-                logic.InitModules(LogicTests.EmptyConfig());
+                GameConfigData config = LogicTests.EmptyConfig();
+                tables(config);
+                logic.InitModules(config);
                 logic.SetAccountId(42);
                 logic.Start();
                 logic.ModuleManager.NetMgr.SetServerURL("http://127.0.0.1:" + server.Port);
