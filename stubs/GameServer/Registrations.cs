@@ -38,7 +38,7 @@ namespace GameServer
 
         // Every table present and empty (the XML texts with one unread element), with the one VIP row
         // the user module needs and a zero row for every constant the modules read at start.
-        private static GameConfigData EmptyConfig()
+        public static GameConfigData EmptyConfig()
         {
             GameConfigData config = new GameConfigData();
             foreach (FieldInfo f in typeof(GameConfigData).GetFields())

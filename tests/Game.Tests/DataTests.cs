@@ -34,32 +34,10 @@ namespace Game.Tests
 {
     public class DataTests
     {
-        // Every table present and empty (the XML texts with one unread element, as their readers walk the
-        // children), with the one VIP row the user module needs for its cap
-        // and a zero row for every constant the modules read at start.
+        // The server's empty config, with the two appearance libraries a card reads.
         private static GameConfigData EmptyConfig()
         {
-            GameConfigData config = new GameConfigData();
-            foreach (FieldInfo f in typeof(GameConfigData).GetFields())
-            {
-                if (typeof(ScriptableObject).IsAssignableFrom(f.FieldType))
-                {
-                    f.SetValue(config, Activator.CreateInstance(f.FieldType));
-                }
-                else if (f.FieldType == typeof(string))
-                {
-                    f.SetValue(config, "<config><none /></config>");
-                }
-            }
-            VipInfo vip = new VipInfo();
-            vip.mLevel = 0;
-            config.vip_exp.mInfos.Add(vip);
-            foreach (ConstType t in Enum.GetValues(typeof(ConstType)))
-            {
-                ConstConfig c = new ConstConfig();
-                c.mKey = t;
-                config.const_template.mConsts.Add(c);
-            }
+            GameConfigData config = GameServer.Registrations.EmptyConfig();
             config.appearanceLib = new RuntimeAppearanceLib(null);
             config.mwAppLib = new RuntimeAppearanceLib(null);
             return config;

@@ -8,41 +8,12 @@ namespace Game.Tests
 {
     public class LogicTests
     {
-        // Every table present and empty (the XML texts with one unread element, as their readers walk the
-        // children), with the one VIP row the user module needs for its cap
-        // and a zero row for every constant the modules read at start.
-        internal static GameConfigData EmptyConfig()
-        {
-            GameConfigData config = new GameConfigData();
-            foreach (FieldInfo f in typeof(GameConfigData).GetFields())
-            {
-                if (typeof(ScriptableObject).IsAssignableFrom(f.FieldType))
-                {
-                    f.SetValue(config, Activator.CreateInstance(f.FieldType));
-                }
-                else if (f.FieldType == typeof(string))
-                {
-                    f.SetValue(config, "<config><none /></config>");
-                }
-            }
-            VipInfo vip = new VipInfo();
-            vip.mLevel = 0;
-            config.vip_exp.mInfos.Add(vip);
-            foreach (ConstType t in Enum.GetValues(typeof(ConstType)))
-            {
-                ConstConfig c = new ConstConfig();
-                c.mKey = t;
-                config.const_template.mConsts.Add(c);
-            }
-            return config;
-        }
-
         // InitModules builds every module and Start hands them all their lookups.
         [Fact]
         public void InitModulesBuildsEveryModule()
         {
             LogicMain logic = new LogicMain();
-            logic.InitModules(EmptyConfig());
+            logic.InitModules(GameServer.Registrations.EmptyConfig());
             logic.Start();
 
             Assert.NotNull(logic.ModuleManager.GetModule<IUser>());
@@ -64,7 +35,7 @@ namespace Game.Tests
             typeof(GameApp).GetField("_Inst", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, app);
 
             LogicMain logic = new LogicMain();
-            logic.InitModules(EmptyConfig());
+            logic.InitModules(GameServer.Registrations.EmptyConfig());
             logic.SetAccountId(1001);
             logic.Start();
             NetManager net = logic.ModuleManager.NetMgr;

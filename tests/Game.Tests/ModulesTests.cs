@@ -588,7 +588,7 @@ namespace Game.Tests
                 typeof(GameApp).GetField("_Inst", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, app);
 
                 LogicMain logic = new LogicMain();
-                GameConfigData config = LogicTests.EmptyConfig();
+                GameConfigData config = GameServer.Registrations.EmptyConfig();
                 tables(config);
                 logic.InitModules(config);
                 logic.SetAccountId(42);

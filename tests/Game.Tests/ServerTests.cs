@@ -118,7 +118,7 @@ namespace Game.Tests
             {
                 EngineHost.Reset();
                 LogicMain logic = new LogicMain();
-                logic.InitModules(LogicTests.EmptyConfig());
+                logic.InitModules(GameServer.Registrations.EmptyConfig());
                 logic.SetAccountId(42);
                 NetManager net = logic.ModuleManager.NetMgr;
                 message.Push_Charge got = null;
@@ -146,7 +146,7 @@ namespace Game.Tests
                 app.gameVersion = new GameVersion();
                 typeof(GameApp).GetField("_Inst", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, app);
                 LogicMain logic = new LogicMain();
-                logic.InitModules(LogicTests.EmptyConfig());
+                logic.InitModules(GameServer.Registrations.EmptyConfig());
                 logic.Start();
                 logic.ModuleManager.NetMgr.SetServerURL("http://127.0.0.1:" + server.Port);
                 ICharge charge = logic.ModuleManager.GetModule<ICharge>();
