@@ -155,5 +155,66 @@ namespace Game.Tests
             Assert.Equal(595, input.labelInputContent.width);
             Assert.Equal("publicChat", input.styleState);
         }
+    
+
+        // The entry state registers its controllers; the scene's loader handler makes the loaders
+        // from UI/UILoaderXml; opening the language picker instantiates its prefab and hooks the
+        // confirm button, whose click closes the view again. A loader its entry does not mark
+        // CloseCache destroys the view on close; one that is marked, with room in the
+        // register's cache, keeps it hidden for the next open.
+        [Fact]
+        public void ControllerOpensAndClosesItsViewThroughTheLoader()
+        {
+            // The prefab file holds blank art; its template gets the two language items.
+            GameObject template = Resources.Load("UI/Prefab/SelectLanguageWindow") as GameObject;
+            UISelectOneComp languages = template.GetComponent<SelectLanguageWindow>().selectComp;
+            Child<LanguageSelectItem>(languages.gameObject, "vi").langType = LanguageSelectItem.LangType.vi_VN;
+            Child<LanguageSelectItem>(languages.gameObject, "en").langType = LanguageSelectItem.LangType.en;
+            new GameObject("GameApp").AddComponent<GameApp>();
+            GameObject scene = new GameObject("EntrySceneManager");
+            SceneManagerBase sceneMgr = scene.AddComponent<SceneManagerBase>();
+            sceneMgr.loaderRegistHandler = Child<UILoaderRegistHandler>(scene, "UIRoot");
+            sceneMgr.loaderRegistHandler.sceneTag = UILoaderRegistHandler.SceneTag.Entry;
+            GameApp.Inst.CurrSceneMgr = sceneMgr;
+            sceneMgr.RegistViewUI();
+            EntryStateHandler state = new EntryStateHandler();
+            state.Init();
+            GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.selectLanguage);
+            UIPaneLoader loader = controller.GetUILoader();
+            Assert.Equal("UI/Prefab/SelectLanguageWindow", loader._uiPanePath);
+
+            controller.SetViewActive(true);
+            SelectLanguageWindow view = controller.GameView<SelectLanguageWindow>();
+            Assert.NotNull(view);
+            Assert.Same(loader.transform, view.transform.parent);
+            Assert.True(controller.IsActive());
+            Assert.Contains(controller, state.controllerRegister.aliveViewList);
+            Assert.Equal("Nhắc nhở", view.titleLabel.text);
+            ArtSharedDll.ELocaleType? picked = null;
+            ((SelectLanguageController)controller).onSelectLangCallHander = locale => picked = locale;
+
+            UICamera.Notify(view.selectComp.selectItems[1].gameObject, "OnClick", null);
+            Assert.Equal("Tip", view.titleLabel.text);
+            EventDelegate.Execute(view.confirmBt.onClick);
+            Assert.False(controller.IsActive());
+            EngineHost.FrameDelta = 0.1f;
+            EngineHost.RunFrames(2);
+            Assert.Equal(ArtSharedDll.ELocaleType.en, picked);
+            Assert.Null(loader.GetUIGameObject());
+            Assert.DoesNotContain(controller, state.controllerRegister.aliveViewList);
+
+            loader.closeCache = true;
+            loader.tempCacheNum = 1;
+            controller.SetViewActive(true);
+            GameObject shown = loader.GetUIGameObject();
+            controller.SetViewActive(false);
+            Assert.Same(shown, loader.GetUIGameObject());
+            Assert.False(shown.activeSelf);
+            Assert.Contains(controller, state.controllerRegister.cacheViewList);
+            controller.SetViewActive(true);
+            Assert.Same(shown, loader.GetUIGameObject());
+            Assert.True(shown.activeSelf);
+            Resources.UnloadUnusedAssets();
+        }
     }
 }
