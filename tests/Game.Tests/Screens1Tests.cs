@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -87,6 +88,92 @@ namespace Game.Tests
             EngineHost.RunFrames((int)(1f / EngineHost.FrameDelta));
             Assert.Equal(1, finished);
             Assert.Equal("Saved", view.innerText.text);
+        }
+    
+
+        // The lobby state registers the all-people-rewards controller; opened through its XML
+        // loader, its top-up button sends the charge-info request through LogicMain's NetManager to
+        // the stand-in server, whose answer reaches the charge module. (The controller's own answer
+        // handler opens the charge screen through the state manager, which needs a loaded scene:
+        // it is replaced here.)
+        [Fact]
+        public void AllPeopleRewardsTopUpSendsChargeInfoRequest()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LanguageMgr.languageData = ScriptableObject.CreateInstance<LanguageData>();
+                GameApp app = new GameObject("GameApp").AddComponent<GameApp>();
+                if (app.gameVersion == null)
+                {
+                    app.gameVersion = new GameVersion();
+                }
+                LogicMain logic = new LogicMain();
+                logic.InitModules(EmptyConfig());
+                logic.SetAccountId(42);
+                logic.Start();
+                logic.ModuleManager.NetMgr.SetServerURL("http://127.0.0.1:" + server.Port);
+                typeof(GameApp).GetField("_Logic", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(app, logic);
+
+                GameObject scene = new GameObject("LobbySceneManager");
+                SceneManagerBase sceneMgr = scene.AddComponent<SceneManagerBase>();
+                GameObject root = new GameObject("UIRoot");
+                root.transform.parent = scene.transform;
+                sceneMgr.loaderRegistHandler = root.AddComponent<UILoaderRegistHandler>();
+                sceneMgr.loaderRegistHandler.sceneTag = UILoaderRegistHandler.SceneTag.Lobby;
+                app.CurrSceneMgr = sceneMgr;
+                sceneMgr.RegistViewUI();
+                app.InitGlobalUIController();
+                LobbyStateHandler state = new LobbyStateHandler();
+                state.Init();
+
+                GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.allPeopleRewards);
+                controller.SetViewActive(true);
+                AllPeopleRewardsWindow view = controller.GameView<AllPeopleRewardsWindow>();
+                ICharge charge = logic.ModuleManager.GetModule<ICharge>();
+                int answered = -1;
+                Assert.NotNull(charge.mOnGetChargeInfoCb);
+                charge.mOnGetChargeInfoCb = ret => answered = ret;
+
+                UICamera.Notify(view.chargeBt.gameObject, "OnClick", null);
+                ServerTests.Pump(() =>
+                {
+                    logic.Update();
+                    return answered >= 0;
+                });
+                Assert.Equal(0, answered);
+                Assert.Equal(300, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mDiamond);
+            });
+        }
+
+        // Every table present and empty (the XML ones a root with one unread child), with the one VIP row the user
+        // module needs for its cap and a zero row for every constant.
+        static GameConfigData EmptyConfig()
+        {
+            GameConfigData config = new GameConfigData();
+            foreach (FieldInfo f in typeof(GameConfigData).GetFields())
+            {
+                if (typeof(ScriptableObject).IsAssignableFrom(f.FieldType))
+                {
+                    f.SetValue(config, System.Activator.CreateInstance(f.FieldType));
+                }
+                else if (f.FieldType == typeof(string))
+                {
+                    f.SetValue(config, "<config><none /></config>");
+                }
+            }
+            VipInfo vip = new VipInfo();
+            vip.mLevel = 0;
+            config.vip_exp.mInfos.Add(vip);
+            foreach (ConstType key in System.Enum.GetValues(typeof(ConstType)))
+            {
+                if (!config.const_template.mConsts.Exists(c => c.mKey == key))
+                {
+                    ConstConfig row = new ConstConfig();
+                    row.mKey = key;
+                    config.const_template.mConsts.Add(row);
+                }
+            }
+            return config;
         }
     }
 }

@@ -195,7 +195,7 @@ namespace Game.Tests
 
             UICamera.Notify(view.selectComp.selectItems[1].gameObject, "OnClick", null);
             Assert.Equal("Tip", view.titleLabel.text);
-            EventDelegate.Execute(view.confirmBt.onClick);
+            UICamera.Notify(view.confirmBt.gameObject, "OnClick", null);
             Assert.False(controller.IsActive());
             EngineHost.FrameDelta = 0.1f;
             EngineHost.RunFrames(2);
