@@ -101,31 +101,8 @@ namespace Game.Tests
         {
             ServerTests.WithServer(server =>
             {
-                LanguageMgr.languageData = ScriptableObject.CreateInstance<LanguageData>();
-                GameApp app = new GameObject("GameApp").AddComponent<GameApp>();
-                if (app.gameVersion == null)
-                {
-                    app.gameVersion = new GameVersion();
-                }
-                LogicMain logic = new LogicMain();
-                logic.InitModules(EmptyConfig());
-                logic.SetAccountId(42);
-                logic.Start();
-                logic.ModuleManager.NetMgr.SetServerURL("http://127.0.0.1:" + server.Port);
-                typeof(GameApp).GetField("_Logic", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(app, logic);
-
-                GameObject scene = new GameObject("LobbySceneManager");
-                SceneManagerBase sceneMgr = scene.AddComponent<SceneManagerBase>();
-                GameObject root = new GameObject("UIRoot");
-                root.transform.parent = scene.transform;
-                sceneMgr.loaderRegistHandler = root.AddComponent<UILoaderRegistHandler>();
-                sceneMgr.loaderRegistHandler.sceneTag = UILoaderRegistHandler.SceneTag.Lobby;
-                app.CurrSceneMgr = sceneMgr;
-                sceneMgr.RegistViewUI();
-                app.InitGlobalUIController();
-                LobbyStateHandler state = new LobbyStateHandler();
-                state.Init();
-
+                LogicMain logic;
+                LobbyStateHandler state = OpenLobby(server, out logic);
                 GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.allPeopleRewards);
                 controller.SetViewActive(true);
                 AllPeopleRewardsWindow view = controller.GameView<AllPeopleRewardsWindow>();
@@ -145,8 +122,47 @@ namespace Game.Tests
             });
         }
 
-        // Every table present and empty (the XML ones a root with one unread child), with the one VIP row the user
-        // module needs for its cap and a zero row for every constant.
+        // A GameApp whose LogicMain talks to the given stand-in server as player 42, the lobby
+        // scene's and the global loaders made from UI/UILoaderXml, the global controllers, and the lobby state,
+        // its controllers registered, as the current state (its scene taken as loaded).
+        internal static LobbyStateHandler OpenLobby(GameServer.Server server, out LogicMain logic)
+        {
+            LanguageMgr.languageData = ScriptableObject.CreateInstance<LanguageData>();
+            GameApp app = UiFrameworkTests.AwakeGameApp();
+            if (app.gameVersion == null)
+            {
+                app.gameVersion = new GameVersion();
+            }
+            logic = new LogicMain();
+            logic.InitModules(EmptyConfig());
+            logic.SetAccountId(42);
+            logic.Start();
+            logic.ModuleManager.NetMgr.SetServerURL("http://127.0.0.1:" + server.Port);
+            typeof(GameApp).GetField("_Logic", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(app, logic);
+
+            GameObject scene = new GameObject("LobbySceneManager");
+            SceneManagerBase sceneMgr = scene.AddComponent<SceneManagerBase>();
+            GameObject root = new GameObject("UIRoot");
+            root.transform.parent = scene.transform;
+            sceneMgr.loaderRegistHandler = root.AddComponent<UILoaderRegistHandler>();
+            sceneMgr.loaderRegistHandler.sceneTag = UILoaderRegistHandler.SceneTag.Lobby;
+            app.CurrSceneMgr = sceneMgr;
+            sceneMgr.RegistViewUI();
+            GameObject global = new GameObject("GlobalUIRoot");
+            app.globalloaderRegistHandler = global.AddComponent<UILoaderRegistHandler>();
+            app.globalloaderRegistHandler.sceneTag = UILoaderRegistHandler.SceneTag.Global;
+            app.globalloaderRegistHandler.RegistViewUI();
+            app.InitGlobalUIController();
+            LobbyStateHandler state = new LobbyStateHandler();
+            state.Init();
+            app.StateMgr = app.gameObject.AddComponent<GameStateManager>();
+            FieldInfo stack = typeof(GameStateManager).GetField("_stateStack", BindingFlags.NonPublic | BindingFlags.Instance);
+            ((System.Collections.Generic.Stack<GameStateHandlerBase>)stack.GetValue(app.StateMgr)).Push(state);
+            return state;
+        }
+
+        // Every table present and empty (the XML ones a root with one unread child), with the one
+        // VIP row the user module needs for its cap and a zero row for every constant.
         static GameConfigData EmptyConfig()
         {
             GameConfigData config = new GameConfigData();

@@ -63,5 +63,32 @@ namespace Game.Tests
             Assert.Contains("Truce tokens: 2", view.mPropCountLabel.text);
             Assert.True(view.mCountDownPanel.activeSelf);
         }
+    
+
+        // The star-stone reward panel's upgrade button sends its request through NetManager; the
+        // answer comes back to the panel, which shows the success tip in the global tip window.
+        [Fact]
+        public void AstrologyRewardUpgradeAnswerShowsTip()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens1Tests.OpenLobby(server, out logic);
+                LanguageMgr.languageData.AstrologyReward_UpgradeSuccess = "Reward tier up";
+                GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.astrologyReward);
+                controller.SetViewActive(true);
+                AstrologyRewardWindow view = controller.GameView<AstrologyRewardWindow>();
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+                Assert.False(tip.IsActive());
+
+                UICamera.Notify(view.upgradeRewardBtn.gameObject, "OnClick", null);
+                ServerTests.Pump(() =>
+                {
+                    logic.Update();
+                    return tip.IsActive();
+                });
+                Assert.Equal("Reward tier up", tip.GameView<MessageTipWindow>().innerText.text);
+            });
+        }
     }
 }

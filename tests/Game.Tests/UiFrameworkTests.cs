@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -10,6 +11,17 @@ namespace Game.Tests
         public UiFrameworkTests()
         {
             EngineHost.Reset();
+        }
+
+        // GameApp wakes as in the scene; its Awake's LogWrapper.Init silences the log for the rest of
+        // the run, so the log switch is put back for the other tests.
+        internal static GameApp AwakeGameApp()
+        {
+            FieldInfo isFinal = typeof(LogWrapper).GetField("mIsFinal", BindingFlags.NonPublic | BindingFlags.Static);
+            object was = isFinal.GetValue(null);
+            GameApp app = new GameObject("GameApp").AddComponent<GameApp>();
+            isFinal.SetValue(null, was);
+            return app;
         }
 
         static T Child<T>(GameObject parent, string name) where T : Component
@@ -170,7 +182,7 @@ namespace Game.Tests
             UISelectOneComp languages = template.GetComponent<SelectLanguageWindow>().selectComp;
             Child<LanguageSelectItem>(languages.gameObject, "vi").langType = LanguageSelectItem.LangType.vi_VN;
             Child<LanguageSelectItem>(languages.gameObject, "en").langType = LanguageSelectItem.LangType.en;
-            new GameObject("GameApp").AddComponent<GameApp>();
+            AwakeGameApp();
             GameObject scene = new GameObject("EntrySceneManager");
             SceneManagerBase sceneMgr = scene.AddComponent<SceneManagerBase>();
             sceneMgr.loaderRegistHandler = Child<UILoaderRegistHandler>(scene, "UIRoot");
