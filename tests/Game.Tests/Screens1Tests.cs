@@ -162,7 +162,8 @@ namespace Game.Tests
         }
 
         // Every table present and empty (the XML ones a root with one unread child), with the one
-        // VIP row the user module needs for its cap and a zero row for every constant.
+        // VIP row the user module needs for its cap, an arena reward for the unranked, and a zero
+        // row for every constant.
         static GameConfigData EmptyConfig()
         {
             GameConfigData config = new GameConfigData();
@@ -180,6 +181,7 @@ namespace Game.Tests
             VipInfo vip = new VipInfo();
             vip.mLevel = 0;
             config.vip_exp.mInfos.Add(vip);
+            config.arena_rank_template.mRewards.Add(new ArenaRankReward());
             foreach (ConstType key in System.Enum.GetValues(typeof(ConstType)))
             {
                 if (!config.const_template.mConsts.Exists(c => c.mKey == key))
