@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Text;
 using System.Threading;
 using ProtoBuf;
@@ -78,9 +79,8 @@ namespace Game.Tests
             });
         }
 
-#if SERVER_NETMANAGER
-        // NetManager.cs builds once GameDefines1.cs, LogicMain (branch logic), GameApp and HttpPush
-        // are in the build; MakeWWW reads GameApp.Inst.gameVersion, so a GameApp must be awake.
+        // MakeWWW reads GameApp.Inst.gameVersion; the GameApp is set without its Awake, whose
+        // LogWrapper.Init would silence the log for every later test.
         // A request sent by NetManager is answered by the stand-in and read back into the
         // registered callback.
         [Fact]
@@ -89,7 +89,9 @@ namespace Game.Tests
             WithServer(server =>
             {
                 EngineHost.Reset();
-                new GameObject("GameApp").AddComponent<GameApp>();
+                GameApp app = (GameApp)FormatterServices.GetUninitializedObject(typeof(GameApp));
+                app.gameVersion = new GameVersion();
+                typeof(GameApp).GetField("_Inst", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, app);
                 NetManager net = new NetManager(new LogicMain());
                 net.SetServerURL("http://127.0.0.1:" + server.Port);
                 message.Charge_getChargeInfoResponse got = null;
@@ -105,10 +107,68 @@ namespace Game.Tests
                 Assert.Equal(300, got.left_gold);
             });
         }
-#endif
 
-#if SERVER_PLUGINMGR
-        // PluginMgr.cs builds once GameDefines1.cs (PluginMethod) is in the build.
+        // NetManager.InitPushService, as the user module calls it with the log-in reply's chat
+        // server, opens HttpPush on the stand-in's push channel; the push from push.json reaches the
+        // handler registered with RegisterPushMessage.
+        [Fact]
+        public void PushReachesItsRegisteredHandler()
+        {
+            WithServer(server =>
+            {
+                EngineHost.Reset();
+                LogicMain logic = new LogicMain();
+                logic.InitModules(LogicTests.EmptyConfig());
+                logic.SetAccountId(42);
+                NetManager net = logic.ModuleManager.NetMgr;
+                message.Push_Charge got = null;
+                net.RegisterPushMessage(PushType.PT_Charge, typeof(message.Push_Charge), msg => got = msg as message.Push_Charge);
+                net.InitPushService("127.0.0.1:" + server.Port, 0, logic.ModuleManager.GetModule<IFaction>());
+
+                Pump(() =>
+                {
+                    net.Update();
+                    return got != null;
+                });
+                Assert.Equal(5, got.charge_id);
+            });
+        }
+
+        // ChargeModule's charge-result query after a purchase comes back unpaid: its callback is
+        // told nothing was got and the diamonds stay as they were.
+        [Fact]
+        public void ChargeModuleQueryIsAnsweredUnpaid()
+        {
+            WithServer(server =>
+            {
+                EngineHost.Reset();
+                GameApp app = (GameApp)FormatterServices.GetUninitializedObject(typeof(GameApp));
+                app.gameVersion = new GameVersion();
+                typeof(GameApp).GetField("_Inst", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, app);
+                LogicMain logic = new LogicMain();
+                logic.InitModules(LogicTests.EmptyConfig());
+                logic.Start();
+                logic.ModuleManager.NetMgr.SetServerURL("http://127.0.0.1:" + server.Port);
+                ICharge charge = logic.ModuleManager.GetModule<ICharge>();
+                bool answered = false;
+                bool paid = true;
+                charge.mOnQueryChargeInfoCb = (got, first, type, addGold, addMonthCard) =>
+                {
+                    answered = true;
+                    paid = got;
+                };
+                charge.SendQueryChargeInfoRequest(1);
+
+                Pump(() =>
+                {
+                    logic.Update();
+                    return answered;
+                });
+                Assert.False(paid);
+                Assert.Equal(0, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mDiamond);
+            });
+        }
+
         // A purchase through PluginMgr reaches the platform SDK stand-in, whose answer comes back
         // through PluginMgr.OnPluginCallback on a following frame: not paid.
         [Fact]
@@ -137,7 +197,6 @@ namespace Game.Tests
                 AndroidJavaBridge.Handler = null;
             }
         }
-#endif
 
         private static message.BaseResponse Send(GameServer.Server server, string act, IExtensible request, int guide)
         {

@@ -1,0 +1,154 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.Serialization;
+using Match;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The battle logic headless: MatchLogicManager set up from a MatchStateParam as the match state
+    // does, over a GameApp whose modules read empty tables plus the fight formula.
+    [Collection("EngineHost")]
+    public class BattleTests
+    {
+        private const string Formula = "<formula><params m=\"1\" n=\"0.5\" a=\"1\" crit_add=\"0.5\" parry_reduce=\"0.5\" KillAddFrenzy=\"0\" AttackAddFrenzy=\"0\" BeAttackAddFrenzy=\"0\" FightEndAddFrenzy=\"0\"/></formula>";
+
+        private static GameConfigData Config()
+        {
+            GameConfigData config = new GameConfigData();
+            foreach (FieldInfo f in typeof(GameConfigData).GetFields())
+            {
+                if (typeof(ScriptableObject).IsAssignableFrom(f.FieldType))
+                {
+                    f.SetValue(config, Activator.CreateInstance(f.FieldType));
+                }
+                else if (f.FieldType == typeof(string))
+                {
+                    f.SetValue(config, "<config><none/></config>");
+                }
+            }
+            config.formula = Formula;
+            config.vip_exp.mInfos.Add(new VipInfo());
+            return config;
+        }
+
+        private static void WithGameApp()
+        {
+            EngineHost.Reset();
+            GameApp app = (GameApp)FormatterServices.GetUninitializedObject(typeof(GameApp));
+            app.gameVersion = new GameVersion();
+            LogicMain logic = new LogicMain();
+            logic.InitModules(Config());
+            typeof(GameApp).GetField("_Logic", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(app, logic);
+            typeof(GameApp).GetField("_Inst", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, app);
+        }
+
+        private static PlayerInfo General(int grid, int attack, int hp)
+        {
+            PlayerInfo p = new PlayerInfo();
+            p.mBaseAttr.mGridIndex = grid;
+            p.mBaseAttr.mTemplateId = 100 + grid;
+            p.mBaseAttr.mAttackValue = attack;
+            p.mBaseAttr.mMaxHP = hp;
+            p.mBaseAttr.mInitHp = hp;
+            p.mBaseAttr.mAvatarName = "general";
+            return p;
+        }
+
+        private static MatchLogicManager Match(int seed)
+        {
+            WithGameApp();
+            MatchStateParam param = new MatchStateParam(MatchType.MT_NormalPve);
+            param.mSeed = seed;
+            param.mTimeOut = 90;
+            param.mIsHome = true;
+            param.mIsHomeFirst = true;
+            param.EnableSuperSpeed = true;
+            param.mHomeTeam.mRound.mNormalPlayer.Add(General(1, 1000, 5000));
+            MatchInputRound away = new MatchInputRound();
+            away.mNormalPlayer.Add(General(1, 800, 4000));
+            away.mNormalPlayer.Add(General(2, 800, 4000));
+            param.mAwayTeam.mRounds.Add(away);
+            MatchLogicManager logic = new MatchLogicManager();
+            logic.Init(param);
+            return logic;
+        }
+
+        // A physical hit is (attack * m - defence * n) * a * skill param; a target under an
+        // "add be-attack damage" effect of 1 (what a summon carries) takes twice that.
+        [Fact]
+        public void BeAttackDamageEffectDoublesTheHit()
+        {
+            MatchLogicManager logic = Match(7);
+            LogicPlayer home = logic.mHomeTeam.mRoundList[0].mNorGenerals[0];
+            LogicPlayer away = logic.mAwayTeam.mRoundList[0].mNorGenerals[0];
+            SkillInfo info = new SkillInfo();
+            info.mEffectType = SkillEffectType.SET_IgnoreMissPhysicalDamage;
+            info.mSkillPara = 1f;
+            info.mName = "hit";
+            MatchSkill skill = new MatchSkill(info);
+            SkillComputeAttr attr = new SkillComputeAttr();
+            attr.mAttackValue = 1000;
+
+            FightCalc calc = new FightCalc(new System.Random(1), logic);
+            calc.Init(home, away, skill, attr);
+            calc.DoSkillProcess();
+            Assert.Equal(3000, (int)away.mCurHP);
+
+            away.mEffectAttrMgr.AddFloatEffectValue(LogicPlayerFloatEffectType.LPFET_AddBeAttackDamage, 1f);
+            calc.DoSkillProcess();
+            Assert.Equal(1000, (int)away.mCurHP);
+        }
+
+        // The players a skill reaches (what SkillMethod hands its units): a circle around the
+        // target takes the enemies within its radius and leaves the far one out.
+        [Fact]
+        public void CircleSkillReachesTheEnemiesNearItsTarget()
+        {
+            MatchLogicManager logic = Match(7);
+            logic.PlayRound(0);
+            LogicPlayer home = logic.mHomeTeam.mRoundList[0].mNorGenerals[0];
+            LogicPlayer near = logic.mAwayTeam.mRoundList[0].mNorGenerals[0];
+            LogicPlayer far = logic.mAwayTeam.mRoundList[0].mNorGenerals[1];
+            near.mCurPos = new Vector2(3f, 0f);
+            far.mCurPos = new Vector2(6f, 0f);
+            SkillInfo info = new SkillInfo();
+            info.mEffectType = SkillEffectType.SET_PhysicalDamage;
+            info.mEffectRange = SkillEffectRange.SER_Circle_Enemy;
+            info.mEffectRangeParam = 2f;
+
+            List<LogicPlayer> reached = logic.GetAffectedPlayers(home, new MatchSkill(info), near, true);
+
+            Assert.Equal(new List<LogicPlayer> { near }, reached);
+        }
+
+        // Init seeds the match's random source from the param, so a replay of the same seed rolls
+        // the same crits and blocks: ten even-odds hits leave the same HP both times.
+        [Fact]
+        public void SameSeedRollsTheSameHits()
+        {
+            Assert.Equal(HpAfterTenHits(12345), HpAfterTenHits(12345));
+        }
+
+        private static long HpAfterTenHits(int seed)
+        {
+            MatchLogicManager logic = Match(seed);
+            LogicPlayer home = logic.mHomeTeam.mRoundList[0].mNorGenerals[0];
+            LogicPlayer away = logic.mAwayTeam.mRoundList[0].mNorGenerals[0];
+            away.GetPlayerAttr().mBaseAttr.mParry = 3000;
+            SkillInfo info = new SkillInfo();
+            info.mEffectType = SkillEffectType.SET_PhysicalDamage;
+            info.mSkillPara = 0.1f;
+            info.mCritical = 3000;
+            FightCalc calc = new FightCalc(logic.mRandom, logic);
+            calc.Init(home, away, new MatchSkill(info), new SkillComputeAttr { mAttackValue = 1000 });
+            for (int i = 0; i < 10; ++i)
+            {
+                calc.DoSkillProcess();
+            }
+            return (long)away.mCurHP;
+        }
+    }
+}
