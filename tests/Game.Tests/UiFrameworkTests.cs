@@ -19,6 +19,8 @@ namespace Game.Tests
         {
             FieldInfo isFinal = typeof(LogWrapper).GetField("mIsFinal", BindingFlags.NonPublic | BindingFlags.Static);
             object was = isFinal.GetValue(null);
+            // Other tests leave a GameApp as the instance; this one must be the first to wake.
+            typeof(GameApp).GetField("_Inst", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             GameApp app = new GameObject("GameApp").AddComponent<GameApp>();
             isFinal.SetValue(null, was);
             return app;
@@ -177,7 +179,7 @@ namespace Game.Tests
         [Fact]
         public void ControllerOpensAndClosesItsViewThroughTheLoader()
         {
-            // The prefab file holds blank art; its template gets the two language items.
+            // The prefab file links the list of its first language; the template gets two more items.
             GameObject template = Resources.Load("UI/Prefab/SelectLanguageWindow") as GameObject;
             UISelectOneComp languages = template.GetComponent<SelectLanguageWindow>().selectComp;
             Child<LanguageSelectItem>(languages.gameObject, "vi").langType = LanguageSelectItem.LangType.vi_VN;
@@ -201,11 +203,11 @@ namespace Game.Tests
             Assert.Same(loader.transform, view.transform.parent);
             Assert.True(controller.IsActive());
             Assert.Contains(controller, state.controllerRegister.aliveViewList);
-            Assert.Equal("Nhắc nhở", view.titleLabel.text);
+            Assert.Equal("提示", view.titleLabel.text);
             ArtSharedDll.ELocaleType? picked = null;
             ((SelectLanguageController)controller).onSelectLangCallHander = locale => picked = locale;
 
-            UICamera.Notify(view.selectComp.selectItems[1].gameObject, "OnClick", null);
+            UICamera.Notify(view.selectComp.selectItems[2].gameObject, "OnClick", null);
             Assert.Equal("Tip", view.titleLabel.text);
             UICamera.Notify(view.confirmBt.gameObject, "OnClick", null);
             Assert.False(controller.IsActive());
