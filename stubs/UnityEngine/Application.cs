@@ -7,7 +7,7 @@ namespace UnityEngine
 {
     public static class Application
     {
-        private static string mDataFolder;
+        internal static string mDataFolder;
         private static bool mQuitting;
 
         // Stand-in only: raised by Quit, for the host that runs the loop.

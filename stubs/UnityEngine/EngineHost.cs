@@ -164,6 +164,7 @@ namespace UnityEngine
             Time.timeScale = 1f;
             LoadedSceneName = "";
             LoadedSceneIndex = -1;
+            Application.mDataFolder = null;
         }
 
         internal static void Warn(string message)

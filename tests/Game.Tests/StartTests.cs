@@ -70,6 +70,8 @@ namespace Game.Tests
                 EngineHost.Reset();
                 // Other tests leave a bare GameApp as the instance; the one the scene starts must be the first.
                 typeof(GameApp).GetField("_Inst", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+                // The data folder was read once per process; this run is a first run in its own folder.
+                typeof(GameAppData).GetProperty("persistentDataPath").SetValue(null, Application.persistentDataPath);
                 PlatformSdk.Sdk.Register();
                 Host.Scenes.Register();
                 EngineHost.LoadScene("Entry");
