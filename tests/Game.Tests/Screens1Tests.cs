@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -87,6 +88,110 @@ namespace Game.Tests
             EngineHost.RunFrames((int)(1f / EngineHost.FrameDelta));
             Assert.Equal(1, finished);
             Assert.Equal("Saved", view.innerText.text);
+        }
+    
+
+        // The lobby state registers the all-people-rewards controller; opened through its XML
+        // loader, its top-up button sends the charge-info request through LogicMain's NetManager to
+        // the stand-in server, whose answer reaches the charge module. (The controller's own answer
+        // handler opens the charge screen through the state manager, which needs a loaded scene:
+        // it is replaced here.)
+        [Fact]
+        public void AllPeopleRewardsTopUpSendsChargeInfoRequest()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = OpenLobby(server, out logic);
+                GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.allPeopleRewards);
+                controller.SetViewActive(true);
+                AllPeopleRewardsWindow view = controller.GameView<AllPeopleRewardsWindow>();
+                ICharge charge = logic.ModuleManager.GetModule<ICharge>();
+                int answered = -1;
+                Assert.NotNull(charge.mOnGetChargeInfoCb);
+                charge.mOnGetChargeInfoCb = ret => answered = ret;
+
+                UICamera.Notify(view.chargeBt.gameObject, "OnClick", null);
+                ServerTests.Pump(() =>
+                {
+                    logic.Update();
+                    return answered >= 0;
+                });
+                Assert.Equal(0, answered);
+                Assert.Equal(300, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mDiamond);
+            });
+        }
+
+        // A GameApp whose LogicMain talks to the given stand-in server as player 42, the lobby
+        // scene's and the global loaders made from UI/UILoaderXml, the global controllers, and the lobby state,
+        // its controllers registered, as the current state (its scene taken as loaded).
+        internal static LobbyStateHandler OpenLobby(GameServer.Server server, out LogicMain logic)
+        {
+            LanguageMgr.languageData = ScriptableObject.CreateInstance<LanguageData>();
+            GameApp app = UiFrameworkTests.AwakeGameApp();
+            if (app.gameVersion == null)
+            {
+                app.gameVersion = new GameVersion();
+            }
+            logic = new LogicMain();
+            logic.InitModules(EmptyConfig());
+            logic.SetAccountId(42);
+            logic.Start();
+            logic.ModuleManager.NetMgr.SetServerURL("http://127.0.0.1:" + server.Port);
+            typeof(GameApp).GetField("_Logic", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(app, logic);
+
+            GameObject scene = new GameObject("LobbySceneManager");
+            SceneManagerBase sceneMgr = scene.AddComponent<SceneManagerBase>();
+            GameObject root = new GameObject("UIRoot");
+            root.transform.parent = scene.transform;
+            sceneMgr.loaderRegistHandler = root.AddComponent<UILoaderRegistHandler>();
+            sceneMgr.loaderRegistHandler.sceneTag = UILoaderRegistHandler.SceneTag.Lobby;
+            app.CurrSceneMgr = sceneMgr;
+            sceneMgr.RegistViewUI();
+            GameObject global = new GameObject("GlobalUIRoot");
+            app.globalloaderRegistHandler = global.AddComponent<UILoaderRegistHandler>();
+            app.globalloaderRegistHandler.sceneTag = UILoaderRegistHandler.SceneTag.Global;
+            app.globalloaderRegistHandler.RegistViewUI();
+            app.InitGlobalUIController();
+            LobbyStateHandler state = new LobbyStateHandler();
+            state.Init();
+            app.StateMgr = app.gameObject.AddComponent<GameStateManager>();
+            FieldInfo stack = typeof(GameStateManager).GetField("_stateStack", BindingFlags.NonPublic | BindingFlags.Instance);
+            ((System.Collections.Generic.Stack<GameStateHandlerBase>)stack.GetValue(app.StateMgr)).Push(state);
+            return state;
+        }
+
+        // Every table present and empty (the XML ones a root with one unread child), with the one
+        // VIP row the user module needs for its cap, an arena reward for the unranked, and a zero
+        // row for every constant.
+        static GameConfigData EmptyConfig()
+        {
+            GameConfigData config = new GameConfigData();
+            foreach (FieldInfo f in typeof(GameConfigData).GetFields())
+            {
+                if (typeof(ScriptableObject).IsAssignableFrom(f.FieldType))
+                {
+                    f.SetValue(config, System.Activator.CreateInstance(f.FieldType));
+                }
+                else if (f.FieldType == typeof(string))
+                {
+                    f.SetValue(config, "<config><none /></config>");
+                }
+            }
+            VipInfo vip = new VipInfo();
+            vip.mLevel = 0;
+            config.vip_exp.mInfos.Add(vip);
+            config.arena_rank_template.mRewards.Add(new ArenaRankReward());
+            foreach (ConstType key in System.Enum.GetValues(typeof(ConstType)))
+            {
+                if (!config.const_template.mConsts.Exists(c => c.mKey == key))
+                {
+                    ConstConfig row = new ConstConfig();
+                    row.mKey = key;
+                    config.const_template.mConsts.Add(row);
+                }
+            }
+            return config;
         }
     }
 }

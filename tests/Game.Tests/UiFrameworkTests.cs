@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -10,6 +11,19 @@ namespace Game.Tests
         public UiFrameworkTests()
         {
             EngineHost.Reset();
+        }
+
+        // GameApp wakes as in the scene; its Awake's LogWrapper.Init silences the log for the rest of
+        // the run, so the log switch is put back for the other tests.
+        internal static GameApp AwakeGameApp()
+        {
+            FieldInfo isFinal = typeof(LogWrapper).GetField("mIsFinal", BindingFlags.NonPublic | BindingFlags.Static);
+            object was = isFinal.GetValue(null);
+            // Other tests leave a GameApp as the instance; this one must be the first to wake.
+            typeof(GameApp).GetField("_Inst", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            GameApp app = new GameObject("GameApp").AddComponent<GameApp>();
+            isFinal.SetValue(null, was);
+            return app;
         }
 
         static T Child<T>(GameObject parent, string name) where T : Component
@@ -154,6 +168,67 @@ namespace Game.Tests
             Assert.Equal("bg_public", bg.spriteName);
             Assert.Equal(595, input.labelInputContent.width);
             Assert.Equal("publicChat", input.styleState);
+        }
+    
+
+        // The entry state registers its controllers; the scene's loader handler makes the loaders
+        // from UI/UILoaderXml; opening the language picker instantiates its prefab and hooks the
+        // confirm button, whose click closes the view again. A loader its entry does not mark
+        // CloseCache destroys the view on close; one that is marked, with room in the
+        // register's cache, keeps it hidden for the next open.
+        [Fact]
+        public void ControllerOpensAndClosesItsViewThroughTheLoader()
+        {
+            // The prefab file links the list of its first language; the template gets two more items.
+            GameObject template = Resources.Load("UI/Prefab/SelectLanguageWindow") as GameObject;
+            UISelectOneComp languages = template.GetComponent<SelectLanguageWindow>().selectComp;
+            Child<LanguageSelectItem>(languages.gameObject, "vi").langType = LanguageSelectItem.LangType.vi_VN;
+            Child<LanguageSelectItem>(languages.gameObject, "en").langType = LanguageSelectItem.LangType.en;
+            AwakeGameApp();
+            GameObject scene = new GameObject("EntrySceneManager");
+            SceneManagerBase sceneMgr = scene.AddComponent<SceneManagerBase>();
+            sceneMgr.loaderRegistHandler = Child<UILoaderRegistHandler>(scene, "UIRoot");
+            sceneMgr.loaderRegistHandler.sceneTag = UILoaderRegistHandler.SceneTag.Entry;
+            GameApp.Inst.CurrSceneMgr = sceneMgr;
+            sceneMgr.RegistViewUI();
+            EntryStateHandler state = new EntryStateHandler();
+            state.Init();
+            GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.selectLanguage);
+            UIPaneLoader loader = controller.GetUILoader();
+            Assert.Equal("UI/Prefab/SelectLanguageWindow", loader._uiPanePath);
+
+            controller.SetViewActive(true);
+            SelectLanguageWindow view = controller.GameView<SelectLanguageWindow>();
+            Assert.NotNull(view);
+            Assert.Same(loader.transform, view.transform.parent);
+            Assert.True(controller.IsActive());
+            Assert.Contains(controller, state.controllerRegister.aliveViewList);
+            Assert.Equal("提示", view.titleLabel.text);
+            ArtSharedDll.ELocaleType? picked = null;
+            ((SelectLanguageController)controller).onSelectLangCallHander = locale => picked = locale;
+
+            UICamera.Notify(view.selectComp.selectItems[2].gameObject, "OnClick", null);
+            Assert.Equal("Tip", view.titleLabel.text);
+            UICamera.Notify(view.confirmBt.gameObject, "OnClick", null);
+            Assert.False(controller.IsActive());
+            EngineHost.FrameDelta = 0.1f;
+            EngineHost.RunFrames(2);
+            Assert.Equal(ArtSharedDll.ELocaleType.en, picked);
+            Assert.Null(loader.GetUIGameObject());
+            Assert.DoesNotContain(controller, state.controllerRegister.aliveViewList);
+
+            loader.closeCache = true;
+            loader.tempCacheNum = 1;
+            controller.SetViewActive(true);
+            GameObject shown = loader.GetUIGameObject();
+            controller.SetViewActive(false);
+            Assert.Same(shown, loader.GetUIGameObject());
+            Assert.False(shown.activeSelf);
+            Assert.Contains(controller, state.controllerRegister.cacheViewList);
+            controller.SetViewActive(true);
+            Assert.Same(shown, loader.GetUIGameObject());
+            Assert.True(shown.activeSelf);
+            Resources.UnloadUnusedAssets();
         }
     }
 }
