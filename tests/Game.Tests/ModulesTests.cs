@@ -542,6 +542,234 @@ namespace Game.Tests
             });
         }
 
+        // The bonus dungeons' info sets each configured dungeon's counts and open flag.
+        [Fact]
+        public void ActivityDungeonInfoSetsTheCounts()
+        {
+            WithGame(config =>
+            {
+                ActivityDuplicateTemplate dungeon = new ActivityDuplicateTemplate();
+                dungeon.mDuplicateId = ActivityDupliacteType.ADT_ExpTreasure;
+                dungeon.mDayFreeCount = 5;
+                config.activity_duplicate_template.mTemplates.Add(dungeon);
+            }, logic =>
+            {
+                LogIn(logic);
+                IActivityDuplicate dungeons = logic.ModuleManager.GetModule<IActivityDuplicate>();
+                int ret = -1;
+                dungeons.mOnQueryActivityDuplicateCB = code => ret = code;
+
+                dungeons.SendQueryActivityDuplicateRequest();
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                ActivityDuplicate got = Assert.Single(dungeons.mActivityDuplicateList);
+                Assert.Equal(1, got.mRemainCount);
+                Assert.Equal(3, got.mHasBuyCount);
+                Assert.False(got.mIsOpen);
+            });
+        }
+
+        // The collection view marks the generals the server says the player has owned.
+        [Fact]
+        public void CardViewMarksOwnedGenerals()
+        {
+            WithGame(config =>
+            {
+                foreach (int id in new int[] { 501, 502 })
+                {
+                    GeneralsTemplate general = new GeneralsTemplate();
+                    general.mTemplateId = id;
+                    config.generals_template.mTemplates.Add(general);
+                    CardViewTemplate view = new CardViewTemplate();
+                    view.mType = CardViewType.CVT_General;
+                    view.mTemplateId = id;
+                    config.card_view.mTemplates.Add(view);
+                }
+            }, logic =>
+            {
+                LogIn(logic);
+                ICardView view = logic.ModuleManager.GetModule<ICardView>();
+                int ret = -1;
+                view.mOnQueryCardViewCb = code => ret = code;
+
+                view.SendQueryCardViewRequest();
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.False(view.mGeneralsViewList[0].mHasOwned);
+                Assert.True(view.mGeneralsViewList[1].mHasOwned);
+            });
+        }
+
+        // A charge event's info lists its tiers for the current day; a tier that can be taken
+        // makes the event show as having a reward.
+        [Fact]
+        public void ChargeRewardTiersAreListed()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                IChargeRewards rewards = logic.ModuleManager.GetModule<IChargeRewards>();
+                message.Common_ActStatus status = new message.Common_ActStatus();
+                status.act_id = 5;
+                rewards.FreshChargeRewardsStatus(new System.Collections.Generic.List<message.Common_ActStatus> { status });
+                int ret = -1;
+                long act = 0;
+                rewards.mOnQueryChargeRewardsInfoCb = (code, id) =>
+                {
+                    ret = code;
+                    act = id;
+                };
+
+                rewards.SendQueryChargeRewardsInfoRequest(5);
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(5L, act);
+                ChargeRewardActivity activity = rewards.GetChargeRewardActivityById(5);
+                Assert.Equal(2, activity.mCurDay);
+                Assert.Equal(2, activity.mCurChargeInfos.Count);
+                Assert.Equal(ChargeRewardStatus.CRS_CanRecive, activity.mCurChargeInfos[0].mStatus);
+                Assert.Equal(30, activity.mCurChargeInfos[0].mRewards[0].mRewardCount);
+                Assert.Equal(WelfareShowStatus.WSS_HasCanReciveReward, activity.mStatus);
+            });
+        }
+
+        // A private message is shown at once and, when the server takes it, gets the receiver's id.
+        [Fact]
+        public void PrivateChatTakesTheReceiverId()
+        {
+            WithGame(MainGeneral, logic =>
+            {
+                LogIn(logic);
+                IChat chat = logic.ModuleManager.GetModule<IChat>();
+                int ret = -1;
+                ChatChannel channel = ChatChannel.CC_Unkonw;
+                chat.mOnSendChatCb = (code, c, msg) =>
+                {
+                    ret = code;
+                    channel = c;
+                };
+
+                chat.SendChatRequest(ChatChannel.CC_Private, "hi", -1, "Pal");
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(ChatChannel.CC_Private, channel);
+                PlayerPrivateChatSendMessage sent = (PlayerPrivateChatSendMessage)Assert.Single(chat.GetChannelMessages(ChatChannel.CC_Private));
+                Assert.Equal(77L, sent.mRecivedId);
+            });
+        }
+
+        // A player's details, once fetched, are kept in the common cache and answered from it.
+        [Fact]
+        public void PlayerDetailsAreCached()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                IChat chat = logic.ModuleManager.GetModule<IChat>();
+                int ret = -1;
+                PvpTargetUserInfo got = null;
+                chat.mOnQueryChatUserDetialInfoCB = (code, info) =>
+                {
+                    ret = code;
+                    got = info;
+                };
+
+                chat.SendQueryPlayerDetailInfoRequest(9);
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal("Rival", got.mName);
+                Assert.Same(got, logic.ModuleManager.GetModule<ICommon>().GetCachePlayerInfo(9));
+            });
+        }
+
+        // Training the couple sets its level, experience and count, the diamonds left, and calls
+        // back with the experience of the steps taken.
+        [Fact]
+        public void CoupleTrainingSetsTheLevel()
+        {
+            WithGame(config =>
+            {
+                for (int n = 1; n <= 2; ++n)
+                {
+                    CoupleTrainTemplate train = new CoupleTrainTemplate();
+                    train.mTrainCount = n;
+                    train.mAddExp = 10 * n;
+                    config.couple.mTrains.Add(train);
+                }
+            }, logic =>
+            {
+                LogIn(logic);
+                ICouple couple = logic.ModuleManager.GetModule<ICouple>();
+                int ret = -1;
+                int exp = 0;
+                couple.mOnCoupleTrainCb = (code, add) =>
+                {
+                    ret = code;
+                    exp = add;
+                };
+
+                couple.SendCoupleTrainRequest(CoupleTrainType.CTT_Gold, 0);
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(30, exp);
+                Assert.Equal(2, couple.mCoupleLevel);
+                Assert.Equal(30, couple.mCoupleExp);
+                Assert.Equal(2, couple.mHasTrainCount);
+                Assert.Equal(70, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mDiamond);
+            });
+        }
+
+        // Passing a trial opens the next, sets the silver and stars left, and adds its effect to
+        // the main general.
+        [Fact]
+        public void PassingATrialOpensTheNext()
+        {
+            WithGame(config =>
+            {
+                MainGeneral(config);
+                foreach (int id in new int[] { 21, 22 })
+                {
+                    CatastropheTemplate trial = new CatastropheTemplate();
+                    trial.mTemplateId = id;
+                    GeneralsEffect hp = new GeneralsEffect();
+                    hp.mType = GeneralsEffectType.GET_AddHp;
+                    hp.mParam = 50;
+                    trial.mEffects.Add(hp);
+                    config.catastrophe_template.mTemplates.Add(trial);
+                }
+            }, logic =>
+            {
+                LogIn(logic);
+                IUser user = logic.ModuleManager.GetModule<IUser>();
+                int hp = user.mUserInfo.mMainGeneralsCard.GetHpValue();
+                ICatastrophe trials = logic.ModuleManager.GetModule<ICatastrophe>();
+                int ret = -1;
+                System.Collections.Generic.List<AttrShowAddValue> attrs = null;
+                trials.mOnFinishCatastropheUICb = (code, attr, special) =>
+                {
+                    ret = code;
+                    attrs = attr;
+                };
+
+                trials.SendFinishCatastropheRequest(21);
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(CatastropheStatus.CS_Pass, trials.GetCatastropheById(21).mStatus);
+                Assert.Equal(CatastropheStatus.CS_Open, trials.GetCatastropheById(22).mStatus);
+                Assert.Equal(4500, (int)user.mUserInfo.mMoney);
+                Assert.Equal(4, (int)user.mUserInfo.mCatastropheStar);
+                Assert.Equal(50, Assert.Single(attrs).mAddValue);
+                Assert.Equal(hp + 50, user.mUserInfo.mMainGeneralsCard.GetHpValue());
+            });
+        }
+
         private static void LogIn(LogicMain logic)
         {
             IUser user = logic.ModuleManager.GetModule<IUser>();
@@ -558,6 +786,21 @@ namespace Game.Tests
             user.SendLogInRequest();
             Run(logic, () => done);
             user.m_uicb = before;
+        }
+
+        // The main general of the log-in reply (card 1 of template 7), with the appearance
+        // libraries a card reads.
+        private static void MainGeneral(GameConfigData config)
+        {
+            config.appearanceLib = new RuntimeAppearanceLib(null);
+            config.mwAppLib = new RuntimeAppearanceLib(null);
+            GeneralsTemplate main = new GeneralsTemplate();
+            main.mTemplateId = 7;
+            main.mType = GeneralsType.GT_Main;
+            main.mQua = 13;
+            main.mHpValue = 1000;
+            main.mCaptainValue = 99;
+            config.generals_template.mTemplates.Add(main);
         }
 
         // Frames of the engine and of LogicMain until the answer is in.
