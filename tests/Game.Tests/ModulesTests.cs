@@ -770,6 +770,249 @@ namespace Game.Tests
             });
         }
 
+        // Creating the player fills the user's info from the server's answer.
+        [Fact]
+        public void CreatingThePlayerFillsTheUserInfo()
+        {
+            WithGame(logic =>
+            {
+                ICreatePlayer create = logic.ModuleManager.GetModule<ICreatePlayer>();
+                int ret = -1;
+                create.mOnCreatePlayerCb = code => ret = code;
+
+                create.SendCreatePlayerRequest(true, "Newbie");
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                IUser user = logic.ModuleManager.GetModule<IUser>();
+                Assert.Equal("Newbie", user.mUserInfo.mName);
+                Assert.Equal(100, (int)user.mUserInfo.mMoney);
+            });
+        }
+
+        // A cultivation sets the level and silver left and hands over the spirits it gave, which
+        // are now in the bag.
+        [Fact]
+        public void CultivationGivesSpirits()
+        {
+            WithGame(config =>
+            {
+                FightSpiritTemplate spirit = new FightSpiritTemplate();
+                spirit.mTemplateId = 61;
+                config.fight_spirit_template.mFightSpirit.Add(spirit);
+            }, logic =>
+            {
+                LogIn(logic);
+                ICultivation cultivation = logic.ModuleManager.GetModule<ICultivation>();
+                int ret = -1;
+                System.Collections.Generic.List<FightSpirit> got = null;
+                cultivation.mOnCultivationCb = (code, count, spirits) =>
+                {
+                    ret = code;
+                    got = spirits;
+                };
+
+                cultivation.SendCultivationRequest(1);
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal((CultivationLevelType)2, cultivation.mCurCultivationLevel);
+                Assert.Equal(4800, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mMoney);
+                FightSpirit spirit = Assert.Single(got);
+                Assert.Same(spirit, logic.ModuleManager.GetModule<IFightSpirit>().GetFightSpiritById(33));
+                Assert.Equal(61, spirit.mTemplate.mTemplateId);
+            });
+        }
+
+        // Upgrading a spirit sets its level and experience and takes the spirits eaten out of
+        // the bag.
+        [Fact]
+        public void SpiritUpgradeEatsTheMaterials()
+        {
+            WithGame(config =>
+            {
+                FightSpiritTemplate spirit = new FightSpiritTemplate();
+                spirit.mTemplateId = 61;
+                spirit.mAddValue = 5;
+                config.fight_spirit_template.mFightSpirit.Add(spirit);
+            }, logic =>
+            {
+                LogIn(logic);
+                IFightSpirit spirits = logic.ModuleManager.GetModule<IFightSpirit>();
+                FightSpirit main = spirits.CreateFightSpirit(31, 61, 0, 1, false);
+                spirits.CreateFightSpirit(32, 61, 0, 1, false);
+                int ret = -1;
+                EquipStrengthResult result = null;
+                spirits.mOnFightSpiritUpgradeUICb = (code, res) =>
+                {
+                    ret = code;
+                    result = res;
+                };
+
+                spirits.SendFightSpiritUpgradeRequest(31, new System.Collections.Generic.List<int> { 32 });
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(3, main.mLevel);
+                Assert.Equal(40, main.mExp);
+                Assert.Null(spirits.GetFightSpiritById(32));
+                Assert.Equal(2, result.mMultiCount);
+                Assert.Equal(10f, result.mAddAttr[0].mAddValue);
+            });
+        }
+
+        // An area's info gives each cave its owner and puts the player's own cave in its slot.
+        [Fact]
+        public void ExploringAreaGivesTheOwners()
+        {
+            WithGame(config =>
+            {
+                ExploringTemplate area = new ExploringTemplate();
+                area.exploringTemplateId = 3;
+                foreach (int id in new int[] { 301, 302 })
+                {
+                    ExploringNpcTemplate cave = new ExploringNpcTemplate();
+                    cave.caveId = id;
+                    area.npcsList.Add(cave);
+                }
+                config.exploring.mExTempList.Add(area);
+            }, logic =>
+            {
+                LogIn(logic);
+                IExploring exploring = logic.ModuleManager.GetModule<IExploring>();
+                int ret = -1;
+                exploring.mOnQueryInitDataCb = code => ret = code;
+
+                exploring.SendQueryInitDataRequest(0);
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                ExploringCave other = exploring.exploringAreaList[0].exploringCaveList[0];
+                Assert.Equal("Rival", other.ownerName);
+                Assert.Equal(9L, other.ownerId);
+                ExploringCave mine = exploring.selfExploringCaveDic[1];
+                Assert.Equal(302, mine.caveId);
+                Assert.Equal("Tester", mine.ownerName);
+                Assert.Null(exploring.selfExploringCaveDic[2]);
+            });
+        }
+
+        // Gifts to a famous general set its level and experience, add the new level's effect to
+        // the general's card, and set the endurance limit.
+        [Fact]
+        public void FamousGeneralGiftRaisesTheLevel()
+        {
+            WithGame(config =>
+            {
+                MainGeneral(config);
+                for (int lev = 1; lev <= 2; ++lev)
+                {
+                    FamousGeneralLevelInfo level = new FamousGeneralLevelInfo();
+                    level.mQua = 13;
+                    level.mLevel = lev;
+                    GeneralsEffect hp = new GeneralsEffect();
+                    hp.mType = GeneralsEffectType.GET_AddHp;
+                    hp.mParam = 30;
+                    level.mEffect.Add(hp);
+                    config.famous_general_template.mUpgradeInfo.Add(level);
+                }
+            }, logic =>
+            {
+                LogIn(logic);
+                IUser user = logic.ModuleManager.GetModule<IUser>();
+                int hp = user.mUserInfo.mMainGeneralsCard.GetHpValue();
+                IFamousGeneral famous = logic.ModuleManager.GetModule<IFamousGeneral>();
+                int ret = -1;
+                SendFamousGeneralRewardResultInfo info = null;
+                famous.mOnSendFamousGeneralRewardUICb = (code, res) =>
+                {
+                    ret = code;
+                    info = res;
+                };
+
+                famous.SendGiveFamousGeneralRewardRequest(7, new System.Collections.Generic.List<SendRewardInfo>());
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                FamousGeneral general = Assert.Single(famous.mFamousGeneralList);
+                Assert.Equal(2, general.mLevel);
+                Assert.Equal(10, general.mExp);
+                Assert.Equal(40, info.mAddExp);
+                Assert.Equal(hp + 30, user.mUserInfo.mMainGeneralsCard.GetHpValue());
+                Assert.Equal(25, (int)user.mUserInfo.mMaxEndurance);
+            });
+        }
+
+        // The game notices go to the list the notice screen shows.
+        [Fact]
+        public void GameNoticesAreListed()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                IGameSetting setting = logic.ModuleManager.GetModule<IGameSetting>();
+                int ret = -1;
+                setting.mOnGetGameNoticeCb = code => ret = code;
+
+                setting.SendGetGameNoticeRequest();
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                GameNotice notice = Assert.Single(logic.ModuleManager.GetModule<ICreatePlayer>().mGameNotice);
+                Assert.Equal(3, notice.mId);
+                Assert.Equal(GameNoticeType.GNT_Text, notice.mType);
+                Assert.Equal("Maintenance at noon", notice.mInfo);
+            });
+        }
+
+        // Awakening a general sets its awake levels and the silver left, and says it advanced.
+        [Fact]
+        public void AwakeningAdvancesTheGeneral()
+        {
+            WithGame(MainGeneral, logic =>
+            {
+                LogIn(logic);
+                IGeneralsAwake awake = logic.ModuleManager.GetModule<IGeneralsAwake>();
+                int ret = -1;
+                bool advanced = false;
+                awake.mOnGeneralAwakeCb = (code, adv) =>
+                {
+                    ret = code;
+                    advanced = adv;
+                };
+
+                awake.SendGeneralAwakeRequest(1, 0, new System.Collections.Generic.List<int>());
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.True(advanced);
+                IUser user = logic.ModuleManager.GetModule<IUser>();
+                Assert.Equal(1, user.mUserInfo.mMainGeneralsCard.mAwakeInfo.mAwakeAdvancedLevel);
+                Assert.Equal(4000, (int)user.mUserInfo.mMoney);
+            });
+        }
+
+        // The fans event's info sets the score and today's visit and charge flags.
+        [Fact]
+        public void FansEventSetsTheScore()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                IFansActivity fans = logic.ModuleManager.GetModule<IFansActivity>();
+                int ret = -1;
+                fans.mOnQueryFansActivityInfoCbCb = code => ret = code;
+
+                fans.SendQueryFansActivityInfoRequest();
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(70, fans.mCurScore);
+                Assert.True(fans.mTodayHasRespect);
+                Assert.False(fans.mTodayHasFirstCharge);
+            });
+        }
+
         private static void LogIn(LogicMain logic)
         {
             IUser user = logic.ModuleManager.GetModule<IUser>();
