@@ -10,6 +10,9 @@ namespace Game.Tests
 {
     public class ModulesTests
     {
+        // The stand-in server's port in the running test.
+        private static int sPort;
+
         // The log-in answer fills the user's info and reaches the log-in callback.
         [Fact]
         public void LogInFillsTheUserInfo()
@@ -1013,6 +1016,274 @@ namespace Game.Tests
             });
         }
 
+        // A reply that raises the formation's power past a goal marks that achievement to be
+        // unlocked at the next connection, and leaves the higher goals locked.
+        [Fact]
+        public void PowerGoalAwaitsUnlocking()
+        {
+            PropertyInfo dataPath = typeof(GameAppData).GetProperty("persistentDataPath");
+            object pathBefore = dataPath.GetValue(null);
+            int[] achievementsBefore = (int[])GameLocalSetting.ggAchievements.Clone();
+            string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "modules-" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                dataPath.SetValue(null, folder);
+                Array.Clear(GameLocalSetting.ggAchievements, 0, GameLocalSetting.ggAchievements.Length);
+                WithGame(config =>
+                {
+                    MainGeneral(config);
+                    // A power of 40000 * 0.15 = 6000: past the 5000 goal, short of 10000.
+                    config.generals_template.mTemplates[0].mHpValue = 40000;
+                }, logic =>
+                {
+                    LogIn(logic);
+                    IGeneralsAwake awake = logic.ModuleManager.GetModule<IGeneralsAwake>();
+                    int ret = -1;
+                    awake.mOnGeneralAwakeCb = (code, adv) => ret = code;
+
+                    awake.SendGeneralAwakeRequest(1, 0, new System.Collections.Generic.List<int>());
+                    Run(logic, () => ret != -1);
+
+                    Assert.Equal(0, ret);
+                    Assert.Equal(1, GameLocalSetting.ggAchievements[1]);
+                    Assert.Equal(0, GameLocalSetting.ggAchievements[6]);
+                });
+            }
+            finally
+            {
+                dataPath.SetValue(null, pathBefore);
+                Array.Copy(achievementsBefore, GameLocalSetting.ggAchievements, achievementsBefore.Length);
+                if (System.IO.Directory.Exists(folder))
+                {
+                    System.IO.Directory.Delete(folder, true);
+                }
+            }
+        }
+
+        // The opening event's info opens the days up to the server's and sets each quest's
+        // progress.
+        [Fact]
+        public void OpeningEventSetsTheDays()
+        {
+            WithGame(config =>
+            {
+                for (int day = 1; day <= 2; ++day)
+                {
+                    DayOpenServerTemplate row = new DayOpenServerTemplate();
+                    row.mDay = day;
+                    DayOpenServerQuestTemplate quest = new DayOpenServerQuestTemplate();
+                    quest.mId = 10 + day;
+                    quest.mProcess = 5;
+                    row.mQuests.Add(quest);
+                    config.open_server.mDays.Add(row);
+                }
+            }, logic =>
+            {
+                LogIn(logic);
+                IOpenServer open = logic.ModuleManager.GetModule<IOpenServer>();
+                int ret = -1;
+                open.mOnQueryInfoCb = code => ret = code;
+
+                open.SendQueryInfoRequest();
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.True(open.mDayInfos[0].mHasOpen);
+                Assert.False(open.mDayInfos[1].mHasOpen);
+                Assert.Equal(DayOpenStatus.DOS_CanRecive, open.mDayInfos[0].mQuests[0].mStatus);
+                Assert.Equal(DayOpenStatus.DOS_NotFinish, open.mDayInfos[1].mQuests[0].mStatus);
+            });
+        }
+
+        // A draw adds the general it gave, sets the silver and diamonds left, and hands over the
+        // silver spent.
+        [Fact]
+        public void DrawAddsTheGeneral()
+        {
+            WithGame(config =>
+            {
+                MainGeneral(config);
+                GeneralsTemplate drawn = new GeneralsTemplate();
+                drawn.mTemplateId = 501;
+                config.generals_template.mTemplates.Add(drawn);
+                RefreshGeneralTemplate high = new RefreshGeneralTemplate();
+                high.mType = RefreshGeneralType.RGT_High_Level;
+                config.refresh_general.mRefreshGenerals.Add(high);
+            }, logic =>
+            {
+                LogIn(logic);
+                IRefreshGeneral refresh = logic.ModuleManager.GetModule<IRefreshGeneral>();
+                int ret = -1;
+                System.Collections.Generic.List<ResourceRewardInfo> got = null;
+                int cost = 0;
+                refresh.mOnRefreshGeneralCB = (code, type, rewards, money) =>
+                {
+                    ret = code;
+                    got = rewards;
+                    cost = money;
+                };
+
+                refresh.SendRefreshGeneralRequest(RefreshGeneralType.RGT_High_Level, 0, 0);
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(8, Assert.Single(got).mId);
+                Assert.Equal(501, logic.ModuleManager.GetModule<IGenerals>().GetGeneralById(8).mTemplateId);
+                Assert.Equal(-1000, cost);
+                IUser user = logic.ModuleManager.GetModule<IUser>();
+                Assert.Equal(4000, (int)user.mUserInfo.mMoney);
+                Assert.Equal(50, (int)user.mUserInfo.mDiamond);
+                Assert.Equal(6, refresh.GetRefreshGeneral(RefreshGeneralType.RGT_High_Level).mNextHighGeneral);
+            });
+        }
+
+        // A recharge-days event's info lists its days and whether each was taken.
+        [Fact]
+        public void RechargeDaysAreListed()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                ITotalRechargeDays days = logic.ModuleManager.GetModule<ITotalRechargeDays>();
+                message.Common_ActStatus status = new message.Common_ActStatus();
+                status.act_id = 6;
+                status.status = 1;
+                days.SetActivityIDAndHaveReward(new System.Collections.Generic.List<message.Common_ActStatus> { status });
+                int ret = -1;
+                days.mOnTotalRechargeDaysReponseCb = (code, id) => ret = code;
+
+                days.SendTotalRechargeDaysRequest(6);
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                TotalRechargeDaysData data = Assert.Single(days.mTotalRechargeDaysDatas);
+                Assert.Equal(2, data.mInfos.Count);
+                Assert.Equal(1, data.mInfos[0].taken);
+                Assert.Equal(0, data.mInfos[1].taken);
+            });
+        }
+
+        // A login welfare's info gives the days logged in and, against them, which steps can be
+        // taken.
+        [Fact]
+        public void LoginWelfareStepsAreJudged()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                IWelfare welfare = logic.ModuleManager.GetModule<IWelfare>();
+                message.LimitRefresh_welfare open = new message.LimitRefresh_welfare();
+                open.activity_id = 8;
+                welfare.SetWelfareOpenInfo(new System.Collections.Generic.List<message.LimitRefresh_welfare> { open }, null, null, null);
+                int ret = -1;
+                welfare.mOnQueryWelfareLoginCb = (code, id) => ret = code;
+
+                welfare.SendQueryWelfareLoginRequest(8);
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                WelfareLogin login = Assert.Single(welfare.mLoginWelfare);
+                Assert.Equal(3, login.mHasLoginDay);
+                Assert.Equal(WelfareStatus.WS_HasRecived, login.mLoginProcess[0].mStatus);
+                Assert.Equal(WelfareStatus.WS_CanRecive, login.mLoginProcess[1].mStatus);
+                Assert.Equal(WelfareStatus.WS_CannotRecive, login.mLoginProcess[2].mStatus);
+                Assert.Equal(500, login.mLoginProcess[1].mRewards[0].mRewardCount);
+            });
+        }
+
+        // Strengthening a magic weapon sets its level and the silver left, and shows what each
+        // effect gains a level.
+        [Fact]
+        public void MagicWeaponStrengthensToTheLevel()
+        {
+            WithGame(config =>
+            {
+                MagicWeaponTemplate weapon = new MagicWeaponTemplate();
+                weapon.mTemplateId = 71;
+                EquipEffect attack = new EquipEffect();
+                attack.mEffectType = GeneralsEffectType.GET_AddAttack;
+                attack.mAddValue = 12;
+                weapon.mEffects.Add(attack);
+                config.magic_weapon_template.mMagicWeapons.Add(weapon);
+            }, logic =>
+            {
+                LogIn(logic);
+                IMagicWeapon weapons = logic.ModuleManager.GetModule<IMagicWeapon>();
+                MagicWeapon weapon = weapons.CreateMagicWeapon(4, 71, 1, false);
+                int ret = -1;
+                System.Collections.Generic.List<EquipStrengthResult> result = null;
+                weapons.mOnMagicWeaponStrenthUICb = (code, res) =>
+                {
+                    ret = code;
+                    result = res;
+                };
+
+                weapons.SendStrengthMagicWeaponRequest(4, null);
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(3, weapon.mLevel);
+                Assert.Equal(4200, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mMoney);
+                Assert.Equal(12f, Assert.Single(result).mAddAttr[0].mAddValue);
+            });
+        }
+
+        // Refining a general takes it away and gives the souls the server reports.
+        [Fact]
+        public void RefiningAGeneralGivesSouls()
+        {
+            WithGame(MainGeneral, logic =>
+            {
+                LogIn(logic);
+                IGenerals generals = logic.ModuleManager.GetModule<IGenerals>();
+                generals.CreateGeneralCard(2, 7, 0, 1, 0, null, false);
+                IRefineFurnace furnace = logic.ModuleManager.GetModule<IRefineFurnace>();
+                int ret = -1;
+                System.Collections.Generic.List<ResourceRewardInfo> got = null;
+                furnace.mOnRefineUICB = (code, type, rewards) =>
+                {
+                    ret = code;
+                    got = rewards;
+                };
+
+                furnace.SendRefineRequest(RefineType.RT_General, new System.Collections.Generic.List<int> { 2 });
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Null(generals.GetGeneralById(2));
+                Assert.NotNull(generals.GetGeneralById(1));
+                Assert.Equal(ResourceType.RT_GENERAL_SOUL, Assert.Single(got).mResourceType);
+                Assert.Equal(50, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mSoul);
+            });
+        }
+
+        // A broadcast on the push channel becomes a notice with the player's name and floor,
+        // and the screen is told there is one to play.
+        [Fact]
+        public void BroadcastBecomesANotice()
+        {
+            WithGame(config =>
+            {
+                GeneralsTemplate general = new GeneralsTemplate();
+                general.mTemplateId = 501;
+                config.generals_template.mTemplates.Add(general);
+            }, logic =>
+            {
+                ISystemPublish publish = logic.ModuleManager.GetModule<ISystemPublish>();
+                bool told = false;
+                publish.mOnHasCanPlayPublish = () => told = true;
+
+                // As the user module does with the log-in reply's chat server.
+                logic.ModuleManager.NetMgr.InitPushService("127.0.0.1:" + sPort, 0, logic.ModuleManager.GetModule<IFaction>());
+                Run(logic, () => told);
+
+                UserIntParamPublishInfo notice = (UserIntParamPublishInfo)Assert.Single(publish.mUserPublishInfos);
+                Assert.Equal("Pal", notice.mUserName);
+                Assert.Equal(501, notice.mUserTemplate.mTemplateId);
+                Assert.Equal(30, notice.mParam);
+            });
+        }
+
         private static void LogIn(LogicMain logic)
         {
             IUser user = logic.ModuleManager.GetModule<IUser>();
@@ -1080,6 +1351,7 @@ namespace Game.Tests
                 logic.SetAccountId(42);
                 logic.Start();
                 logic.ModuleManager.NetMgr.SetServerURL("http://127.0.0.1:" + server.Port);
+                sPort = server.Port;
                 test(logic);
             }, ServerTests.DataFolder("Modules"));
         }
