@@ -1284,6 +1284,89 @@ namespace Game.Tests
             });
         }
 
+        // The magic weapon dungeons' info sets the challenges left and bought and the double
+        // reward hours.
+        [Fact]
+        public void MagicWeaponDungeonInfoSetsTheCounts()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                IMagicWeaponDuplicate dungeons = logic.ModuleManager.GetModule<IMagicWeaponDuplicate>();
+                int ret = -1;
+                dungeons.mOnQueryMagicWeaponDuipicateInfoCb = code => ret = code;
+
+                dungeons.SendQueryMagicWeaponDuipicateInfoRequest();
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(4, dungeons.mRemainChallengeCount);
+                Assert.Equal(1, dungeons.mHasBuyChallengeCount);
+                Assert.Equal(100, dungeons.mDoubleBeginTime);
+                Assert.Equal(200, dungeons.mDoubleEndTime);
+            });
+        }
+
+        // The treasure chips' info sets how many of each chip of a formula the player holds.
+        [Fact]
+        public void TreasureChipsAreCounted()
+        {
+            WithGame(config =>
+            {
+                TreasureTemplate treasure = new TreasureTemplate();
+                treasure.mTemplateId = 81;
+                config.treasure_template.mTreasure.Add(treasure);
+                TreasureFormulaTemplate formula = new TreasureFormulaTemplate();
+                formula.mFormulaId = 1;
+                formula.mTreasureId = 81;
+                foreach (int id in new int[] { 91, 92 })
+                {
+                    ItemTemplate chip = new ItemTemplate();
+                    chip.mTemplateId = id;
+                    config.item_template.mItems.Add(chip);
+                    formula.mChips.Add(id);
+                }
+                config.treasure_formula_template.mTreasureFormula.Add(formula);
+            }, logic =>
+            {
+                LogIn(logic);
+                ISnatchTreasure snatch = logic.ModuleManager.GetModule<ISnatchTreasure>();
+                int ret = -1;
+                snatch.mOnQueryTreasureFormulaInfoCB = code => ret = code;
+
+                snatch.SendQueryTreasureFormulaInfoRequest();
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(2, snatch.GetTreasureItem(91).mCount);
+                Assert.Equal(0, snatch.GetTreasureItem(92).mCount);
+            });
+        }
+
+        // The guild's info builds the player's guild with the player's post and contribution.
+        [Fact]
+        public void GuildInfoBuildsTheGuild()
+        {
+            WithGame(logic =>
+            {
+                LogIn(logic);
+                IFaction faction = logic.ModuleManager.GetModule<IFaction>();
+                int ret = -1;
+                faction.mOnQueryFactionInfoCb = code => ret = code;
+
+                faction.SendQueryFactionInfoRequest();
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(12, faction.mFactionId);
+                Assert.Equal("Clan", faction.mFactionInfo.mBaseInfo.mFactionName);
+                Assert.Equal(20, faction.mFactionInfo.mBaseInfo.mCurMemberCount);
+                Assert.Equal(FactionPosition.FP_ViceLeader, faction.mFactionInfo.mPosition);
+                Assert.Equal(40, faction.mFactionInfo.mRemainContribute);
+                Assert.Equal(500, faction.mFactionInfo.mFactionbuilding);
+            });
+        }
+
         private static void LogIn(LogicMain logic)
         {
             IUser user = logic.ModuleManager.GetModule<IUser>();
