@@ -13,6 +13,26 @@ namespace Game.Tests
         // The stand-in server's port in the running test.
         private static int sPort;
 
+        // InitModules builds one of every module class the game holds.
+        [Fact]
+        public void InitModulesBuildsEveryModuleClass()
+        {
+            LogicMain logic = new LogicMain();
+            logic.InitModules(GameServer.Registrations.EmptyConfig());
+
+            MethodInfo get = typeof(GameModuleManager).GetMethod("GetModule");
+            int count = 0;
+            foreach (Type type in typeof(GameModule).Assembly.GetTypes())
+            {
+                if (type.IsSubclassOf(typeof(GameModule)) && !type.IsAbstract)
+                {
+                    Assert.True(get.MakeGenericMethod(type).Invoke(logic.ModuleManager, null) != null, type.Name);
+                    ++count;
+                }
+            }
+            Assert.Equal(58, count);
+        }
+
         // The log-in answer fills the user's info and reaches the log-in callback.
         [Fact]
         public void LogInFillsTheUserInfo()
