@@ -424,6 +424,24 @@ public class UserModule : GameModule, IUser
             case ResourceType.RT_BATTLE_SOUL:
                 GetModule<IFightSpirit>().CreateFightSpirit(info.mId, info.mTemplateId);
                 break;
+            case ResourceType.RT_Item:
+                // CreateItem takes the new total, and an item's id is its template's.
+                Item had = GetModule<IItem>().GetItemById(info.mTemplateId);
+                int added;
+                GetModule<IItem>().CreateItem(info.mTemplateId, (had == null ? 0 : had.mCount) + info.mCount, out added);
+                break;
+            case ResourceType.RT_Equip:
+                GetModule<IEquip>().CreateEquip(info.mId, 1, info.mTemplateId);
+                break;
+            case ResourceType.RT_Terasure:
+                GetModule<ITreasure>().CreateTreasure(info.mId, info.mTemplateId);
+                break;
+            case ResourceType.RT_MagicWeapon:
+                GetModule<IMagicWeapon>().CreateMagicWeapon(info.mId, info.mTemplateId, 1);
+                break;
+            case ResourceType.RT_Pet:
+                GetModule<IPet>().CreatePet(info.mId, info.mTemplateId, -1, -1);
+                break;
         }
         return info;
     }

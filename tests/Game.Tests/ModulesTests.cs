@@ -465,6 +465,39 @@ namespace Game.Tests
             });
         }
 
+        // A reward taken from the center goes into the bag on top of what is held, and leaves the list.
+        [Fact]
+        public void TakenRewardGoesIntoTheBag()
+        {
+            WithGame(config =>
+            {
+                ItemTemplate wash = new ItemTemplate();
+                wash.mTemplateId = 301;
+                wash.mType = ItemType.IT_Wash;
+                config.item_template.mItems.Add(wash);
+            }, logic =>
+            {
+                LogIn(logic);
+                IRewardCenter center = logic.ModuleManager.GetModule<IRewardCenter>();
+                IItem items = logic.ModuleManager.GetModule<IItem>();
+                int added;
+                items.CreateItem(301, 3, out added, false);
+                int listed = -1;
+                center.mOnQueryRewardInfoCB = code => listed = code;
+                center.SendQueryRewardInfo();
+                Run(logic, () => listed != -1);
+                int ret = -1;
+                center.mOnTakeOneRewardCB = (code, rewards) => ret = code;
+
+                center.SendTakeRewardRequest(12);
+                Run(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                Assert.Equal(5, items.GetItemById(301).mCount);
+                Assert.Empty(center.mRewards);
+            });
+        }
+
         // The VIP boxes bought are marked received; of the others, those within the user's VIP
         // level can be bought.
         [Fact]
