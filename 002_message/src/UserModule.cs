@@ -147,6 +147,12 @@ public class UserModule : GameModule, IUser
         generals.InitGenerals(userInfo.cards, mUserInfo.mGeneralFormationList, mUserInfo.mPartnerList);
         mUserInfo.mMainGeneralsCard = generals.GetGeneralById(userInfo.main_id);
 
+        ICatastrophe catastrophe = GetModule<ICatastrophe>();
+        catastrophe.InitCatastropheInfo(userInfo.last_pass_cata_id);
+        if (mUserInfo.mMainGeneralsCard != null)
+        {
+            catastrophe.InitMainGeneralsCatastropheAttr(mUserInfo.mMainGeneralsCard);
+        }
         GetModule<IFamousGeneral>().InitFamousGeneral(userInfo.famous_generals_info, userInfo.famous_generals_ach_ids, userInfo.last_upgrade_famous_gen_id);
         IGeneralsAwake awake = GetModule<IGeneralsAwake>();
         foreach (Common_OneAwakeEquip equip in userInfo.awake_equips)

@@ -781,7 +781,7 @@ namespace Game.Tests
             });
         }
 
-        // Passing a trial opens the next, sets the silver and stars left, and adds its effect to
+        // The log-in opens the first trial when none is passed; passing a trial opens the next, sets the silver and stars left, and adds its effect to
         // the main general.
         [Fact]
         public void PassingATrialOpensTheNext()
@@ -805,6 +805,7 @@ namespace Game.Tests
                 IUser user = logic.ModuleManager.GetModule<IUser>();
                 int hp = user.mUserInfo.mMainGeneralsCard.GetHpValue();
                 ICatastrophe trials = logic.ModuleManager.GetModule<ICatastrophe>();
+                Assert.Equal(CatastropheStatus.CS_Open, trials.GetCatastropheById(21).mStatus);
                 int ret = -1;
                 System.Collections.Generic.List<AttrShowAddValue> attrs = null;
                 trials.mOnFinishCatastropheUICb = (code, attr, special) =>
