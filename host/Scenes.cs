@@ -79,7 +79,11 @@ namespace Host
                 Set(manager, "baseDragContainer", Add(Child(ui, "BaseDragContainer"), "GameBaseDragConainer"));
                 Set(manager, "shadowDragContainer", Add(Child(ui, "ShadowDragContainer"), "GameBaseDragConainer"));
             }
-            Wake(manager);
+            // The scene's main camera, which the lobby's scroll view anchors to.
+            GameObject camera = Root("Main Camera");
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
+            Wake(manager, camera);
         }
 
         static void BuildMatch()

@@ -119,7 +119,27 @@ namespace UnityEngine
                 {
                     FillDefaults(value, depth + 1);
                 }
+                else if (type.IsArray && IsPlainSerializable(type.GetElementType()))
+                {
+                    Array items = (Array)value;
+                    for (int i = 0; i < items.Length; i++)
+                    {
+                        if (items.GetValue(i) == null)
+                        {
+                            object item = AssetLoader.CreateBlank(type.GetElementType());
+                            FillDefaults(item, depth + 1);
+                            items.SetValue(item, i);
+                        }
+                    }
+                }
             }
+        }
+
+        // A [Serializable] class of the project's, which the engine never leaves null in an array.
+        private static bool IsPlainSerializable(Type type)
+        {
+            return type.IsClass && !type.IsAbstract && type.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(type)
+                && type != typeof(string) && type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
         }
 
         private static void Fill(object target, JsonElement json)

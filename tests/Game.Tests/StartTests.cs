@@ -15,7 +15,8 @@ namespace Game.Tests
 
         // First run: language choice, download view and asset check, config load, login screen,
         // SDK sign-in and server list, start (Index.getKey), log in (User.login), and the lobby's
-        // main screen shows the level from the server's reply.
+        // main screen shows the level from the server's reply over its 3D backdrop, and the profile its
+        // head opens shows the name.
         [Fact]
         public void PlayerGoesFromTheEntrySceneToTheLobby()
         {
@@ -86,6 +87,14 @@ namespace Game.Tests
                 LobbyMainWindow lobby = RunUntilOpen<LobbyMainWindow>();
                 Assert.Equal("Lobby", Application.loadedLevelName);
                 Assert.Equal("5", lobby.levelLabel.text);
+                // The 3D backdrop: the day or night scene under the spawner's scene parent.
+                AssetSpawner spawner = UnityEngine.Object.FindObjectOfType<AssetSpawner>();
+                Assert.NotNull(spawner._BGSceneParent.GetComponentInChildren<ArtSharedDll.MatchSceneData>());
+
+                // The head opens the player's profile, which shows the name.
+                Click(lobby.headCollider.gameObject);
+                LobbyUserInfoWindow profile = RunUntilOpen<LobbyUserInfoWindow>();
+                Assert.Equal("Hero", profile.nameLabel.text);
             }
         }
 
