@@ -1,5 +1,6 @@
 // The start: GameApp from the Entry scene to the lobby, as a player runs it, against the stand-in
-// server in-process, with the player host/data/User.login.json gives.
+// server in-process: the returning player host/data/User.login.json gives, and a new player
+// (NewPlayer/data).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -20,6 +21,59 @@ namespace Game.Tests
         [Fact]
         public void PlayerGoesFromTheEntrySceneToTheLobby()
         {
+            Play(ServerData(), () =>
+            {
+                StartFromTheLoginScreen();
+
+                LobbyMainWindow lobby = RunUntilOpen<LobbyMainWindow>();
+                Assert.Equal("Lobby", Application.loadedLevelName);
+                Assert.Equal("5", lobby.levelLabel.text);
+                // The 3D backdrop: the day or night scene under the spawner's scene parent.
+                AssetSpawner spawner = UnityEngine.Object.FindObjectOfType<AssetSpawner>();
+                Assert.NotNull(spawner._BGSceneParent.GetComponentInChildren<ArtSharedDll.MatchSceneData>());
+
+                // The head opens the player's profile, which shows the name.
+                Click(lobby.headCollider.gameObject);
+                LobbyUserInfoWindow profile = RunUntilOpen<LobbyUserInfoWindow>();
+                Assert.Equal("Hero", profile.nameLabel.text);
+            });
+        }
+
+        // A new player: Index.getKey says there is no player yet, so the create-player screen
+        // opens; its start sends the name (User.createNewUser), and the avatar cutscene takes the
+        // player into the guided match.
+        [Fact]
+        public void NewPlayerCreatesAPlayerAndEntersTheGuidedMatch()
+        {
+            Play(ServerTests.DataFolder("NewPlayer"), () =>
+            {
+                StartFromTheLoginScreen();
+
+                LoginCreatePlayerWindow create = RunUntilOpen<LoginCreatePlayerWindow>();
+                create.nameInput.value = "Newbie";
+                Click(create.startGameBtn.gameObject);
+
+                RunUntil(() => Application.loadedLevelName == "Match");
+                Assert.Equal("Newbie", GameApp.Inst.ModuleMgr.GetModule<IUser>().mUserInfo.mName);
+                MatchStateParam param = (MatchStateParam)GameApp.Inst.StateMgr.GetCurrentState().GetParam();
+                Assert.Equal(MatchType.MT_GuideShow, param.mType);
+            });
+        }
+
+        static void StartFromTheLoginScreen()
+        {
+            SelectLanguageWindow picker = RunUntilOpen<SelectLanguageWindow>();
+            Click(picker.confirmBt.gameObject);
+
+            LoginSelectServerWindow login = RunUntilOpen<LoginSelectServerWindow>();
+            RunUntil(() => login.changeServerBtn.isEnabled || login.serverRichText.text != LanguageMgr.languageData.login_wairtForServerList);
+            Click(login.startGameBtn.gameObject);
+        }
+
+        // Starts the game from the Entry scene as a first run in a folder of its own, against the
+        // stand-in server answering from serverData, and runs play.
+        static void Play(string serverData, Action play)
+        {
             string[] settings = { "UNITY_DATA", "SDK_USER", "GAME_SERVER_URL", "UNITY_HOSTS" };
             string[] oldSettings = Array.ConvertAll(settings, Environment.GetEnvironmentVariable);
             string data = Path.Combine(Path.GetTempPath(), "start-tests-" + Guid.NewGuid().ToString("N"));
@@ -31,7 +85,25 @@ namespace Game.Tests
             FieldInfo map = typeof(Tools.Encryption).GetField("mRotStrMap", BindingFlags.NonPublic | BindingFlags.Static);
             try
             {
-                Run();
+                using (GameServer.Server server = new GameServer.Server(0, serverData, null))
+                {
+                    server.Start();
+                    // The server read the request key; the game, a process of its own, reads it again
+                    // in GameApp.Awake, and InitEncryption may fill its table only once.
+                    ((Dictionary<byte, byte>)map.GetValue(null)).Clear();
+                    string loopback = "127.0.0.1:" + server.Port;
+                    Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://" + loopback);
+                    Environment.SetEnvironmentVariable("UNITY_HOSTS", "assets.example=" + loopback + ";track.example=" + loopback);
+                    EngineHost.Reset();
+                    // Other tests leave a bare GameApp as the instance; the one the scene starts must be the first.
+                    typeof(GameApp).GetField("_Inst", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+                    // The data folder was read once per process; this run is a first run in its own folder.
+                    typeof(GameAppData).GetProperty("persistentDataPath").SetValue(null, Application.persistentDataPath);
+                    PlatformSdk.Sdk.Register();
+                    Host.Scenes.Register();
+                    EngineHost.LoadScene("Entry");
+                    play();
+                }
             }
             finally
             {
@@ -53,48 +125,6 @@ namespace Game.Tests
                     Environment.SetEnvironmentVariable(settings[i], oldSettings[i]);
                 }
                 EngineHost.Reset();
-            }
-        }
-
-        static void Run()
-        {
-            FieldInfo map = typeof(Tools.Encryption).GetField("mRotStrMap", BindingFlags.NonPublic | BindingFlags.Static);
-            using (GameServer.Server server = new GameServer.Server(0, ServerData(), null))
-            {
-                server.Start();
-                // The server read the request key; the game, a process of its own, reads it again
-                // in GameApp.Awake, and InitEncryption may fill its table only once.
-                ((Dictionary<byte, byte>)map.GetValue(null)).Clear();
-                string loopback = "127.0.0.1:" + server.Port;
-                Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://" + loopback);
-                Environment.SetEnvironmentVariable("UNITY_HOSTS", "assets.example=" + loopback + ";track.example=" + loopback);
-                EngineHost.Reset();
-                // Other tests leave a bare GameApp as the instance; the one the scene starts must be the first.
-                typeof(GameApp).GetField("_Inst", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-                // The data folder was read once per process; this run is a first run in its own folder.
-                typeof(GameAppData).GetProperty("persistentDataPath").SetValue(null, Application.persistentDataPath);
-                PlatformSdk.Sdk.Register();
-                Host.Scenes.Register();
-                EngineHost.LoadScene("Entry");
-
-                SelectLanguageWindow picker = RunUntilOpen<SelectLanguageWindow>();
-                Click(picker.confirmBt.gameObject);
-
-                LoginSelectServerWindow login = RunUntilOpen<LoginSelectServerWindow>();
-                RunUntil(() => login.changeServerBtn.isEnabled || login.serverRichText.text != LanguageMgr.languageData.login_wairtForServerList);
-                Click(login.startGameBtn.gameObject);
-
-                LobbyMainWindow lobby = RunUntilOpen<LobbyMainWindow>();
-                Assert.Equal("Lobby", Application.loadedLevelName);
-                Assert.Equal("5", lobby.levelLabel.text);
-                // The 3D backdrop: the day or night scene under the spawner's scene parent.
-                AssetSpawner spawner = UnityEngine.Object.FindObjectOfType<AssetSpawner>();
-                Assert.NotNull(spawner._BGSceneParent.GetComponentInChildren<ArtSharedDll.MatchSceneData>());
-
-                // The head opens the player's profile, which shows the name.
-                Click(lobby.headCollider.gameObject);
-                LobbyUserInfoWindow profile = RunUntilOpen<LobbyUserInfoWindow>();
-                Assert.Equal("Hero", profile.nameLabel.text);
             }
         }
 
