@@ -125,6 +125,10 @@ namespace Game.Tests
                     Environment.SetEnvironmentVariable(settings[i], oldSettings[i]);
                 }
                 EngineHost.Reset();
+                // The picker filled the item list its shared language-list prefab keeps; later
+                // tests load both prefabs afresh.
+                Resources.UnloadAsset(Resources.Load("UI/Prefab/Item/LanguageSelectList"));
+                Resources.UnloadAsset(Resources.Load("UI/Prefab/SelectLanguageWindow"));
             }
         }
 
