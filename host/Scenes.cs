@@ -115,10 +115,16 @@ namespace Host
             if (manager != null)
             {
                 Fill(manager);
+                Set(Get(manager, "hpLoading"), "_uiPanePath", "UI/Prefab/Battle/HpContainer");
+                Set(Get(manager, "textLoading"), "_uiPanePath", "UI/Prefab/Battle/HpText");
                 Component spawner = (Component)Get(manager, "_positionIndicator");
                 if (spawner != null)
                 {
                     Fill(spawner);
+                    // The mask the spawner fades is a renderer; the backdrop's parent emulates depth.
+                    ((GameObject)Get(spawner, "_darkMask")).AddComponent<MeshRenderer>();
+                    Component depth = Add(((Transform)Get(spawner, "_BGSceneParent")).gameObject, "ViewDepthEmulator");
+                    Set(depth, "_mainCamera", Get(spawner, "_mainCamera"));
                 }
             }
             return manager;
