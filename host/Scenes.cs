@@ -79,7 +79,11 @@ namespace Host
                 Set(manager, "baseDragContainer", Add(Child(ui, "BaseDragContainer"), "GameBaseDragConainer"));
                 Set(manager, "shadowDragContainer", Add(Child(ui, "ShadowDragContainer"), "GameBaseDragConainer"));
             }
-            Wake(manager);
+            // The scene's main camera, which the lobby's scroll view anchors to.
+            GameObject camera = Root("Main Camera");
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
+            Wake(manager, camera);
         }
 
         static void BuildMatch()
@@ -111,10 +115,16 @@ namespace Host
             if (manager != null)
             {
                 Fill(manager);
+                Set(Get(manager, "hpLoading"), "_uiPanePath", "UI/Prefab/Battle/HpContainer");
+                Set(Get(manager, "textLoading"), "_uiPanePath", "UI/Prefab/Battle/HpText");
                 Component spawner = (Component)Get(manager, "_positionIndicator");
                 if (spawner != null)
                 {
                     Fill(spawner);
+                    // The mask the spawner fades is a renderer; the backdrop's parent emulates depth.
+                    ((GameObject)Get(spawner, "_darkMask")).AddComponent<MeshRenderer>();
+                    Component depth = Add(((Transform)Get(spawner, "_BGSceneParent")).gameObject, "ViewDepthEmulator");
+                    Set(depth, "_mainCamera", Get(spawner, "_mainCamera"));
                 }
             }
             return manager;
