@@ -114,8 +114,16 @@ namespace Host
                 Component spawner = (Component)Get(manager, "_positionIndicator");
                 if (spawner != null)
                 {
+                    // The dark mask behind a skill is a quad: a mesh renderer.
+                    Set(spawner, "_darkMask", Child(spawner.transform, "_darkMask"));
+                    ((GameObject)Get(spawner, "_darkMask")).AddComponent<MeshRenderer>();
                     Fill(spawner);
+                    Component emulator = Add(((Transform)Get(spawner, "_BGSceneParent")).gameObject, "ViewDepthEmulator");
+                    Set(emulator, "_mainCamera", Get(spawner, "_mainCamera"));
+                    ((Component)Get(spawner, "_mainCamera")).gameObject.tag = "MainCamera";
                 }
+                Set(Get(manager, "hpLoading"), "_uiPanePath", "UI/Prefab/Battle/HpContainer");
+                Set(Get(manager, "textLoading"), "_uiPanePath", "UI/Prefab/Battle/HitText");
             }
             return manager;
         }

@@ -18,6 +18,7 @@ public class RuntimeAppearanceLib
         {
             if (data != null && data.ID != null)
             {
+                data.Deserialize();
                 mAppearances[data.ID] = data;
             }
         }

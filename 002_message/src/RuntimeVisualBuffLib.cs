@@ -18,6 +18,7 @@ public class RuntimeVisualBuffLib
         {
             if (info != null && info.uniqueName != null)
             {
+                info.Deserialize();
                 mBuffs[info.uniqueName] = info;
             }
         }

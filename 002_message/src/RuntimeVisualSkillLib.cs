@@ -18,6 +18,7 @@ public class RuntimeVisualSkillLib
         {
             if (info != null && info.skillName != null)
             {
+                info.Deserialize();
                 mSkills[info.skillName] = info;
             }
         }

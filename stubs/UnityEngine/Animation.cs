@@ -10,6 +10,10 @@ namespace UnityEngine
         private readonly List<string> mNames = new List<string>();
         private List<AnimationState> mStates = new List<AnimationState>();
 
+        // The clips a prefab file lists (`m_Animations = path, path`), each under its asset's name.
+        [SerializeField]
+        private AnimationClip[] m_Animations;
+
         public Animation()
         {
             playAutomatically = true;
@@ -72,6 +76,7 @@ namespace UnityEngine
         {
             get
             {
+                ImportClips();
                 bool own = mStates.Count == mClips.Count;
                 for (int i = 0; own && i < mStates.Count; i++)
                 {
@@ -122,12 +127,14 @@ namespace UnityEngine
 
         public AnimationClip GetClip(string name)
         {
+            ImportClips();
             int index = mNames.IndexOf(name);
             return index >= 0 ? mClips[index] : null;
         }
 
         public int GetClipCount()
         {
+            ImportClips();
             return mClips.Count;
         }
 
@@ -139,6 +146,7 @@ namespace UnityEngine
 
         public bool Play()
         {
+            ImportClips();
             return clip != null && Play(DefaultStateName());
         }
 
@@ -237,6 +245,28 @@ namespace UnityEngine
         public IEnumerator GetEnumerator()
         {
             return new List<AnimationState>(States).GetEnumerator();
+        }
+
+        private void ImportClips()
+        {
+            AnimationClip[] clips = m_Animations;
+            m_Animations = null;
+            if (clips == null)
+            {
+                return;
+            }
+            foreach (AnimationClip c in clips)
+            {
+                if (c != null)
+                {
+                    mClips.Add(c);
+                    mNames.Add(c.name);
+                    if (clip == null)
+                    {
+                        clip = c;
+                    }
+                }
+            }
         }
 
         private string DefaultStateName()

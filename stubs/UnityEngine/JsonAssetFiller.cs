@@ -134,7 +134,7 @@ namespace UnityEngine
             }
         }
 
-        private static object Convert(JsonElement json, Type type, object current)
+        public static object Convert(JsonElement json, Type type, object current)
         {
             if (json.ValueKind == JsonValueKind.Null)
             {

@@ -173,6 +173,13 @@ namespace UnityEngine
                 {
                     texture.LoadImage(File.ReadAllBytes(file));
                 }
+                // A clip file holds its length in seconds.
+                AnimationClip clip = asset as AnimationClip;
+                float length;
+                if (clip != null && float.TryParse(File.ReadAllText(file).Trim(), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out length))
+                {
+                    clip.mLength = length;
+                }
                 if (asset != null)
                 {
                     mCache[key] = asset;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.Serialization;
+using ArtSharedDll;
 using Match;
 using UnityEngine;
 using Xunit;
@@ -130,6 +131,99 @@ namespace Game.Tests
         public void SameSeedRollsTheSameHits()
         {
             Assert.Equal(HpAfterTenHits(12345), HpAfterTenHits(12345));
+        }
+
+        // A battle entered as the program enters one (Loading, then Match on the Match scene the
+        // host builds) runs frame by frame to its end and hands its result to the callback; the
+        // same seed gives the same result.
+        [Fact]
+        public void BattleRunsToItsEndAndReplaysTheSameResult()
+        {
+            string first = RunBattle(4242);
+            Assert.Equal(first, RunBattle(4242));
+        }
+
+        // A GameApp as the Entry state leaves it: the tables loaded from the resource folder, the
+        // logic made, the global views registered, a state manager whose current state is the lobby.
+        private static GameApp BattleApp()
+        {
+            EngineHost.Reset();
+            Host.Scenes.Register();
+            GameApp app = UiFrameworkTests.AwakeGameApp();
+            // What GameApp.Awake does past the sound manager this bare GameApp lacks.
+            SoundManager.Inst = app.gameObject.AddComponent<SoundManager>();
+            UnityEngine.Object.DontDestroyOnLoad(app.gameObject);
+            SkillSystemResourcePool pool = new SkillSystemResourcePool(new ClientSkillSystemResoucesLoader(), SkillSystemResourcePool.EStratigy.LessMemory);
+            typeof(GameApp).GetProperty("DefaultSkillFxMgr").SetValue(app, pool);
+            ResourceManagerHolder.Instance = pool;
+            GameConfigData config = new GameConfigData();
+            bool loaded = false;
+            app.StartCoroutine(Loaded(config.LoadAsync(app, "Locale/zh_CN"), () => loaded = true));
+            Pump(() => loaded, 100);
+            LogicMain logic = new LogicMain();
+            logic.InitModules(config);
+            typeof(GameApp).GetField("_Logic", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(app, logic);
+            app.globalloaderRegistHandler = new GameObject("GlobalUIRoot").AddComponent<UILoaderRegistHandler>();
+            app.globalloaderRegistHandler.sceneTag = UILoaderRegistHandler.SceneTag.Global;
+            app.globalloaderRegistHandler.RegistViewUI();
+            app.InitGlobalUIController();
+            app.StateMgr = app.gameObject.AddComponent<GameStateManager>();
+            FieldInfo stack = typeof(GameStateManager).GetField("_stateStack", BindingFlags.NonPublic | BindingFlags.Instance);
+            ((Stack<GameStateHandlerBase>)stack.GetValue(app.StateMgr)).Push(new GameStateHandlerBase { StateType = GameStateType.Lobby });
+            // The state-to-scene map that GameStateManager.Init fills, without entering the Entry state.
+            FieldInfo scenes = typeof(GameStateManager).GetField("_stateSceneMap", BindingFlags.NonPublic | BindingFlags.Instance);
+            Dictionary<GameStateType, string> map = (Dictionary<GameStateType, string>)scenes.GetValue(app.StateMgr);
+            map[GameStateType.Loading] = map[GameStateType.Match] = map[GameStateType.Summary] = "Match";
+            map[GameStateType.BattleSimulator] = "BattleSimulator";
+            return app;
+        }
+
+        private static string RunBattle(int seed)
+        {
+            GameApp app = BattleApp();
+            IGenerals generals = app.ModuleMgr.GetModule<IGenerals>();
+            MatchStateParam param = new MatchStateParam(MatchType.MT_NormalPve);
+            param.mSeed = seed;
+            param.mTimeOut = 90;
+            param.SceneName = "huoyanshan";
+            param.mHomeTeam.mRound.mNormalPlayer.Add(Card(generals, 3, 2));
+            MatchInputRound away = new MatchInputRound();
+            away.mNormalPlayer.Add(Card(generals, 4, 2));
+            away.mNormalPlayer.Add(Card(generals, 4, 8));
+            param.mAwayTeam.mRounds.Add(away);
+            message.Match_Result result = null;
+            param.mCallback = (res, r, other) => result = r;
+
+            app.StateMgr.SwitchState(GameStateType.Loading, param);
+            Pump(() => result != null, 20000);
+            Assert.Equal(GameStateType.Summary, app.StateMgr.GetCurrentState().StateType);
+            Assert.True(result.home_total_damage > 0);
+            System.IO.MemoryStream bytes = new System.IO.MemoryStream();
+            ProtoBuf.Serializer.Serialize(bytes, result);
+            return Convert.ToBase64String(bytes.ToArray());
+        }
+
+        private static PlayerInfo Card(IGenerals generals, int templateId, int grid)
+        {
+            GeneralsTemplate t = generals.GetGeneralsTemplate(templateId);
+            GeneralsCard card = new GeneralsCard(t, grid, generals.GetAppearanceData(t.mAvatar), generals, null, null, 1, 0, 0, null, null);
+            card.mGridIndex = grid;
+            return card.GenerateMatchInfo();
+        }
+
+        private static System.Collections.IEnumerator Loaded(System.Collections.IEnumerator load, Action done)
+        {
+            yield return load;
+            done();
+        }
+
+        private static void Pump(Func<bool> done, int frames)
+        {
+            for (int i = 0; i < frames && !done(); i++)
+            {
+                EngineHost.Frame();
+            }
+            Assert.True(done());
         }
 
         private static long HpAfterTenHits(int seed)
