@@ -162,11 +162,13 @@ namespace Game.Tests
             Pump(() => loaded, 100);
             LogicMain logic = new LogicMain();
             logic.InitModules(config);
+            logic.Start();
             typeof(GameApp).GetField("_Logic", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(app, logic);
             app.globalloaderRegistHandler = new GameObject("GlobalUIRoot").AddComponent<UILoaderRegistHandler>();
             app.globalloaderRegistHandler.sceneTag = UILoaderRegistHandler.SceneTag.Global;
             app.globalloaderRegistHandler.RegistViewUI();
             app.InitGlobalUIController();
+            LanguageMgr.languageData = Resources.Load<LanguageData>("Locale/zh_CN");
             app.StateMgr = app.gameObject.AddComponent<GameStateManager>();
             FieldInfo stack = typeof(GameStateManager).GetField("_stateStack", BindingFlags.NonPublic | BindingFlags.Instance);
             ((Stack<GameStateHandlerBase>)stack.GetValue(app.StateMgr)).Push(new GameStateHandlerBase { StateType = GameStateType.Lobby });
@@ -201,6 +203,31 @@ namespace Game.Tests
             System.IO.MemoryStream bytes = new System.IO.MemoryStream();
             ProtoBuf.Serializer.Serialize(bytes, result);
             return Convert.ToBase64String(bytes.ToArray());
+        }
+
+        // The battle screen shows while a PvE level's battle is fought; the lost battle ends in the
+        // Summary state with the failed screen naming the level's enemy.
+        [Fact]
+        public void BattleViewShowsDuringTheFightAndTheLossOpensTheFailedSummary()
+        {
+            GameApp app = BattleApp();
+            IPve pve = app.ModuleMgr.GetModule<IPve>();
+            // The param the module builds when the server lets the level start; the player's
+            // formation (from the server) is one weak general.
+            MethodInfo build = pve.GetType().GetMethod("GetMatchParam", BindingFlags.NonPublic | BindingFlags.Instance);
+            MatchStateParam param = (MatchStateParam)build.Invoke(pve, new object[] { 1, 1, 1, null });
+            param.mHomeTeam.mRound.mNormalPlayer.Add(Card(app.ModuleMgr.GetModule<IGenerals>(), 4, 2));
+
+            app.StateMgr.SwitchState(GameStateType.Loading, param);
+            GameBaseController battle = null;
+            Pump(() => (battle = app.StateMgr.GetCurrentState().controllerRegister.GetRegistController(GameViewTag.battle)) != null
+                && ((MatchSceneManager)app.CurrSceneMgr).Initialized, 2000);
+            Assert.True(battle.IsActive());
+            BattleSummaryFailedPanel failed = null;
+            Pump(() => (failed = UnityEngine.Object.FindObjectOfType<BattleSummaryFailedPanel>()) != null, 20000);
+            Assert.Equal(GameStateType.Summary, app.StateMgr.GetCurrentState().StateType);
+            Assert.False(battle.IsActive());
+            Assert.Equal("牛魔王", failed.enemyName.text);
         }
 
         private static PlayerInfo Card(IGenerals generals, int templateId, int grid)
