@@ -100,6 +100,16 @@ namespace Host
                 Set(panel, "rightSlots", Slots<UIToggle>(simulator.transform, "right", 9));
                 Set(panel, "mwId", Slots<UIPopupList>(simulator.transform, "mwId", 3));
                 Set(panel, "mwSklLv", Slots<UIInput>(simulator.transform, "mwSklLv", 3));
+                // The head icon grid's item: a toggle showing a general's name and id.
+                GameObject headIcon = Child(simulator.transform, "headIconProtoItem");
+                headIcon.AddComponent<UIToggle>();
+                Child(headIcon.transform, "name").AddComponent<UILabel>();
+                Child(headIcon.transform, "id").AddComponent<UILabel>();
+                Set(panel, "headIconProtoItem", headIcon);
+                // The two formation assets the scene holds.
+                Type formation = FindType("BattleSimulator.BattleFmtData");
+                Set(panel, "leftFmt", Resources.Load("BattleSimulator/LeftFmt", formation));
+                Set(panel, "rightFmt", Resources.Load("BattleSimulator/RightFmt", formation));
                 Fill(panel);
             }
             Wake(manager, simulator);

@@ -12,8 +12,14 @@ namespace Game.Tests
     // The battle logic headless: MatchLogicManager set up from a MatchStateParam as the match state
     // does, over a GameApp whose modules read empty tables plus the fight formula.
     [Collection("EngineHost")]
-    public class BattleTests
+    public class BattleTests : IDisposable
     {
+        // The battles leave scenes, kept roots and coroutines behind; the next test starts clean.
+        public void Dispose()
+        {
+            EngineHost.Reset();
+        }
+
         private const string Formula = "<formula><params m=\"1\" n=\"0.5\" a=\"1\" crit_add=\"0.5\" parry_reduce=\"0.5\" KillAddFrenzy=\"0\" AttackAddFrenzy=\"0\" BeAttackAddFrenzy=\"0\" FightEndAddFrenzy=\"0\"/></formula>";
 
         private static GameConfigData Config()
@@ -144,8 +150,9 @@ namespace Game.Tests
         }
 
         // A GameApp as the Entry state leaves it: the tables loaded from the resource folder, the
-        // logic made, the global views registered, a state manager whose current state is the lobby.
-        private static GameApp BattleApp()
+        // logic made, the global views registered, a state manager whose current state is the lobby;
+        // or, for the simulator, the logic started as GameApp.InitLogic starts it.
+        private static GameApp BattleApp(bool simulator = false)
         {
             EngineHost.Reset();
             Host.Scenes.Register();
@@ -160,15 +167,6 @@ namespace Game.Tests
             bool loaded = false;
             app.StartCoroutine(Loaded(config.LoadAsync(app, "Locale/zh_CN"), () => loaded = true));
             Pump(() => loaded, 100);
-            LogicMain logic = new LogicMain();
-            logic.InitModules(config);
-            logic.Start();
-            typeof(GameApp).GetField("_Logic", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(app, logic);
-            app.globalloaderRegistHandler = new GameObject("GlobalUIRoot").AddComponent<UILoaderRegistHandler>();
-            app.globalloaderRegistHandler.sceneTag = UILoaderRegistHandler.SceneTag.Global;
-            app.globalloaderRegistHandler.RegistViewUI();
-            app.InitGlobalUIController();
-            LanguageMgr.languageData = Resources.Load<LanguageData>("Locale/zh_CN");
             app.StateMgr = app.gameObject.AddComponent<GameStateManager>();
             FieldInfo stack = typeof(GameStateManager).GetField("_stateStack", BindingFlags.NonPublic | BindingFlags.Instance);
             ((Stack<GameStateHandlerBase>)stack.GetValue(app.StateMgr)).Push(new GameStateHandlerBase { StateType = GameStateType.Lobby });
@@ -177,6 +175,21 @@ namespace Game.Tests
             Dictionary<GameStateType, string> map = (Dictionary<GameStateType, string>)scenes.GetValue(app.StateMgr);
             map[GameStateType.Loading] = map[GameStateType.Match] = map[GameStateType.Summary] = "Match";
             map[GameStateType.BattleSimulator] = "BattleSimulator";
+            app.globalloaderRegistHandler = new GameObject("GlobalUIRoot").AddComponent<UILoaderRegistHandler>();
+            app.globalloaderRegistHandler.sceneTag = UILoaderRegistHandler.SceneTag.Global;
+            app.globalloaderRegistHandler.RegistViewUI();
+            app.InitGlobalUIController();
+            LanguageMgr.languageData = Resources.Load<LanguageData>("Locale/zh_CN");
+            if (simulator)
+            {
+                app.asBattleSimualtor = true;
+                app.InitLogic(config);
+                return app;
+            }
+            LogicMain logic = new LogicMain();
+            logic.InitModules(config);
+            logic.Start();
+            typeof(GameApp).GetField("_Logic", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(app, logic);
             return app;
         }
 
@@ -228,6 +241,26 @@ namespace Game.Tests
             Assert.Equal(GameStateType.Summary, app.StateMgr.GetCurrentState().StateType);
             Assert.False(battle.IsActive());
             Assert.Equal("牛魔王", failed.enemyName.text);
+        }
+
+        // With GameApp.asBattleSimualtor the game opens the simulator; its start button builds a
+        // battle from the two formations, and the battle's end brings the simulator back.
+        [Fact]
+        public void SimulatorStartsABattleFromItsFormations()
+        {
+            GameApp app = BattleApp(true);
+            BattleSimulator.BattleSimulator simulator = null;
+            // The simulator's Init opens on the centre slot of the home formation.
+            Pump(() => (simulator = UnityEngine.Object.FindObjectOfType<BattleSimulator.BattleSimulator>()) != null
+                && simulator.leftSlots[4].value, 100);
+            simulator.levelId.value = "0";
+            simulator.OnStartBattle();
+
+            MatchSceneManager match = null;
+            Pump(() => (match = app.CurrSceneMgr as MatchSceneManager) != null && match.Initialized, 2000);
+            Assert.Equal(3, match._Logic.mHomeTeam.mFightPlayer[0].GetPlayerAttr().mBaseAttr.mTemplateId);
+            Assert.Equal(4, match._Logic.mAwayTeam.mFightPlayer[0].GetPlayerAttr().mBaseAttr.mTemplateId);
+            Pump(() => app.StateMgr.GetCurrentState().StateType == GameStateType.BattleSimulator && Application.loadedLevelName == "BattleSimulator", 20000);
         }
 
         private static PlayerInfo Card(IGenerals generals, int templateId, int grid)
