@@ -152,7 +152,7 @@ namespace Game.Tests
         // A GameApp as the Entry state leaves it: the tables loaded from the resource folder, the
         // logic made, the global views registered, a state manager whose current state is the lobby;
         // or, for the simulator, the logic started as GameApp.InitLogic starts it.
-        private static GameApp BattleApp(bool simulator = false)
+        private static GameApp BattleApp(bool simulator = false, GameServer.Server server = null)
         {
             EngineHost.Reset();
             Host.Scenes.Register();
@@ -188,7 +188,12 @@ namespace Game.Tests
             }
             LogicMain logic = new LogicMain();
             logic.InitModules(config);
+            logic.SetAccountId(42);
             logic.Start();
+            if (server != null)
+            {
+                logic.ModuleManager.NetMgr.SetServerURL("http://127.0.0.1:" + server.Port);
+            }
             typeof(GameApp).GetField("_Logic", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(app, logic);
             return app;
         }
@@ -241,6 +246,30 @@ namespace Game.Tests
             Assert.Equal(GameStateType.Summary, app.StateMgr.GetCurrentState().StateType);
             Assert.False(battle.IsActive());
             Assert.Equal("牛魔王", failed.enemyName.text);
+        }
+
+        // A won PvE level's battle reports its result to the server, whose answer opens the win
+        // summary naming the level's enemy.
+        [Fact]
+        public void WonLevelOpensTheWinSummaryOnTheServersAnswer()
+        {
+            ServerTests.WithServer(server =>
+            {
+                GameApp app = BattleApp(false, server);
+                IPve pve = app.ModuleMgr.GetModule<IPve>();
+                MethodInfo build = pve.GetType().GetMethod("GetMatchParam", BindingFlags.NonPublic | BindingFlags.Instance);
+                MatchStateParam param = (MatchStateParam)build.Invoke(pve, new object[] { 1, 1, 1, null });
+                IGenerals generals = app.ModuleMgr.GetModule<IGenerals>();
+                param.mHomeTeam.mRound.mNormalPlayer.Add(Card(generals, 3, 2));
+                param.mHomeTeam.mRound.mNormalPlayer.Add(Card(generals, 3, 5));
+                param.mHomeTeam.mRound.mNormalPlayer.Add(Card(generals, 3, 8));
+
+                app.StateMgr.SwitchState(GameStateType.Loading, param);
+                BattleSummaryWinPanel win = null;
+                ServerTests.Pump(() => (win = UnityEngine.Object.FindObjectOfType<BattleSummaryWinPanel>()) != null);
+                Assert.Equal(GameStateType.Summary, app.StateMgr.GetCurrentState().StateType);
+                Assert.Equal("牛魔王", win.enemyName.text);
+            }, ServerTests.DataFolder("Battle"));
         }
 
         // With GameApp.asBattleSimualtor the game opens the simulator; its start button builds a
