@@ -104,6 +104,16 @@ namespace Host
                 Set(panel, "rightSlots", Slots<UIToggle>(simulator.transform, "right", 9));
                 Set(panel, "mwId", Slots<UIPopupList>(simulator.transform, "mwId", 3));
                 Set(panel, "mwSklLv", Slots<UIInput>(simulator.transform, "mwSklLv", 3));
+                // The head icon grid's item: a toggle showing a general's name and id.
+                GameObject headIcon = Child(simulator.transform, "headIconProtoItem");
+                headIcon.AddComponent<UIToggle>();
+                Child(headIcon.transform, "name").AddComponent<UILabel>();
+                Child(headIcon.transform, "id").AddComponent<UILabel>();
+                Set(panel, "headIconProtoItem", headIcon);
+                // The two formation assets the scene holds.
+                Type formation = FindType("BattleSimulator.BattleFmtData");
+                Set(panel, "leftFmt", Resources.Load("BattleSimulator/LeftFmt", formation));
+                Set(panel, "rightFmt", Resources.Load("BattleSimulator/RightFmt", formation));
                 Fill(panel);
             }
             Wake(manager, simulator);
@@ -120,12 +130,16 @@ namespace Host
                 Component spawner = (Component)Get(manager, "_positionIndicator");
                 if (spawner != null)
                 {
-                    Fill(spawner);
-                    // The mask the spawner fades is a renderer; the backdrop's parent emulates depth.
+                    // The dark mask behind a skill is a quad: a mesh renderer.
+                    Set(spawner, "_darkMask", Child(spawner.transform, "_darkMask"));
                     ((GameObject)Get(spawner, "_darkMask")).AddComponent<MeshRenderer>();
-                    Component depth = Add(((Transform)Get(spawner, "_BGSceneParent")).gameObject, "ViewDepthEmulator");
-                    Set(depth, "_mainCamera", Get(spawner, "_mainCamera"));
+                    Fill(spawner);
+                    Component emulator = Add(((Transform)Get(spawner, "_BGSceneParent")).gameObject, "ViewDepthEmulator");
+                    Set(emulator, "_mainCamera", Get(spawner, "_mainCamera"));
+                    ((Component)Get(spawner, "_mainCamera")).gameObject.tag = "MainCamera";
                 }
+                Set(Get(manager, "hpLoading"), "_uiPanePath", "UI/Prefab/Battle/HpContainer");
+                Set(Get(manager, "textLoading"), "_uiPanePath", "UI/Prefab/Battle/HitText");
             }
             return manager;
         }

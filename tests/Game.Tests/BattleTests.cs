@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.Serialization;
+using ArtSharedDll;
 using Match;
 using UnityEngine;
 using Xunit;
@@ -11,8 +12,14 @@ namespace Game.Tests
     // The battle logic headless: MatchLogicManager set up from a MatchStateParam as the match state
     // does, over a GameApp whose modules read empty tables plus the fight formula.
     [Collection("EngineHost")]
-    public class BattleTests
+    public class BattleTests : IDisposable
     {
+        // The battles leave scenes, kept roots and coroutines behind; the next test starts clean.
+        public void Dispose()
+        {
+            EngineHost.Reset();
+        }
+
         private const string Formula = "<formula><params m=\"1\" n=\"0.5\" a=\"1\" crit_add=\"0.5\" parry_reduce=\"0.5\" KillAddFrenzy=\"0\" AttackAddFrenzy=\"0\" BeAttackAddFrenzy=\"0\" FightEndAddFrenzy=\"0\"/></formula>";
 
         private static GameConfigData Config()
@@ -130,6 +137,182 @@ namespace Game.Tests
         public void SameSeedRollsTheSameHits()
         {
             Assert.Equal(HpAfterTenHits(12345), HpAfterTenHits(12345));
+        }
+
+        // A battle entered as the program enters one (Loading, then Match on the Match scene the
+        // host builds) runs frame by frame to its end and hands its result to the callback; the
+        // same seed gives the same result.
+        [Fact]
+        public void BattleRunsToItsEndAndReplaysTheSameResult()
+        {
+            string first = RunBattle(4242);
+            Assert.Equal(first, RunBattle(4242));
+        }
+
+        // A GameApp as the Entry state leaves it: the tables loaded from the resource folder, the
+        // logic made, the global views registered, a state manager whose current state is the lobby;
+        // or, for the simulator, the logic started as GameApp.InitLogic starts it.
+        private static GameApp BattleApp(bool simulator = false, GameServer.Server server = null)
+        {
+            EngineHost.Reset();
+            Host.Scenes.Register();
+            GameApp app = UiFrameworkTests.AwakeGameApp();
+            // What GameApp.Awake does past the sound manager this bare GameApp lacks.
+            SoundManager.Inst = app.gameObject.AddComponent<SoundManager>();
+            UnityEngine.Object.DontDestroyOnLoad(app.gameObject);
+            SkillSystemResourcePool pool = new SkillSystemResourcePool(new ClientSkillSystemResoucesLoader(), SkillSystemResourcePool.EStratigy.LessMemory);
+            typeof(GameApp).GetProperty("DefaultSkillFxMgr").SetValue(app, pool);
+            ResourceManagerHolder.Instance = pool;
+            GameConfigData config = new GameConfigData();
+            bool loaded = false;
+            app.StartCoroutine(Loaded(config.LoadAsync(app, "Locale/zh_CN"), () => loaded = true));
+            Pump(() => loaded, 100);
+            app.StateMgr = app.gameObject.AddComponent<GameStateManager>();
+            FieldInfo stack = typeof(GameStateManager).GetField("_stateStack", BindingFlags.NonPublic | BindingFlags.Instance);
+            ((Stack<GameStateHandlerBase>)stack.GetValue(app.StateMgr)).Push(new GameStateHandlerBase { StateType = GameStateType.Lobby });
+            // The state-to-scene map that GameStateManager.Init fills, without entering the Entry state.
+            FieldInfo scenes = typeof(GameStateManager).GetField("_stateSceneMap", BindingFlags.NonPublic | BindingFlags.Instance);
+            Dictionary<GameStateType, string> map = (Dictionary<GameStateType, string>)scenes.GetValue(app.StateMgr);
+            map[GameStateType.Loading] = map[GameStateType.Match] = map[GameStateType.Summary] = "Match";
+            map[GameStateType.BattleSimulator] = "BattleSimulator";
+            app.globalloaderRegistHandler = new GameObject("GlobalUIRoot").AddComponent<UILoaderRegistHandler>();
+            app.globalloaderRegistHandler.sceneTag = UILoaderRegistHandler.SceneTag.Global;
+            app.globalloaderRegistHandler.RegistViewUI();
+            app.InitGlobalUIController();
+            LanguageMgr.languageData = Resources.Load<LanguageData>("Locale/zh_CN");
+            if (simulator)
+            {
+                app.asBattleSimualtor = true;
+                app.InitLogic(config);
+                return app;
+            }
+            LogicMain logic = new LogicMain();
+            logic.InitModules(config);
+            logic.SetAccountId(42);
+            logic.Start();
+            if (server != null)
+            {
+                logic.ModuleManager.NetMgr.SetServerURL("http://127.0.0.1:" + server.Port);
+            }
+            typeof(GameApp).GetField("_Logic", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(app, logic);
+            return app;
+        }
+
+        private static string RunBattle(int seed)
+        {
+            GameApp app = BattleApp();
+            IGenerals generals = app.ModuleMgr.GetModule<IGenerals>();
+            MatchStateParam param = new MatchStateParam(MatchType.MT_NormalPve);
+            param.mSeed = seed;
+            param.mTimeOut = 90;
+            param.SceneName = "huoyanshan";
+            param.mHomeTeam.mRound.mNormalPlayer.Add(Card(generals, 3, 2));
+            MatchInputRound away = new MatchInputRound();
+            away.mNormalPlayer.Add(Card(generals, 4, 2));
+            away.mNormalPlayer.Add(Card(generals, 4, 8));
+            param.mAwayTeam.mRounds.Add(away);
+            message.Match_Result result = null;
+            param.mCallback = (res, r, other) => result = r;
+
+            app.StateMgr.SwitchState(GameStateType.Loading, param);
+            Pump(() => result != null, 20000);
+            Assert.Equal(GameStateType.Summary, app.StateMgr.GetCurrentState().StateType);
+            Assert.True(result.home_total_damage > 0);
+            System.IO.MemoryStream bytes = new System.IO.MemoryStream();
+            ProtoBuf.Serializer.Serialize(bytes, result);
+            return Convert.ToBase64String(bytes.ToArray());
+        }
+
+        // The battle screen shows while a PvE level's battle is fought; the lost battle ends in the
+        // Summary state with the failed screen naming the level's enemy.
+        [Fact]
+        public void BattleViewShowsDuringTheFightAndTheLossOpensTheFailedSummary()
+        {
+            GameApp app = BattleApp();
+            IPve pve = app.ModuleMgr.GetModule<IPve>();
+            // The param the module builds when the server lets the level start; the player's
+            // formation (from the server) is one weak general.
+            MethodInfo build = pve.GetType().GetMethod("GetMatchParam", BindingFlags.NonPublic | BindingFlags.Instance);
+            MatchStateParam param = (MatchStateParam)build.Invoke(pve, new object[] { 1, 1, 1, null });
+            param.mHomeTeam.mRound.mNormalPlayer.Add(Card(app.ModuleMgr.GetModule<IGenerals>(), 4, 2));
+
+            app.StateMgr.SwitchState(GameStateType.Loading, param);
+            GameBaseController battle = null;
+            Pump(() => (battle = app.StateMgr.GetCurrentState().controllerRegister.GetRegistController(GameViewTag.battle)) != null
+                && ((MatchSceneManager)app.CurrSceneMgr).Initialized, 2000);
+            Assert.True(battle.IsActive());
+            BattleSummaryFailedPanel failed = null;
+            Pump(() => (failed = UnityEngine.Object.FindObjectOfType<BattleSummaryFailedPanel>()) != null, 20000);
+            Assert.Equal(GameStateType.Summary, app.StateMgr.GetCurrentState().StateType);
+            Assert.False(battle.IsActive());
+            Assert.Equal("牛魔王", failed.enemyName.text);
+        }
+
+        // A won PvE level's battle reports its result to the server, whose answer opens the win
+        // summary naming the level's enemy.
+        [Fact]
+        public void WonLevelOpensTheWinSummaryOnTheServersAnswer()
+        {
+            ServerTests.WithServer(server =>
+            {
+                GameApp app = BattleApp(false, server);
+                IPve pve = app.ModuleMgr.GetModule<IPve>();
+                MethodInfo build = pve.GetType().GetMethod("GetMatchParam", BindingFlags.NonPublic | BindingFlags.Instance);
+                MatchStateParam param = (MatchStateParam)build.Invoke(pve, new object[] { 1, 1, 1, null });
+                IGenerals generals = app.ModuleMgr.GetModule<IGenerals>();
+                param.mHomeTeam.mRound.mNormalPlayer.Add(Card(generals, 3, 2));
+                param.mHomeTeam.mRound.mNormalPlayer.Add(Card(generals, 3, 5));
+                param.mHomeTeam.mRound.mNormalPlayer.Add(Card(generals, 3, 8));
+
+                app.StateMgr.SwitchState(GameStateType.Loading, param);
+                BattleSummaryWinPanel win = null;
+                ServerTests.Pump(() => (win = UnityEngine.Object.FindObjectOfType<BattleSummaryWinPanel>()) != null);
+                Assert.Equal(GameStateType.Summary, app.StateMgr.GetCurrentState().StateType);
+                Assert.Equal("牛魔王", win.enemyName.text);
+            }, ServerTests.DataFolder("Battle"));
+        }
+
+        // With GameApp.asBattleSimualtor the game opens the simulator; its start button builds a
+        // battle from the two formations, and the battle's end brings the simulator back.
+        [Fact]
+        public void SimulatorStartsABattleFromItsFormations()
+        {
+            GameApp app = BattleApp(true);
+            BattleSimulator.BattleSimulator simulator = null;
+            // The simulator's Init opens on the centre slot of the home formation.
+            Pump(() => (simulator = UnityEngine.Object.FindObjectOfType<BattleSimulator.BattleSimulator>()) != null
+                && simulator.leftSlots[4].value, 100);
+            simulator.levelId.value = "0";
+            simulator.OnStartBattle();
+
+            MatchSceneManager match = null;
+            Pump(() => (match = app.CurrSceneMgr as MatchSceneManager) != null && match.Initialized, 2000);
+            Assert.Equal(3, match._Logic.mHomeTeam.mFightPlayer[0].GetPlayerAttr().mBaseAttr.mTemplateId);
+            Assert.Equal(4, match._Logic.mAwayTeam.mFightPlayer[0].GetPlayerAttr().mBaseAttr.mTemplateId);
+            Pump(() => app.StateMgr.GetCurrentState().StateType == GameStateType.BattleSimulator && Application.loadedLevelName == "BattleSimulator", 20000);
+        }
+
+        private static PlayerInfo Card(IGenerals generals, int templateId, int grid)
+        {
+            GeneralsTemplate t = generals.GetGeneralsTemplate(templateId);
+            GeneralsCard card = new GeneralsCard(t, grid, generals.GetAppearanceData(t.mAvatar), generals, null, null, 1, 0, 0, null, null);
+            card.mGridIndex = grid;
+            return card.GenerateMatchInfo();
+        }
+
+        private static System.Collections.IEnumerator Loaded(System.Collections.IEnumerator load, Action done)
+        {
+            yield return load;
+            done();
+        }
+
+        private static void Pump(Func<bool> done, int frames)
+        {
+            for (int i = 0; i < frames && !done(); i++)
+            {
+                EngineHost.Frame();
+            }
+            Assert.True(done());
         }
 
         private static long HpAfterTenHits(int seed)
