@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -86,6 +87,92 @@ namespace Game.Tests
                 });
                 Resources.UnloadUnusedAssets();
             });
+        }
+
+        // The tower, opened from the lobby's tower building on floor 2 of three (best floor 3),
+        // sweeps: its sweep button offers the floors, the picker's start sends the sweep to the
+        // server, and the answer puts the tower into its sweep state.
+        [Fact]
+        public void TowerSweepFromLobbyStartsSweep()
+        {
+            WithLobby(TowerTables, (state, logic) =>
+            {
+                TowerController tower = OpenTower(state, logic);
+                TowerWindow view = tower.GameView<TowerWindow>();
+                Assert.Equal(TowerWindow.State.normal, view.state);
+
+                UICamera.Notify(view.btnSweep.gameObject, "OnClick", null);
+                SweepFloorController picker = (SweepFloorController)state.controllerRegister.GetRegistController(GameViewTag.towerSweepFloor);
+                Assert.True(picker.IsActive());
+                UICamera.Notify(picker.GameView<SweepFloorWindow>().btnConfirm.gameObject, "OnClick", null);
+                ServerTests.Pump(() =>
+                {
+                    logic.Update();
+                    return view.state == TowerWindow.State.sweep;
+                });
+            });
+        }
+
+        static TowerController OpenTower(LobbyStateHandler state, LogicMain logic)
+        {
+            ClickBuilding(state, ArtSharedDll.LobbyMainData.Building.shilianta);
+            TowerController tower = (TowerController)state.controllerRegister.GetRegistController(GameViewTag.tower);
+            ServerTests.Pump(() =>
+            {
+                logic.Update();
+                return tower.IsActive();
+            });
+            return tower;
+        }
+
+        // Three tower floors, each with its boss and level.
+        static void TowerTables(GameConfigData config)
+        {
+            GeneralsTemplate boss = new GeneralsTemplate();
+            boss.mTemplateId = 501;
+            boss.mName = "Gate keeper";
+            boss.mHead = "head501";
+            config.generals_template.mTemplates.Add(boss);
+            PveLevelTemplate level = new PveLevelTemplate();
+            level.mLevelId = 9001;
+            config.pve_template.mLevels.Add(level);
+            for (int i = 1; i <= 3; i++)
+            {
+                TowerFloorTemplate floor = new TowerFloorTemplate();
+                floor.mFloorId = i;
+                floor.mBossTemplateId = 501;
+                floor.mLevelId = 9001;
+                config.tower.mTowerFloor.Add(floor);
+            }
+        }
+
+        // A lobby building clicked as the lobby's building list reports it.
+        static void ClickBuilding(LobbyStateHandler state, ArtSharedDll.LobbyMainData.Building building)
+        {
+            GameBaseController lobby = state.controllerRegister.GetRegistController(GameViewTag.lobbyMain);
+            typeof(LobbyMainController).GetMethod("OnClickBuildingItemHandler", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(lobby, new object[] { building });
+        }
+
+        // The lobby of Screens1Tests.OpenLobby, talking to a server that answers from Screens3/data,
+        // with its modules built anew over the empty tables the test fills in.
+        static void WithLobby(System.Action<GameConfigData> tables, System.Action<LobbyStateHandler, LogicMain> test)
+        {
+            ServerTests.WithServer(server =>
+            {
+                System.Console.SetError(new System.IO.StreamWriter("/tmp/s3log.txt", true) { AutoFlush = true }); // DEBUG
+                LogicMain logic;
+                LobbyStateHandler state = Screens1Tests.OpenLobby(server, out logic);
+                GameConfigData config = GameServer.Registrations.EmptyConfig();
+                config.arena_rank_template.mRewards.Add(new ArenaRankReward());
+                tables(config);
+                logic.InitModules(config);
+                logic.SetAccountId(42);
+                logic.Start();
+                logic.ModuleManager.NetMgr.SetServerURL("http://127.0.0.1:" + server.Port);
+                test(state, logic);
+                Resources.UnloadUnusedAssets();
+            }, ServerTests.DataFolder("Screens3"));
         }
     }
 }
