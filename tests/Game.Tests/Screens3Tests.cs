@@ -113,6 +113,30 @@ namespace Game.Tests
             });
         }
 
+        // The tower's reset, confirmed in the message box, sends the free reset; the answer puts
+        // the tower back on floor 1 with no free resets left, so the reset shows its gold price.
+        [Fact]
+        public void TowerResetConfirmedGoesBackToFloorOne()
+        {
+            WithLobby(TowerTables, (state, logic) =>
+            {
+                LanguageMgr.languageData.tower_floorNumDesc = "Floor {0}";
+                TowerWindow view = OpenTower(state, logic).GameView<TowerWindow>();
+                Assert.Equal("Floor 2", view.infoPanel.floorLabel.text);
+
+                UICamera.Notify(view.btnReset.gameObject, "OnClick", null);
+                GameBaseController box = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.containerConfirmBox);
+                UICamera.Notify(box.GameView<ContainerConfirmBoxWindow>().confirmBt.gameObject, "OnClick", null);
+                ServerTests.Pump(() =>
+                {
+                    logic.Update();
+                    return view.infoPanel.floorLabel.text == "Floor 1";
+                });
+                Assert.True(view.resetCoinNum.gameObject.activeSelf);
+                Assert.False(view.resetRemainNum.gameObject.activeSelf);
+            });
+        }
+
         static TowerController OpenTower(LobbyStateHandler state, LogicMain logic)
         {
             ClickBuilding(state, ArtSharedDll.LobbyMainData.Building.shilianta);
@@ -154,8 +178,8 @@ namespace Game.Tests
                 .Invoke(lobby, new object[] { building });
         }
 
-        // The lobby of Screens1Tests.OpenLobby, talking to a server that answers from Screens3/data,
-        // with its modules built anew over the empty tables the test fills in.
+        // The lobby of Screens1Tests.OpenLobby with the global mask panel, talking to a server that
+        // answers from Screens3/data, its modules built anew over the empty tables the test fills in.
         static void WithLobby(System.Action<GameConfigData> tables, System.Action<LobbyStateHandler, LogicMain> test)
         {
             ServerTests.WithServer(server =>
@@ -163,6 +187,15 @@ namespace Game.Tests
                 System.Console.SetError(new System.IO.StreamWriter("/tmp/s3log.txt", true) { AutoFlush = true }); // DEBUG
                 LogicMain logic;
                 LobbyStateHandler state = Screens1Tests.OpenLobby(server, out logic);
+                GameObject mask = new GameObject("MaskPanel");
+                mask.AddComponent<UIPanel>();
+                GameObject cover = new GameObject("Mask");
+                cover.transform.parent = mask.transform;
+                cover.AddComponent<UISprite>();
+                GameApp.Inst.maskPanel = mask.AddComponent<UIGameMaskPanel>();
+                mask.SetActive(false);
+                // Server times in the replies are absolute: the server's clock is this one.
+                TimeUtil.SetServerTime(TimeUtil.GetNowUnixTicks());
                 GameConfigData config = GameServer.Registrations.EmptyConfig();
                 config.arena_rank_template.mRewards.Add(new ArenaRankReward());
                 tables(config);
