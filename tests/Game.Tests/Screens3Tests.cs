@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -137,6 +138,61 @@ namespace Game.Tests
             });
         }
 
+        // The lobby's arena entry asks for the opponents and opens the arena on the one ranked just
+        // above the player; its fight button sends the challenge, and the answer's match reaches
+        // the switch to the battle's loading state.
+        [Fact]
+        public void ArenaChallengeFromLobbyStartsMatch()
+        {
+            WithLobby(ArenaTables, (state, logic) =>
+            {
+                ((LobbyMainController)state.controllerRegister.GetRegistController(GameViewTag.lobbyMain)).OnClickArenaHandler();
+                ArenaController arena = (ArenaController)state.controllerRegister.GetRegistController(GameViewTag.arena);
+                ServerTests.Pump(() =>
+                {
+                    logic.Update();
+                    return arena.IsActive();
+                });
+                ArenaWindow view = arena.GameView<ArenaWindow>();
+                Assert.Equal(0, view.arenaItemSelectOneComp.selectIndex);
+                AllowBattleStart();
+
+                UICamera.Notify(view.fightBt.gameObject, "OnClick", null);
+                ServerTests.Pump(() =>
+                {
+                    if (GameApp.Inst.StateMgr.GetCurrentState() is LoadingStateHandler)
+                    {
+                        return true;
+                    }
+                    logic.Update();
+                    return false;
+                });
+                MatchStateParam match = (MatchStateParam)GameApp.Inst.StateMgr.GetCurrentState().GetParam();
+                Assert.Equal(MatchType.MT_Arena, match.mType);
+                Assert.Equal(9, match.mTargetId);
+            });
+        }
+
+        // One first-rank reward tier.
+        static void ArenaTables(GameConfigData config)
+        {
+            ArenaFirstRankRewardTemplate tier = new ArenaFirstRankRewardTemplate();
+            tier.mBeginRank = 1;
+            tier.mEndRank = 10000;
+            tier.mRewardGold = 50;
+            config.arena_rank_template.mFirstRewards.Add(tier);
+        }
+
+        // The main card, the player's and the rival's.
+        static void PlayerTables(GameConfigData config)
+        {
+            GeneralsTemplate main = new GeneralsTemplate();
+            main.mTemplateId = 100;
+            main.mName = "Hero";
+            main.mType = GeneralsType.GT_Main;
+            config.generals_template.mTemplates.Add(main);
+        }
+
         static TowerController OpenTower(LobbyStateHandler state, LogicMain logic)
         {
             ClickBuilding(state, ArtSharedDll.LobbyMainData.Building.shilianta);
@@ -170,6 +226,18 @@ namespace Game.Tests
             }
         }
 
+        // The state manager knows the battle's scene (not built here), and the skill effects pool
+        // that leaving the lobby clears is there: a switch to the battle's loading state goes as far
+        // as making that state current.
+        static void AllowBattleStart()
+        {
+            Dictionary<GameStateType, string> scenes = (Dictionary<GameStateType, string>)typeof(GameStateManager)
+                .GetField("_stateSceneMap", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(GameApp.Inst.StateMgr);
+            scenes[GameStateType.Loading] = "Match";
+            typeof(GameApp).GetProperty("DefaultSkillFxMgr").SetValue(GameApp.Inst,
+                new ArtSharedDll.SkillSystemResourcePool(new ClientSkillSystemResoucesLoader(), ArtSharedDll.SkillSystemResourcePool.EStratigy.LessMemory));
+        }
+
         // A lobby building clicked as the lobby's building list reports it.
         static void ClickBuilding(LobbyStateHandler state, ArtSharedDll.LobbyMainData.Building building)
         {
@@ -179,7 +247,8 @@ namespace Game.Tests
         }
 
         // The lobby of Screens1Tests.OpenLobby with the global mask panel, talking to a server that
-        // answers from Screens3/data, its modules built anew over the empty tables the test fills in.
+        // answers from Screens3/data, its modules built anew over the empty tables the test fills in
+        // and the player logged in.
         static void WithLobby(System.Action<GameConfigData> tables, System.Action<LobbyStateHandler, LogicMain> test)
         {
             ServerTests.WithServer(server =>
@@ -194,15 +263,28 @@ namespace Game.Tests
                 cover.AddComponent<UISprite>();
                 GameApp.Inst.maskPanel = mask.AddComponent<UIGameMaskPanel>();
                 mask.SetActive(false);
-                // Server times in the replies are absolute: the server's clock is this one.
-                TimeUtil.SetServerTime(TimeUtil.GetNowUnixTicks());
                 GameConfigData config = GameServer.Registrations.EmptyConfig();
                 config.arena_rank_template.mRewards.Add(new ArenaRankReward());
+                config.appearanceLib = new RuntimeAppearanceLib(null);
+                PlayerTables(config);
                 tables(config);
                 logic.InitModules(config);
                 logic.SetAccountId(42);
                 logic.Start();
                 logic.ModuleManager.NetMgr.SetServerURL("http://127.0.0.1:" + server.Port);
+                IUser user = logic.ModuleManager.GetModule<IUser>();
+                bool loggedIn = false;
+                user.m_uicb = info => loggedIn = true;
+                user.SendLogInRequest();
+                LogicMain game = logic;
+                ServerTests.Pump(() =>
+                {
+                    game.Update();
+                    return loggedIn;
+                });
+                user.m_uicb = null;
+                // Server times in the replies are absolute: the server's clock is this one.
+                TimeUtil.SetServerTime(TimeUtil.GetNowUnixTicks());
                 test(state, logic);
                 Resources.UnloadUnusedAssets();
             }, ServerTests.DataFolder("Screens3"));
