@@ -138,6 +138,31 @@ namespace Game.Tests
             });
         }
 
+        // The tower's ranking button asks the server for the ranks and opens the ranking on them,
+        // the player's own rank shown.
+        [Fact]
+        public void TowerRankingShowsServerRanks()
+        {
+            WithLobby(TowerTables, (state, logic) =>
+            {
+                PagedWindow<TowerRankingWindow>("UI/Prefab/Tower/TowerRankingWindow", w => w.pcc, w => w.swipeComp);
+                TowerWindow view = OpenTower(state, logic).GameView<TowerWindow>();
+                TowerRankingController ranking = (TowerRankingController)state.controllerRegister.GetRegistController(GameViewTag.towerRanking);
+
+                UICamera.Notify(view.btnRanking.gameObject, "OnClick", null);
+                ServerTests.Pump(() =>
+                {
+                    logic.Update();
+                    return ranking.IsActive();
+                });
+                TowerRankingWindow rankView = ranking.GameView<TowerRankingWindow>();
+                TowerRankingItem[] rows = rankView.rankingContainer1.GetComponentsInChildren<TowerRankingItem>();
+                Assert.Equal(new[] { "Rival", "Tester" }, System.Array.ConvertAll(rows, r => r.nameLabel.text));
+                Assert.True(rankView.ownRankLabel.gameObject.activeSelf);
+                Assert.False(rankView.noRankLabel.gameObject.activeSelf);
+            });
+        }
+
         // The lobby's arena entry asks for the opponents and opens the arena on the one ranked just
         // above the player; its fight button sends the challenge, and the answer's match reaches
         // the switch to the battle's loading state.
@@ -236,6 +261,15 @@ namespace Game.Tests
             scenes[GameStateType.Loading] = "Match";
             typeof(GameApp).GetProperty("DefaultSkillFxMgr").SetValue(GameApp.Inst,
                 new ArtSharedDll.SkillSystemResourcePool(new ClientSkillSystemResoucesLoader(), ArtSharedDll.SkillSystemResourcePool.EStratigy.LessMemory));
+        }
+
+        // A ranking window's page control as its art sets it: six rows a page, and the one its
+        // swipe steps.
+        static void PagedWindow<T>(string url, System.Func<T, UIPageControlComp> pcc, System.Func<T, UISwipeComp> swipe) where T : Component
+        {
+            T art = (Resources.Load(url) as GameObject).GetComponent<T>();
+            pcc(art).pageSize = 6;
+            swipe(art).pcc = pcc(art);
         }
 
         // A lobby building clicked as the lobby's building list reports it.
