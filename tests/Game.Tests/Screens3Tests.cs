@@ -171,14 +171,7 @@ namespace Game.Tests
         {
             WithLobby(ArenaTables, (state, logic) =>
             {
-                ((LobbyMainController)state.controllerRegister.GetRegistController(GameViewTag.lobbyMain)).OnClickArenaHandler();
-                ArenaController arena = (ArenaController)state.controllerRegister.GetRegistController(GameViewTag.arena);
-                ServerTests.Pump(() =>
-                {
-                    logic.Update();
-                    return arena.IsActive();
-                });
-                ArenaWindow view = arena.GameView<ArenaWindow>();
+                ArenaWindow view = OpenArena(state, logic);
                 Assert.Equal(0, view.arenaItemSelectOneComp.selectIndex);
                 AllowBattleStart();
 
@@ -196,6 +189,44 @@ namespace Game.Tests
                 Assert.Equal(MatchType.MT_Arena, match.mType);
                 Assert.Equal(9, match.mTargetId);
             });
+        }
+
+        // The arena's report button asks the server for the fights fought and lists them: a lost
+        // fight against the rival, with the ranks it cost.
+        [Fact]
+        public void ArenaReportListsServerFights()
+        {
+            WithLobby(ArenaTables, (state, logic) =>
+            {
+                LanguageMgr.languageData.areaReport_ResultDesc = "{0}: {1}";
+                LanguageMgr.languageData.areaReport_LoserDesc = "lost";
+                state.SetParam(new LobbyStateParam());
+                ArenaWindow view = OpenArena(state, logic);
+                GameBaseController report = state.controllerRegister.GetRegistController(GameViewTag.ArenaReport);
+
+                UICamera.Notify(view.arenaInfoBt.gameObject, "OnClick", null);
+                ServerTests.Pump(() =>
+                {
+                    logic.Update();
+                    return report.IsActive();
+                });
+                ArenaReportItem[] rows = report.GameView<ArenaReportWindow>().GetComponentsInChildren<ArenaReportItem>();
+                Assert.Single(rows);
+                Assert.Contains(">Rival</font>: <font color='#9b9b9b'>lost</font>", rows[0].contentLabel.text);
+                Assert.True(rows[0].resultFlag.gameObject.activeSelf);
+            });
+        }
+
+        static ArenaWindow OpenArena(LobbyStateHandler state, LogicMain logic)
+        {
+            ((LobbyMainController)state.controllerRegister.GetRegistController(GameViewTag.lobbyMain)).OnClickArenaHandler();
+            ArenaController arena = (ArenaController)state.controllerRegister.GetRegistController(GameViewTag.arena);
+            ServerTests.Pump(() =>
+            {
+                logic.Update();
+                return arena.IsActive();
+            });
+            return arena.GameView<ArenaWindow>();
         }
 
         // One first-rank reward tier.
