@@ -176,16 +176,7 @@ namespace Game.Tests
                 AllowBattleStart();
 
                 UICamera.Notify(view.fightBt.gameObject, "OnClick", null);
-                ServerTests.Pump(() =>
-                {
-                    if (GameApp.Inst.StateMgr.GetCurrentState() is LoadingStateHandler)
-                    {
-                        return true;
-                    }
-                    logic.Update();
-                    return false;
-                });
-                MatchStateParam match = (MatchStateParam)GameApp.Inst.StateMgr.GetCurrentState().GetParam();
+                MatchStateParam match = PumpToBattle(logic);
                 Assert.Equal(MatchType.MT_Arena, match.mType);
                 Assert.Equal(9, match.mTargetId);
             });
@@ -227,6 +218,126 @@ namespace Game.Tests
                 return arena.IsActive();
             });
             return arena.GameView<ArenaWindow>();
+        }
+
+        // A cave of the exploring screen, opened from the lobby, held by the rival and boosted: its
+        // rob button sends the rob, and the answer's fight against the owner reaches the battle's
+        // loading state.
+        [Fact]
+        public void CaveRobStartsFightAgainstOwner()
+        {
+            WithLobby(CaveTables, (state, logic) =>
+            {
+                ExploringCaveWindow cave = OpenCave(state, logic, true);
+                AllowBattleStart();
+
+                UICamera.Notify(cave.rightBt.gameObject, "OnClick", null);
+                MatchStateParam match = PumpToBattle(logic);
+                Assert.Equal(MatchType.MT_ExploringPVP, match.mType);
+            });
+        }
+
+        // A free cave's occupy button sends the occupation, and the answer's fight against the
+        // cave's own level reaches the battle's loading state.
+        [Fact]
+        public void CaveOccupyStartsFightForFreeCave()
+        {
+            WithLobby(CaveTables, (state, logic) =>
+            {
+                ExploringCaveWindow cave = OpenCave(state, logic, false);
+                AllowBattleStart();
+
+                UICamera.Notify(cave.leftBt.gameObject, "OnClick", null);
+                MatchStateParam match = PumpToBattle(logic);
+                Assert.Equal(MatchType.MT_ExploringPVE, match.mType);
+            });
+        }
+
+        // The exploring screen's report button asks the server for the records and lists them: a
+        // rob of the rival's cave that failed.
+        [Fact]
+        public void CaveReportListsServerRecords()
+        {
+            WithLobby(CaveTables, (state, logic) =>
+            {
+                LanguageMgr.languageData.exploringReport_yourRobFail = "{1} kept {2}/{3}";
+                ExploringWindow view = OpenExploring(state, logic);
+                GameBaseController report = state.controllerRegister.GetRegistController(GameViewTag.exploringReport);
+
+                UICamera.Notify(view.exploringReportBt.gameObject, "OnClick", null);
+                ServerTests.Pump(() =>
+                {
+                    logic.Update();
+                    return report.IsActive();
+                });
+                ExploringReportItem[] rows = report.GameView<ExploringReportWindow>().GetComponentsInChildren<ExploringReportItem>();
+                Assert.Single(rows);
+                Assert.StartsWith("Rival", rows[0].desc.text);
+                Assert.EndsWith(" kept 1/Hill", rows[0].desc.text);
+            });
+        }
+
+        static ExploringWindow OpenExploring(LobbyStateHandler state, LogicMain logic)
+        {
+            GameBaseController lobby = state.controllerRegister.GetRegistController(GameViewTag.lobbyMain);
+            typeof(LobbyMainController).GetMethod("OnClickExploringHandler", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lobby, null);
+            GameBaseController exploring = state.controllerRegister.GetRegistController(GameViewTag.exploring);
+            ServerTests.Pump(() =>
+            {
+                logic.Update();
+                return exploring.IsActive();
+            });
+            return exploring.GameView<ExploringWindow>();
+        }
+
+        // The exploring screen with the rival's cave or a free one clicked, once the area's fresh
+        // data is in.
+        static ExploringCaveWindow OpenCave(LobbyStateHandler state, LogicMain logic, bool rivals)
+        {
+            ExploringWindow view = OpenExploring(state, logic);
+            GameBaseController cave = state.controllerRegister.GetRegistController(GameViewTag.exploringCave);
+            ExploringCaveItem item = System.Array.Find(view.cavesPool.GetComponentsInChildren<ExploringCaveItem>(), i => i.name.text.Contains("Rival") == rivals);
+            UICamera.Notify(item.gameObject, "OnClick", null);
+            ServerTests.Pump(() =>
+            {
+                logic.Update();
+                return cave.IsActive();
+            });
+            return cave.GameView<ExploringCaveWindow>();
+        }
+
+        // Frames until the state manager has made the battle's loading state current; its match.
+        static MatchStateParam PumpToBattle(LogicMain logic)
+        {
+            ServerTests.Pump(() =>
+            {
+                if (GameApp.Inst.StateMgr.GetCurrentState() is LoadingStateHandler)
+                {
+                    return true;
+                }
+                logic.Update();
+                return false;
+            });
+            return (MatchStateParam)GameApp.Inst.StateMgr.GetCurrentState().GetParam();
+        }
+
+        // One exploring area of two caves, the second fought through its own level.
+        static void CaveTables(GameConfigData config)
+        {
+            PveLevelTemplate level = new PveLevelTemplate();
+            level.mLevelId = 9001;
+            config.pve_template.mLevels.Add(level);
+            ExploringTemplate area = new ExploringTemplate();
+            area.exploringTemplateId = 1;
+            for (int i = 0; i < 2; i++)
+            {
+                ExploringNpcTemplate cave = new ExploringNpcTemplate();
+                cave.caveId = 101 + i;
+                cave.name = i == 0 ? "Hill" : "Moster";
+                cave.levelId = 9001;
+                area.npcsList.Add(cave);
+            }
+            config.exploring.mExTempList.Add(area);
         }
 
         // One first-rank reward tier.
