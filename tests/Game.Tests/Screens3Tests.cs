@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -86,6 +88,382 @@ namespace Game.Tests
                 });
                 Resources.UnloadUnusedAssets();
             });
+        }
+
+        // The tower, opened from the lobby's tower building on floor 2 of three (best floor 3),
+        // sweeps: its sweep button offers the floors, the picker's start sends the sweep to the
+        // server, and the answer puts the tower into its sweep state.
+        [Fact]
+        public void TowerSweepFromLobbyStartsSweep()
+        {
+            WithLobby(TowerTables, (state, logic) =>
+            {
+                TowerController tower = OpenTower(state, logic);
+                TowerWindow view = tower.GameView<TowerWindow>();
+                Assert.Equal(TowerWindow.State.normal, view.state);
+
+                UICamera.Notify(view.btnSweep.gameObject, "OnClick", null);
+                SweepFloorController picker = (SweepFloorController)state.controllerRegister.GetRegistController(GameViewTag.towerSweepFloor);
+                Assert.True(picker.IsActive());
+                UICamera.Notify(picker.GameView<SweepFloorWindow>().btnConfirm.gameObject, "OnClick", null);
+                ServerTests.Pump(() =>
+                {
+                    logic.Update();
+                    return view.state == TowerWindow.State.sweep;
+                });
+            });
+        }
+
+        // The tower's reset, confirmed in the message box, sends the free reset; the answer puts
+        // the tower back on floor 1 with no free resets left, so the reset shows its gold price.
+        [Fact]
+        public void TowerResetConfirmedGoesBackToFloorOne()
+        {
+            WithLobby(TowerTables, (state, logic) =>
+            {
+                LanguageMgr.languageData.tower_floorNumDesc = "Floor {0}";
+                TowerWindow view = OpenTower(state, logic).GameView<TowerWindow>();
+                Assert.Equal("Floor 2", view.infoPanel.floorLabel.text);
+
+                UICamera.Notify(view.btnReset.gameObject, "OnClick", null);
+                GameBaseController box = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.containerConfirmBox);
+                UICamera.Notify(box.GameView<ContainerConfirmBoxWindow>().confirmBt.gameObject, "OnClick", null);
+                ServerTests.Pump(() =>
+                {
+                    logic.Update();
+                    return view.infoPanel.floorLabel.text == "Floor 1";
+                });
+                Assert.True(view.resetCoinNum.gameObject.activeSelf);
+                Assert.False(view.resetRemainNum.gameObject.activeSelf);
+            });
+        }
+
+        // The tower's ranking button asks the server for the ranks and opens the ranking on them,
+        // the player's own rank shown.
+        [Fact]
+        public void TowerRankingShowsServerRanks()
+        {
+            WithLobby(TowerTables, (state, logic) =>
+            {
+                PagedWindow<TowerRankingWindow>("UI/Prefab/Tower/TowerRankingWindow", w => w.pcc, w => w.swipeComp);
+                TowerWindow view = OpenTower(state, logic).GameView<TowerWindow>();
+                TowerRankingController ranking = (TowerRankingController)state.controllerRegister.GetRegistController(GameViewTag.towerRanking);
+
+                UICamera.Notify(view.btnRanking.gameObject, "OnClick", null);
+                ServerTests.Pump(() =>
+                {
+                    logic.Update();
+                    return ranking.IsActive();
+                });
+                TowerRankingWindow rankView = ranking.GameView<TowerRankingWindow>();
+                TowerRankingItem[] rows = rankView.rankingContainer1.GetComponentsInChildren<TowerRankingItem>();
+                Assert.Equal(new[] { "Rival", "Tester" }, System.Array.ConvertAll(rows, r => r.nameLabel.text));
+                Assert.True(rankView.ownRankLabel.gameObject.activeSelf);
+                Assert.False(rankView.noRankLabel.gameObject.activeSelf);
+            });
+        }
+
+        // The lobby's arena entry asks for the opponents and opens the arena on the one ranked just
+        // above the player; its fight button sends the challenge, and the answer's match reaches
+        // the switch to the battle's loading state.
+        [Fact]
+        public void ArenaChallengeFromLobbyStartsMatch()
+        {
+            WithLobby(ArenaTables, (state, logic) =>
+            {
+                ArenaWindow view = OpenArena(state, logic);
+                Assert.Equal(0, view.arenaItemSelectOneComp.selectIndex);
+                AllowBattleStart();
+
+                UICamera.Notify(view.fightBt.gameObject, "OnClick", null);
+                MatchStateParam match = PumpToBattle(logic);
+                Assert.Equal(MatchType.MT_Arena, match.mType);
+                Assert.Equal(9, match.mTargetId);
+            });
+        }
+
+        // The arena's report button asks the server for the fights fought and lists them: a lost
+        // fight against the rival, with the ranks it cost.
+        [Fact]
+        public void ArenaReportListsServerFights()
+        {
+            WithLobby(ArenaTables, (state, logic) =>
+            {
+                LanguageMgr.languageData.areaReport_ResultDesc = "{0}: {1}";
+                LanguageMgr.languageData.areaReport_LoserDesc = "lost";
+                state.SetParam(new LobbyStateParam());
+                ArenaWindow view = OpenArena(state, logic);
+                GameBaseController report = state.controllerRegister.GetRegistController(GameViewTag.ArenaReport);
+
+                UICamera.Notify(view.arenaInfoBt.gameObject, "OnClick", null);
+                ServerTests.Pump(() =>
+                {
+                    logic.Update();
+                    return report.IsActive();
+                });
+                ArenaReportItem[] rows = report.GameView<ArenaReportWindow>().GetComponentsInChildren<ArenaReportItem>();
+                Assert.Single(rows);
+                Assert.Contains(">Rival</font>: <font color='#9b9b9b'>lost</font>", rows[0].contentLabel.text);
+                Assert.True(rows[0].resultFlag.gameObject.activeSelf);
+            });
+        }
+
+        static ArenaWindow OpenArena(LobbyStateHandler state, LogicMain logic)
+        {
+            ((LobbyMainController)state.controllerRegister.GetRegistController(GameViewTag.lobbyMain)).OnClickArenaHandler();
+            ArenaController arena = (ArenaController)state.controllerRegister.GetRegistController(GameViewTag.arena);
+            ServerTests.Pump(() =>
+            {
+                logic.Update();
+                return arena.IsActive();
+            });
+            return arena.GameView<ArenaWindow>();
+        }
+
+        // A cave of the exploring screen, opened from the lobby, held by the rival and boosted: its
+        // rob button sends the rob, and the answer's fight against the owner reaches the battle's
+        // loading state.
+        [Fact]
+        public void CaveRobStartsFightAgainstOwner()
+        {
+            WithLobby(CaveTables, (state, logic) =>
+            {
+                ExploringCaveWindow cave = OpenCave(state, logic, true);
+                AllowBattleStart();
+
+                UICamera.Notify(cave.rightBt.gameObject, "OnClick", null);
+                MatchStateParam match = PumpToBattle(logic);
+                Assert.Equal(MatchType.MT_ExploringPVP, match.mType);
+            });
+        }
+
+        // A free cave's occupy button sends the occupation, and the answer's fight against the
+        // cave's own level reaches the battle's loading state.
+        [Fact]
+        public void CaveOccupyStartsFightForFreeCave()
+        {
+            WithLobby(CaveTables, (state, logic) =>
+            {
+                ExploringCaveWindow cave = OpenCave(state, logic, false);
+                AllowBattleStart();
+
+                UICamera.Notify(cave.leftBt.gameObject, "OnClick", null);
+                MatchStateParam match = PumpToBattle(logic);
+                Assert.Equal(MatchType.MT_ExploringPVE, match.mType);
+            });
+        }
+
+        // The exploring screen's report button asks the server for the records and lists them: a
+        // rob of the rival's cave that failed.
+        [Fact]
+        public void CaveReportListsServerRecords()
+        {
+            WithLobby(CaveTables, (state, logic) =>
+            {
+                LanguageMgr.languageData.exploringReport_yourRobFail = "{1} kept {2}/{3}";
+                ExploringWindow view = OpenExploring(state, logic);
+                GameBaseController report = state.controllerRegister.GetRegistController(GameViewTag.exploringReport);
+
+                UICamera.Notify(view.exploringReportBt.gameObject, "OnClick", null);
+                ServerTests.Pump(() =>
+                {
+                    logic.Update();
+                    return report.IsActive();
+                });
+                ExploringReportItem[] rows = report.GameView<ExploringReportWindow>().GetComponentsInChildren<ExploringReportItem>();
+                Assert.Single(rows);
+                Assert.StartsWith("Rival", rows[0].desc.text);
+                Assert.EndsWith(" kept 1/Hill", rows[0].desc.text);
+            });
+        }
+
+        static ExploringWindow OpenExploring(LobbyStateHandler state, LogicMain logic)
+        {
+            GameBaseController lobby = state.controllerRegister.GetRegistController(GameViewTag.lobbyMain);
+            typeof(LobbyMainController).GetMethod("OnClickExploringHandler", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lobby, null);
+            GameBaseController exploring = state.controllerRegister.GetRegistController(GameViewTag.exploring);
+            ServerTests.Pump(() =>
+            {
+                logic.Update();
+                return exploring.IsActive();
+            });
+            return exploring.GameView<ExploringWindow>();
+        }
+
+        // The exploring screen with the rival's cave or a free one clicked, once the area's fresh
+        // data is in.
+        static ExploringCaveWindow OpenCave(LobbyStateHandler state, LogicMain logic, bool rivals)
+        {
+            ExploringWindow view = OpenExploring(state, logic);
+            GameBaseController cave = state.controllerRegister.GetRegistController(GameViewTag.exploringCave);
+            ExploringCaveItem item = System.Array.Find(view.cavesPool.GetComponentsInChildren<ExploringCaveItem>(), i => i.name.text.Contains("Rival") == rivals);
+            UICamera.Notify(item.gameObject, "OnClick", null);
+            ServerTests.Pump(() =>
+            {
+                logic.Update();
+                return cave.IsActive();
+            });
+            return cave.GameView<ExploringCaveWindow>();
+        }
+
+        // Frames until the state manager has made the battle's loading state current; its match.
+        static MatchStateParam PumpToBattle(LogicMain logic)
+        {
+            ServerTests.Pump(() =>
+            {
+                if (GameApp.Inst.StateMgr.GetCurrentState() is LoadingStateHandler)
+                {
+                    return true;
+                }
+                logic.Update();
+                return false;
+            });
+            return (MatchStateParam)GameApp.Inst.StateMgr.GetCurrentState().GetParam();
+        }
+
+        // One exploring area of two caves, the second fought through its own level.
+        static void CaveTables(GameConfigData config)
+        {
+            PveLevelTemplate level = new PveLevelTemplate();
+            level.mLevelId = 9001;
+            config.pve_template.mLevels.Add(level);
+            ExploringTemplate area = new ExploringTemplate();
+            area.exploringTemplateId = 1;
+            for (int i = 0; i < 2; i++)
+            {
+                ExploringNpcTemplate cave = new ExploringNpcTemplate();
+                cave.caveId = 101 + i;
+                cave.name = i == 0 ? "Hill" : "Moster";
+                cave.levelId = 9001;
+                area.npcsList.Add(cave);
+            }
+            config.exploring.mExTempList.Add(area);
+        }
+
+        // One first-rank reward tier.
+        static void ArenaTables(GameConfigData config)
+        {
+            ArenaFirstRankRewardTemplate tier = new ArenaFirstRankRewardTemplate();
+            tier.mBeginRank = 1;
+            tier.mEndRank = 10000;
+            tier.mRewardGold = 50;
+            config.arena_rank_template.mFirstRewards.Add(tier);
+        }
+
+        // The main card, the player's and the rival's.
+        static void PlayerTables(GameConfigData config)
+        {
+            GeneralsTemplate main = new GeneralsTemplate();
+            main.mTemplateId = 100;
+            main.mName = "Hero";
+            main.mType = GeneralsType.GT_Main;
+            config.generals_template.mTemplates.Add(main);
+        }
+
+        static TowerController OpenTower(LobbyStateHandler state, LogicMain logic)
+        {
+            ClickBuilding(state, ArtSharedDll.LobbyMainData.Building.shilianta);
+            TowerController tower = (TowerController)state.controllerRegister.GetRegistController(GameViewTag.tower);
+            ServerTests.Pump(() =>
+            {
+                logic.Update();
+                return tower.IsActive();
+            });
+            return tower;
+        }
+
+        // Three tower floors, each with its boss and level.
+        static void TowerTables(GameConfigData config)
+        {
+            GeneralsTemplate boss = new GeneralsTemplate();
+            boss.mTemplateId = 501;
+            boss.mName = "Gate keeper";
+            boss.mHead = "head501";
+            config.generals_template.mTemplates.Add(boss);
+            PveLevelTemplate level = new PveLevelTemplate();
+            level.mLevelId = 9001;
+            config.pve_template.mLevels.Add(level);
+            for (int i = 1; i <= 3; i++)
+            {
+                TowerFloorTemplate floor = new TowerFloorTemplate();
+                floor.mFloorId = i;
+                floor.mBossTemplateId = 501;
+                floor.mLevelId = 9001;
+                config.tower.mTowerFloor.Add(floor);
+            }
+        }
+
+        // The state manager knows the battle's scene (not built here), and the skill effects pool
+        // that leaving the lobby clears is there: a switch to the battle's loading state goes as far
+        // as making that state current.
+        static void AllowBattleStart()
+        {
+            Dictionary<GameStateType, string> scenes = (Dictionary<GameStateType, string>)typeof(GameStateManager)
+                .GetField("_stateSceneMap", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(GameApp.Inst.StateMgr);
+            scenes[GameStateType.Loading] = "Match";
+            typeof(GameApp).GetProperty("DefaultSkillFxMgr").SetValue(GameApp.Inst,
+                new ArtSharedDll.SkillSystemResourcePool(new ClientSkillSystemResoucesLoader(), ArtSharedDll.SkillSystemResourcePool.EStratigy.LessMemory));
+        }
+
+        // A ranking window's page control as its art sets it: six rows a page, and the one its
+        // swipe steps.
+        static void PagedWindow<T>(string url, System.Func<T, UIPageControlComp> pcc, System.Func<T, UISwipeComp> swipe) where T : Component
+        {
+            T art = (Resources.Load(url) as GameObject).GetComponent<T>();
+            pcc(art).pageSize = 6;
+            swipe(art).pcc = pcc(art);
+        }
+
+        // A lobby building clicked as the lobby's building list reports it.
+        static void ClickBuilding(LobbyStateHandler state, ArtSharedDll.LobbyMainData.Building building)
+        {
+            GameBaseController lobby = state.controllerRegister.GetRegistController(GameViewTag.lobbyMain);
+            typeof(LobbyMainController).GetMethod("OnClickBuildingItemHandler", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(lobby, new object[] { building });
+        }
+
+        // The lobby of Screens1Tests.OpenLobby with the global mask panel, talking to a server that
+        // answers from Screens3/data, its modules built anew over the empty tables the test fills in
+        // and the player logged in.
+        static void WithLobby(System.Action<GameConfigData> tables, System.Action<LobbyStateHandler, LogicMain> test)
+        {
+            ServerTests.WithServer(server =>
+            {
+                System.Console.SetError(new System.IO.StreamWriter("/tmp/s3log.txt", true) { AutoFlush = true }); // DEBUG
+                LogicMain logic;
+                LobbyStateHandler state = Screens1Tests.OpenLobby(server, out logic);
+                GameObject mask = new GameObject("MaskPanel");
+                mask.AddComponent<UIPanel>();
+                GameObject cover = new GameObject("Mask");
+                cover.transform.parent = mask.transform;
+                cover.AddComponent<UISprite>();
+                GameApp.Inst.maskPanel = mask.AddComponent<UIGameMaskPanel>();
+                mask.SetActive(false);
+                GameConfigData config = GameServer.Registrations.EmptyConfig();
+                config.arena_rank_template.mRewards.Add(new ArenaRankReward());
+                config.appearanceLib = new RuntimeAppearanceLib(null);
+                PlayerTables(config);
+                tables(config);
+                logic.InitModules(config);
+                logic.SetAccountId(42);
+                logic.Start();
+                logic.ModuleManager.NetMgr.SetServerURL("http://127.0.0.1:" + server.Port);
+                IUser user = logic.ModuleManager.GetModule<IUser>();
+                bool loggedIn = false;
+                user.m_uicb = info => loggedIn = true;
+                user.SendLogInRequest();
+                LogicMain game = logic;
+                ServerTests.Pump(() =>
+                {
+                    game.Update();
+                    return loggedIn;
+                });
+                user.m_uicb = null;
+                // Server times in the replies are absolute: the server's clock is this one.
+                TimeUtil.SetServerTime(TimeUtil.GetNowUnixTicks());
+                test(state, logic);
+                Resources.UnloadUnusedAssets();
+            }, ServerTests.DataFolder("Screens3"));
         }
     }
 }
