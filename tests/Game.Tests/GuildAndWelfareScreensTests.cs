@@ -1,0 +1,142 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // Guild, welfare and activity screens (screens part 3), each opened through its controller
+    // in the lobby, its action sent through NetManager to the stand-in server, whose replies come
+    // from GuildAndWelfareScreens/data.
+    public class GuildAndWelfareScreensTests
+    {
+        public GuildAndWelfareScreensTests()
+        {
+            EngineHost.Reset();
+        }
+
+        // Opens the lobby on the stand-in server with this class's reply data, with the UI lock
+        // that the host's scene gives GameApp.
+        static void InLobby(Action<LobbyStateHandler, LogicMain> test)
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens1Tests.OpenLobby(server, out logic);
+                GameApp.Inst.UILockMgr = new GameObject("UILock").AddComponent<UILock>();
+                test(state, logic);
+            }, ServerTests.DataFolder("GuildAndWelfareScreens"));
+        }
+
+        static void Until(LogicMain logic, Func<bool> done)
+        {
+            ServerTests.Pump(() =>
+            {
+                logic.Update();
+                return done();
+            });
+        }
+
+        static void Click(Component button)
+        {
+            UICamera.Notify(button.gameObject, "OnClick", null);
+        }
+
+        static T Module<T>(LogicMain logic) where T : class
+        {
+            return logic.ModuleManager.GetModule<T>();
+        }
+
+        // A level gift the player has reached is taken: the item shows it received and its button
+        // goes off.
+        [Fact]
+        public void LevelGiftTakeMarksItemReceived()
+        {
+            InLobby((state, logic) =>
+            {
+                Module<IUser>(logic).mUserInfo.mLevel = 12;
+                LevelRewardTemplate row = new LevelRewardTemplate();
+                row.mNeedLevel = 10;
+                row.mShowName = "Level 10";
+                IAmazingActivity activity = Module<IAmazingActivity>(logic);
+                activity.mLevelRewards.Add(new LevelReward(row));
+                activity.CheckLevelRewardStatus();
+                GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.activityLevelGift);
+                controller.SetViewActive(true);
+                LevelGiftBagItem item = controller.GameView<ActivityLevelGiftWindow>().GetComponentInChildren<LevelGiftBagItem>();
+                Assert.True(item.getBtn.isEnabled);
+
+                Click(item.getBtn);
+                Until(logic, () => !item.getBtn.isEnabled);
+                Assert.Equal(LevelRewardStatus.LRS_Recived.ToString(), item.styleState);
+            });
+        }
+
+        // Opened on the astrology info, as the lobby does, calling the stars shows the star stones
+        // the server counts once the stones' effect has played.
+        [Fact]
+        public void AstrologyCallShowsStarStones()
+        {
+            InLobby((state, logic) =>
+            {
+                LanguageMgr.languageData.Astrology_AstrologyCount = "{0}/{1}";
+                IAstrology astrology = Module<IAstrology>(logic);
+                int queried = -1;
+                astrology.mOnQueryAstrologyInfoCb = ret => queried = ret;
+                astrology.SendQueryAstrologyInfoRequest();
+                Until(logic, () => queried == 0);
+                GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.astrology);
+                controller.SetViewActive(true);
+                AstrologyWindow view = controller.GameView<AstrologyWindow>();
+
+                Assert.Equal("9", view.starStoneCountLabel.text);
+
+                Click(view.astrologyBtn);
+                Until(logic, () => view.starStoneCountLabel.text == "7");
+            });
+        }
+
+        // Eating the peach plays its effect, then tips the energy the server added.
+        [Fact]
+        public void EatPeachTipsEnergyAdded()
+        {
+            InLobby((state, logic) =>
+            {
+                LanguageMgr.languageData.activity_EatPeachSuccess = "Energy +{0}";
+                Module<IAmazingActivity>(logic).mCanReciveChicken = true;
+                GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.eatPeach);
+                controller.SetViewActive(true);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+
+                Click(controller.GameView<EatPeachWindow>().eatButton);
+                Until(logic, () => tip.IsActive());
+                Assert.Equal("Energy +30", tip.GameView<MessageTipWindow>().innerText.text);
+            });
+        }
+
+        // A grow plan step reached is taken: the gold balance is the server's and the item shows
+        // its taken mark instead of the button.
+        [Fact]
+        public void GrowPlanTakeShowsTakenMark()
+        {
+            InLobby((state, logic) =>
+            {
+                Module<IUser>(logic).mUserInfo.mLevel = 20;
+                VipGrowPlanTemplate row = new VipGrowPlanTemplate();
+                row.mNeedLevel = 20;
+                row.mRewardGold = 200;
+                IAmazingActivity activity = Module<IAmazingActivity>(logic);
+                activity.mGrowPlans.Add(new VipGrowPlan(row));
+                activity.InitVipGrowPlan(true, new List<int>());
+                GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.grownPlan);
+                controller.SetViewActive(true);
+                GrowPlanItem item = controller.GameView<GrowPlanPanel>().GetComponentInChildren<GrowPlanItem>();
+
+                Click(item.getButton);
+                Until(logic, () => item.getIconSprite.gameObject.activeSelf);
+                Assert.False(item.getButton.gameObject.activeSelf);
+                Assert.Equal(500, (int)Module<IUser>(logic).mUserInfo.mDiamond);
+            });
+        }
+    }
+}
