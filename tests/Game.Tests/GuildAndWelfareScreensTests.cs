@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -40,6 +41,67 @@ namespace Game.Tests
         static void Click(Component button)
         {
             UICamera.Notify(button.gameObject, "OnClick", null);
+        }
+
+        // The module reads its config again, with the game's table under Config/zh_CN (as the
+        // game loads it) in the given field of an otherwise empty config.
+        static void ReadTable(object module, string table, string field)
+        {
+            GameConfigData config = (GameConfigData)typeof(Screens1Tests).GetMethod("EmptyConfig", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            typeof(GameConfigData).GetField(field).SetValue(config, Resources.Load("Config/zh_CN/" + table));
+            foreach (FieldInfo held in module.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
+            {
+                MethodInfo init = held.FieldType.GetMethod("Init", new[] { typeof(GameConfigData) });
+                if (init != null && held.GetValue(module) != null)
+                {
+                    init.Invoke(held.GetValue(module), new object[] { config });
+                }
+            }
+        }
+
+        // The art of a reusing list in its prefab, which the prefab text file does not give: a
+        // scroll view, pages of pageSize rows, and one page item holding a pool of the row prefab.
+        static TPage ListArt<TPage>(UIDynamicScorllComp list, int pageSize, string rowPrefab) where TPage : UIDynamicScrollItem
+        {
+            GameObject go = list.gameObject;
+            if (go.GetComponent<UIPanel>() == null)
+            {
+                go.AddComponent<UIPanel>();
+            }
+            if (go.GetComponent<UIScrollView>() == null)
+            {
+                go.AddComponent<UIScrollView>();
+            }
+            (go.GetComponent<UIPageControlComp>() ?? go.AddComponent<UIPageControlComp>()).pageSize = pageSize;
+            GameObject pages = new GameObject("pages");
+            pages.transform.parent = go.transform;
+            list.gridPlus = pages.AddComponent<UIGridPlusComp>();
+            GameObject sum = new GameObject("sum");
+            sum.transform.parent = go.transform;
+            list.sumObj = sum.AddComponent<UIWidget>();
+            GameObject page = new GameObject("page");
+            page.transform.parent = pages.transform;
+            page.AddComponent<UIGridPlusComp>();
+            TPage item = page.AddComponent<TPage>();
+            foreach (FieldInfo f in typeof(TPage).GetFields())
+            {
+                if (f.FieldType == typeof(UIPrefabPool))
+                {
+                    UIPrefabPool pool = page.AddComponent<UIPrefabPool>();
+                    pool.game_Prefab = Resources.Load(rowPrefab) as GameObject;
+                    f.SetValue(item, pool);
+                }
+                else if (f.FieldType == typeof(UIGridPlusComp))
+                {
+                    f.SetValue(item, page.GetComponent<UIGridPlusComp>());
+                }
+            }
+            return item;
+        }
+
+        static T Template<T>(string url) where T : Component
+        {
+            return (Resources.Load(url) as GameObject).GetComponent<T>();
         }
 
         static T Module<T>(LogicMain logic) where T : class
@@ -136,6 +198,33 @@ namespace Game.Tests
                 Until(logic, () => item.getIconSprite.gameObject.activeSelf);
                 Assert.False(item.getButton.gameObject.activeSelf);
                 Assert.Equal(500, (int)Module<IUser>(logic).mUserInfo.mDiamond);
+            });
+        }
+    
+        // Without a guild the lobby queries the guild info and opens the guild list; applying to
+        // a listed guild marks its row applied.
+        [Fact]
+        public void GuildListApplyMarksRowApplied()
+        {
+            InLobby((state, logic) =>
+            {
+                IFaction faction = Module<IFaction>(logic);
+                ReadTable(faction, "Faction", "faction");
+                ListArt<DynamicFactionListItem>(Template<FactionListWindow>("UI/Prefab/Faction/FactionListWindow").factionItemContainer, 6, "UI/Prefab/Faction/FactionListItem");
+                int queried = -1;
+                faction.mOnQueryFactionInfoCb = ret => queried = ret;
+                faction.SendQueryFactionInfoRequest();
+                Until(logic, () => queried == 0);
+                Assert.Null(faction.mFactionInfo);
+                GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.factionList);
+                controller.SetViewActive(true);
+                FactionListItem row = controller.GameView<FactionListWindow>().GetComponentInChildren<FactionListItem>();
+                Assert.Equal("Jade Hall", row.factionName.text);
+                Assert.Equal(FactionListItem.State.canApply, row.state);
+
+                Click(row.btnApply);
+                Until(logic, () => row.state == FactionListItem.State.alreadyApply);
+                Resources.UnloadUnusedAssets();
             });
         }
     }
