@@ -104,6 +104,38 @@ namespace Game.Tests
             return (Resources.Load(url) as GameObject).GetComponent<T>();
         }
 
+        // The player's main general, which the lobby has from the login.
+        static void MainGeneral(LogicMain logic, string name)
+        {
+            GeneralsTemplate template = new GeneralsTemplate();
+            template.mName = name;
+            IUser user = Module<IUser>(logic);
+            user.mUserInfo.mName = name;
+            user.mUserInfo.mMainGeneralsCard = new GeneralsCard(template, 1, null, Module<IGenerals>(logic), Module<IEquip>(logic), user, 1, 0, 0, Module<IPet>(logic), new List<message.User_GeneralEquips>());
+        }
+
+        // In a guild the player made, its hall info queried: the guild main screen's hall
+        // building then opens the hall.
+        static GameBaseController OpenGuildHall(LobbyStateHandler state, LogicMain logic)
+        {
+            IFaction faction = Module<IFaction>(logic);
+            ReadTable(faction, "Faction", "faction");
+            MainGeneral(logic, "Wen");
+            faction.SendCreateFactionRequest("Azure Peak");
+            Until(logic, () => faction.mFactionInfo != null);
+            int queried = -1;
+            faction.mOnQueryFactionHallInfoCb = ret => queried = ret;
+            faction.SendQueryFactionHallInfoRequest();
+            Until(logic, () => queried == 0);
+            // The building options' art: three a page, the page control the one the swipe steps.
+            FactionHallConstructPanel art = Template<FactionHallWindow>("UI/Prefab/Faction/FactionHallWindow").hallPanel;
+            art.pcc.pageSize = 3;
+            art.swipeComp.pcc = art.pcc;
+            GameBaseController hall = state.controllerRegister.GetRegistController(GameViewTag.factionHall);
+            hall.SetViewActive(true);
+            return hall;
+        }
+
         static T Module<T>(LogicMain logic) where T : class
         {
             return logic.ModuleManager.GetModule<T>();
@@ -224,6 +256,79 @@ namespace Game.Tests
 
                 Click(row.btnApply);
                 Until(logic, () => row.state == FactionListItem.State.alreadyApply);
+                Resources.UnloadUnusedAssets();
+            });
+        }
+    
+        // Creating a guild from the guild list: the name typed in the editor is sent, and the
+        // guild's main screen opens on the guild the server made.
+        [Fact]
+        public void GuildCreateOpensGuildMain()
+        {
+            InLobby((state, logic) =>
+            {
+                IFaction faction = Module<IFaction>(logic);
+                ReadTable(faction, "Faction", "faction");
+                ListArt<DynamicFactionListItem>(Template<FactionListWindow>("UI/Prefab/Faction/FactionListWindow").factionItemContainer, 6, "UI/Prefab/Faction/FactionListItem");
+                int queried = -1;
+                faction.mOnQueryFactionInfoCb = ret => queried = ret;
+                faction.SendQueryFactionInfoRequest();
+                Until(logic, () => queried == 0);
+                GameBaseController list = state.controllerRegister.GetRegistController(GameViewTag.factionList);
+                list.SetViewActive(true);
+                GameBaseController editor = state.controllerRegister.GetRegistController(GameViewTag.factionInfoEditor);
+                GameBaseController main = state.controllerRegister.GetRegistController(GameViewTag.factionMain);
+
+                Click(list.GameView<FactionListWindow>().btnCreate);
+                Assert.True(editor.IsActive());
+                FactionInfoEditorWindow view = editor.GameView<FactionInfoEditorWindow>();
+                view.nameInput.value = "Azure Peak";
+                Click(view.btnConfirm);
+                Until(logic, () => main.IsActive());
+                Assert.False(list.IsActive());
+                Assert.Equal("Azure Peak", main.GameView<FactionMainWindow>().factionName.text);
+                Resources.UnloadUnusedAssets();
+            });
+        }
+    
+        // Building for the guild in its hall: the guild's and the player's construction values
+        // are the server's, and the option shows as built.
+        [Fact]
+        public void GuildHallBuildShowsConstruction()
+        {
+            InLobby((state, logic) =>
+            {
+                GameBaseController hall = OpenGuildHall(state, logic);
+                FactionHallConstructPanel panel = hall.GameView<FactionHallWindow>().hallPanel;
+                FactionHallBuildItem option = panel.GetComponentInChildren<FactionHallBuildItem>();
+                Assert.Equal("50", panel.factionConstructLabel.text);
+                Assert.True(option.constructBtn.gameObject.activeSelf);
+
+                Click(option.constructBtn);
+                Until(logic, () => panel.factionConstructLabel.text == "60");
+                Assert.Equal("10", panel.personContributeLabel.text);
+                Assert.True(option.constructedSpri.gameObject.activeSelf);
+                Assert.False(option.constructBtn.gameObject.activeSelf);
+                Resources.UnloadUnusedAssets();
+            });
+        }
+
+        // The hall's members tab lists the members the server sends after the player.
+        [Fact]
+        public void GuildHallMembersTabListsMembers()
+        {
+            InLobby((state, logic) =>
+            {
+                ListArt<DynamicFactionHallMemberItem>(Template<FactionHallWindow>("UI/Prefab/Faction/FactionHallWindow").memberPanel.factionHallMemberContainer, 6, "UI/Prefab/Faction/FactionHallMemberItem");
+                LanguageMgr.languageData.faction_arenaRank = "Arena #{0}";
+                GameBaseController hall = OpenGuildHall(state, logic);
+                FactionHallWindow view = hall.GameView<FactionHallWindow>();
+
+                view.tabMenu.onSeletItemTriggerHandler(1);
+                Until(logic, () => view.memberPanel.gameObject.activeSelf);
+                FactionHallMemberItem[] rows = view.memberPanel.GetComponentsInChildren<FactionHallMemberItem>();
+                Assert.Equal(new[] { "Wen", "Lan" }, Array.ConvertAll(rows, r => r.nameLabel.text));
+                Assert.Equal("2/20", view.memberPanel.memberNumInfoLabel.text);
                 Resources.UnloadUnusedAssets();
             });
         }
