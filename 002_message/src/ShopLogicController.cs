@@ -117,8 +117,11 @@ public class ShopLogicController : GameUIController
             vo.mHeadUrl = head.headIconStr;
             vo.mCount = commodity.mResourceCount;
             vo.payType = commodity.mMoneyType;
-            vo.mOnePrice = shopModule.GetCommodityBuyShowMoney(shopType, commodity.mId);
-            vo.mCanBuyCount = shopModule.GetComodityBuyCount(shopType, commodity.mId);
+            // The shop module holds the item, arena and mystic shops; a guild or awake offer
+            // carries its own price and count left.
+            bool ownOffer = shopType == ShopType.ST_Faction || shopType == ShopType.ST_Awake;
+            vo.mOnePrice = ownOffer ? commodity.mOtherPrice : shopModule.GetCommodityBuyShowMoney(shopType, commodity.mId);
+            vo.mCanBuyCount = ownOffer ? commodity.mOtherBuyCount : shopModule.GetComodityBuyCount(shopType, commodity.mId);
             vo.mTotalCount = commodity.mTotalCount;
             vo.mTotalCanBuyCount = commodity.mTotalCount == -1 ? -1 : commodity.mTotalCount - shopModule.GetCommodityHasTotalBuyCount(shopType, commodity.mId);
             vo.maxOpenLevel = commodity.mNeedLevel;

@@ -60,7 +60,8 @@ namespace Game.Tests
         }
 
         // The art of a reusing list in its prefab, which the prefab text file does not give: a
-        // scroll view, pages of pageSize rows, and one page item holding a pool of the row prefab.
+        // scroll view and its bar, pages of pageSize rows, and one page item holding a pool of
+        // the row prefab.
         static TPage ListArt<TPage>(UIDynamicScorllComp list, int pageSize, string rowPrefab) where TPage : UIDynamicScrollItem
         {
             GameObject go = list.gameObject;
@@ -70,7 +71,9 @@ namespace Game.Tests
             }
             if (go.GetComponent<UIScrollView>() == null)
             {
-                go.AddComponent<UIScrollView>();
+                GameObject bar = new GameObject("scrollBar");
+                bar.transform.parent = go.transform;
+                go.AddComponent<UIScrollView>().verticalScrollBar = bar.AddComponent<UIScrollBar>();
             }
             (go.GetComponent<UIPageControlComp>() ?? go.AddComponent<UIPageControlComp>()).pageSize = pageSize;
             GameObject pages = new GameObject("pages");
@@ -329,6 +332,42 @@ namespace Game.Tests
                 FactionHallMemberItem[] rows = view.memberPanel.GetComponentsInChildren<FactionHallMemberItem>();
                 Assert.Equal(new[] { "Wen", "Lan" }, Array.ConvertAll(rows, r => r.nameLabel.text));
                 Assert.Equal("2/20", view.memberPanel.memberNumInfoLabel.text);
+                Resources.UnloadUnusedAssets();
+            });
+        }
+    
+        // In the guild shop, opened on the special list as the guild main screen opens it, an
+        // offer is bought through the confirm box: the player's contribution left is the server's.
+        [Fact]
+        public void GuildShopBuySpendsContribution()
+        {
+            InLobby((state, logic) =>
+            {
+                LanguageMgr.languageData.text_changeSuccess = "Exchanged";
+                IFaction faction = Module<IFaction>(logic);
+                ReadTable(faction, "Faction", "faction");
+                ReadTable(Module<IItem>(logic), "Item", "item_template");
+                MainGeneral(logic, "Wen");
+                faction.SendCreateFactionRequest("Azure Peak");
+                Until(logic, () => faction.mFactionInfo != null);
+                faction.mFactionInfo.mRemainContribute = 500;
+                ListArt<DynamicPropShopItem>(Template<FactionShopWindow>("UI/Prefab/Faction/FactionShopWindow").propItemContainer, 6, "UI/Prefab/Faction/GeneralShopItem");
+                int queried = -1;
+                faction.mOnQueryFactionSpecialShopInfoCb = ret => queried = ret;
+                faction.SendQueryFactionSpecialShopInfoRequest();
+                Until(logic, () => queried == 0);
+                GameBaseController shop = state.controllerRegister.GetRegistController(GameViewTag.factionShop);
+                shop.SetViewActive(true);
+                GeneralShopItem offer = shop.GameView<FactionShopWindow>().GetComponentInChildren<GeneralShopItem>();
+                GameBaseController confirm = state.controllerRegister.GetRegistController(GameViewTag.factionPropBuyConfirm);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+
+                Click(offer);
+                Assert.True(confirm.IsActive());
+                Click(confirm.GameView<FactionPropBuyConfirmWindow>().buyBt);
+                Until(logic, () => tip.IsActive());
+                Assert.Equal("Exchanged", tip.GameView<MessageTipWindow>().innerText.text);
+                Assert.Equal(380, faction.mFactionInfo.mRemainContribute);
                 Resources.UnloadUnusedAssets();
             });
         }
