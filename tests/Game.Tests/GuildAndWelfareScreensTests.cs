@@ -371,5 +371,35 @@ namespace Game.Tests
                 Resources.UnloadUnusedAssets();
             });
         }
+    
+        // With the sign-in days the game flags give, the lobby's sign-in screen takes today's
+        // reward: its row shows it taken.
+        [Fact]
+        public void RegisterRewardSignMarksDayTaken()
+        {
+            InLobby((state, logic) =>
+            {
+                LanguageMgr.languageData.registerRaw_dayLabel = "Day {0}";
+                IRegisterReward register = Module<IRegisterReward>(logic);
+                SerializeRegisterRewardTemplate table = Resources.Load("Config/zh_CN/RegisterReward") as SerializeRegisterRewardTemplate;
+                foreach (RegisterRewardTemplate row in table.mRegisters)
+                {
+                    register.mRegisterInfos.Add(new RegisterRewardInfo(row, Module<ICreatePlayer>(logic)));
+                }
+                int queried = -1;
+                register.mOnQueryGameFlagCB = ret => queried = ret;
+                register.SendQueryGameFlagRequest();
+                Until(logic, () => queried == 0);
+                GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.registerReward);
+                controller.SetViewActive(true);
+                RegisterRewardItem[] rows = controller.GameView<RegisterRewardWindow>().GetComponentsInChildren<RegisterRewardItem>();
+                Assert.Equal(new[] { "Day 1", "Day 2" }, Array.ConvertAll(rows, r => r.dayLabel.text));
+                Assert.Equal(RegisterRewardStatus.RRS_CanRecive.ToString(), rows[1].styleState);
+
+                Click(rows[1].receiveBtn);
+                Until(logic, () => rows[1].styleState == RegisterRewardStatus.RRS_HasRecive.ToString());
+                Assert.Equal(20, (int)Module<IUser>(logic).mUserInfo.mDiamond);
+            });
+        }
     }
 }
