@@ -401,5 +401,32 @@ namespace Game.Tests
                 Assert.Equal(20, (int)Module<IUser>(logic).mUserInfo.mDiamond);
             });
         }
+    
+        // The online reward named by the game flags (which the lobby queries as it opens) is
+        // taken from its screen: the silver is added and the tip shows. (Closing then refreshes
+        // the lobby main screen's icons, which needs its 3D scene, absent here.)
+        [Fact]
+        public void OnlineAwardTakeAddsSilver()
+        {
+            InLobby((state, logic) =>
+            {
+                LanguageMgr.languageData.registerRaw_ReceiveSuccess = "Taken";
+                ReadTable(Module<IOnLineReward>(logic), "OnLineReward", "on_line_reward");
+                IRegisterReward flags = Module<IRegisterReward>(logic);
+                int queried = -1;
+                flags.mOnQueryGameFlagCB = ret => queried = ret;
+                flags.SendQueryGameFlagRequest();
+                Until(logic, () => queried == 0);
+                GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.onlineAwards);
+                controller.SetViewActive(true);
+                Assert.True(controller.IsActive());
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+
+                Click(controller.GameView<OnlineAwardsWindow>().confirmBtn);
+                Until(logic, () => tip.IsActive());
+                Assert.Equal("Taken", tip.GameView<MessageTipWindow>().innerText.text);
+                Assert.Equal(3000, (int)Module<IUser>(logic).mUserInfo.mMoney);
+            });
+        }
     }
 }
