@@ -3,8 +3,9 @@ using System.Collections.Generic;
 /// <summary>
 /// The activities screen: a menu of tabs, each the screen of one activity opened beneath it.
 /// Choosing a tab (tabSelectIndexType, OnSelectTabMenu) first asks the server for that activity
-/// where it needs fresh data; onSelectPreSendRequestHanlder hears whether that worked, and the
-/// caller opens the menu on success.
+/// where it needs fresh data (the welfare tabs for the activity of multShowAcivityId);
+/// onSelectPreSendRequestHanlder hears whether that worked, and the caller opens the menu on
+/// success.
 /// </summary>
 public class ActivityMainMenuController : GameUIController
 {
@@ -90,6 +91,22 @@ public class ActivityMainMenuController : GameUIController
                     module.SendQueryLimitRefreshInfoRequest();
                 }
                 break;
+            case ActivityTabType.loadRewards:
+                GetGameModule<IWelfare>().mOnQueryWelfareLoginCb += OnWelfareLoginCb;
+                GetGameModule<IWelfare>().SendQueryWelfareLoginRequest(multShowAcivityId);
+                break;
+            case ActivityTabType.payRewards:
+                GetGameModule<IWelfare>().mOnQueryWelfareChargeCb += OnWelfareChargeCb;
+                GetGameModule<IWelfare>().SendQueryWelfareChargeRequest(multShowAcivityId);
+                break;
+            case ActivityTabType.costRewards:
+                GetGameModule<IWelfare>().mOnQueryWelfareConmuseCb += OnWelfareConsumeCb;
+                GetGameModule<IWelfare>().SendQueryWelfareConmuseRequest(multShowAcivityId);
+                break;
+            case ActivityTabType.taskRewards:
+                GetGameModule<IWelfare>().mOnQueryWelfareQuestCb += OnWelfareQuestCb;
+                GetGameModule<IWelfare>().SendQueryWelfareQuestRequest(multShowAcivityId);
+                break;
             case ActivityTabType.totalRechargeDays:
                 {
                     ITotalRechargeDays module = GetGameModule<ITotalRechargeDays>();
@@ -101,6 +118,30 @@ public class ActivityMainMenuController : GameUIController
                 OnPreRequestCb(0);
                 break;
         }
+    }
+
+    private void OnWelfareLoginCb(int ret, long activityId)
+    {
+        GetGameModule<IWelfare>().mOnQueryWelfareLoginCb -= OnWelfareLoginCb;
+        OnPreRequestCb(ret);
+    }
+
+    private void OnWelfareChargeCb(int ret, long activityId)
+    {
+        GetGameModule<IWelfare>().mOnQueryWelfareChargeCb -= OnWelfareChargeCb;
+        OnPreRequestCb(ret);
+    }
+
+    private void OnWelfareConsumeCb(int ret, long activityId)
+    {
+        GetGameModule<IWelfare>().mOnQueryWelfareConmuseCb -= OnWelfareConsumeCb;
+        OnPreRequestCb(ret);
+    }
+
+    private void OnWelfareQuestCb(int ret, long activityId)
+    {
+        GetGameModule<IWelfare>().mOnQueryWelfareQuestCb -= OnWelfareQuestCb;
+        OnPreRequestCb(ret);
     }
 
     private void OnTotalRechargeDaysCb(int ret, long activityId)
@@ -152,6 +193,23 @@ public class ActivityMainMenuController : GameUIController
         }
         CloseTab();
         mTabController = controller;
+        // The welfare tabs show the activity of the id chosen with the tab.
+        if (controller is LoadRewardsController)
+        {
+            ((LoadRewardsController)controller).activityId = multShowAcivityId;
+        }
+        else if (controller is PayRewardsController)
+        {
+            ((PayRewardsController)controller).activityId = multShowAcivityId;
+        }
+        else if (controller is CostRewardsController)
+        {
+            ((CostRewardsController)controller).activityId = multShowAcivityId;
+        }
+        else if (controller is TaskRewardsController)
+        {
+            ((TaskRewardsController)controller).activityId = multShowAcivityId;
+        }
         if (mTabController != null)
         {
             mTabController.SetViewActive(true);

@@ -428,5 +428,41 @@ namespace Game.Tests
                 Assert.Equal(3000, (int)Module<IUser>(logic).mUserInfo.mMoney);
             });
         }
+    
+        // The activity menu, asked (as the lobby asks it) for the top-up welfare the game flags
+        // name, queries it and opens on its tab; a reached step is taken and shows taken.
+        [Fact]
+        public void PayRewardsTabTakesReachedStep()
+        {
+            InLobby((state, logic) =>
+            {
+                LanguageMgr.languageData.activityRewards_TotalPay = "Top up {0}";
+                IRegisterReward flags = Module<IRegisterReward>(logic);
+                int queried = -1;
+                flags.mOnQueryGameFlagCB = ret => queried = ret;
+                flags.SendQueryGameFlagRequest();
+                Until(logic, () => queried == 0);
+                ActivityMainMenuController menu = (ActivityMainMenuController)state.controllerRegister.GetRegistController(GameViewTag.activityMainMenu);
+                menu.onSelectPreSendRequestHanlder = ok =>
+                {
+                    if (ok)
+                    {
+                        menu.SetViewActive(true);
+                    }
+                };
+                GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.payRewards);
+
+                menu.OnSelectTabMenu(ActivityTabType.payRewards, 501);
+                Until(logic, () => tab.IsActive());
+                ActivityRewardsItem step = tab.GameView<PayRewardsWindow>().GetComponentInChildren<ActivityRewardsItem>();
+                Assert.Equal("Top up 300", step.titleLabel.text);
+                Assert.Equal("300/300", step.progressLabel.text);
+                Assert.True(step.receiveBtn.isEnabled);
+
+                Click(step.receiveBtn);
+                Until(logic, () => step.styleState == ActivityRewardsItem.State.hasReceive.ToString());
+                Assert.Equal(50, (int)Module<IUser>(logic).mUserInfo.mDiamond);
+            });
+        }
     }
 }
