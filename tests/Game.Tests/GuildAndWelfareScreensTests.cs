@@ -464,5 +464,43 @@ namespace Game.Tests
                 Assert.Equal(50, (int)Module<IUser>(logic).mUserInfo.mDiamond);
             });
         }
+    
+        // Opened on the daily quest info, as the lobby opens it, the chest the score reached is
+        // opened and its reward taken in the box: the gold is added and the chest shows taken.
+        [Fact]
+        public void DailyQuestChestTakesReward()
+        {
+            InLobby((state, logic) =>
+            {
+                LanguageMgr.languageData.DailyQuest_needScore = "{0} to go";
+                LanguageMgr.languageData.registerRaw_ReceiveSuccess = "Taken";
+                IDailyQuest daily = Module<IDailyQuest>(logic);
+                SerializeDailyQuestTemplate table = Resources.Load("Config/zh_CN/DailyQuest") as SerializeDailyQuestTemplate;
+                daily.mRewards.Add(new DailyQuestReward(table.mDailyQuestRewards[0]));
+                ListArt<DynamicDailyQuestItem>(Template<DailyQuestWindows>("UI/Prefab/Activity/DailyQuestWindows").questContainer, 6, "UI/Prefab/Activity/DailyQuestInfoItem");
+                int queried = -1;
+                daily.mOnQueryDailyQuestInfoCb = ret => queried = ret;
+                daily.SendQueryDailyQuestInfoRequest();
+                Until(logic, () => queried == 0);
+                GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.dailyQuest);
+                controller.SetViewActive(true);
+                DailyQuestWindows view = controller.GameView<DailyQuestWindows>();
+                DailyQuestBoxItem chest = view.GetComponentInChildren<DailyQuestBoxItem>();
+                Assert.True(chest.openBoxEffect.activeSelf);
+                GameBaseController box = state.controllerRegister.GetRegistController(GameViewTag.dailyMsgBox);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+
+                UICamera.Notify(chest.boxButton, "OnClick", null);
+                UICamera.Notify(view.OpenBoxEffect, "OnClick", null);
+                Assert.True(box.IsActive());
+                Click(box.GameView<DailyQuestMessageBox>().confirmBtn);
+                Until(logic, () => tip.IsActive());
+                Assert.Equal("Taken", tip.GameView<MessageTipWindow>().innerText.text);
+                Assert.False(box.IsActive());
+                Assert.False(chest.openBoxEffect.activeSelf);
+                Assert.Equal(30, (int)Module<IUser>(logic).mUserInfo.mDiamond);
+                Resources.UnloadUnusedAssets();
+            });
+        }
     }
 }
