@@ -502,5 +502,34 @@ namespace Game.Tests
                 Resources.UnloadUnusedAssets();
             });
         }
+    
+        // Opened on the reward list, as the lobby opens it, the award center takes a reward: the
+        // gold is added and the list is empty.
+        [Fact]
+        public void AwardCenterTakeEmptiesList()
+        {
+            InLobby((state, logic) =>
+            {
+                LanguageMgr.languageData.awardC_RCT_ArenaRank = "Arena rank";
+                IRewardCenter center = Module<IRewardCenter>(logic);
+                ListArt<DynamicAwardItem>(Template<AwardCenterWindow>("UI/Prefab/Activity/AwardCenterWindow").awardCenterContiner, 4, "UI/Prefab/Activity/AwardCenterItem");
+                int queried = -1;
+                center.mOnQueryRewardInfoCB = ret => queried = ret;
+                center.SendQueryRewardInfo();
+                Until(logic, () => queried == 0);
+                GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.awardCenter);
+                controller.SetViewActive(true);
+                AwardCenterWindow view = controller.GameView<AwardCenterWindow>();
+                AwardCenterItem reward = view.GetComponentInChildren<AwardCenterItem>();
+                Assert.Equal("Arena rank", reward.awardTypeNameLable.text);
+                Assert.Equal("1", view.awardsCount.text);
+
+                Click(reward.applyBtn);
+                Until(logic, () => view.awardsCount.text == "0");
+                Assert.True(view.noAwardLableObj.activeSelf);
+                Assert.Equal(20, (int)Module<IUser>(logic).mUserInfo.mDiamond);
+                Resources.UnloadUnusedAssets();
+            });
+        }
     }
 }
