@@ -531,5 +531,32 @@ namespace Game.Tests
                 Resources.UnloadUnusedAssets();
             });
         }
+    
+        // Opened on the fans activity info, as the lobby's icon opens it, the daily visit raises
+        // the score to the server's and marks the visit done.
+        [Fact]
+        public void FansActivityVisitRaisesScore()
+        {
+            InLobby((state, logic) =>
+            {
+                LanguageMgr.languageData.FansActi_RespectSuccss = "Visited {0}";
+                IFansActivity fans = Module<IFansActivity>(logic);
+                int queried = -1;
+                fans.mOnQueryFansActivityInfoCbCb = ret => queried = ret;
+                fans.SendQueryFansActivityInfoRequest();
+                Until(logic, () => queried == 0);
+                GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.fansActivity);
+                controller.SetViewActive(true);
+                FansActivityWindow view = controller.GameView<FansActivityWindow>();
+                Assert.StartsWith("4[", view.curScoreLable.text);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+
+                Click(view.respectBtn);
+                Until(logic, () => tip.IsActive());
+                Assert.StartsWith("Visited +", tip.GameView<MessageTipWindow>().innerText.text);
+                Assert.StartsWith("9[", view.curScoreLable.text);
+                Assert.True(view.hasRespectObj.activeSelf);
+            });
+        }
     }
 }
