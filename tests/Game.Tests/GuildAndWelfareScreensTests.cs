@@ -1,0 +1,562 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // Guild, welfare and activity screens (screens part 3), each opened through its controller
+    // in the lobby, its action sent through NetManager to the stand-in server, whose replies come
+    // from GuildAndWelfareScreens/data.
+    public class GuildAndWelfareScreensTests
+    {
+        public GuildAndWelfareScreensTests()
+        {
+            EngineHost.Reset();
+        }
+
+        // Opens the lobby on the stand-in server with this class's reply data, with the UI lock
+        // that the host's scene gives GameApp.
+        static void InLobby(Action<LobbyStateHandler, LogicMain> test)
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens1Tests.OpenLobby(server, out logic);
+                GameApp.Inst.UILockMgr = new GameObject("UILock").AddComponent<UILock>();
+                test(state, logic);
+            }, ServerTests.DataFolder("GuildAndWelfareScreens"));
+        }
+
+        static void Until(LogicMain logic, Func<bool> done)
+        {
+            ServerTests.Pump(() =>
+            {
+                logic.Update();
+                return done();
+            });
+        }
+
+        static void Click(Component button)
+        {
+            UICamera.Notify(button.gameObject, "OnClick", null);
+        }
+
+        // The module reads its config again, with the game's table under Config/zh_CN (as the
+        // game loads it) in the given field of an otherwise empty config.
+        static void ReadTable(object module, string table, string field)
+        {
+            GameConfigData config = (GameConfigData)typeof(Screens1Tests).GetMethod("EmptyConfig", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            typeof(GameConfigData).GetField(field).SetValue(config, Resources.Load("Config/zh_CN/" + table));
+            foreach (FieldInfo held in module.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
+            {
+                MethodInfo init = held.FieldType.GetMethod("Init", new[] { typeof(GameConfigData) });
+                if (init != null && held.GetValue(module) != null)
+                {
+                    init.Invoke(held.GetValue(module), new object[] { config });
+                }
+            }
+        }
+
+        // The art of a reusing list in its prefab, which the prefab text file does not give: a
+        // scroll view and its bar, pages of pageSize rows, and one page item holding a pool of
+        // the row prefab.
+        static TPage ListArt<TPage>(UIDynamicScorllComp list, int pageSize, string rowPrefab) where TPage : UIDynamicScrollItem
+        {
+            GameObject go = list.gameObject;
+            if (go.GetComponent<UIPanel>() == null)
+            {
+                go.AddComponent<UIPanel>();
+            }
+            if (go.GetComponent<UIScrollView>() == null)
+            {
+                GameObject bar = new GameObject("scrollBar");
+                bar.transform.parent = go.transform;
+                go.AddComponent<UIScrollView>().verticalScrollBar = bar.AddComponent<UIScrollBar>();
+            }
+            (go.GetComponent<UIPageControlComp>() ?? go.AddComponent<UIPageControlComp>()).pageSize = pageSize;
+            GameObject pages = new GameObject("pages");
+            pages.transform.parent = go.transform;
+            list.gridPlus = pages.AddComponent<UIGridPlusComp>();
+            GameObject sum = new GameObject("sum");
+            sum.transform.parent = go.transform;
+            list.sumObj = sum.AddComponent<UIWidget>();
+            GameObject page = new GameObject("page");
+            page.transform.parent = pages.transform;
+            page.AddComponent<UIGridPlusComp>();
+            TPage item = page.AddComponent<TPage>();
+            foreach (FieldInfo f in typeof(TPage).GetFields())
+            {
+                if (f.FieldType == typeof(UIPrefabPool))
+                {
+                    UIPrefabPool pool = page.AddComponent<UIPrefabPool>();
+                    pool.game_Prefab = Resources.Load(rowPrefab) as GameObject;
+                    f.SetValue(item, pool);
+                }
+                else if (f.FieldType == typeof(UIGridPlusComp))
+                {
+                    f.SetValue(item, page.GetComponent<UIGridPlusComp>());
+                }
+            }
+            return item;
+        }
+
+        static T Template<T>(string url) where T : Component
+        {
+            return (Resources.Load(url) as GameObject).GetComponent<T>();
+        }
+
+        // The player's main general, which the lobby has from the login.
+        static void MainGeneral(LogicMain logic, string name)
+        {
+            GeneralsTemplate template = new GeneralsTemplate();
+            template.mName = name;
+            IUser user = Module<IUser>(logic);
+            user.mUserInfo.mName = name;
+            user.mUserInfo.mMainGeneralsCard = new GeneralsCard(template, 1, null, Module<IGenerals>(logic), Module<IEquip>(logic), user, 1, 0, 0, Module<IPet>(logic), new List<message.User_GeneralEquips>());
+        }
+
+        // In a guild the player made, its hall info queried: the guild main screen's hall
+        // building then opens the hall.
+        static GameBaseController OpenGuildHall(LobbyStateHandler state, LogicMain logic)
+        {
+            IFaction faction = Module<IFaction>(logic);
+            ReadTable(faction, "Faction", "faction");
+            MainGeneral(logic, "Wen");
+            faction.SendCreateFactionRequest("Azure Peak");
+            Until(logic, () => faction.mFactionInfo != null);
+            int queried = -1;
+            faction.mOnQueryFactionHallInfoCb = ret => queried = ret;
+            faction.SendQueryFactionHallInfoRequest();
+            Until(logic, () => queried == 0);
+            // The building options' art: three a page, the page control the one the swipe steps.
+            FactionHallConstructPanel art = Template<FactionHallWindow>("UI/Prefab/Faction/FactionHallWindow").hallPanel;
+            art.pcc.pageSize = 3;
+            art.swipeComp.pcc = art.pcc;
+            GameBaseController hall = state.controllerRegister.GetRegistController(GameViewTag.factionHall);
+            hall.SetViewActive(true);
+            return hall;
+        }
+
+        static T Module<T>(LogicMain logic) where T : class
+        {
+            return logic.ModuleManager.GetModule<T>();
+        }
+
+        // A level gift the player has reached is taken: the item shows it received and its button
+        // goes off.
+        [Fact]
+        public void LevelGiftTakeMarksItemReceived()
+        {
+            InLobby((state, logic) =>
+            {
+                Module<IUser>(logic).mUserInfo.mLevel = 12;
+                LevelRewardTemplate row = new LevelRewardTemplate();
+                row.mNeedLevel = 10;
+                row.mShowName = "Level 10";
+                IAmazingActivity activity = Module<IAmazingActivity>(logic);
+                activity.mLevelRewards.Add(new LevelReward(row));
+                activity.CheckLevelRewardStatus();
+                GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.activityLevelGift);
+                controller.SetViewActive(true);
+                LevelGiftBagItem item = controller.GameView<ActivityLevelGiftWindow>().GetComponentInChildren<LevelGiftBagItem>();
+                Assert.True(item.getBtn.isEnabled);
+
+                Click(item.getBtn);
+                Until(logic, () => !item.getBtn.isEnabled);
+                Assert.Equal(LevelRewardStatus.LRS_Recived.ToString(), item.styleState);
+            });
+        }
+
+        // Opened on the astrology info, as the lobby does, calling the stars shows the star stones
+        // the server counts once the stones' effect has played.
+        [Fact]
+        public void AstrologyCallShowsStarStones()
+        {
+            InLobby((state, logic) =>
+            {
+                LanguageMgr.languageData.Astrology_AstrologyCount = "{0}/{1}";
+                IAstrology astrology = Module<IAstrology>(logic);
+                int queried = -1;
+                astrology.mOnQueryAstrologyInfoCb = ret => queried = ret;
+                astrology.SendQueryAstrologyInfoRequest();
+                Until(logic, () => queried == 0);
+                GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.astrology);
+                controller.SetViewActive(true);
+                AstrologyWindow view = controller.GameView<AstrologyWindow>();
+
+                Assert.Equal("9", view.starStoneCountLabel.text);
+
+                Click(view.astrologyBtn);
+                Until(logic, () => view.starStoneCountLabel.text == "7");
+            });
+        }
+
+        // Eating the peach plays its effect, then tips the energy the server added.
+        [Fact]
+        public void EatPeachTipsEnergyAdded()
+        {
+            InLobby((state, logic) =>
+            {
+                LanguageMgr.languageData.activity_EatPeachSuccess = "Energy +{0}";
+                Module<IAmazingActivity>(logic).mCanReciveChicken = true;
+                GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.eatPeach);
+                controller.SetViewActive(true);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+
+                Click(controller.GameView<EatPeachWindow>().eatButton);
+                Until(logic, () => tip.IsActive());
+                Assert.Equal("Energy +30", tip.GameView<MessageTipWindow>().innerText.text);
+            });
+        }
+
+        // A grow plan step reached is taken: the gold balance is the server's and the item shows
+        // its taken mark instead of the button.
+        [Fact]
+        public void GrowPlanTakeShowsTakenMark()
+        {
+            InLobby((state, logic) =>
+            {
+                Module<IUser>(logic).mUserInfo.mLevel = 20;
+                VipGrowPlanTemplate row = new VipGrowPlanTemplate();
+                row.mNeedLevel = 20;
+                row.mRewardGold = 200;
+                IAmazingActivity activity = Module<IAmazingActivity>(logic);
+                activity.mGrowPlans.Add(new VipGrowPlan(row));
+                activity.InitVipGrowPlan(true, new List<int>());
+                GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.grownPlan);
+                controller.SetViewActive(true);
+                GrowPlanItem item = controller.GameView<GrowPlanPanel>().GetComponentInChildren<GrowPlanItem>();
+
+                Click(item.getButton);
+                Until(logic, () => item.getIconSprite.gameObject.activeSelf);
+                Assert.False(item.getButton.gameObject.activeSelf);
+                Assert.Equal(500, (int)Module<IUser>(logic).mUserInfo.mDiamond);
+            });
+        }
+    
+        // Without a guild the lobby queries the guild info and opens the guild list; applying to
+        // a listed guild marks its row applied.
+        [Fact]
+        public void GuildListApplyMarksRowApplied()
+        {
+            InLobby((state, logic) =>
+            {
+                IFaction faction = Module<IFaction>(logic);
+                ReadTable(faction, "Faction", "faction");
+                ListArt<DynamicFactionListItem>(Template<FactionListWindow>("UI/Prefab/Faction/FactionListWindow").factionItemContainer, 6, "UI/Prefab/Faction/FactionListItem");
+                int queried = -1;
+                faction.mOnQueryFactionInfoCb = ret => queried = ret;
+                faction.SendQueryFactionInfoRequest();
+                Until(logic, () => queried == 0);
+                Assert.Null(faction.mFactionInfo);
+                GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.factionList);
+                controller.SetViewActive(true);
+                FactionListItem row = controller.GameView<FactionListWindow>().GetComponentInChildren<FactionListItem>();
+                Assert.Equal("Jade Hall", row.factionName.text);
+                Assert.Equal(FactionListItem.State.canApply, row.state);
+
+                Click(row.btnApply);
+                Until(logic, () => row.state == FactionListItem.State.alreadyApply);
+                Resources.UnloadUnusedAssets();
+            });
+        }
+    
+        // Creating a guild from the guild list: the name typed in the editor is sent, and the
+        // guild's main screen opens on the guild the server made.
+        [Fact]
+        public void GuildCreateOpensGuildMain()
+        {
+            InLobby((state, logic) =>
+            {
+                IFaction faction = Module<IFaction>(logic);
+                ReadTable(faction, "Faction", "faction");
+                ListArt<DynamicFactionListItem>(Template<FactionListWindow>("UI/Prefab/Faction/FactionListWindow").factionItemContainer, 6, "UI/Prefab/Faction/FactionListItem");
+                int queried = -1;
+                faction.mOnQueryFactionInfoCb = ret => queried = ret;
+                faction.SendQueryFactionInfoRequest();
+                Until(logic, () => queried == 0);
+                GameBaseController list = state.controllerRegister.GetRegistController(GameViewTag.factionList);
+                list.SetViewActive(true);
+                GameBaseController editor = state.controllerRegister.GetRegistController(GameViewTag.factionInfoEditor);
+                GameBaseController main = state.controllerRegister.GetRegistController(GameViewTag.factionMain);
+
+                Click(list.GameView<FactionListWindow>().btnCreate);
+                Assert.True(editor.IsActive());
+                FactionInfoEditorWindow view = editor.GameView<FactionInfoEditorWindow>();
+                view.nameInput.value = "Azure Peak";
+                Click(view.btnConfirm);
+                Until(logic, () => main.IsActive());
+                Assert.False(list.IsActive());
+                Assert.Equal("Azure Peak", main.GameView<FactionMainWindow>().factionName.text);
+                Resources.UnloadUnusedAssets();
+            });
+        }
+    
+        // Building for the guild in its hall: the guild's and the player's construction values
+        // are the server's, and the option shows as built.
+        [Fact]
+        public void GuildHallBuildShowsConstruction()
+        {
+            InLobby((state, logic) =>
+            {
+                GameBaseController hall = OpenGuildHall(state, logic);
+                FactionHallConstructPanel panel = hall.GameView<FactionHallWindow>().hallPanel;
+                FactionHallBuildItem option = panel.GetComponentInChildren<FactionHallBuildItem>();
+                Assert.Equal("50", panel.factionConstructLabel.text);
+                Assert.True(option.constructBtn.gameObject.activeSelf);
+
+                Click(option.constructBtn);
+                Until(logic, () => panel.factionConstructLabel.text == "60");
+                Assert.Equal("10", panel.personContributeLabel.text);
+                Assert.True(option.constructedSpri.gameObject.activeSelf);
+                Assert.False(option.constructBtn.gameObject.activeSelf);
+                Resources.UnloadUnusedAssets();
+            });
+        }
+
+        // The hall's members tab lists the members the server sends after the player.
+        [Fact]
+        public void GuildHallMembersTabListsMembers()
+        {
+            InLobby((state, logic) =>
+            {
+                ListArt<DynamicFactionHallMemberItem>(Template<FactionHallWindow>("UI/Prefab/Faction/FactionHallWindow").memberPanel.factionHallMemberContainer, 6, "UI/Prefab/Faction/FactionHallMemberItem");
+                LanguageMgr.languageData.faction_arenaRank = "Arena #{0}";
+                GameBaseController hall = OpenGuildHall(state, logic);
+                FactionHallWindow view = hall.GameView<FactionHallWindow>();
+
+                view.tabMenu.onSeletItemTriggerHandler(1);
+                Until(logic, () => view.memberPanel.gameObject.activeSelf);
+                FactionHallMemberItem[] rows = view.memberPanel.GetComponentsInChildren<FactionHallMemberItem>();
+                Assert.Equal(new[] { "Wen", "Lan" }, Array.ConvertAll(rows, r => r.nameLabel.text));
+                Assert.Equal("2/20", view.memberPanel.memberNumInfoLabel.text);
+                Resources.UnloadUnusedAssets();
+            });
+        }
+    
+        // In the guild shop, opened on the special list as the guild main screen opens it, an
+        // offer is bought through the confirm box: the player's contribution left is the server's.
+        [Fact]
+        public void GuildShopBuySpendsContribution()
+        {
+            InLobby((state, logic) =>
+            {
+                LanguageMgr.languageData.text_changeSuccess = "Exchanged";
+                IFaction faction = Module<IFaction>(logic);
+                ReadTable(faction, "Faction", "faction");
+                ReadTable(Module<IItem>(logic), "Item", "item_template");
+                MainGeneral(logic, "Wen");
+                faction.SendCreateFactionRequest("Azure Peak");
+                Until(logic, () => faction.mFactionInfo != null);
+                faction.mFactionInfo.mRemainContribute = 500;
+                ListArt<DynamicPropShopItem>(Template<FactionShopWindow>("UI/Prefab/Faction/FactionShopWindow").propItemContainer, 6, "UI/Prefab/Faction/GeneralShopItem");
+                int queried = -1;
+                faction.mOnQueryFactionSpecialShopInfoCb = ret => queried = ret;
+                faction.SendQueryFactionSpecialShopInfoRequest();
+                Until(logic, () => queried == 0);
+                GameBaseController shop = state.controllerRegister.GetRegistController(GameViewTag.factionShop);
+                shop.SetViewActive(true);
+                GeneralShopItem offer = shop.GameView<FactionShopWindow>().GetComponentInChildren<GeneralShopItem>();
+                GameBaseController confirm = state.controllerRegister.GetRegistController(GameViewTag.factionPropBuyConfirm);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+
+                Click(offer);
+                Assert.True(confirm.IsActive());
+                Click(confirm.GameView<FactionPropBuyConfirmWindow>().buyBt);
+                Until(logic, () => tip.IsActive());
+                Assert.Equal("Exchanged", tip.GameView<MessageTipWindow>().innerText.text);
+                Assert.Equal(380, faction.mFactionInfo.mRemainContribute);
+                Resources.UnloadUnusedAssets();
+            });
+        }
+    
+        // With the sign-in days the game flags give, the lobby's sign-in screen takes today's
+        // reward: its row shows it taken.
+        [Fact]
+        public void RegisterRewardSignMarksDayTaken()
+        {
+            InLobby((state, logic) =>
+            {
+                LanguageMgr.languageData.registerRaw_dayLabel = "Day {0}";
+                IRegisterReward register = Module<IRegisterReward>(logic);
+                SerializeRegisterRewardTemplate table = Resources.Load("Config/zh_CN/RegisterReward") as SerializeRegisterRewardTemplate;
+                foreach (RegisterRewardTemplate row in table.mRegisters)
+                {
+                    register.mRegisterInfos.Add(new RegisterRewardInfo(row, Module<ICreatePlayer>(logic)));
+                }
+                int queried = -1;
+                register.mOnQueryGameFlagCB = ret => queried = ret;
+                register.SendQueryGameFlagRequest();
+                Until(logic, () => queried == 0);
+                GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.registerReward);
+                controller.SetViewActive(true);
+                RegisterRewardItem[] rows = controller.GameView<RegisterRewardWindow>().GetComponentsInChildren<RegisterRewardItem>();
+                Assert.Equal(new[] { "Day 1", "Day 2" }, Array.ConvertAll(rows, r => r.dayLabel.text));
+                Assert.Equal(RegisterRewardStatus.RRS_CanRecive.ToString(), rows[1].styleState);
+
+                Click(rows[1].receiveBtn);
+                Until(logic, () => rows[1].styleState == RegisterRewardStatus.RRS_HasRecive.ToString());
+                Assert.Equal(20, (int)Module<IUser>(logic).mUserInfo.mDiamond);
+            });
+        }
+    
+        // The online reward named by the game flags (which the lobby queries as it opens) is
+        // taken from its screen: the silver is added and the tip shows. (Closing then refreshes
+        // the lobby main screen's icons, which needs its 3D scene, absent here.)
+        [Fact]
+        public void OnlineAwardTakeAddsSilver()
+        {
+            InLobby((state, logic) =>
+            {
+                LanguageMgr.languageData.registerRaw_ReceiveSuccess = "Taken";
+                ReadTable(Module<IOnLineReward>(logic), "OnLineReward", "on_line_reward");
+                IRegisterReward flags = Module<IRegisterReward>(logic);
+                int queried = -1;
+                flags.mOnQueryGameFlagCB = ret => queried = ret;
+                flags.SendQueryGameFlagRequest();
+                Until(logic, () => queried == 0);
+                GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.onlineAwards);
+                controller.SetViewActive(true);
+                Assert.True(controller.IsActive());
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+
+                Click(controller.GameView<OnlineAwardsWindow>().confirmBtn);
+                Until(logic, () => tip.IsActive());
+                Assert.Equal("Taken", tip.GameView<MessageTipWindow>().innerText.text);
+                Assert.Equal(3000, (int)Module<IUser>(logic).mUserInfo.mMoney);
+            });
+        }
+    
+        // The activity menu, asked (as the lobby asks it) for the top-up welfare the game flags
+        // name, queries it and opens on its tab; a reached step is taken and shows taken.
+        [Fact]
+        public void PayRewardsTabTakesReachedStep()
+        {
+            InLobby((state, logic) =>
+            {
+                LanguageMgr.languageData.activityRewards_TotalPay = "Top up {0}";
+                IRegisterReward flags = Module<IRegisterReward>(logic);
+                int queried = -1;
+                flags.mOnQueryGameFlagCB = ret => queried = ret;
+                flags.SendQueryGameFlagRequest();
+                Until(logic, () => queried == 0);
+                ActivityMainMenuController menu = (ActivityMainMenuController)state.controllerRegister.GetRegistController(GameViewTag.activityMainMenu);
+                menu.onSelectPreSendRequestHanlder = ok =>
+                {
+                    if (ok)
+                    {
+                        menu.SetViewActive(true);
+                    }
+                };
+                GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.payRewards);
+
+                menu.OnSelectTabMenu(ActivityTabType.payRewards, 501);
+                Until(logic, () => tab.IsActive());
+                ActivityRewardsItem step = tab.GameView<PayRewardsWindow>().GetComponentInChildren<ActivityRewardsItem>();
+                Assert.Equal("Top up 300", step.titleLabel.text);
+                Assert.Equal("300/300", step.progressLabel.text);
+                Assert.True(step.receiveBtn.isEnabled);
+
+                Click(step.receiveBtn);
+                Until(logic, () => step.styleState == ActivityRewardsItem.State.hasReceive.ToString());
+                Assert.Equal(50, (int)Module<IUser>(logic).mUserInfo.mDiamond);
+            });
+        }
+    
+        // Opened on the daily quest info, as the lobby opens it, the chest the score reached is
+        // opened and its reward taken in the box: the gold is added and the chest shows taken.
+        [Fact]
+        public void DailyQuestChestTakesReward()
+        {
+            InLobby((state, logic) =>
+            {
+                LanguageMgr.languageData.DailyQuest_needScore = "{0} to go";
+                LanguageMgr.languageData.registerRaw_ReceiveSuccess = "Taken";
+                IDailyQuest daily = Module<IDailyQuest>(logic);
+                SerializeDailyQuestTemplate table = Resources.Load("Config/zh_CN/DailyQuest") as SerializeDailyQuestTemplate;
+                daily.mRewards.Add(new DailyQuestReward(table.mDailyQuestRewards[0]));
+                ListArt<DynamicDailyQuestItem>(Template<DailyQuestWindows>("UI/Prefab/Activity/DailyQuestWindows").questContainer, 6, "UI/Prefab/Activity/DailyQuestInfoItem");
+                int queried = -1;
+                daily.mOnQueryDailyQuestInfoCb = ret => queried = ret;
+                daily.SendQueryDailyQuestInfoRequest();
+                Until(logic, () => queried == 0);
+                GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.dailyQuest);
+                controller.SetViewActive(true);
+                DailyQuestWindows view = controller.GameView<DailyQuestWindows>();
+                DailyQuestBoxItem chest = view.GetComponentInChildren<DailyQuestBoxItem>();
+                Assert.True(chest.openBoxEffect.activeSelf);
+                GameBaseController box = state.controllerRegister.GetRegistController(GameViewTag.dailyMsgBox);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+
+                UICamera.Notify(chest.boxButton, "OnClick", null);
+                UICamera.Notify(view.OpenBoxEffect, "OnClick", null);
+                Assert.True(box.IsActive());
+                Click(box.GameView<DailyQuestMessageBox>().confirmBtn);
+                Until(logic, () => tip.IsActive());
+                Assert.Equal("Taken", tip.GameView<MessageTipWindow>().innerText.text);
+                Assert.False(box.IsActive());
+                Assert.False(chest.openBoxEffect.activeSelf);
+                Assert.Equal(30, (int)Module<IUser>(logic).mUserInfo.mDiamond);
+                Resources.UnloadUnusedAssets();
+            });
+        }
+    
+        // Opened on the reward list, as the lobby opens it, the award center takes a reward: the
+        // gold is added and the list is empty.
+        [Fact]
+        public void AwardCenterTakeEmptiesList()
+        {
+            InLobby((state, logic) =>
+            {
+                LanguageMgr.languageData.awardC_RCT_ArenaRank = "Arena rank";
+                IRewardCenter center = Module<IRewardCenter>(logic);
+                ListArt<DynamicAwardItem>(Template<AwardCenterWindow>("UI/Prefab/Activity/AwardCenterWindow").awardCenterContiner, 4, "UI/Prefab/Activity/AwardCenterItem");
+                int queried = -1;
+                center.mOnQueryRewardInfoCB = ret => queried = ret;
+                center.SendQueryRewardInfo();
+                Until(logic, () => queried == 0);
+                GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.awardCenter);
+                controller.SetViewActive(true);
+                AwardCenterWindow view = controller.GameView<AwardCenterWindow>();
+                AwardCenterItem reward = view.GetComponentInChildren<AwardCenterItem>();
+                Assert.Equal("Arena rank", reward.awardTypeNameLable.text);
+                Assert.Equal("1", view.awardsCount.text);
+
+                Click(reward.applyBtn);
+                Until(logic, () => view.awardsCount.text == "0");
+                Assert.True(view.noAwardLableObj.activeSelf);
+                Assert.Equal(20, (int)Module<IUser>(logic).mUserInfo.mDiamond);
+                Resources.UnloadUnusedAssets();
+            });
+        }
+    
+        // Opened on the fans activity info, as the lobby's icon opens it, the daily visit raises
+        // the score to the server's and marks the visit done.
+        [Fact]
+        public void FansActivityVisitRaisesScore()
+        {
+            InLobby((state, logic) =>
+            {
+                LanguageMgr.languageData.FansActi_RespectSuccss = "Visited {0}";
+                IFansActivity fans = Module<IFansActivity>(logic);
+                int queried = -1;
+                fans.mOnQueryFansActivityInfoCbCb = ret => queried = ret;
+                fans.SendQueryFansActivityInfoRequest();
+                Until(logic, () => queried == 0);
+                GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.fansActivity);
+                controller.SetViewActive(true);
+                FansActivityWindow view = controller.GameView<FansActivityWindow>();
+                Assert.StartsWith("4[", view.curScoreLable.text);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+
+                Click(view.respectBtn);
+                Until(logic, () => tip.IsActive());
+                Assert.StartsWith("Visited +", tip.GameView<MessageTipWindow>().innerText.text);
+                Assert.StartsWith("9[", view.curScoreLable.text);
+                Assert.True(view.hasRespectObj.activeSelf);
+            });
+        }
+    }
+}
