@@ -119,6 +119,21 @@ namespace UnityEngine
                 {
                     FillDefaults(value, depth + 1);
                 }
+                else if (type.IsArray && type.GetElementType().IsClass && type.GetElementType().IsDefined(typeof(SerializableAttribute), false)
+                    && !typeof(Object).IsAssignableFrom(type.GetElementType()) && type.GetElementType() != typeof(string))
+                {
+                    // The engine serializes every element of an array field it holds: none stays null.
+                    Array array = (Array)value;
+                    for (int i = 0; i < array.Length; i++)
+                    {
+                        if (array.GetValue(i) == null)
+                        {
+                            object element = AssetLoader.CreateBlank(type.GetElementType());
+                            FillDefaults(element, depth + 1);
+                            array.SetValue(element, i);
+                        }
+                    }
+                }
             }
         }
 

@@ -122,6 +122,140 @@ namespace Game.Tests
             });
         }
 
+        // The lobby's mail button asks the server for a page of mails; once answered, the mail
+        // screen opens and lists them.
+        [Fact]
+        public void LobbyMailButtonOpensMailList()
+        {
+            WithLobby((logic, state) =>
+            {
+                LobbyMainWindow lobby = OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+                GameBaseController mail = state.controllerRegister.GetRegistController(GameViewTag.mail);
+
+                UICamera.Notify(lobby.itemMailBtn.gameObject, "OnClick", null);
+                PumpUntil(logic, () => mail.IsActive());
+                MailWindow view = mail.GameView<MailWindow>();
+                Assert.False(view.haveNoMailObj.activeSelf);
+            });
+        }
+
+        // The lobby's friend button asks the server for the friend list; once answered, the
+        // friend screen opens and lists the friend.
+        [Fact]
+        public void LobbyFriendButtonOpensFriendList()
+        {
+            WithLobby((logic, state) =>
+            {
+                LobbyMainWindow lobby = OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+                GameBaseController friend = state.controllerRegister.GetRegistController(GameViewTag.friend);
+
+                UICamera.Notify(lobby.itemFriendBtn.gameObject, "OnClick", null);
+                PumpUntil(logic, () => friend.IsActive());
+                FriendWindow view = friend.GameView<FriendWindow>();
+                Assert.NotNull(view);
+            });
+        }
+
+        // The lobby's chat button opens the chat screen.
+        [Fact]
+        public void LobbyChatButtonOpensChat()
+        {
+            WithLobby((logic, state) =>
+            {
+                LobbyMainWindow lobby = OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+                GameBaseController chat = state.controllerRegister.GetRegistController(GameViewTag.chat);
+
+                UICamera.Notify(lobby.chatBtn.gameObject, "OnClick", null);
+                Assert.True(chat.IsActive());
+            });
+        }
+
+        // The lobby's VIP head button opens the VIP screen.
+        [Fact]
+        public void LobbyVipButtonOpensVip()
+        {
+            WithLobby((logic, state) =>
+            {
+                LobbyMainWindow lobby = OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+                GameBaseController vip = state.controllerRegister.GetRegistController(GameViewTag.vip);
+
+                UICamera.Notify(lobby.vipHeadBtn.gameObject, "OnClick", null);
+                Assert.True(vip.IsActive());
+            });
+        }
+
+        // The lobby menu's diamond button asks the server for the charge info; once answered,
+        // the charge screen opens.
+        [Fact]
+        public void LobbyMenuDiamondButtonOpensCharge()
+        {
+            WithLobby((logic, state) =>
+            {
+                OpenController(state, GameViewTag.lobbyMain);
+                LobbyMenuUI menu = state.controllerRegister.GetRegistController(GameViewTag.lobbyMenu).GameView<LobbyMenuUI>();
+                GameBaseController charge = state.controllerRegister.GetRegistController(GameViewTag.charge);
+
+                UICamera.Notify(menu.rashMenuResItem.addbt.gameObject, "OnClick", null);
+                PumpUntil(logic, () => charge.IsActive());
+            });
+        }
+
+        static void WithLobby(System.Action<LogicMain, LobbyStateHandler> test)
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = OpenLobby(server, out logic);
+                // The log-in reply's main card is of general template 1.
+                GameConfigData tables = EmptyConfig();
+                GeneralsTemplate general = new GeneralsTemplate();
+                general.mTemplateId = 1;
+                tables.generals_template.mTemplates.Add(general);
+                tables.appearanceLib = new RuntimeAppearanceLib(null);
+                IGenerals generals = logic.ModuleManager.GetModule<IGenerals>();
+                ((GeneralsConfig)generals.GetType().GetField("mGeneralsConfig", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(generals)).Init(tables);
+                IUser user = logic.ModuleManager.GetModule<IUser>();
+                user.SendLogInRequest();
+                PumpUntil(logic, () => user.mUserInfo.mMainGeneralsCard != null);
+                // The lobby scene's NGUI root and main camera.
+                GameApp.Inst.CurrSceneMgr.loaderRegistHandler.gameObject.AddComponent<UIRoot>();
+                GameObject camera = new GameObject("Main Camera");
+                camera.tag = "MainCamera";
+                camera.AddComponent<Camera>();
+                GameApp.Inst.UILockMgr = new GameObject("UILock").AddComponent<UILock>();
+                // GameApp.Awake sets the effect pool after the sound manager the bare GameApp lacks.
+                ArtSharedDll.ResourceManagerHolder.Instance = new ArtSharedDll.SkillSystemResourcePool(new ClientSkillSystemResoucesLoader(), ArtSharedDll.SkillSystemResourcePool.EStratigy.LessMemory);
+                // A player past the beginner's guide (the stand-in server keeps no guide step).
+                bool guide = GameLocalSetting.haveNewGuide;
+                GameLocalSetting.haveNewGuide = false;
+                try
+                {
+                    test(logic, state);
+                }
+                finally
+                {
+                    GameLocalSetting.haveNewGuide = guide;
+                    ArtSharedDll.ResourceManagerHolder.Instance = null;
+                }
+            }, ServerTests.DataFolder("Screens1"));
+        }
+
+        static GameBaseController OpenController(GameStateHandlerBase state, GameViewTag tag)
+        {
+            GameBaseController controller = state.controllerRegister.GetRegistController(tag);
+            controller.SetViewActive(true);
+            return controller;
+        }
+
+        static void PumpUntil(LogicMain logic, System.Func<bool> done)
+        {
+            ServerTests.Pump(() =>
+            {
+                logic.Update();
+                return done();
+            });
+        }
+
         // A GameApp whose LogicMain talks to the given stand-in server as player 42, the lobby
         // scene's and the global loaders made from UI/UILoaderXml, the global controllers, and the lobby state,
         // its controllers registered, as the current state (its scene taken as loaded).
