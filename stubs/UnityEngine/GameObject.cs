@@ -117,6 +117,17 @@ namespace UnityEngine
             {
                 return mTransform;
             }
+            // The components a type requires come first, as the engine adds them.
+            foreach (RequireComponent required in componentType.GetCustomAttributes(typeof(RequireComponent), true))
+            {
+                foreach (Type t in new[] { required.m_Type0, required.m_Type1, required.m_Type2 })
+                {
+                    if (t != null && GetComponent(t) == null)
+                    {
+                        AddComponent(t);
+                    }
+                }
+            }
             Component c = (Component)Activator.CreateInstance(componentType, true);
             c.mGameObject = this;
             mComponents.Add(c);

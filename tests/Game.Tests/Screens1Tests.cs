@@ -152,7 +152,8 @@ namespace Game.Tests
                 UICamera.Notify(lobby.itemFriendBtn.gameObject, "OnClick", null);
                 PumpUntil(logic, () => friend.IsActive());
                 FriendWindow view = friend.GameView<FriendWindow>();
-                Assert.NotNull(view);
+                Assert.Equal("1/50", view.friendCountLabel.text);
+                Assert.False(view.emptyTipGo.activeSelf);
             });
         }
 
@@ -170,17 +171,36 @@ namespace Game.Tests
             });
         }
 
-        // The lobby's VIP head button opens the VIP screen.
+        // The lobby's VIP head button opens the VIP screen; its box button asks the server for
+        // the VIP boxes bought, and once answered the VIP box shop takes its place, showing the
+        // box the server reports bought as such.
         [Fact]
-        public void LobbyVipButtonOpensVip()
+        public void VipBoxButtonOpensVipBoxShop()
         {
             WithLobby((logic, state) =>
             {
+                LanguageMgr.languageData.VipBox_haveBuy = "Already bought";
+                VipBoxRewardTemplate row = new VipBoxRewardTemplate();
+                row.mVipLevel = 1;
+                row.mName = "VIP 1 box";
+                logic.ModuleManager.GetModule<IVip>().mVipBoxRewards.Add(new VipBoxReward(row));
+                VipDailyRewardTemplate daily = new VipDailyRewardTemplate();
+                daily.mVipLevel = 1;
+                logic.ModuleManager.GetModule<IVip>().mVipDailyRewards.Add(new VipDailyReward(daily));
                 LobbyMainWindow lobby = OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
                 GameBaseController vip = state.controllerRegister.GetRegistController(GameViewTag.vip);
+                GameBaseController vipBox = state.controllerRegister.GetRegistController(GameViewTag.vipBox);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
 
                 UICamera.Notify(lobby.vipHeadBtn.gameObject, "OnClick", null);
                 Assert.True(vip.IsActive());
+                UICamera.Notify(vip.GameView<VipWindow>().vipBoxBtn.gameObject, "OnClick", null);
+                PumpUntil(logic, () => vipBox.IsActive());
+                Assert.False(vip.IsActive());
+                VipBoxItem item = vipBox.GameView<PropShopVipBoxWindow>().GetComponentInChildren<VipBoxItem>();
+                Assert.Equal("VIP 1 box", item.nameLabel.text);
+                UICamera.Notify(item.gameObject, "OnClick", null);
+                Assert.Equal("Already bought", tip.GameView<MessageTipWindow>().innerText.text);
             });
         }
 
@@ -200,6 +220,53 @@ namespace Game.Tests
             });
         }
 
+        // A pack on the charge screen goes to the platform SDK stand-in, which answers unpaid:
+        // the screen tells the purchase failed, unlocks, and no diamonds are granted.
+        [Fact]
+        public void ChargePackPurchaseIsNotGranted()
+        {
+            WithLobby((logic, state) =>
+            {
+                PlatformSdk.Sdk.Register();
+                try
+                {
+                    new GameObject("PluginMgr").AddComponent<PluginMgr>();
+                    LanguageMgr.languageData.charge_fail = "Purchase failed";
+                    GoldBoxTemplate pack = new GoldBoxTemplate();
+                    pack.mId = 1;
+                    pack.mName = "60 gold";
+                    pack.mPlatformType = ChargePlatformType.CPT_All;
+                    pack.mNeedRmb = 6;
+                    pack.mGold = 60;
+                    pack.mAndroidCommodityId = "gold60";
+                    ICharge chargeModule = logic.ModuleManager.GetModule<ICharge>();
+                    chargeModule.mGoldBox.Add(new GoldBox(pack));
+                    IUser user = logic.ModuleManager.GetModule<IUser>();
+                    OpenController(state, GameViewTag.lobbyMain);
+                    LobbyMenuUI menu = state.controllerRegister.GetRegistController(GameViewTag.lobbyMenu).GameView<LobbyMenuUI>();
+                    GameBaseController charge = state.controllerRegister.GetRegistController(GameViewTag.charge);
+                    UICamera.Notify(menu.rashMenuResItem.addbt.gameObject, "OnClick", null);
+                    PumpUntil(logic, () => charge.IsActive());
+                    int diamonds = (int)user.mUserInfo.mDiamond;
+                    GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+                    GameBaseController busy = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.gameBusy);
+
+                    ChargeItem item = charge.GameView<ChargeWindow>().GetComponentInChildren<ChargeItem>();
+                    UICamera.Notify(item.itemClickListener.gameObject, "OnClick", null);
+                    Assert.True(busy.IsActive());
+                    PumpUntil(logic, () => tip.IsActive());
+
+                    Assert.Equal("Purchase failed", tip.GameView<MessageTipWindow>().innerText.text);
+                    Assert.False(busy.IsActive());
+                    Assert.Equal(diamonds, (int)user.mUserInfo.mDiamond);
+                }
+                finally
+                {
+                    AndroidJavaBridge.Handler = null;
+                }
+            });
+        }
+
         static void WithLobby(System.Action<LogicMain, LobbyStateHandler> test)
         {
             ServerTests.WithServer(server =>
@@ -211,6 +278,10 @@ namespace Game.Tests
                 GeneralsTemplate general = new GeneralsTemplate();
                 general.mTemplateId = 1;
                 tables.generals_template.mTemplates.Add(general);
+                // The friend list's player has the main general of template 501.
+                GeneralsTemplate friendGeneral = new GeneralsTemplate();
+                friendGeneral.mTemplateId = 501;
+                tables.generals_template.mTemplates.Add(friendGeneral);
                 tables.appearanceLib = new RuntimeAppearanceLib(null);
                 IGenerals generals = logic.ModuleManager.GetModule<IGenerals>();
                 ((GeneralsConfig)generals.GetType().GetField("mGeneralsConfig", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(generals)).Init(tables);
@@ -228,12 +299,14 @@ namespace Game.Tests
                 // A player past the beginner's guide (the stand-in server keeps no guide step).
                 bool guide = GameLocalSetting.haveNewGuide;
                 GameLocalSetting.haveNewGuide = false;
+                var dbg = new System.IO.StringWriter(); var olderr = System.Console.Error; System.Console.SetError(dbg);
                 try
                 {
                     test(logic, state);
                 }
                 finally
                 {
+                    System.Console.SetError(olderr); System.IO.File.WriteAllText("/tmp/s1dbg_" + test.Method.Name + ".txt", dbg.ToString());
                     GameLocalSetting.haveNewGuide = guide;
                     ArtSharedDll.ResourceManagerHolder.Instance = null;
                 }
