@@ -13,14 +13,15 @@ namespace UnityEngine
         // Stand-in only: raised by Quit, for the host that runs the loop.
         public static event Action quitting;
 
+        // As in the engine, the level loads at the end of the frame, after the end-of-frame coroutines.
         public static void LoadLevel(string name)
         {
-            EngineHost.LoadScene(name);
+            EngineHost.sPendingScene = name;
         }
 
         public static void LoadLevel(int index)
         {
-            EngineHost.LoadScene(index);
+            EngineHost.sPendingScene = index >= 0 && index < EngineHost.sSceneNames.Count ? EngineHost.sSceneNames[index] : "#" + index;
         }
 
         public static string loadedLevelName

@@ -30,11 +30,12 @@ namespace UnityEngine
         static readonly List<PendingInvoke> sInvokes = new List<PendingInvoke>();
         static readonly List<Object> sPendingDestroy = new List<Object>();
         static readonly List<DelayedDestroy> sDelayedDestroy = new List<DelayedDestroy>();
-        static readonly List<string> sSceneNames = new List<string>();
+        internal static readonly List<string> sSceneNames = new List<string>();
         static readonly Dictionary<string, Action> sScenes = new Dictionary<string, Action>();
         static readonly Dictionary<Type, Dictionary<string, List<MethodInfo>>> sMethods = new Dictionary<Type, Dictionary<string, List<MethodInfo>>>();
         static readonly Dictionary<Type, PropertyInfo> sIsDone = new Dictionary<Type, PropertyInfo>();
         static bool sInFrame;
+        internal static string sPendingScene;
         // Counts coroutine passes, so that a pass resumes each coroutine at most once.
         static int sPass;
 
@@ -125,6 +126,12 @@ namespace UnityEngine
                 CallStarted("LateUpdate");
                 ResumeCoroutines(true);
                 FlushDestroys();
+                if (sPendingScene != null)
+                {
+                    string scene = sPendingScene;
+                    sPendingScene = null;
+                    LoadScene(scene);
+                }
             }
             finally
             {
@@ -165,6 +172,7 @@ namespace UnityEngine
             LoadedSceneName = "";
             LoadedSceneIndex = -1;
             Application.mDataFolder = null;
+            sPendingScene = null;
         }
 
         internal static void Warn(string message)

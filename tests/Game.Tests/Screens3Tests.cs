@@ -429,7 +429,6 @@ namespace Game.Tests
         {
             ServerTests.WithServer(server =>
             {
-                System.Console.SetError(new System.IO.StreamWriter("/tmp/s3log.txt", true) { AutoFlush = true }); // DEBUG
                 LogicMain logic;
                 LobbyStateHandler state = Screens1Tests.OpenLobby(server, out logic);
                 GameObject mask = new GameObject("MaskPanel");

@@ -183,7 +183,9 @@ namespace Game.Tests
                 retCode = code;
                 answered = true;
             };
-            PluginMgr.purchaseCb += cb;
+            // A charge screen another test left open may still listen; this purchase is this test's alone.
+            PluginMgr.PluginCallback before = PluginMgr.purchaseCb;
+            PluginMgr.purchaseCb = cb;
             try
             {
                 new GameObject("PluginMgr").AddComponent<PluginMgr>();
@@ -193,7 +195,7 @@ namespace Game.Tests
             }
             finally
             {
-                PluginMgr.purchaseCb -= cb;
+                PluginMgr.purchaseCb = before;
                 AndroidJavaBridge.Handler = null;
             }
         }
