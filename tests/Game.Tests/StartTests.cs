@@ -41,7 +41,7 @@ namespace Game.Tests
 
         // A new player: Index.getKey says there is no player yet, so the create-player screen
         // opens; its start sends the name (User.createNewUser), and the avatar cutscene takes the
-        // player into the guided match.
+        // player into the guided match, whose battle panel opens.
         [Fact]
         public void NewPlayerCreatesAPlayerAndEntersTheGuidedMatch()
         {
@@ -57,6 +57,9 @@ namespace Game.Tests
                 Assert.Equal("Newbie", GameApp.Inst.ModuleMgr.GetModule<IUser>().mUserInfo.mName);
                 MatchStateParam param = (MatchStateParam)GameApp.Inst.StateMgr.GetCurrentState().GetParam();
                 Assert.Equal(MatchType.MT_GuideShow, param.mType);
+                // The battle panel counts the guided match's three enemy rounds.
+                BattlePanel2 battle = RunUntilOpen<BattlePanel2>();
+                Assert.Equal("1/3", battle._progressCtrl.stageLabel.text);
             });
         }
 
