@@ -180,6 +180,8 @@ namespace Game.Tests
             app.globalloaderRegistHandler.RegistViewUI();
             app.InitGlobalUIController();
             LanguageMgr.languageData = Resources.Load<LanguageData>("Locale/zh_CN");
+            // A player past the guide: no guide group runs.
+            ((GameGuideController)app.globalControllerRegister.GetRegistController(GameViewTag.gameGuide)).groupIndex = -1;
             if (simulator)
             {
                 app.asBattleSimualtor = true;
@@ -200,6 +202,19 @@ namespace Game.Tests
 
         private static string RunBattle(int seed)
         {
+            message.Match_Result result = null;
+            GameApp app = StartBattle(seed, (res, r, other) => result = r);
+            Pump(() => result != null, 20000);
+            Assert.Equal(GameStateType.Summary, app.StateMgr.GetCurrentState().StateType);
+            Assert.True(result.home_total_damage > 0);
+            System.IO.MemoryStream bytes = new System.IO.MemoryStream();
+            ProtoBuf.Serializer.Serialize(bytes, result);
+            return Convert.ToBase64String(bytes.ToArray());
+        }
+
+        // One general of the first NPC row against two of the second, entered as the program enters a battle.
+        private static GameApp StartBattle(int seed, OnMatchEnd end)
+        {
             GameApp app = BattleApp();
             IGenerals generals = app.ModuleMgr.GetModule<IGenerals>();
             MatchStateParam param = new MatchStateParam(MatchType.MT_NormalPve);
@@ -211,16 +226,29 @@ namespace Game.Tests
             away.mNormalPlayer.Add(Card(generals, 4, 2));
             away.mNormalPlayer.Add(Card(generals, 4, 8));
             param.mAwayTeam.mRounds.Add(away);
-            message.Match_Result result = null;
-            param.mCallback = (res, r, other) => result = r;
-
+            param.mCallback = end;
             app.StateMgr.SwitchState(GameStateType.Loading, param);
-            Pump(() => result != null, 20000);
-            Assert.Equal(GameStateType.Summary, app.StateMgr.GetCurrentState().StateType);
-            Assert.True(result.home_total_damage > 0);
-            System.IO.MemoryStream bytes = new System.IO.MemoryStream();
-            ProtoBuf.Serializer.Serialize(bytes, result);
-            return Convert.ToBase64String(bytes.ToArray());
+            return app;
+        }
+
+        // The pause button stops the fight while the pause screen is open; closing it lets the
+        // fight go on.
+        [Fact]
+        public void PauseButtonStopsTheFightUntilThePauseScreenCloses()
+        {
+            GameApp app = StartBattle(1, null);
+            MatchSceneManager match = null;
+            Pump(() => (match = app.CurrSceneMgr as MatchSceneManager) != null && match.Initialized, 2000);
+            UICamera.Notify(UnityEngine.Object.FindObjectOfType<BattlePanel2>()._pauseBtn.gameObject, "OnClick", null);
+            GameBaseController pause = app.StateMgr.GetCurrentState().controllerRegister.GetRegistController(GameViewTag.battlePause);
+            Assert.True(pause.IsActive());
+            int time = match._Logic.GetUpdateTime();
+            EngineHost.RunFrames(30);
+            Assert.Equal(time, match._Logic.GetUpdateTime());
+
+            pause.SetViewActive(false);
+            EngineHost.RunFrames(30);
+            Assert.True(match._Logic.GetUpdateTime() > time);
         }
 
         // The battle screen shows while a PvE level's battle is fought; the lost battle ends in the
