@@ -252,9 +252,10 @@ namespace Game.Tests
         }
 
         // The battle screen shows while a PvE level's battle is fought; the lost battle ends in the
-        // Summary state with the failed screen naming the level's enemy.
+        // Summary state with the failed screen naming the level's enemy, whose damage button shows
+        // the damage stats.
         [Fact]
-        public void BattleViewShowsDuringTheFightAndTheLossOpensTheFailedSummary()
+        public void BattleViewShowsDuringTheFightAndTheLossOpensTheFailedSummaryAndItsStats()
         {
             GameApp app = BattleApp();
             IPve pve = app.ModuleMgr.GetModule<IPve>();
@@ -274,6 +275,12 @@ namespace Game.Tests
             Assert.Equal(GameStateType.Summary, app.StateMgr.GetCurrentState().StateType);
             Assert.False(battle.IsActive());
             Assert.Equal("牛魔王", failed.enemyName.text);
+
+            // Its damage button lists what each side's fighters dealt.
+            UICamera.Notify(failed.damageInfoBtn.gameObject, "OnClick", null);
+            BattleDamageStatsWindow stats = UnityEngine.Object.FindObjectOfType<BattleDamageStatsWindow>();
+            DamageStatsInfoItem[] rows = stats.GetComponentsInChildren<DamageStatsInfoItem>();
+            Assert.Equal(new[] { "妖兵", "天兵", "天兵" }, Array.ConvertAll(rows, r => r._nameLabel.text));
         }
 
         // A won PvE level's battle reports its result to the server, whose answer opens the win
