@@ -283,6 +283,26 @@ namespace Game.Tests
             Assert.Equal(new[] { "妖兵", "天兵", "天兵" }, Array.ConvertAll(rows, r => r._nameLabel.text));
         }
 
+        // A level with a story opens the story screen, which says its first-round line before
+        // the fight begins.
+        [Fact]
+        public void LevelStorySpeaksBeforeTheFightBegins()
+        {
+            GameApp app = BattleApp();
+            IPve pve = app.ModuleMgr.GetModule<IPve>();
+            MethodInfo build = pve.GetType().GetMethod("GetMatchParam", BindingFlags.NonPublic | BindingFlags.Instance);
+            MatchStateParam param = (MatchStateParam)build.Invoke(pve, new object[] { 1, 1, 2, null });
+            param.mHomeTeam.mRound.mNormalPlayer.Add(Card(app.ModuleMgr.GetModule<IGenerals>(), 3, 2));
+
+            app.StateMgr.SwitchState(GameStateType.Loading, param);
+            MatchStoryWindow story = null;
+            Pump(() => (story = UnityEngine.Object.FindObjectOfType<MatchStoryWindow>()) != null && story._bubbleDialog.dialogueLabel.text != "", 2000);
+            MatchSceneManager match = (MatchSceneManager)app.CurrSceneMgr;
+            Assert.Equal("妖怪休走！", story._bubbleDialog.dialogueLabel.text);
+            Assert.False(match.Initialized);
+            Pump(() => match.Initialized, 2000);
+        }
+
         // A won PvE level's battle reports its result to the server, whose answer opens the win
         // summary naming the level's enemy.
         [Fact]
