@@ -327,6 +327,32 @@ namespace Game.Tests
             }, ServerTests.DataFolder("Battle"));
         }
 
+        // A catch-monster dungeon challenge: the server lets it start, the module builds the
+        // battle, and the won battle's report is answered with the catch win screen.
+        [Fact]
+        public void CatchMonsterChallengeGoesIntoABattleAndBackToTheCatchWinScreen()
+        {
+            ServerTests.WithServer(server =>
+            {
+                GameApp app = BattleApp(false, server);
+                ICatchMonsterDuplicate dungeon = app.ModuleMgr.GetModule<ICatchMonsterDuplicate>();
+                IGenerals generals = app.ModuleMgr.GetModule<IGenerals>();
+                // What the dungeon screen does with the answer; the formation (from the server) is
+                // three generals.
+                dungeon.mOnStartChallengeCatchMonsterDuplicateCb = (ret, param) =>
+                {
+                    param.mHomeTeam.mRound.mNormalPlayer.Add(Card(generals, 3, 2));
+                    param.mHomeTeam.mRound.mNormalPlayer.Add(Card(generals, 3, 5));
+                    param.mHomeTeam.mRound.mNormalPlayer.Add(Card(generals, 3, 8));
+                    app.StateMgr.SwitchState(GameStateType.Loading, param);
+                };
+                dungeon.SendStartChallengeCatchMonsterDuplicateRequest(1);
+
+                ServerTests.Pump(() => app.StateMgr.GetCurrentState().StateType == GameStateType.Summary
+                    && app.StateMgr.GetCurrentState().controllerRegister.GetRegistController(GameViewTag.catchMonsterWin).IsActive());
+            }, ServerTests.DataFolder("Battle"));
+        }
+
         // With GameApp.asBattleSimualtor the game opens the simulator; its start button builds a
         // battle from the two formations, and the battle's end brings the simulator back.
         [Fact]
