@@ -9,8 +9,10 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // The battle logic headless: MatchLogicManager set up from a MatchStateParam as the match state
-    // does, over a GameApp whose modules read empty tables plus the fight formula.
+    // The battle logic headless (MatchLogicManager set up from a MatchStateParam as the match state
+    // does, over modules that read empty tables plus the fight formula), and whole battles on the
+    // engine stand-in: the Match scene the host builds, the tables and art data of the resource
+    // folder, the battle screens.
     [Collection("EngineHost")]
     public class BattleTests : IDisposable
     {
@@ -212,7 +214,7 @@ namespace Game.Tests
             return Convert.ToBase64String(bytes.ToArray());
         }
 
-        // One general of the first NPC row against two of the second, entered as the program enters a battle.
+        // One general of NPC row 3 against two of row 4, entered as the program enters a battle.
         private static GameApp StartBattle(int seed, OnMatchEnd end)
         {
             GameApp app = BattleApp();
