@@ -9,8 +9,10 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // The battle logic headless: MatchLogicManager set up from a MatchStateParam as the match state
-    // does, over a GameApp whose modules read empty tables plus the fight formula.
+    // The battle logic headless (MatchLogicManager set up from a MatchStateParam as the match state
+    // does, over modules that read empty tables plus the fight formula), and whole battles on the
+    // engine stand-in: the Match scene the host builds, the tables and art data of the resource
+    // folder, the battle screens.
     [Collection("EngineHost")]
     public class BattleTests : IDisposable
     {
@@ -180,6 +182,8 @@ namespace Game.Tests
             app.globalloaderRegistHandler.RegistViewUI();
             app.InitGlobalUIController();
             LanguageMgr.languageData = Resources.Load<LanguageData>("Locale/zh_CN");
+            // A player past the guide: no guide group runs.
+            ((GameGuideController)app.globalControllerRegister.GetRegistController(GameViewTag.gameGuide)).groupIndex = -1;
             if (simulator)
             {
                 app.asBattleSimualtor = true;
@@ -200,6 +204,19 @@ namespace Game.Tests
 
         private static string RunBattle(int seed)
         {
+            message.Match_Result result = null;
+            GameApp app = StartBattle(seed, (res, r, other) => result = r);
+            Pump(() => result != null, 20000);
+            Assert.Equal(GameStateType.Summary, app.StateMgr.GetCurrentState().StateType);
+            Assert.True(result.home_total_damage > 0);
+            System.IO.MemoryStream bytes = new System.IO.MemoryStream();
+            ProtoBuf.Serializer.Serialize(bytes, result);
+            return Convert.ToBase64String(bytes.ToArray());
+        }
+
+        // One general of NPC row 3 against two of row 4, entered as the program enters a battle.
+        private static GameApp StartBattle(int seed, OnMatchEnd end)
+        {
             GameApp app = BattleApp();
             IGenerals generals = app.ModuleMgr.GetModule<IGenerals>();
             MatchStateParam param = new MatchStateParam(MatchType.MT_NormalPve);
@@ -211,22 +228,36 @@ namespace Game.Tests
             away.mNormalPlayer.Add(Card(generals, 4, 2));
             away.mNormalPlayer.Add(Card(generals, 4, 8));
             param.mAwayTeam.mRounds.Add(away);
-            message.Match_Result result = null;
-            param.mCallback = (res, r, other) => result = r;
-
+            param.mCallback = end;
             app.StateMgr.SwitchState(GameStateType.Loading, param);
-            Pump(() => result != null, 20000);
-            Assert.Equal(GameStateType.Summary, app.StateMgr.GetCurrentState().StateType);
-            Assert.True(result.home_total_damage > 0);
-            System.IO.MemoryStream bytes = new System.IO.MemoryStream();
-            ProtoBuf.Serializer.Serialize(bytes, result);
-            return Convert.ToBase64String(bytes.ToArray());
+            return app;
+        }
+
+        // The pause button stops the fight while the pause screen is open; closing it lets the
+        // fight go on.
+        [Fact]
+        public void PauseButtonStopsTheFightUntilThePauseScreenCloses()
+        {
+            GameApp app = StartBattle(1, null);
+            MatchSceneManager match = null;
+            Pump(() => (match = app.CurrSceneMgr as MatchSceneManager) != null && match.Initialized, 2000);
+            UICamera.Notify(UnityEngine.Object.FindObjectOfType<BattlePanel2>()._pauseBtn.gameObject, "OnClick", null);
+            GameBaseController pause = app.StateMgr.GetCurrentState().controllerRegister.GetRegistController(GameViewTag.battlePause);
+            Assert.True(pause.IsActive());
+            int time = match._Logic.GetUpdateTime();
+            EngineHost.RunFrames(30);
+            Assert.Equal(time, match._Logic.GetUpdateTime());
+
+            pause.SetViewActive(false);
+            EngineHost.RunFrames(30);
+            Assert.True(match._Logic.GetUpdateTime() > time);
         }
 
         // The battle screen shows while a PvE level's battle is fought; the lost battle ends in the
-        // Summary state with the failed screen naming the level's enemy.
+        // Summary state with the failed screen naming the level's enemy, whose damage button shows
+        // the damage stats.
         [Fact]
-        public void BattleViewShowsDuringTheFightAndTheLossOpensTheFailedSummary()
+        public void BattleViewShowsDuringTheFightAndTheLossOpensTheFailedSummaryAndItsStats()
         {
             GameApp app = BattleApp();
             IPve pve = app.ModuleMgr.GetModule<IPve>();
@@ -246,6 +277,32 @@ namespace Game.Tests
             Assert.Equal(GameStateType.Summary, app.StateMgr.GetCurrentState().StateType);
             Assert.False(battle.IsActive());
             Assert.Equal("牛魔王", failed.enemyName.text);
+
+            // Its damage button lists what each side's fighters dealt.
+            UICamera.Notify(failed.damageInfoBtn.gameObject, "OnClick", null);
+            BattleDamageStatsWindow stats = UnityEngine.Object.FindObjectOfType<BattleDamageStatsWindow>();
+            DamageStatsInfoItem[] rows = stats.GetComponentsInChildren<DamageStatsInfoItem>();
+            Assert.Equal(new[] { "妖兵", "天兵", "天兵" }, Array.ConvertAll(rows, r => r._nameLabel.text));
+        }
+
+        // A level with a story opens the story screen, which says its first-round line before
+        // the fight begins.
+        [Fact]
+        public void LevelStorySpeaksBeforeTheFightBegins()
+        {
+            GameApp app = BattleApp();
+            IPve pve = app.ModuleMgr.GetModule<IPve>();
+            MethodInfo build = pve.GetType().GetMethod("GetMatchParam", BindingFlags.NonPublic | BindingFlags.Instance);
+            MatchStateParam param = (MatchStateParam)build.Invoke(pve, new object[] { 1, 1, 2, null });
+            param.mHomeTeam.mRound.mNormalPlayer.Add(Card(app.ModuleMgr.GetModule<IGenerals>(), 3, 2));
+
+            app.StateMgr.SwitchState(GameStateType.Loading, param);
+            MatchStoryWindow story = null;
+            Pump(() => (story = UnityEngine.Object.FindObjectOfType<MatchStoryWindow>()) != null && story._bubbleDialog.dialogueLabel.text != "", 2000);
+            MatchSceneManager match = (MatchSceneManager)app.CurrSceneMgr;
+            Assert.Equal("妖怪休走！", story._bubbleDialog.dialogueLabel.text);
+            Assert.False(match.Initialized);
+            Pump(() => match.Initialized, 2000);
         }
 
         // A won PvE level's battle reports its result to the server, whose answer opens the win
@@ -269,6 +326,32 @@ namespace Game.Tests
                 ServerTests.Pump(() => (win = UnityEngine.Object.FindObjectOfType<BattleSummaryWinPanel>()) != null);
                 Assert.Equal(GameStateType.Summary, app.StateMgr.GetCurrentState().StateType);
                 Assert.Equal("牛魔王", win.enemyName.text);
+            }, ServerTests.DataFolder("Battle"));
+        }
+
+        // A catch-monster dungeon challenge: the server lets it start, the module builds the
+        // battle, and the won battle's report is answered with the catch win screen.
+        [Fact]
+        public void CatchMonsterChallengeGoesIntoABattleAndBackToTheCatchWinScreen()
+        {
+            ServerTests.WithServer(server =>
+            {
+                GameApp app = BattleApp(false, server);
+                ICatchMonsterDuplicate dungeon = app.ModuleMgr.GetModule<ICatchMonsterDuplicate>();
+                IGenerals generals = app.ModuleMgr.GetModule<IGenerals>();
+                // What the dungeon screen does with the answer; the formation (from the server) is
+                // three generals.
+                dungeon.mOnStartChallengeCatchMonsterDuplicateCb = (ret, param) =>
+                {
+                    param.mHomeTeam.mRound.mNormalPlayer.Add(Card(generals, 3, 2));
+                    param.mHomeTeam.mRound.mNormalPlayer.Add(Card(generals, 3, 5));
+                    param.mHomeTeam.mRound.mNormalPlayer.Add(Card(generals, 3, 8));
+                    app.StateMgr.SwitchState(GameStateType.Loading, param);
+                };
+                dungeon.SendStartChallengeCatchMonsterDuplicateRequest(1);
+
+                ServerTests.Pump(() => app.StateMgr.GetCurrentState().StateType == GameStateType.Summary
+                    && app.StateMgr.GetCurrentState().controllerRegister.GetRegistController(GameViewTag.catchMonsterWin).IsActive());
             }, ServerTests.DataFolder("Battle"));
         }
 
