@@ -340,6 +340,90 @@ namespace Game.Tests
             config.exploring.mExTempList.Add(area);
         }
 
+        // The world boss, opened from the lobby's boss building while the player fights it, asks
+        // for the damage; the answer that the boss was killed ends the event on the award screen:
+        // the player's damage against the boss's life, the rank, the killer and the kill reward.
+        [Fact]
+        public void BossKilledShowsAward()
+        {
+            WithLobby(BossTables, (state, logic) =>
+            {
+                GameBaseController boss = OpenBoss(state, logic);
+                GameBaseController award = state.controllerRegister.GetRegistController(GameViewTag.bossAward);
+                ServerTests.Pump(() =>
+                {
+                    logic.Update();
+                    return award.IsActive();
+                });
+                UIBossAwardWnd view = award.GameView<UIBossAwardWnd>();
+                Assert.Equal("2500(25.00%)", view.labelDamage.text);
+                Assert.Equal("NO.2", view.labelRank.text);
+                Assert.Equal("Rival", view.labelKill.text);
+                Assert.Equal("Boss chest", view.itemKill.item.nameLabel.text);
+                Assert.Equal(UIBossWindow.State.UnOpen, ((UIBossController)boss).curState);
+            });
+        }
+
+        // The world boss's ranking button asks the server for the damage ranks and lists them.
+        [Fact]
+        public void BossRankShowsServerRanks()
+        {
+            WithLobby(BossTables, (state, logic) =>
+            {
+                PagedWindow<UIBossRankWnd>("UI/Prefab/Boss/UIBossRankWnd", w => w.pcc, w => w.swipeComp);
+                UIBossWindow view = OpenBoss(state, logic).GameView<UIBossWindow>();
+                GameBaseController rank = state.controllerRegister.GetRegistController(GameViewTag.bossRank);
+
+                UICamera.Notify(view.btRank.gameObject, "OnClick", null);
+                ServerTests.Pump(() =>
+                {
+                    logic.Update();
+                    return rank.IsActive();
+                });
+                UIBossRankItem[] rows = rank.GameView<UIBossRankWnd>().GetComponentsInChildren<UIBossRankItem>();
+                Assert.Equal(new[] { "Rival", "Tester" }, System.Array.ConvertAll(rows, r => r.nameLabel.text));
+            });
+        }
+
+        static GameBaseController OpenBoss(LobbyStateHandler state, LogicMain logic)
+        {
+            ClickBuilding(state, ArtSharedDll.LobbyMainData.Building.shijieboss);
+            GameBaseController boss = state.controllerRegister.GetRegistController(GameViewTag.boss);
+            ServerTests.Pump(() =>
+            {
+                logic.Update();
+                return boss.IsActive();
+            });
+            return boss;
+        }
+
+        // The boss of level 1, ten thousand life, one reward band (silver) for every rank, and a
+        // chest for its killer.
+        static void BossTables(GameConfigData config)
+        {
+            WorldBossTemplate boss = new WorldBossTemplate();
+            boss.mBossLevel = 1;
+            boss.mBossGeneral = 100;
+            boss.mBossHp = "10000";
+            config.world_boss.mWorldBoss.Add(boss);
+            WorldBossRankRewardTemplate band = new WorldBossRankRewardTemplate();
+            band.mBeginRank = 1;
+            band.mEndRank = -1;
+            DailyQuestResourceReward silver = new DailyQuestResourceReward();
+            silver.mRewardType = ResourceType.RT_Silver;
+            silver.mRewardCount = 100;
+            band.mItemRewards.Add(silver);
+            config.world_boss.mWorldBossRankReward.Add(band);
+            ConstConfig killItem = config.const_template.mConsts.Find(c => c.mKey == ConstType.CT_WorldBossKillRewardItem);
+            killItem.mValue = 301;
+            killItem.mValue1 = 1;
+            ItemTemplate item = new ItemTemplate();
+            item.mTemplateId = 301;
+            item.mName = "Boss chest";
+            item.mType = ItemType.IT_TreasureBox;
+            config.item_template.mItems.Add(item);
+        }
+
         // One first-rank reward tier.
         static void ArenaTables(GameConfigData config)
         {
