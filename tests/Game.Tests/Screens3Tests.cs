@@ -424,6 +424,63 @@ namespace Game.Tests
             config.item_template.mItems.Add(item);
         }
 
+        // A PvE section's stage picker, opened as the PvE scene opens it for the section clicked:
+        // its ranking button asks the server for the star ranks and lists them.
+        [Fact]
+        public void PveRankShowsServerRanks()
+        {
+            WithLobby(PveTables, (state, logic) =>
+            {
+                // The art's page grid holds one page of ranks.
+                PVERankWindow art = PagedWindow<PVERankWindow>("UI/Prefab/PVE/PVERankWindow", w => w.swipeComp.pcc, w => w.swipeComp);
+                GameObject page = Object.Instantiate(Resources.Load("UI/Prefab/PVE/PVERankItemContainer")) as GameObject;
+                page.transform.parent = art.swipeComp.grid.transform;
+                PVEStationWindow view = OpenStation(state, logic);
+                GameBaseController rank = state.controllerRegister.GetRegistController(GameViewTag.pveRank);
+
+                UICamera.Notify(view.rankBt.gameObject, "OnClick", null);
+                ServerTests.Pump(() =>
+                {
+                    logic.Update();
+                    return rank.IsActive();
+                });
+                PVERankItem[] rows = rank.GameView<PVERankWindow>().GetComponentsInChildren<PVERankItem>();
+                Assert.Single(rows);
+                Assert.Equal("Rival", rows[0].nameLabel.text);
+            });
+        }
+
+        static PVEStationWindow OpenStation(LobbyStateHandler state, LogicMain logic)
+        {
+            PVEStationController station = (PVEStationController)state.controllerRegister.GetRegistController(GameViewTag.pveStation);
+            station.pveSection = logic.ModuleManager.GetModule<IPve>().mPveSections[0];
+            station.selectNpc = null;
+            station.selectLastNpc = true;
+            station.willShowPashView = false;
+            station.SetViewActive(true);
+            EngineHost.RunFrames(2);
+            return station.GameView<PVEStationWindow>();
+        }
+
+        // One PvE section of one stage with one level.
+        static void PveTables(GameConfigData config)
+        {
+            PveLevelTemplate level = new PveLevelTemplate();
+            level.mLevelId = 9001;
+            config.pve_template.mLevels.Add(level);
+            PveNpcTemplate npc = new PveNpcTemplate();
+            npc.mNpcId = 11;
+            npc.mName = "Bandit";
+            npc.mCostEnergy = 1;
+            npc.mLevels.Add(9001);
+            config.pve_template.mNpcs.Add(npc);
+            PveSectionTemplate section = new PveSectionTemplate();
+            section.mSectionId = 1;
+            section.mName = "Village";
+            section.mNpcs.Add(11);
+            config.pve_template.mSections.Add(section);
+        }
+
         // One first-rank reward tier.
         static void ArenaTables(GameConfigData config)
         {
@@ -477,25 +534,26 @@ namespace Game.Tests
             }
         }
 
-        // The state manager knows the battle's scene (not built here), and the skill effects pool
-        // that leaving the lobby clears is there: a switch to the battle's loading state goes as far
-        // as making that state current.
+        // The state manager knows a scene for the battle's loading state (one no builder makes, so
+        // nothing is torn down), and the skill effects pool that leaving the lobby clears is there:
+        // a switch to the battle goes as far as making its loading state current.
         static void AllowBattleStart()
         {
             Dictionary<GameStateType, string> scenes = (Dictionary<GameStateType, string>)typeof(GameStateManager)
                 .GetField("_stateSceneMap", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(GameApp.Inst.StateMgr);
-            scenes[GameStateType.Loading] = "Match";
+            scenes[GameStateType.Loading] = "Screens3Battle";
             typeof(GameApp).GetProperty("DefaultSkillFxMgr").SetValue(GameApp.Inst,
                 new ArtSharedDll.SkillSystemResourcePool(new ClientSkillSystemResoucesLoader(), ArtSharedDll.SkillSystemResourcePool.EStratigy.LessMemory));
         }
 
         // A ranking window's page control as its art sets it: six rows a page, and the one its
         // swipe steps.
-        static void PagedWindow<T>(string url, System.Func<T, UIPageControlComp> pcc, System.Func<T, UISwipeComp> swipe) where T : Component
+        static T PagedWindow<T>(string url, System.Func<T, UIPageControlComp> pcc, System.Func<T, UISwipeComp> swipe) where T : Component
         {
             T art = (Resources.Load(url) as GameObject).GetComponent<T>();
             pcc(art).pageSize = 6;
             swipe(art).pcc = pcc(art);
+            return art;
         }
 
         // A lobby building clicked as the lobby's building list reports it.
@@ -513,7 +571,6 @@ namespace Game.Tests
         {
             ServerTests.WithServer(server =>
             {
-                System.Console.SetError(new System.IO.StreamWriter("/tmp/s3log.txt", true) { AutoFlush = true }); // DEBUG
                 LogicMain logic;
                 LobbyStateHandler state = Screens1Tests.OpenLobby(server, out logic);
                 GameObject mask = new GameObject("MaskPanel");
