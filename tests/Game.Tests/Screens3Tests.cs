@@ -450,6 +450,59 @@ namespace Game.Tests
             });
         }
 
+        // The stage picker's one-star chest, clicked, opens the reward box; its take button sends
+        // the take to the server, whose answer closes the box and opens the chest on the picker.
+        [Fact]
+        public void PveRewardBoxTakesStarReward()
+        {
+            WithLobby(PveTables, (state, logic) =>
+            {
+                PVEStationWindow view = OpenStation(state, logic);
+                RewardBoxItem chest = view.rewardBoxPrefabPool.GetComponentsInChildren<RewardBoxItem>()[0];
+                Assert.Equal("tongbaoxiang-go", chest.boxSprite.spriteName);
+                GameBaseController box = state.controllerRegister.GetRegistController(GameViewTag.pveRewardBox);
+
+                UICamera.Notify(chest.boxButton, "OnClick", null);
+                Assert.True(box.IsActive());
+                UICamera.Notify(box.GameView<PVERewardBoxWindow>().getBt.gameObject, "OnClick", null);
+                ServerTests.Pump(() =>
+                {
+                    logic.Update();
+                    return !box.IsActive();
+                });
+                Assert.Equal("tongbaoxiang-kai", chest.boxSprite.spriteName);
+                Assert.Equal("Bandit", view.nameLabel.text);
+            });
+        }
+
+        // The stage picker's sweep button of the stage's level sends a sweep of the three runs
+        // left; the answer opens the sweep result on the stage with the three runs' silver.
+        [Fact]
+        public void PveSweepShowsRunsResult()
+        {
+            WithLobby(PveTables, (state, logic) =>
+            {
+                LanguageMgr.languageData.pveMultResult_multFightCount = "{0} runs";
+                // The art's difficulty list holds one row.
+                GameObject row = Object.Instantiate(Resources.Load("UI/Prefab/PVE/PVESelectionItem")) as GameObject;
+                row.transform.parent = (Resources.Load("UI/Prefab/PVE/PVEStationWindow") as GameObject).GetComponent<PVEStationWindow>().selectSelectionOneComp.transform;
+                PVEStationWindow view = OpenStation(state, logic);
+                GameBaseController result = state.controllerRegister.GetRegistController(GameViewTag.pveMultResult);
+
+                UICamera.Notify(view.GetComponentInChildren<PVESelectionItem>().fightTenBt.gameObject, "OnClick", null);
+                ServerTests.Pump(() =>
+                {
+                    logic.Update();
+                    return result.IsActive();
+                });
+                PVEMultResultWindow resultView = result.GameView<PVEMultResultWindow>();
+                Assert.Equal("Bandit", resultView.npcNameLabel.text);
+                Assert.Equal("3 runs", resultView.multNumLabel.text);
+                EngineHost.RunFrames((int)(2.5f / EngineHost.FrameDelta));
+                Assert.Equal("300", resultView.moneyAddResItem.resValueLabel.text);
+            });
+        }
+
         static PVEStationWindow OpenStation(LobbyStateHandler state, LogicMain logic)
         {
             PVEStationController station = (PVEStationController)state.controllerRegister.GetRegistController(GameViewTag.pveStation);
@@ -462,7 +515,7 @@ namespace Game.Tests
             return station.GameView<PVEStationWindow>();
         }
 
-        // One PvE section of one stage with one level.
+        // One PvE section of one stage with one level, and a silver chest for its first star.
         static void PveTables(GameConfigData config)
         {
             PveLevelTemplate level = new PveLevelTemplate();
@@ -478,7 +531,16 @@ namespace Game.Tests
             section.mSectionId = 1;
             section.mName = "Village";
             section.mNpcs.Add(11);
+            PveSectionRewardTemplate chest = new PveSectionRewardTemplate();
+            chest.mNeedStar = 1;
+            chest.mRewards.Add(501);
+            section.mStarRewards.Add(chest);
             config.pve_template.mSections.Add(section);
+            PveRewardTemplate silver = new PveRewardTemplate();
+            silver.mRewardId = 501;
+            silver.mType = ResourceType.RT_Silver;
+            silver.mParam2 = 100;
+            config.pve_template.mRewards.Add(silver);
         }
 
         // One first-rank reward tier.
