@@ -385,6 +385,22 @@ namespace Game.Tests
             });
         }
 
+        // The world boss's attack button sends the attack, and the answer's match reaches the
+        // switch to the battle.
+        [Fact]
+        public void BossAttackStartsBattle()
+        {
+            WithLobby(BossTables, (state, logic) =>
+            {
+                UIBossWindow view = OpenBoss(state, logic).GameView<UIBossWindow>();
+                AllowBattleStart();
+
+                UICamera.Notify(view.btFight.gameObject, "OnClick", null);
+                MatchStateParam match = PumpToBattle(logic);
+                Assert.Equal(MatchType.MT_WorldBoss, match.mType);
+            });
+        }
+
         static GameBaseController OpenBoss(LobbyStateHandler state, LogicMain logic)
         {
             ClickBuilding(state, ArtSharedDll.LobbyMainData.Building.shijieboss);
@@ -503,6 +519,24 @@ namespace Game.Tests
             });
         }
 
+        // The stage picker's fight button of the stage's level sends the challenge, and the
+        // answer's match reaches the lobby scene's switch to the battle.
+        [Fact]
+        public void PveChallengeStartsBattle()
+        {
+            WithLobby(PveTables, (state, logic) =>
+            {
+                GameObject row = Object.Instantiate(Resources.Load("UI/Prefab/PVE/PVESelectionItem")) as GameObject;
+                row.transform.parent = (Resources.Load("UI/Prefab/PVE/PVEStationWindow") as GameObject).GetComponent<PVEStationWindow>().selectSelectionOneComp.transform;
+                PVEStationWindow view = OpenStation(state, logic);
+                AllowBattleStart();
+
+                UICamera.Notify(view.GetComponentInChildren<PVESelectionItem>().fightBt.gameObject, "OnClick", null);
+                MatchStateParam match = PumpToBattle(logic);
+                Assert.Equal(MatchType.MT_NormalPve, match.mType);
+            });
+        }
+
         static PVEStationWindow OpenStation(LobbyStateHandler state, LogicMain logic)
         {
             PVEStationController station = (PVEStationController)state.controllerRegister.GetRegistController(GameViewTag.pveStation);
@@ -561,6 +595,22 @@ namespace Game.Tests
             main.mName = "Hero";
             main.mType = GeneralsType.GT_Main;
             config.generals_template.mTemplates.Add(main);
+        }
+
+        // The tower's fight button challenges the current floor, and the answer's match reaches
+        // the switch to the battle.
+        [Fact]
+        public void TowerFightStartsBattle()
+        {
+            WithLobby(TowerTables, (state, logic) =>
+            {
+                TowerWindow view = OpenTower(state, logic).GameView<TowerWindow>();
+                AllowBattleStart();
+
+                UICamera.Notify(view.btnFight.gameObject, "OnClick", null);
+                MatchStateParam match = PumpToBattle(logic);
+                Assert.Equal(MatchType.MT_TowerNormal, match.mType);
+            });
         }
 
         static TowerController OpenTower(LobbyStateHandler state, LogicMain logic)
@@ -626,9 +676,9 @@ namespace Game.Tests
                 .Invoke(lobby, new object[] { building });
         }
 
-        // The lobby of Screens1Tests.OpenLobby with the global mask panel, talking to a server that
-        // answers from Screens3/data, its modules built anew over the empty tables the test fills in
-        // and the player logged in.
+        // The lobby of Screens1Tests.OpenLobby, its scene manager the lobby's, with the global mask
+        // panel, talking to a server that answers from Screens3/data, its modules built anew over
+        // the empty tables the test fills in and the player logged in.
         static void WithLobby(System.Action<GameConfigData> tables, System.Action<LobbyStateHandler, LogicMain> test)
         {
             ServerTests.WithServer(server =>
@@ -642,6 +692,9 @@ namespace Game.Tests
                 cover.AddComponent<UISprite>();
                 GameApp.Inst.maskPanel = mask.AddComponent<UIGameMaskPanel>();
                 mask.SetActive(false);
+                LobbySceneManager lobbyScene = GameApp.Inst.CurrSceneMgr.gameObject.AddComponent<LobbySceneManager>();
+                lobbyScene.loaderRegistHandler = GameApp.Inst.CurrSceneMgr.loaderRegistHandler;
+                GameApp.Inst.CurrSceneMgr = lobbyScene;
                 GameConfigData config = GameServer.Registrations.EmptyConfig();
                 config.arena_rank_template.mRewards.Add(new ArenaRankReward());
                 config.appearanceLib = new RuntimeAppearanceLib(null);
