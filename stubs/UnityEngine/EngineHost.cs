@@ -165,6 +165,7 @@ namespace UnityEngine
             LoadedSceneName = "";
             LoadedSceneIndex = -1;
             Application.mDataFolder = null;
+            AssetLoader.ForgetEverything();
         }
 
         internal static void Warn(string message)

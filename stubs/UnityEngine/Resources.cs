@@ -353,6 +353,12 @@ namespace UnityEngine
             }
         }
 
+        // A reset engine starts with no asset loaded, prefab templates included.
+        public static void ForgetEverything()
+        {
+            mCache.Clear();
+        }
+
         public static List<T> Loaded<T>() where T : Object
         {
             List<T> result = new List<T>();
