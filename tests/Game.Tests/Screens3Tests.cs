@@ -182,6 +182,27 @@ namespace Game.Tests
             });
         }
 
+        // The arena's ranking button asks the server for the ladder and opens the ranking on it.
+        [Fact]
+        public void ArenaRankingShowsServerLadder()
+        {
+            WithLobby(ArenaTables, (state, logic) =>
+            {
+                PagedWindow<ArenaRankingWindow>("UI/Prefab/Arena/ArenaRankingWindow", w => w.pcc, w => w.swipeComp);
+                ArenaWindow view = OpenArena(state, logic);
+                GameBaseController ranking = state.controllerRegister.GetRegistController(GameViewTag.ArenaRanking);
+
+                UICamera.Notify(view.rankBt.gameObject, "OnClick", null);
+                ServerTests.Pump(() =>
+                {
+                    logic.Update();
+                    return ranking.IsActive();
+                });
+                ArenaRankingItem[] rows = ranking.GameView<ArenaRankingWindow>().rankingContainer1.GetComponentsInChildren<ArenaRankingItem>();
+                Assert.Equal(new[] { "Rival", "Tester" }, System.Array.ConvertAll(rows, r => r.nameLabel.text));
+            });
+        }
+
         // The arena's report button asks the server for the fights fought and lists them: a lost
         // fight against the rival, with the ranks it cost.
         [Fact]
