@@ -618,6 +618,33 @@ namespace Game.Tests
             config.generals_template.mTemplates.Add(main);
         }
 
+        // With no mystic floor open, the tower's mystic button offers to buy one; confirmed, the
+        // buy goes to the server, and the floor it answers with lights the button.
+        [Fact]
+        public void TowerBuysMysticFloor()
+        {
+            WithLobby(config =>
+            {
+                TowerTables(config);
+                config.vip_exp.mInfos[0].mTowerMysticBuyCount = 1;
+            }, (state, logic) =>
+            {
+                LanguageMgr.languageData.tower_mysteryFloor = "Mystic floor";
+                TowerWindow view = OpenTower(state, logic).GameView<TowerWindow>();
+                Assert.False(view.redPointBtnMystic.gameObject.activeSelf);
+
+                UICamera.Notify(view.btnMysticFloor.gameObject, "OnClick", null);
+                GameBaseController box = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.containerConfirmBox);
+                UICamera.Notify(box.GameView<ContainerConfirmBoxWindow>().confirmBt.gameObject, "OnClick", null);
+                ServerTests.Pump(() =>
+                {
+                    logic.Update();
+                    return view.redPointBtnMystic.gameObject.activeSelf;
+                });
+                Assert.Equal("Mystic floor", view.btnMysticFloorLabel.text);
+            });
+        }
+
         // The tower's fight button challenges the current floor, and the answer's match reaches
         // the switch to the battle.
         [Fact]
