@@ -173,6 +173,7 @@ namespace UnityEngine
             LoadedSceneIndex = -1;
             Application.mDataFolder = null;
             sPendingScene = null;
+            AssetLoader.ForgetEverything();
         }
 
         internal static void Warn(string message)

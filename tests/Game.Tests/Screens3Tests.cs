@@ -182,6 +182,27 @@ namespace Game.Tests
             });
         }
 
+        // The arena's ranking button asks the server for the ladder and opens the ranking on it.
+        [Fact]
+        public void ArenaRankingShowsServerLadder()
+        {
+            WithLobby(ArenaTables, (state, logic) =>
+            {
+                PagedWindow<ArenaRankingWindow>("UI/Prefab/Arena/ArenaRankingWindow", w => w.pcc, w => w.swipeComp);
+                ArenaWindow view = OpenArena(state, logic);
+                GameBaseController ranking = state.controllerRegister.GetRegistController(GameViewTag.ArenaRanking);
+
+                UICamera.Notify(view.rankBt.gameObject, "OnClick", null);
+                ServerTests.Pump(() =>
+                {
+                    logic.Update();
+                    return ranking.IsActive();
+                });
+                ArenaRankingItem[] rows = ranking.GameView<ArenaRankingWindow>().rankingContainer1.GetComponentsInChildren<ArenaRankingItem>();
+                Assert.Equal(new[] { "Rival", "Tester" }, System.Array.ConvertAll(rows, r => r.nameLabel.text));
+            });
+        }
+
         // The arena's report button asks the server for the fights fought and lists them: a lost
         // fight against the rival, with the ranks it cost.
         [Fact]
@@ -340,6 +361,243 @@ namespace Game.Tests
             config.exploring.mExTempList.Add(area);
         }
 
+        // The world boss, opened from the lobby's boss building while the player fights it, asks
+        // for the damage; the answer that the boss was killed ends the event on the award screen:
+        // the player's damage against the boss's life, the rank, the killer and the kill reward.
+        [Fact]
+        public void BossKilledShowsAward()
+        {
+            WithLobby(BossTables, (state, logic) =>
+            {
+                GameBaseController boss = OpenBoss(state, logic);
+                GameBaseController award = state.controllerRegister.GetRegistController(GameViewTag.bossAward);
+                ServerTests.Pump(() =>
+                {
+                    logic.Update();
+                    return award.IsActive();
+                });
+                UIBossAwardWnd view = award.GameView<UIBossAwardWnd>();
+                Assert.Equal("2500(25.00%)", view.labelDamage.text);
+                Assert.Equal("NO.2", view.labelRank.text);
+                Assert.Equal("Rival", view.labelKill.text);
+                Assert.Equal("Boss chest", view.itemKill.item.nameLabel.text);
+                Assert.Equal(UIBossWindow.State.UnOpen, ((UIBossController)boss).curState);
+            });
+        }
+
+        // The world boss's ranking button asks the server for the damage ranks and lists them.
+        [Fact]
+        public void BossRankShowsServerRanks()
+        {
+            WithLobby(BossTables, (state, logic) =>
+            {
+                PagedWindow<UIBossRankWnd>("UI/Prefab/Boss/UIBossRankWnd", w => w.pcc, w => w.swipeComp);
+                UIBossWindow view = OpenBoss(state, logic).GameView<UIBossWindow>();
+                GameBaseController rank = state.controllerRegister.GetRegistController(GameViewTag.bossRank);
+
+                UICamera.Notify(view.btRank.gameObject, "OnClick", null);
+                ServerTests.Pump(() =>
+                {
+                    logic.Update();
+                    return rank.IsActive();
+                });
+                UIBossRankItem[] rows = rank.GameView<UIBossRankWnd>().GetComponentsInChildren<UIBossRankItem>();
+                Assert.Equal(new[] { "Rival", "Tester" }, System.Array.ConvertAll(rows, r => r.nameLabel.text));
+            });
+        }
+
+        // The world boss's attack button sends the attack, and the answer's match reaches the
+        // switch to the battle.
+        [Fact]
+        public void BossAttackStartsBattle()
+        {
+            WithLobby(BossTables, (state, logic) =>
+            {
+                UIBossWindow view = OpenBoss(state, logic).GameView<UIBossWindow>();
+                AllowBattleStart();
+
+                UICamera.Notify(view.btFight.gameObject, "OnClick", null);
+                MatchStateParam match = PumpToBattle(logic);
+                Assert.Equal(MatchType.MT_WorldBoss, match.mType);
+            });
+        }
+
+        static GameBaseController OpenBoss(LobbyStateHandler state, LogicMain logic)
+        {
+            ClickBuilding(state, ArtSharedDll.LobbyMainData.Building.shijieboss);
+            GameBaseController boss = state.controllerRegister.GetRegistController(GameViewTag.boss);
+            ServerTests.Pump(() =>
+            {
+                logic.Update();
+                return boss.IsActive();
+            });
+            return boss;
+        }
+
+        // The boss of level 1, ten thousand life, one reward band (silver) for every rank, and a
+        // chest for its killer.
+        static void BossTables(GameConfigData config)
+        {
+            WorldBossTemplate boss = new WorldBossTemplate();
+            boss.mBossLevel = 1;
+            boss.mBossGeneral = 100;
+            boss.mBossHp = "10000";
+            config.world_boss.mWorldBoss.Add(boss);
+            WorldBossRankRewardTemplate band = new WorldBossRankRewardTemplate();
+            band.mBeginRank = 1;
+            band.mEndRank = -1;
+            DailyQuestResourceReward silver = new DailyQuestResourceReward();
+            silver.mRewardType = ResourceType.RT_Silver;
+            silver.mRewardCount = 100;
+            band.mItemRewards.Add(silver);
+            config.world_boss.mWorldBossRankReward.Add(band);
+            ConstConfig killItem = config.const_template.mConsts.Find(c => c.mKey == ConstType.CT_WorldBossKillRewardItem);
+            killItem.mValue = 301;
+            killItem.mValue1 = 1;
+            ItemTemplate item = new ItemTemplate();
+            item.mTemplateId = 301;
+            item.mName = "Boss chest";
+            item.mType = ItemType.IT_TreasureBox;
+            config.item_template.mItems.Add(item);
+        }
+
+        // A PvE section's stage picker, opened as the PvE scene opens it for the section clicked:
+        // its ranking button asks the server for the star ranks and lists them.
+        [Fact]
+        public void PveRankShowsServerRanks()
+        {
+            WithLobby(PveTables, (state, logic) =>
+            {
+                // The art's page grid holds one page of ranks.
+                PVERankWindow art = PagedWindow<PVERankWindow>("UI/Prefab/PVE/PVERankWindow", w => w.swipeComp.pcc, w => w.swipeComp);
+                GameObject page = Object.Instantiate(Resources.Load("UI/Prefab/PVE/PVERankItemContainer")) as GameObject;
+                page.transform.parent = art.swipeComp.grid.transform;
+                PVEStationWindow view = OpenStation(state, logic);
+                GameBaseController rank = state.controllerRegister.GetRegistController(GameViewTag.pveRank);
+
+                UICamera.Notify(view.rankBt.gameObject, "OnClick", null);
+                ServerTests.Pump(() =>
+                {
+                    logic.Update();
+                    return rank.IsActive();
+                });
+                PVERankItem[] rows = rank.GameView<PVERankWindow>().GetComponentsInChildren<PVERankItem>();
+                Assert.Single(rows);
+                Assert.Equal("Rival", rows[0].nameLabel.text);
+            });
+        }
+
+        // The stage picker's one-star chest, clicked, opens the reward box; its take button sends
+        // the take to the server, whose answer closes the box and opens the chest on the picker.
+        [Fact]
+        public void PveRewardBoxTakesStarReward()
+        {
+            WithLobby(PveTables, (state, logic) =>
+            {
+                PVEStationWindow view = OpenStation(state, logic);
+                RewardBoxItem chest = view.rewardBoxPrefabPool.GetComponentsInChildren<RewardBoxItem>()[0];
+                Assert.Equal("tongbaoxiang-go", chest.boxSprite.spriteName);
+                GameBaseController box = state.controllerRegister.GetRegistController(GameViewTag.pveRewardBox);
+
+                UICamera.Notify(chest.boxButton, "OnClick", null);
+                Assert.True(box.IsActive());
+                UICamera.Notify(box.GameView<PVERewardBoxWindow>().getBt.gameObject, "OnClick", null);
+                ServerTests.Pump(() =>
+                {
+                    logic.Update();
+                    return !box.IsActive();
+                });
+                Assert.Equal("tongbaoxiang-kai", chest.boxSprite.spriteName);
+                Assert.Equal("Bandit", view.nameLabel.text);
+            });
+        }
+
+        // The stage picker's sweep button of the stage's level sends a sweep of the three runs
+        // left; the answer opens the sweep result on the stage with the three runs' silver.
+        [Fact]
+        public void PveSweepShowsRunsResult()
+        {
+            WithLobby(PveTables, (state, logic) =>
+            {
+                LanguageMgr.languageData.pveMultResult_multFightCount = "{0} runs";
+                // The art's difficulty list holds one row.
+                GameObject row = Object.Instantiate(Resources.Load("UI/Prefab/PVE/PVESelectionItem")) as GameObject;
+                row.transform.parent = (Resources.Load("UI/Prefab/PVE/PVEStationWindow") as GameObject).GetComponent<PVEStationWindow>().selectSelectionOneComp.transform;
+                PVEStationWindow view = OpenStation(state, logic);
+                GameBaseController result = state.controllerRegister.GetRegistController(GameViewTag.pveMultResult);
+
+                UICamera.Notify(view.GetComponentInChildren<PVESelectionItem>().fightTenBt.gameObject, "OnClick", null);
+                ServerTests.Pump(() =>
+                {
+                    logic.Update();
+                    return result.IsActive();
+                });
+                PVEMultResultWindow resultView = result.GameView<PVEMultResultWindow>();
+                Assert.Equal("Bandit", resultView.npcNameLabel.text);
+                Assert.Equal("3 runs", resultView.multNumLabel.text);
+                EngineHost.RunFrames((int)(2.5f / EngineHost.FrameDelta));
+                Assert.Equal("300", resultView.moneyAddResItem.resValueLabel.text);
+            });
+        }
+
+        // The stage picker's fight button of the stage's level sends the challenge, and the
+        // answer's match reaches the lobby scene's switch to the battle.
+        [Fact]
+        public void PveChallengeStartsBattle()
+        {
+            WithLobby(PveTables, (state, logic) =>
+            {
+                GameObject row = Object.Instantiate(Resources.Load("UI/Prefab/PVE/PVESelectionItem")) as GameObject;
+                row.transform.parent = (Resources.Load("UI/Prefab/PVE/PVEStationWindow") as GameObject).GetComponent<PVEStationWindow>().selectSelectionOneComp.transform;
+                PVEStationWindow view = OpenStation(state, logic);
+                AllowBattleStart();
+
+                UICamera.Notify(view.GetComponentInChildren<PVESelectionItem>().fightBt.gameObject, "OnClick", null);
+                MatchStateParam match = PumpToBattle(logic);
+                Assert.Equal(MatchType.MT_NormalPve, match.mType);
+            });
+        }
+
+        static PVEStationWindow OpenStation(LobbyStateHandler state, LogicMain logic)
+        {
+            PVEStationController station = (PVEStationController)state.controllerRegister.GetRegistController(GameViewTag.pveStation);
+            station.pveSection = logic.ModuleManager.GetModule<IPve>().mPveSections[0];
+            station.selectNpc = null;
+            station.selectLastNpc = true;
+            station.willShowPashView = false;
+            station.SetViewActive(true);
+            EngineHost.RunFrames(2);
+            return station.GameView<PVEStationWindow>();
+        }
+
+        // One PvE section of one stage with one level, and a silver chest for its first star.
+        static void PveTables(GameConfigData config)
+        {
+            PveLevelTemplate level = new PveLevelTemplate();
+            level.mLevelId = 9001;
+            config.pve_template.mLevels.Add(level);
+            PveNpcTemplate npc = new PveNpcTemplate();
+            npc.mNpcId = 11;
+            npc.mName = "Bandit";
+            npc.mCostEnergy = 1;
+            npc.mLevels.Add(9001);
+            config.pve_template.mNpcs.Add(npc);
+            PveSectionTemplate section = new PveSectionTemplate();
+            section.mSectionId = 1;
+            section.mName = "Village";
+            section.mNpcs.Add(11);
+            PveSectionRewardTemplate chest = new PveSectionRewardTemplate();
+            chest.mNeedStar = 1;
+            chest.mRewards.Add(501);
+            section.mStarRewards.Add(chest);
+            config.pve_template.mSections.Add(section);
+            PveRewardTemplate silver = new PveRewardTemplate();
+            silver.mRewardId = 501;
+            silver.mType = ResourceType.RT_Silver;
+            silver.mParam2 = 100;
+            config.pve_template.mRewards.Add(silver);
+        }
+
         // One first-rank reward tier.
         static void ArenaTables(GameConfigData config)
         {
@@ -358,6 +616,49 @@ namespace Game.Tests
             main.mName = "Hero";
             main.mType = GeneralsType.GT_Main;
             config.generals_template.mTemplates.Add(main);
+        }
+
+        // With no mystic floor open, the tower's mystic button offers to buy one; confirmed, the
+        // buy goes to the server, and the floor it answers with lights the button.
+        [Fact]
+        public void TowerBuysMysticFloor()
+        {
+            WithLobby(config =>
+            {
+                TowerTables(config);
+                config.vip_exp.mInfos[0].mTowerMysticBuyCount = 1;
+            }, (state, logic) =>
+            {
+                LanguageMgr.languageData.tower_mysteryFloor = "Mystic floor";
+                TowerWindow view = OpenTower(state, logic).GameView<TowerWindow>();
+                Assert.False(view.redPointBtnMystic.gameObject.activeSelf);
+
+                UICamera.Notify(view.btnMysticFloor.gameObject, "OnClick", null);
+                GameBaseController box = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.containerConfirmBox);
+                UICamera.Notify(box.GameView<ContainerConfirmBoxWindow>().confirmBt.gameObject, "OnClick", null);
+                ServerTests.Pump(() =>
+                {
+                    logic.Update();
+                    return view.redPointBtnMystic.gameObject.activeSelf;
+                });
+                Assert.Equal("Mystic floor", view.btnMysticFloorLabel.text);
+            });
+        }
+
+        // The tower's fight button challenges the current floor, and the answer's match reaches
+        // the switch to the battle.
+        [Fact]
+        public void TowerFightStartsBattle()
+        {
+            WithLobby(TowerTables, (state, logic) =>
+            {
+                TowerWindow view = OpenTower(state, logic).GameView<TowerWindow>();
+                AllowBattleStart();
+
+                UICamera.Notify(view.btnFight.gameObject, "OnClick", null);
+                MatchStateParam match = PumpToBattle(logic);
+                Assert.Equal(MatchType.MT_TowerNormal, match.mType);
+            });
         }
 
         static TowerController OpenTower(LobbyStateHandler state, LogicMain logic)
@@ -393,25 +694,26 @@ namespace Game.Tests
             }
         }
 
-        // The state manager knows the battle's scene (not built here), and the skill effects pool
-        // that leaving the lobby clears is there: a switch to the battle's loading state goes as far
-        // as making that state current.
+        // The state manager knows a scene for the battle's loading state (one no builder makes, so
+        // nothing is torn down), and the skill effects pool that leaving the lobby clears is there:
+        // a switch to the battle goes as far as making its loading state current.
         static void AllowBattleStart()
         {
             Dictionary<GameStateType, string> scenes = (Dictionary<GameStateType, string>)typeof(GameStateManager)
                 .GetField("_stateSceneMap", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(GameApp.Inst.StateMgr);
-            scenes[GameStateType.Loading] = "Match";
+            scenes[GameStateType.Loading] = "Screens3Battle";
             typeof(GameApp).GetProperty("DefaultSkillFxMgr").SetValue(GameApp.Inst,
                 new ArtSharedDll.SkillSystemResourcePool(new ClientSkillSystemResoucesLoader(), ArtSharedDll.SkillSystemResourcePool.EStratigy.LessMemory));
         }
 
         // A ranking window's page control as its art sets it: six rows a page, and the one its
         // swipe steps.
-        static void PagedWindow<T>(string url, System.Func<T, UIPageControlComp> pcc, System.Func<T, UISwipeComp> swipe) where T : Component
+        static T PagedWindow<T>(string url, System.Func<T, UIPageControlComp> pcc, System.Func<T, UISwipeComp> swipe) where T : Component
         {
             T art = (Resources.Load(url) as GameObject).GetComponent<T>();
             pcc(art).pageSize = 6;
             swipe(art).pcc = pcc(art);
+            return art;
         }
 
         // A lobby building clicked as the lobby's building list reports it.
@@ -422,9 +724,9 @@ namespace Game.Tests
                 .Invoke(lobby, new object[] { building });
         }
 
-        // The lobby of Screens1Tests.OpenLobby with the global mask panel, talking to a server that
-        // answers from Screens3/data, its modules built anew over the empty tables the test fills in
-        // and the player logged in.
+        // The lobby of Screens1Tests.OpenLobby, its scene manager the lobby's, with the global mask
+        // panel, talking to a server that answers from Screens3/data, its modules built anew over
+        // the empty tables the test fills in and the player logged in.
         static void WithLobby(System.Action<GameConfigData> tables, System.Action<LobbyStateHandler, LogicMain> test)
         {
             ServerTests.WithServer(server =>
@@ -438,6 +740,9 @@ namespace Game.Tests
                 cover.AddComponent<UISprite>();
                 GameApp.Inst.maskPanel = mask.AddComponent<UIGameMaskPanel>();
                 mask.SetActive(false);
+                LobbySceneManager lobbyScene = GameApp.Inst.CurrSceneMgr.gameObject.AddComponent<LobbySceneManager>();
+                lobbyScene.loaderRegistHandler = GameApp.Inst.CurrSceneMgr.loaderRegistHandler;
+                GameApp.Inst.CurrSceneMgr = lobbyScene;
                 GameConfigData config = GameServer.Registrations.EmptyConfig();
                 config.arena_rank_template.mRewards.Add(new ArenaRankReward());
                 config.appearanceLib = new RuntimeAppearanceLib(null);
