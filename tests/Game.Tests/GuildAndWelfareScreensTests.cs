@@ -558,5 +558,36 @@ namespace Game.Tests
                 Assert.True(view.hasRespectObj.activeSelf);
             });
         }
+    
+        // A server buff is opened for its gold once the confirm box is confirmed: the item shows
+        // it open by the player the server names, and the gold left is the server's.
+        [Fact]
+        public void ServerBuffOpenShowsOpener()
+        {
+            InLobby((state, logic) =>
+            {
+                LanguageMgr.languageData.serverBuf_sureConsume = "{0} gold for {1}?";
+                LanguageMgr.languageData.lmtAct_open = " opened";
+                Module<IUser>(logic).mUserInfo.mDiamond = 300;
+                ServerBuffInfo row = new ServerBuffInfo();
+                row.mType = ServerBuffType.SBT_DoubleDrop;
+                row.mName = "Double drops";
+                row.mCostGold = 200;
+                row.mContinueTime = 3600;
+                Module<IMagicWeaponDuplicate>(logic).mServerBuffList.Add(new ServerBuff(row));
+                GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.serverBuff);
+                controller.SetViewActive(true);
+                ServerBuffItem buff = controller.GameView<ServerBuffWindow>().GetComponentInChildren<ServerBuffItem>();
+                Assert.Equal("Double drops", buff.buffNameLabel.text);
+                GameBaseController confirm = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.containerConfirmBox);
+
+                Click(buff.openBtn);
+                Assert.True(confirm.IsActive());
+                Click(confirm.GameView<ContainerConfirmBoxWindow>().confirmBt);
+                Until(logic, () => buff.openPanel.activeSelf);
+                Assert.Contains(">Lan</font> opened", buff.userNameLabel.text);
+                Assert.Equal(100, (int)Module<IUser>(logic).mUserInfo.mDiamond);
+            });
+        }
     }
 }
