@@ -17,7 +17,7 @@ namespace Game.Tests
         }
 
         // Opens the lobby on the stand-in server with this class's reply data, with the UI lock
-        // that the host's scene gives GameApp.
+        // and the mask panel that the host's scene gives GameApp.
         static void InLobby(Action<LobbyStateHandler, LogicMain> test)
         {
             ServerTests.WithServer(server =>
@@ -25,6 +25,13 @@ namespace Game.Tests
                 LogicMain logic;
                 LobbyStateHandler state = Screens1Tests.OpenLobby(server, out logic);
                 GameApp.Inst.UILockMgr = new GameObject("UILock").AddComponent<UILock>();
+                GameObject mask = new GameObject("MaskPanel");
+                mask.AddComponent<UIPanel>();
+                GameObject cover = new GameObject("Mask");
+                cover.transform.parent = mask.transform;
+                cover.AddComponent<UISprite>();
+                GameApp.Inst.maskPanel = mask.AddComponent<UIGameMaskPanel>();
+                mask.SetActive(false);
                 test(state, logic);
             }, ServerTests.DataFolder("GuildAndWelfareScreens"));
         }
@@ -568,7 +575,7 @@ namespace Game.Tests
             {
                 LanguageMgr.languageData.serverBuf_sureConsume = "{0} gold for {1}?";
                 LanguageMgr.languageData.lmtAct_open = " opened";
-                Module<IUser>(logic).mUserInfo.mDiamond = 300;
+                Module<IUser>(logic).SetCurrency(CurrencyType.CT_Diamond, 300);
                 ServerBuffInfo row = new ServerBuffInfo();
                 row.mType = ServerBuffType.SBT_DoubleDrop;
                 row.mName = "Double drops";
