@@ -16,8 +16,8 @@ namespace Game.Tests
             EngineHost.Reset();
         }
 
-        // Opens the lobby on the stand-in server with this class's reply data, with the UI lock
-        // and the mask panel that the host's scene gives GameApp.
+        // Opens the lobby on the stand-in server with this class's reply data, with the UI lock,
+        // the mask panel and the UI camera that the host's scene gives GameApp.
         static void InLobby(Action<LobbyStateHandler, LogicMain> test)
         {
             ServerTests.WithServer(server =>
@@ -32,6 +32,9 @@ namespace Game.Tests
                 cover.AddComponent<UISprite>();
                 GameApp.Inst.maskPanel = mask.AddComponent<UIGameMaskPanel>();
                 mask.SetActive(false);
+                GameObject camera = new GameObject("Camera");
+                camera.AddComponent<Camera>();
+                camera.AddComponent<UICamera>();
                 test(state, logic);
             }, ServerTests.DataFolder("GuildAndWelfareScreens"));
         }
@@ -594,6 +597,37 @@ namespace Game.Tests
                 Until(logic, () => buff.openPanel.activeSelf);
                 Assert.Contains(">Lan</font> opened", buff.userNameLabel.text);
                 Assert.Equal(100, (int)Module<IUser>(logic).mUserInfo.mDiamond);
+            });
+        }
+    
+        // Opened on the guild's visit info, as the guild main screen's shrine opens it, the free
+        // daily visit grants its rewards: the tip tells them and the next visit costs gold.
+        [Fact]
+        public void GuildVisitGrantsRewards()
+        {
+            InLobby((state, logic) =>
+            {
+                LanguageMgr.languageData.factionVisit_resultTip = "Energy {0} prestige {1} silver {2}";
+                IFaction faction = Module<IFaction>(logic);
+                ReadTable(faction, "Faction", "faction");
+                MainGeneral(logic, "Wen");
+                faction.SendCreateFactionRequest("Azure Peak");
+                Until(logic, () => faction.mFactionInfo != null);
+                int queried = -1;
+                faction.mOnQueryFactionRespectCb = ret => queried = ret;
+                faction.SendQueryFactionRespectRequest();
+                Until(logic, () => queried == 0);
+                GameBaseController visit = state.controllerRegister.GetRegistController(GameViewTag.factionVisit);
+                visit.SetViewActive(true);
+                FactionVisitWindow view = visit.GameView<FactionVisitWindow>();
+                Assert.Equal(FactionVisitWindow.State.freeVisit, view.state);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+
+                Click(view.btnVisit);
+                Until(logic, () => tip.IsActive());
+                Assert.Contains("Energy 10 prestige 5 silver 2000", tip.GameView<MessageTipWindow>().innerText.text);
+                Assert.Equal(FactionVisitWindow.State.coinVisit, view.state);
+                Assert.Equal(2000, (int)Module<IUser>(logic).mUserInfo.mMoney);
             });
         }
     }
