@@ -54,7 +54,8 @@ namespace Game.Tests
         }
 
         // The module reads its config again, with the game's table under Config/zh_CN (as the
-        // game loads it) in the given field of an otherwise empty config.
+        // game loads it) in the given field of an otherwise empty config, and builds its entries
+        // from it again where it does so (InitByConfig).
         static void ReadTable(object module, string table, string field)
         {
             GameConfigData config = (GameConfigData)typeof(Screens1Tests).GetMethod("EmptyConfig", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
@@ -66,6 +67,11 @@ namespace Game.Tests
                 {
                     init.Invoke(held.GetValue(module), new object[] { config });
                 }
+            }
+            MethodInfo entries = module.GetType().GetMethod("InitByConfig", BindingFlags.NonPublic | BindingFlags.Instance, null, Type.EmptyTypes, null);
+            if (entries != null)
+            {
+                entries.Invoke(module, null);
             }
         }
 
@@ -628,6 +634,40 @@ namespace Game.Tests
                 Assert.Contains("Energy 10 prestige 5 silver 2000", tip.GameView<MessageTipWindow>().innerText.text);
                 Assert.Equal(FactionVisitWindow.State.coinVisit, view.state);
                 Assert.Equal(2000, (int)Module<IUser>(logic).mUserInfo.mMoney);
+            });
+        }
+    
+        // Opened on the launch event's info, as the lobby's icon opens it, a welfare of the first
+        // day is taken: the row shows it taken and the gold is added.
+        [Fact]
+        public void OpenServiceCarnivalTakesWelfare()
+        {
+            InLobby((state, logic) =>
+            {
+                LanguageMgr.languageData.registerRaw_ReceiveSuccess = "Taken";
+                IOpenServer openServer = Module<IOpenServer>(logic);
+                ReadTable(openServer, "OpenServer", "open_server");
+                OpenServiceCarnivalWindow art = Template<OpenServiceCarnivalWindow>("UI/Prefab/Activity/OpenServiceCarnivalWindow");
+                art.redPoints = new[] { new GameObject("red1"), new GameObject("red2"), new GameObject("red3") };
+                ListArt<DynamicOpenServiceCarnivalItem>(art.container, 4, "UI/Prefab/Activity/CarnivalItem");
+                int queried = -1;
+                openServer.mOnQueryInfoCb = ret => queried = ret;
+                openServer.SendQueryInfoRequest();
+                Until(logic, () => queried == 0);
+                GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.openServerCarnival);
+                controller.SetViewActive(true);
+                OpenServiceCarnivalWindow view = controller.GameView<OpenServiceCarnivalWindow>();
+                CarnivalItem welfare = view.GetComponentInChildren<CarnivalItem>();
+                Assert.Equal("登录即可领取", welfare.descLable.text);
+                Assert.True(welfare.getBtn.gameObject.activeSelf);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+
+                Click(welfare.getBtn);
+                Until(logic, () => tip.IsActive());
+                Assert.Equal("Taken", tip.GameView<MessageTipWindow>().innerText.text);
+                Assert.False(welfare.getBtn.gameObject.activeSelf);
+                Assert.Equal(10, (int)Module<IUser>(logic).mUserInfo.mDiamond);
+                Resources.UnloadUnusedAssets();
             });
         }
     }
