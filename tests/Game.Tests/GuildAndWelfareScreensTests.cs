@@ -58,8 +58,14 @@ namespace Game.Tests
         // from it again where it does so (InitByConfig).
         static void ReadTable(object module, string table, string field)
         {
+            ReadTable(module, Resources.Load("Config/zh_CN/" + table), field);
+        }
+
+        // The same with the rows given here, for the tables of screens outside this class.
+        static void ReadTable(object module, UnityEngine.Object table, string field)
+        {
             GameConfigData config = (GameConfigData)typeof(Screens1Tests).GetMethod("EmptyConfig", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
-            typeof(GameConfigData).GetField(field).SetValue(config, Resources.Load("Config/zh_CN/" + table));
+            typeof(GameConfigData).GetField(field).SetValue(config, table);
             foreach (FieldInfo held in module.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
             {
                 MethodInfo init = held.FieldType.GetMethod("Init", new[] { typeof(GameConfigData) });
@@ -668,6 +674,43 @@ namespace Game.Tests
                 Assert.False(welfare.getBtn.gameObject.activeSelf);
                 Assert.Equal(10, (int)Module<IUser>(logic).mUserInfo.mDiamond);
                 Resources.UnloadUnusedAssets();
+            });
+        }
+    
+        // A single call of the gods (its rows given here: the five cultivation levels and the
+        // spirit called) closes the screen and tips the extra spirit; the gold left is the
+        // server's.
+        [Fact]
+        public void CallGodsOnceTipsExtraSpirit()
+        {
+            InLobby((state, logic) =>
+            {
+                LanguageMgr.languageData.callgods_ex_get = "Extra: {0}";
+                SerializeCultivationTemplate levels = ScriptableObject.CreateInstance<SerializeCultivationTemplate>();
+                for (int i = 1; i <= 5; i++)
+                {
+                    CultivationTemplate level = new CultivationTemplate();
+                    level.mCultivationLevel = (CultivationLevelType)i;
+                    level.mName = "Level " + i;
+                    levels.mTemplates.Add(level);
+                }
+                ReadTable(Module<ICultivation>(logic), levels, "cultivation_template");
+                SerializeFightSpiritTemplate spirits = ScriptableObject.CreateInstance<SerializeFightSpiritTemplate>();
+                FightSpiritTemplate spirit = new FightSpiritTemplate();
+                spirit.mTemplateId = 301;
+                spirit.mName = "Azure Spirit";
+                spirits.mFightSpirit.Add(spirit);
+                ReadTable(Module<IFightSpirit>(logic), spirits, "fight_spirit_template");
+                GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.CallGods);
+                controller.SetViewActive(true);
+                CallGodSelectItem once = controller.GameView<CallGodsWindow>().GetComponentsInChildren<CallGodSelectItem>()[0];
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+
+                UICamera.Notify(once.gameObject, "OnClick", null);
+                Until(logic, () => tip.IsActive());
+                Assert.Equal("Extra: Azure Spirit", tip.GameView<MessageTipWindow>().innerText.text);
+                Assert.False(controller.IsActive());
+                Assert.Equal(80, (int)Module<IUser>(logic).mUserInfo.mDiamond);
             });
         }
     }
