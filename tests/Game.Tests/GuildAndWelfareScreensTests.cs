@@ -713,5 +713,32 @@ namespace Game.Tests
                 Assert.Equal(80, (int)Module<IUser>(logic).mUserInfo.mDiamond);
             });
         }
+    
+        // The activity menu opens on its limited activities tab; the arena entry there asks for
+        // the arena's opponents and opens the arena in its place.
+        [Fact]
+        public void LimitActivityArenaEntryOpensArena()
+        {
+            InLobby((state, logic) =>
+            {
+                ActivityMainMenuController menu = (ActivityMainMenuController)state.controllerRegister.GetRegistController(GameViewTag.activityMainMenu);
+                menu.onSelectPreSendRequestHanlder = ok =>
+                {
+                    if (ok)
+                    {
+                        menu.SetViewActive(true);
+                    }
+                };
+                menu.OnSelectTabMenu(ActivityTabType.limitActivity, -1);
+                GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.limitActivity);
+                Assert.True(tab.IsActive());
+                GameBaseController arena = state.controllerRegister.GetRegistController(GameViewTag.arena);
+
+                UICamera.Notify(tab.GameView<LimitActivityWindow>().arean_itemClickListener.gameObject, "OnClick", null);
+                Until(logic, () => arena.IsActive());
+                Assert.False(menu.IsActive());
+                Assert.Equal(120, Module<IArena>(logic).mRank);
+            });
+        }
     }
 }
