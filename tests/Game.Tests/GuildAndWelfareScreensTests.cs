@@ -174,11 +174,8 @@ namespace Game.Tests
             InLobby((state, logic) =>
             {
                 Module<IUser>(logic).mUserInfo.mLevel = 12;
-                LevelRewardTemplate row = new LevelRewardTemplate();
-                row.mNeedLevel = 10;
-                row.mShowName = "Level 10";
                 IAmazingActivity activity = Module<IAmazingActivity>(logic);
-                activity.mLevelRewards.Add(new LevelReward(row));
+                ReadTable(activity, "LevelReward", "level_reward");
                 activity.CheckLevelRewardStatus();
                 GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.activityLevelGift);
                 controller.SetViewActive(true);
@@ -241,11 +238,8 @@ namespace Game.Tests
             InLobby((state, logic) =>
             {
                 Module<IUser>(logic).mUserInfo.mLevel = 20;
-                VipGrowPlanTemplate row = new VipGrowPlanTemplate();
-                row.mNeedLevel = 20;
-                row.mRewardGold = 200;
                 IAmazingActivity activity = Module<IAmazingActivity>(logic);
-                activity.mGrowPlans.Add(new VipGrowPlan(row));
+                ReadTable(activity, "GrowPlan", "grow_plan");
                 activity.InitVipGrowPlan(true, new List<int>());
                 GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.grownPlan);
                 controller.SetViewActive(true);
@@ -497,8 +491,7 @@ namespace Game.Tests
                 LanguageMgr.languageData.DailyQuest_needScore = "{0} to go";
                 LanguageMgr.languageData.registerRaw_ReceiveSuccess = "Taken";
                 IDailyQuest daily = Module<IDailyQuest>(logic);
-                SerializeDailyQuestTemplate table = Resources.Load("Config/zh_CN/DailyQuest") as SerializeDailyQuestTemplate;
-                daily.mRewards.Add(new DailyQuestReward(table.mDailyQuestRewards[0]));
+                ReadTable(daily, "DailyQuest", "daily_quest");
                 ListArt<DynamicDailyQuestItem>(Template<DailyQuestWindows>("UI/Prefab/Activity/DailyQuestWindows").questContainer, 6, "UI/Prefab/Activity/DailyQuestInfoItem");
                 int queried = -1;
                 daily.mOnQueryDailyQuestInfoCb = ret => queried = ret;
