@@ -17,7 +17,8 @@ namespace Game.Tests
         }
 
         // Opens the lobby on the stand-in server with this class's reply data, with the UI lock,
-        // the mask panel and the UI camera that the host's scene gives GameApp.
+        // the mask panel and the UI camera that the host's scene gives GameApp; afterwards the
+        // loaded prefabs and tables, whose art some tests fill in, are forgotten.
         static void InLobby(Action<LobbyStateHandler, LogicMain> test)
         {
             ServerTests.WithServer(server =>
@@ -35,7 +36,14 @@ namespace Game.Tests
                 GameObject camera = new GameObject("Camera");
                 camera.AddComponent<Camera>();
                 camera.AddComponent<UICamera>();
-                test(state, logic);
+                try
+                {
+                    test(state, logic);
+                }
+                finally
+                {
+                    Resources.UnloadUnusedAssets();
+                }
             }, ServerTests.DataFolder("GuildAndWelfareScreens"));
         }
 
@@ -251,7 +259,7 @@ namespace Game.Tests
                 Assert.Equal(500, (int)Module<IUser>(logic).mUserInfo.mDiamond);
             });
         }
-    
+
         // Without a guild the lobby queries the guild info and opens the guild list; applying to
         // a listed guild marks its row applied.
         [Fact]
@@ -275,10 +283,9 @@ namespace Game.Tests
 
                 Click(row.btnApply);
                 Until(logic, () => row.state == FactionListItem.State.alreadyApply);
-                Resources.UnloadUnusedAssets();
             });
         }
-    
+
         // Creating a guild from the guild list: the name typed in the editor is sent, and the
         // guild's main screen opens on the guild the server made.
         [Fact]
@@ -306,10 +313,9 @@ namespace Game.Tests
                 Until(logic, () => main.IsActive());
                 Assert.False(list.IsActive());
                 Assert.Equal("Azure Peak", main.GameView<FactionMainWindow>().factionName.text);
-                Resources.UnloadUnusedAssets();
             });
         }
-    
+
         // Building for the guild in its hall: the guild's and the player's construction values
         // are the server's, and the option shows as built.
         [Fact]
@@ -328,7 +334,6 @@ namespace Game.Tests
                 Assert.Equal("10", panel.personContributeLabel.text);
                 Assert.True(option.constructedSpri.gameObject.activeSelf);
                 Assert.False(option.constructBtn.gameObject.activeSelf);
-                Resources.UnloadUnusedAssets();
             });
         }
 
@@ -348,10 +353,9 @@ namespace Game.Tests
                 FactionHallMemberItem[] rows = view.memberPanel.GetComponentsInChildren<FactionHallMemberItem>();
                 Assert.Equal(new[] { "Wen", "Lan" }, Array.ConvertAll(rows, r => r.nameLabel.text));
                 Assert.Equal("2/20", view.memberPanel.memberNumInfoLabel.text);
-                Resources.UnloadUnusedAssets();
             });
         }
-    
+
         // In the guild shop, opened on the special list as the guild main screen opens it, an
         // offer is bought through the confirm box: the player's contribution left is the server's.
         [Fact]
@@ -384,10 +388,9 @@ namespace Game.Tests
                 Until(logic, () => tip.IsActive());
                 Assert.Equal("Exchanged", tip.GameView<MessageTipWindow>().innerText.text);
                 Assert.Equal(380, faction.mFactionInfo.mRemainContribute);
-                Resources.UnloadUnusedAssets();
             });
         }
-    
+
         // With the sign-in days the game flags give, the lobby's sign-in screen takes today's
         // reward: its row shows it taken.
         [Fact]
@@ -417,7 +420,7 @@ namespace Game.Tests
                 Assert.Equal(20, (int)Module<IUser>(logic).mUserInfo.mDiamond);
             });
         }
-    
+
         // The online reward named by the game flags (which the lobby queries as it opens) is
         // taken from its screen: the silver is added and the tip shows. (Closing then refreshes
         // the lobby main screen's icons, which needs its 3D scene, absent here.)
@@ -444,7 +447,7 @@ namespace Game.Tests
                 Assert.Equal(3000, (int)Module<IUser>(logic).mUserInfo.mMoney);
             });
         }
-    
+
         // The activity menu, asked (as the lobby asks it) for the top-up welfare the game flags
         // name, queries it and opens on its tab; a reached step is taken and shows taken.
         [Fact]
@@ -480,7 +483,7 @@ namespace Game.Tests
                 Assert.Equal(50, (int)Module<IUser>(logic).mUserInfo.mDiamond);
             });
         }
-    
+
         // Opened on the daily quest info, as the lobby opens it, the chest the score reached is
         // opened and its reward taken in the box: the gold is added and the chest shows taken.
         [Fact]
@@ -514,10 +517,9 @@ namespace Game.Tests
                 Assert.False(box.IsActive());
                 Assert.False(chest.openBoxEffect.activeSelf);
                 Assert.Equal(30, (int)Module<IUser>(logic).mUserInfo.mDiamond);
-                Resources.UnloadUnusedAssets();
             });
         }
-    
+
         // Opened on the reward list, as the lobby opens it, the award center takes a reward: the
         // gold is added and the list is empty.
         [Fact]
@@ -543,10 +545,9 @@ namespace Game.Tests
                 Until(logic, () => view.awardsCount.text == "0");
                 Assert.True(view.noAwardLableObj.activeSelf);
                 Assert.Equal(20, (int)Module<IUser>(logic).mUserInfo.mDiamond);
-                Resources.UnloadUnusedAssets();
             });
         }
-    
+
         // Opened on the fans activity info, as the lobby's icon opens it, the daily visit raises
         // the score to the server's and marks the visit done.
         [Fact]
@@ -573,7 +574,7 @@ namespace Game.Tests
                 Assert.True(view.hasRespectObj.activeSelf);
             });
         }
-    
+
         // A server buff is opened for its gold once the confirm box is confirmed: the item shows
         // it open by the player the server names, and the gold left is the server's.
         [Fact]
@@ -604,7 +605,7 @@ namespace Game.Tests
                 Assert.Equal(100, (int)Module<IUser>(logic).mUserInfo.mDiamond);
             });
         }
-    
+
         // Opened on the guild's visit info, as the guild main screen's shrine opens it, the free
         // daily visit grants its rewards: the tip tells them and the next visit costs gold.
         [Fact]
@@ -635,7 +636,7 @@ namespace Game.Tests
                 Assert.Equal(2000, (int)Module<IUser>(logic).mUserInfo.mMoney);
             });
         }
-    
+
         // Opened on the launch event's info, as the lobby's icon opens it, a welfare of the first
         // day is taken: the row shows it taken and the gold is added.
         [Fact]
@@ -666,10 +667,9 @@ namespace Game.Tests
                 Assert.Equal("Taken", tip.GameView<MessageTipWindow>().innerText.text);
                 Assert.False(welfare.getBtn.gameObject.activeSelf);
                 Assert.Equal(10, (int)Module<IUser>(logic).mUserInfo.mDiamond);
-                Resources.UnloadUnusedAssets();
             });
         }
-    
+
         // A single call of the gods (its rows given here: the five cultivation levels and the
         // spirit called) closes the screen and tips the extra spirit; the gold left is the
         // server's.
@@ -706,7 +706,7 @@ namespace Game.Tests
                 Assert.Equal(80, (int)Module<IUser>(logic).mUserInfo.mDiamond);
             });
         }
-    
+
         // The activity menu opens on its limited activities tab; the arena entry there asks for
         // the arena's opponents and opens the arena in its place.
         [Fact]
