@@ -21,10 +21,28 @@ namespace Game.Tests
         // loaded prefabs and tables, whose art some tests fill in, are forgotten.
         static void InLobby(Action<LobbyStateHandler, LogicMain> test)
         {
+            InLobby(null, test);
+        }
+
+        // The same, the modules made from the harness's empty config with the given rows added
+        // (for the modules that read their rows as they are made).
+        static void InLobby(Action<GameConfigData> rows, Action<LobbyStateHandler, LogicMain> test)
+        {
             ServerTests.WithServer(server =>
             {
                 LogicMain logic;
                 LobbyStateHandler state = Screens1Tests.OpenLobby(server, out logic);
+                if (rows != null)
+                {
+                    GameConfigData config = EmptyConfig();
+                    rows(config);
+                    logic = new LogicMain();
+                    logic.InitModules(config);
+                    logic.SetAccountId(42);
+                    logic.Start();
+                    logic.ModuleManager.NetMgr.SetServerURL("http://127.0.0.1:" + server.Port);
+                    typeof(GameApp).GetField("_Logic", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(GameApp.Inst, logic);
+                }
                 GameApp.Inst.UILockMgr = new GameObject("UILock").AddComponent<UILock>();
                 GameObject mask = new GameObject("MaskPanel");
                 mask.AddComponent<UIPanel>();
@@ -70,9 +88,14 @@ namespace Game.Tests
         }
 
         // The same with the rows given here, for the tables of screens outside this class.
+        static GameConfigData EmptyConfig()
+        {
+            return (GameConfigData)typeof(Screens1Tests).GetMethod("EmptyConfig", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+        }
+
         static void ReadTable(object module, UnityEngine.Object table, string field)
         {
-            GameConfigData config = (GameConfigData)typeof(Screens1Tests).GetMethod("EmptyConfig", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            GameConfigData config = EmptyConfig();
             typeof(GameConfigData).GetField(field).SetValue(config, table);
             foreach (FieldInfo held in module.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
             {
@@ -731,6 +754,51 @@ namespace Game.Tests
                 Until(logic, () => arena.IsActive());
                 Assert.False(menu.IsActive());
                 Assert.Equal(120, Module<IArena>(logic).mRank);
+            });
+        }
+    
+        // Opened on the guild PvE info, as the guild main screen's secret realm opens it (its
+        // stages from the game's table, open all day, two buys a day for the player's VIP
+        // level), a challenge is bought through the confirm box: the count left is the server's.
+        [Fact]
+        public void GuildPveBuysChallenge()
+        {
+            InLobby(config =>
+            {
+                config.faction = Resources.Load("Config/zh_CN/Faction") as SerializeFactionTemplate;
+                config.faction_duplicate = Resources.Load("Config/zh_CN/FactionDuplicate") as SerializeFactionDuplicateTemplate;
+                ConstConfig open = config.const_template.mConsts.Find(c => c.mKey == ConstType.CT_FactionDuplicateOpenTime);
+                open.mValue = 0;
+                open.mValue1 = 24 * 3600 - 1;
+                config.vip_exp.mInfos[0].mFactionDuplicateChallengeBuyCount = 2;
+            }, (state, logic) =>
+            {
+                LanguageMgr.languageData.factionPve_buy_count_success = "Bought";
+                IFaction faction = Module<IFaction>(logic);
+                MainGeneral(logic, "Wen");
+                faction.SendCreateFactionRequest("Azure Peak");
+                Until(logic, () => faction.mFactionInfo != null);
+                IFactionDuplicate pve = Module<IFactionDuplicate>(logic);
+                int queried = -1;
+                pve.mOnQueryFactionDuplicateInfoCb = ret => queried = ret;
+                pve.SendQueryFactionDuplicateInfoRequest();
+                Until(logic, () => queried == 0);
+                pve.mOnQueryFactionDuplicateInfoCb = null;
+                GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.factionPve);
+                controller.SetViewActive(true);
+                FactionPveWnd view = controller.GameView<FactionPveWnd>();
+                Assert.Equal("妖王洞", view.labelCurPveName.text);
+                Assert.Equal("0", view.labelRemainCount.text);
+                GameBaseController confirm = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.containerConfirmBox);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+
+                Click(view.btAddCount);
+                Assert.True(confirm.IsActive());
+                Click(confirm.GameView<ContainerConfirmBoxWindow>().confirmBt);
+                Until(logic, () => tip.IsActive());
+                Assert.Equal("Bought", tip.GameView<MessageTipWindow>().innerText.text);
+                Assert.Equal("1", view.labelRemainCount.text);
+                Assert.Equal(90, (int)Module<IUser>(logic).mUserInfo.mDiamond);
             });
         }
     }
