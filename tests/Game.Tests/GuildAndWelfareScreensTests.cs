@@ -801,5 +801,38 @@ namespace Game.Tests
                 Assert.Equal(90, (int)Module<IUser>(logic).mUserInfo.mDiamond);
             });
         }
+    
+        // The activity menu, asked for the login welfare the game flags name, queries it and
+        // opens on its tab with the days logged in against each step.
+        [Fact]
+        public void LoginRewardsTabShowsDaysLoggedIn()
+        {
+            InLobby((state, logic) =>
+            {
+                LanguageMgr.languageData.activityRewards_TotalLogin = "Log in {0} days";
+                IRegisterReward flags = Module<IRegisterReward>(logic);
+                int queried = -1;
+                flags.mOnQueryGameFlagCB = ret => queried = ret;
+                flags.SendQueryGameFlagRequest();
+                Until(logic, () => queried == 0);
+                ActivityMainMenuController menu = (ActivityMainMenuController)state.controllerRegister.GetRegistController(GameViewTag.activityMainMenu);
+                menu.onSelectPreSendRequestHanlder = ok =>
+                {
+                    if (ok)
+                    {
+                        menu.SetViewActive(true);
+                    }
+                };
+                GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.loadRewards);
+
+                menu.OnSelectTabMenu(ActivityTabType.loadRewards, 601);
+                Until(logic, () => tab.IsActive());
+                ActivityRewardsItem[] steps = tab.GameView<LoadRewardsWindow>().GetComponentsInChildren<ActivityRewardsItem>();
+                Assert.Equal(new[] { "Log in 2 days", "Log in 5 days" }, Array.ConvertAll(steps, r => r.titleLabel.text));
+                Assert.Equal(new[] { "2/2", "3/5" }, Array.ConvertAll(steps, r => r.progressLabel.text));
+                Assert.True(steps[0].receiveBtn.isEnabled);
+                Assert.False(steps[1].receiveBtn.isEnabled);
+            });
+        }
     }
 }
