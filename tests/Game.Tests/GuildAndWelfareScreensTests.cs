@@ -834,5 +834,56 @@ namespace Game.Tests
                 Assert.False(steps[1].receiveBtn.isEnabled);
             });
         }
+    
+        // The activity menu, opened (as the lobby's activity button opens it) on the limited
+        // draw the server names, draws once for free: the result screen shows the general drawn
+        // and the silver won.
+        [Fact]
+        public void LimitRefreshGeneralFreeDrawShowsGeneral()
+        {
+            InLobby(config =>
+            {
+                config.limit_refresh_general = Resources.Load("Config/zh_CN/LimitRefresh") as SerializeLimitRefreshTemplate;
+                config.generals_template = Resources.Load("Config/zh_CN/Generals") as SerializeGeneralsTemplate;
+                config.appearanceLib = new RuntimeAppearanceLib(null);
+                config.mwAppLib = new RuntimeAppearanceLib(null);
+            }, (state, logic) =>
+            {
+                ILimitRefresh limit = Module<ILimitRefresh>(logic);
+                LimitRefreshGeneralWindow art = Template<LimitRefreshGeneralWindow>("UI/Prefab/Activity/LimitRefreshGeneralWindow");
+                art.swipComp.pcc = art.swipComp.gameObject.AddComponent<UIPageControlComp>();
+                art.swipComp.pcc.pageSize = 1;
+                ListArt<ModelCardInfoItem>(art.dyscomp, 1, "UI/Prefab/Activity/GameSmallHeadItem");
+                int queried = -1;
+                limit.mOnQueryTimeActivityCb = ret => queried = ret;
+                limit.SendQueryTimeActivityInfoRequest();
+                Until(logic, () => queried == 0);
+                ActivityMainMenuController menu = (ActivityMainMenuController)state.controllerRegister.GetRegistController(GameViewTag.activityMainMenu);
+                menu.onSelectPreSendRequestHanlder = ok =>
+                {
+                    if (ok)
+                    {
+                        menu.SetViewActive(true);
+                    }
+                };
+                GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.limitRefreshGeneral);
+                menu.OnSelectTabMenu(ActivityTabType.limitRefreshGeneral, -1);
+                Until(logic, () => tab.IsActive());
+                GameBaseController result = state.controllerRegister.GetRegistController(GameViewTag.limitrefreshGeneralResult);
+                RefreshGeneralResultWindow resultArt = Template<RefreshGeneralResultWindow>(result.GetUILoader()._uiPanePath);
+                resultArt.stars = new GameObject[5];
+                for (int i = 0; i < resultArt.stars.Length; i++)
+                {
+                    resultArt.stars[i] = new GameObject("star" + i);
+                    resultArt.stars[i].transform.parent = resultArt.transform;
+                }
+
+                Click(tab.GameView<LimitRefreshGeneralWindow>().freeBtn);
+                Until(logic, () => result.IsActive());
+                RefreshGeneralResultWindow view = result.GameView<RefreshGeneralResultWindow>();
+                Assert.Equal("男主角", view.cardNameLabel.text);
+                Assert.Equal("500", view.gameResourceItem.resValueLabel.text);
+            });
+        }
     }
 }
