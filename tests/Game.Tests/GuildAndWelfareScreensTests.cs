@@ -192,6 +192,39 @@ namespace Game.Tests
             return hall;
         }
 
+        static void LimitedDrawRows(GameConfigData config)
+        {
+            config.limit_refresh_general = Resources.Load("Config/zh_CN/LimitRefresh") as SerializeLimitRefreshTemplate;
+            config.generals_template = Resources.Load("Config/zh_CN/Generals") as SerializeGeneralsTemplate;
+        }
+
+        // The activity menu opened on the limited draw the server names, as the lobby's activity
+        // button opens it (its art: no page of show generals, one page control for the swipe).
+        static GameBaseController OpenLimitedDraw(LobbyStateHandler state, LogicMain logic)
+        {
+            ILimitRefresh limit = Module<ILimitRefresh>(logic);
+            LimitRefreshGeneralWindow art = Template<LimitRefreshGeneralWindow>("UI/Prefab/Activity/LimitRefreshGeneralWindow");
+            art.swipComp.pcc = art.swipComp.gameObject.AddComponent<UIPageControlComp>();
+            art.swipComp.pcc.pageSize = 1;
+            ListArt<ModelCardInfoItem>(art.dyscomp, 1, "UI/Prefab/Activity/GameSmallHeadItem");
+            int queried = -1;
+            limit.mOnQueryTimeActivityCb = ret => queried = ret;
+            limit.SendQueryTimeActivityInfoRequest();
+            Until(logic, () => queried == 0);
+            ActivityMainMenuController menu = (ActivityMainMenuController)state.controllerRegister.GetRegistController(GameViewTag.activityMainMenu);
+            menu.onSelectPreSendRequestHanlder = ok =>
+            {
+                if (ok)
+                {
+                    menu.SetViewActive(true);
+                }
+            };
+            GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.limitRefreshGeneral);
+            menu.OnSelectTabMenu(ActivityTabType.limitRefreshGeneral, -1);
+            Until(logic, () => tab.IsActive());
+            return tab;
+        }
+
         static T Module<T>(LogicMain logic) where T : class
         {
             return logic.ModuleManager.GetModule<T>();
@@ -843,32 +876,12 @@ namespace Game.Tests
         {
             InLobby(config =>
             {
-                config.limit_refresh_general = Resources.Load("Config/zh_CN/LimitRefresh") as SerializeLimitRefreshTemplate;
-                config.generals_template = Resources.Load("Config/zh_CN/Generals") as SerializeGeneralsTemplate;
+                LimitedDrawRows(config);
                 config.appearanceLib = new RuntimeAppearanceLib(null);
                 config.mwAppLib = new RuntimeAppearanceLib(null);
             }, (state, logic) =>
             {
-                ILimitRefresh limit = Module<ILimitRefresh>(logic);
-                LimitRefreshGeneralWindow art = Template<LimitRefreshGeneralWindow>("UI/Prefab/Activity/LimitRefreshGeneralWindow");
-                art.swipComp.pcc = art.swipComp.gameObject.AddComponent<UIPageControlComp>();
-                art.swipComp.pcc.pageSize = 1;
-                ListArt<ModelCardInfoItem>(art.dyscomp, 1, "UI/Prefab/Activity/GameSmallHeadItem");
-                int queried = -1;
-                limit.mOnQueryTimeActivityCb = ret => queried = ret;
-                limit.SendQueryTimeActivityInfoRequest();
-                Until(logic, () => queried == 0);
-                ActivityMainMenuController menu = (ActivityMainMenuController)state.controllerRegister.GetRegistController(GameViewTag.activityMainMenu);
-                menu.onSelectPreSendRequestHanlder = ok =>
-                {
-                    if (ok)
-                    {
-                        menu.SetViewActive(true);
-                    }
-                };
-                GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.limitRefreshGeneral);
-                menu.OnSelectTabMenu(ActivityTabType.limitRefreshGeneral, -1);
-                Until(logic, () => tab.IsActive());
+                GameBaseController tab = OpenLimitedDraw(state, logic);
                 GameBaseController result = state.controllerRegister.GetRegistController(GameViewTag.limitrefreshGeneralResult);
                 RefreshGeneralResultWindow resultArt = Template<RefreshGeneralResultWindow>(result.GetUILoader()._uiPanePath);
                 resultArt.stars = new GameObject[5];
@@ -883,6 +896,30 @@ namespace Game.Tests
                 RefreshGeneralResultWindow view = result.GameView<RefreshGeneralResultWindow>();
                 Assert.Equal("男主角", view.cardNameLabel.text);
                 Assert.Equal("500", view.gameResourceItem.resValueLabel.text);
+            });
+        }
+    
+        // The limited draw's ranking button asks for the score ranks and opens them: the rows
+        // and the player's own rank and score are the server's.
+        [Fact]
+        public void LimitedDrawRankingListsRanks()
+        {
+            InLobby(LimitedDrawRows, (state, logic) =>
+            {
+                GameBaseController tab = OpenLimitedDraw(state, logic);
+                LimitRGRankingWindow art = Template<LimitRGRankingWindow>("UI/Prefab/Activity/LimitRGRankingWindow");
+                art.pcc.pageSize = 6;
+                art.swipeComp.pcc = art.pcc;
+                GameBaseController ranking = state.controllerRegister.GetRegistController(GameViewTag.limitRefreshGeneralRank);
+
+                Click(tab.GameView<LimitRefreshGeneralWindow>().rankingBtn);
+                Until(logic, () => ranking.IsActive());
+                LimitRGRankingWindow view = ranking.GameView<LimitRGRankingWindow>();
+                LimitRGRankingItem[] rows = view.rankingContainer1.GetComponentsInChildren<LimitRGRankingItem>();
+                Assert.Equal(new[] { "Lan", "Wen" }, Array.ConvertAll(rows, r => r.nameLabel.text));
+                Assert.Equal(new[] { "900", "40" }, Array.ConvertAll(rows, r => r.scoreLabel.text));
+                Assert.Equal("40", view.ownScoreNumLabel.text);
+                Assert.True(view.ownRankLabel.gameObject.activeSelf);
             });
         }
     }
