@@ -16,16 +16,52 @@ namespace Game.Tests
             EngineHost.Reset();
         }
 
-        // Opens the lobby on the stand-in server with this class's reply data, with the UI lock
-        // that the host's scene gives GameApp.
+        // Opens the lobby on the stand-in server with this class's reply data, with the UI lock,
+        // the mask panel and the UI camera that the host's scene gives GameApp; afterwards the
+        // loaded prefabs and tables, whose art some tests fill in, are forgotten.
         static void InLobby(Action<LobbyStateHandler, LogicMain> test)
+        {
+            InLobby(null, test);
+        }
+
+        // The same, the modules made from the harness's empty config with the given rows added
+        // (for the modules that read their rows as they are made).
+        static void InLobby(Action<GameConfigData> rows, Action<LobbyStateHandler, LogicMain> test)
         {
             ServerTests.WithServer(server =>
             {
                 LogicMain logic;
                 LobbyStateHandler state = Screens1Tests.OpenLobby(server, out logic);
+                if (rows != null)
+                {
+                    GameConfigData config = EmptyConfig();
+                    rows(config);
+                    logic = new LogicMain();
+                    logic.InitModules(config);
+                    logic.SetAccountId(42);
+                    logic.Start();
+                    logic.ModuleManager.NetMgr.SetServerURL("http://127.0.0.1:" + server.Port);
+                    typeof(GameApp).GetField("_Logic", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(GameApp.Inst, logic);
+                }
                 GameApp.Inst.UILockMgr = new GameObject("UILock").AddComponent<UILock>();
-                test(state, logic);
+                GameObject mask = new GameObject("MaskPanel");
+                mask.AddComponent<UIPanel>();
+                GameObject cover = new GameObject("Mask");
+                cover.transform.parent = mask.transform;
+                cover.AddComponent<UISprite>();
+                GameApp.Inst.maskPanel = mask.AddComponent<UIGameMaskPanel>();
+                mask.SetActive(false);
+                GameObject camera = new GameObject("Camera");
+                camera.AddComponent<Camera>();
+                camera.AddComponent<UICamera>();
+                try
+                {
+                    test(state, logic);
+                }
+                finally
+                {
+                    Resources.UnloadUnusedAssets();
+                }
             }, ServerTests.DataFolder("GuildAndWelfareScreens"));
         }
 
@@ -44,11 +80,23 @@ namespace Game.Tests
         }
 
         // The module reads its config again, with the game's table under Config/zh_CN (as the
-        // game loads it) in the given field of an otherwise empty config.
+        // game loads it) in the given field of an otherwise empty config, and builds its entries
+        // from it again where it does so (InitByConfig).
         static void ReadTable(object module, string table, string field)
         {
-            GameConfigData config = (GameConfigData)typeof(Screens1Tests).GetMethod("EmptyConfig", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
-            typeof(GameConfigData).GetField(field).SetValue(config, Resources.Load("Config/zh_CN/" + table));
+            ReadTable(module, Resources.Load("Config/zh_CN/" + table), field);
+        }
+
+        // The same with the rows given here, for the tables of screens outside this class.
+        static GameConfigData EmptyConfig()
+        {
+            return (GameConfigData)typeof(Screens1Tests).GetMethod("EmptyConfig", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+        }
+
+        static void ReadTable(object module, UnityEngine.Object table, string field)
+        {
+            GameConfigData config = EmptyConfig();
+            typeof(GameConfigData).GetField(field).SetValue(config, table);
             foreach (FieldInfo held in module.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
             {
                 MethodInfo init = held.FieldType.GetMethod("Init", new[] { typeof(GameConfigData) });
@@ -56,6 +104,11 @@ namespace Game.Tests
                 {
                     init.Invoke(held.GetValue(module), new object[] { config });
                 }
+            }
+            MethodInfo entries = module.GetType().GetMethod("InitByConfig", BindingFlags.NonPublic | BindingFlags.Instance, null, Type.EmptyTypes, null);
+            if (entries != null)
+            {
+                entries.Invoke(module, null);
             }
         }
 
@@ -139,6 +192,39 @@ namespace Game.Tests
             return hall;
         }
 
+        static void LimitedDrawRows(GameConfigData config)
+        {
+            config.limit_refresh_general = Resources.Load("Config/zh_CN/LimitRefresh") as SerializeLimitRefreshTemplate;
+            config.generals_template = Resources.Load("Config/zh_CN/Generals") as SerializeGeneralsTemplate;
+        }
+
+        // The activity menu opened on the limited draw the server names, as the lobby's activity
+        // button opens it (its art: no page of show generals, one page control for the swipe).
+        static GameBaseController OpenLimitedDraw(LobbyStateHandler state, LogicMain logic)
+        {
+            ILimitRefresh limit = Module<ILimitRefresh>(logic);
+            LimitRefreshGeneralWindow art = Template<LimitRefreshGeneralWindow>("UI/Prefab/Activity/LimitRefreshGeneralWindow");
+            art.swipComp.pcc = art.swipComp.gameObject.AddComponent<UIPageControlComp>();
+            art.swipComp.pcc.pageSize = 1;
+            ListArt<ModelCardInfoItem>(art.dyscomp, 1, "UI/Prefab/Activity/GameSmallHeadItem");
+            int queried = -1;
+            limit.mOnQueryTimeActivityCb = ret => queried = ret;
+            limit.SendQueryTimeActivityInfoRequest();
+            Until(logic, () => queried == 0);
+            ActivityMainMenuController menu = (ActivityMainMenuController)state.controllerRegister.GetRegistController(GameViewTag.activityMainMenu);
+            menu.onSelectPreSendRequestHanlder = ok =>
+            {
+                if (ok)
+                {
+                    menu.SetViewActive(true);
+                }
+            };
+            GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.limitRefreshGeneral);
+            menu.OnSelectTabMenu(ActivityTabType.limitRefreshGeneral, -1);
+            Until(logic, () => tab.IsActive());
+            return tab;
+        }
+
         static T Module<T>(LogicMain logic) where T : class
         {
             return logic.ModuleManager.GetModule<T>();
@@ -152,11 +238,8 @@ namespace Game.Tests
             InLobby((state, logic) =>
             {
                 Module<IUser>(logic).mUserInfo.mLevel = 12;
-                LevelRewardTemplate row = new LevelRewardTemplate();
-                row.mNeedLevel = 10;
-                row.mShowName = "Level 10";
                 IAmazingActivity activity = Module<IAmazingActivity>(logic);
-                activity.mLevelRewards.Add(new LevelReward(row));
+                ReadTable(activity, "LevelReward", "level_reward");
                 activity.CheckLevelRewardStatus();
                 GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.activityLevelGift);
                 controller.SetViewActive(true);
@@ -219,11 +302,8 @@ namespace Game.Tests
             InLobby((state, logic) =>
             {
                 Module<IUser>(logic).mUserInfo.mLevel = 20;
-                VipGrowPlanTemplate row = new VipGrowPlanTemplate();
-                row.mNeedLevel = 20;
-                row.mRewardGold = 200;
                 IAmazingActivity activity = Module<IAmazingActivity>(logic);
-                activity.mGrowPlans.Add(new VipGrowPlan(row));
+                ReadTable(activity, "GrowPlan", "grow_plan");
                 activity.InitVipGrowPlan(true, new List<int>());
                 GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.grownPlan);
                 controller.SetViewActive(true);
@@ -235,7 +315,7 @@ namespace Game.Tests
                 Assert.Equal(500, (int)Module<IUser>(logic).mUserInfo.mDiamond);
             });
         }
-    
+
         // Without a guild the lobby queries the guild info and opens the guild list; applying to
         // a listed guild marks its row applied.
         [Fact]
@@ -259,10 +339,9 @@ namespace Game.Tests
 
                 Click(row.btnApply);
                 Until(logic, () => row.state == FactionListItem.State.alreadyApply);
-                Resources.UnloadUnusedAssets();
             });
         }
-    
+
         // Creating a guild from the guild list: the name typed in the editor is sent, and the
         // guild's main screen opens on the guild the server made.
         [Fact]
@@ -290,10 +369,9 @@ namespace Game.Tests
                 Until(logic, () => main.IsActive());
                 Assert.False(list.IsActive());
                 Assert.Equal("Azure Peak", main.GameView<FactionMainWindow>().factionName.text);
-                Resources.UnloadUnusedAssets();
             });
         }
-    
+
         // Building for the guild in its hall: the guild's and the player's construction values
         // are the server's, and the option shows as built.
         [Fact]
@@ -312,7 +390,6 @@ namespace Game.Tests
                 Assert.Equal("10", panel.personContributeLabel.text);
                 Assert.True(option.constructedSpri.gameObject.activeSelf);
                 Assert.False(option.constructBtn.gameObject.activeSelf);
-                Resources.UnloadUnusedAssets();
             });
         }
 
@@ -332,10 +409,9 @@ namespace Game.Tests
                 FactionHallMemberItem[] rows = view.memberPanel.GetComponentsInChildren<FactionHallMemberItem>();
                 Assert.Equal(new[] { "Wen", "Lan" }, Array.ConvertAll(rows, r => r.nameLabel.text));
                 Assert.Equal("2/20", view.memberPanel.memberNumInfoLabel.text);
-                Resources.UnloadUnusedAssets();
             });
         }
-    
+
         // In the guild shop, opened on the special list as the guild main screen opens it, an
         // offer is bought through the confirm box: the player's contribution left is the server's.
         [Fact]
@@ -368,10 +444,9 @@ namespace Game.Tests
                 Until(logic, () => tip.IsActive());
                 Assert.Equal("Exchanged", tip.GameView<MessageTipWindow>().innerText.text);
                 Assert.Equal(380, faction.mFactionInfo.mRemainContribute);
-                Resources.UnloadUnusedAssets();
             });
         }
-    
+
         // With the sign-in days the game flags give, the lobby's sign-in screen takes today's
         // reward: its row shows it taken.
         [Fact]
@@ -401,7 +476,7 @@ namespace Game.Tests
                 Assert.Equal(20, (int)Module<IUser>(logic).mUserInfo.mDiamond);
             });
         }
-    
+
         // The online reward named by the game flags (which the lobby queries as it opens) is
         // taken from its screen: the silver is added and the tip shows. (Closing then refreshes
         // the lobby main screen's icons, which needs its 3D scene, absent here.)
@@ -428,7 +503,7 @@ namespace Game.Tests
                 Assert.Equal(3000, (int)Module<IUser>(logic).mUserInfo.mMoney);
             });
         }
-    
+
         // The activity menu, asked (as the lobby asks it) for the top-up welfare the game flags
         // name, queries it and opens on its tab; a reached step is taken and shows taken.
         [Fact]
@@ -464,7 +539,7 @@ namespace Game.Tests
                 Assert.Equal(50, (int)Module<IUser>(logic).mUserInfo.mDiamond);
             });
         }
-    
+
         // Opened on the daily quest info, as the lobby opens it, the chest the score reached is
         // opened and its reward taken in the box: the gold is added and the chest shows taken.
         [Fact]
@@ -475,8 +550,7 @@ namespace Game.Tests
                 LanguageMgr.languageData.DailyQuest_needScore = "{0} to go";
                 LanguageMgr.languageData.registerRaw_ReceiveSuccess = "Taken";
                 IDailyQuest daily = Module<IDailyQuest>(logic);
-                SerializeDailyQuestTemplate table = Resources.Load("Config/zh_CN/DailyQuest") as SerializeDailyQuestTemplate;
-                daily.mRewards.Add(new DailyQuestReward(table.mDailyQuestRewards[0]));
+                ReadTable(daily, "DailyQuest", "daily_quest");
                 ListArt<DynamicDailyQuestItem>(Template<DailyQuestWindows>("UI/Prefab/Activity/DailyQuestWindows").questContainer, 6, "UI/Prefab/Activity/DailyQuestInfoItem");
                 int queried = -1;
                 daily.mOnQueryDailyQuestInfoCb = ret => queried = ret;
@@ -499,10 +573,9 @@ namespace Game.Tests
                 Assert.False(box.IsActive());
                 Assert.False(chest.openBoxEffect.activeSelf);
                 Assert.Equal(30, (int)Module<IUser>(logic).mUserInfo.mDiamond);
-                Resources.UnloadUnusedAssets();
             });
         }
-    
+
         // Opened on the reward list, as the lobby opens it, the award center takes a reward: the
         // gold is added and the list is empty.
         [Fact]
@@ -528,10 +601,9 @@ namespace Game.Tests
                 Until(logic, () => view.awardsCount.text == "0");
                 Assert.True(view.noAwardLableObj.activeSelf);
                 Assert.Equal(20, (int)Module<IUser>(logic).mUserInfo.mDiamond);
-                Resources.UnloadUnusedAssets();
             });
         }
-    
+
         // Opened on the fans activity info, as the lobby's icon opens it, the daily visit raises
         // the score to the server's and marks the visit done.
         [Fact]
@@ -556,6 +628,298 @@ namespace Game.Tests
                 Assert.StartsWith("Visited +", tip.GameView<MessageTipWindow>().innerText.text);
                 Assert.StartsWith("9[", view.curScoreLable.text);
                 Assert.True(view.hasRespectObj.activeSelf);
+            });
+        }
+
+        // A server buff is opened for its gold once the confirm box is confirmed: the item shows
+        // it open by the player the server names, and the gold left is the server's.
+        [Fact]
+        public void ServerBuffOpenShowsOpener()
+        {
+            InLobby((state, logic) =>
+            {
+                LanguageMgr.languageData.serverBuf_sureConsume = "{0} gold for {1}?";
+                LanguageMgr.languageData.lmtAct_open = " opened";
+                Module<IUser>(logic).SetCurrency(CurrencyType.CT_Diamond, 300);
+                ServerBuffInfo row = new ServerBuffInfo();
+                row.mType = ServerBuffType.SBT_DoubleDrop;
+                row.mName = "Double drops";
+                row.mCostGold = 200;
+                row.mContinueTime = 3600;
+                Module<IMagicWeaponDuplicate>(logic).mServerBuffList.Add(new ServerBuff(row));
+                GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.serverBuff);
+                controller.SetViewActive(true);
+                ServerBuffItem buff = controller.GameView<ServerBuffWindow>().GetComponentInChildren<ServerBuffItem>();
+                Assert.Equal("Double drops", buff.buffNameLabel.text);
+                GameBaseController confirm = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.containerConfirmBox);
+
+                Click(buff.openBtn);
+                Assert.True(confirm.IsActive());
+                Click(confirm.GameView<ContainerConfirmBoxWindow>().confirmBt);
+                Until(logic, () => buff.openPanel.activeSelf);
+                Assert.Contains(">Lan</font> opened", buff.userNameLabel.text);
+                Assert.Equal(100, (int)Module<IUser>(logic).mUserInfo.mDiamond);
+            });
+        }
+
+        // Opened on the guild's visit info, as the guild main screen's shrine opens it, the free
+        // daily visit grants its rewards: the tip tells them and the next visit costs gold.
+        [Fact]
+        public void GuildVisitGrantsRewards()
+        {
+            InLobby((state, logic) =>
+            {
+                LanguageMgr.languageData.factionVisit_resultTip = "Energy {0} prestige {1} silver {2}";
+                IFaction faction = Module<IFaction>(logic);
+                ReadTable(faction, "Faction", "faction");
+                MainGeneral(logic, "Wen");
+                faction.SendCreateFactionRequest("Azure Peak");
+                Until(logic, () => faction.mFactionInfo != null);
+                int queried = -1;
+                faction.mOnQueryFactionRespectCb = ret => queried = ret;
+                faction.SendQueryFactionRespectRequest();
+                Until(logic, () => queried == 0);
+                GameBaseController visit = state.controllerRegister.GetRegistController(GameViewTag.factionVisit);
+                visit.SetViewActive(true);
+                FactionVisitWindow view = visit.GameView<FactionVisitWindow>();
+                Assert.Equal(FactionVisitWindow.State.freeVisit, view.state);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+
+                Click(view.btnVisit);
+                Until(logic, () => tip.IsActive());
+                Assert.Contains("Energy 10 prestige 5 silver 2000", tip.GameView<MessageTipWindow>().innerText.text);
+                Assert.Equal(FactionVisitWindow.State.coinVisit, view.state);
+                Assert.Equal(2000, (int)Module<IUser>(logic).mUserInfo.mMoney);
+            });
+        }
+
+        // Opened on the launch event's info, as the lobby's icon opens it, a welfare of the first
+        // day is taken: the row shows it taken and the gold is added.
+        [Fact]
+        public void OpenServiceCarnivalTakesWelfare()
+        {
+            InLobby((state, logic) =>
+            {
+                LanguageMgr.languageData.registerRaw_ReceiveSuccess = "Taken";
+                IOpenServer openServer = Module<IOpenServer>(logic);
+                ReadTable(openServer, "OpenServer", "open_server");
+                OpenServiceCarnivalWindow art = Template<OpenServiceCarnivalWindow>("UI/Prefab/Activity/OpenServiceCarnivalWindow");
+                art.redPoints = new[] { new GameObject("red1"), new GameObject("red2"), new GameObject("red3") };
+                ListArt<DynamicOpenServiceCarnivalItem>(art.container, 4, "UI/Prefab/Activity/CarnivalItem");
+                int queried = -1;
+                openServer.mOnQueryInfoCb = ret => queried = ret;
+                openServer.SendQueryInfoRequest();
+                Until(logic, () => queried == 0);
+                GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.openServerCarnival);
+                controller.SetViewActive(true);
+                OpenServiceCarnivalWindow view = controller.GameView<OpenServiceCarnivalWindow>();
+                CarnivalItem welfare = view.GetComponentInChildren<CarnivalItem>();
+                Assert.Equal("登录即可领取", welfare.descLable.text);
+                Assert.True(welfare.getBtn.gameObject.activeSelf);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+
+                Click(welfare.getBtn);
+                Until(logic, () => tip.IsActive());
+                Assert.Equal("Taken", tip.GameView<MessageTipWindow>().innerText.text);
+                Assert.False(welfare.getBtn.gameObject.activeSelf);
+                Assert.Equal(10, (int)Module<IUser>(logic).mUserInfo.mDiamond);
+            });
+        }
+
+        // A single call of the gods (its rows given here: the five cultivation levels and the
+        // spirit called) closes the screen and tips the extra spirit; the gold left is the
+        // server's.
+        [Fact]
+        public void CallGodsOnceTipsExtraSpirit()
+        {
+            InLobby((state, logic) =>
+            {
+                LanguageMgr.languageData.callgods_ex_get = "Extra: {0}";
+                SerializeCultivationTemplate levels = ScriptableObject.CreateInstance<SerializeCultivationTemplate>();
+                for (int i = 1; i <= 5; i++)
+                {
+                    CultivationTemplate level = new CultivationTemplate();
+                    level.mCultivationLevel = (CultivationLevelType)i;
+                    level.mName = "Level " + i;
+                    levels.mTemplates.Add(level);
+                }
+                ReadTable(Module<ICultivation>(logic), levels, "cultivation_template");
+                SerializeFightSpiritTemplate spirits = ScriptableObject.CreateInstance<SerializeFightSpiritTemplate>();
+                FightSpiritTemplate spirit = new FightSpiritTemplate();
+                spirit.mTemplateId = 301;
+                spirit.mName = "Azure Spirit";
+                spirits.mFightSpirit.Add(spirit);
+                ReadTable(Module<IFightSpirit>(logic), spirits, "fight_spirit_template");
+                GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.CallGods);
+                controller.SetViewActive(true);
+                CallGodSelectItem once = controller.GameView<CallGodsWindow>().GetComponentsInChildren<CallGodSelectItem>()[0];
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+
+                UICamera.Notify(once.gameObject, "OnClick", null);
+                Until(logic, () => tip.IsActive());
+                Assert.Equal("Extra: Azure Spirit", tip.GameView<MessageTipWindow>().innerText.text);
+                Assert.False(controller.IsActive());
+                Assert.Equal(80, (int)Module<IUser>(logic).mUserInfo.mDiamond);
+            });
+        }
+
+        // The activity menu opens on its limited activities tab; the arena entry there asks for
+        // the arena's opponents and opens the arena in its place.
+        [Fact]
+        public void LimitActivityArenaEntryOpensArena()
+        {
+            InLobby((state, logic) =>
+            {
+                ActivityMainMenuController menu = (ActivityMainMenuController)state.controllerRegister.GetRegistController(GameViewTag.activityMainMenu);
+                menu.onSelectPreSendRequestHanlder = ok =>
+                {
+                    if (ok)
+                    {
+                        menu.SetViewActive(true);
+                    }
+                };
+                menu.OnSelectTabMenu(ActivityTabType.limitActivity, -1);
+                GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.limitActivity);
+                Assert.True(tab.IsActive());
+                GameBaseController arena = state.controllerRegister.GetRegistController(GameViewTag.arena);
+
+                UICamera.Notify(tab.GameView<LimitActivityWindow>().arean_itemClickListener.gameObject, "OnClick", null);
+                Until(logic, () => arena.IsActive());
+                Assert.False(menu.IsActive());
+                Assert.Equal(120, Module<IArena>(logic).mRank);
+            });
+        }
+    
+        // Opened on the guild PvE info, as the guild main screen's secret realm opens it (its
+        // stages from the game's table, open all day, two buys a day for the player's VIP
+        // level), a challenge is bought through the confirm box: the count left is the server's.
+        [Fact]
+        public void GuildPveBuysChallenge()
+        {
+            InLobby(config =>
+            {
+                config.faction = Resources.Load("Config/zh_CN/Faction") as SerializeFactionTemplate;
+                config.faction_duplicate = Resources.Load("Config/zh_CN/FactionDuplicate") as SerializeFactionDuplicateTemplate;
+                ConstConfig open = config.const_template.mConsts.Find(c => c.mKey == ConstType.CT_FactionDuplicateOpenTime);
+                open.mValue = 0;
+                open.mValue1 = 24 * 3600 - 1;
+                config.vip_exp.mInfos[0].mFactionDuplicateChallengeBuyCount = 2;
+            }, (state, logic) =>
+            {
+                LanguageMgr.languageData.factionPve_buy_count_success = "Bought";
+                IFaction faction = Module<IFaction>(logic);
+                MainGeneral(logic, "Wen");
+                faction.SendCreateFactionRequest("Azure Peak");
+                Until(logic, () => faction.mFactionInfo != null);
+                IFactionDuplicate pve = Module<IFactionDuplicate>(logic);
+                int queried = -1;
+                pve.mOnQueryFactionDuplicateInfoCb = ret => queried = ret;
+                pve.SendQueryFactionDuplicateInfoRequest();
+                Until(logic, () => queried == 0);
+                pve.mOnQueryFactionDuplicateInfoCb = null;
+                GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.factionPve);
+                controller.SetViewActive(true);
+                FactionPveWnd view = controller.GameView<FactionPveWnd>();
+                Assert.Equal("妖王洞", view.labelCurPveName.text);
+                Assert.Equal("0", view.labelRemainCount.text);
+                GameBaseController confirm = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.containerConfirmBox);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+
+                Click(view.btAddCount);
+                Assert.True(confirm.IsActive());
+                Click(confirm.GameView<ContainerConfirmBoxWindow>().confirmBt);
+                Until(logic, () => tip.IsActive());
+                Assert.Equal("Bought", tip.GameView<MessageTipWindow>().innerText.text);
+                Assert.Equal("1", view.labelRemainCount.text);
+                Assert.Equal(90, (int)Module<IUser>(logic).mUserInfo.mDiamond);
+            });
+        }
+    
+        // The activity menu, asked for the login welfare the game flags name, queries it and
+        // opens on its tab with the days logged in against each step.
+        [Fact]
+        public void LoginRewardsTabShowsDaysLoggedIn()
+        {
+            InLobby((state, logic) =>
+            {
+                LanguageMgr.languageData.activityRewards_TotalLogin = "Log in {0} days";
+                IRegisterReward flags = Module<IRegisterReward>(logic);
+                int queried = -1;
+                flags.mOnQueryGameFlagCB = ret => queried = ret;
+                flags.SendQueryGameFlagRequest();
+                Until(logic, () => queried == 0);
+                ActivityMainMenuController menu = (ActivityMainMenuController)state.controllerRegister.GetRegistController(GameViewTag.activityMainMenu);
+                menu.onSelectPreSendRequestHanlder = ok =>
+                {
+                    if (ok)
+                    {
+                        menu.SetViewActive(true);
+                    }
+                };
+                GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.loadRewards);
+
+                menu.OnSelectTabMenu(ActivityTabType.loadRewards, 601);
+                Until(logic, () => tab.IsActive());
+                ActivityRewardsItem[] steps = tab.GameView<LoadRewardsWindow>().GetComponentsInChildren<ActivityRewardsItem>();
+                Assert.Equal(new[] { "Log in 2 days", "Log in 5 days" }, Array.ConvertAll(steps, r => r.titleLabel.text));
+                Assert.Equal(new[] { "2/2", "3/5" }, Array.ConvertAll(steps, r => r.progressLabel.text));
+                Assert.True(steps[0].receiveBtn.isEnabled);
+                Assert.False(steps[1].receiveBtn.isEnabled);
+            });
+        }
+    
+        // The activity menu, opened (as the lobby's activity button opens it) on the limited
+        // draw the server names, draws once for free: the result screen shows the general drawn
+        // and the silver won.
+        [Fact]
+        public void LimitRefreshGeneralFreeDrawShowsGeneral()
+        {
+            InLobby(config =>
+            {
+                LimitedDrawRows(config);
+                config.appearanceLib = new RuntimeAppearanceLib(null);
+                config.mwAppLib = new RuntimeAppearanceLib(null);
+            }, (state, logic) =>
+            {
+                GameBaseController tab = OpenLimitedDraw(state, logic);
+                GameBaseController result = state.controllerRegister.GetRegistController(GameViewTag.limitrefreshGeneralResult);
+                RefreshGeneralResultWindow resultArt = Template<RefreshGeneralResultWindow>(result.GetUILoader()._uiPanePath);
+                resultArt.stars = new GameObject[5];
+                for (int i = 0; i < resultArt.stars.Length; i++)
+                {
+                    resultArt.stars[i] = new GameObject("star" + i);
+                    resultArt.stars[i].transform.parent = resultArt.transform;
+                }
+
+                Click(tab.GameView<LimitRefreshGeneralWindow>().freeBtn);
+                Until(logic, () => result.IsActive());
+                RefreshGeneralResultWindow view = result.GameView<RefreshGeneralResultWindow>();
+                Assert.Equal("男主角", view.cardNameLabel.text);
+                Assert.Equal("500", view.gameResourceItem.resValueLabel.text);
+            });
+        }
+    
+        // The limited draw's ranking button asks for the score ranks and opens them: the rows
+        // and the player's own rank and score are the server's.
+        [Fact]
+        public void LimitedDrawRankingListsRanks()
+        {
+            InLobby(LimitedDrawRows, (state, logic) =>
+            {
+                GameBaseController tab = OpenLimitedDraw(state, logic);
+                LimitRGRankingWindow art = Template<LimitRGRankingWindow>("UI/Prefab/Activity/LimitRGRankingWindow");
+                art.pcc.pageSize = 6;
+                art.swipeComp.pcc = art.pcc;
+                GameBaseController ranking = state.controllerRegister.GetRegistController(GameViewTag.limitRefreshGeneralRank);
+
+                Click(tab.GameView<LimitRefreshGeneralWindow>().rankingBtn);
+                Until(logic, () => ranking.IsActive());
+                LimitRGRankingWindow view = ranking.GameView<LimitRGRankingWindow>();
+                LimitRGRankingItem[] rows = view.rankingContainer1.GetComponentsInChildren<LimitRGRankingItem>();
+                Assert.Equal(new[] { "Lan", "Wen" }, Array.ConvertAll(rows, r => r.nameLabel.text));
+                Assert.Equal(new[] { "900", "40" }, Array.ConvertAll(rows, r => r.scoreLabel.text));
+                Assert.Equal("40", view.ownScoreNumLabel.text);
+                Assert.True(view.ownRankLabel.gameObject.activeSelf);
             });
         }
     }
