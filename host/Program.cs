@@ -118,6 +118,9 @@ namespace Host
                     GameObject go = FindObject(rest);
                     if (go != null)
                     {
+                        // A tap: the finger goes down and up, then the click.
+                        UICamera.Notify(go, "OnPress", true);
+                        UICamera.Notify(go, "OnPress", false);
                         UICamera.Notify(go, "OnClick", null);
                     }
                     return 0;

@@ -41,9 +41,11 @@ namespace Game.Tests
 
         // A new player: Index.getKey says there is no player yet, so the create-player screen
         // opens; its start sends the name (User.createNewUser), and the avatar cutscene takes the
-        // player into the guided match, whose battle panel opens.
+        // player into the guided match. The match is fought through its three enemy rounds, the
+        // spine screen closes onto the lobby's main screen, whose guide step speaks until the
+        // player taps it; the lobby shows the new player's level and name.
         [Fact]
-        public void NewPlayerCreatesAPlayerAndEntersTheGuidedMatch()
+        public void NewPlayerCreatesAPlayerAndFightsTheGuidedMatchIntoTheLobby()
         {
             Play(ServerTests.DataFolder("NewPlayer"), () =>
             {
@@ -54,12 +56,25 @@ namespace Game.Tests
                 Click(create.startGameBtn.gameObject);
 
                 RunUntil(() => Application.loadedLevelName == "Match");
-                Assert.Equal("Newbie", GameApp.Inst.ModuleMgr.GetModule<IUser>().mUserInfo.mName);
                 MatchStateParam param = (MatchStateParam)GameApp.Inst.StateMgr.GetCurrentState().GetParam();
                 Assert.Equal(MatchType.MT_GuideShow, param.mType);
-                // The battle panel counts the guided match's three enemy rounds.
                 BattlePanel2 battle = RunUntilOpen<BattlePanel2>();
                 Assert.Equal("1/3", battle._progressCtrl.stageLabel.text);
+                Match.MatchLogicManager fight = ((MatchSceneManager)GameApp.Inst.CurrSceneMgr)._Logic;
+
+                RunUntilOpen<SpinePanel>();
+                Assert.Equal(3, fight.GetCurRound());
+                Assert.True(fight.mAwayTeam.IsAllDead());
+
+                LobbyMainWindow lobby = RunUntilOpen<LobbyMainWindow>();
+                GameGuideUI guide = RunUntilOpen<GameGuideUI>();
+                RunUntil(() => !guide.dialogueItem.isInAni);
+                Click(guide.dialogueItem.box.gameObject);
+                RunUntil(() => UnityEngine.Object.FindObjectOfType<GameGuideUI>() == null);
+
+                Assert.Equal("1", lobby.levelLabel.text);
+                Click(lobby.headCollider.gameObject);
+                Assert.Equal("Newbie", RunUntilOpen<LobbyUserInfoWindow>().nameLabel.text);
             });
         }
 
@@ -168,6 +183,8 @@ namespace Game.Tests
 
         static void Click(GameObject go)
         {
+            UICamera.Notify(go, "OnPress", true);
+            UICamera.Notify(go, "OnPress", false);
             UICamera.Notify(go, "OnClick", null);
             EngineHost.Frame();
         }
