@@ -63,7 +63,7 @@ namespace Game.Tests
             });
         }
 
-        static void StartFromTheLoginScreen()
+        internal static void StartFromTheLoginScreen()
         {
             SelectLanguageWindow picker = RunUntilOpen<SelectLanguageWindow>();
             Click(picker.confirmBt.gameObject);
@@ -75,7 +75,7 @@ namespace Game.Tests
 
         // Starts the game from the Entry scene as a first run in a folder of its own, against the
         // stand-in server answering from serverData, and runs play.
-        static void Play(string serverData, Action play)
+        internal static void Play(string serverData, Action play)
         {
             string[] settings = { "UNITY_DATA", "SDK_USER", "GAME_SERVER_URL", "UNITY_HOSTS" };
             string[] oldSettings = Array.ConvertAll(settings, Environment.GetEnvironmentVariable);
@@ -148,7 +148,7 @@ namespace Game.Tests
             return null;
         }
 
-        static T RunUntilOpen<T>() where T : Component
+        internal static T RunUntilOpen<T>() where T : Component
         {
             T found = null;
             RunUntil(() => (found = UnityEngine.Object.FindObjectOfType<T>()) != null);
@@ -156,7 +156,7 @@ namespace Game.Tests
         }
 
         // The clock counts frames; the network answers in real time, so frames are paced.
-        static void RunUntil(Func<bool> done)
+        internal static void RunUntil(Func<bool> done)
         {
             for (int i = 0; i < kFrameLimit && !done(); i++)
             {
@@ -166,7 +166,7 @@ namespace Game.Tests
             Assert.True(done());
         }
 
-        static void Click(GameObject go)
+        internal static void Click(GameObject go)
         {
             UICamera.Notify(go, "OnClick", null);
             EngineHost.Frame();

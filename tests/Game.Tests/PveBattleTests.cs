@@ -1,0 +1,54 @@
+// A PvE level played as a player plays it, from the start of the game against the stand-in
+// server (PveBattle/data: the host's player with three soldiers in the formation and the first
+// level open, and the Pve.* answers).
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class PveBattleTests
+    {
+        // The lobby's PvE button opens the world map; its first station (the server's count check)
+        // the section's stages; the level's challenge button starts it on the server's answer; the
+        // battle is fought on the Match scene to its end; the win summary shows the server's
+        // finishChallengeLevel answer, and its back button returns to the lobby on the stage view.
+        [Fact]
+        public void LevelIsFoughtFromTheLobbyToItsSummaryAndBack()
+        {
+            StartTests.Play(ServerTests.DataFolder("PveBattle"), () =>
+            {
+                StartTests.StartFromTheLoginScreen();
+                LobbyMainWindow lobby = StartTests.RunUntilOpen<LobbyMainWindow>();
+                StartTests.Click(lobby.pveBt.gameObject);
+
+                PVESceneWindow map = StartTests.RunUntilOpen<PVESceneWindow>();
+                StartTests.RunUntil(() => map.FinishInit);
+                StartTests.Click(map.stationBuildingItems[0].gameObject);
+
+                PVEStationWindow station = StartTests.RunUntilOpen<PVEStationWindow>();
+                // The centred stage fills the difficulty rows.
+                StartTests.RunUntil(() => station.mSelectIndex == 0);
+                PVESelectionItem easy = station.GetComponentInChildren<PVESelectionItem>();
+                StartTests.Click(easy.fightBt.gameObject);
+
+                StartTests.RunUntil(() => Application.loadedLevelName == "Match");
+                MatchStateParam param = (MatchStateParam)GameApp.Inst.StateMgr.GetCurrentState().GetParam();
+                Assert.Equal(MatchType.MT_NormalPve, param.mType);
+                BattleSummaryWinPanel win = StartTests.RunUntilOpen<BattleSummaryWinPanel>();
+                Assert.Equal("牛魔王", win.enemyName.text);
+                // The answer's 300 silver counts up on the summary and is the player's.
+                StartTests.RunUntil(() => win.moneyResItem.resValueLabel.text == "300");
+                Assert.Equal(5300, (int)GameApp.Inst.ModuleMgr.GetModule<IUser>().mUserInfo.mMoney);
+
+                // Back: the lobby opens on the section's stages, the level now passed and the
+                // next one open.
+                StartTests.Click(win.backBtn.gameObject);
+                StartTests.RunUntil(() => Application.loadedLevelName == "Lobby");
+                station = StartTests.RunUntilOpen<PVEStationWindow>();
+                IPve pve = GameApp.Inst.ModuleMgr.GetModule<IPve>();
+                Assert.True(pve.GetPveLevelById(1, 1, 1).mHasFinish);
+                Assert.False(pve.GetPveLevelById(1, 1, 2).mLocked);
+            });
+        }
+    }
+}
