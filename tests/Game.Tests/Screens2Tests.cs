@@ -1,5 +1,10 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 namespace Game.Tests
 {
@@ -22,6 +27,94 @@ namespace Game.Tests
         {
             GameObject go = Object.Instantiate(Resources.Load(url)) as GameObject;
             return go.GetComponent<T>();
+        }
+
+        private class ConfigRunner : MonoBehaviour
+        {
+        }
+
+        private static IEnumerator LoadConfig(GameConfigData config, Action done)
+        {
+            yield return config.LoadAsync(GameApp.Inst, "Locale/" + GameApp.Inst.LocaleType);
+            done();
+        }
+
+        // The lobby of Screens1Tests.OpenLobby with its LogicMain built over the game's own tables
+        // (002_message/Resources/Config), logged in with Screens2/data/User.login.json, as the game
+        // starts it.
+        static LobbyStateHandler OpenGame(GameServer.Server server, out LogicMain logic)
+        {
+            LobbyStateHandler state = Screens1Tests.OpenLobby(server, out logic);
+            GameConfigData config = new GameConfigData();
+            bool loaded = false;
+            new GameObject("ConfigRunner").AddComponent<ConfigRunner>().StartCoroutine(LoadConfig(config, () => loaded = true));
+            ServerTests.Pump(() => loaded);
+            LogicMain game = new LogicMain();
+            game.InitModules(config);
+            game.SetAccountId(42);
+            game.Start();
+            game.ModuleManager.NetMgr.SetServerURL("http://127.0.0.1:" + server.Port);
+            typeof(GameApp).GetField("_Logic", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(GameApp.Inst, game);
+            IUser user = game.ModuleManager.GetModule<IUser>();
+            user.SendLogInRequest();
+            ServerTests.Pump(() =>
+            {
+                game.Update();
+                return user.mUserInfo != null;
+            });
+            logic = game;
+            return state;
+        }
+
+        static T Open<T>(LobbyStateHandler state, GameViewTag tag) where T : GameBaseController
+        {
+            return (T)state.controllerRegister.GetRegistController(tag);
+        }
+
+        static void Pump(LogicMain logic, Func<bool> done)
+        {
+            System.IO.StringWriter log = new System.IO.StringWriter();
+            System.IO.TextWriter was = Console.Error;
+            Console.SetError(log);
+            try
+            {
+                ServerTests.Pump(() =>
+                {
+                    logic.Update();
+                    return done();
+                });
+            }
+            catch (Exception e)
+            {
+                throw new Exception("DBGLOG " + log.ToString(), e);
+            }
+            finally
+            {
+                Console.SetError(was);
+            }
+        }
+
+        // The recruit screen lists the draws of the table; a click on the normal draw, free at
+        // first, sends the draw and the drawn general shows on the result screen.
+        [Fact]
+        public void RecruitDrawShowsDrawnGeneral()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = OpenGame(server, out logic);
+                RefreshGeneralController controller = Open<RefreshGeneralController>(state, GameViewTag.refreshGeneral);
+                controller.SetViewActive(true);
+                RefreshGeneralWindow view = controller.GameView<RefreshGeneralWindow>();
+                RefreshGeneralItem normal = view.itemPool.GetComponentsInChildren<RefreshGeneralItem>(true)[1];
+                GameBaseController result = Open<GameBaseController>(state, GameViewTag.refreshGeneralResult);
+
+                UICamera.Notify(normal.gameObject, "OnClick", null);
+                Pump(logic, () => result.IsActive());
+
+                Assert.NotNull(logic.ModuleManager.GetModule<IGenerals>().GetGeneralById(501));
+                Assert.Equal("赵云", result.GameView<RefreshGeneralResultWindow>().cardNameLabel.text);
+            }, ServerTests.DataFolder("Screens2"));
         }
 
         // Select-all marks every star level, tells the caller, and swaps itself for clear-all.
