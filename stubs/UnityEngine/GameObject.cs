@@ -117,6 +117,17 @@ namespace UnityEngine
             {
                 return mTransform;
             }
+            // As in the engine, the components the type requires come first.
+            foreach (RequireComponent require in componentType.GetCustomAttributes(typeof(RequireComponent), true))
+            {
+                foreach (Type required in new Type[] { require.m_Type0, require.m_Type1, require.m_Type2 })
+                {
+                    if (required != null && GetComponent(required) == null)
+                    {
+                        AddComponent(required);
+                    }
+                }
+            }
             Component c = (Component)Activator.CreateInstance(componentType, true);
             c.mGameObject = this;
             mComponents.Add(c);

@@ -56,12 +56,15 @@ namespace Game.Tests
             game.ModuleManager.NetMgr.SetServerURL("http://127.0.0.1:" + server.Port);
             typeof(GameApp).GetField("_Logic", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(GameApp.Inst, game);
             IUser user = game.ModuleManager.GetModule<IUser>();
+            bool loggedIn = false;
+            user.m_uicb = info => loggedIn = true;
             user.SendLogInRequest();
             ServerTests.Pump(() =>
             {
                 game.Update();
-                return user.mUserInfo != null;
+                return loggedIn;
             });
+            user.m_uicb = null;
             logic = game;
             return state;
         }
@@ -114,6 +117,31 @@ namespace Game.Tests
 
                 Assert.NotNull(logic.ModuleManager.GetModule<IGenerals>().GetGeneralById(501));
                 Assert.Equal("赵云", result.GameView<RefreshGeneralResultWindow>().cardNameLabel.text);
+            }, ServerTests.DataFolder("Screens2"));
+        }
+
+        // The strengthen screen, opened on a general as the card's info screen opens it: the
+        // five-level soul button sends the exp request and the levels gained show on the view.
+        [Fact]
+        public void GeneralUpgradeShowsLevelsGained()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = OpenGame(server, out logic);
+                LanguageMgr.languageData.general_reforceUp = "up";
+                GeneralsCard card = logic.ModuleManager.GetModule<IGenerals>().GetGeneralById(11);
+                GeneralReforceController controller = Open<GeneralReforceController>(state, GameViewTag.generalReforce);
+                controller.SetShowCardList(card, new ArrayList { card });
+                controller.SetViewActive(true);
+                GeneralReforceWindow view = controller.GameView<GeneralReforceWindow>();
+                ReforceGeneralCardItem item = (ReforceGeneralCardItem)view.dyscomp.mDynamicItems[0];
+
+                UICamera.Notify(item.reforceTenBt.gameObject, "OnClick", null);
+                Pump(logic, () => card.mLevel == 10);
+
+                Assert.Contains("up<", view.levelUpLabel.text);
+                Assert.Contains(">5<", view.levelUpLabel.text);
             }, ServerTests.DataFolder("Screens2"));
         }
 
