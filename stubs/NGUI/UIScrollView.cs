@@ -1,6 +1,7 @@
 // Replaces NGUI: UIScrollView, moves a clipped panel's content within its bounds, by drag, wheel, scroll bars or drag amount.
 using UnityEngine;
 
+[RequireComponent(typeof(UIPanel))]
 public class UIScrollView : MonoBehaviour
 {
     public enum Movement

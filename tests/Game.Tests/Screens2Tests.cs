@@ -69,6 +69,8 @@ namespace Game.Tests
             return state;
         }
 
+        static string Chain(Transform t) { string r = ""; for (; t != null; t = t.parent) r += t.name + ":" + t.gameObject.activeSelf + "/"; return r; }
+
         static T Open<T>(LobbyStateHandler state, GameViewTag tag) where T : GameBaseController
         {
             return (T)state.controllerRegister.GetRegistController(tag);
@@ -120,28 +122,29 @@ namespace Game.Tests
             }, ServerTests.DataFolder("Screens2"));
         }
 
-        // The strengthen screen, opened on a general as the card's info screen opens it: the
-        // five-level soul button sends the exp request and the levels gained show on the view.
+        // The strengthen screen, opened on a general as the card's info screen opens it: auto-pick
+        // takes the spare general as feed, the strengthen button sends the exp request, and the
+        // general's new level shows while the eaten one is gone.
         [Fact]
-        public void GeneralUpgradeShowsLevelsGained()
+        public void GeneralUpgradeFeedsPickedCardAndShowsNewLevel()
         {
             ServerTests.WithServer(server =>
             {
                 LogicMain logic;
                 LobbyStateHandler state = OpenGame(server, out logic);
-                LanguageMgr.languageData.general_reforceUp = "up";
-                GeneralsCard card = logic.ModuleManager.GetModule<IGenerals>().GetGeneralById(11);
+                IGenerals generals = logic.ModuleManager.GetModule<IGenerals>();
+                GeneralsCard card = generals.GetGeneralById(11);
                 GeneralReforceController controller = Open<GeneralReforceController>(state, GameViewTag.generalReforce);
                 controller.SetShowCardList(card, new ArrayList { card });
                 controller.SetViewActive(true);
-                GeneralReforceWindow view = controller.GameView<GeneralReforceWindow>();
-                ReforceGeneralCardItem item = (ReforceGeneralCardItem)view.dyscomp.mDynamicItems[0];
+                ReforceGeneralCardItem item = Array.Find(controller.GameView<GeneralReforceWindow>().dyscomp.GetComponentsInChildren<ReforceGeneralCardItem>(true), i => i.pageIndex == 0);
 
-                UICamera.Notify(item.reforceTenBt.gameObject, "OnClick", null);
+                UICamera.Notify(item.addSelfBt.gameObject, "OnClick", null);
+                UICamera.Notify(item.reforceOneBt.gameObject, "OnClick", null);
                 Pump(logic, () => card.mLevel == 10);
 
-                Assert.Contains("up<", view.levelUpLabel.text);
-                Assert.Contains(">5<", view.levelUpLabel.text);
+                Assert.Null(generals.GetGeneralById(12));
+                Assert.Equal("10", item.cardExpPreviewItem.levelItem.GetComponent<UILabel>().text);
             }, ServerTests.DataFolder("Screens2"));
         }
 
