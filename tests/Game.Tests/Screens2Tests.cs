@@ -39,12 +39,13 @@ namespace Game.Tests
             done();
         }
 
-        // The lobby of Screens1Tests.OpenLobby with its LogicMain built over the game's own tables
+        // The lobby of Screens1Tests.OpenLobby, with the UI lock the start makes, its LogicMain built over the game's own tables
         // (002_message/Resources/Config), logged in with Screens2/data/User.login.json, as the game
         // starts it.
         static LobbyStateHandler OpenGame(GameServer.Server server, out LogicMain logic)
         {
             LobbyStateHandler state = Screens1Tests.OpenLobby(server, out logic);
+            GameApp.Inst.UILockMgr = new GameObject("UILock").AddComponent<UILock>();
             GameConfigData config = new GameConfigData();
             bool loaded = false;
             new GameObject("ConfigRunner").AddComponent<ConfigRunner>().StartCoroutine(LoadConfig(config, () => loaded = true));
@@ -145,6 +146,33 @@ namespace Game.Tests
 
                 Assert.Null(generals.GetGeneralById(12));
                 Assert.Equal("10", item.cardExpPreviewItem.levelItem.GetComponent<UILabel>().text);
+            }, ServerTests.DataFolder("Screens2"));
+        }
+
+        // The compose screen of an awake equipment, its materials held: the compose button sends the
+        // request, the materials and silver go, and the tip names the new equipment.
+        [Fact]
+        public void AwakeEquipComposeTellsComposedEquip()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = OpenGame(server, out logic);
+                LanguageMgr.languageData.cardAwake_composeSuc = "Made {0}";
+                IGeneralsAwake awake = logic.ModuleManager.GetModule<IGeneralsAwake>();
+                AwakeEquipComposeController controller = Open<AwakeEquipComposeController>(state, GameViewTag.awakeEquipCompose);
+                controller.awakeEquip = awake.GetAwakeEquipByTemplateId(801);
+                controller.SetViewActive(true);
+                AwakeEquipComposeWindow view = controller.GameView<AwakeEquipComposeWindow>();
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+
+                UICamera.Notify(view.composeBtn.gameObject, "OnClick", null);
+                Pump(logic, () => tip.IsActive());
+
+                Assert.Equal(1, (int)awake.GetAwakeEquipByTemplateId(801).mCount);
+                Assert.Equal(1, (int)awake.GetAwakeEquipByTemplateId(802).mCount);
+                Assert.Contains("Made <gradient", tip.GameView<MessageTipWindow>().innerText.text);
+                Assert.Contains("青龙刀", tip.GameView<MessageTipWindow>().innerText.text);
             }, ServerTests.DataFolder("Screens2"));
         }
 
