@@ -60,11 +60,7 @@ namespace Game.Tests
             bool loggedIn = false;
             user.m_uicb = info => loggedIn = true;
             user.SendLogInRequest();
-            ServerTests.Pump(() =>
-            {
-                game.Update();
-                return loggedIn;
-            });
+            Pump(game, () => loggedIn);
             user.m_uicb = null;
             logic = game;
             return state;
@@ -173,6 +169,30 @@ namespace Game.Tests
                 Assert.Equal(1, (int)awake.GetAwakeEquipByTemplateId(802).mCount);
                 Assert.Contains("Made <gradient", tip.GameView<MessageTipWindow>().innerText.text);
                 Assert.Contains("青龙刀", tip.GameView<MessageTipWindow>().innerText.text);
+            }, ServerTests.DataFolder("Screens2"));
+        }
+
+        // The wash screen of a pet: washing once sends the request with the wash pills held, and
+        // the unsaved result shows with the count washed.
+        [Fact]
+        public void PetWashShowsUnsavedResult()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = OpenGame(server, out logic);
+                LanguageMgr.languageData.petLabel_WashCount = "Washed {0}";
+                IPet pets = logic.ModuleManager.GetModule<IPet>();
+                PetWashAttriController controller = Open<PetWashAttriController>(state, GameViewTag.petWashAttri);
+                controller.mSelectPet = pets.GetPetById(31);
+                controller.SetViewActive(true);
+                PetWashShowItem wash = controller.GameView<PetWashAttriWindow>().mPetWashShowItem;
+
+                UICamera.Notify(wash.washOneBt.gameObject, "OnClick", null);
+                Pump(logic, () => wash.lastWashCountLabel.text.Length > 0);
+
+                Assert.Equal("Washed 1", wash.lastWashCountLabel.text);
+                Assert.Equal(4, logic.ModuleManager.GetModule<IItem>().GetItemById(6005).mCount);
             }, ServerTests.DataFolder("Screens2"));
         }
 
