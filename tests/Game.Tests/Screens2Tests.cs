@@ -196,6 +196,28 @@ namespace Game.Tests
             }, ServerTests.DataFolder("Screens2"));
         }
 
+        // The magic weapon bag's challenge button asks for the weapon dungeons; on the reply the
+        // dungeon screen opens with the challenges left.
+        [Fact]
+        public void MagicWeaponCarbonOpensWithChallengesLeft()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = OpenGame(server, out logic);
+                MagicWeaponListController controller = Open<MagicWeaponListController>(state, GameViewTag.magicWeapoList);
+                controller.SetViewActive(true);
+                MagicWeaponListWindow view = controller.GameView<MagicWeaponListWindow>();
+                WeaponCarbonController carbon = Open<WeaponCarbonController>(state, GameViewTag.weaponCarbon);
+
+                UICamera.Notify(view.magicWeaponButton.gameObject, "OnClick", null);
+                Pump(logic, () => carbon.IsActive());
+
+                Assert.False(controller.IsActive());
+                Assert.Equal("4", carbon.GameView<WeaponCarbonWindow>().ChallengeNumValue.text);
+            }, ServerTests.DataFolder("Screens2"));
+        }
+
         // Select-all marks every star level, tells the caller, and swaps itself for clear-all.
         [Fact]
         public void SelectByStarSelectAllMarksEveryStar()
