@@ -218,6 +218,31 @@ namespace Game.Tests
             }, ServerTests.DataFolder("Screens2"));
         }
 
+        // The advance screen, opened on a general as its info screen opens it: the advance button
+        // sends the request and the result screen opens on the advanced general.
+        [Fact]
+        public void GeneralAdvanceOpensResultOnAdvancedGeneral()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = OpenGame(server, out logic);
+                GeneralsCard card = logic.ModuleManager.GetModule<IGenerals>().GetGeneralById(11);
+                GeneralAdvenceController controller = Open<GeneralAdvenceController>(state, GameViewTag.generalAdvence);
+                controller.SetShowCardList(card, new ArrayList { card });
+                controller.SetViewActive(true);
+                AdvenceGeneralCardItem item = Array.Find(controller.GameView<GeneralAdvenceWindow>().dyscomp.GetComponentsInChildren<AdvenceGeneralCardItem>(true), i => i.pageIndex == 0);
+                GeneralAdvenceResultController result = Open<GeneralAdvenceResultController>(state, GameViewTag.generalAdvenceResult);
+
+                UICamera.Notify(item.advanceBtn.gameObject, "OnClick", null);
+                Pump(logic, () => result.IsActive());
+
+                Assert.Equal(1, card.mAdvancedLevel);
+                Assert.False(controller.IsActive());
+                Assert.Equal("+1", result.GameView<GeneralAdvenceResultWindow>().infoItem.advanceLevText.text);
+            }, ServerTests.DataFolder("Screens2"));
+        }
+
         // Select-all marks every star level, tells the caller, and swaps itself for clear-all.
         [Fact]
         public void SelectByStarSelectAllMarksEveryStar()
