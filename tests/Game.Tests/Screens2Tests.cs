@@ -243,6 +243,30 @@ namespace Game.Tests
             }, ServerTests.DataFolder("Screens2"));
         }
 
+        // The strengthen screen of an equipment: the strengthen button sends the request, the
+        // equipment goes up the levels the reply gives, and a strike of two shows.
+        [Fact]
+        public void EquipStrengthenShowsStrike()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = OpenGame(server, out logic);
+                LanguageMgr.languageData.equip_refourceStrike = "Strike x{0}";
+                Equip equip = logic.ModuleManager.GetModule<IEquip>().GetEquipById(41);
+                EquipReforceController controller = Open<EquipReforceController>(state, GameViewTag.equipReforce);
+                controller.SetShowCardIdList(41, false, false, new List<int> { 41 });
+                controller.SetViewActive(true);
+                EquipReforceInfoItem item = Array.Find(controller.GameView<EquipReforceWindow>().container.GetComponentsInChildren<EquipReforceInfoItem>(true), i => i.pageIndex == 0);
+
+                UICamera.Notify(item.reforceShowItem.reforceBtn.gameObject, "OnClick", null);
+                Pump(logic, () => item.reforceShowItem.levelUpLabel.text.Length > 0);
+
+                Assert.Equal(3, equip.mLevel);
+                Assert.Equal("Strike x2", item.reforceShowItem.levelUpLabel.text);
+            }, ServerTests.DataFolder("Screens2"));
+        }
+
         // Select-all marks every star level, tells the caller, and swaps itself for clear-all.
         [Fact]
         public void SelectByStarSelectAllMarksEveryStar()
