@@ -267,6 +267,29 @@ namespace Game.Tests
             }, ServerTests.DataFolder("Screens2"));
         }
 
+        // The formation screen as the lobby menu opens it: a click on a general in the list sends
+        // the new formation, and the general stands in it with the count shown.
+        [Fact]
+        public void FormationPutsClickedGeneralIn()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = OpenGame(server, out logic);
+                IGenerals generals = logic.ModuleManager.GetModule<IGenerals>();
+                FormationController controller = Open<FormationController>(state, GameViewTag.formation);
+                controller.canChangeGeneral = true;
+                controller.SetViewActive(true);
+                FormationWindow view = controller.GameView<FormationWindow>();
+                SelectHandlerGeneralItem item = ((FormationDynamicSelectItem)view.dymaicComp.mDynamicItems[0]).selectHandlerItemPool.GetComponentsInChildren<SelectHandlerGeneralItem>(true)[0];
+
+                UICamera.Notify(item.gameObject, "OnClick", null);
+                Pump(logic, () => generals.GetGenerals().Exists(c => c.mGridIndex > 0));
+
+                Assert.Contains(">1/", view.generalsNumLabel.text);
+            }, ServerTests.DataFolder("Screens2"));
+        }
+
         // Select-all marks every star level, tells the caller, and swaps itself for clear-all.
         [Fact]
         public void SelectByStarSelectAllMarksEveryStar()
