@@ -290,6 +290,33 @@ namespace Game.Tests
             }, ServerTests.DataFolder("Screens2"));
         }
 
+        // The fight spirit strengthen screen: a spare spirit picked from the list as feed, the
+        // confirm button sends the upgrade, the feed is gone and the levels gained show.
+        [Fact]
+        public void FightSpiritStrengthenEatsPickedSpirit()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = OpenGame(server, out logic);
+                LanguageMgr.languageData.general_reforceUp = "up";
+                IFightSpirit spirits = logic.ModuleManager.GetModule<IFightSpirit>();
+                FightSpirit main = spirits.GetFightSpiritById(61);
+                FightSpiritReforceController controller = Open<FightSpiritReforceController>(state, GameViewTag.fightSpiritReforce);
+                controller.fightSpirit = main;
+                controller.SetViewActive(true);
+                FightSpiritReforceWindow view = controller.GameView<FightSpiritReforceWindow>();
+                SelectFightSpiritItem feed = ((DynamicSelectFightSpiritItem)view.fightSpiritItemsSelectContainer.mDynamicItems[0]).selectFightSpiritPool.GetComponentsInChildren<SelectFightSpiritItem>(true)[0];
+
+                UICamera.Notify(feed.baseTallCardItemPool.GetComponentsInChildren<GeneralBaseTallCardItem>(true)[0].gameObject, "OnClick", null);
+                UICamera.Notify(view.comfirmReforceBt.gameObject, "OnClick", null);
+                Pump(logic, () => main.mLevel == 3);
+
+                Assert.Null(spirits.GetFightSpiritById(62));
+                Assert.Contains("up<", view.levelUpLabel.text);
+            }, ServerTests.DataFolder("Screens2"));
+        }
+
         // Select-all marks every star level, tells the caller, and swaps itself for clear-all.
         [Fact]
         public void SelectByStarSelectAllMarksEveryStar()
