@@ -317,6 +317,36 @@ namespace Game.Tests
             }, ServerTests.DataFolder("Screens2"));
         }
 
+        // The equipment sale screen as the equipment bag opens it: a picked equipment, the sell
+        // button and the confirm box send the sale, the equipment is gone and the tip tells the
+        // count sold.
+        [Fact]
+        public void EquipSaleSellsPickedEquip()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = OpenGame(server, out logic);
+                LanguageMgr.languageData.saleEquipBag_saleResultTip = "Sold{0}for{1}";
+                IEquip equips = logic.ModuleManager.GetModule<IEquip>();
+                SaleEquipController controller = Open<SaleEquipController>(state, GameViewTag.saleGeneralEquip);
+                controller.selectIndex = 0;
+                controller.SetViewActive(true);
+                SaleEquipWindow view = controller.GameView<SaleEquipWindow>();
+                SaleGeneralEquipItem item = ((DynamicSaleGeneralEquipItem)view.saleEquipContainer.mDynamicItems[0]).generalEquipItemPool.GetComponentsInChildren<SaleGeneralEquipItem>(true)[0];
+                GameBaseController box = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.containerConfirmBox);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+
+                UICamera.Notify(item.prefabPool.GetComponentsInChildren<GeneralBaseTallCardItem>(true)[0].gameObject, "OnClick", null);
+                UICamera.Notify(view.confirmBt.gameObject, "OnClick", null);
+                UICamera.Notify(box.GameView<ContainerConfirmBoxWindow>().confirmBt.gameObject, "OnClick", null);
+                Pump(logic, () => tip.IsActive());
+
+                Assert.Null(equips.GetEquipById(41));
+                Assert.Contains("Sold <font name='Arial'>1</font>", tip.GameView<MessageTipWindow>().innerText.text);
+            }, ServerTests.DataFolder("Screens2"));
+        }
+
         // Select-all marks every star level, tells the caller, and swaps itself for clear-all.
         [Fact]
         public void SelectByStarSelectAllMarksEveryStar()
