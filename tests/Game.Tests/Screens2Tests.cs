@@ -347,6 +347,29 @@ namespace Game.Tests
             }, ServerTests.DataFolder("Screens2"));
         }
 
+        // The skill taming screen of a pet: the tame button spends a book and the skill offered
+        // in exchange shows.
+        [Fact]
+        public void PetSkillChangeShowsOfferedSkill()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = OpenGame(server, out logic);
+                PetChangeSkillController controller = Open<PetChangeSkillController>(state, GameViewTag.petChangeSkill);
+                controller.mSelectPet = logic.ModuleManager.GetModule<IPet>().GetPetById(31);
+                controller.SetViewActive(true);
+                PetChangeSkillWindow view = controller.GameView<PetChangeSkillWindow>();
+                Assert.False(view.newSkillItem.gameObject.activeSelf);
+
+                UICamera.Notify(view.changeSkillBtn.gameObject, "OnClick", null);
+                Pump(logic, () => view.newSkillItem.gameObject.activeSelf);
+
+                Assert.Equal("横扫千军", view.newSkillItem.mSkillNameLabel.text);
+                Assert.Equal(1, logic.ModuleManager.GetModule<IItem>().GetItemById(6006).mCount);
+            }, ServerTests.DataFolder("Screens2"));
+        }
+
         // Select-all marks every star level, tells the caller, and swaps itself for clear-all.
         [Fact]
         public void SelectByStarSelectAllMarksEveryStar()
