@@ -370,6 +370,30 @@ namespace Game.Tests
             }, ServerTests.DataFolder("Screens2"));
         }
 
+        // The pet nest screen: the chest of a nest with its egg ready is opened, the pet grows and
+        // the reward comes in while the chest opens.
+        [Fact]
+        public void PetNestChestHatchesEgg()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = OpenGame(server, out logic);
+                IUser user = logic.ModuleManager.GetModule<IUser>();
+                PetNestController controller = Open<PetNestController>(state, GameViewTag.petNest);
+                controller.SetViewActive(true);
+                PetNestWindow view = controller.GameView<PetNestWindow>();
+                PetNestItem item = Array.Find(view.dyscomp.GetComponentsInChildren<PetNestItem>(true), i => i.pageIndex == 0);
+                Assert.False(view.boxEffect.activeSelf);
+
+                UICamera.Notify(item.mChestBtn.gameObject, "OnClick", null);
+                Pump(logic, () => view.boxEffect.activeSelf);
+
+                Assert.Equal(2, (int)logic.ModuleManager.GetModule<IPet>().GetPetById(31).mLevel);
+                Assert.Equal(3020, (int)user.mUserInfo.mDiamond);
+            }, ServerTests.DataFolder("Screens2"));
+        }
+
         // Select-all marks every star level, tells the caller, and swaps itself for clear-all.
         [Fact]
         public void SelectByStarSelectAllMarksEveryStar()
