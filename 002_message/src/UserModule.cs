@@ -421,6 +421,9 @@ public class UserModule : GameModule, IUser
             case ResourceType.RT_General:
                 GetModule<IGenerals>().CreateGeneralCard(info.mId, info.mTemplateId);
                 break;
+            case ResourceType.RT_Terasure:
+                GetModule<ITreasure>().CreateTreasure(info.mId, info.mTemplateId);
+                break;
         }
         return info;
     }

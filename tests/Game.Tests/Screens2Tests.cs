@@ -394,6 +394,34 @@ namespace Game.Tests
             }, ServerTests.DataFolder("Screens2"));
         }
 
+        // The treasure snatching screen, its fragments asked for first as the daily quests do: the
+        // compose button makes the treasure from a full set, and the new treasure is shown.
+        [Fact]
+        public void TreasureComposeMakesTreasureFromFragments()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = OpenGame(server, out logic);
+                ISnatchTreasure snatch = logic.ModuleManager.GetModule<ISnatchTreasure>();
+                int queried = -1;
+                snatch.mOnQueryTreasureFormulaInfoCB = ret => queried = ret;
+                snatch.SendQueryTreasureFormulaInfoRequest();
+                Pump(logic, () => queried == 0);
+                TreasureCarbonController controller = Open<TreasureCarbonController>(state, GameViewTag.treasureCarbon);
+                controller.SetViewActive(true);
+                TreasureCarbonWindow view = controller.GameView<TreasureCarbonWindow>();
+                GameBaseController compound = Open<GameBaseController>(state, GameViewTag.compoundTreasure);
+
+                UICamera.Notify(view.mComposeBtn.gameObject, "OnClick", null);
+                Pump(logic, () => compound.IsActive());
+
+                Assert.Equal("孙子兵法", view.mTreasureNameLabel.text);
+                Assert.Equal("孙子兵法", logic.ModuleManager.GetModule<ITreasure>().GetTreasureById(71).mName);
+                Assert.False(view.mComposeBtn.isEnabled);
+            }, ServerTests.DataFolder("Screens2"));
+        }
+
         // Select-all marks every star level, tells the caller, and swaps itself for clear-all.
         [Fact]
         public void SelectByStarSelectAllMarksEveryStar()
