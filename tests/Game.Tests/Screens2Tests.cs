@@ -422,6 +422,28 @@ namespace Game.Tests
             }, ServerTests.DataFolder("Screens2"));
         }
 
+        // The smelting furnace: the quick-add tab for equipment picks the spare equipment, the
+        // smelt button sends it, and after the furnace's effect the reward screen opens.
+        [Fact]
+        public void SmeltingEquipOpensReward()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = OpenGame(server, out logic);
+                SmeltingFurnaceController controller = Open<SmeltingFurnaceController>(state, GameViewTag.smeltingFurnace);
+                controller.SetViewActive(true);
+                SmeltingFurnaceWindow view = controller.GameView<SmeltingFurnaceWindow>();
+                GameBaseController reward = Open<GameBaseController>(state, GameViewTag.treasureReward);
+
+                UICamera.Notify(view.menuBatchComp.selectItems[1].gameObject, "OnClick", null);
+                UICamera.Notify(view.doBtn.gameObject, "OnClick", null);
+                Pump(logic, () => reward.IsActive());
+
+                Assert.Null(logic.ModuleManager.GetModule<IEquip>().GetEquipById(41));
+            }, ServerTests.DataFolder("Screens2"));
+        }
+
         // Select-all marks every star level, tells the caller, and swaps itself for clear-all.
         [Fact]
         public void SelectByStarSelectAllMarksEveryStar()
