@@ -444,6 +444,31 @@ namespace Game.Tests
             }, ServerTests.DataFolder("Screens2"));
         }
 
+        // The awakening screen on a general: the awake button sends the request and, the general
+        // having reached a new awakening stage, the stage screen opens on it.
+        [Fact]
+        public void CardAwakeOpensStageOnAwakenedGeneral()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = OpenGame(server, out logic);
+                GeneralsCard card = logic.ModuleManager.GetModule<IGenerals>().GetGeneralById(11);
+                CardAwakeController controller = Open<CardAwakeController>(state, GameViewTag.cardAwake);
+                controller.SetShowCardList(card, new ArrayList { card });
+                controller.SetViewActive(true);
+                CardAwakeInfoItem item = Array.Find(controller.GameView<CardAwakeWindow>().dyscomp.GetComponentsInChildren<CardAwakeInfoItem>(true), i => i.pageIndex == 0);
+                AwakeAdvenceController stage = Open<AwakeAdvenceController>(state, GameViewTag.cardAwakeAdvence);
+
+                UICamera.Notify(item.cardAwakeBtn.gameObject, "OnClick", null);
+                Pump(logic, () => stage.IsActive());
+
+                Assert.Equal(1, card.mAwakeInfo.mAwakeAdvancedLevel);
+                Assert.Equal(11, stage.generalId);
+                Assert.False(controller.IsActive());
+            }, ServerTests.DataFolder("Screens2"));
+        }
+
         // Select-all marks every star level, tells the caller, and swaps itself for clear-all.
         [Fact]
         public void SelectByStarSelectAllMarksEveryStar()
