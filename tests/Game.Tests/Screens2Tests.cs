@@ -39,13 +39,14 @@ namespace Game.Tests
             done();
         }
 
-        // The lobby of Screens1Tests.OpenLobby, with the UI lock the start makes, its LogicMain built over the game's own tables
+        // The lobby of Screens1Tests.OpenLobby, with the UI lock and mask panel the start makes, its LogicMain built over the game's own tables
         // (002_message/Resources/Config), logged in with Screens2/data/User.login.json, as the game
         // starts it.
         static LobbyStateHandler OpenGame(GameServer.Server server, out LogicMain logic)
         {
             LobbyStateHandler state = Screens1Tests.OpenLobby(server, out logic);
             GameApp.Inst.UILockMgr = new GameObject("UILock").AddComponent<UILock>();
+            GameApp.Inst.maskPanel = new GameObject("MaskPanel").AddComponent<UIGameMaskPanel>();
             GameConfigData config = new GameConfigData();
             bool loaded = false;
             new GameObject("ConfigRunner").AddComponent<ConfigRunner>().StartCoroutine(LoadConfig(config, () => loaded = true));
@@ -466,6 +467,31 @@ namespace Game.Tests
                 Assert.Equal(1, card.mAwakeInfo.mAwakeAdvancedLevel);
                 Assert.Equal(11, stage.generalId);
                 Assert.False(controller.IsActive());
+            }, ServerTests.DataFolder("Screens2"));
+        }
+
+        // The famous general screen as the lobby opens it on the general last given to: giving
+        // all gifts at once, confirmed, sends them, the general goes up a level and the heart plays.
+        [Fact]
+        public void FamousGeneralGiveAllRaisesLevel()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = OpenGame(server, out logic);
+                IFamousGeneral famous = logic.ModuleManager.GetModule<IFamousGeneral>();
+                FamousGeneralOperateController controller = Open<FamousGeneralOperateController>(state, GameViewTag.famousGeneralOperate);
+                controller.SetFamousData(famous.mFamousGeneralList[0], famous.mFamousGeneralList);
+                controller.SetViewActive(true);
+                FamousGeneralOperateWindow view = controller.GameView<FamousGeneralOperateWindow>();
+                GameBaseController box = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.containerConfirmBox);
+
+                UICamera.Notify(view.oneBtn.gameObject, "OnClick", null);
+                UICamera.Notify(box.GameView<ContainerConfirmBoxWindow>().confirmBt.gameObject, "OnClick", null);
+                Pump(logic, () => view.heartEffect.activeSelf);
+
+                Assert.Equal(1, famous.mFamousGeneralList[0].mLevel);
+                Assert.Null(logic.ModuleManager.GetModule<IItem>().GetItemById(6201));
             }, ServerTests.DataFolder("Screens2"));
         }
 
