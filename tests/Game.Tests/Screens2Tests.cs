@@ -495,6 +495,32 @@ namespace Game.Tests
             }, ServerTests.DataFolder("Screens2"));
         }
 
+        // The pet bag opened to guard a general, as the general's screen opens it: the main button
+        // sends the pet to the general, the bag closes and the pet guards the general.
+        [Fact]
+        public void PetBagEquipsPetOnGeneral()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = OpenGame(server, out logic);
+                GeneralsCard card = logic.ModuleManager.GetModule<IGenerals>().GetGeneralById(11);
+                PetBagController controller = Open<PetBagController>(state, GameViewTag.petBag);
+                controller.SelectProtectGCard = card;
+                bool equipped = false;
+                controller.onEquipPetHandler = attrs => equipped = true;
+                controller.onCloseHandler = () => { };
+                controller.SetViewActive(true);
+                PetBagWindow view = controller.GameView<PetBagWindow>();
+
+                UICamera.Notify(view.mMainOpBtn.gameObject, "OnClick", null);
+                Pump(logic, () => equipped);
+
+                Assert.Equal(31, card.mPetId);
+                Assert.False(controller.IsActive());
+            }, ServerTests.DataFolder("Screens2"));
+        }
+
         // Select-all marks every star level, tells the caller, and swaps itself for clear-all.
         [Fact]
         public void SelectByStarSelectAllMarksEveryStar()
