@@ -39,9 +39,9 @@ namespace Game.Tests
             done();
         }
 
-        // The lobby of Screens1Tests.OpenLobby, with the UI lock and mask panel the start makes, its LogicMain built over the game's own tables
-        // (002_message/Resources/Config), logged in with Screens2/data/User.login.json, as the game
-        // starts it.
+        // The lobby of Screens1Tests.OpenLobby with the UI lock and mask panel the start makes, its
+        // LogicMain built over the game's own tables (002_message/Resources/Config) and logged in
+        // with Screens2/data/User.login.json, as the game starts it.
         static LobbyStateHandler OpenGame(GameServer.Server server, out LogicMain logic)
         {
             LobbyStateHandler state = Screens1Tests.OpenLobby(server, out logic);
@@ -67,13 +67,12 @@ namespace Game.Tests
             return state;
         }
 
-        static string Chain(Transform t) { string r = ""; for (; t != null; t = t.parent) r += t.name + ":" + t.gameObject.activeSelf + "/"; return r; }
-
         static T Open<T>(LobbyStateHandler state, GameViewTag tag) where T : GameBaseController
         {
             return (T)state.controllerRegister.GetRegistController(tag);
         }
 
+        // Runs the game until done; on a time-out the failure carries the game's log.
         static void Pump(LogicMain logic, Func<bool> done)
         {
             System.IO.StringWriter log = new System.IO.StringWriter();
@@ -89,7 +88,7 @@ namespace Game.Tests
             }
             catch (Exception e)
             {
-                throw new Exception("DBGLOG " + log.ToString(), e);
+                throw new Exception("The game's log:\n" + log.ToString(), e);
             }
             finally
             {
