@@ -764,11 +764,16 @@ namespace Game.Tests
         }
 
         // The activity menu opens on its limited activities tab; the arena entry there asks for
-        // the arena's opponents and opens the arena in its place.
+        // the arena's opponents and opens the arena in its place, listing them with the player.
         [Fact]
         public void LimitActivityArenaEntryOpensArena()
         {
-            InLobby((state, logic) =>
+            InLobby(config =>
+            {
+                config.arena_rank_template = (SerializeArenaRankRewardTemplate)Resources.Load("Config/zh_CN/ArenaRankReward");
+                config.generals_template = (SerializeGeneralsTemplate)Resources.Load("Config/zh_CN/Generals");
+                config.appearanceLib = new RuntimeAppearanceLib(null);
+            }, (state, logic) =>
             {
                 ActivityMainMenuController menu = (ActivityMainMenuController)state.controllerRegister.GetRegistController(GameViewTag.activityMainMenu);
                 menu.onSelectPreSendRequestHanlder = ok =>
@@ -778,6 +783,7 @@ namespace Game.Tests
                         menu.SetViewActive(true);
                     }
                 };
+                MainGeneral(logic, "Wen");
                 menu.OnSelectTabMenu(ActivityTabType.limitActivity, -1);
                 GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.limitActivity);
                 Assert.True(tab.IsActive());
@@ -787,6 +793,8 @@ namespace Game.Tests
                 Until(logic, () => arena.IsActive());
                 Assert.False(menu.IsActive());
                 Assert.Equal(120, Module<IArena>(logic).mRank);
+                ArenaItem[] rows = arena.GameView<ArenaWindow>().GetComponentsInChildren<ArenaItem>();
+                Assert.Equal(new[] { "Rival", "Wen" }, Array.ConvertAll(rows, r => r.nameLabel.text));
             });
         }
     
