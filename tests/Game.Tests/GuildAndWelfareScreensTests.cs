@@ -343,7 +343,7 @@ namespace Game.Tests
         }
 
         // Creating a guild from the guild list: the name typed in the editor is sent, and the
-        // guild's main screen opens on the guild the server made.
+        // guild's main screen opens on the guild the server made, its scene behind it.
         [Fact]
         public void GuildCreateOpensGuildMain()
         {
@@ -360,6 +360,11 @@ namespace Game.Tests
                 list.SetViewActive(true);
                 GameBaseController editor = state.controllerRegister.GetRegistController(GameViewTag.factionInfoEditor);
                 GameBaseController main = state.controllerRegister.GetRegistController(GameViewTag.factionMain);
+                // The lobby scene's NGUI root and main camera, behind which the guild's scene shows.
+                GameApp.Inst.CurrSceneMgr.loaderRegistHandler.gameObject.AddComponent<UIRoot>();
+                GameObject camera = new GameObject("Main Camera");
+                camera.tag = "MainCamera";
+                camera.AddComponent<Camera>();
 
                 Click(list.GameView<FactionListWindow>().btnCreate);
                 Assert.True(editor.IsActive());
@@ -369,6 +374,7 @@ namespace Game.Tests
                 Until(logic, () => main.IsActive());
                 Assert.False(list.IsActive());
                 Assert.Equal("Azure Peak", main.GameView<FactionMainWindow>().factionName.text);
+                Assert.NotNull(main.GameView<FactionMainWindow>().sv.panel.onClipMove);
             });
         }
 
