@@ -1,0 +1,99 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // More screens of part 3 (trials, money tree), each opened through its controller in the
+    // lobby after a log-in, its action sent through NetManager to the stand-in server, whose
+    // replies come from MoreScreens3/data.
+    public class MoreScreens3Tests
+    {
+        public MoreScreens3Tests()
+        {
+            EngineHost.Reset();
+        }
+
+        // The lobby on the stand-in server, the modules made from the harness's empty config with
+        // the game's generals table and the given rows, the player logged in.
+        static void InLobby(Action<GameConfigData> tables, Action<LobbyStateHandler, LogicMain> test)
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens1Tests.OpenLobby(server, out logic);
+                GameApp.Inst.UILockMgr = new GameObject("UILock").AddComponent<UILock>();
+                GameObject mask = new GameObject("MaskPanel");
+                mask.AddComponent<UIPanel>();
+                GameObject cover = new GameObject("Mask");
+                cover.transform.parent = mask.transform;
+                cover.AddComponent<UISprite>();
+                GameApp.Inst.maskPanel = mask.AddComponent<UIGameMaskPanel>();
+                mask.SetActive(false);
+                GameObject camera = new GameObject("Camera");
+                camera.AddComponent<Camera>();
+                camera.AddComponent<UICamera>();
+                GameConfigData config = GameServer.Registrations.EmptyConfig();
+                config.arena_rank_template.mRewards.Add(new ArenaRankReward());
+                config.appearanceLib = new RuntimeAppearanceLib(null);
+                config.generals_template = (SerializeGeneralsTemplate)Resources.Load("Config/zh_CN/Generals");
+                tables(config);
+                logic.InitModules(config);
+                logic.SetAccountId(42);
+                logic.Start();
+                logic.ModuleManager.NetMgr.SetServerURL("http://127.0.0.1:" + server.Port);
+                IUser user = logic.ModuleManager.GetModule<IUser>();
+                bool loggedIn = false;
+                user.m_uicb = info => loggedIn = true;
+                user.SendLogInRequest();
+                Until(logic, () => loggedIn);
+                user.m_uicb = null;
+                try
+                {
+                    test(state, logic);
+                }
+                finally
+                {
+                    Resources.UnloadUnusedAssets();
+                }
+            }, ServerTests.DataFolder("MoreScreens3"));
+        }
+
+        static void Until(LogicMain logic, Func<bool> done)
+        {
+            ServerTests.Pump(() =>
+            {
+                logic.Update();
+                return done();
+            });
+        }
+
+        static T Module<T>(LogicMain logic) where T : class
+        {
+            return logic.ModuleManager.GetModule<T>();
+        }
+
+        // The trials screen, opened from the lobby past the first trial (the game's trial rows),
+        // shows the open trial between its neighbours; tapping it passes it through the server,
+        // and once its effect has played the screen moves on to the next trial, with the stars
+        // and silver the server left.
+        [Fact]
+        public void DisasterPassesOpenTrial()
+        {
+            InLobby(config => config.catastrophe_template = (SerializeCatastropheTemplate)Resources.Load("Config/zh_CN/Catastrophe"), (state, logic) =>
+            {
+                ((LobbyMainController)state.controllerRegister.GetRegistController(GameViewTag.lobbyMain)).OnClickDisasterHandler();
+                GameBaseController disaster = state.controllerRegister.GetRegistController(GameViewTag.disaster);
+                Assert.True(disaster.IsActive());
+                DisasterWindow view = disaster.GameView<DisasterWindow>();
+                Assert.Equal("火劫", view.mDisasterItem2.nameLabael.text);
+                Assert.Equal("10", view.mStarTotalLabel.text);
+
+                UICamera.Notify(view.mDisasterItem2.gameObject, "OnClick", null);
+                Until(logic, () => view.mDisasterItem2.collider.enabled && view.mDisasterItem2.nameLabael.text == "风劫");
+                Assert.Equal("8", view.mStarTotalLabel.text);
+                Assert.Equal(4800, (int)Module<IUser>(logic).mUserInfo.mMoney);
+            });
+        }
+    }
+}
