@@ -95,5 +95,26 @@ namespace Game.Tests
                 Assert.Equal(4800, (int)Module<IUser>(logic).mUserInfo.mMoney);
             });
         }
+
+        // The activity dungeons, opened from the lobby on the server's counts (the game's money
+        // tree row): shaking the money tree goes to the server, and the result screen shows the
+        // silver won, the tree's count the server's.
+        [Fact]
+        public void MoneyTreeShakeShowsSilverWon()
+        {
+            InLobby(config => config.activity_duplicate_template = (SerializeActivityDuplicateTemplate)Resources.Load("Config/zh_CN/ActivityDuplicate"), (state, logic) =>
+            {
+                ((LobbyMainController)state.controllerRegister.GetRegistController(GameViewTag.lobbyMain)).RequestActivityPVEHandler();
+                GameBaseController activities = state.controllerRegister.GetRegistController(GameViewTag.ActivityPVE);
+                Until(logic, () => activities.IsActive());
+                ActivityPVEItem tree = activities.GameView<ActivityPVEWindow>().GetComponentInChildren<ActivityPVEItem>();
+                GameBaseController summary = state.controllerRegister.GetRegistController(GameViewTag.MoneyTreeSummary);
+
+                UICamera.Notify(tree.gameObject, "OnClick", null);
+                Until(logic, () => summary.IsActive());
+                Assert.Equal("+1500", summary.GameView<MoneyTreeSummaryWindow>().sliverLabel.text);
+                Assert.Equal(0, Module<IActivityDuplicate>(logic).mActivityDuplicateList[0].mRemainCount);
+            });
+        }
     }
 }
