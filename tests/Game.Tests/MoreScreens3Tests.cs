@@ -116,5 +116,75 @@ namespace Game.Tests
                 Assert.Equal(0, Module<IActivityDuplicate>(logic).mActivityDuplicateList[0].mRemainCount);
             });
         }
+
+        // The activity menu, asked for the welfare the game flags name, opens on the spending
+        // rewards tab: the server's spent gold has reached the step, which is taken through the
+        // server: the gold is added and the tip tells it.
+        [Fact]
+        public void CostRewardsTabTakesReachedStep()
+        {
+            InLobby(config => { }, (state, logic) =>
+            {
+                LanguageMgr.languageData.activityRewards_TotalConsume = "Spend {0}";
+                LanguageMgr.languageData.activity_RewardAchieveSuccess = "Taken";
+                ActivityMainMenuController menu = WelfareMenu(state, logic);
+                GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.costRewards);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+
+                menu.OnSelectTabMenu(ActivityTabType.costRewards, 701);
+                Until(logic, () => tab.IsActive());
+                ActivityRewardsItem step = tab.GameView<CostRewardsWindow>().GetComponentInChildren<ActivityRewardsItem>();
+                Assert.Equal("Spend 400", step.titleLabel.text);
+                Assert.True(step.receiveBtn.isEnabled);
+
+                UICamera.Notify(step.receiveBtn.gameObject, "OnClick", null);
+                Until(logic, () => tip.IsActive());
+                Assert.Equal("Taken", tip.GameView<MessageTipWindow>().innerText.text);
+                Assert.Equal(530, (int)Module<IUser>(logic).mUserInfo.mDiamond);
+            });
+        }
+
+        // On the task rewards tab, an arena rank task not yet done offers to go: going asks for
+        // the arena's opponents and opens the arena (the game's arena reward rows).
+        [Fact]
+        public void TaskRewardsTabGoesToArena()
+        {
+            InLobby(config => config.arena_rank_template = (SerializeArenaRankRewardTemplate)Resources.Load("Config/zh_CN/ArenaRankReward"), (state, logic) =>
+            {
+                ActivityMainMenuController menu = WelfareMenu(state, logic);
+                GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.taskRewards);
+                GameBaseController arena = state.controllerRegister.GetRegistController(GameViewTag.arena);
+
+                menu.OnSelectTabMenu(ActivityTabType.taskRewards, 801);
+                Until(logic, () => tab.IsActive());
+                ActivityRewardsItem task = tab.GameView<TaskRewardsWindow>().GetComponentInChildren<ActivityRewardsItem>();
+                Assert.False(task.receiveBtn.isEnabled);
+
+                UICamera.Notify(task.gotoBtn.gameObject, "OnClick", null);
+                Until(logic, () => arena.IsActive());
+                ArenaItem[] rows = arena.GameView<ArenaWindow>().GetComponentsInChildren<ArenaItem>();
+                Assert.Equal(new[] { "Rival", "Tester" }, Array.ConvertAll(rows, r => r.nameLabel.text));
+            });
+        }
+
+        // The game flags queried (the welfare activities they name), the activity menu shows
+        // itself once a tab's query is answered.
+        static ActivityMainMenuController WelfareMenu(LobbyStateHandler state, LogicMain logic)
+        {
+            IRegisterReward flags = Module<IRegisterReward>(logic);
+            int queried = -1;
+            flags.mOnQueryGameFlagCB = ret => queried = ret;
+            flags.SendQueryGameFlagRequest();
+            Until(logic, () => queried == 0);
+            ActivityMainMenuController menu = (ActivityMainMenuController)state.controllerRegister.GetRegistController(GameViewTag.activityMainMenu);
+            menu.onSelectPreSendRequestHanlder = ok =>
+            {
+                if (ok)
+                {
+                    menu.SetViewActive(true);
+                }
+            };
+            return menu;
+        }
     }
 }
