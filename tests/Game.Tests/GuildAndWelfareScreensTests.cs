@@ -343,7 +343,7 @@ namespace Game.Tests
         }
 
         // Creating a guild from the guild list: the name typed in the editor is sent, and the
-        // guild's main screen opens on the guild the server made.
+        // guild's main screen opens on the guild the server made, its scene behind it.
         [Fact]
         public void GuildCreateOpensGuildMain()
         {
@@ -360,6 +360,11 @@ namespace Game.Tests
                 list.SetViewActive(true);
                 GameBaseController editor = state.controllerRegister.GetRegistController(GameViewTag.factionInfoEditor);
                 GameBaseController main = state.controllerRegister.GetRegistController(GameViewTag.factionMain);
+                // The lobby scene's NGUI root and main camera, behind which the guild's scene shows.
+                GameApp.Inst.CurrSceneMgr.loaderRegistHandler.gameObject.AddComponent<UIRoot>();
+                GameObject camera = new GameObject("Main Camera");
+                camera.tag = "MainCamera";
+                camera.AddComponent<Camera>();
 
                 Click(list.GameView<FactionListWindow>().btnCreate);
                 Assert.True(editor.IsActive());
@@ -369,6 +374,7 @@ namespace Game.Tests
                 Until(logic, () => main.IsActive());
                 Assert.False(list.IsActive());
                 Assert.Equal("Azure Peak", main.GameView<FactionMainWindow>().factionName.text);
+                Assert.NotNull(main.GameView<FactionMainWindow>().sv.panel.onClipMove);
             });
         }
 
@@ -764,11 +770,16 @@ namespace Game.Tests
         }
 
         // The activity menu opens on its limited activities tab; the arena entry there asks for
-        // the arena's opponents and opens the arena in its place.
+        // the arena's opponents and opens the arena in its place, listing them with the player.
         [Fact]
         public void LimitActivityArenaEntryOpensArena()
         {
-            InLobby((state, logic) =>
+            InLobby(config =>
+            {
+                config.arena_rank_template = (SerializeArenaRankRewardTemplate)Resources.Load("Config/zh_CN/ArenaRankReward");
+                config.generals_template = (SerializeGeneralsTemplate)Resources.Load("Config/zh_CN/Generals");
+                config.appearanceLib = new RuntimeAppearanceLib(null);
+            }, (state, logic) =>
             {
                 ActivityMainMenuController menu = (ActivityMainMenuController)state.controllerRegister.GetRegistController(GameViewTag.activityMainMenu);
                 menu.onSelectPreSendRequestHanlder = ok =>
@@ -778,6 +789,7 @@ namespace Game.Tests
                         menu.SetViewActive(true);
                     }
                 };
+                MainGeneral(logic, "Wen");
                 menu.OnSelectTabMenu(ActivityTabType.limitActivity, -1);
                 GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.limitActivity);
                 Assert.True(tab.IsActive());
@@ -787,6 +799,8 @@ namespace Game.Tests
                 Until(logic, () => arena.IsActive());
                 Assert.False(menu.IsActive());
                 Assert.Equal(120, Module<IArena>(logic).mRank);
+                ArenaItem[] rows = arena.GameView<ArenaWindow>().GetComponentsInChildren<ArenaItem>();
+                Assert.Equal(new[] { "Rival", "Wen" }, Array.ConvertAll(rows, r => r.nameLabel.text));
             });
         }
     

@@ -1,0 +1,190 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // More screens of part 3 (trials, money tree), each opened through its controller in the
+    // lobby after a log-in, its action sent through NetManager to the stand-in server, whose
+    // replies come from MoreScreens3/data.
+    public class MoreScreens3Tests
+    {
+        public MoreScreens3Tests()
+        {
+            EngineHost.Reset();
+        }
+
+        // The lobby on the stand-in server, the modules made from the harness's empty config with
+        // the game's generals table and the given rows, the player logged in.
+        static void InLobby(Action<GameConfigData> tables, Action<LobbyStateHandler, LogicMain> test)
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens1Tests.OpenLobby(server, out logic);
+                GameApp.Inst.UILockMgr = new GameObject("UILock").AddComponent<UILock>();
+                GameObject mask = new GameObject("MaskPanel");
+                mask.AddComponent<UIPanel>();
+                GameObject cover = new GameObject("Mask");
+                cover.transform.parent = mask.transform;
+                cover.AddComponent<UISprite>();
+                GameApp.Inst.maskPanel = mask.AddComponent<UIGameMaskPanel>();
+                mask.SetActive(false);
+                GameObject camera = new GameObject("Camera");
+                camera.AddComponent<Camera>();
+                camera.AddComponent<UICamera>();
+                GameConfigData config = GameServer.Registrations.EmptyConfig();
+                config.arena_rank_template.mRewards.Add(new ArenaRankReward());
+                config.appearanceLib = new RuntimeAppearanceLib(null);
+                config.generals_template = (SerializeGeneralsTemplate)Resources.Load("Config/zh_CN/Generals");
+                tables(config);
+                logic.InitModules(config);
+                logic.SetAccountId(42);
+                logic.Start();
+                logic.ModuleManager.NetMgr.SetServerURL("http://127.0.0.1:" + server.Port);
+                IUser user = logic.ModuleManager.GetModule<IUser>();
+                bool loggedIn = false;
+                user.m_uicb = info => loggedIn = true;
+                user.SendLogInRequest();
+                Until(logic, () => loggedIn);
+                user.m_uicb = null;
+                try
+                {
+                    test(state, logic);
+                }
+                finally
+                {
+                    Resources.UnloadUnusedAssets();
+                }
+            }, ServerTests.DataFolder("MoreScreens3"));
+        }
+
+        static void Until(LogicMain logic, Func<bool> done)
+        {
+            ServerTests.Pump(() =>
+            {
+                logic.Update();
+                return done();
+            });
+        }
+
+        static T Module<T>(LogicMain logic) where T : class
+        {
+            return logic.ModuleManager.GetModule<T>();
+        }
+
+        // The trials screen, opened from the lobby past the first trial (the game's trial rows),
+        // shows the open trial between its neighbours; tapping it passes it through the server,
+        // and once its effect has played the screen moves on to the next trial, with the stars
+        // and silver the server left.
+        [Fact]
+        public void DisasterPassesOpenTrial()
+        {
+            InLobby(config => config.catastrophe_template = (SerializeCatastropheTemplate)Resources.Load("Config/zh_CN/Catastrophe"), (state, logic) =>
+            {
+                ((LobbyMainController)state.controllerRegister.GetRegistController(GameViewTag.lobbyMain)).OnClickDisasterHandler();
+                GameBaseController disaster = state.controllerRegister.GetRegistController(GameViewTag.disaster);
+                Assert.True(disaster.IsActive());
+                DisasterWindow view = disaster.GameView<DisasterWindow>();
+                Assert.Equal("火劫", view.mDisasterItem2.nameLabael.text);
+                Assert.Equal("10", view.mStarTotalLabel.text);
+
+                UICamera.Notify(view.mDisasterItem2.gameObject, "OnClick", null);
+                Until(logic, () => view.mDisasterItem2.collider.enabled && view.mDisasterItem2.nameLabael.text == "风劫");
+                Assert.Equal("8", view.mStarTotalLabel.text);
+                Assert.Equal(4800, (int)Module<IUser>(logic).mUserInfo.mMoney);
+            });
+        }
+
+        // The activity dungeons, opened from the lobby on the server's counts (the game's money
+        // tree row): shaking the money tree goes to the server, and the result screen shows the
+        // silver won, the tree's count the server's.
+        [Fact]
+        public void MoneyTreeShakeShowsSilverWon()
+        {
+            InLobby(config => config.activity_duplicate_template = (SerializeActivityDuplicateTemplate)Resources.Load("Config/zh_CN/ActivityDuplicate"), (state, logic) =>
+            {
+                ((LobbyMainController)state.controllerRegister.GetRegistController(GameViewTag.lobbyMain)).RequestActivityPVEHandler();
+                GameBaseController activities = state.controllerRegister.GetRegistController(GameViewTag.ActivityPVE);
+                Until(logic, () => activities.IsActive());
+                ActivityPVEItem tree = activities.GameView<ActivityPVEWindow>().GetComponentInChildren<ActivityPVEItem>();
+                GameBaseController summary = state.controllerRegister.GetRegistController(GameViewTag.MoneyTreeSummary);
+
+                UICamera.Notify(tree.gameObject, "OnClick", null);
+                Until(logic, () => summary.IsActive());
+                Assert.Equal("+1500", summary.GameView<MoneyTreeSummaryWindow>().sliverLabel.text);
+                Assert.Equal(0, Module<IActivityDuplicate>(logic).mActivityDuplicateList[0].mRemainCount);
+            });
+        }
+
+        // The activity menu, asked for the welfare the game flags name, opens on the spending
+        // rewards tab: the server's spent gold has reached the step, which is taken through the
+        // server: the gold is added and the tip tells it.
+        [Fact]
+        public void CostRewardsTabTakesReachedStep()
+        {
+            InLobby(config => { }, (state, logic) =>
+            {
+                LanguageMgr.languageData.activityRewards_TotalConsume = "Spend {0}";
+                LanguageMgr.languageData.activity_RewardAchieveSuccess = "Taken";
+                ActivityMainMenuController menu = WelfareMenu(state, logic);
+                GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.costRewards);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+
+                menu.OnSelectTabMenu(ActivityTabType.costRewards, 701);
+                Until(logic, () => tab.IsActive());
+                ActivityRewardsItem step = tab.GameView<CostRewardsWindow>().GetComponentInChildren<ActivityRewardsItem>();
+                Assert.Equal("Spend 400", step.titleLabel.text);
+                Assert.True(step.receiveBtn.isEnabled);
+
+                UICamera.Notify(step.receiveBtn.gameObject, "OnClick", null);
+                Until(logic, () => tip.IsActive());
+                Assert.Equal("Taken", tip.GameView<MessageTipWindow>().innerText.text);
+                Assert.Equal(530, (int)Module<IUser>(logic).mUserInfo.mDiamond);
+            });
+        }
+
+        // On the task rewards tab, an arena rank task not yet done offers to go: going asks for
+        // the arena's opponents and opens the arena (the game's arena reward rows).
+        [Fact]
+        public void TaskRewardsTabGoesToArena()
+        {
+            InLobby(config => config.arena_rank_template = (SerializeArenaRankRewardTemplate)Resources.Load("Config/zh_CN/ArenaRankReward"), (state, logic) =>
+            {
+                ActivityMainMenuController menu = WelfareMenu(state, logic);
+                GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.taskRewards);
+                GameBaseController arena = state.controllerRegister.GetRegistController(GameViewTag.arena);
+
+                menu.OnSelectTabMenu(ActivityTabType.taskRewards, 801);
+                Until(logic, () => tab.IsActive());
+                ActivityRewardsItem task = tab.GameView<TaskRewardsWindow>().GetComponentInChildren<ActivityRewardsItem>();
+                Assert.False(task.receiveBtn.isEnabled);
+
+                UICamera.Notify(task.gotoBtn.gameObject, "OnClick", null);
+                Until(logic, () => arena.IsActive());
+                ArenaItem[] rows = arena.GameView<ArenaWindow>().GetComponentsInChildren<ArenaItem>();
+                Assert.Equal(new[] { "Rival", "Tester" }, Array.ConvertAll(rows, r => r.nameLabel.text));
+            });
+        }
+
+        // The game flags queried (the welfare activities they name), the activity menu shows
+        // itself once a tab's query is answered.
+        static ActivityMainMenuController WelfareMenu(LobbyStateHandler state, LogicMain logic)
+        {
+            IRegisterReward flags = Module<IRegisterReward>(logic);
+            int queried = -1;
+            flags.mOnQueryGameFlagCB = ret => queried = ret;
+            flags.SendQueryGameFlagRequest();
+            Until(logic, () => queried == 0);
+            ActivityMainMenuController menu = (ActivityMainMenuController)state.controllerRegister.GetRegistController(GameViewTag.activityMainMenu);
+            menu.onSelectPreSendRequestHanlder = ok =>
+            {
+                if (ok)
+                {
+                    menu.SetViewActive(true);
+                }
+            };
+            return menu;
+        }
+    }
+}
