@@ -298,6 +298,8 @@ namespace Game.Tests
                 ArtSharedDll.ResourceManagerHolder.Instance = new ArtSharedDll.SkillSystemResourcePool(new ClientSkillSystemResoucesLoader(), ArtSharedDll.SkillSystemResourcePool.EStratigy.LessMemory);
                 // A player past the beginner's guide (the stand-in server keeps no guide step).
                 bool guide = GameLocalSetting.haveNewGuide;
+                // An open charge screen keeps its purchase callback on PluginMgr.
+                PluginMgr.PluginCallback purchaseCb = PluginMgr.purchaseCb;
                 GameLocalSetting.haveNewGuide = false;
                 var dbg = new System.IO.StringWriter(); var olderr = System.Console.Error; System.Console.SetError(dbg);
                 try
@@ -308,6 +310,7 @@ namespace Game.Tests
                 {
                     System.Console.SetError(olderr); System.IO.File.WriteAllText("/tmp/s1dbg_" + test.Method.Name + ".txt", dbg.ToString());
                     GameLocalSetting.haveNewGuide = guide;
+                    PluginMgr.purchaseCb = purchaseCb;
                     ArtSharedDll.ResourceManagerHolder.Instance = null;
                 }
             }, ServerTests.DataFolder("Screens1"));
