@@ -204,6 +204,27 @@ namespace Game.Tests
             });
         }
 
+        // The lobby's head opens the player's info; its settings button asks the server whether
+        // gift codes are open, and once answered the settings screen opens showing the code row.
+        [Fact]
+        public void SettingsShowGiftCodeRowTheServerOpens()
+        {
+            WithLobby((logic, state) =>
+            {
+                LobbyMainWindow lobby = OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+                GameBaseController info = state.controllerRegister.GetRegistController(GameViewTag.lobbyUserInfo);
+                GameBaseController setting = state.controllerRegister.GetRegistController(GameViewTag.gameSetting);
+
+                UICamera.Notify(lobby.headCollider.gameObject, "OnClick", null);
+                Assert.True(info.IsActive());
+                UICamera.Notify(info.GameView<LobbyUserInfoWindow>().settingBt.gameObject, "OnClick", null);
+                PumpUntil(logic, () => setting.IsActive());
+                GameSettingItem[] rows = setting.GameView<GameSettingWindow>().GetComponentsInChildren<GameSettingItem>(true);
+                Assert.Equal(6, rows.Length);
+                Assert.True(rows[4].gameObject.activeSelf);
+            });
+        }
+
         // The lobby menu's diamond button asks the server for the charge info; once answered,
         // the charge screen opens.
         [Fact]
