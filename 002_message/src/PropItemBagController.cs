@@ -59,8 +59,6 @@ public class PropItemBagController : GameUIController
         mDataSource = GetSpliteItemList(DeleAllUnShowItem(GetGameModule<IItem>().mAllItem));
         mDataSource.Sort(new PropItemComparer(false));
 
-        view.SetData(mDataSource, OnClickPropItem, GetGameModule<IUser>().mUserInfo.mItemPackageCapacity, OnClickPropItem);
-
         PropItemVO select = null;
         if (mSelectPropItemVO != null)
         {
@@ -78,6 +76,12 @@ public class PropItemBagController : GameUIController
         {
             select = mDataSource[0] as PropItemVO;
         }
+        // The container marks its selected stack while it fills, so it is told the stack first.
+        if (select != null)
+        {
+            view.SetItemSelect(select);
+        }
+        view.SetData(mDataSource, OnClickPropItem, GetGameModule<IUser>().mUserInfo.mItemPackageCapacity, OnClickPropItem);
         SelectPropItem(select);
     }
 

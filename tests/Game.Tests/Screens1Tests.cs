@@ -225,6 +225,40 @@ namespace Game.Tests
             });
         }
 
+        // The lobby menu's bag button opens the item bag on the held stack; using it asks the
+        // server, and once answered the bag shows the count the server reports.
+        [Fact]
+        public void PropBagUseShowsTheServersCount()
+        {
+            WithLobby(tables =>
+            {
+                ItemTemplate silverBag = new ItemTemplate();
+                silverBag.mTemplateId = 9;
+                silverBag.mType = ItemType.IT_AddMoney;
+                silverBag.mName = "Silver bag";
+                silverBag.mOverCount = 99;
+                tables.item_template.mItems.Add(silverBag);
+            }, (logic, state) =>
+            {
+                OpenController(state, GameViewTag.lobbyMain);
+                LobbyMenuUI menu = state.controllerRegister.GetRegistController(GameViewTag.lobbyMenu).GameView<LobbyMenuUI>();
+                GameBaseController bag = state.controllerRegister.GetRegistController(GameViewTag.propItemBag);
+                GameBaseController use = state.controllerRegister.GetRegistController(GameViewTag.propUseConfirm);
+
+                UICamera.Notify(menu.propItemBagBt.gameObject, "OnClick", null);
+                Assert.True(bag.IsActive());
+                PropItemInfoWinodw info = bag.GameView<PropItemBagWindow>().mPropItemInfoWindow;
+                Assert.Equal("3", info.mPropItemNumberLable.text);
+                UICamera.Notify(info.applyButton.gameObject, "OnClick", null);
+                Assert.True(use.IsActive());
+                UICamera.Notify(use.GameView<PropUseConfirmWindow>().useBt.gameObject, "OnClick", null);
+                PumpUntil(logic, () => !use.IsActive());
+
+                Assert.Equal("2", info.mPropItemNumberLable.text);
+                Assert.Equal(5100, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mMoney);
+            });
+        }
+
         // The lobby menu's diamond button asks the server for the charge info; once answered,
         // the charge screen opens.
         [Fact]
@@ -290,6 +324,12 @@ namespace Game.Tests
 
         static void WithLobby(System.Action<LogicMain, LobbyStateHandler> test)
         {
+            WithLobby(tables => { }, test);
+        }
+
+        // The same, the item and general tables read anew from rows the test adds.
+        static void WithLobby(System.Action<GameConfigData> rows, System.Action<LogicMain, LobbyStateHandler> test)
+        {
             ServerTests.WithServer(server =>
             {
                 LogicMain logic;
@@ -304,8 +344,15 @@ namespace Game.Tests
                 friendGeneral.mTemplateId = 501;
                 tables.generals_template.mTemplates.Add(friendGeneral);
                 tables.appearanceLib = new RuntimeAppearanceLib(null);
-                IGenerals generals = logic.ModuleManager.GetModule<IGenerals>();
-                ((GeneralsConfig)generals.GetType().GetField("mGeneralsConfig", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(generals)).Init(tables);
+                // The item bag's capacity.
+                PackageTemplate itemBag = new PackageTemplate();
+                itemBag.mType = PackageType.PKG_Item;
+                itemBag.mInitValue = 100;
+                tables.package_template.mInfos.Add(itemBag);
+                rows(tables);
+                ReadTables(logic.ModuleManager.GetModule<IGenerals>(), "mGeneralsConfig", tables);
+                ReadTables(logic.ModuleManager.GetModule<IItem>(), "mConfig", tables);
+                ReadTables(logic.ModuleManager.GetModule<IUser>(), "mConfig", tables);
                 IUser user = logic.ModuleManager.GetModule<IUser>();
                 user.SendLogInRequest();
                 PumpUntil(logic, () => user.mUserInfo.mMainGeneralsCard != null);
@@ -335,6 +382,14 @@ namespace Game.Tests
                     ArtSharedDll.ResourceManagerHolder.Instance = null;
                 }
             }, ServerTests.DataFolder("Screens1"));
+        }
+
+        // The module's config object reads the tables again (OpenLobby starts the modules on
+        // empty ones).
+        static void ReadTables(object module, string field, GameConfigData tables)
+        {
+            object config = module.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(module);
+            config.GetType().GetMethod("Init").Invoke(config, new object[] { tables });
         }
 
         static GameBaseController OpenController(GameStateHandlerBase state, GameViewTag tag)
