@@ -123,19 +123,28 @@ namespace Game.Tests
         }
 
         // The lobby's mail button asks the server for a page of mails; once answered, the mail
-        // screen opens and lists them.
+        // screen lists the friend request, and agreeing to it asks the server, whose answer marks
+        // the mail agreed.
         [Fact]
-        public void LobbyMailButtonOpensMailList()
+        public void MailFriendRequestIsAgreed()
         {
             WithLobby((logic, state) =>
             {
+                LanguageMgr.languageData.mail_FriendAgressSucess = "Friend added";
                 LobbyMainWindow lobby = OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
                 GameBaseController mail = state.controllerRegister.GetRegistController(GameViewTag.mail);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
 
                 UICamera.Notify(lobby.itemMailBtn.gameObject, "OnClick", null);
                 PumpUntil(logic, () => mail.IsActive());
-                MailWindow view = mail.GameView<MailWindow>();
-                Assert.False(view.haveNoMailObj.activeSelf);
+                MailItem item = mail.GameView<MailWindow>().GetComponentInChildren<MailItem>();
+                Assert.True(item.agreeBtn.gameObject.activeSelf);
+                UICamera.Notify(item.agreeBtn.gameObject, "OnClick", null);
+                PumpUntil(logic, () => tip.IsActive());
+
+                Assert.Equal("Friend added", tip.GameView<MessageTipWindow>().innerText.text);
+                Assert.False(item.agreeBtn.gameObject.activeSelf);
+                Assert.Equal("yitongyi", item.stateSprite.spriteName);
             });
         }
 
