@@ -241,12 +241,7 @@ namespace Game.Tests
         {
             WithLobby(tables =>
             {
-                ItemTemplate silverBag = new ItemTemplate();
-                silverBag.mTemplateId = 9;
-                silverBag.mType = ItemType.IT_AddMoney;
-                silverBag.mName = "Silver bag";
-                silverBag.mOverCount = 99;
-                tables.item_template.mItems.Add(silverBag);
+                tables.item_template.mItems.Add(SilverBag());
             }, (logic, state) =>
             {
                 OpenController(state, GameViewTag.lobbyMain);
@@ -265,6 +260,43 @@ namespace Game.Tests
 
                 Assert.Equal("2", info.mPropItemNumberLable.text);
                 Assert.Equal(5100, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mMoney);
+            });
+        }
+
+        // The lobby menu's silver button asks the server for the item shop's purchase counts;
+        // once answered the single-item purchase opens on the silver bag, and buying one asks the
+        // server, whose answer sets the diamonds left and shows the purchase tip.
+        [Fact]
+        public void SilverBagPurchaseTakesTheServersDiamonds()
+        {
+            WithLobby(tables =>
+            {
+                tables.item_template.mItems.Add(SilverBag());
+                Commodity silverBag = new Commodity();
+                silverBag.mId = 101;
+                silverBag.mResourceType = ResourceType.RT_Item;
+                silverBag.mResourceId = 9;
+                silverBag.mMoneyType = CurrencyType.CT_Diamond;
+                silverBag.mOtherPrice = 50;
+                silverBag.mHasCountCond = true;
+                silverBag.mOtherBuyCount = 2;
+                tables.shop_template.mItemCommodity.Add(silverBag);
+            }, (logic, state) =>
+            {
+                OpenController(state, GameViewTag.lobbyMain);
+                LobbyMenuUI menu = state.controllerRegister.GetRegistController(GameViewTag.lobbyMenu).GameView<LobbyMenuUI>();
+                GameBaseController buy = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.buySingleItem);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+
+                UICamera.Notify(menu.moneyMenuResItem.addbt.gameObject, "OnClick", null);
+                PumpUntil(logic, () => buy.IsActive());
+                BuyItemConfirmBoxWindow view = buy.GameView<BuyItemConfirmBoxWindow>();
+                Assert.True(view.useBt.isEnabled);
+                UICamera.Notify(view.confirmBt.gameObject, "OnClick", null);
+                PumpUntil(logic, () => tip.IsActive());
+
+                Assert.Equal("Silver bag+1", tip.GameView<MessageTipWindow>().innerText.text);
+                Assert.Equal(250, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mDiamond);
             });
         }
 
@@ -331,6 +363,17 @@ namespace Game.Tests
             });
         }
 
+        // The item the log-in reply holds three of.
+        static ItemTemplate SilverBag()
+        {
+            ItemTemplate silverBag = new ItemTemplate();
+            silverBag.mTemplateId = 9;
+            silverBag.mType = ItemType.IT_AddMoney;
+            silverBag.mName = "Silver bag";
+            silverBag.mOverCount = 99;
+            return silverBag;
+        }
+
         static void WithLobby(System.Action<LogicMain, LobbyStateHandler> test)
         {
             WithLobby(tables => { }, test);
@@ -362,6 +405,7 @@ namespace Game.Tests
                 ReadTables(logic.ModuleManager.GetModule<IGenerals>(), "mGeneralsConfig", tables);
                 ReadTables(logic.ModuleManager.GetModule<IItem>(), "mConfig", tables);
                 ReadTables(logic.ModuleManager.GetModule<IUser>(), "mConfig", tables);
+                ReadTables(logic.ModuleManager.GetModule<IShop>(), "mConfig", tables);
                 IUser user = logic.ModuleManager.GetModule<IUser>();
                 user.SendLogInRequest();
                 PumpUntil(logic, () => user.mUserInfo.mMainGeneralsCard != null);
