@@ -166,17 +166,35 @@ namespace Game.Tests
             });
         }
 
-        // The lobby's chat button opens the chat screen.
+        // The lobby's chat button opens the chat screen; a typed line is sent to the server and,
+        // once answered, shows in the world channel's list as the player's own.
         [Fact]
-        public void LobbyChatButtonOpensChat()
+        public void ChatLineIsSentAndListed()
         {
             WithLobby((logic, state) =>
             {
                 LobbyMainWindow lobby = OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
                 GameBaseController chat = state.controllerRegister.GetRegistController(GameViewTag.chat);
+                IChat chatModule = logic.ModuleManager.GetModule<IChat>();
+                int answered = -1;
 
                 UICamera.Notify(lobby.chatBtn.gameObject, "OnClick", null);
                 Assert.True(chat.IsActive());
+                ChatWindow view = chat.GameView<ChatWindow>();
+                OnSendChatCb shown = chatModule.mOnSendChatCb;
+                chatModule.mOnSendChatCb = (ret, channel, msg) =>
+                {
+                    answered = ret;
+                    shown(ret, channel, msg);
+                };
+                view.uiInputMessage.value = "hi all";
+                UICamera.Notify(view.btSend.gameObject, "OnClick", null);
+                Assert.Equal(string.Empty, view.uiInputMessage.value);
+                PumpUntil(logic, () => answered >= 0);
+
+                Assert.Equal(0, answered);
+                UIChatMessageItemContent line = view.GetComponentInChildren<UIChatMessageItem>().itemContenRight;
+                Assert.Equal("hi all", line.labelContent.text);
             });
         }
 
