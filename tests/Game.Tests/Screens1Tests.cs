@@ -149,20 +149,33 @@ namespace Game.Tests
         }
 
         // The lobby's friend button asks the server for the friend list; once answered, the
-        // friend screen opens and lists the friend.
+        // friend screen opens on it. A name search asks the server, whose player shows in the
+        // search box, and inviting them asks the server, whose answer shows the invite tip.
         [Fact]
-        public void LobbyFriendButtonOpensFriendList()
+        public void FriendFoundByNameIsInvited()
         {
             WithLobby((logic, state) =>
             {
+                LanguageMgr.languageData.friend_InviteSuccess = "Invite sent";
                 LobbyMainWindow lobby = OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
                 GameBaseController friend = state.controllerRegister.GetRegistController(GameViewTag.friend);
+                GameBaseController search = state.controllerRegister.GetRegistController(GameViewTag.friendSearchPlayer);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
 
                 UICamera.Notify(lobby.itemFriendBtn.gameObject, "OnClick", null);
                 PumpUntil(logic, () => friend.IsActive());
                 FriendWindow view = friend.GameView<FriendWindow>();
                 Assert.Equal("1/50", view.friendCountLabel.text);
-                Assert.False(view.emptyTipGo.activeSelf);
+                view.nameInput.value = "Seeker";
+                UICamera.Notify(view.searchBtn.gameObject, "OnClick", null);
+                PumpUntil(logic, () => search.IsActive());
+                ContainerConfirmBoxWindow box = search.GameView<ContainerConfirmBoxWindow>();
+                Assert.Contains("Seeker", box.innerTitleLabel.text);
+                UICamera.Notify(box.confirmBt.gameObject, "OnClick", null);
+                PumpUntil(logic, () => tip.IsActive());
+
+                Assert.False(search.IsActive());
+                Assert.Equal("Invite sent", tip.GameView<MessageTipWindow>().innerText.text);
             });
         }
 
@@ -433,6 +446,10 @@ namespace Game.Tests
                 camera.tag = "MainCamera";
                 camera.AddComponent<Camera>();
                 GameApp.Inst.UILockMgr = new GameObject("UILock").AddComponent<UILock>();
+                GameObject mask = new GameObject("MaskPanel");
+                mask.AddComponent<UIPanel>();
+                GameApp.Inst.maskPanel = mask.AddComponent<UIGameMaskPanel>();
+                mask.SetActive(false);
                 // GameApp.Awake sets the effect pool after the sound manager the bare GameApp lacks.
                 ArtSharedDll.ResourceManagerHolder.Instance = new ArtSharedDll.SkillSystemResourcePool(new ClientSkillSystemResoucesLoader(), ArtSharedDll.SkillSystemResourcePool.EStratigy.LessMemory);
                 // A player past the beginner's guide (the stand-in server keeps no guide step).
