@@ -294,6 +294,32 @@ namespace Game.Tests
             });
         }
 
+        // The item bag's add button offers more room for diamonds; confirming asks the server,
+        // and once answered the bag shows the larger capacity and the diamonds it leaves.
+        [Fact]
+        public void PropBagRoomIsBought()
+        {
+            WithLobby(tables => tables.item_template.mItems.Add(SilverBag()), (logic, state) =>
+            {
+                OpenController(state, GameViewTag.lobbyMain);
+                LobbyMenuUI menu = state.controllerRegister.GetRegistController(GameViewTag.lobbyMenu).GameView<LobbyMenuUI>();
+                GameBaseController bag = state.controllerRegister.GetRegistController(GameViewTag.propItemBag);
+                GameBaseController confirm = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.containerConfirmBox);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+
+                UICamera.Notify(menu.propItemBagBt.gameObject, "OnClick", null);
+                PropItemBagWindow view = bag.GameView<PropItemBagWindow>();
+                Assert.Equal("1/100", view.numLabel.text);
+                UICamera.Notify(view.mAddBtn.gameObject, "OnClick", null);
+                Assert.True(confirm.IsActive());
+                UICamera.Notify(confirm.GameView<ContainerConfirmBoxWindow>().confirmBt.gameObject, "OnClick", null);
+                PumpUntil(logic, () => tip.IsActive());
+
+                Assert.Equal("1/105", view.numLabel.text);
+                Assert.Equal(30, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mDiamond);
+            });
+        }
+
         // The lobby menu's silver button asks the server for the item shop's purchase counts;
         // once answered the single-item purchase opens on the silver bag, and buying one asks the
         // server, whose answer sets the diamonds left and shows the purchase tip.
@@ -431,6 +457,8 @@ namespace Game.Tests
                 PackageTemplate itemBag = new PackageTemplate();
                 itemBag.mType = PackageType.PKG_Item;
                 itemBag.mInitValue = 100;
+                itemBag.mMaxAddCount = 10;
+                itemBag.mBuyMoney.Add(50);
                 tables.package_template.mInfos.Add(itemBag);
                 rows(tables);
                 ReadTables(logic.ModuleManager.GetModule<IGenerals>(), "mGeneralsConfig", tables);
