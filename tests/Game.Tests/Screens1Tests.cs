@@ -320,6 +320,44 @@ namespace Game.Tests
             });
         }
 
+        // The honor shop lists the arena goods against the player's honor; buying one through the
+        // purchase box asks the server, and once answered the shop shows the honor it leaves.
+        [Fact]
+        public void HonorShopPurchaseShowsTheHonorLeft()
+        {
+            WithLobby(tables =>
+            {
+                tables.item_template.mItems.Add(SilverBag());
+                ArenaShopCommodity goods = new ArenaShopCommodity();
+                goods.mId = 31;
+                goods.mResourceType = ResourceType.RT_Item;
+                goods.mResourceId = 9;
+                goods.mPrice = 20;
+                goods.mDayBuyLimit = 5;
+                tables.arena_shop_template.mCommoditys.Add(goods);
+                ShopShowInfo honorShop = new ShopShowInfo();
+                honorShop.mShopType = ShopType.ST_Arena;
+                tables.shop_template.mShop.Add(honorShop);
+            }, (logic, state) =>
+            {
+                LanguageMgr.languageData.text_changeSuccess = "Exchanged";
+                OpenController(state, GameViewTag.lobbyMain);
+                GameBaseController shop = OpenController(state, GameViewTag.honorShop);
+                GameBaseController buy = state.controllerRegister.GetRegistController(GameViewTag.propBuyConfirm);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+                HonorShopWindow view = shop.GameView<HonorShopWindow>();
+                Assert.Equal("100", view.honerResItem.resValueLabel.text);
+
+                UICamera.Notify(view.GetComponentInChildren<GeneralShopItem>().gameObject, "OnClick", null);
+                Assert.True(buy.IsActive());
+                UICamera.Notify(buy.GameView<PropBuyConfirmWindow>().buyBt.gameObject, "OnClick", null);
+                PumpUntil(logic, () => tip.IsActive());
+
+                Assert.Equal("Exchanged", tip.GameView<MessageTipWindow>().innerText.text);
+                Assert.Equal("80", view.honerResItem.resValueLabel.text);
+            });
+        }
+
         // The lobby menu's silver button asks the server for the item shop's purchase counts;
         // once answered the single-item purchase opens on the silver bag, and buying one asks the
         // server, whose answer sets the diamonds left and shows the purchase tip.
