@@ -395,6 +395,29 @@ namespace Game.Tests
             });
         }
 
+        // The settings screen's announcement row asks the server for the notices; once answered
+        // the announcement screen shows the first.
+        [Fact]
+        public void AnnouncementFromSettingsShowsTheServersNotice()
+        {
+            WithLobby((logic, state) =>
+            {
+                LobbyMainWindow lobby = OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+                GameBaseController info = state.controllerRegister.GetRegistController(GameViewTag.lobbyUserInfo);
+                GameBaseController setting = state.controllerRegister.GetRegistController(GameViewTag.gameSetting);
+                GameBaseController notice = state.controllerRegister.GetRegistController(GameViewTag.gameAnnouncement);
+                UICamera.Notify(lobby.headCollider.gameObject, "OnClick", null);
+                UICamera.Notify(info.GameView<LobbyUserInfoWindow>().settingBt.gameObject, "OnClick", null);
+                PumpUntil(logic, () => setting.IsActive());
+
+                GameSettingItem announcement = setting.GameView<GameSettingWindow>().GetComponentsInChildren<GameSettingItem>()[3];
+                UICamera.Notify(announcement.button.gameObject, "OnClick", null);
+                PumpUntil(logic, () => notice.IsActive());
+
+                Assert.Equal("Server maintenance at noon", notice.GameView<AnnouncementWindow>().contentLabel.text);
+            });
+        }
+
         // The lobby menu's diamond button asks the server for the charge info; once answered,
         // the charge screen opens.
         [Fact]
