@@ -358,6 +358,38 @@ namespace Game.Tests
             });
         }
 
+        // The item bag's sale button opens the sale screen; a chosen stack is sold to the server,
+        // and once answered the silver it reports is the player's and the sold stack is gone.
+        [Fact]
+        public void PropStackIsSold()
+        {
+            WithLobby(tables =>
+            {
+                ItemTemplate silverBag = SilverBag();
+                silverBag.mCanSell = true;
+                silverBag.mSellMoney = 100;
+                tables.item_template.mItems.Add(silverBag);
+            }, (logic, state) =>
+            {
+                OpenController(state, GameViewTag.lobbyMain);
+                LobbyMenuUI menu = state.controllerRegister.GetRegistController(GameViewTag.lobbyMenu).GameView<LobbyMenuUI>();
+                GameBaseController bag = state.controllerRegister.GetRegistController(GameViewTag.propItemBag);
+                GameBaseController sale = state.controllerRegister.GetRegistController(GameViewTag.salePropItem);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+                UICamera.Notify(menu.propItemBagBt.gameObject, "OnClick", null);
+                UICamera.Notify(bag.GameView<PropItemBagWindow>().saleBt.gameObject, "OnClick", null);
+                Assert.True(sale.IsActive());
+                SalePropItemWindow view = sale.GameView<SalePropItemWindow>();
+
+                UICamera.Notify(view.GetComponentInChildren<GeneralBaseTallCardItem>().gameObject, "OnClick", null);
+                UICamera.Notify(view.confirmBt.gameObject, "OnClick", null);
+                PumpUntil(logic, () => tip.IsActive());
+
+                Assert.Equal(5300, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mMoney);
+                Assert.Null(view.GetComponentInChildren<SalePropBagItem>());
+            });
+        }
+
         // The lobby menu's silver button asks the server for the item shop's purchase counts;
         // once answered the single-item purchase opens on the silver bag, and buying one asks the
         // server, whose answer sets the diamonds left and shows the purchase tip.
