@@ -421,6 +421,23 @@ namespace Game.Tests
             });
         }
 
+        // The month card page's buy button asks the server for the charge info; once answered
+        // the charge screen opens.
+        [Fact]
+        public void MonthCardBuyOpensCharge()
+        {
+            WithLobby((logic, state) =>
+            {
+                GameBaseController card = OpenController(state, GameViewTag.seasonCard);
+                GameBaseController charge = state.controllerRegister.GetRegistController(GameViewTag.charge);
+
+                UICamera.Notify(card.GameView<SeasonCardWindow>().btBuyMonthCard.gameObject, "OnClick", null);
+                PumpUntil(logic, () => charge.IsActive());
+
+                Assert.Equal(300, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mDiamond);
+            });
+        }
+
         // The lobby menu's silver button asks the server for the item shop's purchase counts;
         // once answered the single-item purchase opens on the silver bag, and buying one asks the
         // server, whose answer sets the diamonds left and shows the purchase tip.
@@ -481,24 +498,9 @@ namespace Game.Tests
             });
         }
 
-        // The lobby menu's diamond button asks the server for the charge info; once answered,
-        // the charge screen opens.
-        [Fact]
-        public void LobbyMenuDiamondButtonOpensCharge()
-        {
-            WithLobby((logic, state) =>
-            {
-                OpenController(state, GameViewTag.lobbyMain);
-                LobbyMenuUI menu = state.controllerRegister.GetRegistController(GameViewTag.lobbyMenu).GameView<LobbyMenuUI>();
-                GameBaseController charge = state.controllerRegister.GetRegistController(GameViewTag.charge);
-
-                UICamera.Notify(menu.rashMenuResItem.addbt.gameObject, "OnClick", null);
-                PumpUntil(logic, () => charge.IsActive());
-            });
-        }
-
-        // A pack on the charge screen goes to the platform SDK stand-in, which answers unpaid:
-        // the screen tells the purchase failed, unlocks, and no diamonds are granted.
+        // The lobby menu's diamond button asks the server for the charge info and, once answered,
+        // opens the charge screen. A pack there goes to the platform SDK stand-in, which answers
+        // unpaid: the screen tells the purchase failed, unlocks, and no diamonds are granted.
         [Fact]
         public void ChargePackPurchaseIsNotGranted()
         {
