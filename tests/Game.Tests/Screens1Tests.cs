@@ -244,6 +244,35 @@ namespace Game.Tests
             });
         }
 
+        // A VIP box not yet bought opens the box purchase; buying it asks the server, and once
+        // answered the box shop shows it bought and the diamonds the server leaves.
+        [Fact]
+        public void VipBoxIsBought()
+        {
+            WithLobby((logic, state) =>
+            {
+                LanguageMgr.languageData.VipBox_haveBuy = "Already bought";
+                VipBoxRewardTemplate row = new VipBoxRewardTemplate();
+                row.mVipLevel = 0;
+                row.mName = "VIP 0 box";
+                row.mNeedGold = 60;
+                logic.ModuleManager.GetModule<IVip>().mVipBoxRewards.Add(new VipBoxReward(row));
+                OpenController(state, GameViewTag.lobbyMain);
+                GameBaseController vipBox = OpenController(state, GameViewTag.vipBox);
+                GameBaseController buy = state.controllerRegister.GetRegistController(GameViewTag.vipBoxBuy);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+
+                UICamera.Notify(vipBox.GameView<PropShopVipBoxWindow>().GetComponentInChildren<VipBoxItem>().gameObject, "OnClick", null);
+                Assert.True(buy.IsActive());
+                UICamera.Notify(buy.GameView<VipBoxBuyWindow>().buyBtn.gameObject, "OnClick", null);
+                PumpUntil(logic, () => !buy.IsActive());
+
+                Assert.Equal(40, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mDiamond);
+                UICamera.Notify(vipBox.GameView<PropShopVipBoxWindow>().GetComponentInChildren<VipBoxItem>().gameObject, "OnClick", null);
+                Assert.Equal("Already bought", tip.GameView<MessageTipWindow>().innerText.text);
+            });
+        }
+
         // The lobby's head opens the player's info; its settings button asks the server whether
         // gift codes are open, and once answered the settings screen opens showing the code row.
         [Fact]
