@@ -148,6 +148,35 @@ namespace Game.Tests
             });
         }
 
+        // A friend's message in the mail list is answered through the leave-message box; the
+        // reply goes to the server, and once answered the mail screen tips that it was sent.
+        [Fact]
+        public void MailMessageIsAnswered()
+        {
+            WithLobby((logic, state) =>
+            {
+                LanguageMgr.languageData.mail_sendMessageSuccess = "Reply sent";
+                LobbyMainWindow lobby = OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+                GameBaseController mail = state.controllerRegister.GetRegistController(GameViewTag.mail);
+                GameBaseController leave = state.controllerRegister.GetRegistController(GameViewTag.leaveMessage);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+                UICamera.Notify(lobby.itemMailBtn.gameObject, "OnClick", null);
+                PumpUntil(logic, () => mail.IsActive());
+
+                MailItem message = System.Array.Find(mail.GameView<MailWindow>().GetComponentsInChildren<MailItem>(), m => m.replyBtn.gameObject.activeSelf);
+                Assert.Equal("see you", message.infoLabel.text);
+                UICamera.Notify(message.replyBtn.gameObject, "OnClick", null);
+                Assert.True(leave.IsActive());
+                LeaveMessageWindow box = leave.GameView<LeaveMessageWindow>();
+                box.contentInput.value = "thanks";
+                UICamera.Notify(box.sendBtn.gameObject, "OnClick", null);
+                PumpUntil(logic, () => tip.IsActive());
+
+                Assert.False(leave.IsActive());
+                Assert.Equal("Reply sent", tip.GameView<MessageTipWindow>().innerText.text);
+            });
+        }
+
         // The lobby's friend button asks the server for the friend list; once answered, the
         // friend screen opens on it. A name search asks the server, whose player shows in the
         // search box, and inviting them asks the server, whose answer shows the invite tip.
