@@ -149,6 +149,14 @@ public class PropItemBagController : GameUIController
         {
             return;
         }
+        // A box of rewards to choose from opens the gift box, which refreshes this bag once used.
+        if (mSelectPropItemVO.mUseType == ItemUseType.IUT_SelectRewardBox)
+        {
+            PropGiftBoxController giftBox = GetController<PropGiftBoxController>(GameViewTag.propGiftBox);
+            giftBox.propItemVO = mSelectPropItemVO;
+            giftBox.SetViewActive(true);
+            return;
+        }
         PropUseConfirmController controller = GetController<PropUseConfirmController>(GameViewTag.propUseConfirm);
         controller.propItemVO = mSelectPropItemVO;
         controller.propItemNum = mSelectPropItemVO.mCount;

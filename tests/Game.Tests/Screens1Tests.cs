@@ -352,6 +352,50 @@ namespace Game.Tests
             });
         }
 
+        // A box of rewards to choose from opens the gift box from the item bag; the chosen reward
+        // is asked of the server, and once answered the box is gone from the bag.
+        [Fact]
+        public void GiftBoxRewardIsChosen()
+        {
+            WithLobby(tables =>
+            {
+                ItemTemplate box = new ItemTemplate();
+                box.mTemplateId = 12;
+                box.mType = ItemType.IT_SelectRewardBox;
+                box.mName = "Gift box";
+                box.mOverCount = 99;
+                SelectRewardBoxRewardInfo silver = new SelectRewardBoxRewardInfo();
+                silver.mDropId = 5;
+                silver.mReward.mRewardType = ResourceType.RT_Silver;
+                silver.mReward.mRewardCount = 500;
+                box.mSelectRewards.Add(silver);
+                tables.item_template.mItems.Add(box);
+            }, (logic, state) =>
+            {
+                LanguageMgr.languageData.propItem_recieve_sucess = "Received";
+                OpenController(state, GameViewTag.lobbyMain);
+                LobbyMenuUI menu = state.controllerRegister.GetRegistController(GameViewTag.lobbyMenu).GameView<LobbyMenuUI>();
+                GameBaseController bag = state.controllerRegister.GetRegistController(GameViewTag.propItemBag);
+                GameBaseController gift = state.controllerRegister.GetRegistController(GameViewTag.propGiftBox);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+                UICamera.Notify(menu.propItemBagBt.gameObject, "OnClick", null);
+                PropItemBagWindow view = bag.GameView<PropItemBagWindow>();
+                Assert.Equal("1/100", view.numLabel.text);
+
+                UICamera.Notify(view.mPropItemInfoWindow.applyButton.gameObject, "OnClick", null);
+                Assert.True(gift.IsActive());
+                PropGiftBoxWindow box = gift.GameView<PropGiftBoxWindow>();
+                UICamera.Notify(box.GetComponentInChildren<PropGiftBoxItem>().gameObject, "OnClick", null);
+                Assert.True(box.confirmBt.isEnabled);
+                UICamera.Notify(box.confirmBt.gameObject, "OnClick", null);
+                PumpUntil(logic, () => tip.IsActive());
+
+                Assert.False(gift.IsActive());
+                Assert.Equal("Received", tip.GameView<MessageTipWindow>().innerText.text);
+                Assert.Equal("0/100", view.numLabel.text);
+            });
+        }
+
         // The item bag's add button offers more room for diamonds; confirming asks the server,
         // and once answered the bag shows the larger capacity and the diamonds it leaves.
         [Fact]
