@@ -79,6 +79,10 @@ namespace Host
                 Set(manager, "baseDragContainer", Add(Child(ui, "BaseDragContainer"), "GameBaseDragConainer"));
                 Set(manager, "shadowDragContainer", Add(Child(ui, "ShadowDragContainer"), "GameBaseDragConainer"));
             }
+            // The scene's main camera, which the lobby's scrolling town anchors its panel to.
+            GameObject camera = Child(manager.transform, "Main Camera");
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
             Wake(manager);
         }
 
