@@ -577,6 +577,38 @@ namespace Game.Tests
             });
         }
 
+        // The player's info offers a new name for a rename card; the name goes to the server,
+        // and once answered the info screen shows it.
+        [Fact]
+        public void PlayerIsRenamed()
+        {
+            WithLobby(tables =>
+            {
+                ItemTemplate card = new ItemTemplate();
+                card.mTemplateId = 13;
+                card.mType = ItemType.IT_ChangeName;
+                card.mOverCount = 99;
+                tables.item_template.mItems.Add(card);
+            }, (logic, state) =>
+            {
+                LobbyMainWindow lobby = OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+                GameBaseController info = state.controllerRegister.GetRegistController(GameViewTag.lobbyUserInfo);
+                GameBaseController rename = state.controllerRegister.GetRegistController(GameViewTag.changeName);
+                UICamera.Notify(lobby.headCollider.gameObject, "OnClick", null);
+                LobbyUserInfoWindow view = info.GameView<LobbyUserInfoWindow>();
+                Assert.Equal("Hero", view.nameLabel.text);
+
+                UICamera.Notify(view.reChangeBt.gameObject, "OnClick", null);
+                Assert.True(rename.IsActive());
+                ChangeNameWindow box = rename.GameView<ChangeNameWindow>();
+                box.nameInput.value = "Sage";
+                UICamera.Notify(box.confirmButton.gameObject, "OnClick", null);
+                PumpUntil(logic, () => !rename.IsActive());
+
+                Assert.Equal("Sage", view.nameLabel.text);
+            });
+        }
+
         // The settings screen's announcement row asks the server for the notices; once answered
         // the announcement screen shows the first.
         [Fact]
