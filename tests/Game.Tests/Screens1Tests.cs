@@ -609,6 +609,35 @@ namespace Game.Tests
             });
         }
 
+        // The settings screen's gift-code row takes a code to the server; once answered the code
+        // box closes, the reward screen opens and the silver is the player's.
+        [Fact]
+        public void GiftCodeIsExchanged()
+        {
+            WithLobby((logic, state) =>
+            {
+                LobbyMainWindow lobby = OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+                GameBaseController info = state.controllerRegister.GetRegistController(GameViewTag.lobbyUserInfo);
+                GameBaseController setting = state.controllerRegister.GetRegistController(GameViewTag.gameSetting);
+                GameBaseController code = state.controllerRegister.GetRegistController(GameViewTag.activateAccount);
+                GameBaseController reward = state.controllerRegister.GetRegistController(GameViewTag.treasureReward);
+                UICamera.Notify(lobby.headCollider.gameObject, "OnClick", null);
+                UICamera.Notify(info.GameView<LobbyUserInfoWindow>().settingBt.gameObject, "OnClick", null);
+                PumpUntil(logic, () => setting.IsActive());
+
+                GameSettingItem codeRow = setting.GameView<GameSettingWindow>().GetComponentsInChildren<GameSettingItem>()[4];
+                UICamera.Notify(codeRow.button.gameObject, "OnClick", null);
+                Assert.True(code.IsActive());
+                LoginActivateAccountWindow box = code.GameView<LoginActivateAccountWindow>();
+                box.activateNumInput.value = "GIFT2024";
+                UICamera.Notify(box.activateBtn.gameObject, "OnClick", null);
+                PumpUntil(logic, () => !code.IsActive());
+
+                Assert.True(reward.IsActive());
+                Assert.Equal(5500, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mMoney);
+            });
+        }
+
         // The settings screen's announcement row asks the server for the notices; once answered
         // the announcement screen shows the first.
         [Fact]
