@@ -492,6 +492,33 @@ namespace Game.Tests
             });
         }
 
+        // The town's mystery shop asks the server for its goods; once answered the shop opens on
+        // them, and buying one through the purchase box asks the server, whose answer sets the
+        // silver left.
+        [Fact]
+        public void MysteryShopGoodsAreBought()
+        {
+            WithLobby(tables => tables.item_template.mItems.Add(SilverBag()), (logic, state) =>
+            {
+                LanguageMgr.languageData.VipBoxBuy_BuySuccess = "Bought";
+                LobbyMainController lobby = (LobbyMainController)OpenController(state, GameViewTag.lobbyMain);
+                GameBaseController shop = state.controllerRegister.GetRegistController(GameViewTag.mysteryShop);
+                GameBaseController buy = state.controllerRegister.GetRegistController(GameViewTag.propBuyConfirm);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+
+                // What the mystery shop building in the town calls.
+                lobby.OnOpenMysteryShopHandler();
+                PumpUntil(logic, () => shop.IsActive());
+                UICamera.Notify(shop.GameView<MysteryShopWindow>().GetComponentInChildren<GeneralShopItem>().gameObject, "OnClick", null);
+                Assert.True(buy.IsActive());
+                UICamera.Notify(buy.GameView<PropBuyConfirmWindow>().buyBt.gameObject, "OnClick", null);
+                PumpUntil(logic, () => tip.IsActive());
+
+                Assert.Equal("Bought", tip.GameView<MessageTipWindow>().innerText.text);
+                Assert.Equal(4800, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mMoney);
+            });
+        }
+
         // The limit shop lists the half-price bundles the server reports; buying one through the
         // confirm box asks the server, and once answered the row shows none left to buy.
         [Fact]
@@ -720,12 +747,14 @@ namespace Game.Tests
             return silverBag;
         }
 
+        // The lobby (OpenLobby) against the stand-in server with the Screens1 data folder, the
+        // player logged in.
         static void WithLobby(System.Action<LogicMain, LobbyStateHandler> test)
         {
             WithLobby(tables => { }, test);
         }
 
-        // The same, the item and general tables read anew from rows the test adds.
+        // The same, the general, item, package and shop tables read anew with rows the test adds.
         static void WithLobby(System.Action<GameConfigData> rows, System.Action<LogicMain, LobbyStateHandler> test)
         {
             ServerTests.WithServer(server =>
@@ -757,7 +786,8 @@ namespace Game.Tests
                 IUser user = logic.ModuleManager.GetModule<IUser>();
                 user.SendLogInRequest();
                 PumpUntil(logic, () => user.mUserInfo.mMainGeneralsCard != null);
-                // The lobby scene's NGUI root and main camera.
+                // What the host's scene builders make: the lobby's NGUI root and main camera, the
+                // UI lock and the mask panel.
                 GameApp.Inst.CurrSceneMgr.loaderRegistHandler.gameObject.AddComponent<UIRoot>();
                 GameObject camera = new GameObject("Main Camera");
                 camera.tag = "MainCamera";
@@ -769,19 +799,17 @@ namespace Game.Tests
                 mask.SetActive(false);
                 // GameApp.Awake sets the effect pool after the sound manager the bare GameApp lacks.
                 ArtSharedDll.ResourceManagerHolder.Instance = new ArtSharedDll.SkillSystemResourcePool(new ClientSkillSystemResoucesLoader(), ArtSharedDll.SkillSystemResourcePool.EStratigy.LessMemory);
-                // A player past the beginner's guide (the stand-in server keeps no guide step).
+                // A player past the beginner's guide (the stand-in server keeps no guide step); an
+                // open charge screen keeps its purchase callback on PluginMgr.
                 bool guide = GameLocalSetting.haveNewGuide;
-                // An open charge screen keeps its purchase callback on PluginMgr.
                 PluginMgr.PluginCallback purchaseCb = PluginMgr.purchaseCb;
                 GameLocalSetting.haveNewGuide = false;
-                var dbg = new System.IO.StringWriter(); var olderr = System.Console.Error; System.Console.SetError(dbg);
                 try
                 {
                     test(logic, state);
                 }
                 finally
                 {
-                    System.Console.SetError(olderr); System.IO.File.WriteAllText("/tmp/s1dbg_" + test.Method.Name + ".txt", dbg.ToString());
                     GameLocalSetting.haveNewGuide = guide;
                     PluginMgr.purchaseCb = purchaseCb;
                     ArtSharedDll.ResourceManagerHolder.Instance = null;
