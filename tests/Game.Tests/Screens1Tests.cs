@@ -567,6 +567,35 @@ namespace Game.Tests
             });
         }
 
+        // The drop reward screen, as the tower and the pet nest open it, lists the rewards under
+        // the boss-reward title with the caller's tip, and its close button closes it and calls
+        // the caller back once.
+        [Fact]
+        public void DropRewardListsRewardsAndClosesOnce()
+        {
+            WithLobby((logic, state) =>
+            {
+                LanguageMgr.languageData.boss_reward = "Rewards";
+                DropRewardController drop = (DropRewardController)state.controllerRegister.GetRegistController(GameViewTag.dropReward);
+                ResourceRewardInfo silver = new ResourceRewardInfo();
+                silver.mResourceType = ResourceType.RT_Silver;
+                silver.mCount = 100;
+                int closed = 0;
+                drop.TopTip = "Mood x2";
+                drop.rewardList = new System.Collections.Generic.List<GameSmallHeadItemVO> { GameSmallHeadItemVOUtil.CreatSmallHeadItemVO(silver, 100) };
+                drop.onCloseHandler = () => closed++;
+                drop.SetViewActive(true);
+                DropRewardWindow view = drop.GameView<DropRewardWindow>();
+
+                Assert.Equal("Rewards", view.titleLabel.text);
+                Assert.Single(view.GetComponentsInChildren<GameSmallHeadItem>());
+                Assert.Equal("Mood x2", view.tipLabel.text);
+                UICamera.Notify(view.mCloseBtn.gameObject, "OnClick", null);
+                Assert.False(drop.IsActive());
+                Assert.Equal(1, closed);
+            });
+        }
+
         // The lobby menu's silver button asks the server for the item shop's purchase counts;
         // once answered the single-item purchase opens on the silver bag, and buying one asks the
         // server, whose answer sets the diamonds left and shows the purchase tip.
