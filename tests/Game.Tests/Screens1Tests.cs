@@ -208,6 +208,33 @@ namespace Game.Tests
             });
         }
 
+        // A friend's menu deletes the friend after a confirm; the server's answer takes the friend
+        // off the list the friend screen shows.
+        [Fact]
+        public void FriendIsDeletedFromTheMenu()
+        {
+            WithLobby((logic, state) =>
+            {
+                LobbyMainWindow lobby = OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+                GameBaseController friend = state.controllerRegister.GetRegistController(GameViewTag.friend);
+                GameBaseController menu = state.controllerRegister.GetRegistController(GameViewTag.friendMenu);
+                GameBaseController confirm = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.containerConfirmBox);
+                UICamera.Notify(lobby.itemFriendBtn.gameObject, "OnClick", null);
+                PumpUntil(logic, () => friend.IsActive());
+                FriendWindow view = friend.GameView<FriendWindow>();
+
+                UICamera.Notify(view.GetComponentInChildren<FriendItem>().menuBtn.gameObject, "OnClick", null);
+                Assert.True(menu.IsActive());
+                UICamera.Notify(menu.GameView<ContainerConfirmBoxWindow>().confirmBt.gameObject, "OnClick", null);
+                Assert.True(confirm.IsActive());
+                UICamera.Notify(confirm.GameView<ContainerConfirmBoxWindow>().confirmBt.gameObject, "OnClick", null);
+                PumpUntil(logic, () => !menu.IsActive());
+
+                Assert.Equal("0/50", view.friendCountLabel.text);
+                Assert.True(view.emptyTipGo.activeSelf);
+            });
+        }
+
         // The lobby's chat button opens the chat screen; a typed line is sent to the server and,
         // once answered, shows in the world channel's list as the player's own.
         [Fact]
