@@ -123,51 +123,147 @@ namespace Game.Tests
         }
 
         // The lobby's mail button asks the server for a page of mails; once answered, the mail
-        // screen opens and lists them.
+        // screen lists the friend request, and agreeing to it asks the server, whose answer marks
+        // the mail agreed.
         [Fact]
-        public void LobbyMailButtonOpensMailList()
+        public void MailFriendRequestIsAgreed()
         {
             WithLobby((logic, state) =>
             {
+                LanguageMgr.languageData.mail_FriendAgressSucess = "Friend added";
                 LobbyMainWindow lobby = OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
                 GameBaseController mail = state.controllerRegister.GetRegistController(GameViewTag.mail);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
 
                 UICamera.Notify(lobby.itemMailBtn.gameObject, "OnClick", null);
                 PumpUntil(logic, () => mail.IsActive());
-                MailWindow view = mail.GameView<MailWindow>();
-                Assert.False(view.haveNoMailObj.activeSelf);
+                MailItem item = mail.GameView<MailWindow>().GetComponentInChildren<MailItem>();
+                Assert.True(item.agreeBtn.gameObject.activeSelf);
+                UICamera.Notify(item.agreeBtn.gameObject, "OnClick", null);
+                PumpUntil(logic, () => tip.IsActive());
+
+                Assert.Equal("Friend added", tip.GameView<MessageTipWindow>().innerText.text);
+                Assert.False(item.agreeBtn.gameObject.activeSelf);
+                Assert.Equal("yitongyi", item.stateSprite.spriteName);
+            });
+        }
+
+        // A friend's message in the mail list is answered through the leave-message box; the
+        // reply goes to the server, and once answered the mail screen tips that it was sent.
+        [Fact]
+        public void MailMessageIsAnswered()
+        {
+            WithLobby((logic, state) =>
+            {
+                LanguageMgr.languageData.mail_sendMessageSuccess = "Reply sent";
+                LobbyMainWindow lobby = OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+                GameBaseController mail = state.controllerRegister.GetRegistController(GameViewTag.mail);
+                GameBaseController leave = state.controllerRegister.GetRegistController(GameViewTag.leaveMessage);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+                UICamera.Notify(lobby.itemMailBtn.gameObject, "OnClick", null);
+                PumpUntil(logic, () => mail.IsActive());
+
+                MailItem message = System.Array.Find(mail.GameView<MailWindow>().GetComponentsInChildren<MailItem>(), m => m.replyBtn.gameObject.activeSelf);
+                Assert.Equal("see you", message.infoLabel.text);
+                UICamera.Notify(message.replyBtn.gameObject, "OnClick", null);
+                Assert.True(leave.IsActive());
+                LeaveMessageWindow box = leave.GameView<LeaveMessageWindow>();
+                box.contentInput.value = "thanks";
+                UICamera.Notify(box.sendBtn.gameObject, "OnClick", null);
+                PumpUntil(logic, () => tip.IsActive());
+
+                Assert.False(leave.IsActive());
+                Assert.Equal("Reply sent", tip.GameView<MessageTipWindow>().innerText.text);
             });
         }
 
         // The lobby's friend button asks the server for the friend list; once answered, the
-        // friend screen opens and lists the friend.
+        // friend screen opens on it. A name search asks the server, whose player shows in the
+        // search box, and inviting them asks the server, whose answer shows the invite tip.
         [Fact]
-        public void LobbyFriendButtonOpensFriendList()
+        public void FriendFoundByNameIsInvited()
         {
             WithLobby((logic, state) =>
             {
+                LanguageMgr.languageData.friend_InviteSuccess = "Invite sent";
                 LobbyMainWindow lobby = OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
                 GameBaseController friend = state.controllerRegister.GetRegistController(GameViewTag.friend);
+                GameBaseController search = state.controllerRegister.GetRegistController(GameViewTag.friendSearchPlayer);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
 
                 UICamera.Notify(lobby.itemFriendBtn.gameObject, "OnClick", null);
                 PumpUntil(logic, () => friend.IsActive());
                 FriendWindow view = friend.GameView<FriendWindow>();
                 Assert.Equal("1/50", view.friendCountLabel.text);
-                Assert.False(view.emptyTipGo.activeSelf);
+                view.nameInput.value = "Seeker";
+                UICamera.Notify(view.searchBtn.gameObject, "OnClick", null);
+                PumpUntil(logic, () => search.IsActive());
+                ContainerConfirmBoxWindow box = search.GameView<ContainerConfirmBoxWindow>();
+                Assert.Contains("Seeker", box.innerTitleLabel.text);
+                UICamera.Notify(box.confirmBt.gameObject, "OnClick", null);
+                PumpUntil(logic, () => tip.IsActive());
+
+                Assert.False(search.IsActive());
+                Assert.Equal("Invite sent", tip.GameView<MessageTipWindow>().innerText.text);
             });
         }
 
-        // The lobby's chat button opens the chat screen.
+        // A friend's menu deletes the friend after a confirm; the server's answer takes the friend
+        // off the list the friend screen shows.
         [Fact]
-        public void LobbyChatButtonOpensChat()
+        public void FriendIsDeletedFromTheMenu()
+        {
+            WithLobby((logic, state) =>
+            {
+                LobbyMainWindow lobby = OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+                GameBaseController friend = state.controllerRegister.GetRegistController(GameViewTag.friend);
+                GameBaseController menu = state.controllerRegister.GetRegistController(GameViewTag.friendMenu);
+                GameBaseController confirm = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.containerConfirmBox);
+                UICamera.Notify(lobby.itemFriendBtn.gameObject, "OnClick", null);
+                PumpUntil(logic, () => friend.IsActive());
+                FriendWindow view = friend.GameView<FriendWindow>();
+
+                UICamera.Notify(view.GetComponentInChildren<FriendItem>().menuBtn.gameObject, "OnClick", null);
+                Assert.True(menu.IsActive());
+                UICamera.Notify(menu.GameView<ContainerConfirmBoxWindow>().confirmBt.gameObject, "OnClick", null);
+                Assert.True(confirm.IsActive());
+                UICamera.Notify(confirm.GameView<ContainerConfirmBoxWindow>().confirmBt.gameObject, "OnClick", null);
+                PumpUntil(logic, () => !menu.IsActive());
+
+                Assert.Equal("0/50", view.friendCountLabel.text);
+                Assert.True(view.emptyTipGo.activeSelf);
+            });
+        }
+
+        // The lobby's chat button opens the chat screen; a typed line is sent to the server and,
+        // once answered, shows in the world channel's list as the player's own.
+        [Fact]
+        public void ChatLineIsSentAndListed()
         {
             WithLobby((logic, state) =>
             {
                 LobbyMainWindow lobby = OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
                 GameBaseController chat = state.controllerRegister.GetRegistController(GameViewTag.chat);
+                IChat chatModule = logic.ModuleManager.GetModule<IChat>();
+                int answered = -1;
 
                 UICamera.Notify(lobby.chatBtn.gameObject, "OnClick", null);
                 Assert.True(chat.IsActive());
+                ChatWindow view = chat.GameView<ChatWindow>();
+                OnSendChatCb shown = chatModule.mOnSendChatCb;
+                chatModule.mOnSendChatCb = (ret, channel, msg) =>
+                {
+                    answered = ret;
+                    shown(ret, channel, msg);
+                };
+                view.uiInputMessage.value = "hi all";
+                UICamera.Notify(view.btSend.gameObject, "OnClick", null);
+                Assert.Equal(string.Empty, view.uiInputMessage.value);
+                PumpUntil(logic, () => answered >= 0);
+
+                Assert.Equal(0, answered);
+                UIChatMessageItemContent line = view.GetComponentInChildren<UIChatMessageItem>().itemContenRight;
+                Assert.Equal("hi all", line.labelContent.text);
             });
         }
 
@@ -204,24 +300,453 @@ namespace Game.Tests
             });
         }
 
-        // The lobby menu's diamond button asks the server for the charge info; once answered,
-        // the charge screen opens.
+        // A VIP box not yet bought opens the box purchase; buying it asks the server, and once
+        // answered the box shop shows it bought and the diamonds the server leaves.
         [Fact]
-        public void LobbyMenuDiamondButtonOpensCharge()
+        public void VipBoxIsBought()
         {
             WithLobby((logic, state) =>
             {
+                LanguageMgr.languageData.VipBox_haveBuy = "Already bought";
+                VipBoxRewardTemplate row = new VipBoxRewardTemplate();
+                row.mVipLevel = 0;
+                row.mName = "VIP 0 box";
+                row.mNeedGold = 60;
+                logic.ModuleManager.GetModule<IVip>().mVipBoxRewards.Add(new VipBoxReward(row));
                 OpenController(state, GameViewTag.lobbyMain);
-                LobbyMenuUI menu = state.controllerRegister.GetRegistController(GameViewTag.lobbyMenu).GameView<LobbyMenuUI>();
-                GameBaseController charge = state.controllerRegister.GetRegistController(GameViewTag.charge);
+                GameBaseController vipBox = OpenController(state, GameViewTag.vipBox);
+                GameBaseController buy = state.controllerRegister.GetRegistController(GameViewTag.vipBoxBuy);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
 
-                UICamera.Notify(menu.rashMenuResItem.addbt.gameObject, "OnClick", null);
-                PumpUntil(logic, () => charge.IsActive());
+                UICamera.Notify(vipBox.GameView<PropShopVipBoxWindow>().GetComponentInChildren<VipBoxItem>().gameObject, "OnClick", null);
+                Assert.True(buy.IsActive());
+                UICamera.Notify(buy.GameView<VipBoxBuyWindow>().buyBtn.gameObject, "OnClick", null);
+                PumpUntil(logic, () => !buy.IsActive());
+
+                Assert.Equal(40, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mDiamond);
+                UICamera.Notify(vipBox.GameView<PropShopVipBoxWindow>().GetComponentInChildren<VipBoxItem>().gameObject, "OnClick", null);
+                Assert.Equal("Already bought", tip.GameView<MessageTipWindow>().innerText.text);
             });
         }
 
-        // A pack on the charge screen goes to the platform SDK stand-in, which answers unpaid:
-        // the screen tells the purchase failed, unlocks, and no diamonds are granted.
+        // The lobby's head opens the player's info; its settings button asks the server whether
+        // gift codes are open, and once answered the settings screen opens showing the code row.
+        [Fact]
+        public void SettingsShowGiftCodeRowTheServerOpens()
+        {
+            WithLobby((logic, state) =>
+            {
+                LobbyMainWindow lobby = OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+                GameBaseController info = state.controllerRegister.GetRegistController(GameViewTag.lobbyUserInfo);
+                GameBaseController setting = state.controllerRegister.GetRegistController(GameViewTag.gameSetting);
+
+                UICamera.Notify(lobby.headCollider.gameObject, "OnClick", null);
+                Assert.True(info.IsActive());
+                UICamera.Notify(info.GameView<LobbyUserInfoWindow>().settingBt.gameObject, "OnClick", null);
+                PumpUntil(logic, () => setting.IsActive());
+                GameSettingItem[] rows = setting.GameView<GameSettingWindow>().GetComponentsInChildren<GameSettingItem>(true);
+                Assert.Equal(6, rows.Length);
+                Assert.True(rows[4].gameObject.activeSelf);
+            });
+        }
+
+        // The lobby menu's bag button opens the item bag on the held stack; using it asks the
+        // server, and once answered the bag shows the count the server reports.
+        [Fact]
+        public void PropBagUseShowsTheServersCount()
+        {
+            WithLobby(tables =>
+            {
+                tables.item_template.mItems.Add(SilverBag());
+            }, (logic, state) =>
+            {
+                OpenController(state, GameViewTag.lobbyMain);
+                LobbyMenuUI menu = state.controllerRegister.GetRegistController(GameViewTag.lobbyMenu).GameView<LobbyMenuUI>();
+                GameBaseController bag = state.controllerRegister.GetRegistController(GameViewTag.propItemBag);
+                GameBaseController use = state.controllerRegister.GetRegistController(GameViewTag.propUseConfirm);
+
+                UICamera.Notify(menu.propItemBagBt.gameObject, "OnClick", null);
+                Assert.True(bag.IsActive());
+                PropItemInfoWinodw info = bag.GameView<PropItemBagWindow>().mPropItemInfoWindow;
+                Assert.Equal("3", info.mPropItemNumberLable.text);
+                UICamera.Notify(info.applyButton.gameObject, "OnClick", null);
+                Assert.True(use.IsActive());
+                UICamera.Notify(use.GameView<PropUseConfirmWindow>().useBt.gameObject, "OnClick", null);
+                PumpUntil(logic, () => !use.IsActive());
+
+                Assert.Equal("2", info.mPropItemNumberLable.text);
+                Assert.Equal(5100, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mMoney);
+            });
+        }
+
+        // A box of rewards to choose from opens the gift box from the item bag; the chosen reward
+        // is asked of the server, and once answered the box is gone from the bag.
+        [Fact]
+        public void GiftBoxRewardIsChosen()
+        {
+            WithLobby(tables =>
+            {
+                ItemTemplate box = new ItemTemplate();
+                box.mTemplateId = 12;
+                box.mType = ItemType.IT_SelectRewardBox;
+                box.mName = "Gift box";
+                box.mOverCount = 99;
+                SelectRewardBoxRewardInfo silver = new SelectRewardBoxRewardInfo();
+                silver.mDropId = 5;
+                silver.mReward.mRewardType = ResourceType.RT_Silver;
+                silver.mReward.mRewardCount = 500;
+                box.mSelectRewards.Add(silver);
+                tables.item_template.mItems.Add(box);
+            }, (logic, state) =>
+            {
+                LanguageMgr.languageData.propItem_recieve_sucess = "Received";
+                OpenController(state, GameViewTag.lobbyMain);
+                LobbyMenuUI menu = state.controllerRegister.GetRegistController(GameViewTag.lobbyMenu).GameView<LobbyMenuUI>();
+                GameBaseController bag = state.controllerRegister.GetRegistController(GameViewTag.propItemBag);
+                GameBaseController gift = state.controllerRegister.GetRegistController(GameViewTag.propGiftBox);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+                UICamera.Notify(menu.propItemBagBt.gameObject, "OnClick", null);
+                PropItemBagWindow view = bag.GameView<PropItemBagWindow>();
+                Assert.Equal("1/100", view.numLabel.text);
+
+                UICamera.Notify(view.mPropItemInfoWindow.applyButton.gameObject, "OnClick", null);
+                Assert.True(gift.IsActive());
+                PropGiftBoxWindow box = gift.GameView<PropGiftBoxWindow>();
+                UICamera.Notify(box.GetComponentInChildren<PropGiftBoxItem>().gameObject, "OnClick", null);
+                Assert.True(box.confirmBt.isEnabled);
+                UICamera.Notify(box.confirmBt.gameObject, "OnClick", null);
+                PumpUntil(logic, () => tip.IsActive());
+
+                Assert.False(gift.IsActive());
+                Assert.Equal("Received", tip.GameView<MessageTipWindow>().innerText.text);
+                Assert.Equal("0/100", view.numLabel.text);
+            });
+        }
+
+        // The item bag's add button offers more room for diamonds; confirming asks the server,
+        // and once answered the bag shows the larger capacity and the diamonds it leaves.
+        [Fact]
+        public void PropBagRoomIsBought()
+        {
+            WithLobby(tables => tables.item_template.mItems.Add(SilverBag()), (logic, state) =>
+            {
+                OpenController(state, GameViewTag.lobbyMain);
+                LobbyMenuUI menu = state.controllerRegister.GetRegistController(GameViewTag.lobbyMenu).GameView<LobbyMenuUI>();
+                GameBaseController bag = state.controllerRegister.GetRegistController(GameViewTag.propItemBag);
+                GameBaseController confirm = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.containerConfirmBox);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+
+                UICamera.Notify(menu.propItemBagBt.gameObject, "OnClick", null);
+                PropItemBagWindow view = bag.GameView<PropItemBagWindow>();
+                Assert.Equal("1/100", view.numLabel.text);
+                UICamera.Notify(view.mAddBtn.gameObject, "OnClick", null);
+                Assert.True(confirm.IsActive());
+                UICamera.Notify(confirm.GameView<ContainerConfirmBoxWindow>().confirmBt.gameObject, "OnClick", null);
+                PumpUntil(logic, () => tip.IsActive());
+
+                Assert.Equal("1/105", view.numLabel.text);
+                Assert.Equal(30, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mDiamond);
+            });
+        }
+
+        // The honor shop lists the arena goods against the player's honor; buying one through the
+        // purchase box asks the server, and once answered the shop shows the honor it leaves.
+        [Fact]
+        public void HonorShopPurchaseShowsTheHonorLeft()
+        {
+            WithLobby(tables =>
+            {
+                tables.item_template.mItems.Add(SilverBag());
+                ArenaShopCommodity goods = new ArenaShopCommodity();
+                goods.mId = 31;
+                goods.mResourceType = ResourceType.RT_Item;
+                goods.mResourceId = 9;
+                goods.mPrice = 20;
+                goods.mDayBuyLimit = 5;
+                tables.arena_shop_template.mCommoditys.Add(goods);
+                ShopShowInfo honorShop = new ShopShowInfo();
+                honorShop.mShopType = ShopType.ST_Arena;
+                tables.shop_template.mShop.Add(honorShop);
+            }, (logic, state) =>
+            {
+                LanguageMgr.languageData.text_changeSuccess = "Exchanged";
+                OpenController(state, GameViewTag.lobbyMain);
+                GameBaseController shop = OpenController(state, GameViewTag.honorShop);
+                GameBaseController buy = state.controllerRegister.GetRegistController(GameViewTag.propBuyConfirm);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+                HonorShopWindow view = shop.GameView<HonorShopWindow>();
+                Assert.Equal("100", view.honerResItem.resValueLabel.text);
+
+                UICamera.Notify(view.GetComponentInChildren<GeneralShopItem>().gameObject, "OnClick", null);
+                Assert.True(buy.IsActive());
+                UICamera.Notify(buy.GameView<PropBuyConfirmWindow>().buyBt.gameObject, "OnClick", null);
+                PumpUntil(logic, () => tip.IsActive());
+
+                Assert.Equal("Exchanged", tip.GameView<MessageTipWindow>().innerText.text);
+                Assert.Equal("80", view.honerResItem.resValueLabel.text);
+            });
+        }
+
+        // The item bag's sale button opens the sale screen; a chosen stack is sold to the server,
+        // and once answered the silver it reports is the player's and the sold stack is gone.
+        [Fact]
+        public void PropStackIsSold()
+        {
+            WithLobby(tables =>
+            {
+                ItemTemplate silverBag = SilverBag();
+                silverBag.mCanSell = true;
+                silverBag.mSellMoney = 100;
+                tables.item_template.mItems.Add(silverBag);
+            }, (logic, state) =>
+            {
+                OpenController(state, GameViewTag.lobbyMain);
+                LobbyMenuUI menu = state.controllerRegister.GetRegistController(GameViewTag.lobbyMenu).GameView<LobbyMenuUI>();
+                GameBaseController bag = state.controllerRegister.GetRegistController(GameViewTag.propItemBag);
+                GameBaseController sale = state.controllerRegister.GetRegistController(GameViewTag.salePropItem);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+                UICamera.Notify(menu.propItemBagBt.gameObject, "OnClick", null);
+                UICamera.Notify(bag.GameView<PropItemBagWindow>().saleBt.gameObject, "OnClick", null);
+                Assert.True(sale.IsActive());
+                SalePropItemWindow view = sale.GameView<SalePropItemWindow>();
+
+                UICamera.Notify(view.GetComponentInChildren<GeneralBaseTallCardItem>().gameObject, "OnClick", null);
+                UICamera.Notify(view.confirmBt.gameObject, "OnClick", null);
+                PumpUntil(logic, () => tip.IsActive());
+
+                Assert.Equal(5300, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mMoney);
+                Assert.Null(view.GetComponentInChildren<SalePropBagItem>());
+            });
+        }
+
+        // The town's mystery shop asks the server for its goods; once answered the shop opens on
+        // them, and buying one through the purchase box asks the server, whose answer sets the
+        // silver left.
+        [Fact]
+        public void MysteryShopGoodsAreBought()
+        {
+            WithLobby(tables => tables.item_template.mItems.Add(SilverBag()), (logic, state) =>
+            {
+                LanguageMgr.languageData.VipBoxBuy_BuySuccess = "Bought";
+                LobbyMainController lobby = (LobbyMainController)OpenController(state, GameViewTag.lobbyMain);
+                GameBaseController shop = state.controllerRegister.GetRegistController(GameViewTag.mysteryShop);
+                GameBaseController buy = state.controllerRegister.GetRegistController(GameViewTag.propBuyConfirm);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+
+                // What the mystery shop building in the town calls.
+                lobby.OnOpenMysteryShopHandler();
+                PumpUntil(logic, () => shop.IsActive());
+                UICamera.Notify(shop.GameView<MysteryShopWindow>().GetComponentInChildren<GeneralShopItem>().gameObject, "OnClick", null);
+                Assert.True(buy.IsActive());
+                UICamera.Notify(buy.GameView<PropBuyConfirmWindow>().buyBt.gameObject, "OnClick", null);
+                PumpUntil(logic, () => tip.IsActive());
+
+                Assert.Equal("Bought", tip.GameView<MessageTipWindow>().innerText.text);
+                Assert.Equal(4800, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mMoney);
+            });
+        }
+
+        // The limit shop lists the half-price bundles the server reports; buying one through the
+        // confirm box asks the server, and once answered the row shows none left to buy.
+        [Fact]
+        public void LimitShopBundleIsBought()
+        {
+            WithLobby((logic, state) =>
+            {
+                LanguageMgr.languageData.VipBoxBuy_BuySuccess = "Bought";
+                LanguageMgr.languageData.activityLimitShop_buyTimes = "{0}/{1}";
+                IHalfShop halfShop = logic.ModuleManager.GetModule<IHalfShop>();
+                int listed = -1;
+                halfShop.mOnQueryAllCommodity += ret => listed = ret;
+                halfShop.SendQueryAllCommodityRequest();
+                PumpUntil(logic, () => listed >= 0);
+                GameBaseController shop = OpenController(state, GameViewTag.limitShop);
+                GameBaseController confirm = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.containerConfirmBox);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+                LimitShopItem row = shop.GameView<LimitShopWindow>().GetComponentInChildren<LimitShopItem>();
+                Assert.Equal("1/2", row.buyTimesLabel.text);
+
+                UICamera.Notify(row.buyBtn.gameObject, "OnClick", null);
+                Assert.True(confirm.IsActive());
+                UICamera.Notify(confirm.GameView<ContainerConfirmBoxWindow>().confirmBt.gameObject, "OnClick", null);
+                PumpUntil(logic, () => tip.IsActive());
+
+                Assert.Equal("Bought", tip.GameView<MessageTipWindow>().innerText.text);
+                Assert.Contains("FF0000", row.buyTimesLabel.text);
+                Assert.Equal(50, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mDiamond);
+            });
+        }
+
+        // The month card page's buy button asks the server for the charge info; once answered
+        // the charge screen opens.
+        [Fact]
+        public void MonthCardBuyOpensCharge()
+        {
+            WithLobby((logic, state) =>
+            {
+                GameBaseController card = OpenController(state, GameViewTag.seasonCard);
+                GameBaseController charge = state.controllerRegister.GetRegistController(GameViewTag.charge);
+
+                UICamera.Notify(card.GameView<SeasonCardWindow>().btBuyMonthCard.gameObject, "OnClick", null);
+                PumpUntil(logic, () => charge.IsActive());
+
+                Assert.Equal(300, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mDiamond);
+            });
+        }
+
+        // The drop reward screen, as the tower and the pet nest open it, lists the rewards under
+        // the boss-reward title with the caller's tip, and its close button closes it and calls
+        // the caller back once.
+        [Fact]
+        public void DropRewardListsRewardsAndClosesOnce()
+        {
+            WithLobby((logic, state) =>
+            {
+                LanguageMgr.languageData.boss_reward = "Rewards";
+                DropRewardController drop = (DropRewardController)state.controllerRegister.GetRegistController(GameViewTag.dropReward);
+                ResourceRewardInfo silver = new ResourceRewardInfo();
+                silver.mResourceType = ResourceType.RT_Silver;
+                silver.mCount = 100;
+                int closed = 0;
+                drop.TopTip = "Mood x2";
+                drop.rewardList = new System.Collections.Generic.List<GameSmallHeadItemVO> { GameSmallHeadItemVOUtil.CreatSmallHeadItemVO(silver, 100) };
+                drop.onCloseHandler = () => closed++;
+                drop.SetViewActive(true);
+                DropRewardWindow view = drop.GameView<DropRewardWindow>();
+
+                Assert.Equal("Rewards", view.titleLabel.text);
+                Assert.Single(view.GetComponentsInChildren<GameSmallHeadItem>());
+                Assert.Equal("Mood x2", view.tipLabel.text);
+                UICamera.Notify(view.mCloseBtn.gameObject, "OnClick", null);
+                Assert.False(drop.IsActive());
+                Assert.Equal(1, closed);
+            });
+        }
+
+        // The lobby menu's silver button asks the server for the item shop's purchase counts;
+        // once answered the single-item purchase opens on the silver bag, and buying one asks the
+        // server, whose answer sets the diamonds left and shows the purchase tip.
+        [Fact]
+        public void SilverBagPurchaseTakesTheServersDiamonds()
+        {
+            WithLobby(tables =>
+            {
+                tables.item_template.mItems.Add(SilverBag());
+                Commodity silverBag = new Commodity();
+                silverBag.mId = 101;
+                silverBag.mResourceType = ResourceType.RT_Item;
+                silverBag.mResourceId = 9;
+                silverBag.mMoneyType = CurrencyType.CT_Diamond;
+                silverBag.mOtherPrice = 50;
+                silverBag.mHasCountCond = true;
+                silverBag.mOtherBuyCount = 2;
+                tables.shop_template.mItemCommodity.Add(silverBag);
+            }, (logic, state) =>
+            {
+                OpenController(state, GameViewTag.lobbyMain);
+                LobbyMenuUI menu = state.controllerRegister.GetRegistController(GameViewTag.lobbyMenu).GameView<LobbyMenuUI>();
+                GameBaseController buy = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.buySingleItem);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+
+                UICamera.Notify(menu.moneyMenuResItem.addbt.gameObject, "OnClick", null);
+                PumpUntil(logic, () => buy.IsActive());
+                BuyItemConfirmBoxWindow view = buy.GameView<BuyItemConfirmBoxWindow>();
+                Assert.True(view.useBt.isEnabled);
+                UICamera.Notify(view.confirmBt.gameObject, "OnClick", null);
+                PumpUntil(logic, () => tip.IsActive());
+
+                Assert.Equal("Silver bag+1", tip.GameView<MessageTipWindow>().innerText.text);
+                Assert.Equal(250, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mDiamond);
+            });
+        }
+
+        // The player's info offers a new name for a rename card; the name goes to the server,
+        // and once answered the info screen shows it.
+        [Fact]
+        public void PlayerIsRenamed()
+        {
+            WithLobby(tables =>
+            {
+                ItemTemplate card = new ItemTemplate();
+                card.mTemplateId = 13;
+                card.mType = ItemType.IT_ChangeName;
+                card.mOverCount = 99;
+                tables.item_template.mItems.Add(card);
+            }, (logic, state) =>
+            {
+                LobbyMainWindow lobby = OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+                GameBaseController info = state.controllerRegister.GetRegistController(GameViewTag.lobbyUserInfo);
+                GameBaseController rename = state.controllerRegister.GetRegistController(GameViewTag.changeName);
+                UICamera.Notify(lobby.headCollider.gameObject, "OnClick", null);
+                LobbyUserInfoWindow view = info.GameView<LobbyUserInfoWindow>();
+                Assert.Equal("Hero", view.nameLabel.text);
+
+                UICamera.Notify(view.reChangeBt.gameObject, "OnClick", null);
+                Assert.True(rename.IsActive());
+                ChangeNameWindow box = rename.GameView<ChangeNameWindow>();
+                box.nameInput.value = "Sage";
+                UICamera.Notify(box.confirmButton.gameObject, "OnClick", null);
+                PumpUntil(logic, () => !rename.IsActive());
+
+                Assert.Equal("Sage", view.nameLabel.text);
+            });
+        }
+
+        // The settings screen's gift-code row takes a code to the server; once answered the code
+        // box closes, the reward screen opens and the silver is the player's.
+        [Fact]
+        public void GiftCodeIsExchanged()
+        {
+            WithLobby((logic, state) =>
+            {
+                LobbyMainWindow lobby = OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+                GameBaseController info = state.controllerRegister.GetRegistController(GameViewTag.lobbyUserInfo);
+                GameBaseController setting = state.controllerRegister.GetRegistController(GameViewTag.gameSetting);
+                GameBaseController code = state.controllerRegister.GetRegistController(GameViewTag.activateAccount);
+                GameBaseController reward = state.controllerRegister.GetRegistController(GameViewTag.treasureReward);
+                UICamera.Notify(lobby.headCollider.gameObject, "OnClick", null);
+                UICamera.Notify(info.GameView<LobbyUserInfoWindow>().settingBt.gameObject, "OnClick", null);
+                PumpUntil(logic, () => setting.IsActive());
+
+                GameSettingItem codeRow = setting.GameView<GameSettingWindow>().GetComponentsInChildren<GameSettingItem>()[4];
+                UICamera.Notify(codeRow.button.gameObject, "OnClick", null);
+                Assert.True(code.IsActive());
+                LoginActivateAccountWindow box = code.GameView<LoginActivateAccountWindow>();
+                box.activateNumInput.value = "GIFT2024";
+                UICamera.Notify(box.activateBtn.gameObject, "OnClick", null);
+                PumpUntil(logic, () => !code.IsActive());
+
+                Assert.True(reward.IsActive());
+                Assert.Equal(5500, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mMoney);
+            });
+        }
+
+        // The settings screen's announcement row asks the server for the notices; once answered
+        // the announcement screen shows the first.
+        [Fact]
+        public void AnnouncementFromSettingsShowsTheServersNotice()
+        {
+            WithLobby((logic, state) =>
+            {
+                LobbyMainWindow lobby = OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+                GameBaseController info = state.controllerRegister.GetRegistController(GameViewTag.lobbyUserInfo);
+                GameBaseController setting = state.controllerRegister.GetRegistController(GameViewTag.gameSetting);
+                GameBaseController notice = state.controllerRegister.GetRegistController(GameViewTag.gameAnnouncement);
+                UICamera.Notify(lobby.headCollider.gameObject, "OnClick", null);
+                UICamera.Notify(info.GameView<LobbyUserInfoWindow>().settingBt.gameObject, "OnClick", null);
+                PumpUntil(logic, () => setting.IsActive());
+
+                GameSettingItem announcement = setting.GameView<GameSettingWindow>().GetComponentsInChildren<GameSettingItem>()[3];
+                UICamera.Notify(announcement.button.gameObject, "OnClick", null);
+                PumpUntil(logic, () => notice.IsActive());
+
+                Assert.Equal("Server maintenance at noon", notice.GameView<AnnouncementWindow>().contentLabel.text);
+            });
+        }
+
+        // The lobby menu's diamond button asks the server for the charge info and, once answered,
+        // opens the charge screen. A pack there goes to the platform SDK stand-in, which answers
+        // unpaid: the screen tells the purchase failed, unlocks, and no diamonds are granted.
         [Fact]
         public void ChargePackPurchaseIsNotGranted()
         {
@@ -267,7 +792,26 @@ namespace Game.Tests
             });
         }
 
+        // The item the log-in reply holds three of.
+        static ItemTemplate SilverBag()
+        {
+            ItemTemplate silverBag = new ItemTemplate();
+            silverBag.mTemplateId = 9;
+            silverBag.mType = ItemType.IT_AddMoney;
+            silverBag.mName = "Silver bag";
+            silverBag.mOverCount = 99;
+            return silverBag;
+        }
+
+        // The lobby (OpenLobby) against the stand-in server with the Screens1 data folder, the
+        // player logged in.
         static void WithLobby(System.Action<LogicMain, LobbyStateHandler> test)
+        {
+            WithLobby(tables => { }, test);
+        }
+
+        // The same, the general, item, package and shop tables read anew with rows the test adds.
+        static void WithLobby(System.Action<GameConfigData> rows, System.Action<LogicMain, LobbyStateHandler> test)
         {
             ServerTests.WithServer(server =>
             {
@@ -283,34 +827,58 @@ namespace Game.Tests
                 friendGeneral.mTemplateId = 501;
                 tables.generals_template.mTemplates.Add(friendGeneral);
                 tables.appearanceLib = new RuntimeAppearanceLib(null);
-                IGenerals generals = logic.ModuleManager.GetModule<IGenerals>();
-                ((GeneralsConfig)generals.GetType().GetField("mGeneralsConfig", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(generals)).Init(tables);
+                // The item bag's capacity.
+                PackageTemplate itemBag = new PackageTemplate();
+                itemBag.mType = PackageType.PKG_Item;
+                itemBag.mInitValue = 100;
+                itemBag.mMaxAddCount = 10;
+                itemBag.mBuyMoney.Add(50);
+                tables.package_template.mInfos.Add(itemBag);
+                rows(tables);
+                ReadTables(logic.ModuleManager.GetModule<IGenerals>(), "mGeneralsConfig", tables);
+                ReadTables(logic.ModuleManager.GetModule<IItem>(), "mConfig", tables);
+                ReadTables(logic.ModuleManager.GetModule<IUser>(), "mConfig", tables);
+                ReadTables(logic.ModuleManager.GetModule<IShop>(), "mConfig", tables);
                 IUser user = logic.ModuleManager.GetModule<IUser>();
                 user.SendLogInRequest();
                 PumpUntil(logic, () => user.mUserInfo.mMainGeneralsCard != null);
-                // The lobby scene's NGUI root and main camera.
+                // What the host's scene builders make: the lobby's NGUI root and main camera, the
+                // UI lock and the mask panel.
                 GameApp.Inst.CurrSceneMgr.loaderRegistHandler.gameObject.AddComponent<UIRoot>();
                 GameObject camera = new GameObject("Main Camera");
                 camera.tag = "MainCamera";
                 camera.AddComponent<Camera>();
                 GameApp.Inst.UILockMgr = new GameObject("UILock").AddComponent<UILock>();
+                GameObject mask = new GameObject("MaskPanel");
+                mask.AddComponent<UIPanel>();
+                GameApp.Inst.maskPanel = mask.AddComponent<UIGameMaskPanel>();
+                mask.SetActive(false);
                 // GameApp.Awake sets the effect pool after the sound manager the bare GameApp lacks.
                 ArtSharedDll.ResourceManagerHolder.Instance = new ArtSharedDll.SkillSystemResourcePool(new ClientSkillSystemResoucesLoader(), ArtSharedDll.SkillSystemResourcePool.EStratigy.LessMemory);
-                // A player past the beginner's guide (the stand-in server keeps no guide step).
+                // A player past the beginner's guide (the stand-in server keeps no guide step); an
+                // open charge screen keeps its purchase callback on PluginMgr.
                 bool guide = GameLocalSetting.haveNewGuide;
+                PluginMgr.PluginCallback purchaseCb = PluginMgr.purchaseCb;
                 GameLocalSetting.haveNewGuide = false;
-                var dbg = new System.IO.StringWriter(); var olderr = System.Console.Error; System.Console.SetError(dbg);
                 try
                 {
                     test(logic, state);
                 }
                 finally
                 {
-                    System.Console.SetError(olderr); System.IO.File.WriteAllText("/tmp/s1dbg_" + test.Method.Name + ".txt", dbg.ToString());
                     GameLocalSetting.haveNewGuide = guide;
+                    PluginMgr.purchaseCb = purchaseCb;
                     ArtSharedDll.ResourceManagerHolder.Instance = null;
                 }
             }, ServerTests.DataFolder("Screens1"));
+        }
+
+        // The module's config object reads the tables again (OpenLobby starts the modules on
+        // empty ones).
+        static void ReadTables(object module, string field, GameConfigData tables)
+        {
+            object config = module.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(module);
+            config.GetType().GetMethod("Init").Invoke(config, new object[] { tables });
         }
 
         static GameBaseController OpenController(GameStateHandlerBase state, GameViewTag tag)
