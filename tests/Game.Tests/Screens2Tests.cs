@@ -42,7 +42,7 @@ namespace Game.Tests
         // The lobby of Screens1Tests.OpenLobby with the UI lock and mask panel the start makes, its
         // LogicMain built over the game's own tables (002_message/Resources/Config) and logged in
         // with Screens2/data/User.login.json, as the game starts it.
-        static LobbyStateHandler OpenGame(GameServer.Server server, out LogicMain logic)
+        internal static LobbyStateHandler OpenGame(GameServer.Server server, out LogicMain logic)
         {
             LobbyStateHandler state = Screens1Tests.OpenLobby(server, out logic);
             GameApp.Inst.UILockMgr = new GameObject("UILock").AddComponent<UILock>();

@@ -1,0 +1,127 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // More of screens part 2 on the running game of Screens2Tests.OpenGame, its server answering
+    // from MoreScreens2/data.
+    public class MoreScreens2Tests
+    {
+        public MoreScreens2Tests()
+        {
+            EngineHost.Reset();
+            LanguageMgr.languageData = ScriptableObject.CreateInstance<LanguageData>();
+        }
+
+        static T Open<T>(LobbyStateHandler state, GameViewTag tag) where T : GameBaseController
+        {
+            return (T)state.controllerRegister.GetRegistController(tag);
+        }
+
+        static void Pump(LogicMain logic, Func<bool> done)
+        {
+            ServerTests.Pump(() =>
+            {
+                logic.Update();
+                return done();
+            });
+        }
+
+        // The treasure snatching screen on its formula, the fragments asked for first as the daily
+        // quests do; a click on the missing fragment asks the server who holds it and opens the
+        // snatch screen on the answer. Its rows.
+        static TreasureCarbonSnatchItem[] OpenSnatch(LobbyStateHandler state, LogicMain logic)
+        {
+            ISnatchTreasure snatch = logic.ModuleManager.GetModule<ISnatchTreasure>();
+            int queried = -1;
+            snatch.mOnQueryTreasureFormulaInfoCB = ret => queried = ret;
+            snatch.SendQueryTreasureFormulaInfoRequest();
+            Pump(logic, () => queried == 0);
+            TreasureCarbonController carbon = Open<TreasureCarbonController>(state, GameViewTag.treasureCarbon);
+            carbon.SetViewActive(true);
+            TreasurePieceComposeItem piece = carbon.GameView<TreasureCarbonWindow>().GetComponentsInChildren<TreasurePieceComposeItem>()[0];
+            GameBaseController snatchScreen = Open<GameBaseController>(state, GameViewTag.treasureCarbonSnatch);
+
+            UICamera.Notify(piece.gameObject, "OnClick", null);
+            Pump(logic, () => snatchScreen.IsActive());
+            return snatchScreen.GameView<TreasureCarbonSnatchWindow>().GetComponentsInChildren<TreasureCarbonSnatchItem>();
+        }
+
+        // A single snatch of the bandit holding the fragment: the server's go-ahead fights his
+        // level, and the game switches to the battle's loading state on that match.
+        [Fact]
+        public void TreasureSnatchStartsFightWithNpc()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                state.SetParam(new LobbyStateParam());
+                TreasureCarbonSnatchItem[] rows = OpenSnatch(state, logic);
+                Assert.Equal("山贼", rows[0].mNameLabel.text);
+                AllowBattleStart();
+
+                UICamera.Notify(rows[0].mSnatchBtn.gameObject, "OnClick", null);
+                MatchStateParam match = PumpToBattle(logic);
+
+                Assert.Equal(MatchType.MT_SnatchTreasure_Npc, match.mType);
+                Assert.Equal(9101, match.mLevelId);
+                Assert.Equal("山贼", match.mTargetName);
+            }, ServerTests.DataFolder("MoreScreens2"));
+        }
+
+        // Ten snatches of the bandit at once: the server's rounds show on the result screen, the
+        // last with the fragment won, and the silver is added.
+        [Fact]
+        public void TreasureSnatchTenTimesShowsRounds()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                LanguageMgr.languageData.snatchResultLabel = "{0} {1} {2}";
+                TreasureCarbonSnatchItem[] rows = OpenSnatch(state, logic);
+                IUser user = logic.ModuleManager.GetModule<IUser>();
+                long silver = user.mUserInfo.mMoney;
+                GameBaseController result = Open<GameBaseController>(state, GameViewTag.contiunuousSnatchResult);
+
+                UICamera.Notify(rows[0].mSnatchTenBtn.gameObject, "OnClick", null);
+                Pump(logic, () => result.IsActive());
+
+                ContinuousSnatchItem[] rounds = result.GameView<ContinuousSnatchResultWindow>().GetComponentsInChildren<ContinuousSnatchItem>();
+                Assert.Equal(new[] { "+300", "+200" }, Array.ConvertAll(rounds, r => r.addSliverLabel.text));
+                Assert.Contains("孙子兵法", rounds[1].snatchedChipLabel.text);
+                Assert.Equal(silver + 500, user.mUserInfo.mMoney);
+                Assert.Equal(1, logic.ModuleManager.GetModule<ISnatchTreasure>().GetTreasureItem(6101).mCount);
+            }, ServerTests.DataFolder("MoreScreens2"));
+        }
+
+        // The battle's loading state given a scene and the skill effects it loads.
+        static void AllowBattleStart()
+        {
+            Dictionary<GameStateType, string> scenes = (Dictionary<GameStateType, string>)typeof(GameStateManager)
+                .GetField("_stateSceneMap", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(GameApp.Inst.StateMgr);
+            scenes[GameStateType.Loading] = "MoreScreens2Battle";
+            typeof(GameApp).GetProperty("DefaultSkillFxMgr").SetValue(GameApp.Inst,
+                new ArtSharedDll.SkillSystemResourcePool(new ClientSkillSystemResoucesLoader(), ArtSharedDll.SkillSystemResourcePool.EStratigy.LessMemory));
+        }
+
+        // Frames until the state manager has made the battle's loading state current; its match.
+        static MatchStateParam PumpToBattle(LogicMain logic)
+        {
+            ServerTests.Pump(() =>
+            {
+                if (GameApp.Inst.StateMgr.GetCurrentState() is LoadingStateHandler)
+                {
+                    return true;
+                }
+                logic.Update();
+                return false;
+            });
+            return (MatchStateParam)GameApp.Inst.StateMgr.GetCurrentState().GetParam();
+        }
+    }
+}
