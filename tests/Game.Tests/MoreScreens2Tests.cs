@@ -99,6 +99,32 @@ namespace Game.Tests
             }, ServerTests.DataFolder("MoreScreens2"));
         }
 
+        // The weapon dungeon's screen as the dungeon list opens it: its rank button (which the
+        // window's SetData hides, so its click list is run) asks the server for the ladder, and
+        // the ranking opens on the server's rows with the dungeon's name.
+        [Fact]
+        public void MagicWeaponRankingShowsServerLadder()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                WeaponCarbonInfoController info = Open<WeaponCarbonInfoController>(state, GameViewTag.weaponCarbonInfo);
+                info.Carbon = logic.ModuleManager.GetModule<IMagicWeaponDuplicate>().mNormalDuplicateList[0];
+                info.SetViewActive(true);
+                GameBaseController ranking = Open<GameBaseController>(state, GameViewTag.magicWeaponRanking);
+
+                EventDelegate.Execute(info.GameView<WeaponCarbonInfoWindow>().mRankBtn.onClick);
+                Pump(logic, () => ranking.IsActive());
+
+                MagicWeaponRankingWindow view = ranking.GameView<MagicWeaponRankingWindow>();
+                MagicWeaponRankingItem[] rows = view.rankingContainer.GetComponentsInChildren<MagicWeaponRankingItem>();
+                Assert.Equal(new[] { "Rival", "Tester" }, Array.ConvertAll(rows, r => r.nameLabel.text));
+                Assert.Equal("900", rows[0].scoreLabel.text);
+                Assert.Equal("乾坤幻境", view.duplicateNameLabel.text);
+            }, ServerTests.DataFolder("MoreScreens2"));
+        }
+
         // The battle's loading state given a scene and the skill effects it loads.
         static void AllowBattleStart()
         {
