@@ -23,11 +23,20 @@ public class MagicWeaponReforceController : GameUIController
     {
         ShowMenu(true, OnClickClose);
         GetGameModule<IMagicWeapon>().mOnMagicWeaponStrenthUICb = OnMagicWeaponStrenthHandler;
+        MagicWeaponReforceWindow window = GameView<MagicWeaponReforceWindow>();
+        EventDelegate.Add(window.reforceBtn.onClick, OnClickReforce);
+        window.UpdateCallback(mId, null);
     }
 
     protected override void OnCloseView()
     {
         GetGameModule<IMagicWeapon>().mOnMagicWeaponStrenthUICb -= OnMagicWeaponStrenthHandler;
+        EventDelegate.Remove(GameView<MagicWeaponReforceWindow>().reforceBtn.onClick, OnClickReforce);
+    }
+
+    private void OnClickReforce()
+    {
+        GetGameModule<IMagicWeapon>().SendStrengthMagicWeaponRequest(mId, null);
     }
 
     private void OnMagicWeaponStrenthHandler(int retCode, List<EquipStrengthResult> info)

@@ -125,6 +125,32 @@ namespace Game.Tests
             }, ServerTests.DataFolder("MoreScreens2"));
         }
 
+        // The magic weapon bag's strengthen button opens the strengthen screen on the shown weapon;
+        // its strengthen button sends the weapon to the server, and the screen shows the level
+        // the server gives it.
+        [Fact]
+        public void MagicWeaponStrengthenShowsNewLevel()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                MagicWeaponListController list = Open<MagicWeaponListController>(state, GameViewTag.magicWeapoList);
+                list.SetViewActive(true);
+                MagicWeaponReforceController controller = Open<MagicWeaponReforceController>(state, GameViewTag.magicWeaponReforce);
+
+                UICamera.Notify(list.GameView<MagicWeaponListWindow>().mweaponInfoItem.intensifyButton.gameObject, "OnClick", null);
+                Assert.True(controller.IsActive());
+                MagicWeaponReforceWindow view = controller.GameView<MagicWeaponReforceWindow>();
+                Assert.Equal("Lv.1", view.levelLabel.text);
+                UICamera.Notify(view.reforceBtn.gameObject, "OnClick", null);
+                Pump(logic, () => view.levelLabel.text != "Lv.1");
+
+                Assert.Equal("Lv.2", view.levelLabel.text);
+                Assert.Equal(498000, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mMoney);
+            }, ServerTests.DataFolder("MoreScreens2"));
+        }
+
         // The battle's loading state given a scene and the skill effects it loads.
         static void AllowBattleStart()
         {
