@@ -151,6 +151,93 @@ namespace Game.Tests
             }, ServerTests.DataFolder("MoreScreens2"));
         }
 
+        // The pet nest's item on the nest's pet, as the nest lays it out.
+        static PetNestItem OpenNest(LobbyStateHandler state)
+        {
+            PetNestController nest = Open<PetNestController>(state, GameViewTag.petNest);
+            nest.SetViewActive(true);
+            return Array.Find(nest.GameView<PetNestWindow>().dyscomp.GetComponentsInChildren<PetNestItem>(true), i => i.pageIndex == 0);
+        }
+
+        // The nest's evolve button on a pet of level 20 opens the advance screen on it; its advance
+        // button sends the pet, and the screen shows the pet the server made of it.
+        [Fact]
+        public void PetAdvanceShowsAdvancedPet()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                PetNestItem item = OpenNest(state);
+                PetAdvenceController controller = Open<PetAdvenceController>(state, GameViewTag.petAdvence);
+
+                UICamera.Notify(item.mEvolveBtn.gameObject, "OnClick", null);
+                Assert.True(controller.IsActive());
+                PetAdvenceWindow view = controller.GameView<PetAdvenceWindow>();
+                Assert.Equal("小青龙", view.petNameLabel.text);
+                UICamera.Notify(view.advenceBtn.gameObject, "OnClick", null);
+                Pump(logic, () => view.petNameLabel.text != "小青龙");
+
+                Assert.Equal("青龙", view.petNameLabel.text);
+                Assert.Equal(2, (int)logic.ModuleManager.GetModule<IPet>().GetPetById(33).mAdvancedLevel);
+            }, ServerTests.DataFolder("MoreScreens2"));
+        }
+
+        // The nest's evolve-map button opens the evolution chain on the nest's pet.
+        [Fact]
+        public void PetAdvanceMapOpensOnNestPet()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                PetNestItem item = OpenNest(state);
+                PetAdvenceMapController map = Open<PetAdvenceMapController>(state, GameViewTag.petAdvenceMap);
+
+                UICamera.Notify(item.mEvolveMapBtn.gameObject, "OnClick", null);
+
+                Assert.True(map.IsActive());
+                Assert.Equal(33, map.mainPet.mId);
+            }, ServerTests.DataFolder("MoreScreens2"));
+        }
+
+        // The lobby (its scene's UI root, main camera and effect pool given, the player past the
+        // beginner's guide) with its card map
+        // button: it asks the server which cards the player has had, and the card map opens on
+        // the first race's generals with the one owned counted.
+        [Fact]
+        public void CardMapOpensWithOwnedCount()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                ArtSharedDll.ResourceManagerHolder.Instance = new ArtSharedDll.SkillSystemResourcePool(new ClientSkillSystemResoucesLoader(), ArtSharedDll.SkillSystemResourcePool.EStratigy.LessMemory);
+                GameApp.Inst.CurrSceneMgr.loaderRegistHandler.gameObject.AddComponent<UIRoot>();
+                GameObject camera = new GameObject("Main Camera");
+                camera.tag = "MainCamera";
+                camera.AddComponent<Camera>();
+                bool guide = GameLocalSetting.haveNewGuide;
+                GameLocalSetting.haveNewGuide = false;
+                try
+                {
+                    GameBaseController lobby = Open<GameBaseController>(state, GameViewTag.lobbyMain);
+                    lobby.SetViewActive(true);
+                    GameBaseController map = Open<GameBaseController>(state, GameViewTag.cardMap);
+
+                    UICamera.Notify(lobby.GameView<LobbyMainWindow>().cardMapBt.gameObject, "OnClick", null);
+                    Pump(logic, () => map.IsActive());
+
+                    Assert.Equal("1/[88D52C]1[-]", map.GameView<CardMapWindow>().numTextLabel.text);
+                }
+                finally
+                {
+                    GameLocalSetting.haveNewGuide = guide;
+                    ArtSharedDll.ResourceManagerHolder.Instance = null;
+                }
+            }, ServerTests.DataFolder("MoreScreens2"));
+        }
+
         // The battle's loading state given a scene and the skill effects it loads.
         static void AllowBattleStart()
         {
