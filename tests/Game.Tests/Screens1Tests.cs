@@ -939,7 +939,7 @@ namespace Game.Tests
         // Every table present and empty (the XML ones a root with one unread child), with the one
         // VIP row the user module needs for its cap, an arena reward for the unranked, and a zero
         // row for every constant.
-        static GameConfigData EmptyConfig()
+        internal static GameConfigData EmptyConfig()
         {
             GameConfigData config = new GameConfigData();
             foreach (FieldInfo f in typeof(GameConfigData).GetFields())

@@ -1,0 +1,130 @@
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // Screens part 1, the rest: each opened in the logged-in lobby against the stand-in server with
+    // the MoreScreens1 data folder.
+    public class MoreScreens1Tests
+    {
+        public MoreScreens1Tests()
+        {
+            EngineHost.Reset();
+        }
+
+        // The lobby menu's bag button opens the generals bag on the player's card; its add button
+        // offers more room for diamonds, and once the server answers the bag shows the larger
+        // capacity and the diamonds it leaves.
+        [Fact]
+        public void GeneralsBagRoomIsBought()
+        {
+            WithLobby(tables =>
+            {
+                PackageTemplate bag = new PackageTemplate();
+                bag.mType = PackageType.PKG_GENERAL;
+                bag.mInitValue = 50;
+                bag.mMaxAddCount = 10;
+                bag.mBuyMoney.Add(70);
+                tables.package_template.mInfos.Add(bag);
+            }, (logic, state) =>
+            {
+                OpenController(state, GameViewTag.lobbyMain);
+                LobbyMenuUI menu = state.controllerRegister.GetRegistController(GameViewTag.lobbyMenu).GameView<LobbyMenuUI>();
+                GameBaseController bag = state.controllerRegister.GetRegistController(GameViewTag.bag);
+                GameBaseController confirm = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.containerConfirmBox);
+
+                UICamera.Notify(menu.bagBt.gameObject, "OnClick", null);
+                Assert.True(bag.IsActive());
+                Logic.BagWindow view = bag.GameView<Logic.BagWindow>();
+                Assert.Equal("1/50", view.numLabel.text);
+                UICamera.Notify(view.mAddBtn.gameObject, "OnClick", null);
+                Assert.True(confirm.IsActive());
+                UICamera.Notify(confirm.GameView<ContainerConfirmBoxWindow>().confirmBt.gameObject, "OnClick", null);
+                PumpUntil(logic, () => view.numLabel.text != "1/50");
+
+                Assert.Equal("1/55", view.numLabel.text);
+                Assert.Equal(30, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mDiamond);
+            });
+        }
+
+        // The lobby (Screens1Tests.OpenLobby) against the stand-in server with this data folder,
+        // the player logged in.
+        static void WithLobby(System.Action<LogicMain, LobbyStateHandler> test)
+        {
+            WithLobby(tables => { }, test);
+        }
+
+        // The same, the general, item, package and shop tables read anew with rows the test adds.
+        static void WithLobby(System.Action<GameConfigData> rows, System.Action<LogicMain, LobbyStateHandler> test)
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens1Tests.OpenLobby(server, out logic);
+                // The log-in reply's main card is of general template 1.
+                GameConfigData tables = Screens1Tests.EmptyConfig();
+                GeneralsTemplate general = new GeneralsTemplate();
+                general.mTemplateId = 1;
+                tables.generals_template.mTemplates.Add(general);
+                tables.appearanceLib = new RuntimeAppearanceLib(null);
+                rows(tables);
+                ReadTables(logic.ModuleManager.GetModule<IGenerals>(), "mGeneralsConfig", tables);
+                ReadTables(logic.ModuleManager.GetModule<IItem>(), "mConfig", tables);
+                ReadTables(logic.ModuleManager.GetModule<IUser>(), "mConfig", tables);
+                ReadTables(logic.ModuleManager.GetModule<IShop>(), "mConfig", tables);
+                IUser user = logic.ModuleManager.GetModule<IUser>();
+                user.SendLogInRequest();
+                PumpUntil(logic, () => user.mUserInfo.mMainGeneralsCard != null);
+                // What the host's scene builders make: the lobby's NGUI root and main camera, the
+                // UI lock and the mask panel.
+                GameApp.Inst.CurrSceneMgr.loaderRegistHandler.gameObject.AddComponent<UIRoot>();
+                GameObject camera = new GameObject("Main Camera");
+                camera.tag = "MainCamera";
+                camera.AddComponent<Camera>();
+                GameApp.Inst.UILockMgr = new GameObject("UILock").AddComponent<UILock>();
+                GameObject mask = new GameObject("MaskPanel");
+                mask.AddComponent<UIPanel>();
+                GameApp.Inst.maskPanel = mask.AddComponent<UIGameMaskPanel>();
+                mask.SetActive(false);
+                ArtSharedDll.ResourceManagerHolder.Instance = new ArtSharedDll.SkillSystemResourcePool(new ClientSkillSystemResoucesLoader(), ArtSharedDll.SkillSystemResourcePool.EStratigy.LessMemory);
+                // A player past the beginner's guide.
+                bool guide = GameLocalSetting.haveNewGuide;
+                GameLocalSetting.haveNewGuide = false;
+                try
+                {
+                    test(logic, state);
+                }
+                finally
+                {
+                    GameLocalSetting.haveNewGuide = guide;
+                    ArtSharedDll.ResourceManagerHolder.Instance = null;
+                }
+            }, ServerTests.DataFolder("MoreScreens1"));
+        }
+
+        // The module's config object reads the tables again (OpenLobby starts the modules on
+        // empty ones).
+        static void ReadTables(object module, string field, GameConfigData tables)
+        {
+            object config = module.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(module);
+            config.GetType().GetMethod("Init").Invoke(config, new object[] { tables });
+        }
+
+        static GameBaseController OpenController(GameStateHandlerBase state, GameViewTag tag)
+        {
+            GameBaseController controller = state.controllerRegister.GetRegistController(tag);
+            controller.SetViewActive(true);
+            return controller;
+        }
+
+        static void PumpUntil(LogicMain logic, System.Func<bool> done)
+        {
+            ServerTests.Pump(() =>
+            {
+                logic.Update();
+                return done();
+            });
+        }
+    }
+}
