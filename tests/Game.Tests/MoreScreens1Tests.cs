@@ -48,6 +48,42 @@ namespace Game.Tests
             });
         }
 
+        // With the server out of reach, the lobby's mail request fails: the network handler shows
+        // the can't-load confirm with its retry text; the retry, the server back, resends the
+        // request, and its answer opens the mail screen and takes the confirm away.
+        [Fact]
+        public void LostConnectionConfirmRetriesTheRequest()
+        {
+            WithLobby((logic, state) =>
+            {
+                LanguageMgr.languageData.global_prompt_connection_failed_title = "No connection";
+                LanguageMgr.languageData.global_prompt_connection_failed_retry = "Retry";
+                new GlobalUIEventHandler().Init();
+                LobbyMainWindow lobby = OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+                GameBaseController mail = state.controllerRegister.GetRegistController(GameViewTag.mail);
+                GameBaseController confirm = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.gameCanotLoadConfirm);
+                NetManager net = logic.ModuleManager.NetMgr;
+                System.Net.Sockets.TcpListener closed = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+                closed.Start();
+                int port = ((System.Net.IPEndPoint)closed.LocalEndpoint).Port;
+                closed.Stop();
+                string serverUrl = (string)typeof(NetManager).GetField("mServerAddress", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(net);
+                net.SetServerURL("http://127.0.0.1:" + port);
+
+                UICamera.Notify(lobby.itemMailBtn.gameObject, "OnClick", null);
+                PumpUntil(logic, () => confirm.IsActive());
+                ContainerConfirmBoxWindow box = confirm.GameView<ContainerConfirmBoxWindow>();
+                Assert.Equal("No connection", box.contentLabel.text);
+                Assert.Equal("Retry", box.confirmLabel.text);
+                Assert.False(GameApp.Inst.UILockMgr.IsLock());
+                typeof(NetManager).GetField("mServerAddress", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(net, serverUrl);
+                UICamera.Notify(box.confirmBt.gameObject, "OnClick", null);
+                PumpUntil(logic, () => mail.IsActive());
+
+                Assert.False(confirm.IsActive());
+            });
+        }
+
         // The lobby (Screens1Tests.OpenLobby) against the stand-in server with this data folder,
         // the player logged in.
         static void WithLobby(System.Action<LogicMain, LobbyStateHandler> test)
