@@ -19,15 +19,7 @@ namespace Game.Tests
         [Fact]
         public void GeneralsBagRoomIsBought()
         {
-            WithLobby(tables =>
-            {
-                PackageTemplate bag = new PackageTemplate();
-                bag.mType = PackageType.PKG_GENERAL;
-                bag.mInitValue = 50;
-                bag.mMaxAddCount = 10;
-                bag.mBuyMoney.Add(70);
-                tables.package_template.mInfos.Add(bag);
-            }, (logic, state) =>
+            WithLobby((logic, state) =>
             {
                 OpenController(state, GameViewTag.lobbyMain);
                 LobbyMenuUI menu = state.controllerRegister.GetRegistController(GameViewTag.lobbyMenu).GameView<LobbyMenuUI>();
@@ -38,6 +30,7 @@ namespace Game.Tests
                 Assert.True(bag.IsActive());
                 Logic.BagWindow view = bag.GameView<Logic.BagWindow>();
                 Assert.Equal("1/50", view.numLabel.text);
+                Assert.Single(view.topContainer.GetComponentsInChildren<GeneralBagItem>());
                 UICamera.Notify(view.mAddBtn.gameObject, "OnClick", null);
                 Assert.True(confirm.IsActive());
                 UICamera.Notify(confirm.GameView<ContainerConfirmBoxWindow>().confirmBt.gameObject, "OnClick", null);
@@ -84,6 +77,90 @@ namespace Game.Tests
             });
         }
 
+        // An advanced stone in the item bag cannot be used there: its go button opens the normal-use
+        // confirm on it, whose use button takes the player to the generals bag.
+        [Fact]
+        public void AdvancedStoneUseOpensTheGeneralsBag()
+        {
+            WithLobby(tables =>
+            {
+                ItemTemplate stone = new ItemTemplate();
+                stone.mTemplateId = 9;
+                stone.mType = ItemType.IT_AdvancedStone;
+                stone.mName = "Advance stone";
+                stone.mOverCount = 99;
+                tables.item_template.mItems.Add(stone);
+            }, (logic, state) =>
+            {
+                LanguageMgr.languageData.propItem_go_jj = "Go advance";
+                OpenController(state, GameViewTag.lobbyMain);
+                LobbyMenuUI menu = state.controllerRegister.GetRegistController(GameViewTag.lobbyMenu).GameView<LobbyMenuUI>();
+                GameBaseController propBag = state.controllerRegister.GetRegistController(GameViewTag.propItemBag);
+                GameBaseController use = state.controllerRegister.GetRegistController(GameViewTag.propNormalUseConfirm);
+                GameBaseController bag = state.controllerRegister.GetRegistController(GameViewTag.bag);
+                UICamera.Notify(menu.propItemBagBt.gameObject, "OnClick", null);
+                PropItemInfoWinodw info = propBag.GameView<PropItemBagWindow>().mPropItemInfoWindow;
+
+                UICamera.Notify(info.ConfirmButton.gameObject, "OnClick", null);
+                Assert.True(use.IsActive());
+                PropNormalUseConfirmWindow box = use.GameView<PropNormalUseConfirmWindow>();
+                Assert.Equal("Go advance", box.btnNameLable.text);
+                Assert.Contains("Advance stone", box.propItemInfoItem.itemNameLabel.text);
+                UICamera.Notify(box.useBt.gameObject, "OnClick", null);
+
+                Assert.True(bag.IsActive());
+                Assert.False(propBag.IsActive());
+            });
+        }
+
+        // A gift box's reward head opens the item info on that item, with the count held; its
+        // confirm button closes it.
+        [Fact]
+        public void GiftBoxRewardHeadShowsItsItemInfo()
+        {
+            WithLobby(tables =>
+            {
+                ItemTemplate box = new ItemTemplate();
+                box.mTemplateId = 12;
+                box.mType = ItemType.IT_SelectRewardBox;
+                box.mName = "Gift box";
+                box.mOverCount = 99;
+                SelectRewardBoxRewardInfo scroll = new SelectRewardBoxRewardInfo();
+                scroll.mDropId = 5;
+                scroll.mReward.mRewardType = ResourceType.RT_Item;
+                scroll.mReward.mRewardId = 14;
+                scroll.mReward.mRewardCount = 2;
+                box.mSelectRewards.Add(scroll);
+                tables.item_template.mItems.Add(box);
+                ItemTemplate reward = new ItemTemplate();
+                reward.mTemplateId = 14;
+                reward.mType = ItemType.IT_AddEnergy;
+                reward.mName = "Energy scroll";
+                reward.mDesc = "Restores energy.";
+                reward.mOverCount = 99;
+                tables.item_template.mItems.Add(reward);
+            }, (logic, state) =>
+            {
+                OpenController(state, GameViewTag.lobbyMain);
+                LobbyMenuUI menu = state.controllerRegister.GetRegistController(GameViewTag.lobbyMenu).GameView<LobbyMenuUI>();
+                GameBaseController propBag = state.controllerRegister.GetRegistController(GameViewTag.propItemBag);
+                GameBaseController gift = state.controllerRegister.GetRegistController(GameViewTag.propGiftBox);
+                GameBaseController info = state.controllerRegister.GetRegistController(GameViewTag.propInfo);
+                UICamera.Notify(menu.propItemBagBt.gameObject, "OnClick", null);
+                UICamera.Notify(propBag.GameView<PropItemBagWindow>().mPropItemInfoWindow.applyButton.gameObject, "OnClick", null);
+                Assert.True(gift.IsActive());
+
+                UICamera.Notify(gift.GameView<PropGiftBoxWindow>().GetComponentInChildren<GameSmallHeadItem>().gameObject, "OnClick", null);
+                Assert.True(info.IsActive());
+                PropInfoWindow view = info.GameView<PropInfoWindow>();
+                Assert.Contains("Energy scroll", view.propItemInfoItem.itemNameLabel.text);
+                Assert.Contains(">0</font>", view.propItemInfoItem.itemNameLabel.text);
+                Assert.Equal("Restores energy.", view.propItemInfoItem.desLabel.text);
+                UICamera.Notify(view.confirmBt.gameObject, "OnClick", null);
+                Assert.False(info.IsActive());
+            });
+        }
+
         // The lobby (Screens1Tests.OpenLobby) against the stand-in server with this data folder,
         // the player logged in.
         static void WithLobby(System.Action<LogicMain, LobbyStateHandler> test)
@@ -104,6 +181,17 @@ namespace Game.Tests
                 general.mTemplateId = 1;
                 tables.generals_template.mTemplates.Add(general);
                 tables.appearanceLib = new RuntimeAppearanceLib(null);
+                // The item bag's and the generals bag's capacities.
+                PackageTemplate itemBag = new PackageTemplate();
+                itemBag.mType = PackageType.PKG_Item;
+                itemBag.mInitValue = 100;
+                tables.package_template.mInfos.Add(itemBag);
+                PackageTemplate generalsBag = new PackageTemplate();
+                generalsBag.mType = PackageType.PKG_GENERAL;
+                generalsBag.mInitValue = 50;
+                generalsBag.mMaxAddCount = 10;
+                generalsBag.mBuyMoney.Add(70);
+                tables.package_template.mInfos.Add(generalsBag);
                 rows(tables);
                 ReadTables(logic.ModuleManager.GetModule<IGenerals>(), "mGeneralsConfig", tables);
                 ReadTables(logic.ModuleManager.GetModule<IItem>(), "mConfig", tables);
