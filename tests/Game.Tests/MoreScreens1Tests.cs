@@ -161,6 +161,50 @@ namespace Game.Tests
             });
         }
 
+        // The awake bag's shop button opens the awake shop on the goods the server reported;
+        // buying one through the purchase box asks the server, and once answered the shop tips
+        // the purchase and the diamonds are those the server leaves.
+        [Fact]
+        public void AwakeShopGoodsAreBought()
+        {
+            WithLobby(tables => tables.item_template.mItems.Add(SilverBag()), (logic, state) =>
+            {
+                LanguageMgr.languageData.VipBoxBuy_BuySuccess = "Bought";
+                IGeneralsAwake awake = logic.ModuleManager.GetModule<IGeneralsAwake>();
+                int listed = -1;
+                awake.mOnQueryAwakeShopInfoCb += ret => listed = ret;
+                awake.SendQueryAwakeShopInfoRequest();
+                PumpUntil(logic, () => listed >= 0);
+                OpenController(state, GameViewTag.lobbyMain);
+                GameBaseController awakeBag = OpenController(state, GameViewTag.cardAwakeBag);
+                GameBaseController shop = state.controllerRegister.GetRegistController(GameViewTag.awakeShop);
+                GameBaseController buy = state.controllerRegister.GetRegistController(GameViewTag.propBuyConfirm);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+
+                UICamera.Notify(awakeBag.GameView<AwakeBagWindow>().goShopBtn.gameObject, "OnClick", null);
+                Assert.True(shop.IsActive());
+                Assert.False(awakeBag.IsActive());
+                UICamera.Notify(shop.GameView<AwakeShopWindow>().GetComponentInChildren<GeneralShopItem>().gameObject, "OnClick", null);
+                Assert.True(buy.IsActive());
+                UICamera.Notify(buy.GameView<PropBuyConfirmWindow>().buyBt.gameObject, "OnClick", null);
+                PumpUntil(logic, () => tip.IsActive());
+
+                Assert.Equal("Bought", tip.GameView<MessageTipWindow>().innerText.text);
+                Assert.Equal(40, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mDiamond);
+            });
+        }
+
+        // The item the log-in reply holds three of.
+        static ItemTemplate SilverBag()
+        {
+            ItemTemplate silverBag = new ItemTemplate();
+            silverBag.mTemplateId = 9;
+            silverBag.mType = ItemType.IT_AddMoney;
+            silverBag.mName = "Silver bag";
+            silverBag.mOverCount = 99;
+            return silverBag;
+        }
+
         // The lobby (Screens1Tests.OpenLobby) against the stand-in server with this data folder,
         // the player logged in.
         static void WithLobby(System.Action<LogicMain, LobbyStateHandler> test)
