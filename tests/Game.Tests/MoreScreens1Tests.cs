@@ -194,6 +194,67 @@ namespace Game.Tests
             });
         }
 
+        // A player's line pushed to the world channel shows in the chat; a click on their head
+        // opens the chat dialog on them, whose add-friend button asks the server, and once
+        // answered the dialog tips the invite.
+        [Fact]
+        public void ChatDialogInvitesTheSpeaker()
+        {
+            WithLobby(tables => tables.generals_template.mTemplates.Add(PalsGeneral()), (logic, state) =>
+            {
+                LanguageMgr.languageData.friend_InviteSuccess = "Invite sent";
+                ChatWindow chat = OpenChatOnPushedLine(logic, state);
+                GameBaseController dialog = state.controllerRegister.GetRegistController(GameViewTag.chatDialog);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+
+                UIChatMessageItem line = SpeakersLine(logic, chat);
+                Assert.Equal("hello", line.itemContenLeft.labelContent.text);
+                UICamera.Notify(line.listenerHead.gameObject, "OnClick", null);
+                Assert.True(dialog.IsActive());
+                ChatDialogWnd view = dialog.GameView<ChatDialogWnd>();
+                Assert.Equal("Pal", view.lableDialogName.text);
+                UICamera.Notify(view.btAddFriend.gameObject, "OnClick", null);
+                PumpUntil(logic, () => tip.IsActive());
+
+                Assert.Equal("Invite sent", tip.GameView<MessageTipWindow>().innerText.text);
+            });
+        }
+
+        // The chat's line from another player, pushed by the server on the push channel the
+        // log-in reply's chat server opened, in the chat screen the lobby's chat button opens.
+        static ChatWindow OpenChatOnPushedLine(LogicMain logic, LobbyStateHandler state)
+        {
+            LobbyMainWindow lobby = OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+            GameBaseController chat = state.controllerRegister.GetRegistController(GameViewTag.chat);
+            IChat chatModule = logic.ModuleManager.GetModule<IChat>();
+            PumpUntil(logic, () => chatModule.GetChannelMessages(ChatChannel.CC_World).Count > 0);
+            UICamera.Notify(lobby.chatBtn.gameObject, "OnClick", null);
+            Assert.True(chat.IsActive());
+            return chat.GameView<ChatWindow>();
+        }
+
+        // The line whose head answers a click (another player's), once the chat has laid its
+        // lines out (a frame after it opens).
+        static UIChatMessageItem SpeakersLine(LogicMain logic, ChatWindow chat)
+        {
+            UIChatMessageItem line = null;
+            PumpUntil(logic, () =>
+            {
+                line = System.Array.Find(chat.GetComponentsInChildren<UIChatMessageItem>(), i => i.listenerHead.onClick != null);
+                return line != null;
+            });
+            return line;
+        }
+
+        // The chat line's speaker's main general.
+        static GeneralsTemplate PalsGeneral()
+        {
+            GeneralsTemplate general = new GeneralsTemplate();
+            general.mTemplateId = 501;
+            general.mType = GeneralsType.GT_Main;
+            return general;
+        }
+
         // The item the log-in reply holds three of.
         static ItemTemplate SilverBag()
         {
@@ -215,8 +276,30 @@ namespace Game.Tests
         // The same, the general, item, package and shop tables read anew with rows the test adds.
         static void WithLobby(System.Action<GameConfigData> rows, System.Action<LogicMain, LobbyStateHandler> test)
         {
+            // A copy of the data folder whose log-in reply names the stand-in server as the chat
+            // server, whose push channel the user module opens.
+            string data = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "MoreScreens1-" + System.Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(data);
+            foreach (string file in System.IO.Directory.GetFiles(ServerTests.DataFolder("MoreScreens1")))
+            {
+                System.IO.File.Copy(file, System.IO.Path.Combine(data, System.IO.Path.GetFileName(file)));
+            }
+            try
+            {
+                WithServer(data, rows, test);
+            }
+            finally
+            {
+                System.IO.Directory.Delete(data, true);
+            }
+        }
+
+        static void WithServer(string data, System.Action<GameConfigData> rows, System.Action<LogicMain, LobbyStateHandler> test)
+        {
             ServerTests.WithServer(server =>
             {
+                string login = System.IO.Path.Combine(data, "User.login.json");
+                System.IO.File.WriteAllText(login, System.IO.File.ReadAllText(login).Replace("\"info\": {", "\"info\": {\n    \"chat_server\": \"127.0.0.1:" + server.Port + "\","));
                 LogicMain logic;
                 LobbyStateHandler state = Screens1Tests.OpenLobby(server, out logic);
                 // The log-in reply's main card is of general template 1.
@@ -268,7 +351,7 @@ namespace Game.Tests
                     GameLocalSetting.haveNewGuide = guide;
                     ArtSharedDll.ResourceManagerHolder.Instance = null;
                 }
-            }, ServerTests.DataFolder("MoreScreens1"));
+            }, data);
         }
 
         // The module's config object reads the tables again (OpenLobby starts the modules on
