@@ -220,6 +220,54 @@ namespace Game.Tests
             });
         }
 
+        // The chat dialog's player button asks the server for the speaker's team; once answered
+        // the player info opens a page a card, the first their main card under their name with
+        // its template's skills.
+        [Fact]
+        public void PlayerInfoShowsTheSpeakersCardsAndSkills()
+        {
+            WithLobby(tables =>
+            {
+                GeneralsTemplate main = PalsGeneral();
+                main.mSkills.Add(601);
+                main.mSkills.Add(602);
+                tables.generals_template.mTemplates.Add(main);
+                GeneralsTemplate guard = new GeneralsTemplate();
+                guard.mTemplateId = 502;
+                guard.mName = "Guard";
+                guard.mSkills.Add(601);
+                guard.mSkills.Add(602);
+                tables.generals_template.mTemplates.Add(guard);
+                tables.generals_template.mSkills.Add(Skill(601, "Fire bolt"));
+                tables.generals_template.mSkills.Add(Skill(602, "Stone wall"));
+            }, (logic, state) =>
+            {
+                ChatWindow chat = OpenChatOnPushedLine(logic, state);
+                GameBaseController dialog = state.controllerRegister.GetRegistController(GameViewTag.chatDialog);
+                GameBaseController info = state.controllerRegister.GetRegistController(GameViewTag.playerInfo);
+                UICamera.Notify(SpeakersLine(logic, chat).listenerHead.gameObject, "OnClick", null);
+
+                UICamera.Notify(dialog.GameView<ChatDialogWnd>().btPlayerForm.gameObject, "OnClick", null);
+                PumpUntil(logic, () => info.IsActive());
+                PlayerInfoWindow view = info.GameView<PlayerInfoWindow>();
+                Assert.Equal(2, view.GetComponentsInChildren<SelectPlayerCardPageItem>().Length);
+                PlayerInfoItem page = view.GetComponentInChildren<PlayerInfoItem>();
+                Assert.Equal("Pal", page.GetComponentInChildren<GeneralModelInfoItem>().ItemNameLabel.text);
+                GeneralSkillInfoItem[] skills = page.playerSkillInfosItem.GetComponentsInChildren<GeneralSkillInfoItem>();
+                Assert.Equal("Fire bolt", skills[0].skillNameLabel.text);
+                Assert.Equal("Stone wall", skills[1].skillNameLabel.text);
+            });
+        }
+
+        static SkillInfo Skill(int id, string name)
+        {
+            SkillInfo skill = new SkillInfo();
+            skill.mId = id;
+            skill.mName = name;
+            skill.mDesc = name + ".";
+            return skill;
+        }
+
         // The chat's line from another player, pushed by the server on the push channel the
         // log-in reply's chat server opened, in the chat screen the lobby's chat button opens.
         static ChatWindow OpenChatOnPushedLine(LogicMain logic, LobbyStateHandler state)
