@@ -303,6 +303,33 @@ namespace Game.Tests
             return general;
         }
 
+        // The town's fight building opens the entrance screen on its three entries, the PvP one
+        // not open; the arena entry asks the server for the arena's opponents, and once answered
+        // the arena lists them.
+        [Fact]
+        public void FightBuildingEntranceGoesToArena()
+        {
+            WithLobby(tables => tables.arena_rank_template = (SerializeArenaRankRewardTemplate)Resources.Load("Config/zh_CN/ArenaRankReward"), (logic, state) =>
+            {
+                LanguageMgr.languageData.lobby_arana = "Arena";
+                LobbyMainWindow lobby = OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+                GameBaseController entrance = state.controllerRegister.GetRegistController(GameViewTag.lobbyEntrance);
+                GameBaseController arena = state.controllerRegister.GetRegistController(GameViewTag.arena);
+                LobyyBuildingItem building = lobby.lobbyBuildingItems.Find(b => b.buildingType == ArtSharedDll.LobbyMainData.Building.lingtaiyanwu);
+
+                UICamera.Notify(building.gameObject, "OnClick", null);
+                Assert.True(entrance.IsActive());
+                LobbyEntraceItem[] entries = entrance.GameView<LobbyEntraceWindow>().GetComponentsInChildren<LobbyEntraceItem>();
+                Assert.Equal(3, entries.Length);
+                Assert.Equal("Arena", entries[1].nameLabel.text);
+                Assert.False(entries[2].collider.enabled);
+                UICamera.Notify(entries[1].gameObject, "OnClick", null);
+                PumpUntil(logic, () => arena.IsActive());
+
+                Assert.Equal("Rival", arena.GameView<ArenaWindow>().GetComponentInChildren<ArenaItem>().nameLabel.text);
+            });
+        }
+
         // The item the log-in reply holds three of.
         static ItemTemplate SilverBag()
         {
@@ -321,7 +348,8 @@ namespace Game.Tests
             WithLobby(tables => { }, test);
         }
 
-        // The same, the general, item, package and shop tables read anew with rows the test adds.
+        // The same, the general, item, package, shop and arena tables read anew with rows the
+        // test adds.
         static void WithLobby(System.Action<GameConfigData> rows, System.Action<LogicMain, LobbyStateHandler> test)
         {
             // A copy of the data folder whose log-in reply names the stand-in server as the chat
@@ -372,6 +400,7 @@ namespace Game.Tests
                 ReadTables(logic.ModuleManager.GetModule<IItem>(), "mConfig", tables);
                 ReadTables(logic.ModuleManager.GetModule<IUser>(), "mConfig", tables);
                 ReadTables(logic.ModuleManager.GetModule<IShop>(), "mConfig", tables);
+                ReadTables(logic.ModuleManager.GetModule<IArena>(), "mConfig", tables);
                 IUser user = logic.ModuleManager.GetModule<IUser>();
                 user.SendLogInRequest();
                 PumpUntil(logic, () => user.mUserInfo.mMainGeneralsCard != null);
