@@ -370,6 +370,8 @@ namespace Game.Tests
             }
         }
 
+        // The lobby against the stand-in server on that copy, its log-in reply given the server's
+        // port as the chat server before the player logs in.
         static void WithServer(string data, System.Action<GameConfigData> rows, System.Action<LogicMain, LobbyStateHandler> test)
         {
             ServerTests.WithServer(server =>
