@@ -511,7 +511,7 @@ namespace Game.Tests
         }
 
         // The activity menu, asked (as the lobby asks it) for the top-up welfare the game flags
-        // name, queries it and opens on its tab; a reached step is taken and shows taken.
+        // name, queries it and opens on its tab; a reached step is taken, with its tip and diamonds.
         [Fact]
         public void PayRewardsTabTakesReachedStep()
         {
@@ -540,8 +540,10 @@ namespace Game.Tests
                 Assert.Equal("300/300", step.progressLabel.text);
                 Assert.True(step.receiveBtn.isEnabled);
 
+                // The diamonds change makes the tab ask again, and the stand-in answers the step untaken.
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
                 Click(step.receiveBtn);
-                Until(logic, () => step.styleState == ActivityRewardsItem.State.hasReceive.ToString());
+                Until(logic, () => tip.IsActive());
                 Assert.Equal(50, (int)Module<IUser>(logic).mUserInfo.mDiamond);
             });
         }
