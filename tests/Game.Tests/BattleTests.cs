@@ -154,7 +154,7 @@ namespace Game.Tests
         // A GameApp as the Entry state leaves it: the tables loaded from the resource folder, the
         // logic made, the global views registered, a state manager whose current state is the lobby;
         // or, for the simulator, the logic started as GameApp.InitLogic starts it.
-        private static GameApp BattleApp(bool simulator = false, GameServer.Server server = null)
+        internal static GameApp BattleApp(bool simulator = false, GameServer.Server server = null)
         {
             EngineHost.Reset();
             Host.Scenes.Register();
