@@ -26,32 +26,85 @@ namespace Game.Tests
         [Fact]
         public void ArenaReportRowPlaysTheServersReplayToTheReplayResult()
         {
-            bool won;
-            string data = DataWithReplay(out won);
-            ServerTests.WithServer(server =>
+            WithReplayServer((app, lobby, won) =>
             {
-                GameApp app = BattleTests.BattleApp(false, server);
-                LobbyStateHandler lobby = Lobby(app);
-                // The logged-in player's main general, whose quality the result screen shows.
-                IGenerals generals = app.ModuleMgr.GetModule<IGenerals>();
-                app.ModuleMgr.GetModule<IUser>().mUserInfo.mMainGeneralsCard = MainCard(generals, 3);
                 ArenaReportController report = (ArenaReportController)lobby.controllerRegister.GetRegistController(GameViewTag.ArenaReport);
                 ArenaLogInfo log = new ArenaLogInfo();
                 log.mName = "Rival";
-                log.mMainTemplate = generals.GetGeneralsTemplate(4);
+                log.mMainTemplate = app.ModuleMgr.GetModule<IGenerals>().GetGeneralsTemplate(4);
                 log.mReplayId = 77;
                 report.Logs = new List<ArenaLogInfo> { log };
                 report.SetViewActive(true);
 
                 UICamera.Notify(report.GameView<ArenaReportWindow>().GetComponentInChildren<ArenaReportItem>().gameObject, "OnClick", null);
-                ArenaReplayResultWindow result = null;
-                ServerTests.Pump(() => Application.loadedLevelName == "Match");
-                Pump(() => (result = UnityEngine.Object.FindObjectOfType<ArenaReplayResultWindow>()) != null);
-                Assert.Equal(GameStateType.Summary, app.StateMgr.GetCurrentState().StateType);
+                ArenaReplayResultWindow result = PlayedToResult();
+                Assert.True(app.StateMgr.GetCurrentState().controllerRegister.GetRegistController(GameViewTag.arenaReplayResult).IsActive());
                 Assert.Equal("Tester", result.playerVsItem.selfNameLabel.text);
                 Assert.Equal("Rival", result.playerVsItem.targetNameLabel.text);
                 Assert.Equal(won, result.winEffectObj.activeSelf);
-            }, data);
+            });
+        }
+
+        // A fight shared in the world chat (pushed by the server) shows as a report line; its
+        // report button asks the server for the replay, which is fought again and ends on the chat
+        // replay result screen.
+        [Fact]
+        public void ChatReportLinePlaysTheSharedReplayToTheReplayResult()
+        {
+            WithReplayServer((app, lobby, won) =>
+            {
+                IChat chat = app.ModuleMgr.GetModule<IChat>();
+                ServerTests.Pump(() => chat.GetChannelMessages(ChatChannel.CC_World).Count > 0);
+                GameBaseController chatScreen = lobby.controllerRegister.GetRegistController(GameViewTag.chat);
+                chatScreen.SetViewActive(true);
+                UIChatMessageItem line = null;
+                Pump(() => (line = chatScreen.GameView<ChatWindow>().GetComponentInChildren<UIChatMessageItem>()) != null);
+
+                // Another player's line: the left layout, shown as a fight report.
+                Assert.True(line.itemContenLeft.ojReport.activeInHierarchy);
+                UICamera.Notify(line.itemContenLeft.btReport.gameObject, "OnClick", null);
+                ArenaReplayResultWindow result = PlayedToResult();
+                Assert.True(app.StateMgr.GetCurrentState().controllerRegister.GetRegistController(GameViewTag.chatReplay).IsActive());
+                Assert.Equal("Rival", result.playerVsItem.targetNameLabel.text);
+                Assert.Equal(won, result.winEffectObj.activeSelf);
+            });
+        }
+
+        // The replay's battle on the Match scene, run to the Summary state's result screen.
+        static ArenaReplayResultWindow PlayedToResult()
+        {
+            ArenaReplayResultWindow result = null;
+            ServerTests.Pump(() => Application.loadedLevelName == "Match");
+            Pump(() => (result = UnityEngine.Object.FindObjectOfType<ArenaReplayResultWindow>()) != null);
+            Assert.Equal(GameStateType.Summary, GameApp.Inst.StateMgr.GetCurrentState().StateType);
+            return result;
+        }
+
+        // The stand-in server on a copy of the data folder holding a recorded replay, and the game
+        // on the lobby state, the player logged in (the log-in reply naming the server as the
+        // chat server); test gets whether the recorded fight was won.
+        static void WithReplayServer(Action<GameApp, LobbyStateHandler, bool> test)
+        {
+            bool won;
+            string data = DataWithReplay(out won);
+            try
+            {
+                ServerTests.WithServer(server =>
+                {
+                    string login = Path.Combine(data, "User.login.json");
+                    File.WriteAllText(login, File.ReadAllText(login).Replace("CHAT_SERVER", "127.0.0.1:" + server.Port));
+                    GameApp app = BattleTests.BattleApp(false, server);
+                    LobbyStateHandler lobby = Lobby(app);
+                    IUser user = app.ModuleMgr.GetModule<IUser>();
+                    user.SendLogInRequest();
+                    ServerTests.Pump(() => user.mUserInfo.mMainGeneralsCard != null);
+                    test(app, lobby, won);
+                }, data);
+            }
+            finally
+            {
+                Directory.Delete(data, true);
+            }
         }
 
         // An arena fight (one general of row 3 against two of row 4) fought to its end on the Match
@@ -120,15 +173,10 @@ namespace Game.Tests
 
         static PlayerInfo Card(IGenerals generals, int templateId, int grid)
         {
-            GeneralsCard card = MainCard(generals, templateId);
+            GeneralsTemplate t = generals.GetGeneralsTemplate(templateId);
+            GeneralsCard card = new GeneralsCard(t, grid, generals.GetAppearanceData(t.mAvatar), generals, null, null, 1, 0, 0, null, null);
             card.mGridIndex = grid;
             return card.GenerateMatchInfo();
-        }
-
-        static GeneralsCard MainCard(IGenerals generals, int templateId)
-        {
-            GeneralsTemplate t = generals.GetGeneralsTemplate(templateId);
-            return new GeneralsCard(t, 1, generals.GetAppearanceData(t.mAvatar), generals, null, null, 1, 0, 0, null, null);
         }
 
         static void Pump(Func<bool> done)
