@@ -70,6 +70,28 @@ namespace Game.Tests
             });
         }
 
+        // A row of the treasure snatch report asks the server for its replay, which is fought
+        // again and ends on the snatch replay result screen.
+        [Fact]
+        public void TreasureSnatchReportRowPlaysTheServersReplayToTheReplayResult()
+        {
+            WithReplayServer((app, lobby, won) =>
+            {
+                TreasureCarbonReportController report = (TreasureCarbonReportController)lobby.controllerRegister.GetRegistController(GameViewTag.treasureCarbonReport);
+                SnatchTreasureLogInfo log = new SnatchTreasureLogInfo();
+                log.mName = "Rival";
+                log.mMainTemplate = app.ModuleMgr.GetModule<IGenerals>().GetGeneralsTemplate(4);
+                log.mReplayId = 31;
+                report.logs = new List<SnatchTreasureLogInfo> { log };
+                report.SetViewActive(true);
+
+                UICamera.Notify(report.GameView<TreasureCarbonReportWindow>().GetComponentInChildren<TreasureCarbonReportItem>().gameObject, "OnClick", null);
+                ServerTests.Pump(() => Application.loadedLevelName == "Match");
+                Pump(() => app.StateMgr.GetCurrentState().StateType == GameStateType.Summary
+                    && app.StateMgr.GetCurrentState().controllerRegister.GetRegistController(GameViewTag.treasureReplayResult).IsActive());
+            });
+        }
+
         // The replay's battle on the Match scene, run to the Summary state's result screen.
         static ArenaReplayResultWindow PlayedToResult()
         {
