@@ -903,6 +903,8 @@ namespace Game.Tests
         internal static LobbyStateHandler OpenLobby(GameServer.Server server, out LogicMain logic)
         {
             LanguageMgr.languageData = ScriptableObject.CreateInstance<LanguageData>();
+            // The server's clock is this one until a log-in says otherwise (another test's may linger).
+            TimeUtil.SetServerTime(TimeUtil.GetNowUnixTicks());
             GameApp app = UiFrameworkTests.AwakeGameApp();
             if (app.gameVersion == null)
             {
