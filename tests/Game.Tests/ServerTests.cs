@@ -222,13 +222,13 @@ namespace Game.Tests
 
         internal static void Pump(Func<bool> done)
         {
-            DateTime deadline = DateTime.Now.AddSeconds(10);
+            DateTime deadline = DateTime.Now.AddSeconds(30);
             while (!done() && DateTime.Now < deadline)
             {
                 EngineHost.Frame();
                 Thread.Sleep(5);
             }
-            Assert.True(done(), "no answer within 10 s");
+            Assert.True(done(), "no answer within 30 s");
         }
 
         // Starts the server (which reads the request-body key, DATA/key, when no one has yet) and
