@@ -92,6 +92,34 @@ namespace Game.Tests
             });
         }
 
+        // A row of the cave report (fetched from the server over the game's first cave area) asks
+        // the server for its replay, which is fought again and ends on the cave fight result
+        // screen with both sides and the recorded fight's outcome.
+        [Fact]
+        public void CaveReportRowPlaysTheServersReplayToTheFightResult()
+        {
+            WithReplayServer((app, lobby, won) =>
+            {
+                IExploring exploring = app.ModuleMgr.GetModule<IExploring>();
+                int answer = -1;
+                exploring.mOnGetReportDataCb = ret => answer = ret;
+                exploring.SendGetExploringReportRequest();
+                ServerTests.Pump(() => answer == 0);
+                GameBaseController report = lobby.controllerRegister.GetRegistController(GameViewTag.exploringReport);
+                report.SetViewActive(true);
+
+                UICamera.Notify(report.GameView<ExploringReportWindow>().GetComponentInChildren<ExploringReportItem>().gameObject, "OnClick", null);
+                ServerTests.Pump(() => Application.loadedLevelName == "Match");
+                GameBaseController result = null;
+                Pump(() => app.StateMgr.GetCurrentState().StateType == GameStateType.Summary
+                    && (result = app.StateMgr.GetCurrentState().controllerRegister.GetRegistController(GameViewTag.exploringFightResult)).IsActive());
+                ExploringFightResultWindow view = result.GameView<ExploringFightResultWindow>();
+                Assert.Equal("Tester", view.playerVsItem.selfNameLabel.text);
+                Assert.Equal("Rival", view.playerVsItem.targetNameLabel.text);
+                Assert.Equal(won, view.winEffectObj.activeSelf);
+            });
+        }
+
         // The replay's battle on the Match scene, run to the Summary state's result screen.
         static ArenaReplayResultWindow PlayedToResult()
         {
