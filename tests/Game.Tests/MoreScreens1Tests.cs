@@ -21,7 +21,7 @@ namespace Game.Tests
         {
             WithLobby((logic, state) =>
             {
-                OpenController(state, GameViewTag.lobbyMain);
+                Screens1Tests.OpenController(state, GameViewTag.lobbyMain);
                 LobbyMenuUI menu = state.controllerRegister.GetRegistController(GameViewTag.lobbyMenu).GameView<LobbyMenuUI>();
                 GameBaseController bag = state.controllerRegister.GetRegistController(GameViewTag.bag);
                 GameBaseController confirm = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.containerConfirmBox);
@@ -34,7 +34,7 @@ namespace Game.Tests
                 UICamera.Notify(view.mAddBtn.gameObject, "OnClick", null);
                 Assert.True(confirm.IsActive());
                 UICamera.Notify(confirm.GameView<ContainerConfirmBoxWindow>().confirmBt.gameObject, "OnClick", null);
-                PumpUntil(logic, () => view.numLabel.text != "1/50");
+                Screens1Tests.PumpUntil(logic, () => view.numLabel.text != "1/50");
 
                 Assert.Equal("1/55", view.numLabel.text);
                 Assert.Equal(30, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mDiamond);
@@ -52,7 +52,7 @@ namespace Game.Tests
                 LanguageMgr.languageData.global_prompt_connection_failed_title = "No connection";
                 LanguageMgr.languageData.global_prompt_connection_failed_retry = "Retry";
                 new GlobalUIEventHandler().Init();
-                LobbyMainWindow lobby = OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+                LobbyMainWindow lobby = Screens1Tests.OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
                 GameBaseController mail = state.controllerRegister.GetRegistController(GameViewTag.mail);
                 GameBaseController confirm = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.gameCanotLoadConfirm);
                 NetManager net = logic.ModuleManager.NetMgr;
@@ -64,14 +64,14 @@ namespace Game.Tests
                 net.SetServerURL("http://127.0.0.1:" + port);
 
                 UICamera.Notify(lobby.itemMailBtn.gameObject, "OnClick", null);
-                PumpUntil(logic, () => confirm.IsActive());
+                Screens1Tests.PumpUntil(logic, () => confirm.IsActive());
                 ContainerConfirmBoxWindow box = confirm.GameView<ContainerConfirmBoxWindow>();
                 Assert.Equal("No connection", box.contentLabel.text);
                 Assert.Equal("Retry", box.confirmLabel.text);
                 Assert.False(GameApp.Inst.UILockMgr.IsLock());
                 typeof(NetManager).GetField("mServerAddress", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(net, serverUrl);
                 UICamera.Notify(box.confirmBt.gameObject, "OnClick", null);
-                PumpUntil(logic, () => mail.IsActive());
+                Screens1Tests.PumpUntil(logic, () => mail.IsActive());
 
                 Assert.False(confirm.IsActive());
             });
@@ -93,7 +93,7 @@ namespace Game.Tests
             }, (logic, state) =>
             {
                 LanguageMgr.languageData.propItem_go_jj = "Go advance";
-                OpenController(state, GameViewTag.lobbyMain);
+                Screens1Tests.OpenController(state, GameViewTag.lobbyMain);
                 LobbyMenuUI menu = state.controllerRegister.GetRegistController(GameViewTag.lobbyMenu).GameView<LobbyMenuUI>();
                 GameBaseController propBag = state.controllerRegister.GetRegistController(GameViewTag.propItemBag);
                 GameBaseController use = state.controllerRegister.GetRegistController(GameViewTag.propNormalUseConfirm);
@@ -141,7 +141,7 @@ namespace Game.Tests
                 tables.item_template.mItems.Add(reward);
             }, (logic, state) =>
             {
-                OpenController(state, GameViewTag.lobbyMain);
+                Screens1Tests.OpenController(state, GameViewTag.lobbyMain);
                 LobbyMenuUI menu = state.controllerRegister.GetRegistController(GameViewTag.lobbyMenu).GameView<LobbyMenuUI>();
                 GameBaseController propBag = state.controllerRegister.GetRegistController(GameViewTag.propItemBag);
                 GameBaseController gift = state.controllerRegister.GetRegistController(GameViewTag.propGiftBox);
@@ -174,9 +174,9 @@ namespace Game.Tests
                 int listed = -1;
                 awake.mOnQueryAwakeShopInfoCb += ret => listed = ret;
                 awake.SendQueryAwakeShopInfoRequest();
-                PumpUntil(logic, () => listed >= 0);
-                OpenController(state, GameViewTag.lobbyMain);
-                GameBaseController awakeBag = OpenController(state, GameViewTag.cardAwakeBag);
+                Screens1Tests.PumpUntil(logic, () => listed >= 0);
+                Screens1Tests.OpenController(state, GameViewTag.lobbyMain);
+                GameBaseController awakeBag = Screens1Tests.OpenController(state, GameViewTag.cardAwakeBag);
                 GameBaseController shop = state.controllerRegister.GetRegistController(GameViewTag.awakeShop);
                 GameBaseController buy = state.controllerRegister.GetRegistController(GameViewTag.propBuyConfirm);
                 GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
@@ -187,7 +187,7 @@ namespace Game.Tests
                 UICamera.Notify(shop.GameView<AwakeShopWindow>().GetComponentInChildren<GeneralShopItem>().gameObject, "OnClick", null);
                 Assert.True(buy.IsActive());
                 UICamera.Notify(buy.GameView<PropBuyConfirmWindow>().buyBt.gameObject, "OnClick", null);
-                PumpUntil(logic, () => tip.IsActive());
+                Screens1Tests.PumpUntil(logic, () => tip.IsActive());
 
                 Assert.Equal("Bought", tip.GameView<MessageTipWindow>().innerText.text);
                 Assert.Equal(40, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mDiamond);
@@ -214,7 +214,7 @@ namespace Game.Tests
                 ChatDialogWnd view = dialog.GameView<ChatDialogWnd>();
                 Assert.Equal("Pal", view.lableDialogName.text);
                 UICamera.Notify(view.btAddFriend.gameObject, "OnClick", null);
-                PumpUntil(logic, () => tip.IsActive());
+                Screens1Tests.PumpUntil(logic, () => tip.IsActive());
 
                 Assert.Equal("Invite sent", tip.GameView<MessageTipWindow>().innerText.text);
             });
@@ -248,7 +248,7 @@ namespace Game.Tests
                 UICamera.Notify(SpeakersLine(logic, chat).listenerHead.gameObject, "OnClick", null);
 
                 UICamera.Notify(dialog.GameView<ChatDialogWnd>().btPlayerForm.gameObject, "OnClick", null);
-                PumpUntil(logic, () => info.IsActive());
+                Screens1Tests.PumpUntil(logic, () => info.IsActive());
                 PlayerInfoWindow view = info.GameView<PlayerInfoWindow>();
                 Assert.Equal(2, view.GetComponentsInChildren<SelectPlayerCardPageItem>().Length);
                 PlayerInfoItem page = view.GetComponentInChildren<PlayerInfoItem>();
@@ -272,10 +272,10 @@ namespace Game.Tests
         // log-in reply's chat server opened, in the chat screen the lobby's chat button opens.
         static ChatWindow OpenChatOnPushedLine(LogicMain logic, LobbyStateHandler state)
         {
-            LobbyMainWindow lobby = OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+            LobbyMainWindow lobby = Screens1Tests.OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
             GameBaseController chat = state.controllerRegister.GetRegistController(GameViewTag.chat);
             IChat chatModule = logic.ModuleManager.GetModule<IChat>();
-            PumpUntil(logic, () => chatModule.GetChannelMessages(ChatChannel.CC_World).Count > 0);
+            Screens1Tests.PumpUntil(logic, () => chatModule.GetChannelMessages(ChatChannel.CC_World).Count > 0);
             UICamera.Notify(lobby.chatBtn.gameObject, "OnClick", null);
             Assert.True(chat.IsActive());
             return chat.GameView<ChatWindow>();
@@ -286,7 +286,7 @@ namespace Game.Tests
         static UIChatMessageItem SpeakersLine(LogicMain logic, ChatWindow chat)
         {
             UIChatMessageItem line = null;
-            PumpUntil(logic, () =>
+            Screens1Tests.PumpUntil(logic, () =>
             {
                 line = System.Array.Find(chat.GetComponentsInChildren<UIChatMessageItem>(), i => i.listenerHead.onClick != null);
                 return line != null;
@@ -312,7 +312,7 @@ namespace Game.Tests
             WithLobby(tables => tables.arena_rank_template = (SerializeArenaRankRewardTemplate)Resources.Load("Config/zh_CN/ArenaRankReward"), (logic, state) =>
             {
                 LanguageMgr.languageData.lobby_arana = "Arena";
-                LobbyMainWindow lobby = OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+                LobbyMainWindow lobby = Screens1Tests.OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
                 GameBaseController entrance = state.controllerRegister.GetRegistController(GameViewTag.lobbyEntrance);
                 GameBaseController arena = state.controllerRegister.GetRegistController(GameViewTag.arena);
                 LobyyBuildingItem building = lobby.lobbyBuildingItems.Find(b => b.buildingType == ArtSharedDll.LobbyMainData.Building.lingtaiyanwu);
@@ -324,7 +324,7 @@ namespace Game.Tests
                 Assert.Equal("Arena", entries[1].nameLabel.text);
                 Assert.False(entries[2].collider.enabled);
                 UICamera.Notify(entries[1].gameObject, "OnClick", null);
-                PumpUntil(logic, () => arena.IsActive());
+                Screens1Tests.PumpUntil(logic, () => arena.IsActive());
 
                 Assert.Equal("Rival", arena.GameView<ArenaWindow>().GetComponentInChildren<ArenaItem>().nameLabel.text);
             });
@@ -398,26 +398,15 @@ namespace Game.Tests
                 generalsBag.mBuyMoney.Add(70);
                 tables.package_template.mInfos.Add(generalsBag);
                 rows(tables);
-                ReadTables(logic.ModuleManager.GetModule<IGenerals>(), "mGeneralsConfig", tables);
-                ReadTables(logic.ModuleManager.GetModule<IItem>(), "mConfig", tables);
-                ReadTables(logic.ModuleManager.GetModule<IUser>(), "mConfig", tables);
-                ReadTables(logic.ModuleManager.GetModule<IShop>(), "mConfig", tables);
-                ReadTables(logic.ModuleManager.GetModule<IArena>(), "mConfig", tables);
+                Screens1Tests.ReadTables(logic.ModuleManager.GetModule<IGenerals>(), "mGeneralsConfig", tables);
+                Screens1Tests.ReadTables(logic.ModuleManager.GetModule<IItem>(), "mConfig", tables);
+                Screens1Tests.ReadTables(logic.ModuleManager.GetModule<IUser>(), "mConfig", tables);
+                Screens1Tests.ReadTables(logic.ModuleManager.GetModule<IShop>(), "mConfig", tables);
+                Screens1Tests.ReadTables(logic.ModuleManager.GetModule<IArena>(), "mConfig", tables);
                 IUser user = logic.ModuleManager.GetModule<IUser>();
                 user.SendLogInRequest();
-                PumpUntil(logic, () => user.mUserInfo.mMainGeneralsCard != null);
-                // What the host's scene builders make: the lobby's NGUI root and main camera, the
-                // UI lock and the mask panel.
-                GameApp.Inst.CurrSceneMgr.loaderRegistHandler.gameObject.AddComponent<UIRoot>();
-                GameObject camera = new GameObject("Main Camera");
-                camera.tag = "MainCamera";
-                camera.AddComponent<Camera>();
-                GameApp.Inst.UILockMgr = new GameObject("UILock").AddComponent<UILock>();
-                GameObject mask = new GameObject("MaskPanel");
-                mask.AddComponent<UIPanel>();
-                GameApp.Inst.maskPanel = mask.AddComponent<UIGameMaskPanel>();
-                mask.SetActive(false);
-                ArtSharedDll.ResourceManagerHolder.Instance = new ArtSharedDll.SkillSystemResourcePool(new ClientSkillSystemResoucesLoader(), ArtSharedDll.SkillSystemResourcePool.EStratigy.LessMemory);
+                Screens1Tests.PumpUntil(logic, () => user.mUserInfo.mMainGeneralsCard != null);
+                Screens1Tests.AddHostSceneObjects();
                 // A player past the beginner's guide.
                 bool guide = GameLocalSetting.haveNewGuide;
                 GameLocalSetting.haveNewGuide = false;
@@ -431,30 +420,6 @@ namespace Game.Tests
                     ArtSharedDll.ResourceManagerHolder.Instance = null;
                 }
             }, data);
-        }
-
-        // The module's config object reads the tables again (OpenLobby starts the modules on
-        // empty ones).
-        static void ReadTables(object module, string field, GameConfigData tables)
-        {
-            object config = module.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(module);
-            config.GetType().GetMethod("Init").Invoke(config, new object[] { tables });
-        }
-
-        static GameBaseController OpenController(GameStateHandlerBase state, GameViewTag tag)
-        {
-            GameBaseController controller = state.controllerRegister.GetRegistController(tag);
-            controller.SetViewActive(true);
-            return controller;
-        }
-
-        static void PumpUntil(LogicMain logic, System.Func<bool> done)
-        {
-            ServerTests.Pump(() =>
-            {
-                logic.Update();
-                return done();
-            });
         }
     }
 }

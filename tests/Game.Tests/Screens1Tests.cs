@@ -842,19 +842,7 @@ namespace Game.Tests
                 IUser user = logic.ModuleManager.GetModule<IUser>();
                 user.SendLogInRequest();
                 PumpUntil(logic, () => user.mUserInfo.mMainGeneralsCard != null);
-                // What the host's scene builders make: the lobby's NGUI root and main camera, the
-                // UI lock and the mask panel.
-                GameApp.Inst.CurrSceneMgr.loaderRegistHandler.gameObject.AddComponent<UIRoot>();
-                GameObject camera = new GameObject("Main Camera");
-                camera.tag = "MainCamera";
-                camera.AddComponent<Camera>();
-                GameApp.Inst.UILockMgr = new GameObject("UILock").AddComponent<UILock>();
-                GameObject mask = new GameObject("MaskPanel");
-                mask.AddComponent<UIPanel>();
-                GameApp.Inst.maskPanel = mask.AddComponent<UIGameMaskPanel>();
-                mask.SetActive(false);
-                // GameApp.Awake sets the effect pool after the sound manager the bare GameApp lacks.
-                ArtSharedDll.ResourceManagerHolder.Instance = new ArtSharedDll.SkillSystemResourcePool(new ClientSkillSystemResoucesLoader(), ArtSharedDll.SkillSystemResourcePool.EStratigy.LessMemory);
+                AddHostSceneObjects();
                 // A player past the beginner's guide (the stand-in server keeps no guide step); an
                 // open charge screen keeps its purchase callback on PluginMgr.
                 bool guide = GameLocalSetting.haveNewGuide;
@@ -873,22 +861,39 @@ namespace Game.Tests
             }, ServerTests.DataFolder("Screens1"));
         }
 
+        // What the host's scene builders make: the lobby's NGUI root and main camera, the UI lock and
+        // the mask panel; and the effect pool GameApp.Awake sets after the sound manager the bare
+        // GameApp lacks.
+        internal static void AddHostSceneObjects()
+        {
+            GameApp.Inst.CurrSceneMgr.loaderRegistHandler.gameObject.AddComponent<UIRoot>();
+            GameObject camera = new GameObject("Main Camera");
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
+            GameApp.Inst.UILockMgr = new GameObject("UILock").AddComponent<UILock>();
+            GameObject mask = new GameObject("MaskPanel");
+            mask.AddComponent<UIPanel>();
+            GameApp.Inst.maskPanel = mask.AddComponent<UIGameMaskPanel>();
+            mask.SetActive(false);
+            ArtSharedDll.ResourceManagerHolder.Instance = new ArtSharedDll.SkillSystemResourcePool(new ClientSkillSystemResoucesLoader(), ArtSharedDll.SkillSystemResourcePool.EStratigy.LessMemory);
+        }
+
         // The module's config object reads the tables again (OpenLobby starts the modules on
         // empty ones).
-        static void ReadTables(object module, string field, GameConfigData tables)
+        internal static void ReadTables(object module, string field, GameConfigData tables)
         {
             object config = module.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(module);
             config.GetType().GetMethod("Init").Invoke(config, new object[] { tables });
         }
 
-        static GameBaseController OpenController(GameStateHandlerBase state, GameViewTag tag)
+        internal static GameBaseController OpenController(GameStateHandlerBase state, GameViewTag tag)
         {
             GameBaseController controller = state.controllerRegister.GetRegistController(tag);
             controller.SetViewActive(true);
             return controller;
         }
 
-        static void PumpUntil(LogicMain logic, System.Func<bool> done)
+        internal static void PumpUntil(LogicMain logic, System.Func<bool> done)
         {
             ServerTests.Pump(() =>
             {
