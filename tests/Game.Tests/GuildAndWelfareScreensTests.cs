@@ -64,16 +64,6 @@ namespace Game.Tests
                 }
             }, ServerTests.DataFolder("GuildAndWelfareScreens"));
         }
-
-        static void Until(LogicMain logic, Func<bool> done)
-        {
-            ServerTests.Pump(() =>
-            {
-                logic.Update();
-                return done();
-            });
-        }
-
         static void Click(Component button)
         {
             UICamera.Notify(button.gameObject, "OnClick", null);
@@ -178,11 +168,11 @@ namespace Game.Tests
             ReadTable(faction, "Faction", "faction");
             MainGeneral(logic, "Wen");
             faction.SendCreateFactionRequest("Azure Peak");
-            Until(logic, () => faction.mFactionInfo != null);
+            ServerTests.Pump(logic, () => faction.mFactionInfo != null);
             int queried = -1;
             faction.mOnQueryFactionHallInfoCb = ret => queried = ret;
             faction.SendQueryFactionHallInfoRequest();
-            Until(logic, () => queried == 0);
+            ServerTests.Pump(logic, () => queried == 0);
             // The building options' art: three a page, the page control the one the swipe steps.
             FactionHallConstructPanel art = Template<FactionHallWindow>("UI/Prefab/Faction/FactionHallWindow").hallPanel;
             art.pcc.pageSize = 3;
@@ -210,7 +200,7 @@ namespace Game.Tests
             int queried = -1;
             limit.mOnQueryTimeActivityCb = ret => queried = ret;
             limit.SendQueryTimeActivityInfoRequest();
-            Until(logic, () => queried == 0);
+            ServerTests.Pump(logic, () => queried == 0);
             ActivityMainMenuController menu = (ActivityMainMenuController)state.controllerRegister.GetRegistController(GameViewTag.activityMainMenu);
             menu.onSelectPreSendRequestHanlder = ok =>
             {
@@ -221,7 +211,7 @@ namespace Game.Tests
             };
             GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.limitRefreshGeneral);
             menu.OnSelectTabMenu(ActivityTabType.limitRefreshGeneral, -1);
-            Until(logic, () => tab.IsActive());
+            ServerTests.Pump(logic, () => tab.IsActive());
             return tab;
         }
 
@@ -247,7 +237,7 @@ namespace Game.Tests
                 Assert.True(item.getBtn.isEnabled);
 
                 Click(item.getBtn);
-                Until(logic, () => !item.getBtn.isEnabled);
+                ServerTests.Pump(logic, () => !item.getBtn.isEnabled);
                 Assert.Equal(LevelRewardStatus.LRS_Recived.ToString(), item.styleState);
             });
         }
@@ -264,7 +254,7 @@ namespace Game.Tests
                 int queried = -1;
                 astrology.mOnQueryAstrologyInfoCb = ret => queried = ret;
                 astrology.SendQueryAstrologyInfoRequest();
-                Until(logic, () => queried == 0);
+                ServerTests.Pump(logic, () => queried == 0);
                 GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.astrology);
                 controller.SetViewActive(true);
                 AstrologyWindow view = controller.GameView<AstrologyWindow>();
@@ -272,7 +262,7 @@ namespace Game.Tests
                 Assert.Equal("9", view.starStoneCountLabel.text);
 
                 Click(view.astrologyBtn);
-                Until(logic, () => view.starStoneCountLabel.text == "7");
+                ServerTests.Pump(logic, () => view.starStoneCountLabel.text == "7");
             });
         }
 
@@ -289,7 +279,7 @@ namespace Game.Tests
                 GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
 
                 Click(controller.GameView<EatPeachWindow>().eatButton);
-                Until(logic, () => tip.IsActive());
+                ServerTests.Pump(logic, () => tip.IsActive());
                 Assert.Equal("Energy +30", tip.GameView<MessageTipWindow>().innerText.text);
             });
         }
@@ -310,7 +300,7 @@ namespace Game.Tests
                 GrowPlanItem item = controller.GameView<GrowPlanPanel>().GetComponentInChildren<GrowPlanItem>();
 
                 Click(item.getButton);
-                Until(logic, () => item.getIconSprite.gameObject.activeSelf);
+                ServerTests.Pump(logic, () => item.getIconSprite.gameObject.activeSelf);
                 Assert.False(item.getButton.gameObject.activeSelf);
                 Assert.Equal(500, (int)Module<IUser>(logic).mUserInfo.mDiamond);
             });
@@ -329,7 +319,7 @@ namespace Game.Tests
                 int queried = -1;
                 faction.mOnQueryFactionInfoCb = ret => queried = ret;
                 faction.SendQueryFactionInfoRequest();
-                Until(logic, () => queried == 0);
+                ServerTests.Pump(logic, () => queried == 0);
                 Assert.Null(faction.mFactionInfo);
                 GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.factionList);
                 controller.SetViewActive(true);
@@ -338,7 +328,7 @@ namespace Game.Tests
                 Assert.Equal(FactionListItem.State.canApply, row.state);
 
                 Click(row.btnApply);
-                Until(logic, () => row.state == FactionListItem.State.alreadyApply);
+                ServerTests.Pump(logic, () => row.state == FactionListItem.State.alreadyApply);
             });
         }
 
@@ -355,7 +345,7 @@ namespace Game.Tests
                 int queried = -1;
                 faction.mOnQueryFactionInfoCb = ret => queried = ret;
                 faction.SendQueryFactionInfoRequest();
-                Until(logic, () => queried == 0);
+                ServerTests.Pump(logic, () => queried == 0);
                 GameBaseController list = state.controllerRegister.GetRegistController(GameViewTag.factionList);
                 list.SetViewActive(true);
                 GameBaseController editor = state.controllerRegister.GetRegistController(GameViewTag.factionInfoEditor);
@@ -371,7 +361,7 @@ namespace Game.Tests
                 FactionInfoEditorWindow view = editor.GameView<FactionInfoEditorWindow>();
                 view.nameInput.value = "Azure Peak";
                 Click(view.btnConfirm);
-                Until(logic, () => main.IsActive());
+                ServerTests.Pump(logic, () => main.IsActive());
                 Assert.False(list.IsActive());
                 Assert.Equal("Azure Peak", main.GameView<FactionMainWindow>().factionName.text);
                 Assert.NotNull(main.GameView<FactionMainWindow>().sv.panel.onClipMove);
@@ -392,7 +382,7 @@ namespace Game.Tests
                 Assert.True(option.constructBtn.gameObject.activeSelf);
 
                 Click(option.constructBtn);
-                Until(logic, () => panel.factionConstructLabel.text == "60");
+                ServerTests.Pump(logic, () => panel.factionConstructLabel.text == "60");
                 Assert.Equal("10", panel.personContributeLabel.text);
                 Assert.True(option.constructedSpri.gameObject.activeSelf);
                 Assert.False(option.constructBtn.gameObject.activeSelf);
@@ -411,7 +401,7 @@ namespace Game.Tests
                 FactionHallWindow view = hall.GameView<FactionHallWindow>();
 
                 view.tabMenu.onSeletItemTriggerHandler(1);
-                Until(logic, () => view.memberPanel.gameObject.activeSelf);
+                ServerTests.Pump(logic, () => view.memberPanel.gameObject.activeSelf);
                 FactionHallMemberItem[] rows = view.memberPanel.GetComponentsInChildren<FactionHallMemberItem>();
                 Assert.Equal(new[] { "Wen", "Lan" }, Array.ConvertAll(rows, r => r.nameLabel.text));
                 Assert.Equal("2/20", view.memberPanel.memberNumInfoLabel.text);
@@ -431,13 +421,13 @@ namespace Game.Tests
                 ReadTable(Module<IItem>(logic), "Item", "item_template");
                 MainGeneral(logic, "Wen");
                 faction.SendCreateFactionRequest("Azure Peak");
-                Until(logic, () => faction.mFactionInfo != null);
+                ServerTests.Pump(logic, () => faction.mFactionInfo != null);
                 faction.mFactionInfo.mRemainContribute = 500;
                 ListArt<DynamicPropShopItem>(Template<FactionShopWindow>("UI/Prefab/Faction/FactionShopWindow").propItemContainer, 6, "UI/Prefab/Faction/GeneralShopItem");
                 int queried = -1;
                 faction.mOnQueryFactionSpecialShopInfoCb = ret => queried = ret;
                 faction.SendQueryFactionSpecialShopInfoRequest();
-                Until(logic, () => queried == 0);
+                ServerTests.Pump(logic, () => queried == 0);
                 GameBaseController shop = state.controllerRegister.GetRegistController(GameViewTag.factionShop);
                 shop.SetViewActive(true);
                 GeneralShopItem offer = shop.GameView<FactionShopWindow>().GetComponentInChildren<GeneralShopItem>();
@@ -447,7 +437,7 @@ namespace Game.Tests
                 Click(offer);
                 Assert.True(confirm.IsActive());
                 Click(confirm.GameView<FactionPropBuyConfirmWindow>().buyBt);
-                Until(logic, () => tip.IsActive());
+                ServerTests.Pump(logic, () => tip.IsActive());
                 Assert.Equal("Exchanged", tip.GameView<MessageTipWindow>().innerText.text);
                 Assert.Equal(380, faction.mFactionInfo.mRemainContribute);
             });
@@ -470,7 +460,7 @@ namespace Game.Tests
                 int queried = -1;
                 register.mOnQueryGameFlagCB = ret => queried = ret;
                 register.SendQueryGameFlagRequest();
-                Until(logic, () => queried == 0);
+                ServerTests.Pump(logic, () => queried == 0);
                 GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.registerReward);
                 controller.SetViewActive(true);
                 RegisterRewardItem[] rows = controller.GameView<RegisterRewardWindow>().GetComponentsInChildren<RegisterRewardItem>();
@@ -478,7 +468,7 @@ namespace Game.Tests
                 Assert.Equal(RegisterRewardStatus.RRS_CanRecive.ToString(), rows[1].styleState);
 
                 Click(rows[1].receiveBtn);
-                Until(logic, () => rows[1].styleState == RegisterRewardStatus.RRS_HasRecive.ToString());
+                ServerTests.Pump(logic, () => rows[1].styleState == RegisterRewardStatus.RRS_HasRecive.ToString());
                 Assert.Equal(20, (int)Module<IUser>(logic).mUserInfo.mDiamond);
             });
         }
@@ -497,14 +487,14 @@ namespace Game.Tests
                 int queried = -1;
                 flags.mOnQueryGameFlagCB = ret => queried = ret;
                 flags.SendQueryGameFlagRequest();
-                Until(logic, () => queried == 0);
+                ServerTests.Pump(logic, () => queried == 0);
                 GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.onlineAwards);
                 controller.SetViewActive(true);
                 Assert.True(controller.IsActive());
                 GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
 
                 Click(controller.GameView<OnlineAwardsWindow>().confirmBtn);
-                Until(logic, () => tip.IsActive());
+                ServerTests.Pump(logic, () => tip.IsActive());
                 Assert.Equal("Taken", tip.GameView<MessageTipWindow>().innerText.text);
                 Assert.Equal(3000, (int)Module<IUser>(logic).mUserInfo.mMoney);
             });
@@ -522,7 +512,7 @@ namespace Game.Tests
                 int queried = -1;
                 flags.mOnQueryGameFlagCB = ret => queried = ret;
                 flags.SendQueryGameFlagRequest();
-                Until(logic, () => queried == 0);
+                ServerTests.Pump(logic, () => queried == 0);
                 ActivityMainMenuController menu = (ActivityMainMenuController)state.controllerRegister.GetRegistController(GameViewTag.activityMainMenu);
                 menu.onSelectPreSendRequestHanlder = ok =>
                 {
@@ -534,7 +524,7 @@ namespace Game.Tests
                 GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.payRewards);
 
                 menu.OnSelectTabMenu(ActivityTabType.payRewards, 501);
-                Until(logic, () => tab.IsActive());
+                ServerTests.Pump(logic, () => tab.IsActive());
                 ActivityRewardsItem step = tab.GameView<PayRewardsWindow>().GetComponentInChildren<ActivityRewardsItem>();
                 Assert.Equal("Top up 300", step.titleLabel.text);
                 Assert.Equal("300/300", step.progressLabel.text);
@@ -543,7 +533,7 @@ namespace Game.Tests
                 // The diamonds change makes the tab ask again, and the stand-in answers the step untaken.
                 GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
                 Click(step.receiveBtn);
-                Until(logic, () => tip.IsActive());
+                ServerTests.Pump(logic, () => tip.IsActive());
                 Assert.Equal(50, (int)Module<IUser>(logic).mUserInfo.mDiamond);
             });
         }
@@ -563,7 +553,7 @@ namespace Game.Tests
                 int queried = -1;
                 daily.mOnQueryDailyQuestInfoCb = ret => queried = ret;
                 daily.SendQueryDailyQuestInfoRequest();
-                Until(logic, () => queried == 0);
+                ServerTests.Pump(logic, () => queried == 0);
                 GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.dailyQuest);
                 controller.SetViewActive(true);
                 DailyQuestWindows view = controller.GameView<DailyQuestWindows>();
@@ -576,7 +566,7 @@ namespace Game.Tests
                 UICamera.Notify(view.OpenBoxEffect, "OnClick", null);
                 Assert.True(box.IsActive());
                 Click(box.GameView<DailyQuestMessageBox>().confirmBtn);
-                Until(logic, () => tip.IsActive());
+                ServerTests.Pump(logic, () => tip.IsActive());
                 Assert.Equal("Taken", tip.GameView<MessageTipWindow>().innerText.text);
                 Assert.False(box.IsActive());
                 Assert.False(chest.openBoxEffect.activeSelf);
@@ -597,7 +587,7 @@ namespace Game.Tests
                 int queried = -1;
                 center.mOnQueryRewardInfoCB = ret => queried = ret;
                 center.SendQueryRewardInfo();
-                Until(logic, () => queried == 0);
+                ServerTests.Pump(logic, () => queried == 0);
                 GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.awardCenter);
                 controller.SetViewActive(true);
                 AwardCenterWindow view = controller.GameView<AwardCenterWindow>();
@@ -606,7 +596,7 @@ namespace Game.Tests
                 Assert.Equal("1", view.awardsCount.text);
 
                 Click(reward.applyBtn);
-                Until(logic, () => view.awardsCount.text == "0");
+                ServerTests.Pump(logic, () => view.awardsCount.text == "0");
                 Assert.True(view.noAwardLableObj.activeSelf);
                 Assert.Equal(20, (int)Module<IUser>(logic).mUserInfo.mDiamond);
             });
@@ -624,7 +614,7 @@ namespace Game.Tests
                 int queried = -1;
                 fans.mOnQueryFansActivityInfoCbCb = ret => queried = ret;
                 fans.SendQueryFansActivityInfoRequest();
-                Until(logic, () => queried == 0);
+                ServerTests.Pump(logic, () => queried == 0);
                 GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.fansActivity);
                 controller.SetViewActive(true);
                 FansActivityWindow view = controller.GameView<FansActivityWindow>();
@@ -632,7 +622,7 @@ namespace Game.Tests
                 GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
 
                 Click(view.respectBtn);
-                Until(logic, () => tip.IsActive());
+                ServerTests.Pump(logic, () => tip.IsActive());
                 Assert.StartsWith("Visited +", tip.GameView<MessageTipWindow>().innerText.text);
                 Assert.StartsWith("9[", view.curScoreLable.text);
                 Assert.True(view.hasRespectObj.activeSelf);
@@ -664,7 +654,7 @@ namespace Game.Tests
                 Click(buff.openBtn);
                 Assert.True(confirm.IsActive());
                 Click(confirm.GameView<ContainerConfirmBoxWindow>().confirmBt);
-                Until(logic, () => buff.openPanel.activeSelf);
+                ServerTests.Pump(logic, () => buff.openPanel.activeSelf);
                 Assert.Contains(">Lan</font> opened", buff.userNameLabel.text);
                 Assert.Equal(100, (int)Module<IUser>(logic).mUserInfo.mDiamond);
             });
@@ -682,11 +672,11 @@ namespace Game.Tests
                 ReadTable(faction, "Faction", "faction");
                 MainGeneral(logic, "Wen");
                 faction.SendCreateFactionRequest("Azure Peak");
-                Until(logic, () => faction.mFactionInfo != null);
+                ServerTests.Pump(logic, () => faction.mFactionInfo != null);
                 int queried = -1;
                 faction.mOnQueryFactionRespectCb = ret => queried = ret;
                 faction.SendQueryFactionRespectRequest();
-                Until(logic, () => queried == 0);
+                ServerTests.Pump(logic, () => queried == 0);
                 GameBaseController visit = state.controllerRegister.GetRegistController(GameViewTag.factionVisit);
                 visit.SetViewActive(true);
                 FactionVisitWindow view = visit.GameView<FactionVisitWindow>();
@@ -694,7 +684,7 @@ namespace Game.Tests
                 GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
 
                 Click(view.btnVisit);
-                Until(logic, () => tip.IsActive());
+                ServerTests.Pump(logic, () => tip.IsActive());
                 Assert.Contains("Energy 10 prestige 5 silver 2000", tip.GameView<MessageTipWindow>().innerText.text);
                 Assert.Equal(FactionVisitWindow.State.coinVisit, view.state);
                 Assert.Equal(2000, (int)Module<IUser>(logic).mUserInfo.mMoney);
@@ -717,7 +707,7 @@ namespace Game.Tests
                 int queried = -1;
                 openServer.mOnQueryInfoCb = ret => queried = ret;
                 openServer.SendQueryInfoRequest();
-                Until(logic, () => queried == 0);
+                ServerTests.Pump(logic, () => queried == 0);
                 GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.openServerCarnival);
                 controller.SetViewActive(true);
                 OpenServiceCarnivalWindow view = controller.GameView<OpenServiceCarnivalWindow>();
@@ -727,7 +717,7 @@ namespace Game.Tests
                 GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
 
                 Click(welfare.getBtn);
-                Until(logic, () => tip.IsActive());
+                ServerTests.Pump(logic, () => tip.IsActive());
                 Assert.Equal("Taken", tip.GameView<MessageTipWindow>().innerText.text);
                 Assert.False(welfare.getBtn.gameObject.activeSelf);
                 Assert.Equal(10, (int)Module<IUser>(logic).mUserInfo.mDiamond);
@@ -764,7 +754,7 @@ namespace Game.Tests
                 GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
 
                 UICamera.Notify(once.gameObject, "OnClick", null);
-                Until(logic, () => tip.IsActive());
+                ServerTests.Pump(logic, () => tip.IsActive());
                 Assert.Equal("Extra: Azure Spirit", tip.GameView<MessageTipWindow>().innerText.text);
                 Assert.False(controller.IsActive());
                 Assert.Equal(80, (int)Module<IUser>(logic).mUserInfo.mDiamond);
@@ -798,7 +788,7 @@ namespace Game.Tests
                 GameBaseController arena = state.controllerRegister.GetRegistController(GameViewTag.arena);
 
                 UICamera.Notify(tab.GameView<LimitActivityWindow>().arean_itemClickListener.gameObject, "OnClick", null);
-                Until(logic, () => arena.IsActive());
+                ServerTests.Pump(logic, () => arena.IsActive());
                 Assert.False(menu.IsActive());
                 Assert.Equal(120, Module<IArena>(logic).mRank);
                 ArenaItem[] rows = arena.GameView<ArenaWindow>().GetComponentsInChildren<ArenaItem>();
@@ -826,12 +816,12 @@ namespace Game.Tests
                 IFaction faction = Module<IFaction>(logic);
                 MainGeneral(logic, "Wen");
                 faction.SendCreateFactionRequest("Azure Peak");
-                Until(logic, () => faction.mFactionInfo != null);
+                ServerTests.Pump(logic, () => faction.mFactionInfo != null);
                 IFactionDuplicate pve = Module<IFactionDuplicate>(logic);
                 int queried = -1;
                 pve.mOnQueryFactionDuplicateInfoCb = ret => queried = ret;
                 pve.SendQueryFactionDuplicateInfoRequest();
-                Until(logic, () => queried == 0);
+                ServerTests.Pump(logic, () => queried == 0);
                 pve.mOnQueryFactionDuplicateInfoCb = null;
                 GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.factionPve);
                 controller.SetViewActive(true);
@@ -844,7 +834,7 @@ namespace Game.Tests
                 Click(view.btAddCount);
                 Assert.True(confirm.IsActive());
                 Click(confirm.GameView<ContainerConfirmBoxWindow>().confirmBt);
-                Until(logic, () => tip.IsActive());
+                ServerTests.Pump(logic, () => tip.IsActive());
                 Assert.Equal("Bought", tip.GameView<MessageTipWindow>().innerText.text);
                 Assert.Equal("1", view.labelRemainCount.text);
                 Assert.Equal(90, (int)Module<IUser>(logic).mUserInfo.mDiamond);
@@ -863,7 +853,7 @@ namespace Game.Tests
                 int queried = -1;
                 flags.mOnQueryGameFlagCB = ret => queried = ret;
                 flags.SendQueryGameFlagRequest();
-                Until(logic, () => queried == 0);
+                ServerTests.Pump(logic, () => queried == 0);
                 ActivityMainMenuController menu = (ActivityMainMenuController)state.controllerRegister.GetRegistController(GameViewTag.activityMainMenu);
                 menu.onSelectPreSendRequestHanlder = ok =>
                 {
@@ -875,7 +865,7 @@ namespace Game.Tests
                 GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.loadRewards);
 
                 menu.OnSelectTabMenu(ActivityTabType.loadRewards, 601);
-                Until(logic, () => tab.IsActive());
+                ServerTests.Pump(logic, () => tab.IsActive());
                 ActivityRewardsItem[] steps = tab.GameView<LoadRewardsWindow>().GetComponentsInChildren<ActivityRewardsItem>();
                 Assert.Equal(new[] { "Log in 2 days", "Log in 5 days" }, Array.ConvertAll(steps, r => r.titleLabel.text));
                 Assert.Equal(new[] { "2/2", "3/5" }, Array.ConvertAll(steps, r => r.progressLabel.text));
@@ -908,7 +898,7 @@ namespace Game.Tests
                 }
 
                 Click(tab.GameView<LimitRefreshGeneralWindow>().freeBtn);
-                Until(logic, () => result.IsActive());
+                ServerTests.Pump(logic, () => result.IsActive());
                 RefreshGeneralResultWindow view = result.GameView<RefreshGeneralResultWindow>();
                 Assert.Equal("男主角", view.cardNameLabel.text);
                 Assert.Equal("500", view.gameResourceItem.resValueLabel.text);
@@ -929,7 +919,7 @@ namespace Game.Tests
                 GameBaseController ranking = state.controllerRegister.GetRegistController(GameViewTag.limitRefreshGeneralRank);
 
                 Click(tab.GameView<LimitRefreshGeneralWindow>().rankingBtn);
-                Until(logic, () => ranking.IsActive());
+                ServerTests.Pump(logic, () => ranking.IsActive());
                 LimitRGRankingWindow view = ranking.GameView<LimitRGRankingWindow>();
                 LimitRGRankingItem[] rows = view.rankingContainer1.GetComponentsInChildren<LimitRGRankingItem>();
                 Assert.Equal(new[] { "Lan", "Wen" }, Array.ConvertAll(rows, r => r.nameLabel.text));

@@ -65,7 +65,7 @@ namespace Game.Tests
                 charge.mOnGetChargeInfoCb = code => ret = code;
 
                 charge.SendGetChargeInfoRequest();
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 IUser user = logic.ModuleManager.GetModule<IUser>();
                 Assert.Equal(0, ret);
@@ -86,7 +86,7 @@ namespace Game.Tests
                 mail.mOnGetMailInfoCB = code => ret = code;
 
                 mail.SendGetPageMailRequest();
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 Assert.Equal(2, mail.mMailLists.Count);
@@ -108,7 +108,7 @@ namespace Game.Tests
                 generals.mSellGeneralsCardUICb = code => ret = code;
 
                 generals.SendSellGeneralsRequest(new System.Collections.Generic.List<int> { 3 });
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 Assert.Equal(6500, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mMoney);
@@ -130,7 +130,7 @@ namespace Game.Tests
                 sold.item_id = 4;
                 sold.sell_count = 1;
                 items.SendSellItemRequest(new System.Collections.Generic.List<SellItemInfo> { sold });
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 Assert.Equal(5400, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mMoney);
@@ -154,7 +154,7 @@ namespace Game.Tests
                 };
 
                 shop.SendQueryShopBuyInfoRequest(ShopType.ST_Item);
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 Assert.Equal(ShopType.ST_Item, got);
@@ -174,7 +174,7 @@ namespace Game.Tests
                 equips.mEquipSellUICb = code => ret = code;
 
                 equips.SendEquipSellRequest(new System.Collections.Generic.List<int> { 8 });
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 Assert.Equal(5900, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mMoney);
@@ -193,7 +193,7 @@ namespace Game.Tests
                 pve.mOnGetAllPveInfoCB = code => ret = code;
 
                 pve.SendGetUserAllPveInfoRequest();
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
             });
@@ -216,7 +216,7 @@ namespace Game.Tests
                 };
 
                 arena.SendQueryArenaMatchInfoRequest();
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 Assert.Equal(120, arena.mRank);
@@ -244,7 +244,7 @@ namespace Game.Tests
                 friends.mOnQueryFriendInfoCb = code => ret = code;
 
                 friends.SendQueryFriendInfoRequest();
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 Assert.Equal(2, friends.mHasRecivedEnduranceCount);
@@ -269,7 +269,7 @@ namespace Game.Tests
                 pets.mOnSellPetCB = code => ret = code;
 
                 pets.SendSellPetRequest(new System.Collections.Generic.List<int> { 6 });
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 Assert.Equal(5600, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mMoney);
@@ -288,7 +288,7 @@ namespace Game.Tests
                 treasures.mOnTreasureSellUICb = code => ret = code;
 
                 treasures.SendTreasureSellequest(new System.Collections.Generic.List<int> { 2 });
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 Assert.Equal(5200, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mMoney);
@@ -307,7 +307,7 @@ namespace Game.Tests
                 tower.mOnQueryTowerInfoCb = code => ret = code;
 
                 tower.SendQueryTowerInfoRequest();
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 Assert.Equal(2, tower.mRemainResetCount);
@@ -329,7 +329,7 @@ namespace Game.Tests
                 quests.mOnQueryDailyQuestInfoCb = code => ret = code;
 
                 quests.SendQueryDailyQuestInfoRequest();
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 Assert.Equal(60, quests.mTotalScore);
@@ -349,7 +349,7 @@ namespace Game.Tests
                 astrology.mOnQueryAstrologyInfoCb = code => ret = code;
 
                 astrology.SendQueryAstrologyInfoRequest();
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 Assert.Equal(9, astrology.mStarCount);
@@ -370,7 +370,7 @@ namespace Game.Tests
                 boss.mOnQueryBossInfoCb = (code, damages) => ret = code;
 
                 boss.SendQueryBossInfoRequest();
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 Assert.Equal(5, boss.mRank);
@@ -390,7 +390,7 @@ namespace Game.Tests
                 shop.mOnQueryAllCommodity = code => ret = code;
 
                 shop.SendQueryAllCommodityRequest();
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 HalfShopCommodity comm = Assert.Single(shop.mHalfShopCommoditys);
@@ -415,7 +415,7 @@ namespace Game.Tests
                 dungeon.mOnQueryCatchMonsterDuplicateInfoCb = code => ret = code;
 
                 dungeon.SendQueryCatchMonsterDuplicateInfoRequest();
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 Assert.Equal(3, dungeon.mRemainChallengeCount);
@@ -435,7 +435,7 @@ namespace Game.Tests
                 dungeon.mOnQueryPetDuplicateInfoCb = code => ret = code;
 
                 dungeon.SendQueryPetDuplicateInfoRequest();
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 Assert.Equal(4, dungeon.mRemainChallengeCount);
@@ -455,7 +455,7 @@ namespace Game.Tests
                 center.mOnQueryRewardInfoCB = code => ret = code;
 
                 center.SendQueryRewardInfo();
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 RewardCenterInfo reward = Assert.Single(center.mRewards);
@@ -485,12 +485,12 @@ namespace Game.Tests
                 int listed = -1;
                 center.mOnQueryRewardInfoCB = code => listed = code;
                 center.SendQueryRewardInfo();
-                Run(logic, () => listed != -1);
+                ServerTests.Pump(logic, () => listed != -1);
                 int ret = -1;
                 center.mOnTakeOneRewardCB = (code, rewards) => ret = code;
 
                 center.SendTakeRewardRequest(12);
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 Assert.Equal(5, items.GetItemById(301).mCount);
@@ -520,7 +520,7 @@ namespace Game.Tests
                 vip.mOnQueryVipboxRewardCb = code => ret = code;
 
                 vip.SendQueryVipboxRewardRequest();
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 Assert.Equal(VipBoxRewardStatus.VBRS_Recived, vip.mVipBoxRewards[0].mStatus);
@@ -551,7 +551,7 @@ namespace Game.Tests
                 };
 
                 activity.SendEatChickenRequest();
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 Assert.Equal(60, added);
@@ -571,7 +571,7 @@ namespace Game.Tests
                 online.mOnTakeOnLineRewardCB = code => ret = code;
 
                 online.SendTakeOnLineRewardRequest(1);
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 Assert.Equal(5100, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mMoney);
@@ -591,7 +591,7 @@ namespace Game.Tests
                 welfare.mOnQueryAllPeopleWelfareCb = code => ret = code;
 
                 welfare.SendQueryAllPeopleWelfareRequest();
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 Assert.Equal(250, welfare.mTotalBuyCount);
@@ -616,7 +616,7 @@ namespace Game.Tests
                 dungeons.mOnQueryActivityDuplicateCB = code => ret = code;
 
                 dungeons.SendQueryActivityDuplicateRequest();
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 ActivityDuplicate got = Assert.Single(dungeons.mActivityDuplicateList);
@@ -650,7 +650,7 @@ namespace Game.Tests
                 view.mOnQueryCardViewCb = code => ret = code;
 
                 view.SendQueryCardViewRequest();
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 Assert.False(view.mGeneralsViewList[0].mHasOwned);
@@ -679,7 +679,7 @@ namespace Game.Tests
                 };
 
                 rewards.SendQueryChargeRewardsInfoRequest(5);
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 Assert.Equal(5L, act);
@@ -709,7 +709,7 @@ namespace Game.Tests
                 };
 
                 chat.SendChatRequest(ChatChannel.CC_Private, "hi", -1, "Pal");
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 Assert.Equal(ChatChannel.CC_Private, channel);
@@ -735,7 +735,7 @@ namespace Game.Tests
                 };
 
                 chat.SendQueryPlayerDetailInfoRequest(9);
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 Assert.Equal("Rival", got.mName);
@@ -770,7 +770,7 @@ namespace Game.Tests
                 };
 
                 couple.SendCoupleTrainRequest(CoupleTrainType.CTT_Gold, 0);
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 Assert.Equal(30, exp);
@@ -815,7 +815,7 @@ namespace Game.Tests
                 };
 
                 trials.SendFinishCatastropheRequest(21);
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 Assert.Equal(CatastropheStatus.CS_Pass, trials.GetCatastropheById(21).mStatus);
@@ -838,7 +838,7 @@ namespace Game.Tests
                 create.mOnCreatePlayerCb = code => ret = code;
 
                 create.SendCreatePlayerRequest(true, "Newbie");
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 IUser user = logic.ModuleManager.GetModule<IUser>();
@@ -870,7 +870,7 @@ namespace Game.Tests
                 };
 
                 cultivation.SendCultivationRequest(1);
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 Assert.Equal((CultivationLevelType)2, cultivation.mCurCultivationLevel);
@@ -907,7 +907,7 @@ namespace Game.Tests
                 };
 
                 spirits.SendFightSpiritUpgradeRequest(31, new System.Collections.Generic.List<int> { 32 });
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 Assert.Equal(3, main.mLevel);
@@ -941,7 +941,7 @@ namespace Game.Tests
                 exploring.mOnQueryInitDataCb = code => ret = code;
 
                 exploring.SendQueryInitDataRequest(0);
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 ExploringCave other = exploring.exploringAreaList[0].exploringCaveList[0];
@@ -988,7 +988,7 @@ namespace Game.Tests
                 };
 
                 famous.SendGiveFamousGeneralRewardRequest(7, new System.Collections.Generic.List<SendRewardInfo>());
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 FamousGeneral general = Assert.Single(famous.mFamousGeneralList);
@@ -1012,7 +1012,7 @@ namespace Game.Tests
                 setting.mOnGetGameNoticeCb = code => ret = code;
 
                 setting.SendGetGameNoticeRequest();
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 GameNotice notice = Assert.Single(logic.ModuleManager.GetModule<ICreatePlayer>().mGameNotice);
@@ -1039,7 +1039,7 @@ namespace Game.Tests
                 };
 
                 awake.SendGeneralAwakeRequest(1, 0, new System.Collections.Generic.List<int>());
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 Assert.True(advanced);
@@ -1061,7 +1061,7 @@ namespace Game.Tests
                 fans.mOnQueryFansActivityInfoCbCb = code => ret = code;
 
                 fans.SendQueryFansActivityInfoRequest();
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 Assert.Equal(70, fans.mCurScore);
@@ -1096,7 +1096,7 @@ namespace Game.Tests
                     awake.mOnGeneralAwakeCb = (code, adv) => ret = code;
 
                     awake.SendGeneralAwakeRequest(1, 0, new System.Collections.Generic.List<int>());
-                    Run(logic, () => ret != -1);
+                    ServerTests.Pump(logic, () => ret != -1);
 
                     Assert.Equal(0, ret);
                     Assert.Equal(1, GameLocalSetting.ggAchievements[1]);
@@ -1139,7 +1139,7 @@ namespace Game.Tests
                 open.mOnQueryInfoCb = code => ret = code;
 
                 open.SendQueryInfoRequest();
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 Assert.True(open.mDayInfos[0].mHasOpen);
@@ -1178,7 +1178,7 @@ namespace Game.Tests
                 };
 
                 refresh.SendRefreshGeneralRequest(RefreshGeneralType.RGT_High_Level, 0, 0);
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 Assert.Equal(8, Assert.Single(got).mId);
@@ -1207,7 +1207,7 @@ namespace Game.Tests
                 days.mOnTotalRechargeDaysReponseCb = (code, id) => ret = code;
 
                 days.SendTotalRechargeDaysRequest(6);
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 TotalRechargeDaysData data = Assert.Single(days.mTotalRechargeDaysDatas);
@@ -1233,7 +1233,7 @@ namespace Game.Tests
                 welfare.mOnQueryWelfareLoginCb = (code, id) => ret = code;
 
                 welfare.SendQueryWelfareLoginRequest(8);
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 WelfareLogin login = Assert.Single(welfare.mLoginWelfare);
@@ -1273,7 +1273,7 @@ namespace Game.Tests
                 };
 
                 weapons.SendStrengthMagicWeaponRequest(4, null);
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 Assert.Equal(3, weapon.mLevel);
@@ -1301,7 +1301,7 @@ namespace Game.Tests
                 };
 
                 furnace.SendRefineRequest(RefineType.RT_General, new System.Collections.Generic.List<int> { 2 });
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 Assert.Null(generals.GetGeneralById(2));
@@ -1329,7 +1329,7 @@ namespace Game.Tests
 
                 // As the user module does with the log-in reply's chat server.
                 logic.ModuleManager.NetMgr.InitPushService("127.0.0.1:" + sPort, 0, logic.ModuleManager.GetModule<IFaction>());
-                Run(logic, () => told);
+                ServerTests.Pump(logic, () => told);
 
                 UserIntParamPublishInfo notice = (UserIntParamPublishInfo)Assert.Single(publish.mUserPublishInfos);
                 Assert.Equal("Pal", notice.mUserName);
@@ -1351,7 +1351,7 @@ namespace Game.Tests
                 dungeons.mOnQueryMagicWeaponDuipicateInfoCb = code => ret = code;
 
                 dungeons.SendQueryMagicWeaponDuipicateInfoRequest();
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 Assert.Equal(4, dungeons.mRemainChallengeCount);
@@ -1389,7 +1389,7 @@ namespace Game.Tests
                 snatch.mOnQueryTreasureFormulaInfoCB = code => ret = code;
 
                 snatch.SendQueryTreasureFormulaInfoRequest();
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 Assert.Equal(2, snatch.GetTreasureItem(91).mCount);
@@ -1409,7 +1409,7 @@ namespace Game.Tests
                 faction.mOnQueryFactionInfoCb = code => ret = code;
 
                 faction.SendQueryFactionInfoRequest();
-                Run(logic, () => ret != -1);
+                ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
                 Assert.Equal(12, faction.mFactionId);
@@ -1435,7 +1435,7 @@ namespace Game.Tests
                 }
             };
             user.SendLogInRequest();
-            Run(logic, () => done);
+            ServerTests.Pump(logic, () => done);
             user.m_uicb = before;
         }
 
@@ -1453,17 +1453,6 @@ namespace Game.Tests
             main.mCaptainValue = 99;
             config.generals_template.mTemplates.Add(main);
         }
-
-        // Frames of the engine and of LogicMain until the answer is in.
-        private static void Run(LogicMain logic, Func<bool> done)
-        {
-            ServerTests.Pump(() =>
-            {
-                logic.Update();
-                return done();
-            });
-        }
-
         // A GameApp for NetManager's version stamp, and LogicMain with every module over empty
         // tables, talking to the stand-in server for player 42.
         private static void WithGame(Action<LogicMain> test)

@@ -34,7 +34,7 @@ namespace Game.Tests
                 UICamera.Notify(view.mAddBtn.gameObject, "OnClick", null);
                 Assert.True(confirm.IsActive());
                 UICamera.Notify(confirm.GameView<ContainerConfirmBoxWindow>().confirmBt.gameObject, "OnClick", null);
-                Screens1Tests.PumpUntil(logic, () => view.numLabel.text != "1/50");
+                ServerTests.Pump(logic, () => view.numLabel.text != "1/50");
 
                 Assert.Equal("1/55", view.numLabel.text);
                 Assert.Equal(30, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mDiamond);
@@ -64,14 +64,14 @@ namespace Game.Tests
                 net.SetServerURL("http://127.0.0.1:" + port);
 
                 UICamera.Notify(lobby.itemMailBtn.gameObject, "OnClick", null);
-                Screens1Tests.PumpUntil(logic, () => confirm.IsActive());
+                ServerTests.Pump(logic, () => confirm.IsActive());
                 ContainerConfirmBoxWindow box = confirm.GameView<ContainerConfirmBoxWindow>();
                 Assert.Equal("No connection", box.contentLabel.text);
                 Assert.Equal("Retry", box.confirmLabel.text);
                 Assert.False(GameApp.Inst.UILockMgr.IsLock());
                 typeof(NetManager).GetField("mServerAddress", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(net, serverUrl);
                 UICamera.Notify(box.confirmBt.gameObject, "OnClick", null);
-                Screens1Tests.PumpUntil(logic, () => mail.IsActive());
+                ServerTests.Pump(logic, () => mail.IsActive());
 
                 Assert.False(confirm.IsActive());
             });
@@ -174,7 +174,7 @@ namespace Game.Tests
                 int listed = -1;
                 awake.mOnQueryAwakeShopInfoCb += ret => listed = ret;
                 awake.SendQueryAwakeShopInfoRequest();
-                Screens1Tests.PumpUntil(logic, () => listed >= 0);
+                ServerTests.Pump(logic, () => listed >= 0);
                 Screens1Tests.OpenController(state, GameViewTag.lobbyMain);
                 GameBaseController awakeBag = Screens1Tests.OpenController(state, GameViewTag.cardAwakeBag);
                 GameBaseController shop = state.controllerRegister.GetRegistController(GameViewTag.awakeShop);
@@ -187,7 +187,7 @@ namespace Game.Tests
                 UICamera.Notify(shop.GameView<AwakeShopWindow>().GetComponentInChildren<GeneralShopItem>().gameObject, "OnClick", null);
                 Assert.True(buy.IsActive());
                 UICamera.Notify(buy.GameView<PropBuyConfirmWindow>().buyBt.gameObject, "OnClick", null);
-                Screens1Tests.PumpUntil(logic, () => tip.IsActive());
+                ServerTests.Pump(logic, () => tip.IsActive());
 
                 Assert.Equal("Bought", tip.GameView<MessageTipWindow>().innerText.text);
                 Assert.Equal(40, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mDiamond);
@@ -214,7 +214,7 @@ namespace Game.Tests
                 ChatDialogWnd view = dialog.GameView<ChatDialogWnd>();
                 Assert.Equal("Pal", view.lableDialogName.text);
                 UICamera.Notify(view.btAddFriend.gameObject, "OnClick", null);
-                Screens1Tests.PumpUntil(logic, () => tip.IsActive());
+                ServerTests.Pump(logic, () => tip.IsActive());
 
                 Assert.Equal("Invite sent", tip.GameView<MessageTipWindow>().innerText.text);
             });
@@ -248,7 +248,7 @@ namespace Game.Tests
                 UICamera.Notify(SpeakersLine(logic, chat).listenerHead.gameObject, "OnClick", null);
 
                 UICamera.Notify(dialog.GameView<ChatDialogWnd>().btPlayerForm.gameObject, "OnClick", null);
-                Screens1Tests.PumpUntil(logic, () => info.IsActive());
+                ServerTests.Pump(logic, () => info.IsActive());
                 PlayerInfoWindow view = info.GameView<PlayerInfoWindow>();
                 Assert.Equal(2, view.GetComponentsInChildren<SelectPlayerCardPageItem>().Length);
                 PlayerInfoItem page = view.GetComponentInChildren<PlayerInfoItem>();
@@ -275,7 +275,7 @@ namespace Game.Tests
             LobbyMainWindow lobby = Screens1Tests.OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
             GameBaseController chat = state.controllerRegister.GetRegistController(GameViewTag.chat);
             IChat chatModule = logic.ModuleManager.GetModule<IChat>();
-            Screens1Tests.PumpUntil(logic, () => chatModule.GetChannelMessages(ChatChannel.CC_World).Count > 0);
+            ServerTests.Pump(logic, () => chatModule.GetChannelMessages(ChatChannel.CC_World).Count > 0);
             UICamera.Notify(lobby.chatBtn.gameObject, "OnClick", null);
             Assert.True(chat.IsActive());
             return chat.GameView<ChatWindow>();
@@ -286,7 +286,7 @@ namespace Game.Tests
         static UIChatMessageItem SpeakersLine(LogicMain logic, ChatWindow chat)
         {
             UIChatMessageItem line = null;
-            Screens1Tests.PumpUntil(logic, () =>
+            ServerTests.Pump(logic, () =>
             {
                 line = System.Array.Find(chat.GetComponentsInChildren<UIChatMessageItem>(), i => i.listenerHead.onClick != null);
                 return line != null;
@@ -324,7 +324,7 @@ namespace Game.Tests
                 Assert.Equal("Arena", entries[1].nameLabel.text);
                 Assert.False(entries[2].collider.enabled);
                 UICamera.Notify(entries[1].gameObject, "OnClick", null);
-                Screens1Tests.PumpUntil(logic, () => arena.IsActive());
+                ServerTests.Pump(logic, () => arena.IsActive());
 
                 Assert.Equal("Rival", arena.GameView<ArenaWindow>().GetComponentInChildren<ArenaItem>().nameLabel.text);
             });
@@ -405,7 +405,7 @@ namespace Game.Tests
                 Screens1Tests.ReadTables(logic.ModuleManager.GetModule<IArena>(), "mConfig", tables);
                 IUser user = logic.ModuleManager.GetModule<IUser>();
                 user.SendLogInRequest();
-                Screens1Tests.PumpUntil(logic, () => user.mUserInfo.mMainGeneralsCard != null);
+                ServerTests.Pump(logic, () => user.mUserInfo.mMainGeneralsCard != null);
                 Screens1Tests.AddHostSceneObjects();
                 // A player past the beginner's guide.
                 bool guide = GameLocalSetting.haveNewGuide;

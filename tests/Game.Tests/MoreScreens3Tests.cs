@@ -46,7 +46,7 @@ namespace Game.Tests
                 bool loggedIn = false;
                 user.m_uicb = info => loggedIn = true;
                 user.SendLogInRequest();
-                Until(logic, () => loggedIn);
+                ServerTests.Pump(logic, () => loggedIn);
                 user.m_uicb = null;
                 try
                 {
@@ -58,16 +58,6 @@ namespace Game.Tests
                 }
             }, ServerTests.DataFolder("MoreScreens3"));
         }
-
-        static void Until(LogicMain logic, Func<bool> done)
-        {
-            ServerTests.Pump(() =>
-            {
-                logic.Update();
-                return done();
-            });
-        }
-
         static T Module<T>(LogicMain logic) where T : class
         {
             return logic.ModuleManager.GetModule<T>();
@@ -90,7 +80,7 @@ namespace Game.Tests
                 Assert.Equal("10", view.mStarTotalLabel.text);
 
                 UICamera.Notify(view.mDisasterItem2.gameObject, "OnClick", null);
-                Until(logic, () => view.mDisasterItem2.collider.enabled && view.mDisasterItem2.nameLabael.text == "风劫");
+                ServerTests.Pump(logic, () => view.mDisasterItem2.collider.enabled && view.mDisasterItem2.nameLabael.text == "风劫");
                 Assert.Equal("8", view.mStarTotalLabel.text);
                 Assert.Equal(4800, (int)Module<IUser>(logic).mUserInfo.mMoney);
             });
@@ -106,12 +96,12 @@ namespace Game.Tests
             {
                 ((LobbyMainController)state.controllerRegister.GetRegistController(GameViewTag.lobbyMain)).RequestActivityPVEHandler();
                 GameBaseController activities = state.controllerRegister.GetRegistController(GameViewTag.ActivityPVE);
-                Until(logic, () => activities.IsActive());
+                ServerTests.Pump(logic, () => activities.IsActive());
                 ActivityPVEItem tree = activities.GameView<ActivityPVEWindow>().GetComponentInChildren<ActivityPVEItem>();
                 GameBaseController summary = state.controllerRegister.GetRegistController(GameViewTag.MoneyTreeSummary);
 
                 UICamera.Notify(tree.gameObject, "OnClick", null);
-                Until(logic, () => summary.IsActive());
+                ServerTests.Pump(logic, () => summary.IsActive());
                 Assert.Equal("+1500", summary.GameView<MoneyTreeSummaryWindow>().sliverLabel.text);
                 Assert.Equal(0, Module<IActivityDuplicate>(logic).mActivityDuplicateList[0].mRemainCount);
             });
@@ -132,13 +122,13 @@ namespace Game.Tests
                 GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
 
                 menu.OnSelectTabMenu(ActivityTabType.costRewards, 701);
-                Until(logic, () => tab.IsActive());
+                ServerTests.Pump(logic, () => tab.IsActive());
                 ActivityRewardsItem step = tab.GameView<CostRewardsWindow>().GetComponentInChildren<ActivityRewardsItem>();
                 Assert.Equal("Spend 400", step.titleLabel.text);
                 Assert.True(step.receiveBtn.isEnabled);
 
                 UICamera.Notify(step.receiveBtn.gameObject, "OnClick", null);
-                Until(logic, () => tip.IsActive());
+                ServerTests.Pump(logic, () => tip.IsActive());
                 Assert.Equal("Taken", tip.GameView<MessageTipWindow>().innerText.text);
                 Assert.Equal(530, (int)Module<IUser>(logic).mUserInfo.mDiamond);
             });
@@ -156,12 +146,12 @@ namespace Game.Tests
                 GameBaseController arena = state.controllerRegister.GetRegistController(GameViewTag.arena);
 
                 menu.OnSelectTabMenu(ActivityTabType.taskRewards, 801);
-                Until(logic, () => tab.IsActive());
+                ServerTests.Pump(logic, () => tab.IsActive());
                 ActivityRewardsItem task = tab.GameView<TaskRewardsWindow>().GetComponentInChildren<ActivityRewardsItem>();
                 Assert.False(task.receiveBtn.isEnabled);
 
                 UICamera.Notify(task.gotoBtn.gameObject, "OnClick", null);
-                Until(logic, () => arena.IsActive());
+                ServerTests.Pump(logic, () => arena.IsActive());
                 ArenaItem[] rows = arena.GameView<ArenaWindow>().GetComponentsInChildren<ArenaItem>();
                 Assert.Equal(new[] { "Rival", "Tester" }, Array.ConvertAll(rows, r => r.nameLabel.text));
             });
@@ -175,7 +165,7 @@ namespace Game.Tests
             int queried = -1;
             flags.mOnQueryGameFlagCB = ret => queried = ret;
             flags.SendQueryGameFlagRequest();
-            Until(logic, () => queried == 0);
+            ServerTests.Pump(logic, () => queried == 0);
             ActivityMainMenuController menu = (ActivityMainMenuController)state.controllerRegister.GetRegistController(GameViewTag.activityMainMenu);
             menu.onSelectPreSendRequestHanlder = ok =>
             {

@@ -136,11 +136,11 @@ namespace Game.Tests
                 GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
 
                 UICamera.Notify(lobby.itemMailBtn.gameObject, "OnClick", null);
-                PumpUntil(logic, () => mail.IsActive());
+                ServerTests.Pump(logic, () => mail.IsActive());
                 MailItem item = mail.GameView<MailWindow>().GetComponentInChildren<MailItem>();
                 Assert.True(item.agreeBtn.gameObject.activeSelf);
                 UICamera.Notify(item.agreeBtn.gameObject, "OnClick", null);
-                PumpUntil(logic, () => tip.IsActive());
+                ServerTests.Pump(logic, () => tip.IsActive());
 
                 Assert.Equal("Friend added", tip.GameView<MessageTipWindow>().innerText.text);
                 Assert.False(item.agreeBtn.gameObject.activeSelf);
@@ -161,7 +161,7 @@ namespace Game.Tests
                 GameBaseController leave = state.controllerRegister.GetRegistController(GameViewTag.leaveMessage);
                 GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
                 UICamera.Notify(lobby.itemMailBtn.gameObject, "OnClick", null);
-                PumpUntil(logic, () => mail.IsActive());
+                ServerTests.Pump(logic, () => mail.IsActive());
 
                 MailItem message = System.Array.Find(mail.GameView<MailWindow>().GetComponentsInChildren<MailItem>(), m => m.replyBtn.gameObject.activeSelf);
                 Assert.Equal("see you", message.infoLabel.text);
@@ -170,7 +170,7 @@ namespace Game.Tests
                 LeaveMessageWindow box = leave.GameView<LeaveMessageWindow>();
                 box.contentInput.value = "thanks";
                 UICamera.Notify(box.sendBtn.gameObject, "OnClick", null);
-                PumpUntil(logic, () => tip.IsActive());
+                ServerTests.Pump(logic, () => tip.IsActive());
 
                 Assert.False(leave.IsActive());
                 Assert.Equal("Reply sent", tip.GameView<MessageTipWindow>().innerText.text);
@@ -192,16 +192,16 @@ namespace Game.Tests
                 GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
 
                 UICamera.Notify(lobby.itemFriendBtn.gameObject, "OnClick", null);
-                PumpUntil(logic, () => friend.IsActive());
+                ServerTests.Pump(logic, () => friend.IsActive());
                 FriendWindow view = friend.GameView<FriendWindow>();
                 Assert.Equal("1/50", view.friendCountLabel.text);
                 view.nameInput.value = "Seeker";
                 UICamera.Notify(view.searchBtn.gameObject, "OnClick", null);
-                PumpUntil(logic, () => search.IsActive());
+                ServerTests.Pump(logic, () => search.IsActive());
                 ContainerConfirmBoxWindow box = search.GameView<ContainerConfirmBoxWindow>();
                 Assert.Contains("Seeker", box.innerTitleLabel.text);
                 UICamera.Notify(box.confirmBt.gameObject, "OnClick", null);
-                PumpUntil(logic, () => tip.IsActive());
+                ServerTests.Pump(logic, () => tip.IsActive());
 
                 Assert.False(search.IsActive());
                 Assert.Equal("Invite sent", tip.GameView<MessageTipWindow>().innerText.text);
@@ -220,7 +220,7 @@ namespace Game.Tests
                 GameBaseController menu = state.controllerRegister.GetRegistController(GameViewTag.friendMenu);
                 GameBaseController confirm = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.containerConfirmBox);
                 UICamera.Notify(lobby.itemFriendBtn.gameObject, "OnClick", null);
-                PumpUntil(logic, () => friend.IsActive());
+                ServerTests.Pump(logic, () => friend.IsActive());
                 FriendWindow view = friend.GameView<FriendWindow>();
 
                 UICamera.Notify(view.GetComponentInChildren<FriendItem>().menuBtn.gameObject, "OnClick", null);
@@ -228,7 +228,7 @@ namespace Game.Tests
                 UICamera.Notify(menu.GameView<ContainerConfirmBoxWindow>().confirmBt.gameObject, "OnClick", null);
                 Assert.True(confirm.IsActive());
                 UICamera.Notify(confirm.GameView<ContainerConfirmBoxWindow>().confirmBt.gameObject, "OnClick", null);
-                PumpUntil(logic, () => !menu.IsActive());
+                ServerTests.Pump(logic, () => !menu.IsActive());
 
                 Assert.Equal("0/50", view.friendCountLabel.text);
                 Assert.True(view.emptyTipGo.activeSelf);
@@ -259,7 +259,7 @@ namespace Game.Tests
                 view.uiInputMessage.value = "hi all";
                 UICamera.Notify(view.btSend.gameObject, "OnClick", null);
                 Assert.Equal(string.Empty, view.uiInputMessage.value);
-                PumpUntil(logic, () => answered >= 0);
+                ServerTests.Pump(logic, () => answered >= 0);
 
                 Assert.Equal(0, answered);
                 UIChatMessageItemContent line = view.GetComponentInChildren<UIChatMessageItem>().itemContenRight;
@@ -291,7 +291,7 @@ namespace Game.Tests
                 UICamera.Notify(lobby.vipHeadBtn.gameObject, "OnClick", null);
                 Assert.True(vip.IsActive());
                 UICamera.Notify(vip.GameView<VipWindow>().vipBoxBtn.gameObject, "OnClick", null);
-                PumpUntil(logic, () => vipBox.IsActive());
+                ServerTests.Pump(logic, () => vipBox.IsActive());
                 Assert.False(vip.IsActive());
                 VipBoxItem item = vipBox.GameView<PropShopVipBoxWindow>().GetComponentInChildren<VipBoxItem>();
                 Assert.Equal("VIP 1 box", item.nameLabel.text);
@@ -321,7 +321,7 @@ namespace Game.Tests
                 UICamera.Notify(vipBox.GameView<PropShopVipBoxWindow>().GetComponentInChildren<VipBoxItem>().gameObject, "OnClick", null);
                 Assert.True(buy.IsActive());
                 UICamera.Notify(buy.GameView<VipBoxBuyWindow>().buyBtn.gameObject, "OnClick", null);
-                PumpUntil(logic, () => !buy.IsActive());
+                ServerTests.Pump(logic, () => !buy.IsActive());
 
                 Assert.Equal(40, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mDiamond);
                 UICamera.Notify(vipBox.GameView<PropShopVipBoxWindow>().GetComponentInChildren<VipBoxItem>().gameObject, "OnClick", null);
@@ -343,7 +343,7 @@ namespace Game.Tests
                 UICamera.Notify(lobby.headCollider.gameObject, "OnClick", null);
                 Assert.True(info.IsActive());
                 UICamera.Notify(info.GameView<LobbyUserInfoWindow>().settingBt.gameObject, "OnClick", null);
-                PumpUntil(logic, () => setting.IsActive());
+                ServerTests.Pump(logic, () => setting.IsActive());
                 GameSettingItem[] rows = setting.GameView<GameSettingWindow>().GetComponentsInChildren<GameSettingItem>(true);
                 Assert.Equal(6, rows.Length);
                 Assert.True(rows[4].gameObject.activeSelf);
@@ -372,7 +372,7 @@ namespace Game.Tests
                 UICamera.Notify(info.applyButton.gameObject, "OnClick", null);
                 Assert.True(use.IsActive());
                 UICamera.Notify(use.GameView<PropUseConfirmWindow>().useBt.gameObject, "OnClick", null);
-                PumpUntil(logic, () => !use.IsActive());
+                ServerTests.Pump(logic, () => !use.IsActive());
 
                 Assert.Equal("2", info.mPropItemNumberLable.text);
                 Assert.Equal(5100, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mMoney);
@@ -415,7 +415,7 @@ namespace Game.Tests
                 UICamera.Notify(box.GetComponentInChildren<PropGiftBoxItem>().gameObject, "OnClick", null);
                 Assert.True(box.confirmBt.isEnabled);
                 UICamera.Notify(box.confirmBt.gameObject, "OnClick", null);
-                PumpUntil(logic, () => tip.IsActive());
+                ServerTests.Pump(logic, () => tip.IsActive());
 
                 Assert.False(gift.IsActive());
                 Assert.Equal("Received", tip.GameView<MessageTipWindow>().innerText.text);
@@ -442,7 +442,7 @@ namespace Game.Tests
                 UICamera.Notify(view.mAddBtn.gameObject, "OnClick", null);
                 Assert.True(confirm.IsActive());
                 UICamera.Notify(confirm.GameView<ContainerConfirmBoxWindow>().confirmBt.gameObject, "OnClick", null);
-                PumpUntil(logic, () => tip.IsActive());
+                ServerTests.Pump(logic, () => tip.IsActive());
 
                 Assert.Equal("1/105", view.numLabel.text);
                 Assert.Equal(30, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mDiamond);
@@ -480,7 +480,7 @@ namespace Game.Tests
                 UICamera.Notify(view.GetComponentInChildren<GeneralShopItem>().gameObject, "OnClick", null);
                 Assert.True(buy.IsActive());
                 UICamera.Notify(buy.GameView<PropBuyConfirmWindow>().buyBt.gameObject, "OnClick", null);
-                PumpUntil(logic, () => tip.IsActive());
+                ServerTests.Pump(logic, () => tip.IsActive());
 
                 Assert.Equal("Exchanged", tip.GameView<MessageTipWindow>().innerText.text);
                 Assert.Equal("80", view.honerResItem.resValueLabel.text);
@@ -512,7 +512,7 @@ namespace Game.Tests
 
                 UICamera.Notify(view.GetComponentInChildren<GeneralBaseTallCardItem>().gameObject, "OnClick", null);
                 UICamera.Notify(view.confirmBt.gameObject, "OnClick", null);
-                PumpUntil(logic, () => tip.IsActive());
+                ServerTests.Pump(logic, () => tip.IsActive());
 
                 Assert.Equal(5300, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mMoney);
                 Assert.Null(view.GetComponentInChildren<SalePropBagItem>());
@@ -535,11 +535,11 @@ namespace Game.Tests
 
                 // What the mystery shop building in the town calls.
                 lobby.OnOpenMysteryShopHandler();
-                PumpUntil(logic, () => shop.IsActive());
+                ServerTests.Pump(logic, () => shop.IsActive());
                 UICamera.Notify(shop.GameView<MysteryShopWindow>().GetComponentInChildren<GeneralShopItem>().gameObject, "OnClick", null);
                 Assert.True(buy.IsActive());
                 UICamera.Notify(buy.GameView<PropBuyConfirmWindow>().buyBt.gameObject, "OnClick", null);
-                PumpUntil(logic, () => tip.IsActive());
+                ServerTests.Pump(logic, () => tip.IsActive());
 
                 Assert.Equal("Bought", tip.GameView<MessageTipWindow>().innerText.text);
                 Assert.Equal(4800, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mMoney);
@@ -559,7 +559,7 @@ namespace Game.Tests
                 int listed = -1;
                 halfShop.mOnQueryAllCommodity += ret => listed = ret;
                 halfShop.SendQueryAllCommodityRequest();
-                PumpUntil(logic, () => listed >= 0);
+                ServerTests.Pump(logic, () => listed >= 0);
                 GameBaseController shop = OpenController(state, GameViewTag.limitShop);
                 GameBaseController confirm = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.containerConfirmBox);
                 GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
@@ -569,7 +569,7 @@ namespace Game.Tests
                 UICamera.Notify(row.buyBtn.gameObject, "OnClick", null);
                 Assert.True(confirm.IsActive());
                 UICamera.Notify(confirm.GameView<ContainerConfirmBoxWindow>().confirmBt.gameObject, "OnClick", null);
-                PumpUntil(logic, () => tip.IsActive());
+                ServerTests.Pump(logic, () => tip.IsActive());
 
                 Assert.Equal("Bought", tip.GameView<MessageTipWindow>().innerText.text);
                 Assert.Contains("FF0000", row.buyTimesLabel.text);
@@ -588,7 +588,7 @@ namespace Game.Tests
                 GameBaseController charge = state.controllerRegister.GetRegistController(GameViewTag.charge);
 
                 UICamera.Notify(card.GameView<SeasonCardWindow>().btBuyMonthCard.gameObject, "OnClick", null);
-                PumpUntil(logic, () => charge.IsActive());
+                ServerTests.Pump(logic, () => charge.IsActive());
 
                 Assert.Equal(300, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mDiamond);
             });
@@ -649,11 +649,11 @@ namespace Game.Tests
                 GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
 
                 UICamera.Notify(menu.moneyMenuResItem.addbt.gameObject, "OnClick", null);
-                PumpUntil(logic, () => buy.IsActive());
+                ServerTests.Pump(logic, () => buy.IsActive());
                 BuyItemConfirmBoxWindow view = buy.GameView<BuyItemConfirmBoxWindow>();
                 Assert.True(view.useBt.isEnabled);
                 UICamera.Notify(view.confirmBt.gameObject, "OnClick", null);
-                PumpUntil(logic, () => tip.IsActive());
+                ServerTests.Pump(logic, () => tip.IsActive());
 
                 Assert.Equal("Silver bag+1", tip.GameView<MessageTipWindow>().innerText.text);
                 Assert.Equal(250, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mDiamond);
@@ -686,7 +686,7 @@ namespace Game.Tests
                 ChangeNameWindow box = rename.GameView<ChangeNameWindow>();
                 box.nameInput.value = "Sage";
                 UICamera.Notify(box.confirmButton.gameObject, "OnClick", null);
-                PumpUntil(logic, () => !rename.IsActive());
+                ServerTests.Pump(logic, () => !rename.IsActive());
 
                 Assert.Equal("Sage", view.nameLabel.text);
             });
@@ -706,7 +706,7 @@ namespace Game.Tests
                 GameBaseController reward = state.controllerRegister.GetRegistController(GameViewTag.treasureReward);
                 UICamera.Notify(lobby.headCollider.gameObject, "OnClick", null);
                 UICamera.Notify(info.GameView<LobbyUserInfoWindow>().settingBt.gameObject, "OnClick", null);
-                PumpUntil(logic, () => setting.IsActive());
+                ServerTests.Pump(logic, () => setting.IsActive());
 
                 GameSettingItem codeRow = setting.GameView<GameSettingWindow>().GetComponentsInChildren<GameSettingItem>()[4];
                 UICamera.Notify(codeRow.button.gameObject, "OnClick", null);
@@ -714,7 +714,7 @@ namespace Game.Tests
                 LoginActivateAccountWindow box = code.GameView<LoginActivateAccountWindow>();
                 box.activateNumInput.value = "GIFT2024";
                 UICamera.Notify(box.activateBtn.gameObject, "OnClick", null);
-                PumpUntil(logic, () => !code.IsActive());
+                ServerTests.Pump(logic, () => !code.IsActive());
 
                 Assert.True(reward.IsActive());
                 Assert.Equal(5500, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mMoney);
@@ -734,11 +734,11 @@ namespace Game.Tests
                 GameBaseController notice = state.controllerRegister.GetRegistController(GameViewTag.gameAnnouncement);
                 UICamera.Notify(lobby.headCollider.gameObject, "OnClick", null);
                 UICamera.Notify(info.GameView<LobbyUserInfoWindow>().settingBt.gameObject, "OnClick", null);
-                PumpUntil(logic, () => setting.IsActive());
+                ServerTests.Pump(logic, () => setting.IsActive());
 
                 GameSettingItem announcement = setting.GameView<GameSettingWindow>().GetComponentsInChildren<GameSettingItem>()[3];
                 UICamera.Notify(announcement.button.gameObject, "OnClick", null);
-                PumpUntil(logic, () => notice.IsActive());
+                ServerTests.Pump(logic, () => notice.IsActive());
 
                 Assert.Equal("Server maintenance at noon", notice.GameView<AnnouncementWindow>().contentLabel.text);
             });
@@ -771,7 +771,7 @@ namespace Game.Tests
                     LobbyMenuUI menu = state.controllerRegister.GetRegistController(GameViewTag.lobbyMenu).GameView<LobbyMenuUI>();
                     GameBaseController charge = state.controllerRegister.GetRegistController(GameViewTag.charge);
                     UICamera.Notify(menu.rashMenuResItem.addbt.gameObject, "OnClick", null);
-                    PumpUntil(logic, () => charge.IsActive());
+                    ServerTests.Pump(logic, () => charge.IsActive());
                     int diamonds = (int)user.mUserInfo.mDiamond;
                     GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
                     GameBaseController busy = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.gameBusy);
@@ -779,7 +779,7 @@ namespace Game.Tests
                     ChargeItem item = charge.GameView<ChargeWindow>().GetComponentInChildren<ChargeItem>();
                     UICamera.Notify(item.itemClickListener.gameObject, "OnClick", null);
                     Assert.True(busy.IsActive());
-                    PumpUntil(logic, () => tip.IsActive());
+                    ServerTests.Pump(logic, () => tip.IsActive());
 
                     Assert.Equal("Purchase failed", tip.GameView<MessageTipWindow>().innerText.text);
                     Assert.False(busy.IsActive());
@@ -841,7 +841,7 @@ namespace Game.Tests
                 ReadTables(logic.ModuleManager.GetModule<IShop>(), "mConfig", tables);
                 IUser user = logic.ModuleManager.GetModule<IUser>();
                 user.SendLogInRequest();
-                PumpUntil(logic, () => user.mUserInfo.mMainGeneralsCard != null);
+                ServerTests.Pump(logic, () => user.mUserInfo.mMainGeneralsCard != null);
                 AddHostSceneObjects();
                 // A player past the beginner's guide (the stand-in server keeps no guide step); an
                 // open charge screen keeps its purchase callback on PluginMgr.
@@ -892,16 +892,6 @@ namespace Game.Tests
             controller.SetViewActive(true);
             return controller;
         }
-
-        internal static void PumpUntil(LogicMain logic, System.Func<bool> done)
-        {
-            ServerTests.Pump(() =>
-            {
-                logic.Update();
-                return done();
-            });
-        }
-
         // A GameApp whose LogicMain talks to the given stand-in server as player 42, the lobby
         // scene's and the global loaders made from UI/UILoaderXml, the global controllers, and the lobby state,
         // its controllers registered, as the current state (its scene taken as loaded).

@@ -231,6 +231,16 @@ namespace Game.Tests
             Assert.True(done(), "no answer within 30 s");
         }
 
+        // Frames of the engine and of LogicMain until the answer is in.
+        internal static void Pump(LogicMain logic, Func<bool> done)
+        {
+            Pump(() =>
+            {
+                logic.Update();
+                return done();
+            });
+        }
+
         // Starts the server (which reads the request-body key, DATA/key, when no one has yet) and
         // afterwards puts Tools.Encryption back as it found it: InitEncryption may run only once.
         internal static void WithServer(Action<GameServer.Server> test, string dataFolder = null)
