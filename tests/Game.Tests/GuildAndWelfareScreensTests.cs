@@ -43,17 +43,7 @@ namespace Game.Tests
                     logic.ModuleManager.NetMgr.SetServerURL("http://127.0.0.1:" + server.Port);
                     typeof(GameApp).GetField("_Logic", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(GameApp.Inst, logic);
                 }
-                GameApp.Inst.UILockMgr = new GameObject("UILock").AddComponent<UILock>();
-                GameObject mask = new GameObject("MaskPanel");
-                mask.AddComponent<UIPanel>();
-                GameObject cover = new GameObject("Mask");
-                cover.transform.parent = mask.transform;
-                cover.AddComponent<UISprite>();
-                GameApp.Inst.maskPanel = mask.AddComponent<UIGameMaskPanel>();
-                mask.SetActive(false);
-                GameObject camera = new GameObject("Camera");
-                camera.AddComponent<Camera>();
-                camera.AddComponent<UICamera>();
+                Screens1Tests.AddHostSceneObjects();
                 try
                 {
                     test(state, logic);
@@ -61,6 +51,7 @@ namespace Game.Tests
                 finally
                 {
                     Resources.UnloadUnusedAssets();
+                    ArtSharedDll.ResourceManagerHolder.Instance = null;
                 }
             }, ServerTests.DataFolder("GuildAndWelfareScreens"));
         }
@@ -508,19 +499,7 @@ namespace Game.Tests
             InLobby((state, logic) =>
             {
                 LanguageMgr.languageData.activityRewards_TotalPay = "Top up {0}";
-                IRegisterReward flags = Module<IRegisterReward>(logic);
-                int queried = -1;
-                flags.mOnQueryGameFlagCB = ret => queried = ret;
-                flags.SendQueryGameFlagRequest();
-                ServerTests.Pump(logic, () => queried == 0);
-                ActivityMainMenuController menu = (ActivityMainMenuController)state.controllerRegister.GetRegistController(GameViewTag.activityMainMenu);
-                menu.onSelectPreSendRequestHanlder = ok =>
-                {
-                    if (ok)
-                    {
-                        menu.SetViewActive(true);
-                    }
-                };
+                ActivityMainMenuController menu = MoreScreens3Tests.WelfareMenu(state, logic);
                 GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.payRewards);
 
                 menu.OnSelectTabMenu(ActivityTabType.payRewards, 501);
@@ -849,19 +828,7 @@ namespace Game.Tests
             InLobby((state, logic) =>
             {
                 LanguageMgr.languageData.activityRewards_TotalLogin = "Log in {0} days";
-                IRegisterReward flags = Module<IRegisterReward>(logic);
-                int queried = -1;
-                flags.mOnQueryGameFlagCB = ret => queried = ret;
-                flags.SendQueryGameFlagRequest();
-                ServerTests.Pump(logic, () => queried == 0);
-                ActivityMainMenuController menu = (ActivityMainMenuController)state.controllerRegister.GetRegistController(GameViewTag.activityMainMenu);
-                menu.onSelectPreSendRequestHanlder = ok =>
-                {
-                    if (ok)
-                    {
-                        menu.SetViewActive(true);
-                    }
-                };
+                ActivityMainMenuController menu = MoreScreens3Tests.WelfareMenu(state, logic);
                 GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.loadRewards);
 
                 menu.OnSelectTabMenu(ActivityTabType.loadRewards, 601);

@@ -167,7 +167,7 @@ namespace Game.Tests
         [Fact]
         public void AwakeShopGoodsAreBought()
         {
-            WithLobby(tables => tables.item_template.mItems.Add(SilverBag()), (logic, state) =>
+            WithLobby(tables => tables.item_template.mItems.Add(Screens1Tests.SilverBag()), (logic, state) =>
             {
                 LanguageMgr.languageData.VipBoxBuy_BuySuccess = "Bought";
                 IGeneralsAwake awake = logic.ModuleManager.GetModule<IGeneralsAwake>();
@@ -328,17 +328,6 @@ namespace Game.Tests
 
                 Assert.Equal("Rival", arena.GameView<ArenaWindow>().GetComponentInChildren<ArenaItem>().nameLabel.text);
             });
-        }
-
-        // The item the log-in reply holds three of.
-        static ItemTemplate SilverBag()
-        {
-            ItemTemplate silverBag = new ItemTemplate();
-            silverBag.mTemplateId = 9;
-            silverBag.mType = ItemType.IT_AddMoney;
-            silverBag.mName = "Silver bag";
-            silverBag.mOverCount = 99;
-            return silverBag;
         }
 
         // The lobby (Screens1Tests.OpenLobby) against the stand-in server with this data folder,

@@ -22,17 +22,7 @@ namespace Game.Tests
             {
                 LogicMain logic;
                 LobbyStateHandler state = Screens1Tests.OpenLobby(server, out logic);
-                GameApp.Inst.UILockMgr = new GameObject("UILock").AddComponent<UILock>();
-                GameObject mask = new GameObject("MaskPanel");
-                mask.AddComponent<UIPanel>();
-                GameObject cover = new GameObject("Mask");
-                cover.transform.parent = mask.transform;
-                cover.AddComponent<UISprite>();
-                GameApp.Inst.maskPanel = mask.AddComponent<UIGameMaskPanel>();
-                mask.SetActive(false);
-                GameObject camera = new GameObject("Camera");
-                camera.AddComponent<Camera>();
-                camera.AddComponent<UICamera>();
+                Screens1Tests.AddHostSceneObjects();
                 GameConfigData config = GameServer.Registrations.EmptyConfig();
                 config.arena_rank_template.mRewards.Add(new ArenaRankReward());
                 config.appearanceLib = new RuntimeAppearanceLib(null);
@@ -55,6 +45,7 @@ namespace Game.Tests
                 finally
                 {
                     Resources.UnloadUnusedAssets();
+                    ArtSharedDll.ResourceManagerHolder.Instance = null;
                 }
             }, ServerTests.DataFolder("MoreScreens3"));
         }
@@ -159,7 +150,7 @@ namespace Game.Tests
 
         // The game flags queried (the welfare activities they name), the activity menu shows
         // itself once a tab's query is answered.
-        static ActivityMainMenuController WelfareMenu(LobbyStateHandler state, LogicMain logic)
+        internal static ActivityMainMenuController WelfareMenu(LobbyStateHandler state, LogicMain logic)
         {
             IRegisterReward flags = Module<IRegisterReward>(logic);
             int queried = -1;

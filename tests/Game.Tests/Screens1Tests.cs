@@ -793,7 +793,7 @@ namespace Game.Tests
         }
 
         // The item the log-in reply holds three of.
-        static ItemTemplate SilverBag()
+        internal static ItemTemplate SilverBag()
         {
             ItemTemplate silverBag = new ItemTemplate();
             silverBag.mTemplateId = 9;
@@ -873,6 +873,9 @@ namespace Game.Tests
             GameApp.Inst.UILockMgr = new GameObject("UILock").AddComponent<UILock>();
             GameObject mask = new GameObject("MaskPanel");
             mask.AddComponent<UIPanel>();
+            GameObject cover = new GameObject("Mask");
+            cover.transform.parent = mask.transform;
+            cover.AddComponent<UISprite>();
             GameApp.Inst.maskPanel = mask.AddComponent<UIGameMaskPanel>();
             mask.SetActive(false);
             ArtSharedDll.ResourceManagerHolder.Instance = new ArtSharedDll.SkillSystemResourcePool(new ClientSkillSystemResoucesLoader(), ArtSharedDll.SkillSystemResourcePool.EStratigy.LessMemory);

@@ -733,13 +733,7 @@ namespace Game.Tests
             {
                 LogicMain logic;
                 LobbyStateHandler state = Screens1Tests.OpenLobby(server, out logic);
-                GameObject mask = new GameObject("MaskPanel");
-                mask.AddComponent<UIPanel>();
-                GameObject cover = new GameObject("Mask");
-                cover.transform.parent = mask.transform;
-                cover.AddComponent<UISprite>();
-                GameApp.Inst.maskPanel = mask.AddComponent<UIGameMaskPanel>();
-                mask.SetActive(false);
+                Screens1Tests.AddHostSceneObjects();
                 LobbySceneManager lobbyScene = GameApp.Inst.CurrSceneMgr.gameObject.AddComponent<LobbySceneManager>();
                 lobbyScene.loaderRegistHandler = GameApp.Inst.CurrSceneMgr.loaderRegistHandler;
                 GameApp.Inst.CurrSceneMgr = lobbyScene;
@@ -765,8 +759,15 @@ namespace Game.Tests
                 user.m_uicb = null;
                 // Server times in the replies are absolute: the server's clock is this one.
                 TimeUtil.SetServerTime(TimeUtil.GetNowUnixTicks());
-                test(state, logic);
-                Resources.UnloadUnusedAssets();
+                try
+                {
+                    test(state, logic);
+                }
+                finally
+                {
+                    Resources.UnloadUnusedAssets();
+                    ArtSharedDll.ResourceManagerHolder.Instance = null;
+                }
             }, ServerTests.DataFolder("Screens3"));
         }
     }
