@@ -2,7 +2,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The evolution of one pet: the advance button sends the pet with the item costs of its advance
-/// row, and the view shows the pet the server made of it; the close is handed on to the opener.
+/// row, and the result screen shows the pet the server made of it; the close is handed on to the
+/// opener.
 /// </summary>
 public class PetAdvenceController : GameUIController
 {
@@ -46,7 +47,11 @@ public class PetAdvenceController : GameUIController
             ProcessErrorCode(retCode);
             return;
         }
-        GameView<PetAdvenceWindow>().SetData(pet);
+        mainPet = pet;
+        PetAdvenceResultController resultController = GetController<PetAdvenceResultController>(GameViewTag.petAdvenceResult);
+        resultController.petId = pet.mId;
+        resultController.SetViewActive(true);
+        SetViewActive(false);
     }
 
     private void OnClickClose()

@@ -160,7 +160,7 @@ namespace Game.Tests
         }
 
         // The nest's evolve button on a pet of level 20 opens the advance screen on it; its advance
-        // button sends the pet, and the screen shows the pet the server made of it.
+        // button sends the pet, and the result screen shows the pet the server made of it.
         [Fact]
         public void PetAdvanceShowsAdvancedPet()
         {
@@ -170,15 +170,16 @@ namespace Game.Tests
                 LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
                 PetNestItem item = OpenNest(state);
                 PetAdvenceController controller = Open<PetAdvenceController>(state, GameViewTag.petAdvence);
+                GameBaseController result = Open<GameBaseController>(state, GameViewTag.petAdvenceResult);
 
                 UICamera.Notify(item.mEvolveBtn.gameObject, "OnClick", null);
                 Assert.True(controller.IsActive());
                 PetAdvenceWindow view = controller.GameView<PetAdvenceWindow>();
                 Assert.Equal("小青龙", view.petNameLabel.text);
                 UICamera.Notify(view.advenceBtn.gameObject, "OnClick", null);
-                Pump(logic, () => view.petNameLabel.text != "小青龙");
+                Pump(logic, () => result.IsActive());
 
-                Assert.Equal("青龙", view.petNameLabel.text);
+                Assert.Equal("青龙", result.GameView<PetAdvenceResultWindow>().petNameLabel.text);
                 Assert.Equal(2, (int)logic.ModuleManager.GetModule<IPet>().GetPetById(33).mAdvancedLevel);
             }, ServerTests.DataFolder("MoreScreens2"));
         }
