@@ -28,7 +28,7 @@ namespace Game.Tests
             EquipBagController bag = Open<EquipBagController>(state, GameViewTag.equipBag);
             bag.selectIndex = 1;
             bag.SetViewActive(true);
-            TreasureInfoItem info = bag.GameView<EquipBagWindow>().treasureInfoPool.GetComponentInChildren<TreasureInfoItem>(true);
+            TreasureInfoItem info = bag.GameView<EquipBagWindow>().treasureInfoPool.GetComponentsInChildren<TreasureInfoItem>(true)[0];
             TreasureOperateController controller = Open<TreasureOperateController>(state, GameViewTag.treasureOperate);
 
             UICamera.Notify(button(info).gameObject, "OnClick", null);
@@ -82,7 +82,7 @@ namespace Game.Tests
                 message.Treasure_StrengthenTreasureRequest request = (message.Treasure_StrengthenTreasureRequest)sent.Find(m => m is message.Treasure_StrengthenTreasureRequest);
                 Assert.Equal(new List<int> { 72 }, request.consume_ids);
                 Assert.Null(treasures.GetTreasureById(72));
-                Assert.Equal("2", view.GetComponentInChildren<Logic.CardExpPreviewItem>(true).levelItem.GetComponent<UILabel>().text);
+                Assert.Equal("2", view.GetComponentsInChildren<Logic.CardExpPreviewItem>(true)[0].levelItem.GetComponent<UILabel>().text);
             }, ServerTests.DataFolder("TreasureOperate"));
         }
 
@@ -107,7 +107,7 @@ namespace Game.Tests
                 Assert.Equal(71, request.treasure_id);
                 Assert.Equal(new List<string> { "0:72", "2:6401" }, request.cost.ConvertAll(c => c.source_type + ":" + c.source_id));
                 Assert.Equal(1, logic.ModuleManager.GetModule<ITreasure>().GetTreasureById(71).mRefineLevel);
-                Assert.Equal("70", success.GameView<TreasureInfoWindow>().GetComponentInChildren<RefineSliderItem>(true).valueLabel.text);
+                Assert.Equal("+70", success.GameView<TreasureInfoWindow>().GetComponentsInChildren<RefineSliderItem>(true)[0].valueLabel.text);
             }, ServerTests.DataFolder("TreasureOperate"));
         }
     }
