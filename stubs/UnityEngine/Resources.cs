@@ -240,9 +240,12 @@ namespace UnityEngine
         // Blank art: the requested type, or for an untyped load the type the file's extension names.
         private static Object Placeholder(string ext, string name, Type type)
         {
-            if (type == typeof(Object))
+            // A typed load of a file whose extension names a derived type (a render texture
+            // asset for a Texture field) gives that type, as the engine does.
+            Type named = TypeForExtension(ext);
+            if (type == typeof(Object) || (named != null && type.IsAssignableFrom(named)))
             {
-                type = TypeForExtension(ext);
+                type = named;
             }
             if (type == null || type.IsAbstract || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)
                 || typeof(ScriptableObject).IsAssignableFrom(type) || type == typeof(TextAsset))
@@ -270,6 +273,8 @@ namespace UnityEngine
                     return typeof(Font);
                 case ".anim":
                     return typeof(AnimationClip);
+                case ".rendertexture":
+                    return typeof(RenderTexture);
             }
             return null;
         }
