@@ -210,6 +210,10 @@ public class ActivityMainMenuController : GameUIController
         {
             ((TaskRewardsController)controller).activityId = multShowAcivityId;
         }
+        else if (controller is ActivityTotalRechargeDaysController)
+        {
+            ((ActivityTotalRechargeDaysController)controller).activityId = multShowAcivityId;
+        }
         if (mTabController != null)
         {
             mTabController.SetViewActive(true);

@@ -300,6 +300,7 @@ public class LobbyStateHandler : GameStateHandlerBase
         RegistControllerHandler(new ExploringController(), GameViewTag.exploring);
         RegistControllerHandler(new ExploringCaveController(), GameViewTag.exploringCave);
         RegistControllerHandler(new ExploringReportController(), GameViewTag.exploringReport);
+        RegistControllerHandler(new ExploringRobeRewardController(), GameViewTag.exploringRobeReward);
 
         RegistControllerHandler(new PetChangeSkillController(), GameViewTag.petChangeSkill);
         RegistControllerHandler(new PetChangeHeroController(), GameViewTag.petChangeHero);

@@ -46,9 +46,9 @@ public class TotalRechargeDaysData
         {
             if (info.day == reward_day)
             {
-                info.taken = 1;
+                info.taken = (int)GetOrNot.haveGet;
             }
-            if (info.taken != 1)
+            if (info.taken != (int)GetOrNot.haveGet)
             {
                 left = true;
             }
