@@ -107,6 +107,10 @@ public class ActivityMainMenuController : GameUIController
                 GetGameModule<IWelfare>().mOnQueryWelfareQuestCb += OnWelfareQuestCb;
                 GetGameModule<IWelfare>().SendQueryWelfareQuestRequest(multShowAcivityId);
                 break;
+            case ActivityTabType.payOnceRewards:
+                GetGameModule<IChargeRewards>().mOnQueryChargeRewardsInfoCb += OnChargeRewardsCb;
+                GetGameModule<IChargeRewards>().SendQueryChargeRewardsInfoRequest(multShowAcivityId);
+                break;
             case ActivityTabType.totalRechargeDays:
                 {
                     ITotalRechargeDays module = GetGameModule<ITotalRechargeDays>();
@@ -141,6 +145,12 @@ public class ActivityMainMenuController : GameUIController
     private void OnWelfareQuestCb(int ret, long activityId)
     {
         GetGameModule<IWelfare>().mOnQueryWelfareQuestCb -= OnWelfareQuestCb;
+        OnPreRequestCb(ret);
+    }
+
+    private void OnChargeRewardsCb(int ret, long activityId)
+    {
+        GetGameModule<IChargeRewards>().mOnQueryChargeRewardsInfoCb -= OnChargeRewardsCb;
         OnPreRequestCb(ret);
     }
 
@@ -209,6 +219,10 @@ public class ActivityMainMenuController : GameUIController
         else if (controller is TaskRewardsController)
         {
             ((TaskRewardsController)controller).activityId = multShowAcivityId;
+        }
+        else if (controller is PayOnceRewardsController)
+        {
+            ((PayOnceRewardsController)controller).mActivityId = multShowAcivityId;
         }
         else if (controller is ActivityTotalRechargeDaysController)
         {
