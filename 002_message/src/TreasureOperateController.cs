@@ -16,6 +16,7 @@ public class TreasureOperateController : GameUIController
     private Treasure mTreasure;
     private ArrayList mCardList;
     private GeneralsEquipPosType mPosType;
+    private bool mIsShowReplaceOrUnload;
     private List<Treasure> mSelectTreasures = new List<Treasure>();
     private TreasureInfoItem mInfoItem;
 
@@ -33,6 +34,8 @@ public class TreasureOperateController : GameUIController
         mCardList = cardList;
         mPosType = posType;
         mSelectTreasures = new List<Treasure>();
+        // Only the general info opens it on a book or horse slot, where the treasure is worn.
+        mIsShowReplaceOrUnload = posType == GeneralsEquipPosType.GEPT_Book || posType == GeneralsEquipPosType.GEPT_Horse;
     }
 
     protected override void OnOpenView()
@@ -77,8 +80,10 @@ public class TreasureOperateController : GameUIController
         {
             mInfoItem = window.infoPool.SetSpawnCount<TreasureInfoItem>();
             mInfoItem.onGetRefineShowAttrHandler = treasureModule.GetRefineShowAttr;
+            mInfoItem.onReplaceBtnHandler = OnClickReplaceBtn;
+            mInfoItem.onUnloadBtnHandler = OnClickUnloadBtn;
         }
-        mInfoItem.SetData(mTreasure, false, false, false);
+        mInfoItem.SetData(mTreasure, false, mIsShowReplaceOrUnload, mIsShowReplaceOrUnload);
 
         // The strengthen page: the picked materials in their slots and what feeding them gives.
         for (int i = 0; i < window.holeItems.Length; i++)
@@ -267,6 +272,39 @@ public class TreasureOperateController : GameUIController
     {
         List<Item> essences = GetGameModule<IItem>().GetItemListByType(ItemType.IT_TreasureEssence);
         return essences.Count != 0 ? essences[0] : null;
+    }
+
+    /// <summary>
+    /// Hides this view and opens the treasure picker on the treasures the owner can wear in this
+    /// slot; the one picked goes back to the general info to be put on.
+    /// </summary>
+    private void OnClickReplaceBtn()
+    {
+        GeneralsCard owner = mTreasure.mOwner;
+        GeneralsEquipPosType posType = mPosType;
+        SetViewActive(false);
+
+        SelectEquipController selectEquip = GetController<SelectEquipController>(GameViewTag.selectEquip);
+        selectEquip.OnSelectCallBack = delegate(BaseEquip reBaseEquip)
+        {
+            if (onUnLoadOrReplaceHandler != null)
+            {
+                onUnLoadOrReplaceHandler(reBaseEquip, posType, true);
+            }
+        };
+        IGenerals generalsModule = GetGameModule<IGenerals>();
+        List<Treasure> filterList = GetGameModule<ITreasure>().mTreasureList.FindAll(p => !generalsModule.GeneralsCanPutOnEquip(posType, owner, p));
+        selectEquip.filterIdList = filterList.ConvertAll(p => p.mId);
+        selectEquip.SetSelectIndex(1, true);
+        selectEquip.SetViewActive(true);
+    }
+
+    private void OnClickUnloadBtn()
+    {
+        if (onUnLoadOrReplaceHandler != null)
+        {
+            onUnLoadOrReplaceHandler(mTreasure, mTreasure.mPos);
+        }
     }
 
     private void OnClickClose()

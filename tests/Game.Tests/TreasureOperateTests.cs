@@ -110,5 +110,42 @@ namespace Game.Tests
                 Assert.Equal("+70", success.GameView<TreasureInfoWindow>().GetComponentsInChildren<RefineSliderItem>(true)[0].valueLabel.text);
             }, ServerTests.DataFolder("TreasureOperate"));
         }
+
+        // The general info of a general wearing treasure 71 as his book: the book's slot opens the
+        // operate screen, its replace button the treasure picker, and the other book (72) picked
+        // there is sent as the general's new book and worn after the reply.
+        [Fact]
+        public void WornBookReplacedFromGeneralInfo()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                GeneralsCard general = logic.ModuleManager.GetModule<IGenerals>().GetGeneralById(11);
+                general.PutOnEquip(GeneralsEquipPosType.GEPT_Book, logic.ModuleManager.GetModule<ITreasure>().GetTreasureById(71));
+                BagCardInfoController info = Open<BagCardInfoController>(state, GameViewTag.bagCardInfo);
+                info.SetShowCardList(general, new System.Collections.ArrayList { general });
+                info.SetViewActive(true);
+                TreasureOperateController controller = Open<TreasureOperateController>(state, GameViewTag.treasureOperate);
+                SelectEquipController picker = Open<SelectEquipController>(state, GameViewTag.selectEquip);
+                List<ProtoBuf.IExtensible> sent = Sent(logic);
+
+                GeneralEquipBlockItem book = Array.Find(info.GameView<BagCardInfoWindow>().GetComponentsInChildren<GeneralEquipBlockItem>(true), i => i.posType == GeneralsEquipPosType.GEPT_Book);
+                UICamera.Notify(book.gameObject, "OnClick", null);
+                Assert.True(controller.IsActive());
+                UICamera.Notify(controller.GameView<TreasureOperateWindow>().GetComponentsInChildren<TreasureInfoItem>(true)[0].replaceBtn.gameObject, "OnClick", null);
+                Assert.True(picker.IsActive());
+                SelectEquipWindow pickerView = picker.GameView<SelectEquipWindow>();
+                GeneralBaseTallCardItem other = Array.Find(pickerView.mgeneralEquipListPanel.GetComponentsInChildren<GeneralBaseTallCardItem>(true), i => i.card is Treasure && ((Treasure)i.card).mId == 72);
+                UICamera.Notify(other.gameObject, "OnClick", null);
+                UICamera.Notify(pickerView.treasureInfoPool.GetComponentsInChildren<TreasureInfoItem>(true)[0].equipButton.gameObject, "OnClick", null);
+                ServerTests.Pump(logic, () => general.GetEquip(GeneralsEquipPosType.GEPT_Book) != null && general.GetEquip(GeneralsEquipPosType.GEPT_Book).mId == 72);
+
+                message.General_ChangeEquipRequest request = (message.General_ChangeEquipRequest)sent.Find(m => m is message.General_ChangeEquipRequest);
+                Assert.Equal(11, request.general_id);
+                Assert.Equal(72, request.equip_change_info.Find(c => c.equip_pos == (int)GeneralsEquipPosType.GEPT_Book).equip_id);
+                Assert.True(info.IsActive());
+            }, ServerTests.DataFolder("TreasureOperate"));
+        }
     }
 }
