@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
@@ -124,7 +125,7 @@ namespace Game.Tests
                 GeneralsCard general = logic.ModuleManager.GetModule<IGenerals>().GetGeneralById(11);
                 general.PutOnEquip(GeneralsEquipPosType.GEPT_Book, logic.ModuleManager.GetModule<ITreasure>().GetTreasureById(71));
                 BagCardInfoController info = Open<BagCardInfoController>(state, GameViewTag.bagCardInfo);
-                info.SetShowCardList(general, new System.Collections.ArrayList { general });
+                info.SetShowCardList(general, new ArrayList { general });
                 info.SetViewActive(true);
                 TreasureOperateController controller = Open<TreasureOperateController>(state, GameViewTag.treasureOperate);
                 SelectEquipController picker = Open<SelectEquipController>(state, GameViewTag.selectEquip);
