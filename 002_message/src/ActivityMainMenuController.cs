@@ -111,6 +111,10 @@ public class ActivityMainMenuController : GameUIController
                 GetGameModule<IChargeRewards>().mOnQueryChargeRewardsInfoCb += OnChargeRewardsCb;
                 GetGameModule<IChargeRewards>().SendQueryChargeRewardsInfoRequest(multShowAcivityId);
                 break;
+            case ActivityTabType.limitShop:
+                GetGameModule<IHalfShop>().mOnQueryAllCommodity += OnHalfShopCb;
+                GetGameModule<IHalfShop>().SendQueryAllCommodityRequest();
+                break;
             case ActivityTabType.totalRechargeDays:
                 {
                     ITotalRechargeDays module = GetGameModule<ITotalRechargeDays>();
@@ -151,6 +155,12 @@ public class ActivityMainMenuController : GameUIController
     private void OnChargeRewardsCb(int ret, long activityId)
     {
         GetGameModule<IChargeRewards>().mOnQueryChargeRewardsInfoCb -= OnChargeRewardsCb;
+        OnPreRequestCb(ret);
+    }
+
+    private void OnHalfShopCb(int ret)
+    {
+        GetGameModule<IHalfShop>().mOnQueryAllCommodity -= OnHalfShopCb;
         OnPreRequestCb(ret);
     }
 

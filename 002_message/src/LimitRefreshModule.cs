@@ -102,7 +102,10 @@ public class LimitRefreshModule : GameModule, ILimitRefresh
             }
             if (response.half_shop != null)
             {
-                GetModule<IHalfShop>().mHasCanBuyCommodity = response.half_shop.has_reward != 0;
+                IHalfShop halfShop = GetModule<IHalfShop>();
+                halfShop.mHasCanBuyCommodity = response.half_shop.has_reward != 0;
+                halfShop.mBeginTime = response.half_shop.start_time;
+                halfShop.mEndTime = response.half_shop.end_time;
             }
         }
         if (mOnQueryTimeActivityCb != null)

@@ -148,6 +148,35 @@ namespace Game.Tests
             });
         }
 
+        // The activity menu's half-price shop tab asks the server for its bundles and opens on
+        // them; buying one, confirmed, sends the purchase and the diamonds and bought count come
+        // back.
+        [Fact]
+        public void LimitShopTabBuysBundle()
+        {
+            InLobby(config => { }, (state, logic) =>
+            {
+                LanguageMgr.languageData.activityLimitShop_goodsName = "Bundle ";
+                LanguageMgr.languageData.VipBoxBuy_BuySuccess = "Bought";
+                ActivityMainMenuController menu = WelfareMenu(state, logic);
+                GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.limitShop);
+                GameBaseController confirm = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.containerConfirmBox);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+
+                menu.OnSelectTabMenu(ActivityTabType.limitShop, -1);
+                ServerTests.Pump(logic, () => tab.IsActive());
+                LimitShopItem bundle = tab.GameView<LimitShopWindow>().GetComponentInChildren<LimitShopItem>();
+                Assert.Equal("Bundle 3", bundle.titleLabel.text);
+
+                UICamera.Notify(bundle.buyBtn.gameObject, "OnClick", null);
+                UICamera.Notify(confirm.GameView<ContainerConfirmBoxWindow>().confirmBt.gameObject, "OnClick", null);
+                ServerTests.Pump(logic, () => tip.IsActive());
+                Assert.Equal("Bought", tip.GameView<MessageTipWindow>().innerText.text);
+                Assert.Equal(300, (int)Module<IUser>(logic).mUserInfo.mDiamond);
+                Assert.Equal(1, Module<IHalfShop>(logic).mHalfShopCommoditys[0].mHasBuyCount);
+            });
+        }
+
         // The game flags queried (the welfare activities they name), the activity menu shows
         // itself once a tab's query is answered.
         internal static ActivityMainMenuController WelfareMenu(LobbyStateHandler state, LogicMain logic)
