@@ -52,7 +52,12 @@ namespace Game.Tests
                 LanguageMgr.languageData.global_prompt_connection_failed_title = "No connection";
                 LanguageMgr.languageData.global_prompt_connection_failed_retry = "Retry";
                 new GlobalUIEventHandler().Init();
+                // The game flags the lobby asks for as it opens are in first: any reply takes the
+                // confirm away.
+                bool flags = false;
+                logic.ModuleManager.GetModule<IRegisterReward>().mOnQueryGameFlagCB += ret => flags = true;
                 LobbyMainWindow lobby = Screens1Tests.OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+                ServerTests.Pump(logic, () => flags);
                 GameBaseController mail = state.controllerRegister.GetRegistController(GameViewTag.mail);
                 GameBaseController confirm = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.gameCanotLoadConfirm);
                 NetManager net = logic.ModuleManager.NetMgr;
