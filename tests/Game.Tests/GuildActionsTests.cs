@@ -1,0 +1,137 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using Spark.Common;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The guild screens' actions not driven elsewhere: each screen opened as its caller opens it
+    // in the lobby, its button clicked, its request answered by the stand-in server from
+    // GuildActions/data, and what the screen shows from the reply.
+    public class GuildActionsTests
+    {
+        public GuildActionsTests()
+        {
+            EngineHost.Reset();
+        }
+
+        // The lobby on the stand-in server with this class's replies, the host's scene objects
+        // added; afterwards the loaded prefabs, whose art some tests fill in, are forgotten.
+        static void InLobby(Action<LobbyStateHandler, LogicMain> test)
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens1Tests.OpenLobby(server, out logic);
+                Screens1Tests.AddHostSceneObjects();
+                try
+                {
+                    test(state, logic);
+                }
+                finally
+                {
+                    Resources.UnloadUnusedAssets();
+                    ArtSharedDll.ResourceManagerHolder.Instance = null;
+                }
+            }, ServerTests.DataFolder("GuildActions"));
+        }
+
+        static void Click(Component button)
+        {
+            UICamera.Notify(button.gameObject, "OnClick", null);
+        }
+
+        static T Module<T>(LogicMain logic) where T : class
+        {
+            return logic.ModuleManager.GetModule<T>();
+        }
+
+        static T Template<T>(string url) where T : Component
+        {
+            return (Resources.Load(url) as GameObject).GetComponent<T>();
+        }
+
+        // The guild screens' own helpers (GuildAndWelfareScreensTests), called as they are.
+        static object Guild(string name, Type generic, params object[] args)
+        {
+            MethodInfo method = null;
+            foreach (MethodInfo m in typeof(GuildAndWelfareScreensTests).GetMethods(BindingFlags.NonPublic | BindingFlags.Static))
+            {
+                ParameterInfo[] parameters = m.GetParameters();
+                bool fits = m.Name == name && parameters.Length == args.Length;
+                for (int i = 0; fits && i < args.Length; i++)
+                {
+                    fits = parameters[i].ParameterType.IsGenericParameter || parameters[i].ParameterType.IsInstanceOfType(args[i]);
+                }
+                if (fits)
+                {
+                    method = m;
+                }
+            }
+            return (generic != null ? method.MakeGenericMethod(generic) : method).Invoke(null, args);
+        }
+
+        // The guild the player made (as its leader), its main screen open as the guild list
+        // opens it, over the lobby scene's NGUI root and main camera.
+        static GameBaseController OpenGuildMain(LobbyStateHandler state, LogicMain logic)
+        {
+            IFaction faction = Module<IFaction>(logic);
+            Guild("ReadTable", null, faction, "Faction", "faction");
+            Guild("MainGeneral", null, logic, "Wen");
+            faction.SendCreateFactionRequest("Azure Peak");
+            ServerTests.Pump(logic, () => faction.mFactionInfo != null);
+            GameApp.Inst.CurrSceneMgr.loaderRegistHandler.gameObject.AddComponent<UIRoot>();
+            GameObject camera = new GameObject("Main Camera");
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
+            GameBaseController main = state.controllerRegister.GetRegistController(GameViewTag.factionMain);
+            main.SetViewActive(true);
+            return main;
+        }
+
+        // The leader taps the guild's announcement, types a new one in the editor and confirms:
+        // the main screen shows the notice the server keeps.
+        [Fact]
+        public void GuildNoticeEditShowsNewNotice()
+        {
+            InLobby((state, logic) =>
+            {
+                LanguageMgr.languageData.faction_operSucc = "Done";
+                GameBaseController main = OpenGuildMain(state, logic);
+                FactionMainWindow view = main.GameView<FactionMainWindow>();
+                GameBaseController editor = state.controllerRegister.GetRegistController(GameViewTag.factionInfoEditor);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+
+                UICamera.Notify(view.enounceCollider.gameObject, "OnClick", null);
+                Assert.True(editor.IsActive());
+                FactionInfoEditorWindow edit = editor.GameView<FactionInfoEditorWindow>();
+                edit.enounceInput.value = "Train at dawn";
+                Click(edit.btnConfirm);
+                ServerTests.Pump(logic, () => tip.IsActive());
+                Assert.Equal("Done", tip.GameView<MessageTipWindow>().innerText.text);
+                Assert.Contains("Train at dawn", view.factionEnounceContent.text);
+            });
+        }
+
+        // The main screen's event log button asks for the guild's events and opens the log,
+        // which lists the server's record.
+        [Fact]
+        public void GuildEventLogListsRecords()
+        {
+            InLobby((state, logic) =>
+            {
+                LanguageMgr.languageData.faction_buildUpgrade = "{0}{1} up to {2}";
+                LanguageMgr.languageData.faction_hall = "Hall";
+                GameBaseController main = OpenGuildMain(state, logic);
+                GameBaseController log = state.controllerRegister.GetRegistController(GameViewTag.factionEventLog);
+
+                Click(main.GameView<FactionMainWindow>().btnFactionEventLog);
+                ServerTests.Pump(logic, () => log.IsActive());
+                FactionEventLogItem[] rows = log.GameView<FactionEventLogWindow>().GetComponentsInChildren<FactionEventLogItem>();
+                Assert.Equal(new[] { "Hall up to 3" }, Array.ConvertAll(rows, r => r.logDesc.text));
+            });
+        }
+    }
+}
