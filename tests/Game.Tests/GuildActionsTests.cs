@@ -133,5 +133,80 @@ namespace Game.Tests
                 Assert.Equal(new[] { "Hall up to 3" }, Array.ConvertAll(rows, r => r.logDesc.text));
             });
         }
+
+        // The main screen's rank button asks for the guild ranking and opens it on the server's
+        // guilds and the player's guild's rank; a name searched there opens that guild's card.
+        [Fact]
+        public void GuildRankListsGuildsAndSearchesByName()
+        {
+            InLobby((state, logic) =>
+            {
+                // The ranking's art: one page of ten rows in the swipe's grid.
+                FactionRankWindow art = Template<FactionRankWindow>("UI/Prefab/Faction/FactionRankWindow");
+                art.swipeComp.pcc = art.swipeComp.gameObject.AddComponent<UIPageControlComp>();
+                art.swipeComp.pcc.pageSize = 10;
+                art.swipeComp.grid = art.pageGrid.gameObject.AddComponent<UIGrid>();
+                GameObject page = new GameObject("page");
+                page.transform.parent = art.pageGrid.transform;
+                FactionRankContainer rows = page.AddComponent<FactionRankContainer>();
+                rows.container = page.AddComponent<UIGridPlusComp>();
+                rows.itemPool = page.AddComponent<UIPrefabPool>();
+                rows.itemPool.game_Prefab = Resources.Load("UI/Prefab/Faction/FactionListItem") as GameObject;
+                GameBaseController main = OpenGuildMain(state, logic);
+                GameBaseController rank = state.controllerRegister.GetRegistController(GameViewTag.factionRank);
+                GameBaseController search = state.controllerRegister.GetRegistController(GameViewTag.factionSearch);
+
+                Click(main.GameView<FactionMainWindow>().btnFactionRank);
+                ServerTests.Pump(logic, () => rank.IsActive());
+                FactionRankWindow view = rank.GameView<FactionRankWindow>();
+                FactionListItem[] guilds = view.GetComponentsInChildren<FactionListItem>();
+                Assert.Equal(new[] { "Jade Hall", "Azure Peak" }, Array.ConvertAll(guilds, r => r.factionName.text));
+                Assert.Equal(2, Module<IFaction>(logic).mFactionInfo.mFactionRank);
+
+                view.factionNameInput.value = "Jade Hall";
+                Assert.True(view.btnSearch.isEnabled);
+                Click(view.btnSearch);
+                ServerTests.Pump(logic, () => search.IsActive());
+                FactionListItem found = search.GameView<FactionSearchWindow>().GetComponentInChildren<FactionListItem>();
+                Assert.Equal("Jade Hall", found.factionName.text);
+                Assert.Equal(FactionListItem.State.rank, found.state);
+            });
+        }
+
+        // Without a guild, a name searched from the guild list opens the found guild's card;
+        // applying there sends the application, tips it and closes the card.
+        [Fact]
+        public void GuildSearchAppliesToFoundGuild()
+        {
+            InLobby((state, logic) =>
+            {
+                LanguageMgr.languageData.faction_applySuc = "Applied";
+                Guild("ReadTable", null, Module<IFaction>(logic), "Faction", "faction");
+                Guild("ListArt", typeof(DynamicFactionListItem), Template<FactionListWindow>("UI/Prefab/Faction/FactionListWindow").factionItemContainer, 6, "UI/Prefab/Faction/FactionListItem");
+                // The lobby's guild query, which finds the player in no guild.
+                IFaction faction = Module<IFaction>(logic);
+                int queried = -1;
+                faction.mOnQueryFactionInfoCb = ret => queried = ret;
+                faction.SendQueryFactionInfoRequest();
+                ServerTests.Pump(logic, () => queried == 0);
+                GameBaseController list = state.controllerRegister.GetRegistController(GameViewTag.factionList);
+                list.SetViewActive(true);
+                GameBaseController search = state.controllerRegister.GetRegistController(GameViewTag.factionSearch);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+                FactionListWindow view = list.GameView<FactionListWindow>();
+                view.nameInput.value = "Jade Hall";
+
+                Click(view.btnSearch);
+                ServerTests.Pump(logic, () => search.IsActive());
+                FactionListItem found = search.GameView<FactionSearchWindow>().GetComponentInChildren<FactionListItem>();
+                Assert.Equal("Jade Hall", found.factionName.text);
+                Assert.Equal(FactionListItem.State.canApply, found.state);
+
+                Click(found.btnApply);
+                ServerTests.Pump(logic, () => tip.IsActive());
+                Assert.Equal("Applied", tip.GameView<MessageTipWindow>().innerText.text);
+                Assert.False(search.IsActive());
+            });
+        }
     }
 }
