@@ -208,5 +208,46 @@ namespace Game.Tests
                 Assert.False(search.IsActive());
             });
         }
+
+        // The main screen's note button asks for the message board and opens it; a note typed
+        // there is posted: the board holds it after the server's and the posts left are the
+        // server's.
+        [Fact]
+        public void GuildNotePostsMessage()
+        {
+            InLobby((state, logic) =>
+            {
+                LanguageMgr.languageData.faction_noteNum = "{0} left";
+                // The board's art: its scrolling table with no pages of rows (the rows have no
+                // prefab), so the board is read from the module.
+                FactionNoteWindow art = Template<FactionNoteWindow>("UI/Prefab/Faction/FactionNoteWindow");
+                art.chatScrollItems = new FactionNoteDynamicScrollItem[0];
+                GameObject table = art.chatDynamicScroll.gameObject;
+                if (table.GetComponent<UIScrollView>() == null)
+                {
+                    table.AddComponent<UIPanel>();
+                    table.AddComponent<UIScrollView>();
+                }
+                (table.GetComponent<UIPageControlComp>() ?? table.AddComponent<UIPageControlComp>()).pageSize = 6;
+                art.chatDynamicScroll.sumObj = table.AddComponent<UIWidget>();
+                GameBaseController main = OpenGuildMain(state, logic);
+                GameBaseController note = state.controllerRegister.GetRegistController(GameViewTag.factionNote);
+
+                Click(main.GameView<FactionMainWindow>().btnFactionNote);
+                ServerTests.Pump(logic, () => note.IsActive());
+                FactionNoteWindow view = note.GameView<FactionNoteWindow>();
+                Assert.Equal("3 left", view.noteTimeLimit.text);
+                // The input's font, which the filter measures the typed text with.
+                view.labelInputMessage.trueTypeFont = new Font("Arial");
+                view.uiInputMessage.value = "Build the hall";
+                Assert.True(view.btSend.isEnabled);
+
+                Click(view.btSend);
+                ServerTests.Pump(logic, () => view.noteTimeLimit.text == "2 left");
+                List<FactionLeaveMessage> board = Module<IFaction>(logic).mFactionInfo.mLeaveMessage;
+                Assert.Equal(new[] { "Lan", "Wen" }, board.ConvertAll(m => m.mName).ToArray());
+                Assert.Equal("", view.uiInputMessage.value);
+            });
+        }
     }
 }
