@@ -249,5 +249,40 @@ namespace Game.Tests
                 Assert.Equal("", view.uiInputMessage.value);
             });
         }
+
+        // In the hall's members tab the leader opens a member's menu and appoints the member
+        // vice leader: the tip shows, the menu closes and the member is vice leader.
+        [Fact]
+        public void GuildMemberMenuAppointsViceLeader()
+        {
+            InLobby((state, logic) =>
+            {
+                LanguageMgr.languageData.faction_setSuccess = "Appointed";
+                Guild("ListArt", typeof(DynamicFactionHallMemberItem), Template<FactionHallWindow>("UI/Prefab/Faction/FactionHallWindow").memberPanel.factionHallMemberContainer, 6, "UI/Prefab/Faction/FactionHallMemberItem");
+                GameBaseController hall = (GameBaseController)Guild("OpenGuildHall", null, state, logic);
+                FactionHallWindow view = hall.GameView<FactionHallWindow>();
+                view.tabMenu.onSeletItemTriggerHandler(1);
+                ServerTests.Pump(logic, () => view.memberPanel.gameObject.activeSelf);
+                FactionHallMemberItem lan = view.memberPanel.GetComponentsInChildren<FactionHallMemberItem>()[1];
+                Assert.Equal("Lan", lan.nameLabel.text);
+                GameBaseController menu = state.controllerRegister.GetRegistController(GameViewTag.factionMenu);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+
+                Click(lan.detailBtn);
+                Assert.True(menu.IsActive());
+                FactionMenuWindow actions = menu.GameView<FactionMenuWindow>();
+                Assert.True(actions.selectSecondMasterBtn.gameObject.activeSelf);
+                Click(actions.selectSecondMasterBtn);
+                // The member's position as the reply leaves it (the hall then asks for its
+                // members again, which the stand-in answers as before).
+                IFaction faction = Module<IFaction>(logic);
+                FactionPosition appointed = FactionPosition.FP_Normal;
+                faction.mOnSetViceLeaderCb += ret => appointed = faction.mFactionInfo.mHall.GetFactionMemberInfo(43).mPosition;
+                ServerTests.Pump(logic, () => tip.IsActive());
+                Assert.Equal("Appointed", tip.GameView<MessageTipWindow>().innerText.text);
+                Assert.False(menu.IsActive());
+                Assert.Equal(FactionPosition.FP_ViceLeader, appointed);
+            });
+        }
     }
 }
