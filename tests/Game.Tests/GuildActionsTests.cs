@@ -21,10 +21,27 @@ namespace Game.Tests
         // added; afterwards the loaded prefabs, whose art some tests fill in, are forgotten.
         static void InLobby(Action<LobbyStateHandler, LogicMain> test)
         {
+            InLobby(null, test);
+        }
+
+        // The same, the modules made from the harness's empty config with the given rows added.
+        static void InLobby(Action<GameConfigData> rows, Action<LobbyStateHandler, LogicMain> test)
+        {
             ServerTests.WithServer(server =>
             {
                 LogicMain logic;
                 LobbyStateHandler state = Screens1Tests.OpenLobby(server, out logic);
+                if (rows != null)
+                {
+                    GameConfigData config = Screens1Tests.EmptyConfig();
+                    rows(config);
+                    logic = new LogicMain();
+                    logic.InitModules(config);
+                    logic.SetAccountId(42);
+                    logic.Start();
+                    logic.ModuleManager.NetMgr.SetServerURL("http://127.0.0.1:" + server.Port);
+                    typeof(GameApp).GetField("_Logic", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(GameApp.Inst, logic);
+                }
                 Screens1Tests.AddHostSceneObjects();
                 try
                 {
@@ -282,6 +299,65 @@ namespace Game.Tests
                 Assert.Equal("Appointed", tip.GameView<MessageTipWindow>().innerText.text);
                 Assert.False(menu.IsActive());
                 Assert.Equal(FactionPosition.FP_ViceLeader, appointed);
+            });
+        }
+
+        // The guild's secret realm open all day, its stages and the ranked players' generals
+        // from the game's tables.
+        static void GuildPveRows(GameConfigData config)
+        {
+            config.faction = Resources.Load("Config/zh_CN/Faction") as SerializeFactionTemplate;
+            config.faction_duplicate = Resources.Load("Config/zh_CN/FactionDuplicate") as SerializeFactionDuplicateTemplate;
+            config.generals_template = Resources.Load("Config/zh_CN/Generals") as SerializeGeneralsTemplate;
+            ConstConfig open = config.const_template.mConsts.Find(c => c.mKey == ConstType.CT_FactionDuplicateOpenTime);
+            open.mValue = 0;
+            open.mValue1 = 24 * 3600 - 1;
+        }
+
+        // In the guild the player made, the secret realm's info queried and its screen open (as
+        // the guild main screen's building opens it); its current stage opens the boss levels.
+        static GameBaseController OpenGuildPveLevels(LobbyStateHandler state, LogicMain logic)
+        {
+            IFaction faction = Module<IFaction>(logic);
+            Guild("MainGeneral", null, logic, "Wen");
+            faction.SendCreateFactionRequest("Azure Peak");
+            ServerTests.Pump(logic, () => faction.mFactionInfo != null);
+            IFactionDuplicate pve = Module<IFactionDuplicate>(logic);
+            int queried = -1;
+            pve.mOnQueryFactionDuplicateInfoCb = ret => queried = ret;
+            pve.SendQueryFactionDuplicateInfoRequest();
+            ServerTests.Pump(logic, () => queried == 0);
+            pve.mOnQueryFactionDuplicateInfoCb = null;
+            GameBaseController realm = state.controllerRegister.GetRegistController(GameViewTag.factionPve);
+            realm.SetViewActive(true);
+            GameBaseController levels = state.controllerRegister.GetRegistController(GameViewTag.factionPveLevels);
+            UICamera.Notify(realm.GameView<FactionPveWnd>().listenerCurPve.gameObject, "OnClick", null);
+            Assert.True(levels.IsActive());
+            return levels;
+        }
+
+        // The boss levels' rank button asks for the realm's ranking and opens it: the rows, the
+        // player's rank and score are the server's.
+        [Fact]
+        public void GuildPveRankListsScores()
+        {
+            InLobby(GuildPveRows, (state, logic) =>
+            {
+                FactionPveRankWnd art = Template<FactionPveRankWnd>("UI/Prefab/Faction/FactionPveRankWnd");
+                art.swipeComp.pcc = art.pcc;
+                GameBaseController levels = OpenGuildPveLevels(state, logic);
+                FactionPveLevelsWnd view = levels.GameView<FactionPveLevelsWnd>();
+                Assert.Equal("洞口", view.GetComponentInChildren<FactionPveBossItem>().labelName.text);
+                GameBaseController rank = state.controllerRegister.GetRegistController(GameViewTag.factionPveRank);
+
+                Click(view.btRank);
+                ServerTests.Pump(logic, () => rank.IsActive());
+                FactionPveRankWnd ranking = rank.GameView<FactionPveRankWnd>();
+                FactionPveRankItem[] rows = ranking.GetComponentsInChildren<FactionPveRankItem>();
+                Assert.Equal(new[] { "Lan", "Wen" }, Array.ConvertAll(rows, r => r.nameLabel.text));
+                Assert.Equal(new[] { "900", "40" }, Array.ConvertAll(rows, r => r.scoreLabel.text));
+                Assert.True(ranking.ownRankLabel.gameObject.activeSelf);
+                Assert.Equal("40", ranking.scoreNumLabel.text);
             });
         }
     }
