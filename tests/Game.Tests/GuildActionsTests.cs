@@ -360,5 +360,53 @@ namespace Game.Tests
                 Assert.Equal("40", ranking.scoreNumLabel.text);
             });
         }
+
+        // A guild PvE boss fought as a player fights it, from the start of the game: in the lobby
+        // the player makes a guild and opens its secret realm (as the guild main screen's building
+        // does), the realm's current stage opens the boss levels, and the boss is challenged on the
+        // server's answer; the battle is fought on the Match scene to its end, the summary shows
+        // the finishChallenge answer, and its exit returns to the lobby on the boss levels.
+        [Fact]
+        public void GuildPveChallengeIsFoughtToItsSummary()
+        {
+            StartTests.Play(ServerTests.DataFolder("GuildActions"), () =>
+            {
+                StartTests.StartFromTheLoginScreen();
+                StartTests.RunUntilOpen<LobbyMainWindow>();
+                GameModuleManager modules = GameApp.Inst.ModuleMgr;
+                ConstConfig open = modules.GetModule<IUser>().GetConstConfig(ConstType.CT_FactionDuplicateOpenTime);
+                open.mValue = 0;
+                open.mValue1 = 24 * 3600 - 1;
+                IFaction faction = modules.GetModule<IFaction>();
+                faction.SendCreateFactionRequest("Azure Peak");
+                StartTests.RunUntil(() => faction.mFactionInfo != null);
+                IFactionDuplicate pve = modules.GetModule<IFactionDuplicate>();
+                int queried = -1;
+                pve.mOnQueryFactionDuplicateInfoCb = ret => queried = ret;
+                pve.SendQueryFactionDuplicateInfoRequest();
+                StartTests.RunUntil(() => queried == 0);
+                pve.mOnQueryFactionDuplicateInfoCb = null;
+                LobbyStateHandler lobby = (LobbyStateHandler)GameApp.Inst.StateMgr.GetCurrentState();
+                GameBaseController realm = lobby.controllerRegister.GetRegistController(GameViewTag.factionPve);
+                realm.SetViewActive(true);
+                StartTests.Click(realm.GameView<FactionPveWnd>().listenerCurPve.gameObject);
+                FactionPveLevelsWnd levels = StartTests.RunUntilOpen<FactionPveLevelsWnd>();
+                StartTests.Click(levels.GetComponentInChildren<FactionPveBossItem>().listener.gameObject);
+
+                StartTests.RunUntil(() => Application.loadedLevelName == "Match");
+                MatchStateParam param = (MatchStateParam)GameApp.Inst.StateMgr.GetCurrentState().GetParam();
+                Assert.Equal(MatchType.MT_FactionDuplicate, param.mType);
+                FactionPveSumWnd summary = StartTests.RunUntilOpen<FactionPveSumWnd>();
+                Assert.Equal("100", summary.labelScore.text);
+                Assert.Equal("+10", summary.lablePrestige.text);
+                Assert.Equal("+10", summary.lableContribute.text);
+                Assert.Equal(140, pve.mPersonScore);
+                Assert.Equal(1, pve.mRemainChallengeCount);
+
+                StartTests.Click(summary.btExit.gameObject);
+                StartTests.RunUntil(() => Application.loadedLevelName == "Lobby");
+                StartTests.RunUntilOpen<FactionPveLevelsWnd>();
+            });
+        }
     }
 }
