@@ -408,5 +408,61 @@ namespace Game.Tests
                 StartTests.RunUntilOpen<FactionPveLevelsWnd>();
             });
         }
+
+        // The hall's applications tab lists the applicant the server sends; the leader accepts
+        // the application: the tip shows and the guild counts the new member.
+        [Fact]
+        public void GuildHallApprovesApplicant()
+        {
+            InLobby((state, logic) =>
+            {
+                LanguageMgr.languageData.faction_joinSuccess = "Joined";
+                FactionHallWindow art = Template<FactionHallWindow>("UI/Prefab/Faction/FactionHallWindow");
+                Guild("ListArt", typeof(DynamicFactionWaitPassMemberItem), art.waitPassPanel.factionWaitPassMemberContainer, 6, "UI/Prefab/Faction/FactionWaitPassMemberItem");
+                GameBaseController hall = (GameBaseController)Guild("OpenGuildHall", null, state, logic);
+                FactionHallWindow view = hall.GameView<FactionHallWindow>();
+                view.tabMenu.onSeletItemTriggerHandler(2);
+                ServerTests.Pump(logic, () => view.waitPassPanel.gameObject.activeSelf);
+                FactionWaitPassMemberItem applicant = view.waitPassPanel.GetComponentInChildren<FactionWaitPassMemberItem>();
+                Assert.Equal("Yun", applicant.nameLabel.text);
+                Assert.Equal("1/30", view.waitPassPanel.applyNumInfoLabel.text);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+
+                Click(applicant.agreeBtn);
+                ServerTests.Pump(logic, () => tip.IsActive());
+                Assert.Equal("Joined", tip.GameView<MessageTipWindow>().innerText.text);
+                // The tab then asks for the applications again and redraws.
+                ServerTests.Pump(logic, () => view.waitPassPanel.memberNumInfoLabel.text == "2/20");
+                Assert.NotNull(Module<IFaction>(logic).mFactionInfo.mHall.GetFactionMemberInfo(44));
+            });
+        }
+
+        // The leader, the guild's only member, taps the own row in the hall's members tab and
+        // confirms: the guild is left, the hall closes and the lobby main screen shows.
+        [Fact]
+        public void GuildHallLeaderQuitsGuild()
+        {
+            InLobby((state, logic) =>
+            {
+                Guild("ListArt", typeof(DynamicFactionHallMemberItem), Template<FactionHallWindow>("UI/Prefab/Faction/FactionHallWindow").memberPanel.factionHallMemberContainer, 6, "UI/Prefab/Faction/FactionHallMemberItem");
+                GameBaseController hall = (GameBaseController)Guild("OpenGuildHall", null, state, logic);
+                FactionHallWindow view = hall.GameView<FactionHallWindow>();
+                view.tabMenu.onSeletItemTriggerHandler(1);
+                ServerTests.Pump(logic, () => view.memberPanel.gameObject.activeSelf);
+                // The other member has left meanwhile.
+                Module<IFaction>(logic).mFactionInfo.mBaseInfo.mCurMemberCount = 1;
+                FactionHallMemberItem self = view.memberPanel.GetComponentsInChildren<FactionHallMemberItem>()[0];
+                Assert.Equal("Wen", self.nameLabel.text);
+                GameBaseController confirm = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.containerConfirmBox);
+                GameBaseController lobbyMain = state.controllerRegister.GetRegistController(GameViewTag.lobbyMain);
+
+                Click(self.myItemBtn);
+                Assert.True(confirm.IsActive());
+                Click(confirm.GameView<ContainerConfirmBoxWindow>().confirmBt);
+                ServerTests.Pump(logic, () => !hall.IsActive());
+                Assert.Null(Module<IFaction>(logic).mFactionInfo);
+                Assert.True(lobbyMain.IsActive());
+            });
+        }
     }
 }
