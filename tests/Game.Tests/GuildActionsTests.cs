@@ -365,7 +365,8 @@ namespace Game.Tests
         // the player makes a guild and opens its secret realm (as the guild main screen's building
         // does), the realm's current stage opens the boss levels, and the boss is challenged on the
         // server's answer; the battle is fought on the Match scene to its end, the summary shows
-        // the finishChallenge answer, and its exit returns to the lobby on the boss levels.
+        // the finishChallenge answer with its random event over it, and the summary's exit
+        // returns to the lobby on the boss levels.
         [Fact]
         public void GuildPveChallengeIsFoughtToItsSummary()
         {
@@ -402,6 +403,11 @@ namespace Game.Tests
                 Assert.Equal("+10", summary.lableContribute.text);
                 Assert.Equal(140, pve.mPersonScore);
                 Assert.Equal(1, pve.mRemainChallengeCount);
+                // The answer's random event (50 score) shows over the summary until closed.
+                FactionPveRdEventWnd bonus = StartTests.RunUntilOpen<FactionPveRdEventWnd>();
+                Assert.Contains(">50<", bonus.richTxtScore.text);
+                StartTests.Click(bonus.btExit.gameObject);
+                StartTests.RunUntil(() => bonus == null || !bonus.gameObject.activeInHierarchy);
 
                 StartTests.Click(summary.btExit.gameObject);
                 StartTests.RunUntil(() => Application.loadedLevelName == "Lobby");
