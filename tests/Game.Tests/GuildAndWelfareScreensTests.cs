@@ -28,6 +28,12 @@ namespace Game.Tests
         // (for the modules that read their rows as they are made).
         static void InLobby(Action<GameConfigData> rows, Action<LobbyStateHandler, LogicMain> test)
         {
+            InLobby("GuildAndWelfareScreens", rows, test);
+        }
+
+        // The same against the stand-in server with the replies of the data folder named.
+        internal static void InLobby(string data, Action<GameConfigData> rows, Action<LobbyStateHandler, LogicMain> test)
+        {
             ServerTests.WithServer(server =>
             {
                 LogicMain logic;
@@ -53,9 +59,10 @@ namespace Game.Tests
                     Resources.UnloadUnusedAssets();
                     ArtSharedDll.ResourceManagerHolder.Instance = null;
                 }
-            }, ServerTests.DataFolder("GuildAndWelfareScreens"));
+            }, ServerTests.DataFolder(data));
         }
-        static void Click(Component button)
+
+        internal static void Click(Component button)
         {
             UICamera.Notify(button.gameObject, "OnClick", null);
         }
@@ -63,7 +70,7 @@ namespace Game.Tests
         // The module reads its config again, with the game's table under Config/zh_CN (as the
         // game loads it) in the given field of an otherwise empty config, and builds its entries
         // from it again where it does so (InitByConfig).
-        static void ReadTable(object module, string table, string field)
+        internal static void ReadTable(object module, string table, string field)
         {
             ReadTable(module, Resources.Load("Config/zh_CN/" + table), field);
         }
@@ -74,7 +81,7 @@ namespace Game.Tests
             return (GameConfigData)typeof(Screens1Tests).GetMethod("EmptyConfig", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
         }
 
-        static void ReadTable(object module, UnityEngine.Object table, string field)
+        internal static void ReadTable(object module, UnityEngine.Object table, string field)
         {
             GameConfigData config = EmptyConfig();
             typeof(GameConfigData).GetField(field).SetValue(config, table);
@@ -96,7 +103,7 @@ namespace Game.Tests
         // The art of a reusing list in its prefab, which the prefab text file does not give: a
         // scroll view and its bar, pages of pageSize rows, and one page item holding a pool of
         // the row prefab.
-        static TPage ListArt<TPage>(UIDynamicScorllComp list, int pageSize, string rowPrefab) where TPage : UIDynamicScrollItem
+        internal static TPage ListArt<TPage>(UIDynamicScorllComp list, int pageSize, string rowPrefab) where TPage : UIDynamicScrollItem
         {
             GameObject go = list.gameObject;
             if (go.GetComponent<UIPanel>() == null)
@@ -136,13 +143,13 @@ namespace Game.Tests
             return item;
         }
 
-        static T Template<T>(string url) where T : Component
+        internal static T Template<T>(string url) where T : Component
         {
             return (Resources.Load(url) as GameObject).GetComponent<T>();
         }
 
         // The player's main general, which the lobby has from the login.
-        static void MainGeneral(LogicMain logic, string name)
+        internal static void MainGeneral(LogicMain logic, string name)
         {
             GeneralsTemplate template = new GeneralsTemplate();
             template.mName = name;
@@ -153,7 +160,7 @@ namespace Game.Tests
 
         // In a guild the player made, its hall info queried: the guild main screen's hall
         // building then opens the hall.
-        static GameBaseController OpenGuildHall(LobbyStateHandler state, LogicMain logic)
+        internal static GameBaseController OpenGuildHall(LobbyStateHandler state, LogicMain logic)
         {
             IFaction faction = Module<IFaction>(logic);
             ReadTable(faction, "Faction", "faction");
