@@ -1,0 +1,241 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The main actions of the screens of part 3 that no other test drives, each screen opened in
+    // the lobby as its caller opens it, its action sent through NetManager to the stand-in server,
+    // whose replies come from Screens3Actions/data.
+    public class Screens3ActionsTests
+    {
+        public Screens3ActionsTests()
+        {
+            EngineHost.Reset();
+        }
+
+        // The activity menu opens on the login welfare tab; the step of two days, reached, is
+        // taken: the tip shows, the silver is added and the step is no longer to take.
+        [Fact]
+        public void LoginRewardsTabTakesReachedStep()
+        {
+            WithLobby(config => { }, (state, logic) =>
+            {
+                LanguageMgr.languageData.activity_RewardAchieveSuccess = "Taken";
+                ActivityMainMenuController menu = MoreScreens3Tests.WelfareMenu(state, logic);
+                GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.loadRewards);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+                menu.OnSelectTabMenu(ActivityTabType.loadRewards, 601);
+                ServerTests.Pump(logic, () => tab.IsActive());
+                ActivityRewardsItem step = tab.GameView<LoadRewardsWindow>().GetComponentsInChildren<ActivityRewardsItem>()[0];
+                Assert.True(step.receiveBtn.isEnabled);
+
+                UICamera.Notify(step.receiveBtn.gameObject, "OnClick", null);
+                ServerTests.Pump(logic, () => tip.IsActive());
+                Assert.Equal("Taken", tip.GameView<MessageTipWindow>().innerText.text);
+                Assert.Equal(6000, (int)Module<IUser>(logic).mUserInfo.mMoney);
+                Assert.False(tab.GameView<LoadRewardsWindow>().GetComponentsInChildren<ActivityRewardsItem>()[0].receiveBtn.isEnabled);
+            });
+        }
+
+        // The level-up screen, opened on a level reached as the summaries open it, goes to the
+        // arena: it asks for the opponents and opens the arena on them.
+        [Fact]
+        public void LevelUpArenaButtonOpensArena()
+        {
+            WithLobby(ArenaTables, (state, logic) =>
+            {
+                // The state as the state factory makes it.
+                state.StateType = GameStateType.Lobby;
+                LevelUpController levelUp = (LevelUpController)state.controllerRegister.GetRegistController(GameViewTag.levelUp);
+                GameBaseController arena = state.controllerRegister.GetRegistController(GameViewTag.arena);
+                levelUp.SetLevelInfo(new LevelUpShowInfo(29, 30, 0, 0, 1, 1, 100));
+                levelUp.SetViewActive(true);
+
+                UICamera.Notify(levelUp.GameView<LevelUpWindow>().arenaBt.gameObject, "OnClick", null);
+                ServerTests.Pump(logic, () => arena.IsActive());
+                ArenaItem[] rows = arena.GameView<ArenaWindow>().GetComponentsInChildren<ArenaItem>();
+                Assert.Contains("Rival", Array.ConvertAll(rows, r => r.nameLabel.text));
+            });
+        }
+
+        // The section's opening animation (which the PvE map would play for a section with one)
+        // skipped opens the section's stages.
+        [Fact]
+        public void PveSceneSpineSkipOpensStation()
+        {
+            WithLobby(PveTables, (state, logic) =>
+            {
+                ArtSharedDll.SoundManager.Inst = GameApp.Inst.gameObject.AddComponent<ArtSharedDll.SoundManager>();
+                PVESceneSpineController spine = (PVESceneSpineController)state.controllerRegister.GetRegistController(GameViewTag.pveSceneSpine);
+                PVEStationController station = (PVEStationController)state.controllerRegister.GetRegistController(GameViewTag.pveStation);
+                spine.SetViewActive(true);
+                spine.SetData(Module<IPve>(logic).mPveSections[0], 5f, "pve1");
+
+                UICamera.Notify(spine.GameView<PVESceneSpineWindow>()._skipBtn.gameObject, "OnClick", null);
+                Assert.False(spine.IsActive());
+                Assert.True(station.IsActive());
+                Assert.Equal("Village", station.GameView<PVEStationWindow>().stationNameLabel.text);
+            });
+        }
+
+        // The stages, opened after the section's last stage was won, show the section's
+        // clearance; its next-station button goes back to the PvE map.
+        [Fact]
+        public void PveClearanceNextStationOpensMap()
+        {
+            WithLobby(PveTables, (state, logic) =>
+            {
+                PVEStationController station = (PVEStationController)state.controllerRegister.GetRegistController(GameViewTag.pveStation);
+                GameBaseController clearance = state.controllerRegister.GetRegistController(GameViewTag.pveCustoms);
+                GameBaseController map = state.controllerRegister.GetRegistController(GameViewTag.pveScene);
+                PveSection section = Module<IPve>(logic).mPveSections[0];
+                station.pveSection = section;
+                station.selectNpc = section.mNpcs[section.mNpcs.Count - 1];
+                station.selectLastNpc = true;
+                station.willShowPashView = true;
+                station.SetViewActive(true);
+                Assert.True(clearance.IsActive());
+
+                UICamera.Notify(clearance.GameView<PVECustomsClearanceWindow>().nextStationBtn.gameObject, "OnClick", null);
+                Assert.False(clearance.IsActive());
+                Assert.True(map.IsActive());
+            });
+        }
+
+        // The difficulty screen of a stage: its level's fight button sends the challenge, and
+        // the answer's match reaches the switch to the battle.
+        [Fact]
+        public void PveSelectionFightStartsBattle()
+        {
+            WithLobby(PveTables, (state, logic) =>
+            {
+                // The art's difficulty list holds one row.
+                GameObject row = UnityEngine.Object.Instantiate(Resources.Load("UI/Prefab/PVE/PVESelectionItem")) as GameObject;
+                row.transform.parent = (Resources.Load("UI/Prefab/PVE/PVESelectionWindow") as GameObject).transform;
+                PVESelectionController selection = (PVESelectionController)state.controllerRegister.GetRegistController(GameViewTag.pveSelection);
+                PveSection section = Module<IPve>(logic).mPveSections[0];
+                selection.pveSection = section;
+                selection.PveNpc = section.mNpcs[0];
+                selection.SetViewActive(true);
+                AllowBattleStart();
+
+                UICamera.Notify(selection.GameView<PVESelectionWindow>().GetComponentInChildren<PVESelectionItem>().fightBt.gameObject, "OnClick", null);
+                MatchStateParam match = PumpToBattle(logic);
+                Assert.Equal(MatchType.MT_NormalPve, match.mType);
+            });
+        }
+
+        static T Module<T>(LogicMain logic) where T : class
+        {
+            return logic.ModuleManager.GetModule<T>();
+        }
+
+        // Two PvE sections of one stage with one level each.
+        static void PveTables(GameConfigData config)
+        {
+            for (int i = 0; i < 2; i++)
+            {
+                PveLevelTemplate level = new PveLevelTemplate();
+                level.mLevelId = 9001 + i;
+                config.pve_template.mLevels.Add(level);
+                PveNpcTemplate npc = new PveNpcTemplate();
+                npc.mNpcId = 11 + i;
+                npc.mName = i == 0 ? "Bandit" : "Wolf";
+                npc.mCostEnergy = 1;
+                npc.mLevels.Add(level.mLevelId);
+                config.pve_template.mNpcs.Add(npc);
+                PveSectionTemplate section = new PveSectionTemplate();
+                section.mSectionId = 1 + i;
+                section.mName = i == 0 ? "Village" : "Forest";
+                section.mNpcs.Add(npc.mNpcId);
+                config.pve_template.mSections.Add(section);
+            }
+        }
+
+        // One first-rank reward tier.
+        static void ArenaTables(GameConfigData config)
+        {
+            ArenaFirstRankRewardTemplate tier = new ArenaFirstRankRewardTemplate();
+            tier.mBeginRank = 1;
+            tier.mEndRank = 10000;
+            tier.mRewardGold = 50;
+            config.arena_rank_template.mFirstRewards.Add(tier);
+        }
+
+        // The state manager knows a scene for the battle's loading state (one no builder makes, so
+        // nothing is torn down), and the skill effects pool that leaving the lobby clears is there.
+        static void AllowBattleStart()
+        {
+            Dictionary<GameStateType, string> scenes = (Dictionary<GameStateType, string>)typeof(GameStateManager)
+                .GetField("_stateSceneMap", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(GameApp.Inst.StateMgr);
+            scenes[GameStateType.Loading] = "Screens3ActionsBattle";
+            typeof(GameApp).GetProperty("DefaultSkillFxMgr").SetValue(GameApp.Inst,
+                new ArtSharedDll.SkillSystemResourcePool(new ClientSkillSystemResoucesLoader(), ArtSharedDll.SkillSystemResourcePool.EStratigy.LessMemory));
+        }
+
+        // Frames until the state manager has made the battle's loading state current; its match.
+        static MatchStateParam PumpToBattle(LogicMain logic)
+        {
+            ServerTests.Pump(() =>
+            {
+                if (GameApp.Inst.StateMgr.GetCurrentState() is LoadingStateHandler)
+                {
+                    return true;
+                }
+                logic.Update();
+                return false;
+            });
+            return (MatchStateParam)GameApp.Inst.StateMgr.GetCurrentState().GetParam();
+        }
+
+        // The lobby of Screens1Tests.OpenLobby, its scene manager the lobby's, with the host's
+        // scene objects, talking to a server that answers from Screens3Actions/data, its modules
+        // built anew over the empty tables (and the main card) the test fills in, the player
+        // logged in.
+        static void WithLobby(Action<GameConfigData> tables, Action<LobbyStateHandler, LogicMain> test)
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens1Tests.OpenLobby(server, out logic);
+                Screens1Tests.AddHostSceneObjects();
+                LobbySceneManager lobbyScene = GameApp.Inst.CurrSceneMgr.gameObject.AddComponent<LobbySceneManager>();
+                lobbyScene.loaderRegistHandler = GameApp.Inst.CurrSceneMgr.loaderRegistHandler;
+                GameApp.Inst.CurrSceneMgr = lobbyScene;
+                GameConfigData config = GameServer.Registrations.EmptyConfig();
+                config.arena_rank_template.mRewards.Add(new ArenaRankReward());
+                config.appearanceLib = new RuntimeAppearanceLib(null);
+                GeneralsTemplate main = new GeneralsTemplate();
+                main.mTemplateId = 100;
+                main.mName = "Hero";
+                main.mType = GeneralsType.GT_Main;
+                config.generals_template.mTemplates.Add(main);
+                tables(config);
+                logic.InitModules(config);
+                logic.SetAccountId(42);
+                logic.Start();
+                logic.ModuleManager.NetMgr.SetServerURL("http://127.0.0.1:" + server.Port);
+                IUser user = logic.ModuleManager.GetModule<IUser>();
+                bool loggedIn = false;
+                user.m_uicb = info => loggedIn = true;
+                user.SendLogInRequest();
+                ServerTests.Pump(logic, () => loggedIn);
+                user.m_uicb = null;
+                // Server times in the replies are absolute: the server's clock is this one.
+                TimeUtil.SetServerTime(TimeUtil.GetNowUnixTicks());
+                try
+                {
+                    test(state, logic);
+                }
+                finally
+                {
+                    Resources.UnloadUnusedAssets();
+                    ArtSharedDll.ResourceManagerHolder.Instance = null;
+                }
+            }, ServerTests.DataFolder("Screens3Actions"));
+        }
+    }
+}
