@@ -128,6 +128,82 @@ namespace Game.Tests
             });
         }
 
+        // The stage's sweep result, its details opened, lists a row a run; closing the details
+        // goes back to the stages on the stage swept.
+        [Fact]
+        public void PveSweepDetailsCloseBackToStation()
+        {
+            WithLobby(PveTables, (state, logic) =>
+            {
+                GameObject row = UnityEngine.Object.Instantiate(Resources.Load("UI/Prefab/PVE/PVESelectionItem")) as GameObject;
+                row.transform.parent = (Resources.Load("UI/Prefab/PVE/PVEStationWindow") as GameObject).GetComponent<PVEStationWindow>().selectSelectionOneComp.transform;
+                PVEStationController station = (PVEStationController)state.controllerRegister.GetRegistController(GameViewTag.pveStation);
+                GameBaseController result = state.controllerRegister.GetRegistController(GameViewTag.pveMultResult);
+                GameBaseController details = state.controllerRegister.GetRegistController(GameViewTag.pveMultResultInfo);
+                station.pveSection = Module<IPve>(logic).mPveSections[0];
+                station.selectNpc = null;
+                station.selectLastNpc = true;
+                station.willShowPashView = false;
+                station.SetViewActive(true);
+                EngineHost.RunFrames(2);
+                UICamera.Notify(station.GameView<PVEStationWindow>().GetComponentInChildren<PVESelectionItem>().fightTenBt.gameObject, "OnClick", null);
+                ServerTests.Pump(logic, () => result.IsActive());
+
+                UICamera.Notify(result.GameView<PVEMultResultWindow>().infosBt.gameObject, "OnClick", null);
+                Assert.True(details.IsActive());
+                Assert.Equal(3, details.GameView<PVEMultResultInfoWindow>().GetComponentsInChildren<PVEMultResultInfoItem>().Length);
+                UICamera.Notify(details.GameView<PVEMultResultInfoWindow>().closeBt.gameObject, "OnClick", null);
+                Assert.False(details.IsActive());
+                Assert.True(station.IsActive());
+                Assert.Equal("Bandit", station.GameView<PVEStationWindow>().nameLabel.text);
+            });
+        }
+
+        // The friend challenge confirm box, opened on a friend, sends the challenge; the answer's
+        // match against the friend reaches the switch to the battle.
+        [Fact]
+        public void FriendChallengeSureStartsBattle()
+        {
+            WithLobby(config => { }, (state, logic) =>
+            {
+                FriendChallengeSureController sure = (FriendChallengeSureController)state.controllerRegister.GetRegistController(GameViewTag.friendChallengeSure);
+                sure.RemainAllFightCount = 2;
+                sure.RemainOneFightCount = 1;
+                sure.fiend = new Friend(new BasePlayerInfo(9, "Rival", 900, null, 15, 1));
+                sure.SetViewActive(true);
+                AllowBattleStart();
+
+                UICamera.Notify(sure.GameView<FriendChallengeSureWindow>().challengeBtn.gameObject, "OnClick", null);
+                MatchStateParam match = PumpToBattle(logic);
+                Assert.Equal(MatchType.MT_FriendChallenge, match.mType);
+                Assert.Equal("Rival", match.mTargetName);
+            });
+        }
+
+        // The tower, opened from the lobby with a mystic floor open, lists it behind its mystic
+        // button; the floor's challenge goes to the server, and the answer's match reaches the
+        // switch to the battle.
+        [Fact]
+        public void MysticFloorChallengeStartsBattle()
+        {
+            WithLobby(TowerTables, (state, logic) =>
+            {
+                GameBaseController lobby = state.controllerRegister.GetRegistController(GameViewTag.lobbyMain);
+                typeof(LobbyMainController).GetMethod("OnClickBuildingItemHandler", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(lobby, new object[] { ArtSharedDll.LobbyMainData.Building.shilianta });
+                GameBaseController tower = state.controllerRegister.GetRegistController(GameViewTag.tower);
+                GameBaseController mystic = state.controllerRegister.GetRegistController(GameViewTag.towerMysticFloor);
+                ServerTests.Pump(logic, () => tower.IsActive());
+                UICamera.Notify(tower.GameView<TowerWindow>().btnMysticFloor.gameObject, "OnClick", null);
+                Assert.True(mystic.IsActive());
+                AllowBattleStart();
+
+                UICamera.Notify(mystic.GameView<MysticFloorWindow>().GetComponentInChildren<MysticFloorItem>().btnChallenge.gameObject, "OnClick", null);
+                MatchStateParam match = PumpToBattle(logic);
+                Assert.Equal(MatchType.MT_TowerMystic, match.mType);
+            });
+        }
+
         static T Module<T>(LogicMain logic) where T : class
         {
             return logic.ModuleManager.GetModule<T>();
@@ -152,6 +228,27 @@ namespace Game.Tests
                 section.mName = i == 0 ? "Village" : "Forest";
                 section.mNpcs.Add(npc.mNpcId);
                 config.pve_template.mSections.Add(section);
+            }
+        }
+
+        // Three tower floors, each with its boss and level.
+        static void TowerTables(GameConfigData config)
+        {
+            GeneralsTemplate boss = new GeneralsTemplate();
+            boss.mTemplateId = 501;
+            boss.mName = "Gate keeper";
+            boss.mHead = "head501";
+            config.generals_template.mTemplates.Add(boss);
+            PveLevelTemplate level = new PveLevelTemplate();
+            level.mLevelId = 9001;
+            config.pve_template.mLevels.Add(level);
+            for (int i = 1; i <= 3; i++)
+            {
+                TowerFloorTemplate floor = new TowerFloorTemplate();
+                floor.mFloorId = i;
+                floor.mBossTemplateId = 501;
+                floor.mLevelId = 9001;
+                config.tower.mTowerFloor.Add(floor);
             }
         }
 
