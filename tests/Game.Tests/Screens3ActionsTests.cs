@@ -204,6 +204,67 @@ namespace Game.Tests
             });
         }
 
+        // The all-people welfare tab, on the buys the server counts (twenty, past the step of
+        // ten), takes the step: the tip shows and the gold is added.
+        [Fact]
+        public void AllPeopleRewardsTakesReachedStep()
+        {
+            WithLobby(config =>
+            {
+                AllPeopleWelfareTemplate step = new AllPeopleWelfareTemplate();
+                step.mNeedBuyCount = 10;
+                step.mReward.mRewardType = ResourceType.RT_Gold;
+                step.mReward.mRewardCount = 100;
+                config.all_people_welfare.mAllPeopleWelfares.Add(step);
+            }, (state, logic) =>
+            {
+                LanguageMgr.languageData.activity_RewardAchieveSuccess = "Taken";
+                IAllPeopleWelfare welfare = Module<IAllPeopleWelfare>(logic);
+                int queried = -1;
+                welfare.mOnQueryAllPeopleWelfareCb = ret => queried = ret;
+                welfare.SendQueryAllPeopleWelfareRequest();
+                ServerTests.Pump(logic, () => queried == 0);
+                ActivityMainMenuController menu = MoreScreens3Tests.WelfareMenu(state, logic);
+                GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.allPeopleRewards);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+                menu.OnSelectTabMenu(ActivityTabType.allPeopleRewards, -1);
+                Assert.True(tab.IsActive());
+                AllPeopleRewardsItem item = tab.GameView<AllPeopleRewardsWindow>().GetComponentInChildren<AllPeopleRewardsItem>();
+
+                UICamera.Notify(item.receiveBtn.gameObject, "OnClick", null);
+                ServerTests.Pump(logic, () => tip.IsActive());
+                Assert.Equal("Taken", tip.GameView<MessageTipWindow>().innerText.text);
+                Assert.Equal(600, (int)Module<IUser>(logic).mUserInfo.mDiamond);
+                Assert.True(welfare.mAllPeopleWelfares[0].mHasRecived);
+            });
+        }
+
+        // The single top-up tab, its activity's times from the activity list, opens on the
+        // server's steps; the reached step is taken: the tip shows and the gold is added.
+        [Fact]
+        public void PayOnceRewardsTakesReachedStep()
+        {
+            WithLobby(config => { }, (state, logic) =>
+            {
+                LanguageMgr.languageData.activity_RewardAchieveSuccess = "Taken";
+                Module<ILimitRefresh>(logic).SendQueryTimeActivityInfoRequest();
+                ServerTests.Pump(logic, () => Module<IChargeRewards>(logic).GetChargeRewardActivityById(901) != null);
+                ActivityMainMenuController menu = MoreScreens3Tests.WelfareMenu(state, logic);
+                GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.payOnceRewards);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+                menu.OnSelectTabMenu(ActivityTabType.payOnceRewards, 901);
+                ServerTests.Pump(logic, () => tab.IsActive());
+                ActivityRewardsItem step = tab.GameView<PayOnceRewardsWindow>().GetComponentInChildren<ActivityRewardsItem>();
+                Assert.True(step.receiveBtn.isEnabled);
+
+                UICamera.Notify(step.receiveBtn.gameObject, "OnClick", null);
+                ServerTests.Pump(logic, () => tip.IsActive());
+                Assert.Equal("Taken", tip.GameView<MessageTipWindow>().innerText.text);
+                // The gold change makes the tab ask again; the stand-in answers the step untaken.
+                Assert.Equal(600, (int)Module<IUser>(logic).mUserInfo.mDiamond);
+            });
+        }
+
         static T Module<T>(LogicMain logic) where T : class
         {
             return logic.ModuleManager.GetModule<T>();
