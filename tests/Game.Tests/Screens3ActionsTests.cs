@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -9,9 +10,16 @@ namespace Game.Tests
     // The main actions of the screens of part 3 that no other test drives, each screen opened in
     // the lobby as its caller opens it, its action sent through NetManager to the stand-in server,
     // whose replies come from Screens3Actions/data.
-    public class Screens3ActionsTests
+    [Collection("EngineHost")]
+    public class Screens3ActionsTests : IDisposable
     {
         public Screens3ActionsTests()
+        {
+            EngineHost.Reset();
+        }
+
+        // The battles leave scenes, kept roots and coroutines behind; the next test starts clean.
+        public void Dispose()
         {
             EngineHost.Reset();
         }
@@ -263,6 +271,97 @@ namespace Game.Tests
                 // The gold change makes the tab ask again; the stand-in answers the step untaken.
                 Assert.Equal(600, (int)Module<IUser>(logic).mUserInfo.mDiamond);
             });
+        }
+
+        // The arena opened from the lobby challenges the rival (a main card and one soldier
+        // against the player's four): the fight is fought on the Match scene, its result goes to
+        // the server, and the win summary shows both sides and the honour the server added.
+        [Fact]
+        public void ArenaChallengeIsFoughtToTheWinSummary()
+        {
+            WithBattle((app, lobby) =>
+            {
+                ((LobbyMainController)lobby.controllerRegister.GetRegistController(GameViewTag.lobbyMain)).OnClickArenaHandler();
+                GameBaseController arena = lobby.controllerRegister.GetRegistController(GameViewTag.arena);
+                ServerTests.Pump(() => arena.IsActive());
+
+                UICamera.Notify(arena.GameView<ArenaWindow>().fightBt.gameObject, "OnClick", null);
+                GameBaseController win = FoughtToSummary(app, GameViewTag.arenaNormalWin);
+                ArenaNormalWinWindow view = win.GameView<ArenaNormalWinWindow>();
+                Assert.Equal("Tester", view.playerVsInfosItem.selfNameLabel.text);
+                Assert.Equal("Rival", view.playerVsInfosItem.targetNameLabel.text);
+                BattlePump(() => view.honorRes.resValueLabel.text == "40");
+            });
+        }
+
+        // The battle entered on the Match scene, fought to the Summary state, where the server's
+        // answer to the result opens the given summary screen.
+        static GameBaseController FoughtToSummary(GameApp app, GameViewTag summary)
+        {
+            ServerTests.Pump(() => Application.loadedLevelName == "Match");
+            GameBaseController screen = null;
+            BattlePump(() => app.StateMgr.GetCurrentState().StateType == GameStateType.Summary
+                && (screen = app.StateMgr.GetCurrentState().controllerRegister.GetRegistController(summary)).IsActive());
+            return screen;
+        }
+
+        static void BattlePump(Func<bool> done)
+        {
+            for (int i = 0; i < 20000 && !done(); i++)
+            {
+                EngineHost.Frame();
+            }
+            Assert.True(done());
+        }
+
+        // The game as BattleTests.BattleApp leaves it (the game's tables, the Match scene for
+        // battles) on the lobby state with its controllers and views, talking to a server that
+        // answers from Screens3Actions/data with the replies of data/battle over them (the
+        // player's four generals of the game's tables), the player logged in.
+        static void WithBattle(Action<GameApp, LobbyStateHandler> test)
+        {
+            string source = ServerTests.DataFolder("Screens3Actions");
+            string data = Path.Combine(Path.GetTempPath(), "screens3-actions-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(data);
+            foreach (string file in Directory.GetFiles(source))
+            {
+                File.Copy(file, Path.Combine(data, Path.GetFileName(file)));
+            }
+            foreach (string file in Directory.GetFiles(Path.Combine(source, "battle")))
+            {
+                File.Copy(file, Path.Combine(data, Path.GetFileName(file)), true);
+            }
+            try
+            {
+                ServerTests.WithServer(server =>
+                {
+                    GameApp app = BattleTests.BattleApp(false, server);
+                    GameObject scene = new GameObject("LobbySceneManager");
+                    SceneManagerBase sceneMgr = scene.AddComponent<SceneManagerBase>();
+                    GameObject root = new GameObject("UIRoot");
+                    root.transform.parent = scene.transform;
+                    sceneMgr.loaderRegistHandler = root.AddComponent<UILoaderRegistHandler>();
+                    sceneMgr.loaderRegistHandler.sceneTag = UILoaderRegistHandler.SceneTag.Lobby;
+                    app.CurrSceneMgr = sceneMgr;
+                    sceneMgr.RegistViewUI();
+                    LobbyStateHandler lobby = new LobbyStateHandler();
+                    lobby.StateType = GameStateType.Lobby;
+                    lobby.Init();
+                    lobby.SetParam(new LobbyStateParam());
+                    Stack<GameStateHandlerBase> stack = (Stack<GameStateHandlerBase>)typeof(GameStateManager)
+                        .GetField("_stateStack", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(app.StateMgr);
+                    stack.Pop();
+                    stack.Push(lobby);
+                    IUser user = app.ModuleMgr.GetModule<IUser>();
+                    user.SendLogInRequest();
+                    ServerTests.Pump(() => user.mUserInfo.mMainGeneralsCard != null);
+                    test(app, lobby);
+                }, data);
+            }
+            finally
+            {
+                Directory.Delete(data, true);
+            }
         }
 
         static T Module<T>(LogicMain logic) where T : class
