@@ -294,6 +294,29 @@ namespace Game.Tests
             });
         }
 
+        // The friend challenge confirm box challenges a weak friend (a main card and one soldier):
+        // the fight is won on the Match scene, its result goes to the server, and the result
+        // screen shows both sides and the win.
+        [Fact]
+        public void FriendChallengeIsFoughtToTheResult()
+        {
+            WithBattle((app, lobby) =>
+            {
+                FriendChallengeSureController sure = (FriendChallengeSureController)lobby.controllerRegister.GetRegistController(GameViewTag.friendChallengeSure);
+                sure.RemainAllFightCount = 2;
+                sure.RemainOneFightCount = 1;
+                sure.fiend = new Friend(new BasePlayerInfo(9, "Rival", 100, null, 1, 1));
+                sure.SetViewActive(true);
+
+                UICamera.Notify(sure.GameView<FriendChallengeSureWindow>().challengeBtn.gameObject, "OnClick", null);
+                FriendChallengeResultWindow view = FoughtToSummary(app, GameViewTag.friendChallengeResult).GameView<FriendChallengeResultWindow>();
+                Assert.Equal("Tester", view.userNameLabel.text);
+                Assert.Equal("Rival", view.enemyNameLabel.text);
+                Assert.True(view.winObj.activeSelf);
+                Assert.False(view.failObj.activeSelf);
+            });
+        }
+
         // The battle entered on the Match scene, fought to the Summary state, where the server's
         // answer to the result opens the given summary screen.
         static GameBaseController FoughtToSummary(GameApp app, GameViewTag summary)
