@@ -294,6 +294,26 @@ namespace Game.Tests
             });
         }
 
+        // The arena challenges a rival far stronger than the player's two generals (data/lost):
+        // the fight is lost, its result goes to the server, and the failed summary shows both
+        // sides and the honour the server added.
+        [Fact]
+        public void ArenaChallengeIsFoughtToTheFailedSummary()
+        {
+            WithBattle(new[] { "battle", "lost" }, (app, lobby) =>
+            {
+                ((LobbyMainController)lobby.controllerRegister.GetRegistController(GameViewTag.lobbyMain)).OnClickArenaHandler();
+                GameBaseController arena = lobby.controllerRegister.GetRegistController(GameViewTag.arena);
+                ServerTests.Pump(() => arena.IsActive());
+
+                UICamera.Notify(arena.GameView<ArenaWindow>().fightBt.gameObject, "OnClick", null);
+                ArenaNormalFailedWindow view = FoughtToSummary(app, GameViewTag.arenaNormalFailed).GameView<ArenaNormalFailedWindow>();
+                Assert.Equal("Tester", view.playerVsInfosItem.selfNameLabel.text);
+                Assert.Equal("Rival", view.playerVsInfosItem.targetNameLabel.text);
+                BattlePump(() => view.honorRes.resValueLabel.text == "10");
+            });
+        }
+
         // The friend challenge confirm box challenges a weak friend (a main card and one soldier):
         // the fight is won on the Match scene, its result goes to the server, and the result
         // screen shows both sides and the win.
@@ -343,6 +363,12 @@ namespace Game.Tests
         // player's four generals of the game's tables), the player logged in.
         static void WithBattle(Action<GameApp, LobbyStateHandler> test)
         {
+            WithBattle(new[] { "battle" }, test);
+        }
+
+        // The same with the replies of more data subfolders over them, in order.
+        static void WithBattle(string[] variants, Action<GameApp, LobbyStateHandler> test)
+        {
             string source = ServerTests.DataFolder("Screens3Actions");
             string data = Path.Combine(Path.GetTempPath(), "screens3-actions-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(data);
@@ -350,9 +376,12 @@ namespace Game.Tests
             {
                 File.Copy(file, Path.Combine(data, Path.GetFileName(file)));
             }
-            foreach (string file in Directory.GetFiles(Path.Combine(source, "battle")))
+            foreach (string variant in variants)
             {
-                File.Copy(file, Path.Combine(data, Path.GetFileName(file)), true);
+                foreach (string file in Directory.GetFiles(Path.Combine(source, variant)))
+                {
+                    File.Copy(file, Path.Combine(data, Path.GetFileName(file)), true);
+                }
             }
             try
             {
