@@ -314,6 +314,27 @@ namespace Game.Tests
             });
         }
 
+        // The tower, opened from the lobby's tower building on its first floor (the game's
+        // tables), fights the floor: the level is won on the Match scene, its result goes to the
+        // server, and the pass summary shows the floor's boss and the silver the server added.
+        [Fact]
+        public void TowerFloorIsFoughtToThePassSummary()
+        {
+            WithBattle((app, lobby) =>
+            {
+                GameBaseController lobbyMain = lobby.controllerRegister.GetRegistController(GameViewTag.lobbyMain);
+                typeof(LobbyMainController).GetMethod("OnClickBuildingItemHandler", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(lobbyMain, new object[] { ArtSharedDll.LobbyMainData.Building.shilianta });
+                GameBaseController tower = lobby.controllerRegister.GetRegistController(GameViewTag.tower);
+                ServerTests.Pump(() => tower.IsActive());
+
+                UICamera.Notify(tower.GameView<TowerWindow>().btnFight.gameObject, "OnClick", null);
+                TowerNormalFloorPassPanel view = FoughtToSummary(app, GameViewTag.towerNormalFloorPass).GameView<TowerNormalFloorPassPanel>();
+                Assert.Equal(app.ModuleMgr.GetModule<IGenerals>().GetGeneralsTemplate(4).mName, view.floorName.text);
+                BattlePump(() => view.moneyResItem.resValueLabel.text == "200");
+            });
+        }
+
         // The friend challenge confirm box challenges a weak friend (a main card and one soldier):
         // the fight is won on the Match scene, its result goes to the server, and the result
         // screen shows both sides and the win.
