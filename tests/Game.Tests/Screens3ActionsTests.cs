@@ -335,6 +335,25 @@ namespace Game.Tests
             });
         }
 
+        // The player's two weak generals (data/lost) fight the tower's first floor: the level is
+        // lost, and the failed summary shows the floor's boss.
+        [Fact]
+        public void TowerFloorIsFoughtToTheFailedSummary()
+        {
+            WithBattle(new[] { "battle", "lost" }, (app, lobby) =>
+            {
+                GameBaseController lobbyMain = lobby.controllerRegister.GetRegistController(GameViewTag.lobbyMain);
+                typeof(LobbyMainController).GetMethod("OnClickBuildingItemHandler", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(lobbyMain, new object[] { ArtSharedDll.LobbyMainData.Building.shilianta });
+                GameBaseController tower = lobby.controllerRegister.GetRegistController(GameViewTag.tower);
+                ServerTests.Pump(() => tower.IsActive());
+
+                UICamera.Notify(tower.GameView<TowerWindow>().btnFight.gameObject, "OnClick", null);
+                TowerNormalFloorFailedPanel view = FoughtToSummary(app, GameViewTag.towerNormalFloorFailed).GameView<TowerNormalFloorFailedPanel>();
+                Assert.Equal(app.ModuleMgr.GetModule<IGenerals>().GetGeneralsTemplate(4).mName, view.floorName.text);
+            });
+        }
+
         // The friend challenge confirm box challenges a weak friend (a main card and one soldier):
         // the fight is won on the Match scene, its result goes to the server, and the result
         // screen shows both sides and the win.
