@@ -354,6 +354,28 @@ namespace Game.Tests
             });
         }
 
+        // The tower's open mystic floor (its level the game's first), challenged from the
+        // mystic floor list, is won on the Match scene; its result goes to the server, and the
+        // mystic win summary shows the silver the server added.
+        [Fact]
+        public void MysticFloorIsFoughtToTheWinSummary()
+        {
+            WithBattle((app, lobby) =>
+            {
+                GameBaseController lobbyMain = lobby.controllerRegister.GetRegistController(GameViewTag.lobbyMain);
+                typeof(LobbyMainController).GetMethod("OnClickBuildingItemHandler", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(lobbyMain, new object[] { ArtSharedDll.LobbyMainData.Building.shilianta });
+                GameBaseController tower = lobby.controllerRegister.GetRegistController(GameViewTag.tower);
+                GameBaseController mystic = lobby.controllerRegister.GetRegistController(GameViewTag.towerMysticFloor);
+                ServerTests.Pump(() => tower.IsActive());
+                UICamera.Notify(tower.GameView<TowerWindow>().btnMysticFloor.gameObject, "OnClick", null);
+
+                UICamera.Notify(mystic.GameView<MysticFloorWindow>().GetComponentInChildren<MysticFloorItem>().btnChallenge.gameObject, "OnClick", null);
+                TowerMysticFloorWinPanel view = FoughtToSummary(app, GameViewTag.towerMysticFloorWin).GameView<TowerMysticFloorWinPanel>();
+                BattlePump(() => view.moneyResItem.resValueLabel.text == "300");
+            });
+        }
+
         // The friend challenge confirm box challenges a weak friend (a main card and one soldier):
         // the fight is won on the Match scene, its result goes to the server, and the result
         // screen shows both sides and the win.
