@@ -376,6 +376,27 @@ namespace Game.Tests
             });
         }
 
+        // The player's two weak generals (data/lost) fight the mystic floor: the level is lost,
+        // and the mystic failed summary shows the floor's kind.
+        [Fact]
+        public void MysticFloorIsFoughtToTheFailedSummary()
+        {
+            WithBattle(new[] { "battle", "lost" }, (app, lobby) =>
+            {
+                GameBaseController lobbyMain = lobby.controllerRegister.GetRegistController(GameViewTag.lobbyMain);
+                typeof(LobbyMainController).GetMethod("OnClickBuildingItemHandler", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(lobbyMain, new object[] { ArtSharedDll.LobbyMainData.Building.shilianta });
+                GameBaseController tower = lobby.controllerRegister.GetRegistController(GameViewTag.tower);
+                GameBaseController mystic = lobby.controllerRegister.GetRegistController(GameViewTag.towerMysticFloor);
+                ServerTests.Pump(() => tower.IsActive());
+                UICamera.Notify(tower.GameView<TowerWindow>().btnMysticFloor.gameObject, "OnClick", null);
+
+                UICamera.Notify(mystic.GameView<MysticFloorWindow>().GetComponentInChildren<MysticFloorItem>().btnChallenge.gameObject, "OnClick", null);
+                TowerMysticFloorFailedPanel view = FoughtToSummary(app, GameViewTag.towerMysticFloorFailed).GameView<TowerMysticFloorFailedPanel>();
+                Assert.Equal(TowerUtil.GetFloorTypeSpriteName((TowerMysticFloorType)0), view.floorTypeSpri.spriteName);
+            });
+        }
+
         // The friend challenge confirm box challenges a weak friend (a main card and one soldier):
         // the fight is won on the Match scene, its result goes to the server, and the result
         // screen shows both sides and the win.
