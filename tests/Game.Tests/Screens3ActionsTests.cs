@@ -397,6 +397,37 @@ namespace Game.Tests
             });
         }
 
+        // The world boss (its level-1 row given the game's soldier as the boss, its place and a
+        // battle scene), opened from the lobby's boss building while the player fights it, is attacked:
+        // the fight ends on the Match scene, its result goes to the server, and the battle summary
+        // shows the honour the server added.
+        [Fact]
+        public void BossAttackIsFoughtToTheBattleSummary()
+        {
+            WithBattle((app, lobby) =>
+            {
+                GameConfigData tables = GameServer.Registrations.EmptyConfig();
+                WorldBossTemplate boss = new WorldBossTemplate();
+                boss.mBossLevel = 1;
+                boss.mBossGeneral = 4;
+                boss.mBossHp = "10000";
+                boss.mFightScene = "huoyanshan";
+                boss.mTimeOut = 30;
+                boss.mBossPos = 4;
+                tables.world_boss.mWorldBoss.Add(boss);
+                Screens1Tests.ReadTables(app.ModuleMgr.GetModule<IWorldBoss>(), "mConfig", tables);
+                GameBaseController lobbyMain = lobby.controllerRegister.GetRegistController(GameViewTag.lobbyMain);
+                typeof(LobbyMainController).GetMethod("OnClickBuildingItemHandler", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(lobbyMain, new object[] { ArtSharedDll.LobbyMainData.Building.shijieboss });
+                GameBaseController bossScreen = lobby.controllerRegister.GetRegistController(GameViewTag.boss);
+                ServerTests.Pump(() => bossScreen.IsActive());
+
+                UICamera.Notify(bossScreen.GameView<UIBossWindow>().btFight.gameObject, "OnClick", null);
+                UIBossBattleSumWnd view = FoughtToSummary(app, GameViewTag.bossBattleSum).GameView<UIBossBattleSumWnd>();
+                Assert.Equal("+20", view.labelAward.text);
+            });
+        }
+
         // The friend challenge confirm box challenges a weak friend (a main card and one soldier):
         // the fight is won on the Match scene, its result goes to the server, and the result
         // screen shows both sides and the win.
@@ -490,6 +521,8 @@ namespace Game.Tests
                     IUser user = app.ModuleMgr.GetModule<IUser>();
                     user.SendLogInRequest();
                     ServerTests.Pump(() => user.mUserInfo.mMainGeneralsCard != null);
+                    // Server times in the replies are absolute: the server's clock is this one.
+                    TimeUtil.SetServerTime(TimeUtil.GetNowUnixTicks());
                     test(app, lobby);
                 }, data);
             }
