@@ -428,6 +428,38 @@ namespace Game.Tests
             });
         }
 
+        // The exp panda dungeon (its row given here: the game's first level in a battle scene),
+        // picked on the activity dungeons the lobby opens, is fought and won on the Match scene;
+        // its result goes to the server, and the win summary shows the dungeon and the silver the
+        // server added.
+        [Fact]
+        public void ExpPandaIsFoughtToTheWinSummary()
+        {
+            WithBattle((app, lobby) =>
+            {
+                LanguageMgr.languageData.PVE_ExpPanda = "Panda";
+                GameConfigData tables = GameServer.Registrations.EmptyConfig();
+                ActivityDuplicateTemplate panda = new ActivityDuplicateTemplate();
+                panda.mDuplicateId = ActivityDupliacteType.ADT_ExpPanda;
+                panda.mName = "Panda";
+                panda.mNeedLevel = 1;
+                panda.mDayFreeCount = 1;
+                panda.mFightScene = "huoyanshan";
+                tables.activity_duplicate_template.mTemplates.Add(panda);
+                IActivityDuplicate dungeons = app.ModuleMgr.GetModule<IActivityDuplicate>();
+                Screens1Tests.ReadTables(dungeons, "mConfig", tables);
+                dungeons.GetType().GetMethod("InitByConfig", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dungeons, null);
+                ((LobbyMainController)lobby.controllerRegister.GetRegistController(GameViewTag.lobbyMain)).RequestActivityPVEHandler();
+                GameBaseController activities = lobby.controllerRegister.GetRegistController(GameViewTag.ActivityPVE);
+                ServerTests.Pump(() => activities.IsActive());
+
+                UICamera.Notify(activities.GameView<ActivityPVEWindow>().GetComponentInChildren<ActivityPVEItem>().gameObject, "OnClick", null);
+                ActBattleSummaryWinWindow view = FoughtToSummary(app, GameViewTag.actBattleSummaryWin).GameView<ActBattleSummaryWinWindow>();
+                Assert.Equal("Panda", view.enemyName.text);
+                BattlePump(() => view.moneyResItem.resValueLabel.text == "400");
+            });
+        }
+
         // The friend challenge confirm box challenges a weak friend (a main card and one soldier):
         // the fight is won on the Match scene, its result goes to the server, and the result
         // screen shows both sides and the win.
