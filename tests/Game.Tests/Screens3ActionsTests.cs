@@ -9,7 +9,8 @@ namespace Game.Tests
 {
     // The main actions of the screens of part 3 that no other test drives, each screen opened in
     // the lobby as its caller opens it, its action sent through NetManager to the stand-in server,
-    // whose replies come from Screens3Actions/data.
+    // whose replies come from Screens3Actions/data; the challenges are fought on the Match scene
+    // with the game's tables (data/battle) to their summary screens.
     [Collection("EngineHost")]
     public class Screens3ActionsTests : IDisposable
     {
@@ -167,51 +168,6 @@ namespace Game.Tests
             });
         }
 
-        // The friend challenge confirm box, opened on a friend, sends the challenge; the answer's
-        // match against the friend reaches the switch to the battle.
-        [Fact]
-        public void FriendChallengeSureStartsBattle()
-        {
-            WithLobby(config => { }, (state, logic) =>
-            {
-                FriendChallengeSureController sure = (FriendChallengeSureController)state.controllerRegister.GetRegistController(GameViewTag.friendChallengeSure);
-                sure.RemainAllFightCount = 2;
-                sure.RemainOneFightCount = 1;
-                sure.fiend = new Friend(new BasePlayerInfo(9, "Rival", 900, null, 15, 1));
-                sure.SetViewActive(true);
-                AllowBattleStart();
-
-                UICamera.Notify(sure.GameView<FriendChallengeSureWindow>().challengeBtn.gameObject, "OnClick", null);
-                MatchStateParam match = PumpToBattle(logic);
-                Assert.Equal(MatchType.MT_FriendChallenge, match.mType);
-                Assert.Equal("Rival", match.mTargetName);
-            });
-        }
-
-        // The tower, opened from the lobby with a mystic floor open, lists it behind its mystic
-        // button; the floor's challenge goes to the server, and the answer's match reaches the
-        // switch to the battle.
-        [Fact]
-        public void MysticFloorChallengeStartsBattle()
-        {
-            WithLobby(TowerTables, (state, logic) =>
-            {
-                GameBaseController lobby = state.controllerRegister.GetRegistController(GameViewTag.lobbyMain);
-                typeof(LobbyMainController).GetMethod("OnClickBuildingItemHandler", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(lobby, new object[] { ArtSharedDll.LobbyMainData.Building.shilianta });
-                GameBaseController tower = state.controllerRegister.GetRegistController(GameViewTag.tower);
-                GameBaseController mystic = state.controllerRegister.GetRegistController(GameViewTag.towerMysticFloor);
-                ServerTests.Pump(logic, () => tower.IsActive());
-                UICamera.Notify(tower.GameView<TowerWindow>().btnMysticFloor.gameObject, "OnClick", null);
-                Assert.True(mystic.IsActive());
-                AllowBattleStart();
-
-                UICamera.Notify(mystic.GameView<MysticFloorWindow>().GetComponentInChildren<MysticFloorItem>().btnChallenge.gameObject, "OnClick", null);
-                MatchStateParam match = PumpToBattle(logic);
-                Assert.Equal(MatchType.MT_TowerMystic, match.mType);
-            });
-        }
-
         // The all-people welfare tab, on the buys the server counts (twenty, past the step of
         // ten), takes the step: the tip shows and the gold is added.
         [Fact]
@@ -322,11 +278,7 @@ namespace Game.Tests
         {
             WithBattle((app, lobby) =>
             {
-                GameBaseController lobbyMain = lobby.controllerRegister.GetRegistController(GameViewTag.lobbyMain);
-                typeof(LobbyMainController).GetMethod("OnClickBuildingItemHandler", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(lobbyMain, new object[] { ArtSharedDll.LobbyMainData.Building.shilianta });
-                GameBaseController tower = lobby.controllerRegister.GetRegistController(GameViewTag.tower);
-                ServerTests.Pump(() => tower.IsActive());
+                GameBaseController tower = OpenBuilding(lobby, ArtSharedDll.LobbyMainData.Building.shilianta, GameViewTag.tower);
 
                 UICamera.Notify(tower.GameView<TowerWindow>().btnFight.gameObject, "OnClick", null);
                 TowerNormalFloorPassPanel view = FoughtToSummary(app, GameViewTag.towerNormalFloorPass).GameView<TowerNormalFloorPassPanel>();
@@ -342,11 +294,7 @@ namespace Game.Tests
         {
             WithBattle(new[] { "battle", "lost" }, (app, lobby) =>
             {
-                GameBaseController lobbyMain = lobby.controllerRegister.GetRegistController(GameViewTag.lobbyMain);
-                typeof(LobbyMainController).GetMethod("OnClickBuildingItemHandler", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(lobbyMain, new object[] { ArtSharedDll.LobbyMainData.Building.shilianta });
-                GameBaseController tower = lobby.controllerRegister.GetRegistController(GameViewTag.tower);
-                ServerTests.Pump(() => tower.IsActive());
+                GameBaseController tower = OpenBuilding(lobby, ArtSharedDll.LobbyMainData.Building.shilianta, GameViewTag.tower);
 
                 UICamera.Notify(tower.GameView<TowerWindow>().btnFight.gameObject, "OnClick", null);
                 TowerNormalFloorFailedPanel view = FoughtToSummary(app, GameViewTag.towerNormalFloorFailed).GameView<TowerNormalFloorFailedPanel>();
@@ -362,12 +310,8 @@ namespace Game.Tests
         {
             WithBattle((app, lobby) =>
             {
-                GameBaseController lobbyMain = lobby.controllerRegister.GetRegistController(GameViewTag.lobbyMain);
-                typeof(LobbyMainController).GetMethod("OnClickBuildingItemHandler", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(lobbyMain, new object[] { ArtSharedDll.LobbyMainData.Building.shilianta });
-                GameBaseController tower = lobby.controllerRegister.GetRegistController(GameViewTag.tower);
+                GameBaseController tower = OpenBuilding(lobby, ArtSharedDll.LobbyMainData.Building.shilianta, GameViewTag.tower);
                 GameBaseController mystic = lobby.controllerRegister.GetRegistController(GameViewTag.towerMysticFloor);
-                ServerTests.Pump(() => tower.IsActive());
                 UICamera.Notify(tower.GameView<TowerWindow>().btnMysticFloor.gameObject, "OnClick", null);
 
                 UICamera.Notify(mystic.GameView<MysticFloorWindow>().GetComponentInChildren<MysticFloorItem>().btnChallenge.gameObject, "OnClick", null);
@@ -383,12 +327,8 @@ namespace Game.Tests
         {
             WithBattle(new[] { "battle", "lost" }, (app, lobby) =>
             {
-                GameBaseController lobbyMain = lobby.controllerRegister.GetRegistController(GameViewTag.lobbyMain);
-                typeof(LobbyMainController).GetMethod("OnClickBuildingItemHandler", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(lobbyMain, new object[] { ArtSharedDll.LobbyMainData.Building.shilianta });
-                GameBaseController tower = lobby.controllerRegister.GetRegistController(GameViewTag.tower);
+                GameBaseController tower = OpenBuilding(lobby, ArtSharedDll.LobbyMainData.Building.shilianta, GameViewTag.tower);
                 GameBaseController mystic = lobby.controllerRegister.GetRegistController(GameViewTag.towerMysticFloor);
-                ServerTests.Pump(() => tower.IsActive());
                 UICamera.Notify(tower.GameView<TowerWindow>().btnMysticFloor.gameObject, "OnClick", null);
 
                 UICamera.Notify(mystic.GameView<MysticFloorWindow>().GetComponentInChildren<MysticFloorItem>().btnChallenge.gameObject, "OnClick", null);
@@ -416,11 +356,7 @@ namespace Game.Tests
                 boss.mBossPos = 4;
                 tables.world_boss.mWorldBoss.Add(boss);
                 Screens1Tests.ReadTables(app.ModuleMgr.GetModule<IWorldBoss>(), "mConfig", tables);
-                GameBaseController lobbyMain = lobby.controllerRegister.GetRegistController(GameViewTag.lobbyMain);
-                typeof(LobbyMainController).GetMethod("OnClickBuildingItemHandler", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(lobbyMain, new object[] { ArtSharedDll.LobbyMainData.Building.shijieboss });
-                GameBaseController bossScreen = lobby.controllerRegister.GetRegistController(GameViewTag.boss);
-                ServerTests.Pump(() => bossScreen.IsActive());
+                GameBaseController bossScreen = OpenBuilding(lobby, ArtSharedDll.LobbyMainData.Building.shijieboss, GameViewTag.boss);
 
                 UICamera.Notify(bossScreen.GameView<UIBossWindow>().btFight.gameObject, "OnClick", null);
                 UIBossBattleSumWnd view = FoughtToSummary(app, GameViewTag.bossBattleSum).GameView<UIBossBattleSumWnd>();
@@ -481,6 +417,18 @@ namespace Game.Tests
                 Assert.True(view.winObj.activeSelf);
                 Assert.False(view.failObj.activeSelf);
             });
+        }
+
+        // A lobby building clicked as the lobby's building list reports it, and the screen it
+        // opens once the server has answered.
+        static GameBaseController OpenBuilding(LobbyStateHandler lobby, ArtSharedDll.LobbyMainData.Building building, GameViewTag tag)
+        {
+            GameBaseController lobbyMain = lobby.controllerRegister.GetRegistController(GameViewTag.lobbyMain);
+            typeof(LobbyMainController).GetMethod("OnClickBuildingItemHandler", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(lobbyMain, new object[] { building });
+            GameBaseController screen = lobby.controllerRegister.GetRegistController(tag);
+            ServerTests.Pump(() => screen.IsActive());
+            return screen;
         }
 
         // The battle entered on the Match scene, fought to the Summary state, where the server's
@@ -687,27 +635,6 @@ namespace Game.Tests
                 section.mName = i == 0 ? "Village" : "Forest";
                 section.mNpcs.Add(npc.mNpcId);
                 config.pve_template.mSections.Add(section);
-            }
-        }
-
-        // Three tower floors, each with its boss and level.
-        static void TowerTables(GameConfigData config)
-        {
-            GeneralsTemplate boss = new GeneralsTemplate();
-            boss.mTemplateId = 501;
-            boss.mName = "Gate keeper";
-            boss.mHead = "head501";
-            config.generals_template.mTemplates.Add(boss);
-            PveLevelTemplate level = new PveLevelTemplate();
-            level.mLevelId = 9001;
-            config.pve_template.mLevels.Add(level);
-            for (int i = 1; i <= 3; i++)
-            {
-                TowerFloorTemplate floor = new TowerFloorTemplate();
-                floor.mFloorId = i;
-                floor.mBossTemplateId = 501;
-                floor.mLevelId = 9001;
-                config.tower.mTowerFloor.Add(floor);
             }
         }
 
