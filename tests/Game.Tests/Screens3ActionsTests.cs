@@ -1,0 +1,724 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The main actions of the screens of part 3 that no other test drives, each screen opened in
+    // the lobby as its caller opens it, its action sent through NetManager to the stand-in server,
+    // whose replies come from Screens3Actions/data; the challenges are fought on the Match scene
+    // with the game's tables (data/battle) to their summary screens.
+    [Collection("EngineHost")]
+    public class Screens3ActionsTests : IDisposable
+    {
+        public Screens3ActionsTests()
+        {
+            EngineHost.Reset();
+        }
+
+        // The battles leave scenes, kept roots and coroutines behind; the next test starts clean.
+        public void Dispose()
+        {
+            EngineHost.Reset();
+        }
+
+        // The activity menu opens on the login welfare tab; the step of two days, reached, is
+        // taken: the tip shows, the silver is added and the step is no longer to take.
+        [Fact]
+        public void LoginRewardsTabTakesReachedStep()
+        {
+            WithLobby(config => { }, (state, logic) =>
+            {
+                LanguageMgr.languageData.activity_RewardAchieveSuccess = "Taken";
+                ActivityMainMenuController menu = MoreScreens3Tests.WelfareMenu(state, logic);
+                GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.loadRewards);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+                menu.OnSelectTabMenu(ActivityTabType.loadRewards, 601);
+                ServerTests.Pump(logic, () => tab.IsActive());
+                ActivityRewardsItem step = tab.GameView<LoadRewardsWindow>().GetComponentsInChildren<ActivityRewardsItem>()[0];
+                Assert.True(step.receiveBtn.isEnabled);
+
+                UICamera.Notify(step.receiveBtn.gameObject, "OnClick", null);
+                ServerTests.Pump(logic, () => tip.IsActive());
+                Assert.Equal("Taken", tip.GameView<MessageTipWindow>().innerText.text);
+                Assert.Equal(6000, (int)Module<IUser>(logic).mUserInfo.mMoney);
+                Assert.False(tab.GameView<LoadRewardsWindow>().GetComponentsInChildren<ActivityRewardsItem>()[0].receiveBtn.isEnabled);
+            });
+        }
+
+        // The level-up screen, opened on a level reached as the summaries open it, goes to the
+        // arena: it asks for the opponents and opens the arena on them.
+        [Fact]
+        public void LevelUpArenaButtonOpensArena()
+        {
+            WithLobby(ArenaTables, (state, logic) =>
+            {
+                // The state as the state factory makes it.
+                state.StateType = GameStateType.Lobby;
+                LevelUpController levelUp = (LevelUpController)state.controllerRegister.GetRegistController(GameViewTag.levelUp);
+                GameBaseController arena = state.controllerRegister.GetRegistController(GameViewTag.arena);
+                levelUp.SetLevelInfo(new LevelUpShowInfo(29, 30, 0, 0, 1, 1, 100));
+                levelUp.SetViewActive(true);
+
+                UICamera.Notify(levelUp.GameView<LevelUpWindow>().arenaBt.gameObject, "OnClick", null);
+                ServerTests.Pump(logic, () => arena.IsActive());
+                ArenaItem[] rows = arena.GameView<ArenaWindow>().GetComponentsInChildren<ArenaItem>();
+                Assert.Contains("Rival", Array.ConvertAll(rows, r => r.nameLabel.text));
+            });
+        }
+
+        // The section's opening animation (which the PvE map would play for a section with one)
+        // skipped opens the section's stages.
+        [Fact]
+        public void PveSceneSpineSkipOpensStation()
+        {
+            WithLobby(PveTables, (state, logic) =>
+            {
+                ArtSharedDll.SoundManager.Inst = GameApp.Inst.gameObject.AddComponent<ArtSharedDll.SoundManager>();
+                PVESceneSpineController spine = (PVESceneSpineController)state.controllerRegister.GetRegistController(GameViewTag.pveSceneSpine);
+                PVEStationController station = (PVEStationController)state.controllerRegister.GetRegistController(GameViewTag.pveStation);
+                spine.SetViewActive(true);
+                spine.SetData(Module<IPve>(logic).mPveSections[0], 5f, "pve1");
+
+                UICamera.Notify(spine.GameView<PVESceneSpineWindow>()._skipBtn.gameObject, "OnClick", null);
+                Assert.False(spine.IsActive());
+                Assert.True(station.IsActive());
+                Assert.Equal("Village", station.GameView<PVEStationWindow>().stationNameLabel.text);
+            });
+        }
+
+        // The stages, opened after the section's last stage was won, show the section's
+        // clearance; its next-station button goes back to the PvE map.
+        [Fact]
+        public void PveClearanceNextStationOpensMap()
+        {
+            WithLobby(PveTables, (state, logic) =>
+            {
+                PVEStationController station = (PVEStationController)state.controllerRegister.GetRegistController(GameViewTag.pveStation);
+                GameBaseController clearance = state.controllerRegister.GetRegistController(GameViewTag.pveCustoms);
+                GameBaseController map = state.controllerRegister.GetRegistController(GameViewTag.pveScene);
+                PveSection section = Module<IPve>(logic).mPveSections[0];
+                station.pveSection = section;
+                station.selectNpc = section.mNpcs[section.mNpcs.Count - 1];
+                station.selectLastNpc = true;
+                station.willShowPashView = true;
+                station.SetViewActive(true);
+                Assert.True(clearance.IsActive());
+
+                UICamera.Notify(clearance.GameView<PVECustomsClearanceWindow>().nextStationBtn.gameObject, "OnClick", null);
+                Assert.False(clearance.IsActive());
+                Assert.True(map.IsActive());
+            });
+        }
+
+        // The difficulty screen of a stage: its level's fight button sends the challenge, and
+        // the answer's match reaches the switch to the battle.
+        [Fact]
+        public void PveSelectionFightStartsBattle()
+        {
+            WithLobby(PveTables, (state, logic) =>
+            {
+                // The art's difficulty list holds one row.
+                GameObject row = UnityEngine.Object.Instantiate(Resources.Load("UI/Prefab/PVE/PVESelectionItem")) as GameObject;
+                row.transform.parent = (Resources.Load("UI/Prefab/PVE/PVESelectionWindow") as GameObject).transform;
+                PVESelectionController selection = (PVESelectionController)state.controllerRegister.GetRegistController(GameViewTag.pveSelection);
+                PveSection section = Module<IPve>(logic).mPveSections[0];
+                selection.pveSection = section;
+                selection.PveNpc = section.mNpcs[0];
+                selection.SetViewActive(true);
+                AllowBattleStart();
+
+                UICamera.Notify(selection.GameView<PVESelectionWindow>().GetComponentInChildren<PVESelectionItem>().fightBt.gameObject, "OnClick", null);
+                MatchStateParam match = PumpToBattle(logic);
+                Assert.Equal(MatchType.MT_NormalPve, match.mType);
+            });
+        }
+
+        // The stage's sweep result, its details opened, lists a row a run; closing the details
+        // goes back to the stages on the stage swept.
+        [Fact]
+        public void PveSweepDetailsCloseBackToStation()
+        {
+            WithLobby(PveTables, (state, logic) =>
+            {
+                GameObject row = UnityEngine.Object.Instantiate(Resources.Load("UI/Prefab/PVE/PVESelectionItem")) as GameObject;
+                row.transform.parent = (Resources.Load("UI/Prefab/PVE/PVEStationWindow") as GameObject).GetComponent<PVEStationWindow>().selectSelectionOneComp.transform;
+                PVEStationController station = (PVEStationController)state.controllerRegister.GetRegistController(GameViewTag.pveStation);
+                GameBaseController result = state.controllerRegister.GetRegistController(GameViewTag.pveMultResult);
+                GameBaseController details = state.controllerRegister.GetRegistController(GameViewTag.pveMultResultInfo);
+                station.pveSection = Module<IPve>(logic).mPveSections[0];
+                station.selectNpc = null;
+                station.selectLastNpc = true;
+                station.willShowPashView = false;
+                station.SetViewActive(true);
+                EngineHost.RunFrames(2);
+                UICamera.Notify(station.GameView<PVEStationWindow>().GetComponentInChildren<PVESelectionItem>().fightTenBt.gameObject, "OnClick", null);
+                ServerTests.Pump(logic, () => result.IsActive());
+
+                UICamera.Notify(result.GameView<PVEMultResultWindow>().infosBt.gameObject, "OnClick", null);
+                Assert.True(details.IsActive());
+                Assert.Equal(3, details.GameView<PVEMultResultInfoWindow>().GetComponentsInChildren<PVEMultResultInfoItem>().Length);
+                UICamera.Notify(details.GameView<PVEMultResultInfoWindow>().closeBt.gameObject, "OnClick", null);
+                Assert.False(details.IsActive());
+                Assert.True(station.IsActive());
+                Assert.Equal("Bandit", station.GameView<PVEStationWindow>().nameLabel.text);
+            });
+        }
+
+        // The all-people welfare tab, on the buys the server counts (twenty, past the step of
+        // ten), takes the step: the tip shows and the gold is added.
+        [Fact]
+        public void AllPeopleRewardsTakesReachedStep()
+        {
+            WithLobby(config =>
+            {
+                AllPeopleWelfareTemplate step = new AllPeopleWelfareTemplate();
+                step.mNeedBuyCount = 10;
+                step.mReward.mRewardType = ResourceType.RT_Gold;
+                step.mReward.mRewardCount = 100;
+                config.all_people_welfare.mAllPeopleWelfares.Add(step);
+            }, (state, logic) =>
+            {
+                LanguageMgr.languageData.activity_RewardAchieveSuccess = "Taken";
+                IAllPeopleWelfare welfare = Module<IAllPeopleWelfare>(logic);
+                int queried = -1;
+                welfare.mOnQueryAllPeopleWelfareCb = ret => queried = ret;
+                welfare.SendQueryAllPeopleWelfareRequest();
+                ServerTests.Pump(logic, () => queried == 0);
+                ActivityMainMenuController menu = MoreScreens3Tests.WelfareMenu(state, logic);
+                GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.allPeopleRewards);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+                menu.OnSelectTabMenu(ActivityTabType.allPeopleRewards, -1);
+                Assert.True(tab.IsActive());
+                AllPeopleRewardsItem item = tab.GameView<AllPeopleRewardsWindow>().GetComponentInChildren<AllPeopleRewardsItem>();
+
+                UICamera.Notify(item.receiveBtn.gameObject, "OnClick", null);
+                ServerTests.Pump(logic, () => tip.IsActive());
+                Assert.Equal("Taken", tip.GameView<MessageTipWindow>().innerText.text);
+                Assert.Equal(600, (int)Module<IUser>(logic).mUserInfo.mDiamond);
+                Assert.True(welfare.mAllPeopleWelfares[0].mHasRecived);
+            });
+        }
+
+        // The single top-up tab, its activity's times from the activity list, opens on the
+        // server's steps; the reached step is taken: the tip shows and the gold is added.
+        [Fact]
+        public void PayOnceRewardsTakesReachedStep()
+        {
+            WithLobby(config => { }, (state, logic) =>
+            {
+                LanguageMgr.languageData.activity_RewardAchieveSuccess = "Taken";
+                Module<ILimitRefresh>(logic).SendQueryTimeActivityInfoRequest();
+                ServerTests.Pump(logic, () => Module<IChargeRewards>(logic).GetChargeRewardActivityById(901) != null);
+                ActivityMainMenuController menu = MoreScreens3Tests.WelfareMenu(state, logic);
+                GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.payOnceRewards);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+                menu.OnSelectTabMenu(ActivityTabType.payOnceRewards, 901);
+                ServerTests.Pump(logic, () => tab.IsActive());
+                ActivityRewardsItem step = tab.GameView<PayOnceRewardsWindow>().GetComponentInChildren<ActivityRewardsItem>();
+                Assert.True(step.receiveBtn.isEnabled);
+
+                UICamera.Notify(step.receiveBtn.gameObject, "OnClick", null);
+                ServerTests.Pump(logic, () => tip.IsActive());
+                Assert.Equal("Taken", tip.GameView<MessageTipWindow>().innerText.text);
+                // The gold change makes the tab ask again; the stand-in answers the step untaken.
+                Assert.Equal(600, (int)Module<IUser>(logic).mUserInfo.mDiamond);
+            });
+        }
+
+        // The arena opened from the lobby challenges the rival (a main card and one soldier
+        // against the player's four): the fight is fought on the Match scene, its result goes to
+        // the server, and the win summary shows both sides and the honour the server added.
+        [Fact]
+        public void ArenaChallengeIsFoughtToTheWinSummary()
+        {
+            WithBattle((app, lobby) =>
+            {
+                ((LobbyMainController)lobby.controllerRegister.GetRegistController(GameViewTag.lobbyMain)).OnClickArenaHandler();
+                GameBaseController arena = lobby.controllerRegister.GetRegistController(GameViewTag.arena);
+                ServerTests.Pump(() => arena.IsActive());
+
+                UICamera.Notify(arena.GameView<ArenaWindow>().fightBt.gameObject, "OnClick", null);
+                GameBaseController win = FoughtToSummary(app, GameViewTag.arenaNormalWin);
+                ArenaNormalWinWindow view = win.GameView<ArenaNormalWinWindow>();
+                Assert.Equal("Tester", view.playerVsInfosItem.selfNameLabel.text);
+                Assert.Equal("Rival", view.playerVsInfosItem.targetNameLabel.text);
+                BattlePump(() => view.honorRes.resValueLabel.text == "40");
+            });
+        }
+
+        // The arena challenges a rival far stronger than the player's two generals (data/lost):
+        // the fight is lost, its result goes to the server, and the failed summary shows both
+        // sides and the honour the server added.
+        [Fact]
+        public void ArenaChallengeIsFoughtToTheFailedSummary()
+        {
+            WithBattle(new[] { "battle", "lost" }, (app, lobby) =>
+            {
+                ((LobbyMainController)lobby.controllerRegister.GetRegistController(GameViewTag.lobbyMain)).OnClickArenaHandler();
+                GameBaseController arena = lobby.controllerRegister.GetRegistController(GameViewTag.arena);
+                ServerTests.Pump(() => arena.IsActive());
+
+                UICamera.Notify(arena.GameView<ArenaWindow>().fightBt.gameObject, "OnClick", null);
+                ArenaNormalFailedWindow view = FoughtToSummary(app, GameViewTag.arenaNormalFailed).GameView<ArenaNormalFailedWindow>();
+                Assert.Equal("Tester", view.playerVsInfosItem.selfNameLabel.text);
+                Assert.Equal("Rival", view.playerVsInfosItem.targetNameLabel.text);
+                BattlePump(() => view.honorRes.resValueLabel.text == "10");
+            });
+        }
+
+        // The tower, opened from the lobby's tower building on its first floor (the game's
+        // tables), fights the floor: the level is won on the Match scene, its result goes to the
+        // server, and the pass summary shows the floor's boss and the silver the server added.
+        [Fact]
+        public void TowerFloorIsFoughtToThePassSummary()
+        {
+            WithBattle((app, lobby) =>
+            {
+                GameBaseController tower = OpenBuilding(lobby, ArtSharedDll.LobbyMainData.Building.shilianta, GameViewTag.tower);
+
+                UICamera.Notify(tower.GameView<TowerWindow>().btnFight.gameObject, "OnClick", null);
+                TowerNormalFloorPassPanel view = FoughtToSummary(app, GameViewTag.towerNormalFloorPass).GameView<TowerNormalFloorPassPanel>();
+                Assert.Equal(app.ModuleMgr.GetModule<IGenerals>().GetGeneralsTemplate(4).mName, view.floorName.text);
+                BattlePump(() => view.moneyResItem.resValueLabel.text == "200");
+            });
+        }
+
+        // The player's two weak generals (data/lost) fight the tower's first floor: the level is
+        // lost, and the failed summary shows the floor's boss.
+        [Fact]
+        public void TowerFloorIsFoughtToTheFailedSummary()
+        {
+            WithBattle(new[] { "battle", "lost" }, (app, lobby) =>
+            {
+                GameBaseController tower = OpenBuilding(lobby, ArtSharedDll.LobbyMainData.Building.shilianta, GameViewTag.tower);
+
+                UICamera.Notify(tower.GameView<TowerWindow>().btnFight.gameObject, "OnClick", null);
+                TowerNormalFloorFailedPanel view = FoughtToSummary(app, GameViewTag.towerNormalFloorFailed).GameView<TowerNormalFloorFailedPanel>();
+                Assert.Equal(app.ModuleMgr.GetModule<IGenerals>().GetGeneralsTemplate(4).mName, view.floorName.text);
+            });
+        }
+
+        // The tower's open mystic floor (its level the game's first), challenged from the
+        // mystic floor list, is won on the Match scene; its result goes to the server, and the
+        // mystic win summary shows the silver the server added.
+        [Fact]
+        public void MysticFloorIsFoughtToTheWinSummary()
+        {
+            WithBattle((app, lobby) =>
+            {
+                GameBaseController tower = OpenBuilding(lobby, ArtSharedDll.LobbyMainData.Building.shilianta, GameViewTag.tower);
+                GameBaseController mystic = lobby.controllerRegister.GetRegistController(GameViewTag.towerMysticFloor);
+                UICamera.Notify(tower.GameView<TowerWindow>().btnMysticFloor.gameObject, "OnClick", null);
+
+                UICamera.Notify(mystic.GameView<MysticFloorWindow>().GetComponentInChildren<MysticFloorItem>().btnChallenge.gameObject, "OnClick", null);
+                TowerMysticFloorWinPanel view = FoughtToSummary(app, GameViewTag.towerMysticFloorWin).GameView<TowerMysticFloorWinPanel>();
+                BattlePump(() => view.moneyResItem.resValueLabel.text == "300");
+            });
+        }
+
+        // The player's two weak generals (data/lost) fight the mystic floor: the level is lost,
+        // and the mystic failed summary shows the floor's kind.
+        [Fact]
+        public void MysticFloorIsFoughtToTheFailedSummary()
+        {
+            WithBattle(new[] { "battle", "lost" }, (app, lobby) =>
+            {
+                GameBaseController tower = OpenBuilding(lobby, ArtSharedDll.LobbyMainData.Building.shilianta, GameViewTag.tower);
+                GameBaseController mystic = lobby.controllerRegister.GetRegistController(GameViewTag.towerMysticFloor);
+                UICamera.Notify(tower.GameView<TowerWindow>().btnMysticFloor.gameObject, "OnClick", null);
+
+                UICamera.Notify(mystic.GameView<MysticFloorWindow>().GetComponentInChildren<MysticFloorItem>().btnChallenge.gameObject, "OnClick", null);
+                TowerMysticFloorFailedPanel view = FoughtToSummary(app, GameViewTag.towerMysticFloorFailed).GameView<TowerMysticFloorFailedPanel>();
+                Assert.Equal(TowerUtil.GetFloorTypeSpriteName((TowerMysticFloorType)0), view.floorTypeSpri.spriteName);
+            });
+        }
+
+        // The world boss (its level-1 row given the game's soldier as the boss, its place and a
+        // battle scene), opened from the lobby's boss building while the player fights it, is attacked:
+        // the fight ends on the Match scene, its result goes to the server, and the battle summary
+        // shows the honour the server added.
+        [Fact]
+        public void BossAttackIsFoughtToTheBattleSummary()
+        {
+            WithBattle((app, lobby) =>
+            {
+                GameConfigData tables = GameServer.Registrations.EmptyConfig();
+                WorldBossTemplate boss = new WorldBossTemplate();
+                boss.mBossLevel = 1;
+                boss.mBossGeneral = 4;
+                boss.mBossHp = "10000";
+                boss.mFightScene = "huoyanshan";
+                boss.mTimeOut = 30;
+                boss.mBossPos = 4;
+                tables.world_boss.mWorldBoss.Add(boss);
+                Screens1Tests.ReadTables(app.ModuleMgr.GetModule<IWorldBoss>(), "mConfig", tables);
+                GameBaseController bossScreen = OpenBuilding(lobby, ArtSharedDll.LobbyMainData.Building.shijieboss, GameViewTag.boss);
+
+                UICamera.Notify(bossScreen.GameView<UIBossWindow>().btFight.gameObject, "OnClick", null);
+                UIBossBattleSumWnd view = FoughtToSummary(app, GameViewTag.bossBattleSum).GameView<UIBossBattleSumWnd>();
+                Assert.Equal("+20", view.labelAward.text);
+            });
+        }
+
+        // The exp panda dungeon (its row given here: the game's first level in a battle scene),
+        // picked on the activity dungeons the lobby opens, is fought and won on the Match scene;
+        // its result goes to the server, and the win summary shows the dungeon and the silver the
+        // server added.
+        [Fact]
+        public void ExpPandaIsFoughtToTheWinSummary()
+        {
+            WithBattle((app, lobby) =>
+            {
+                LanguageMgr.languageData.PVE_ExpPanda = "Panda";
+                GameConfigData tables = GameServer.Registrations.EmptyConfig();
+                ActivityDuplicateTemplate panda = new ActivityDuplicateTemplate();
+                panda.mDuplicateId = ActivityDupliacteType.ADT_ExpPanda;
+                panda.mName = "Panda";
+                panda.mNeedLevel = 1;
+                panda.mDayFreeCount = 1;
+                panda.mFightScene = "huoyanshan";
+                tables.activity_duplicate_template.mTemplates.Add(panda);
+                IActivityDuplicate dungeons = app.ModuleMgr.GetModule<IActivityDuplicate>();
+                Screens1Tests.ReadTables(dungeons, "mConfig", tables);
+                dungeons.GetType().GetMethod("InitByConfig", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dungeons, null);
+                ((LobbyMainController)lobby.controllerRegister.GetRegistController(GameViewTag.lobbyMain)).RequestActivityPVEHandler();
+                GameBaseController activities = lobby.controllerRegister.GetRegistController(GameViewTag.ActivityPVE);
+                ServerTests.Pump(() => activities.IsActive());
+
+                UICamera.Notify(activities.GameView<ActivityPVEWindow>().GetComponentInChildren<ActivityPVEItem>().gameObject, "OnClick", null);
+                ActBattleSummaryWinWindow view = FoughtToSummary(app, GameViewTag.actBattleSummaryWin).GameView<ActBattleSummaryWinWindow>();
+                Assert.Equal("Panda", view.enemyName.text);
+                BattlePump(() => view.moneyResItem.resValueLabel.text == "400");
+            });
+        }
+
+        // The friend challenge confirm box challenges a weak friend (a main card and one soldier):
+        // the fight is won on the Match scene, its result goes to the server, and the result
+        // screen shows both sides and the win.
+        [Fact]
+        public void FriendChallengeIsFoughtToTheResult()
+        {
+            WithBattle((app, lobby) =>
+            {
+                FriendChallengeSureController sure = (FriendChallengeSureController)lobby.controllerRegister.GetRegistController(GameViewTag.friendChallengeSure);
+                sure.RemainAllFightCount = 2;
+                sure.RemainOneFightCount = 1;
+                sure.fiend = new Friend(new BasePlayerInfo(9, "Rival", 100, null, 1, 1));
+                sure.SetViewActive(true);
+
+                UICamera.Notify(sure.GameView<FriendChallengeSureWindow>().challengeBtn.gameObject, "OnClick", null);
+                FriendChallengeResultWindow view = FoughtToSummary(app, GameViewTag.friendChallengeResult).GameView<FriendChallengeResultWindow>();
+                Assert.Equal("Tester", view.userNameLabel.text);
+                Assert.Equal("Rival", view.enemyNameLabel.text);
+                Assert.True(view.winObj.activeSelf);
+                Assert.False(view.failObj.activeSelf);
+            });
+        }
+
+        // A lobby building clicked as the lobby's building list reports it, and the screen it
+        // opens once the server has answered.
+        static GameBaseController OpenBuilding(LobbyStateHandler lobby, ArtSharedDll.LobbyMainData.Building building, GameViewTag tag)
+        {
+            GameBaseController lobbyMain = lobby.controllerRegister.GetRegistController(GameViewTag.lobbyMain);
+            typeof(LobbyMainController).GetMethod("OnClickBuildingItemHandler", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(lobbyMain, new object[] { building });
+            GameBaseController screen = lobby.controllerRegister.GetRegistController(tag);
+            ServerTests.Pump(() => screen.IsActive());
+            return screen;
+        }
+
+        // The battle entered on the Match scene, fought to the Summary state, where the server's
+        // answer to the result opens the given summary screen.
+        static GameBaseController FoughtToSummary(GameApp app, GameViewTag summary)
+        {
+            ServerTests.Pump(() => Application.loadedLevelName == "Match");
+            GameBaseController screen = null;
+            BattlePump(() => app.StateMgr.GetCurrentState().StateType == GameStateType.Summary
+                && (screen = app.StateMgr.GetCurrentState().controllerRegister.GetRegistController(summary)).IsActive());
+            return screen;
+        }
+
+        static void BattlePump(Func<bool> done)
+        {
+            for (int i = 0; i < 20000 && !done(); i++)
+            {
+                EngineHost.Frame();
+            }
+            Assert.True(done());
+        }
+
+        // The game as BattleTests.BattleApp leaves it (the game's tables, the Match scene for
+        // battles) on the lobby state with its controllers and views, talking to a server that
+        // answers from Screens3Actions/data with the replies of data/battle over them (the
+        // player's four generals of the game's tables), the player logged in.
+        static void WithBattle(Action<GameApp, LobbyStateHandler> test)
+        {
+            WithBattle(new[] { "battle" }, test);
+        }
+
+        // The same with the replies of more data subfolders over them, in order.
+        static void WithBattle(string[] variants, Action<GameApp, LobbyStateHandler> test)
+        {
+            string source = ServerTests.DataFolder("Screens3Actions");
+            string data = Path.Combine(Path.GetTempPath(), "screens3-actions-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(data);
+            foreach (string file in Directory.GetFiles(source))
+            {
+                File.Copy(file, Path.Combine(data, Path.GetFileName(file)));
+            }
+            foreach (string variant in variants)
+            {
+                foreach (string file in Directory.GetFiles(Path.Combine(source, variant)))
+                {
+                    File.Copy(file, Path.Combine(data, Path.GetFileName(file)), true);
+                }
+            }
+            try
+            {
+                ServerTests.WithServer(server =>
+                {
+                    GameApp app = BattleTests.BattleApp(false, server);
+                    GameObject scene = new GameObject("LobbySceneManager");
+                    SceneManagerBase sceneMgr = scene.AddComponent<SceneManagerBase>();
+                    GameObject root = new GameObject("UIRoot");
+                    root.transform.parent = scene.transform;
+                    sceneMgr.loaderRegistHandler = root.AddComponent<UILoaderRegistHandler>();
+                    sceneMgr.loaderRegistHandler.sceneTag = UILoaderRegistHandler.SceneTag.Lobby;
+                    app.CurrSceneMgr = sceneMgr;
+                    sceneMgr.RegistViewUI();
+                    LobbyStateHandler lobby = new LobbyStateHandler();
+                    lobby.StateType = GameStateType.Lobby;
+                    lobby.Init();
+                    lobby.SetParam(new LobbyStateParam());
+                    Stack<GameStateHandlerBase> stack = (Stack<GameStateHandlerBase>)typeof(GameStateManager)
+                        .GetField("_stateStack", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(app.StateMgr);
+                    stack.Pop();
+                    stack.Push(lobby);
+                    IUser user = app.ModuleMgr.GetModule<IUser>();
+                    user.SendLogInRequest();
+                    ServerTests.Pump(() => user.mUserInfo.mMainGeneralsCard != null);
+                    // Server times in the replies are absolute: the server's clock is this one.
+                    TimeUtil.SetServerTime(TimeUtil.GetNowUnixTicks());
+                    test(app, lobby);
+                }, data);
+            }
+            finally
+            {
+                Directory.Delete(data, true);
+            }
+        }
+
+        // The limited draw tab's gold button offers the gold draws; the ten-draw picked goes to
+        // the server, whose answer closes the picker and opens the ten-draw result on the cards
+        // drawn, with the silver won and the gold left.
+        [Fact]
+        public void LimitedDrawGoldPickerDrawsTen()
+        {
+            WithLobby(config =>
+            {
+                config.limit_refresh_general = Resources.Load("Config/zh_CN/LimitRefresh") as SerializeLimitRefreshTemplate;
+                config.generals_template.mTemplates.AddRange((Resources.Load("Config/zh_CN/Generals") as SerializeGeneralsTemplate).mTemplates);
+                config.mwAppLib = new RuntimeAppearanceLib(null);
+            }, (state, logic) =>
+            {
+                GameBaseController tab = OpenLimitedDraw(state, logic);
+                GameBaseController picker = state.controllerRegister.GetRegistController(GameViewTag.limitRefreshGeneralSelect);
+                GameBaseController result = state.controllerRegister.GetRegistController(GameViewTag.limitrefreshGeneralMultResult);
+                // A player with the gold for ten draws.
+                Module<IUser>(logic).SetDiamond(6000);
+                UICamera.Notify(tab.GameView<LimitRefreshGeneralWindow>().goldBtn.gameObject, "OnClick", null);
+                Assert.True(picker.IsActive());
+
+                UICamera.Notify(picker.GameView<LimitRefreshGeneralSelectWindow>().GetComponentsInChildren<LimitRefreshGeneralSelectItem>()[1].gameObject, "OnClick", null);
+                ServerTests.Pump(logic, () => result.IsActive());
+                Assert.False(picker.IsActive());
+                Assert.Equal(5500, (int)Module<IUser>(logic).mUserInfo.mMoney);
+                Assert.Equal(3480, (int)Module<IUser>(logic).mUserInfo.mDiamond);
+                Assert.Equal("500", result.GameView<RefreshGeneralMultResultWindow>().silverNum.resValueLabel.text);
+                Assert.Equal(2, result.GameView<RefreshGeneralMultResultWindow>().GetComponentsInChildren<MultCardItem>().Length);
+            });
+        }
+
+        // The activity menu opened on the limited draw the server names, as the lobby's activity
+        // button opens it (its art: no page of show generals, one page control for the swipe).
+        static GameBaseController OpenLimitedDraw(LobbyStateHandler state, LogicMain logic)
+        {
+            LimitRefreshGeneralWindow art = (Resources.Load("UI/Prefab/Activity/LimitRefreshGeneralWindow") as GameObject).GetComponent<LimitRefreshGeneralWindow>();
+            art.swipComp.pcc = art.swipComp.gameObject.AddComponent<UIPageControlComp>();
+            art.swipComp.pcc.pageSize = 1;
+            ListArt(art.dyscomp);
+            ILimitRefresh limit = Module<ILimitRefresh>(logic);
+            int queried = -1;
+            limit.mOnQueryTimeActivityCb = ret => queried = ret;
+            limit.SendQueryTimeActivityInfoRequest();
+            ServerTests.Pump(logic, () => queried == 0);
+            ActivityMainMenuController menu = (ActivityMainMenuController)state.controllerRegister.GetRegistController(GameViewTag.activityMainMenu);
+            menu.onSelectPreSendRequestHanlder = ok =>
+            {
+                if (ok)
+                {
+                    menu.SetViewActive(true);
+                }
+            };
+            GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.limitRefreshGeneral);
+            menu.OnSelectTabMenu(ActivityTabType.limitRefreshGeneral, -1);
+            ServerTests.Pump(logic, () => tab.IsActive());
+            return tab;
+        }
+
+        // The art of the show generals' reusing list, which the prefab text file does not give:
+        // a scroll view and its bar, pages of one row, and one page item holding a pool of rows.
+        static void ListArt(UIDynamicScorllComp list)
+        {
+            GameObject go = list.gameObject;
+            if (go.GetComponent<UIPanel>() == null)
+            {
+                go.AddComponent<UIPanel>();
+            }
+            if (go.GetComponent<UIScrollView>() == null)
+            {
+                GameObject bar = new GameObject("scrollBar");
+                bar.transform.parent = go.transform;
+                go.AddComponent<UIScrollView>().verticalScrollBar = bar.AddComponent<UIScrollBar>();
+            }
+            (go.GetComponent<UIPageControlComp>() ?? go.AddComponent<UIPageControlComp>()).pageSize = 1;
+            GameObject pages = new GameObject("pages");
+            pages.transform.parent = go.transform;
+            list.gridPlus = pages.AddComponent<UIGridPlusComp>();
+            GameObject sum = new GameObject("sum");
+            sum.transform.parent = go.transform;
+            list.sumObj = sum.AddComponent<UIWidget>();
+            GameObject page = new GameObject("page");
+            page.transform.parent = pages.transform;
+            UIGridPlusComp grid = page.AddComponent<UIGridPlusComp>();
+            ModelCardInfoItem item = page.AddComponent<ModelCardInfoItem>();
+            foreach (FieldInfo f in typeof(ModelCardInfoItem).GetFields())
+            {
+                if (f.FieldType == typeof(UIPrefabPool))
+                {
+                    UIPrefabPool pool = page.AddComponent<UIPrefabPool>();
+                    pool.game_Prefab = Resources.Load("UI/Prefab/Activity/GameSmallHeadItem") as GameObject;
+                    f.SetValue(item, pool);
+                }
+                else if (f.FieldType == typeof(UIGridPlusComp))
+                {
+                    f.SetValue(item, grid);
+                }
+            }
+        }
+
+        static T Module<T>(LogicMain logic) where T : class
+        {
+            return logic.ModuleManager.GetModule<T>();
+        }
+
+        // Two PvE sections of one stage with one level each.
+        static void PveTables(GameConfigData config)
+        {
+            for (int i = 0; i < 2; i++)
+            {
+                PveLevelTemplate level = new PveLevelTemplate();
+                level.mLevelId = 9001 + i;
+                config.pve_template.mLevels.Add(level);
+                PveNpcTemplate npc = new PveNpcTemplate();
+                npc.mNpcId = 11 + i;
+                npc.mName = i == 0 ? "Bandit" : "Wolf";
+                npc.mCostEnergy = 1;
+                npc.mLevels.Add(level.mLevelId);
+                config.pve_template.mNpcs.Add(npc);
+                PveSectionTemplate section = new PveSectionTemplate();
+                section.mSectionId = 1 + i;
+                section.mName = i == 0 ? "Village" : "Forest";
+                section.mNpcs.Add(npc.mNpcId);
+                config.pve_template.mSections.Add(section);
+            }
+        }
+
+        // One first-rank reward tier.
+        static void ArenaTables(GameConfigData config)
+        {
+            ArenaFirstRankRewardTemplate tier = new ArenaFirstRankRewardTemplate();
+            tier.mBeginRank = 1;
+            tier.mEndRank = 10000;
+            tier.mRewardGold = 50;
+            config.arena_rank_template.mFirstRewards.Add(tier);
+        }
+
+        // The state manager knows a scene for the battle's loading state (one no builder makes, so
+        // nothing is torn down), and the skill effects pool that leaving the lobby clears is there.
+        static void AllowBattleStart()
+        {
+            Dictionary<GameStateType, string> scenes = (Dictionary<GameStateType, string>)typeof(GameStateManager)
+                .GetField("_stateSceneMap", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(GameApp.Inst.StateMgr);
+            scenes[GameStateType.Loading] = "Screens3ActionsBattle";
+            typeof(GameApp).GetProperty("DefaultSkillFxMgr").SetValue(GameApp.Inst,
+                new ArtSharedDll.SkillSystemResourcePool(new ClientSkillSystemResoucesLoader(), ArtSharedDll.SkillSystemResourcePool.EStratigy.LessMemory));
+        }
+
+        // Frames until the state manager has made the battle's loading state current; its match.
+        static MatchStateParam PumpToBattle(LogicMain logic)
+        {
+            ServerTests.Pump(() =>
+            {
+                if (GameApp.Inst.StateMgr.GetCurrentState() is LoadingStateHandler)
+                {
+                    return true;
+                }
+                logic.Update();
+                return false;
+            });
+            return (MatchStateParam)GameApp.Inst.StateMgr.GetCurrentState().GetParam();
+        }
+
+        // The lobby of Screens1Tests.OpenLobby, its scene manager the lobby's, with the host's
+        // scene objects, talking to a server that answers from Screens3Actions/data, its modules
+        // built anew over the empty tables (and the main card) the test fills in, the player
+        // logged in.
+        static void WithLobby(Action<GameConfigData> tables, Action<LobbyStateHandler, LogicMain> test)
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens1Tests.OpenLobby(server, out logic);
+                Screens1Tests.AddHostSceneObjects();
+                LobbySceneManager lobbyScene = GameApp.Inst.CurrSceneMgr.gameObject.AddComponent<LobbySceneManager>();
+                lobbyScene.loaderRegistHandler = GameApp.Inst.CurrSceneMgr.loaderRegistHandler;
+                GameApp.Inst.CurrSceneMgr = lobbyScene;
+                GameConfigData config = GameServer.Registrations.EmptyConfig();
+                config.arena_rank_template.mRewards.Add(new ArenaRankReward());
+                config.appearanceLib = new RuntimeAppearanceLib(null);
+                GeneralsTemplate main = new GeneralsTemplate();
+                main.mTemplateId = 100;
+                main.mName = "Hero";
+                main.mType = GeneralsType.GT_Main;
+                config.generals_template.mTemplates.Add(main);
+                tables(config);
+                logic.InitModules(config);
+                logic.SetAccountId(42);
+                logic.Start();
+                logic.ModuleManager.NetMgr.SetServerURL("http://127.0.0.1:" + server.Port);
+                IUser user = logic.ModuleManager.GetModule<IUser>();
+                bool loggedIn = false;
+                user.m_uicb = info => loggedIn = true;
+                user.SendLogInRequest();
+                ServerTests.Pump(logic, () => loggedIn);
+                user.m_uicb = null;
+                // Server times in the replies are absolute: the server's clock is this one.
+                TimeUtil.SetServerTime(TimeUtil.GetNowUnixTicks());
+                try
+                {
+                    test(state, logic);
+                }
+                finally
+                {
+                    Resources.UnloadUnusedAssets();
+                    ArtSharedDll.ResourceManagerHolder.Instance = null;
+                }
+            }, ServerTests.DataFolder("Screens3Actions"));
+        }
+    }
+}
