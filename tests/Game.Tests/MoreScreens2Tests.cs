@@ -62,10 +62,10 @@ namespace Game.Tests
                 state.SetParam(new LobbyStateParam());
                 TreasureCarbonSnatchItem[] rows = OpenSnatch(state, logic);
                 Assert.Equal("山贼", rows[0].mNameLabel.text);
-                AllowBattleStart();
+                Screens3Tests.AllowBattleStart();
 
                 UICamera.Notify(rows[0].mSnatchBtn.gameObject, "OnClick", null);
-                MatchStateParam match = PumpToBattle(logic);
+                MatchStateParam match = Screens3Tests.PumpToBattle(logic);
 
                 Assert.Equal(MatchType.MT_SnatchTreasure_Npc, match.mType);
                 Assert.Equal(9101, match.mLevelId);
@@ -237,31 +237,6 @@ namespace Game.Tests
                     ArtSharedDll.ResourceManagerHolder.Instance = null;
                 }
             }, ServerTests.DataFolder("MoreScreens2"));
-        }
-
-        // The battle's loading state given a scene and the skill effects it loads.
-        static void AllowBattleStart()
-        {
-            Dictionary<GameStateType, string> scenes = (Dictionary<GameStateType, string>)typeof(GameStateManager)
-                .GetField("_stateSceneMap", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(GameApp.Inst.StateMgr);
-            scenes[GameStateType.Loading] = "MoreScreens2Battle";
-            typeof(GameApp).GetProperty("DefaultSkillFxMgr").SetValue(GameApp.Inst,
-                new ArtSharedDll.SkillSystemResourcePool(new ClientSkillSystemResoucesLoader(), ArtSharedDll.SkillSystemResourcePool.EStratigy.LessMemory));
-        }
-
-        // Frames until the state manager has made the battle's loading state current; its match.
-        static MatchStateParam PumpToBattle(LogicMain logic)
-        {
-            ServerTests.Pump(() =>
-            {
-                if (GameApp.Inst.StateMgr.GetCurrentState() is LoadingStateHandler)
-                {
-                    return true;
-                }
-                logic.Update();
-                return false;
-            });
-            return (MatchStateParam)GameApp.Inst.StateMgr.GetCurrentState().GetParam();
         }
     }
 }

@@ -129,10 +129,10 @@ namespace Game.Tests
                 selection.pveSection = section;
                 selection.PveNpc = section.mNpcs[0];
                 selection.SetViewActive(true);
-                AllowBattleStart();
+                Screens3Tests.AllowBattleStart();
 
                 UICamera.Notify(selection.GameView<PVESelectionWindow>().GetComponentInChildren<PVESelectionItem>().fightBt.gameObject, "OnClick", null);
-                MatchStateParam match = PumpToBattle(logic);
+                MatchStateParam match = Screens3Tests.PumpToBattle(logic);
                 Assert.Equal(MatchType.MT_NormalPve, match.mType);
             });
         }
@@ -646,32 +646,6 @@ namespace Game.Tests
             tier.mEndRank = 10000;
             tier.mRewardGold = 50;
             config.arena_rank_template.mFirstRewards.Add(tier);
-        }
-
-        // The state manager knows a scene for the battle's loading state (one no builder makes, so
-        // nothing is torn down), and the skill effects pool that leaving the lobby clears is there.
-        static void AllowBattleStart()
-        {
-            Dictionary<GameStateType, string> scenes = (Dictionary<GameStateType, string>)typeof(GameStateManager)
-                .GetField("_stateSceneMap", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(GameApp.Inst.StateMgr);
-            scenes[GameStateType.Loading] = "Screens3ActionsBattle";
-            typeof(GameApp).GetProperty("DefaultSkillFxMgr").SetValue(GameApp.Inst,
-                new ArtSharedDll.SkillSystemResourcePool(new ClientSkillSystemResoucesLoader(), ArtSharedDll.SkillSystemResourcePool.EStratigy.LessMemory));
-        }
-
-        // Frames until the state manager has made the battle's loading state current; its match.
-        static MatchStateParam PumpToBattle(LogicMain logic)
-        {
-            ServerTests.Pump(() =>
-            {
-                if (GameApp.Inst.StateMgr.GetCurrentState() is LoadingStateHandler)
-                {
-                    return true;
-                }
-                logic.Update();
-                return false;
-            });
-            return (MatchStateParam)GameApp.Inst.StateMgr.GetCurrentState().GetParam();
         }
 
         // The lobby of Screens1Tests.OpenLobby, its scene manager the lobby's, with the host's

@@ -328,7 +328,7 @@ namespace Game.Tests
         }
 
         // Frames until the state manager has made the battle's loading state current; its match.
-        static MatchStateParam PumpToBattle(LogicMain logic)
+        internal static MatchStateParam PumpToBattle(LogicMain logic)
         {
             ServerTests.Pump(() =>
             {
@@ -697,7 +697,7 @@ namespace Game.Tests
         // The state manager knows a scene for the battle's loading state (one no builder makes, so
         // nothing is torn down), and the skill effects pool that leaving the lobby clears is there:
         // a switch to the battle goes as far as making its loading state current.
-        static void AllowBattleStart()
+        internal static void AllowBattleStart()
         {
             Dictionary<GameStateType, string> scenes = (Dictionary<GameStateType, string>)typeof(GameStateManager)
                 .GetField("_stateSceneMap", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(GameApp.Inst.StateMgr);
