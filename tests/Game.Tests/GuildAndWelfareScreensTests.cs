@@ -188,7 +188,7 @@ namespace Game.Tests
 
         // The activity menu opened on the limited draw the server names, as the lobby's activity
         // button opens it (its art: no page of show generals, one page control for the swipe).
-        static GameBaseController OpenLimitedDraw(LobbyStateHandler state, LogicMain logic)
+        internal static GameBaseController OpenLimitedDraw(LobbyStateHandler state, LogicMain logic)
         {
             ILimitRefresh limit = Module<ILimitRefresh>(logic);
             LimitRefreshGeneralWindow art = Template<LimitRefreshGeneralWindow>("UI/Prefab/Activity/LimitRefreshGeneralWindow");

@@ -525,7 +525,7 @@ namespace Game.Tests
                 config.mwAppLib = new RuntimeAppearanceLib(null);
             }, (state, logic) =>
             {
-                GameBaseController tab = OpenLimitedDraw(state, logic);
+                GameBaseController tab = GuildAndWelfareScreensTests.OpenLimitedDraw(state, logic);
                 GameBaseController picker = state.controllerRegister.GetRegistController(GameViewTag.limitRefreshGeneralSelect);
                 GameBaseController result = state.controllerRegister.GetRegistController(GameViewTag.limitrefreshGeneralMultResult);
                 // A player with the gold for ten draws.
@@ -541,74 +541,6 @@ namespace Game.Tests
                 Assert.Equal("500", result.GameView<RefreshGeneralMultResultWindow>().silverNum.resValueLabel.text);
                 Assert.Equal(2, result.GameView<RefreshGeneralMultResultWindow>().GetComponentsInChildren<MultCardItem>().Length);
             });
-        }
-
-        // The activity menu opened on the limited draw the server names, as the lobby's activity
-        // button opens it (its art: no page of show generals, one page control for the swipe).
-        static GameBaseController OpenLimitedDraw(LobbyStateHandler state, LogicMain logic)
-        {
-            LimitRefreshGeneralWindow art = (Resources.Load("UI/Prefab/Activity/LimitRefreshGeneralWindow") as GameObject).GetComponent<LimitRefreshGeneralWindow>();
-            art.swipComp.pcc = art.swipComp.gameObject.AddComponent<UIPageControlComp>();
-            art.swipComp.pcc.pageSize = 1;
-            ListArt(art.dyscomp);
-            ILimitRefresh limit = Module<ILimitRefresh>(logic);
-            int queried = -1;
-            limit.mOnQueryTimeActivityCb = ret => queried = ret;
-            limit.SendQueryTimeActivityInfoRequest();
-            ServerTests.Pump(logic, () => queried == 0);
-            ActivityMainMenuController menu = (ActivityMainMenuController)state.controllerRegister.GetRegistController(GameViewTag.activityMainMenu);
-            menu.onSelectPreSendRequestHanlder = ok =>
-            {
-                if (ok)
-                {
-                    menu.SetViewActive(true);
-                }
-            };
-            GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.limitRefreshGeneral);
-            menu.OnSelectTabMenu(ActivityTabType.limitRefreshGeneral, -1);
-            ServerTests.Pump(logic, () => tab.IsActive());
-            return tab;
-        }
-
-        // The art of the show generals' reusing list, which the prefab text file does not give:
-        // a scroll view and its bar, pages of one row, and one page item holding a pool of rows.
-        static void ListArt(UIDynamicScorllComp list)
-        {
-            GameObject go = list.gameObject;
-            if (go.GetComponent<UIPanel>() == null)
-            {
-                go.AddComponent<UIPanel>();
-            }
-            if (go.GetComponent<UIScrollView>() == null)
-            {
-                GameObject bar = new GameObject("scrollBar");
-                bar.transform.parent = go.transform;
-                go.AddComponent<UIScrollView>().verticalScrollBar = bar.AddComponent<UIScrollBar>();
-            }
-            (go.GetComponent<UIPageControlComp>() ?? go.AddComponent<UIPageControlComp>()).pageSize = 1;
-            GameObject pages = new GameObject("pages");
-            pages.transform.parent = go.transform;
-            list.gridPlus = pages.AddComponent<UIGridPlusComp>();
-            GameObject sum = new GameObject("sum");
-            sum.transform.parent = go.transform;
-            list.sumObj = sum.AddComponent<UIWidget>();
-            GameObject page = new GameObject("page");
-            page.transform.parent = pages.transform;
-            UIGridPlusComp grid = page.AddComponent<UIGridPlusComp>();
-            ModelCardInfoItem item = page.AddComponent<ModelCardInfoItem>();
-            foreach (FieldInfo f in typeof(ModelCardInfoItem).GetFields())
-            {
-                if (f.FieldType == typeof(UIPrefabPool))
-                {
-                    UIPrefabPool pool = page.AddComponent<UIPrefabPool>();
-                    pool.game_Prefab = Resources.Load("UI/Prefab/Activity/GameSmallHeadItem") as GameObject;
-                    f.SetValue(item, pool);
-                }
-                else if (f.FieldType == typeof(UIGridPlusComp))
-                {
-                    f.SetValue(item, grid);
-                }
-            }
         }
 
         static T Module<T>(LogicMain logic) where T : class
