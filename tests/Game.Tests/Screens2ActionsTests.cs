@@ -1,0 +1,60 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The main actions of the screens of part 2 that no other test drives, each on the running game
+    // of Screens2Tests.OpenGame, its server answering from Screens2Actions/data: the player of
+    // ScreensOpen's log-in (generals 11 and 12, pets 31 in the nest and 32 spare, equipment 41,
+    // magic weapon 51, fight spirits 61 and 62, partner 121).
+    public class Screens2ActionsTests
+    {
+        public Screens2ActionsTests()
+        {
+            EngineHost.Reset();
+            LanguageMgr.languageData = ScriptableObject.CreateInstance<LanguageData>();
+        }
+
+        static T Open<T>(LobbyStateHandler state, GameViewTag tag) where T : GameBaseController
+        {
+            return (T)state.controllerRegister.GetRegistController(tag);
+        }
+
+        static GameBaseController Tip()
+        {
+            return GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+        }
+
+        static void Click(Component button)
+        {
+            UICamera.Notify(button.gameObject, "OnClick", null);
+        }
+
+        // The pet sale screen: a spare pet picked and the sell button send the sale, the pet is
+        // gone and the tip tells the count sold.
+        [Fact]
+        public void PetSaleSellsPickedPet()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                LanguageMgr.languageData.petSale_income = "Sold {0} for {1}";
+                SalePetBagController controller = Open<SalePetBagController>(state, GameViewTag.salePetBag);
+                controller.SetViewActive(true);
+                SalePetBagWindow view = controller.GameView<SalePetBagWindow>();
+                GeneralBaseTallCardItem pet = ((DynamicSalePetBagItem)view.mContainer.mDynamicItems[0]).petBagItemPool.GetComponentsInChildren<GeneralBaseTallCardItem>(true)[0];
+
+                Click(pet);
+                Click(view.mSaleBtn);
+                ServerTests.Pump(logic, () => Tip().IsActive());
+
+                Assert.Null(logic.ModuleManager.GetModule<IPet>().GetPetById(32));
+                Assert.StartsWith("Sold 1 for", Tip().GameView<MessageTipWindow>().innerText.text);
+            }, ServerTests.DataFolder("Screens2Actions"));
+        }
+    }
+}
