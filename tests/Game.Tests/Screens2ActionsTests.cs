@@ -56,5 +56,30 @@ namespace Game.Tests
                 Assert.StartsWith("Sold 1 for", Tip().GameView<MessageTipWindow>().innerText.text);
             }, ServerTests.DataFolder("Screens2Actions"));
         }
+
+        // The pet mood screen on the nest's pet: the gift's button sends the food, the pet's mood
+        // rises to the server's value and the tip tells the gain.
+        [Fact]
+        public void PetMoodGiftRaisesMood()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                LanguageMgr.languageData.petMood_Value = "Mood +{0}";
+                Pet pet = logic.ModuleManager.GetModule<IPet>().GetPetById(31);
+                PetMoodController controller = Open<PetMoodController>(state, GameViewTag.petMood);
+                controller.CurPet = pet;
+                controller.SetViewActive(true);
+                PetMoodWindow view = controller.GameView<PetMoodWindow>();
+
+                Click(view.GetComponentsInChildren<PetGiftItem>(true)[0].mGiftBtn);
+                ServerTests.Pump(logic, () => Tip().IsActive());
+
+                Assert.Equal(70, (int)pet.mMoodValue);
+                Assert.Equal("Mood +20", Tip().GameView<MessageTipWindow>().innerText.text);
+                Assert.StartsWith("70/", view.mMoodValueLabel.text);
+            }, ServerTests.DataFolder("Screens2Actions"));
+        }
     }
 }
