@@ -81,5 +81,33 @@ namespace Game.Tests
                 Assert.StartsWith("70/", view.mMoodValueLabel.text);
             }, ServerTests.DataFolder("Screens2Actions"));
         }
+
+        // The awake equipment's detail as the compose screen reopens it on the bag: its break button opens the
+        // decompose screen, whose button sends one piece; the count drops, the god soul is the
+        // server's and the tip tells the soul gained.
+        [Fact]
+        public void AwakeEquipDecomposeFromDetail()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                LanguageMgr.languageData.cardAwake_decompose = "Soul +{0}";
+                AwakeEquipDetailController detail = Open<AwakeEquipDetailController>(state, GameViewTag.cardAwakeEquipDetail);
+                detail.awakeEquipTemplateId = 802;
+                detail.SetViewActive(true);
+                detail.openState = AwakeEquipDetailController.OpenState.bagDetail;
+                AwakeEquipDecomposeController controller = Open<AwakeEquipDecomposeController>(state, GameViewTag.awakeEquipDecompose);
+
+                Click(detail.GameView<AwakeEquipDetailWindow>().breakBt);
+                Assert.True(controller.IsActive());
+                Click(controller.GameView<AwakeEquipDecomposeWindow>().decomposeBt);
+                ServerTests.Pump(logic, () => Tip().IsActive());
+
+                Assert.Equal(2, (int)logic.ModuleManager.GetModule<IGeneralsAwake>().GetAwakeEquipByTemplateId(802).mCount);
+                Assert.Equal(120, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mGodSoul);
+                Assert.StartsWith("Soul +", Tip().GameView<MessageTipWindow>().innerText.text);
+            }, ServerTests.DataFolder("Screens2Actions"));
+        }
     }
 }
