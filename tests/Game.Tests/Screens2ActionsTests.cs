@@ -109,5 +109,30 @@ namespace Game.Tests
                 Assert.StartsWith("Soul +", Tip().GameView<MessageTipWindow>().innerText.text);
             }, ServerTests.DataFolder("Screens2Actions"));
         }
+
+        // The truce screen of the treasure snatching: paying in gold (confirmed in the morning
+        // hours, when the game asks) sends the truce, the gold left is the server's and the
+        // screen closes.
+        [Fact]
+        public void TreasureTrucePaidInGold()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                TreasureCarbonRefuseController controller = Open<TreasureCarbonRefuseController>(state, GameViewTag.treasureCarbonRefuse);
+                controller.SetViewActive(true);
+                GameBaseController box = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.containerConfirmBox);
+
+                Click(controller.GameView<TreasureCarbonRefuseWindow>().mDoMoneyBtn);
+                if (box.IsActive())
+                {
+                    Click(box.GameView<ContainerConfirmBoxWindow>().confirmBt);
+                }
+                ServerTests.Pump(logic, () => !controller.IsActive());
+
+                Assert.Equal(2980, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mDiamond);
+            }, ServerTests.DataFolder("Screens2Actions"));
+        }
     }
 }
