@@ -134,5 +134,35 @@ namespace Game.Tests
                 Assert.Equal(2980, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mDiamond);
             }, ServerTests.DataFolder("Screens2Actions"));
         }
+
+        // The general sale screen: its by-star button opens the star picker, whose select-all and
+        // confirm hand every star back; both generals, of those stars and out of the formation,
+        // are sold and gone, and the tip tells the count.
+        [Fact]
+        public void GeneralSaleSellsGeneralsPickedByStar()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                LanguageMgr.languageData.salegeneralBag_saleResultTip = "Sold{0}for{1}";
+                SaleBagController controller = Open<SaleBagController>(state, GameViewTag.saleGeneral);
+                controller.SetViewActive(true);
+                SaleBagWindow view = controller.GameView<SaleBagWindow>();
+                SelectCardByStarController picker = Open<SelectCardByStarController>(state, GameViewTag.selectByStar);
+
+                Click(view.selectByStarBt);
+                Assert.True(picker.IsActive());
+                Click(picker.GameView<SelectCardByStarWindow>().selectAllbt);
+                Click(picker.GameView<SelectCardByStarWindow>().confirmBt);
+                Assert.False(picker.IsActive());
+                Click(view.confirmBt);
+                ServerTests.Pump(logic, () => Tip().IsActive());
+
+                Assert.Empty(logic.ModuleManager.GetModule<IGenerals>().GetGenerals());
+                Assert.Contains("Sold <font name='Arial'>2</font>", Tip().GameView<MessageTipWindow>().innerText.text);
+                Assert.Equal(500100, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mMoney);
+            }, ServerTests.DataFolder("Screens2Actions"));
+        }
     }
 }
