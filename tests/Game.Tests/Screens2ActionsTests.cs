@@ -164,5 +164,27 @@ namespace Game.Tests
                 Assert.Equal(500100, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mMoney);
             }, ServerTests.DataFolder("Screens2Actions"));
         }
+
+        // The spirit training screen: training once sends the request, the spirit the server
+        // gives joins the player's and the tip names it.
+        [Fact]
+        public void SpiritTrainingGivesSpirit()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                LanguageMgr.languageData.spirituality_get_spir = "Got ";
+                SpiritualityController controller = Open<SpiritualityController>(state, GameViewTag.spirituality);
+                controller.SetViewActive(true);
+
+                Click(controller.GameView<SpiritualityWindow>().oneHandleBt);
+                ServerTests.Pump(logic, () => Tip().IsActive());
+
+                FightSpirit spirit = logic.ModuleManager.GetModule<IFightSpirit>().GetFightSpiritById(63);
+                Assert.Equal("Got " + spirit.mName, Tip().GameView<MessageTipWindow>().innerText.text);
+                Assert.Equal(499000, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mMoney);
+            }, ServerTests.DataFolder("Screens2Actions"));
+        }
     }
 }
