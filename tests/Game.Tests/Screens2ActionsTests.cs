@@ -186,5 +186,28 @@ namespace Game.Tests
                 Assert.Equal(499000, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mMoney);
             }, ServerTests.DataFolder("Screens2Actions"));
         }
+
+        // The partner training screen without training items: the train button pays in gold,
+        // the partner's experience and the gold left are the server's, and the gain shows.
+        [Fact]
+        public void PartnerTrainingPaysGoldAndShowsGain()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                LanguageMgr.languageData.geneLabel_needExp = "Exp";
+                CoupleTrainController controller = Open<CoupleTrainController>(state, GameViewTag.coupleTrain);
+                controller.SetViewActive(true);
+                CoupleTrainWindow view = controller.GameView<CoupleTrainWindow>();
+                ICouple couple = logic.ModuleManager.GetModule<ICouple>();
+
+                Click(view.trainBt);
+                ServerTests.Pump(logic, () => couple.mCoupleExp == 10);
+
+                Assert.Equal(2990, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mDiamond);
+                Assert.Contains(">+10<", view.addExpTip.text);
+            }, ServerTests.DataFolder("Screens2Actions"));
+        }
     }
 }
