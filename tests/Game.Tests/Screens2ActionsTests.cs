@@ -209,5 +209,35 @@ namespace Game.Tests
                 Assert.Contains(">+10<", view.addExpTip.text);
             }, ServerTests.DataFolder("Screens2Actions"));
         }
+
+        // The pet dungeon as the lobby opens it (its challenges asked for first): the dungeon's
+        // sweep button sends the sweep, the result opens on the server's rounds and the dungeon
+        // shows the challenges left.
+        [Fact]
+        public void PetDungeonSweepOpensRounds()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                IPetDuplicate dungeons = logic.ModuleManager.GetModule<IPetDuplicate>();
+                int asked = -1;
+                dungeons.mOnQueryPetDuplicateInfoCb = ret => asked = ret;
+                dungeons.SendQueryPetDuplicateInfoRequest();
+                ServerTests.Pump(logic, () => asked == 0);
+                dungeons.mOnQueryPetDuplicateInfoCb = null;
+                PetPveController controller = Open<PetPveController>(state, GameViewTag.petPve);
+                controller.SetViewActive(true);
+                PetPveWindow view = controller.GameView<PetPveWindow>();
+                PetPveSweepResultController result = Open<PetPveSweepResultController>(state, GameViewTag.petPveSweep);
+                Assert.Equal("2", view.challengeNumValue.text);
+
+                Click(view.GetComponentsInChildren<PetPveItem>(true)[0].mutiFightBtn);
+                ServerTests.Pump(logic, () => result.IsActive());
+
+                Assert.Equal(2, result.mSweapInfos.Count);
+                Assert.Equal("[ff0000]0[-]", view.challengeNumValue.text);
+            }, ServerTests.DataFolder("Screens2Actions"));
+        }
     }
 }
