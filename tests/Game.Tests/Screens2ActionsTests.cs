@@ -239,5 +239,34 @@ namespace Game.Tests
                 Assert.Equal("[ff0000]0[-]", view.challengeNumValue.text);
             }, ServerTests.DataFolder("Screens2Actions"));
         }
+
+        // The pet wash screen's raise-limit button opens the confirm screen; its confirm sends the
+        // raise, the pet's limit and the gold left are the server's, and the screen closes with
+        // the success tip.
+        [Fact]
+        public void PetWashLimitRaisedFromWashScreen()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                LanguageMgr.languageData.petWash_uplimitSucc = "Limit raised";
+                Pet pet = logic.ModuleManager.GetModule<IPet>().GetPetById(31);
+                PetWashAttriController wash = Open<PetWashAttriController>(state, GameViewTag.petWashAttri);
+                wash.mSelectPet = pet;
+                wash.SetViewActive(true);
+                PetWashAttriUpLimitController controller = Open<PetWashAttriUpLimitController>(state, GameViewTag.petWashAttriUpLimit);
+
+                Click(wash.GameView<PetWashAttriWindow>().upLimitBtn);
+                Assert.True(controller.IsActive());
+                Click(controller.GameView<PetWashAttriUpLimitWindow>().confirmBt);
+                ServerTests.Pump(logic, () => Tip().IsActive());
+
+                Assert.Equal(1, pet.mLimitNum);
+                Assert.Equal(2900, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mDiamond);
+                Assert.False(controller.IsActive());
+                Assert.Equal("Limit raised", Tip().GameView<MessageTipWindow>().innerText.text);
+            }, ServerTests.DataFolder("Screens2Actions"));
+        }
     }
 }
