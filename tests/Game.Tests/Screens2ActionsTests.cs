@@ -268,5 +268,27 @@ namespace Game.Tests
                 Assert.Equal("Limit raised", Tip().GameView<MessageTipWindow>().innerText.text);
             }, ServerTests.DataFolder("Screens2Actions"));
         }
+
+        // The guard pet screen of a general guarded by pet 31: the unload button sends pet 0 for
+        // the general, and after the reply the general has no pet and the screen closes.
+        [Fact]
+        public void GuardPetUnloadedFromGeneral()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                GeneralsCard general = logic.ModuleManager.GetModule<IGenerals>().GetGeneralById(11);
+                logic.ModuleManager.GetModule<IPet>().GetPetById(31).OnBePutOn(general);
+                PetChangeHeroController controller = Open<PetChangeHeroController>(state, GameViewTag.petChangeHero);
+                controller.mGeneralsCard = general;
+                controller.SetViewActive(true);
+
+                Click(controller.GameView<PetChangeHeroWindow>().petUnloadBtn);
+                ServerTests.Pump(logic, () => !controller.IsActive());
+
+                Assert.Equal(0, general.mPetId);
+            }, ServerTests.DataFolder("Screens2Actions"));
+        }
     }
 }
