@@ -290,5 +290,44 @@ namespace Game.Tests
                 Assert.Equal(0, general.mPetId);
             }, ServerTests.DataFolder("Screens2Actions"));
         }
+
+        // The recruit screen's high draw opens the draw picker; its ten-draw sends the draw and
+        // the many-result screen opens on the drawn generals; its draw-ten-again button, once the
+        // cards have turned, sends the draw once more.
+        [Fact]
+        public void TenDrawFromPickerAndDrawnAgain()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                IRefreshGeneral draws = logic.ModuleManager.GetModule<IRefreshGeneral>();
+                int answers = 0;
+                draws.mOnRefreshGeneralCB += (ret, type, drawn, silver) => answers++;
+                RefreshGeneralController recruit = Open<RefreshGeneralController>(state, GameViewTag.refreshGeneral);
+                recruit.SetViewActive(true);
+                RefreshGeneralSelectController picker = Open<RefreshGeneralSelectController>(state, GameViewTag.refreshGeneralSelect);
+                RefreshGeneralMultResultController result = Open<RefreshGeneralMultResultController>(state, GameViewTag.refreshGeneralMultResult);
+
+                Click(recruit.GameView<RefreshGeneralWindow>().itemPool.GetComponentsInChildren<RefreshGeneralItem>(true)[2]);
+                Assert.True(picker.IsActive());
+                Click(picker.GameView<RefreshGeneralSelectWindow>().GetComponentsInChildren<RefreshGeneralSelectItem>(true)[1]);
+                ServerTests.Pump(logic, () => result.IsActive());
+
+                Assert.False(picker.IsActive());
+                Assert.Equal(new[] { 501, 502 }, result.draws.ConvertAll(d => d.mId).ToArray());
+                Assert.NotNull(logic.ModuleManager.GetModule<IGenerals>().GetGeneralById(502));
+                Assert.Equal(3000, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mDiamond);
+                // The end event of each card's turning clip, in turn, as the engine sends it.
+                foreach (MultCardItem card in result.GameView<RefreshGeneralMultResultWindow>().GetComponentsInChildren<MultCardItem>())
+                {
+                    card.gameObject.SendMessage("OnAnimationPlayToEnd", null, SendMessageOptions.DontRequireReceiver);
+                }
+                UIButton again = result.GameView<RefreshGeneralMultResultWindow>().refreshGeneral10Btn;
+                Assert.True(again.isEnabled);
+                Click(again);
+                ServerTests.Pump(logic, () => answers == 2);
+            }, ServerTests.DataFolder("Screens2Actions"));
+        }
     }
 }
