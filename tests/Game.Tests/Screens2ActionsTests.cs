@@ -8,7 +8,7 @@ namespace Game.Tests
 {
     // The main actions of the screens of part 2 that no other test drives, each on the running game
     // of Screens2Tests.OpenGame, its server answering from Screens2Actions/data: the player of
-    // ScreensOpen's log-in (generals 11 and 12, pets 31 in the nest and 32 spare, equipment 41,
+    // ScreensOpen's log-in (generals 11 and 12 and the lead general 10, pets 31 in the nest and 32 spare, equipment 41,
     // magic weapon 51, fight spirits 61 and 62, partner 121).
     public class Screens2ActionsTests
     {
@@ -159,7 +159,8 @@ namespace Game.Tests
                 Click(view.confirmBt);
                 ServerTests.Pump(logic, () => Tip().IsActive());
 
-                Assert.Empty(logic.ModuleManager.GetModule<IGenerals>().GetGenerals());
+                Assert.Null(logic.ModuleManager.GetModule<IGenerals>().GetGeneralById(11));
+                Assert.Null(logic.ModuleManager.GetModule<IGenerals>().GetGeneralById(12));
                 Assert.Contains("Sold <font name='Arial'>2</font>", Tip().GameView<MessageTipWindow>().innerText.text);
                 Assert.Equal(500100, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mMoney);
             }, ServerTests.DataFolder("Screens2Actions"));
@@ -327,6 +328,32 @@ namespace Game.Tests
                 Assert.True(again.isEnabled);
                 Click(again);
                 ServerTests.Pump(logic, () => answers == 2);
+            }, ServerTests.DataFolder("Screens2Actions"));
+        }
+
+        // The general info of the lead general (10): its empty god weapon slot opens the magic weapon picker; its take-on
+        // button hands weapon 51 back, which is sent as the general's new weapon and worn after
+        // the reply.
+        [Fact]
+        public void MagicWeaponPickedForGeneralSlot()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                GeneralsCard general = logic.ModuleManager.GetModule<IGenerals>().GetGeneralById(10);
+                BagCardInfoController info = Open<BagCardInfoController>(state, GameViewTag.bagCardInfo);
+                info.SetShowCardList(general, new ArrayList { general });
+                info.SetViewActive(true);
+                SelectMagicWeaponController picker = Open<SelectMagicWeaponController>(state, GameViewTag.selectMagicWeapon);
+
+                Click(Array.Find(info.GameView<BagCardInfoWindow>().GetComponentsInChildren<GeneralEquipBlockItem>(true), i => i.posType == GeneralsEquipPosType.GEPT_MagicWeapon_God));
+                Assert.True(picker.IsActive());
+                Click(picker.GameView<MagicWeaponListWindow>().mweaponInfoItem.takeOnButton);
+                ServerTests.Pump(logic, () => general.GetEquip(GeneralsEquipPosType.GEPT_MagicWeapon_God) != null);
+
+                Assert.Equal(51, general.GetEquip(GeneralsEquipPosType.GEPT_MagicWeapon_God).mId);
+                Assert.True(info.IsActive());
             }, ServerTests.DataFolder("Screens2Actions"));
         }
     }
