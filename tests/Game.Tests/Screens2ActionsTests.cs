@@ -356,5 +356,27 @@ namespace Game.Tests
                 Assert.True(info.IsActive());
             }, ServerTests.DataFolder("Screens2Actions"));
         }
+
+        // The weapon's check screen as the magic weapon bag opens it: its go-to button asks for the
+        // weapon dungeons, and the dungeon screen opens on the reply with the challenges left.
+        [Fact]
+        public void WeaponCheckGoesToDungeons()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                WeaponCarbonItemController controller = Open<WeaponCarbonItemController>(state, GameViewTag.checkMagWeaponInfo);
+                controller.magTmp = logic.ModuleManager.GetModule<IMagicWeapon>().GetMagicWeaponTemplate(1001);
+                controller.SetViewActive(true);
+                WeaponCarbonController carbon = Open<WeaponCarbonController>(state, GameViewTag.weaponCarbon);
+
+                Click(controller.GameView<WeaponCarbonItemWindow>().goToBtn);
+                ServerTests.Pump(logic, () => carbon.IsActive());
+
+                Assert.False(controller.IsActive());
+                Assert.Equal("4", carbon.GameView<WeaponCarbonWindow>().ChallengeNumValue.text);
+            }, ServerTests.DataFolder("Screens2Actions"));
+        }
     }
 }
