@@ -378,5 +378,38 @@ namespace Game.Tests
                 Assert.Equal("4", carbon.GameView<WeaponCarbonWindow>().ChallengeNumValue.text);
             }, ServerTests.DataFolder("Screens2Actions"));
         }
+
+        // The strengthen screen's feed hole opens the feed picker; general 12 picked there comes
+        // back on confirm, and the strengthen button sends it as the feed: the general's new
+        // level shows and the eaten one is gone.
+        [Fact]
+        public void FeedPickedInPickerIsEaten()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                IGenerals generals = logic.ModuleManager.GetModule<IGenerals>();
+                GeneralsCard card = generals.GetGeneralById(11);
+                GeneralReforceController controller = Open<GeneralReforceController>(state, GameViewTag.generalReforce);
+                controller.SetShowCardList(card, new ArrayList { card });
+                controller.SetViewActive(true);
+                ReforceGeneralCardItem item = Array.Find(controller.GameView<GeneralReforceWindow>().dyscomp.GetComponentsInChildren<ReforceGeneralCardItem>(true), i => i.pageIndex == 0);
+                SelectGeneralExpController picker = Open<SelectGeneralExpController>(state, GameViewTag.selectGeneralExp);
+
+                Click(item.GetComponentsInChildren<SelectGeneralHoleItem>(true)[0]);
+                Assert.True(picker.IsActive());
+                SelectGeneralExpWindow pickerView = picker.GameView<SelectGeneralExpWindow>();
+                Click(Array.Find(pickerView.GetComponentsInChildren<GeneralBaseTallCardItem>(true), i => i.card is GeneralsCard && ((GeneralsCard)i.card).mId == 12));
+                Click(pickerView.confirmBt);
+                Assert.True(controller.IsActive());
+                item = Array.Find(controller.GameView<GeneralReforceWindow>().dyscomp.GetComponentsInChildren<ReforceGeneralCardItem>(true), i => i.pageIndex == 0);
+                Click(item.reforceOneBt);
+                ServerTests.Pump(logic, () => card.mLevel == 10);
+
+                Assert.Null(generals.GetGeneralById(12));
+                Assert.Equal("10", item.cardExpPreviewItem.levelItem.GetComponent<UILabel>().text);
+            }, ServerTests.DataFolder("Screens2Actions"));
+        }
     }
 }
