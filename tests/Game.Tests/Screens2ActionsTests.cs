@@ -411,5 +411,34 @@ namespace Game.Tests
                 Assert.Equal("10", item.cardExpPreviewItem.levelItem.GetComponent<UILabel>().text);
             }, ServerTests.DataFolder("Screens2Actions"));
         }
+
+        // The general info's fight spirit tab: its first slot opens the spirit picker on the spirits the
+        // general may wear; spirit 61 picked there and its use button hand it back, which is sent for the slot and
+        // worn after the reply.
+        [Fact]
+        public void FightSpiritPickedForGeneralSlot()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                GeneralsCard general = logic.ModuleManager.GetModule<IGenerals>().GetGeneralById(10);
+                BagCardInfoController info = Open<BagCardInfoController>(state, GameViewTag.bagCardInfo);
+                info.SetShowCardList(general, new ArrayList { general });
+                info.SetViewActive(true);
+                SelectFightSpiritController picker = Open<SelectFightSpiritController>(state, GameViewTag.selectFightSpirit);
+                // The page's fight spirit tab (its tab buttons are blank art here).
+                Array.Find(info.GameView<BagCardInfoWindow>().GetComponentsInChildren<GeneralCardInfoItem>(true), i => i.pageIndex == 0).SelectMenuHandler(2);
+
+                Click(Array.Find(info.GameView<BagCardInfoWindow>().GetComponentsInChildren<GeneralFightSpiritBlockItem>(true), i => i.posType == GeneralsEquipPosType.GEPT_FightSpirit1));
+                Assert.True(picker.IsActive());
+                SelectFightSpiritWindow pickerView = picker.GameView<SelectFightSpiritWindow>();
+                Click(Array.Find(pickerView.GetComponentsInChildren<GeneralBaseTallCardItem>(true), i => i.card is FightSpirit && ((FightSpirit)i.card).mId == 61));
+                Click(pickerView.leftDetail.upgradeBt);
+                ServerTests.Pump(logic, () => general.GetEquip(GeneralsEquipPosType.GEPT_FightSpirit1) != null);
+
+                Assert.Equal(61, general.GetEquip(GeneralsEquipPosType.GEPT_FightSpirit1).mId);
+            }, ServerTests.DataFolder("Screens2Actions"));
+        }
     }
 }
