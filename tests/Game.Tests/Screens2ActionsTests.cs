@@ -440,5 +440,32 @@ namespace Game.Tests
                 Assert.Equal(61, general.GetEquip(GeneralsEquipPosType.GEPT_FightSpirit1).mId);
             }, ServerTests.DataFolder("Screens2Actions"));
         }
+
+        // The famous general screen's dictionary button opens the dictionary (the screen is
+        // then hidden here, to see it reopen); a click on the famous general on his race's tab opens the famous general screen on him and closes the dictionary.
+        [Fact]
+        public void FamousDictionaryOpensClickedGeneral()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                IFamousGeneral famous = logic.ModuleManager.GetModule<IFamousGeneral>();
+                FamousGeneralOperateController operate = Open<FamousGeneralOperateController>(state, GameViewTag.famousGeneralOperate);
+                operate.SetFamousData(famous.mFamousGeneralList[0], famous.mFamousGeneralList);
+                operate.SetViewActive(true);
+                FamousGeneralDictionaryController controller = Open<FamousGeneralDictionaryController>(state, GameViewTag.famousGeneralDictionary);
+
+                Click(operate.GameView<FamousGeneralOperateWindow>().dictionaryBtn);
+                Assert.True(controller.IsActive());
+                operate.SetViewActive(false);
+                // The monster tab, Guan Yu's (its tab buttons are blank art here).
+                controller.GameView<FamousGeneralDictionaryWindow>().selectBtMenus.onSeletItemTriggerHandler(2);
+                Click(controller.GameView<FamousGeneralDictionaryWindow>().GetComponentsInChildren<FamousGeneralCardItem>(true)[0]);
+
+                Assert.True(operate.IsActive());
+                Assert.False(controller.IsActive());
+            }, ServerTests.DataFolder("Screens2Actions"));
+        }
     }
 }
