@@ -467,5 +467,28 @@ namespace Game.Tests
                 Assert.False(controller.IsActive());
             }, ServerTests.DataFolder("Screens2Actions"));
         }
+
+        // The recruit screen's preview button opens the draws' generals; a click on one opens the
+        // general's info on him.
+        [Fact]
+        public void RecruitPreviewOpensGeneralInfo()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                RefreshGeneralController recruit = Open<RefreshGeneralController>(state, GameViewTag.refreshGeneral);
+                recruit.SetViewActive(true);
+                RefreshGeneralPreviewController controller = Open<RefreshGeneralPreviewController>(state, GameViewTag.refreshGeneralPreview);
+                GeneralNormalInfoController info = Open<GeneralNormalInfoController>(state, GameViewTag.generalNormalInfo);
+
+                Click(recruit.GameView<RefreshGeneralWindow>().previewButton);
+                Assert.True(controller.IsActive());
+                Click(controller.GameView<RefreshGeneralPreviewWindow>().GetComponentsInChildren<RefreshGeneralCardItem>(true)[0]);
+
+                Assert.True(info.IsActive());
+                Assert.Contains(Array.ConvertAll(info.GameView<GeneralNormalInfoWindow>().GetComponentsInChildren<UILabel>(true), l => l.text), t => t.Contains("赵云"));
+            }, ServerTests.DataFolder("Screens2Actions"));
+        }
     }
 }
