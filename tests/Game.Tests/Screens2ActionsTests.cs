@@ -490,5 +490,31 @@ namespace Game.Tests
                 Assert.Contains(Array.ConvertAll(info.GameView<GeneralNormalInfoWindow>().GetComponentsInChildren<UILabel>(true), l => l.text), t => t.Contains("赵云"));
             }, ServerTests.DataFolder("Screens2Actions"));
         }
+
+        // The reward screen of a battle, a general among the rewards: a click on the general's
+        // head goes through the card logic, which opens the general's info on him.
+        [Fact]
+        public void RewardHeadOpensGeneralInfo()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                ResourceRewardInfo general = new ResourceRewardInfo();
+                general.mResourceType = ResourceType.RT_General;
+                general.mId = 501;
+                general.mTemplateId = 101;
+                general.mCount = 1;
+                SkyTreasureRewardController controller = Open<SkyTreasureRewardController>(state, GameViewTag.skyTreasureReward);
+                controller.rewardList = new List<ResourceRewardInfo> { general };
+                controller.SetViewActive(true);
+                GeneralNormalInfoController info = Open<GeneralNormalInfoController>(state, GameViewTag.generalNormalInfo);
+
+                Click(controller.GameView<SkyTreasureRewardWindow>().GetComponentsInChildren<GameSmallHeadItem>(true)[0]);
+
+                Assert.True(info.IsActive());
+                Assert.Contains(Array.ConvertAll(info.GameView<GeneralNormalInfoWindow>().GetComponentsInChildren<UILabel>(true), l => l.text), t => t.Contains("赵云"));
+            }, ServerTests.DataFolder("Screens2Actions"));
+        }
     }
 }
