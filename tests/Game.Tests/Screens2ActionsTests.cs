@@ -516,5 +516,31 @@ namespace Game.Tests
                 Assert.Contains(Array.ConvertAll(info.GameView<GeneralNormalInfoWindow>().GetComponentsInChildren<UILabel>(true), l => l.text), t => t.Contains("赵云"));
             }, ServerTests.DataFolder("Screens2Actions"));
         }
+
+        // The treasure's info as the card map opens it, with the snatching among its sources: the
+        // sources button opens the treasure's sources, whose snatching entry asks for the
+        // fragments and opens the snatching screen on the reply.
+        [Fact]
+        public void TreasureSourceGoesToSnatching()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                TreasureInfoController info = Open<TreasureInfoController>(state, GameViewTag.treasureInfo);
+                info.SetViewData(logic.ModuleManager.GetModule<ITreasure>().GetTreasureTemplate(1201), true, new List<PveJumpInfo>(), new List<int> { (int)SystemJumpType.SJT_Snatch });
+                info.SetViewActive(true);
+                TreasureFallInfoController controller = Open<TreasureFallInfoController>(state, GameViewTag.treasureFallInfo);
+                TreasureCarbonController carbon = Open<TreasureCarbonController>(state, GameViewTag.treasureCarbon);
+
+                Click(info.GameView<TreasureInfoWindow>().fallInfoBtn);
+                Assert.True(controller.IsActive());
+                Click(controller.GameView<TreasureFallInfoWindow>().GetComponentsInChildren<PveFallTranItem>(true)[0].goBtn);
+                ServerTests.Pump(logic, () => carbon.IsActive());
+
+                Assert.False(controller.IsActive());
+                Assert.Equal("孙子兵法", carbon.GameView<TreasureCarbonWindow>().mTreasureNameLabel.text);
+            }, ServerTests.DataFolder("Screens2Actions"));
+        }
     }
 }
