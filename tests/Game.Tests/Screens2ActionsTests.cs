@@ -542,5 +542,48 @@ namespace Game.Tests
                 Assert.Equal("孙子兵法", carbon.GameView<TreasureCarbonWindow>().mTreasureNameLabel.text);
             }, ServerTests.DataFolder("Screens2Actions"));
         }
+
+        // A magic weapon's sources as the card map opens them, the weapon dungeons among them:
+        // the entry asks for the dungeons and the dungeon screen opens with the challenges left.
+        [Fact]
+        public void MagicWeaponSourceGoesToDungeons()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                MagicWeaponFallInfoController controller = Open<MagicWeaponFallInfoController>(state, GameViewTag.magicWeaponFallInfo);
+                controller.SetShowList(logic.ModuleManager.GetModule<IMagicWeapon>().GetMagicWeaponTemplate(1001), new List<PveJumpInfo>(), new List<int> { (int)SystemJumpType.SJT_MagicWeaponDuplicate });
+                controller.SetViewActive(true);
+                WeaponCarbonController carbon = Open<WeaponCarbonController>(state, GameViewTag.weaponCarbon);
+
+                Click(controller.GameView<MagicWeaponFallInfoWindow>().GetComponentsInChildren<PveFallTranItem>(true)[0].goBtn);
+                ServerTests.Pump(logic, () => carbon.IsActive());
+
+                Assert.False(controller.IsActive());
+                Assert.Equal("4", carbon.GameView<WeaponCarbonWindow>().ChallengeNumValue.text);
+            }, ServerTests.DataFolder("Screens2Actions"));
+        }
+
+        // An equipment's sources as the equipment bag opens them, the recruiting among them: the
+        // entry asks for the draws and the recruit screen opens on the reply.
+        [Fact]
+        public void EquipSourceGoesToRecruiting()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                EquipFallInfoController controller = Open<EquipFallInfoController>(state, GameViewTag.equipFallInfo);
+                controller.SetShowList(EquipCardUtil.CreateEquipCard(logic.ModuleManager.GetModule<IEquip>().GetEquipById(41)), new List<PveJumpInfo>(), new List<int> { (int)SystemJumpType.SJT_RefreshGeneral });
+                controller.SetViewActive(true);
+                RefreshGeneralController recruit = Open<RefreshGeneralController>(state, GameViewTag.refreshGeneral);
+
+                Click(controller.GameView<EquipFallInfoWindow>().GetComponentsInChildren<PveFallTranItem>(true)[0].goBtn);
+                ServerTests.Pump(logic, () => recruit.IsActive());
+
+                Assert.False(controller.IsActive());
+            }, ServerTests.DataFolder("Screens2Actions"));
+        }
     }
 }
