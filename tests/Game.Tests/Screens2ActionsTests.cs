@@ -585,5 +585,32 @@ namespace Game.Tests
                 Assert.False(controller.IsActive());
             }, ServerTests.DataFolder("Screens2Actions"));
         }
+
+        // A general's sources as the bag opens them, the first stage (open) among them: the
+        // stage's entry opens the stage screen, no request needed.
+        [Fact]
+        public void GeneralSourceOpensStage()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                IGenerals generals = logic.ModuleManager.GetModule<IGenerals>();
+                GeneralsTemplate template = generals.GetGeneralsTemplate(101);
+                PveSection section = logic.ModuleManager.GetModule<IPve>().mPveSections[0];
+                PveJumpInfo stage = new PveJumpInfo();
+                stage.mSectionId = section.mSectionId;
+                stage.mNpcId = section.FirstNpc().mNpcId;
+                CardLogicController cards = (CardLogicController)GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.cardLogic);
+                GeneralFallInfoController controller = Open<GeneralFallInfoController>(state, GameViewTag.generalFallInfo);
+                controller.SetShowList(cards.CreatGeneralsCardVO(template, generals.GetGeneralsTemplateMaxLevel(template), -1, template.mComposeCount, 0), new List<PveJumpInfo> { stage }, new List<int>());
+                controller.SetViewActive(true);
+                PVEStationController station = Open<PVEStationController>(state, GameViewTag.pveStation);
+
+                Click(controller.GameView<GeneralFallInfoWindow>().GetComponentsInChildren<PveFallTranItem>(true)[0].goBtn);
+
+                Assert.True(station.IsActive());
+            }, ServerTests.DataFolder("Screens2Actions"));
+        }
     }
 }
