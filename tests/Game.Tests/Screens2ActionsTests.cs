@@ -7,9 +7,9 @@ using Xunit;
 namespace Game.Tests
 {
     // The main actions of the screens of part 2 that no other test drives, each on the running game
-    // of Screens2Tests.OpenGame, its server answering from Screens2Actions/data: the player of
-    // ScreensOpen's log-in (generals 11 and 12 and the lead general 10, pets 31 in the nest and 32 spare, equipment 41,
-    // magic weapon 51, fight spirits 61 and 62, partner 121).
+    // of Screens2Tests.OpenGame, its server answering from Screens2Actions/data: the player (level
+    // 35, the first stage open) leads with general 10 and holds generals 11 and 12, pets 31 (in the
+    // nest) and 32, equipment 41, magic weapon 51, fight spirits 61 and 62 and partner 121.
     public class Screens2ActionsTests
     {
         public Screens2ActionsTests()
@@ -442,7 +442,8 @@ namespace Game.Tests
         }
 
         // The famous general screen's dictionary button opens the dictionary (the screen is
-        // then hidden here, to see it reopen); a click on the famous general on his race's tab opens the famous general screen on him and closes the dictionary.
+        // then hidden here, to see it reopen); a click on the famous general on his race's tab
+        // opens the famous general screen on him and closes the dictionary.
         [Fact]
         public void FamousDictionaryOpensClickedGeneral()
         {
@@ -610,6 +611,26 @@ namespace Game.Tests
                 Click(controller.GameView<GeneralFallInfoWindow>().GetComponentsInChildren<PveFallTranItem>(true)[0].goBtn);
 
                 Assert.True(station.IsActive());
+            }, ServerTests.DataFolder("Screens2Actions"));
+        }
+
+        // The partner screen as the formation opens it: a click on a general in its list sends
+        // the new partners, and the general stands among them after the reply.
+        [Fact]
+        public void PartnerPutsClickedGeneralIn()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                IGenerals generals = logic.ModuleManager.GetModule<IGenerals>();
+                PartnerController controller = Open<PartnerController>(state, GameViewTag.partner);
+                controller.SetViewActive(true);
+                PartnerWindow view = controller.GameView<PartnerWindow>();
+                SelectHandlerGeneralItem item = ((FormationDynamicSelectItem)view.dynamicComp.mDynamicItems[0]).selectHandlerItemPool.GetComponentsInChildren<SelectHandlerGeneralItem>(true)[0];
+
+                Click(item);
+                ServerTests.Pump(logic, () => generals.GetGenerals().Exists(c => c.mPartnerIndex >= 0));
             }, ServerTests.DataFolder("Screens2Actions"));
         }
     }
