@@ -82,9 +82,9 @@ namespace Game.Tests
             }, ServerTests.DataFolder("Screens2Actions"));
         }
 
-        // The awake equipment's detail as the compose screen reopens it on the bag: its break button opens the
-        // decompose screen, whose button sends one piece; the count drops, the god soul is the
-        // server's and the tip tells the soul gained.
+        // The awake equipment's detail as the compose screen reopens it on the bag: its break
+        // button opens the decompose screen, whose button sends one piece; the count drops, the
+        // god soul is the server's and the tip tells the soul gained.
         [Fact]
         public void AwakeEquipDecomposeFromDetail()
         {
@@ -331,9 +331,9 @@ namespace Game.Tests
             }, ServerTests.DataFolder("Screens2Actions"));
         }
 
-        // The general info of the lead general (10): its empty god weapon slot opens the magic weapon picker; its take-on
-        // button hands weapon 51 back, which is sent as the general's new weapon and worn after
-        // the reply.
+        // The general info of the lead general (10): its empty god weapon slot opens the magic
+        // weapon picker; its take-on button hands weapon 51 back, which is sent as the general's
+        // new weapon and worn after the reply.
         [Fact]
         public void MagicWeaponPickedForGeneralSlot()
         {
@@ -412,9 +412,9 @@ namespace Game.Tests
             }, ServerTests.DataFolder("Screens2Actions"));
         }
 
-        // The general info's fight spirit tab: its first slot opens the spirit picker on the spirits the
-        // general may wear; spirit 61 picked there and its use button hand it back, which is sent for the slot and
-        // worn after the reply.
+        // The general info's fight spirit tab: its first slot opens the spirit picker on the
+        // spirits the general may wear; spirit 61 picked there and its use button hand it back,
+        // which is sent for the slot and worn after the reply.
         [Fact]
         public void FightSpiritPickedForGeneralSlot()
         {
