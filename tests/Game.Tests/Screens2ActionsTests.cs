@@ -8,8 +8,9 @@ namespace Game.Tests
 {
     // The main actions of the screens of part 2 that no other test drives, each on the running game
     // of Screens2Tests.OpenGame, its server answering from Screens2Actions/data: the player (level
-    // 35, the first stage open) leads with general 10 and holds generals 11 and 12, pets 31 (in the
-    // nest) and 32, equipment 41, magic weapon 51, fight spirits 61 and 62 and partner 121.
+    // 35, the first stage open) leads with general 10 and holds generals 11, 12 and 13 (Guan Yu,
+    // five stars), pets 31 (in the nest) and 32, equipment 41, magic weapon 51, fight spirits 61
+    // and 62 and partner 121.
     public class Screens2ActionsTests
     {
         public Screens2ActionsTests()
@@ -136,8 +137,8 @@ namespace Game.Tests
         }
 
         // The general sale screen: its by-star button opens the star picker, whose select-all and
-        // confirm hand every star back; both generals, of those stars and out of the formation,
-        // are sold and gone, and the tip tells the count.
+        // confirm hand stars one to four back; the two generals of those stars, out of the
+        // formation, are sold and gone, and the tip tells the count.
         [Fact]
         public void GeneralSaleSellsGeneralsPickedByStar()
         {
@@ -631,6 +632,36 @@ namespace Game.Tests
 
                 Click(item);
                 ServerTests.Pump(logic, () => generals.GetGenerals().Exists(c => c.mPartnerIndex >= 0));
+            }, ServerTests.DataFolder("Screens2Actions"));
+        }
+
+        // The smelting furnace's empty cell opens the material picker on the generals; Guan Yu (13)
+        // picked there comes back on confirm, the smelt button (confirmed, he being of five stars)
+        // sends it, and after the furnace's effect the reward screen opens and the general is gone.
+        [Fact]
+        public void SmeltingMaterialPickedInPicker()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                SmeltingFurnaceController controller = Open<SmeltingFurnaceController>(state, GameViewTag.smeltingFurnace);
+                controller.SetViewActive(true);
+                SelectMaterialController picker = Open<SelectMaterialController>(state, GameViewTag.selectMaterial);
+                GameBaseController reward = Open<GameBaseController>(state, GameViewTag.treasureReward);
+
+                Click(controller.GameView<SmeltingFurnaceWindow>().GetComponentsInChildren<SmeltingItemSub>(true)[0]);
+                Assert.True(picker.IsActive());
+                SelectMaterialWindow pickerView = picker.GameView<SelectMaterialWindow>();
+                Click(Array.Find(pickerView.GetComponentsInChildren<GeneralBaseTallCardItem>(true), i => i.card is GeneralsCard && ((GeneralsCard)i.card).mId == 13));
+                Click(pickerView.confirmBt);
+                Assert.True(controller.IsActive());
+                Click(controller.GameView<SmeltingFurnaceWindow>().doBtn);
+                GameBaseController box = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.containerConfirmBox);
+                Click(box.GameView<ContainerConfirmBoxWindow>().confirmBt);
+                ServerTests.Pump(logic, () => reward.IsActive());
+
+                Assert.Null(logic.ModuleManager.GetModule<IGenerals>().GetGeneralById(13));
             }, ServerTests.DataFolder("Screens2Actions"));
         }
     }
