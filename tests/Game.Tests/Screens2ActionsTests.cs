@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -662,6 +663,40 @@ namespace Game.Tests
                 ServerTests.Pump(logic, () => reward.IsActive());
 
                 Assert.Null(logic.ModuleManager.GetModule<IGenerals>().GetGeneralById(13));
+            }, ServerTests.DataFolder("Screens2Actions"));
+        }
+
+        // The new player's cutscene, opened as the game opens it after the avatar is chosen: it
+        // goes straight on (as its skip button does) to the guide's battle, the game switching to
+        // the battle's loading state on the guide match.
+        [Fact]
+        public void AvatarCutsceneGoesToGuideBattle()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                Dictionary<GameStateType, string> scenes = (Dictionary<GameStateType, string>)typeof(GameStateManager)
+                    .GetField("_stateSceneMap", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(GameApp.Inst.StateMgr);
+                scenes[GameStateType.Loading] = "Screens2ActionsBattle";
+                typeof(GameApp).GetProperty("DefaultSkillFxMgr").SetValue(GameApp.Inst,
+                    new ArtSharedDll.SkillSystemResourcePool(new ClientSkillSystemResoucesLoader(), ArtSharedDll.SkillSystemResourcePool.EStratigy.LessMemory));
+                // A new player's guide, at its start.
+                logic.ModuleManager.GetModule<IUser>().mUserInfo.mGuidStep = 0;
+                ChooseAvatarCutsceneController controller = Open<ChooseAvatarCutsceneController>(state, GameViewTag.ChooseAvatarCutscene);
+
+                controller.SetViewActive(true);
+                ServerTests.Pump(() =>
+                {
+                    if (GameApp.Inst.StateMgr.GetCurrentState() is LoadingStateHandler)
+                    {
+                        return true;
+                    }
+                    logic.Update();
+                    return false;
+                });
+
+                Assert.Equal(MatchType.MT_GuideShow, ((MatchStateParam)GameApp.Inst.StateMgr.GetCurrentState().GetParam()).mType);
             }, ServerTests.DataFolder("Screens2Actions"));
         }
     }
