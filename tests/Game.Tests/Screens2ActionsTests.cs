@@ -699,5 +699,28 @@ namespace Game.Tests
                 Assert.Equal(MatchType.MT_GuideShow, ((MatchStateParam)GameApp.Inst.StateMgr.GetCurrentState().GetParam()).mType);
             }, ServerTests.DataFolder("Screens2Actions"));
         }
+
+        // The training result as the training screen opens it on the spirits got: a click on a
+        // spirit opens the spirit's info on it.
+        [Fact]
+        public void TrainingResultOpensSpiritInfo()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                FightSpirit spirit = logic.ModuleManager.GetModule<IFightSpirit>().GetFightSpiritById(61);
+                SpiritualityResultController controller = Open<SpiritualityResultController>(state, GameViewTag.SpiritualityResult);
+                controller.PracticeCount = 10;
+                controller.Rewards = new List<FightSpirit> { spirit };
+                controller.SetViewActive(true);
+                FightSpiritInfoController info = Open<FightSpiritInfoController>(state, GameViewTag.fightSpiritInfo);
+
+                Click(controller.GameView<SpiritualityResultWindow>().GetComponentsInChildren<SpiritualityResultItem>(true)[0]);
+
+                Assert.True(info.IsActive());
+                Assert.Contains(Array.ConvertAll(info.GameView<FightSpiritInfoWindow>().GetComponentsInChildren<UILabel>(true), l => l.text), t => t.Contains(spirit.mName));
+            }, ServerTests.DataFolder("Screens2Actions"));
+        }
     }
 }
