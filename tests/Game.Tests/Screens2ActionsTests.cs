@@ -722,5 +722,27 @@ namespace Game.Tests
                 Assert.Contains(Array.ConvertAll(info.GameView<FightSpiritInfoWindow>().GetComponentsInChildren<UILabel>(true), l => l.text), t => t.Contains(spirit.mName));
             }, ServerTests.DataFolder("Screens2Actions"));
         }
+
+        // The training screen's help button opens the drop preview; a click on a spirit there
+        // opens the spirit's info.
+        [Fact]
+        public void TrainingPreviewOpensSpiritInfo()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                SpiritualityController training = Open<SpiritualityController>(state, GameViewTag.spirituality);
+                training.SetViewActive(true);
+                SpiritualityGainPreviewController controller = Open<SpiritualityGainPreviewController>(state, GameViewTag.SpiritualityGainPreview);
+                FightSpiritInfoController info = Open<FightSpiritInfoController>(state, GameViewTag.fightSpiritInfo);
+
+                Click(training.GameView<SpiritualityWindow>().helpBt);
+                Assert.True(controller.IsActive());
+                Click(controller.GameView<SpiritualityGainPreviewWindow>().GetComponentsInChildren<FightSpiritItem>(true)[0]);
+
+                Assert.True(info.IsActive());
+            }, ServerTests.DataFolder("Screens2Actions"));
+        }
     }
 }
