@@ -360,7 +360,8 @@ namespace Game.Tests
         }
 
         // The weapon's check screen as the magic weapon bag opens it: its go-to button asks for the
-        // weapon dungeons, and the dungeon screen opens on the reply with the challenges left.
+        // weapon dungeons, and the dungeon screen opens on the reply with the challenges left; a
+        // click on the first dungeon there opens the dungeon's screen.
         [Fact]
         public void WeaponCheckGoesToDungeons()
         {
@@ -373,11 +374,15 @@ namespace Game.Tests
                 controller.SetViewActive(true);
                 WeaponCarbonController carbon = Open<WeaponCarbonController>(state, GameViewTag.weaponCarbon);
 
+                WeaponCarbonInfoController dungeon = Open<WeaponCarbonInfoController>(state, GameViewTag.weaponCarbonInfo);
+
                 Click(controller.GameView<WeaponCarbonItemWindow>().goToBtn);
                 ServerTests.Pump(logic, () => carbon.IsActive());
 
                 Assert.False(controller.IsActive());
                 Assert.Equal("4", carbon.GameView<WeaponCarbonWindow>().ChallengeNumValue.text);
+                Click(carbon.GameView<WeaponCarbonWindow>().GetComponentsInChildren<WeaponCarbonItem>(true)[0]);
+                Assert.True(dungeon.IsActive());
             }, ServerTests.DataFolder("Screens2Actions"));
         }
 
