@@ -57,9 +57,9 @@ public class AwakeBagController : GameUIController
     {
         AwakeEquipDetailController controller = GetController<AwakeEquipDetailController>(GameViewTag.cardAwakeEquipDetail);
         controller.awakeEquipTemplateId = awakeEquip.mTemplateId;
-        controller.openState = AwakeEquipDetailController.OpenState.bagDetail;
         controller.onCloseHandler = RefreshView;
         controller.SetViewActive(true);
+        controller.openState = AwakeEquipDetailController.OpenState.bagDetail;
     }
 
     private void OnClickGoShop()

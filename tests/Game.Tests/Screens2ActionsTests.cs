@@ -84,21 +84,22 @@ namespace Game.Tests
             }, ServerTests.DataFolder("Screens2Actions"));
         }
 
-        // The awake equipment's detail as the compose screen reopens it on the bag: its break
-        // button opens the decompose screen, whose button sends one piece; the count drops, the
-        // god soul is the server's and the tip tells the soul gained.
+        // The awake bag: a click on the awake equipment opens its detail, whose break button
+        // opens the decompose screen; its button sends one piece, the count drops, the god soul
+        // is the server's and the tip tells the soul gained.
         [Fact]
-        public void AwakeEquipDecomposeFromDetail()
+        public void AwakeEquipDecomposedFromBag()
         {
             ServerTests.WithServer(server =>
             {
                 LogicMain logic;
                 LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
                 LanguageMgr.languageData.cardAwake_decompose = "Soul +{0}";
+                AwakeBagController bag = Open<AwakeBagController>(state, GameViewTag.cardAwakeBag);
+                bag.SetViewActive(true);
                 AwakeEquipDetailController detail = Open<AwakeEquipDetailController>(state, GameViewTag.cardAwakeEquipDetail);
-                detail.awakeEquipTemplateId = 802;
-                detail.SetViewActive(true);
-                detail.openState = AwakeEquipDetailController.OpenState.bagDetail;
+                Click(bag.GameView<AwakeBagWindow>().GetComponentsInChildren<CardAwakeEquipItem>(true)[0]);
+                Assert.True(detail.IsActive());
                 AwakeEquipDecomposeController controller = Open<AwakeEquipDecomposeController>(state, GameViewTag.awakeEquipDecompose);
 
                 Click(detail.GameView<AwakeEquipDetailWindow>().breakBt);
