@@ -20,6 +20,17 @@ namespace Game.Tests
             LanguageMgr.languageData = ScriptableObject.CreateInstance<LanguageData>();
         }
 
+        // The running game of Screens2Tests.OpenGame against this class's replies.
+        static void InGame(System.Action<LobbyStateHandler, LogicMain> test)
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                test(state, logic);
+            }, ServerTests.DataFolder("Screens2Actions"));
+        }
+
         static T Open<T>(LobbyStateHandler state, GameViewTag tag) where T : GameBaseController
         {
             return (T)state.controllerRegister.GetRegistController(tag);
@@ -40,10 +51,8 @@ namespace Game.Tests
         [Fact]
         public void PetSaleSellsPickedPet()
         {
-            ServerTests.WithServer(server =>
+            InGame((state, logic) =>
             {
-                LogicMain logic;
-                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
                 LanguageMgr.languageData.petSale_income = "Sold {0} for {1}";
                 SalePetBagController controller = Open<SalePetBagController>(state, GameViewTag.salePetBag);
                 controller.SetViewActive(true);
@@ -56,7 +65,7 @@ namespace Game.Tests
 
                 Assert.Null(logic.ModuleManager.GetModule<IPet>().GetPetById(32));
                 Assert.StartsWith("Sold 1 for", Tip().GameView<MessageTipWindow>().innerText.text);
-            }, ServerTests.DataFolder("Screens2Actions"));
+            });
         }
 
         // The pet mood screen on the nest's pet: the gift's button sends the food, the pet's mood
@@ -64,10 +73,8 @@ namespace Game.Tests
         [Fact]
         public void PetMoodGiftRaisesMood()
         {
-            ServerTests.WithServer(server =>
+            InGame((state, logic) =>
             {
-                LogicMain logic;
-                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
                 LanguageMgr.languageData.petMood_Value = "Mood +{0}";
                 Pet pet = logic.ModuleManager.GetModule<IPet>().GetPetById(31);
                 PetMoodController controller = Open<PetMoodController>(state, GameViewTag.petMood);
@@ -81,7 +88,7 @@ namespace Game.Tests
                 Assert.Equal(70, (int)pet.mMoodValue);
                 Assert.Equal("Mood +20", Tip().GameView<MessageTipWindow>().innerText.text);
                 Assert.StartsWith("70/", view.mMoodValueLabel.text);
-            }, ServerTests.DataFolder("Screens2Actions"));
+            });
         }
 
         // The awake bag: a click on the awake equipment opens its detail, whose break button
@@ -90,10 +97,8 @@ namespace Game.Tests
         [Fact]
         public void AwakeEquipDecomposedFromBag()
         {
-            ServerTests.WithServer(server =>
+            InGame((state, logic) =>
             {
-                LogicMain logic;
-                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
                 LanguageMgr.languageData.cardAwake_decompose = "Soul +{0}";
                 AwakeBagController bag = Open<AwakeBagController>(state, GameViewTag.cardAwakeBag);
                 bag.SetViewActive(true);
@@ -110,7 +115,7 @@ namespace Game.Tests
                 Assert.Equal(2, (int)logic.ModuleManager.GetModule<IGeneralsAwake>().GetAwakeEquipByTemplateId(802).mCount);
                 Assert.Equal(120, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mGodSoul);
                 Assert.StartsWith("Soul +", Tip().GameView<MessageTipWindow>().innerText.text);
-            }, ServerTests.DataFolder("Screens2Actions"));
+            });
         }
 
         // The truce screen of the treasure snatching: paying in gold (confirmed in the morning
@@ -119,10 +124,8 @@ namespace Game.Tests
         [Fact]
         public void TreasureTrucePaidInGold()
         {
-            ServerTests.WithServer(server =>
+            InGame((state, logic) =>
             {
-                LogicMain logic;
-                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
                 TreasureCarbonRefuseController controller = Open<TreasureCarbonRefuseController>(state, GameViewTag.treasureCarbonRefuse);
                 controller.SetViewActive(true);
                 GameBaseController box = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.containerConfirmBox);
@@ -135,7 +138,7 @@ namespace Game.Tests
                 ServerTests.Pump(logic, () => !controller.IsActive());
 
                 Assert.Equal(2980, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mDiamond);
-            }, ServerTests.DataFolder("Screens2Actions"));
+            });
         }
 
         // The general sale screen: its by-star button opens the star picker, whose select-all and
@@ -144,10 +147,8 @@ namespace Game.Tests
         [Fact]
         public void GeneralSaleSellsGeneralsPickedByStar()
         {
-            ServerTests.WithServer(server =>
+            InGame((state, logic) =>
             {
-                LogicMain logic;
-                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
                 LanguageMgr.languageData.salegeneralBag_saleResultTip = "Sold{0}for{1}";
                 SaleBagController controller = Open<SaleBagController>(state, GameViewTag.saleGeneral);
                 controller.SetViewActive(true);
@@ -166,7 +167,7 @@ namespace Game.Tests
                 Assert.Null(logic.ModuleManager.GetModule<IGenerals>().GetGeneralById(12));
                 Assert.Contains("Sold <font name='Arial'>2</font>", Tip().GameView<MessageTipWindow>().innerText.text);
                 Assert.Equal(500100, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mMoney);
-            }, ServerTests.DataFolder("Screens2Actions"));
+            });
         }
 
         // The spirit training screen: training once sends the request, the spirit the server
@@ -174,10 +175,8 @@ namespace Game.Tests
         [Fact]
         public void SpiritTrainingGivesSpirit()
         {
-            ServerTests.WithServer(server =>
+            InGame((state, logic) =>
             {
-                LogicMain logic;
-                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
                 LanguageMgr.languageData.spirituality_get_spir = "Got ";
                 SpiritualityController controller = Open<SpiritualityController>(state, GameViewTag.spirituality);
                 controller.SetViewActive(true);
@@ -188,7 +187,7 @@ namespace Game.Tests
                 FightSpirit spirit = logic.ModuleManager.GetModule<IFightSpirit>().GetFightSpiritById(63);
                 Assert.Equal("Got " + spirit.mName, Tip().GameView<MessageTipWindow>().innerText.text);
                 Assert.Equal(499000, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mMoney);
-            }, ServerTests.DataFolder("Screens2Actions"));
+            });
         }
 
         // The partner training screen without training items: the train button pays in gold,
@@ -196,10 +195,8 @@ namespace Game.Tests
         [Fact]
         public void PartnerTrainingPaysGoldAndShowsGain()
         {
-            ServerTests.WithServer(server =>
+            InGame((state, logic) =>
             {
-                LogicMain logic;
-                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
                 LanguageMgr.languageData.geneLabel_needExp = "Exp";
                 CoupleTrainController controller = Open<CoupleTrainController>(state, GameViewTag.coupleTrain);
                 controller.SetViewActive(true);
@@ -211,7 +208,7 @@ namespace Game.Tests
 
                 Assert.Equal(2990, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mDiamond);
                 Assert.Contains(">+10<", view.addExpTip.text);
-            }, ServerTests.DataFolder("Screens2Actions"));
+            });
         }
 
         // The pet dungeon as the lobby opens it (its challenges asked for first): the dungeon's
@@ -220,10 +217,8 @@ namespace Game.Tests
         [Fact]
         public void PetDungeonSweepOpensRounds()
         {
-            ServerTests.WithServer(server =>
+            InGame((state, logic) =>
             {
-                LogicMain logic;
-                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
                 IPetDuplicate dungeons = logic.ModuleManager.GetModule<IPetDuplicate>();
                 int asked = -1;
                 dungeons.mOnQueryPetDuplicateInfoCb = ret => asked = ret;
@@ -241,7 +236,7 @@ namespace Game.Tests
 
                 Assert.Equal(2, result.mSweapInfos.Count);
                 Assert.Equal("[ff0000]0[-]", view.challengeNumValue.text);
-            }, ServerTests.DataFolder("Screens2Actions"));
+            });
         }
 
         // The pet wash screen's raise-limit button opens the confirm screen; its confirm sends the
@@ -250,10 +245,8 @@ namespace Game.Tests
         [Fact]
         public void PetWashLimitRaisedFromWashScreen()
         {
-            ServerTests.WithServer(server =>
+            InGame((state, logic) =>
             {
-                LogicMain logic;
-                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
                 LanguageMgr.languageData.petWash_uplimitSucc = "Limit raised";
                 Pet pet = logic.ModuleManager.GetModule<IPet>().GetPetById(31);
                 PetWashAttriController wash = Open<PetWashAttriController>(state, GameViewTag.petWashAttri);
@@ -270,7 +263,7 @@ namespace Game.Tests
                 Assert.Equal(2900, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mDiamond);
                 Assert.False(controller.IsActive());
                 Assert.Equal("Limit raised", Tip().GameView<MessageTipWindow>().innerText.text);
-            }, ServerTests.DataFolder("Screens2Actions"));
+            });
         }
 
         // The guard pet screen of a general guarded by pet 31: the unload button sends pet 0 for
@@ -278,10 +271,8 @@ namespace Game.Tests
         [Fact]
         public void GuardPetUnloadedFromGeneral()
         {
-            ServerTests.WithServer(server =>
+            InGame((state, logic) =>
             {
-                LogicMain logic;
-                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
                 GeneralsCard general = logic.ModuleManager.GetModule<IGenerals>().GetGeneralById(11);
                 logic.ModuleManager.GetModule<IPet>().GetPetById(31).OnBePutOn(general);
                 PetChangeHeroController controller = Open<PetChangeHeroController>(state, GameViewTag.petChangeHero);
@@ -292,7 +283,7 @@ namespace Game.Tests
                 ServerTests.Pump(logic, () => !controller.IsActive());
 
                 Assert.Equal(0, general.mPetId);
-            }, ServerTests.DataFolder("Screens2Actions"));
+            });
         }
 
         // The recruit screen's high draw opens the draw picker; its ten-draw sends the draw and
@@ -301,10 +292,8 @@ namespace Game.Tests
         [Fact]
         public void TenDrawFromPickerAndDrawnAgain()
         {
-            ServerTests.WithServer(server =>
+            InGame((state, logic) =>
             {
-                LogicMain logic;
-                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
                 IRefreshGeneral draws = logic.ModuleManager.GetModule<IRefreshGeneral>();
                 int answers = 0;
                 draws.mOnRefreshGeneralCB += (ret, type, drawn, silver) => answers++;
@@ -331,7 +320,7 @@ namespace Game.Tests
                 Assert.True(again.isEnabled);
                 Click(again);
                 ServerTests.Pump(logic, () => answers == 2);
-            }, ServerTests.DataFolder("Screens2Actions"));
+            });
         }
 
         // The general info of the lead general (10): its empty god weapon slot opens the magic
@@ -340,10 +329,8 @@ namespace Game.Tests
         [Fact]
         public void MagicWeaponPickedForGeneralSlot()
         {
-            ServerTests.WithServer(server =>
+            InGame((state, logic) =>
             {
-                LogicMain logic;
-                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
                 GeneralsCard general = logic.ModuleManager.GetModule<IGenerals>().GetGeneralById(10);
                 BagCardInfoController info = Open<BagCardInfoController>(state, GameViewTag.bagCardInfo);
                 info.SetShowCardList(general, new ArrayList { general });
@@ -357,7 +344,7 @@ namespace Game.Tests
 
                 Assert.Equal(51, general.GetEquip(GeneralsEquipPosType.GEPT_MagicWeapon_God).mId);
                 Assert.True(info.IsActive());
-            }, ServerTests.DataFolder("Screens2Actions"));
+            });
         }
 
         // The weapon's check screen as the magic weapon bag opens it: its go-to button asks for the
@@ -366,10 +353,8 @@ namespace Game.Tests
         [Fact]
         public void WeaponCheckGoesToDungeons()
         {
-            ServerTests.WithServer(server =>
+            InGame((state, logic) =>
             {
-                LogicMain logic;
-                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
                 WeaponCarbonItemController controller = Open<WeaponCarbonItemController>(state, GameViewTag.checkMagWeaponInfo);
                 controller.magTmp = logic.ModuleManager.GetModule<IMagicWeapon>().GetMagicWeaponTemplate(1001);
                 controller.SetViewActive(true);
@@ -384,7 +369,7 @@ namespace Game.Tests
                 Assert.Equal("4", carbon.GameView<WeaponCarbonWindow>().ChallengeNumValue.text);
                 Click(carbon.GameView<WeaponCarbonWindow>().GetComponentsInChildren<WeaponCarbonItem>(true)[0]);
                 Assert.True(dungeon.IsActive());
-            }, ServerTests.DataFolder("Screens2Actions"));
+            });
         }
 
         // The strengthen screen's feed hole opens the feed picker; general 12 picked there comes
@@ -393,10 +378,8 @@ namespace Game.Tests
         [Fact]
         public void FeedPickedInPickerIsEaten()
         {
-            ServerTests.WithServer(server =>
+            InGame((state, logic) =>
             {
-                LogicMain logic;
-                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
                 IGenerals generals = logic.ModuleManager.GetModule<IGenerals>();
                 GeneralsCard card = generals.GetGeneralById(11);
                 GeneralReforceController controller = Open<GeneralReforceController>(state, GameViewTag.generalReforce);
@@ -417,7 +400,7 @@ namespace Game.Tests
 
                 Assert.Null(generals.GetGeneralById(12));
                 Assert.Equal("10", item.cardExpPreviewItem.levelItem.GetComponent<UILabel>().text);
-            }, ServerTests.DataFolder("Screens2Actions"));
+            });
         }
 
         // The general info's fight spirit tab: its first slot opens the spirit picker on the
@@ -426,10 +409,8 @@ namespace Game.Tests
         [Fact]
         public void FightSpiritPickedForGeneralSlot()
         {
-            ServerTests.WithServer(server =>
+            InGame((state, logic) =>
             {
-                LogicMain logic;
-                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
                 GeneralsCard general = logic.ModuleManager.GetModule<IGenerals>().GetGeneralById(10);
                 BagCardInfoController info = Open<BagCardInfoController>(state, GameViewTag.bagCardInfo);
                 info.SetShowCardList(general, new ArrayList { general });
@@ -446,7 +427,7 @@ namespace Game.Tests
                 ServerTests.Pump(logic, () => general.GetEquip(GeneralsEquipPosType.GEPT_FightSpirit1) != null);
 
                 Assert.Equal(61, general.GetEquip(GeneralsEquipPosType.GEPT_FightSpirit1).mId);
-            }, ServerTests.DataFolder("Screens2Actions"));
+            });
         }
 
         // The famous general screen's dictionary button opens the dictionary (the screen is
@@ -455,10 +436,8 @@ namespace Game.Tests
         [Fact]
         public void FamousDictionaryOpensClickedGeneral()
         {
-            ServerTests.WithServer(server =>
+            InGame((state, logic) =>
             {
-                LogicMain logic;
-                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
                 IFamousGeneral famous = logic.ModuleManager.GetModule<IFamousGeneral>();
                 FamousGeneralOperateController operate = Open<FamousGeneralOperateController>(state, GameViewTag.famousGeneralOperate);
                 operate.SetFamousData(famous.mFamousGeneralList[0], famous.mFamousGeneralList);
@@ -474,7 +453,7 @@ namespace Game.Tests
 
                 Assert.True(operate.IsActive());
                 Assert.False(controller.IsActive());
-            }, ServerTests.DataFolder("Screens2Actions"));
+            });
         }
 
         // The recruit screen's preview button opens the draws' generals; a click on one opens the
@@ -482,10 +461,8 @@ namespace Game.Tests
         [Fact]
         public void RecruitPreviewOpensGeneralInfo()
         {
-            ServerTests.WithServer(server =>
+            InGame((state, logic) =>
             {
-                LogicMain logic;
-                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
                 RefreshGeneralController recruit = Open<RefreshGeneralController>(state, GameViewTag.refreshGeneral);
                 recruit.SetViewActive(true);
                 RefreshGeneralPreviewController controller = Open<RefreshGeneralPreviewController>(state, GameViewTag.refreshGeneralPreview);
@@ -497,7 +474,7 @@ namespace Game.Tests
 
                 Assert.True(info.IsActive());
                 Assert.Contains(Array.ConvertAll(info.GameView<GeneralNormalInfoWindow>().GetComponentsInChildren<UILabel>(true), l => l.text), t => t.Contains("赵云"));
-            }, ServerTests.DataFolder("Screens2Actions"));
+            });
         }
 
         // The reward screen of a battle, a general among the rewards: a click on the general's
@@ -505,10 +482,8 @@ namespace Game.Tests
         [Fact]
         public void RewardHeadOpensGeneralInfo()
         {
-            ServerTests.WithServer(server =>
+            InGame((state, logic) =>
             {
-                LogicMain logic;
-                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
                 ResourceRewardInfo general = new ResourceRewardInfo();
                 general.mResourceType = ResourceType.RT_General;
                 general.mId = 501;
@@ -523,7 +498,7 @@ namespace Game.Tests
 
                 Assert.True(info.IsActive());
                 Assert.Contains(Array.ConvertAll(info.GameView<GeneralNormalInfoWindow>().GetComponentsInChildren<UILabel>(true), l => l.text), t => t.Contains("赵云"));
-            }, ServerTests.DataFolder("Screens2Actions"));
+            });
         }
 
         // The treasure's info as the card map opens it, with the snatching among its sources: the
@@ -532,10 +507,8 @@ namespace Game.Tests
         [Fact]
         public void TreasureSourceGoesToSnatching()
         {
-            ServerTests.WithServer(server =>
+            InGame((state, logic) =>
             {
-                LogicMain logic;
-                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
                 TreasureInfoController info = Open<TreasureInfoController>(state, GameViewTag.treasureInfo);
                 info.SetViewData(logic.ModuleManager.GetModule<ITreasure>().GetTreasureTemplate(1201), true, new List<PveJumpInfo>(), new List<int> { (int)SystemJumpType.SJT_Snatch });
                 info.SetViewActive(true);
@@ -549,7 +522,7 @@ namespace Game.Tests
 
                 Assert.False(controller.IsActive());
                 Assert.Equal("孙子兵法", carbon.GameView<TreasureCarbonWindow>().mTreasureNameLabel.text);
-            }, ServerTests.DataFolder("Screens2Actions"));
+            });
         }
 
         // A magic weapon's sources as the card map opens them, the weapon dungeons among them:
@@ -557,10 +530,8 @@ namespace Game.Tests
         [Fact]
         public void MagicWeaponSourceGoesToDungeons()
         {
-            ServerTests.WithServer(server =>
+            InGame((state, logic) =>
             {
-                LogicMain logic;
-                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
                 MagicWeaponFallInfoController controller = Open<MagicWeaponFallInfoController>(state, GameViewTag.magicWeaponFallInfo);
                 controller.SetShowList(logic.ModuleManager.GetModule<IMagicWeapon>().GetMagicWeaponTemplate(1001), new List<PveJumpInfo>(), new List<int> { (int)SystemJumpType.SJT_MagicWeaponDuplicate });
                 controller.SetViewActive(true);
@@ -571,7 +542,7 @@ namespace Game.Tests
 
                 Assert.False(controller.IsActive());
                 Assert.Equal("4", carbon.GameView<WeaponCarbonWindow>().ChallengeNumValue.text);
-            }, ServerTests.DataFolder("Screens2Actions"));
+            });
         }
 
         // An equipment's sources as the equipment bag opens them, the recruiting among them: the
@@ -579,10 +550,8 @@ namespace Game.Tests
         [Fact]
         public void EquipSourceGoesToRecruiting()
         {
-            ServerTests.WithServer(server =>
+            InGame((state, logic) =>
             {
-                LogicMain logic;
-                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
                 EquipFallInfoController controller = Open<EquipFallInfoController>(state, GameViewTag.equipFallInfo);
                 controller.SetShowList(EquipCardUtil.CreateEquipCard(logic.ModuleManager.GetModule<IEquip>().GetEquipById(41)), new List<PveJumpInfo>(), new List<int> { (int)SystemJumpType.SJT_RefreshGeneral });
                 controller.SetViewActive(true);
@@ -592,7 +561,7 @@ namespace Game.Tests
                 ServerTests.Pump(logic, () => recruit.IsActive());
 
                 Assert.False(controller.IsActive());
-            }, ServerTests.DataFolder("Screens2Actions"));
+            });
         }
 
         // A general's sources as the bag opens them, the first stage (open) among them: the
@@ -600,10 +569,8 @@ namespace Game.Tests
         [Fact]
         public void GeneralSourceOpensStage()
         {
-            ServerTests.WithServer(server =>
+            InGame((state, logic) =>
             {
-                LogicMain logic;
-                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
                 IGenerals generals = logic.ModuleManager.GetModule<IGenerals>();
                 GeneralsTemplate template = generals.GetGeneralsTemplate(101);
                 PveSection section = logic.ModuleManager.GetModule<IPve>().mPveSections[0];
@@ -619,7 +586,7 @@ namespace Game.Tests
                 Click(controller.GameView<GeneralFallInfoWindow>().GetComponentsInChildren<PveFallTranItem>(true)[0].goBtn);
 
                 Assert.True(station.IsActive());
-            }, ServerTests.DataFolder("Screens2Actions"));
+            });
         }
 
         // The partner screen as the formation opens it: a click on a general in its list sends
@@ -627,10 +594,8 @@ namespace Game.Tests
         [Fact]
         public void PartnerPutsClickedGeneralIn()
         {
-            ServerTests.WithServer(server =>
+            InGame((state, logic) =>
             {
-                LogicMain logic;
-                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
                 IGenerals generals = logic.ModuleManager.GetModule<IGenerals>();
                 PartnerController controller = Open<PartnerController>(state, GameViewTag.partner);
                 controller.SetViewActive(true);
@@ -639,7 +604,7 @@ namespace Game.Tests
 
                 Click(item);
                 ServerTests.Pump(logic, () => generals.GetGenerals().Exists(c => c.mPartnerIndex >= 0));
-            }, ServerTests.DataFolder("Screens2Actions"));
+            });
         }
 
         // The smelting furnace's empty cell opens the material picker on the generals; Guan Yu (13)
@@ -648,10 +613,8 @@ namespace Game.Tests
         [Fact]
         public void SmeltingMaterialPickedInPicker()
         {
-            ServerTests.WithServer(server =>
+            InGame((state, logic) =>
             {
-                LogicMain logic;
-                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
                 SmeltingFurnaceController controller = Open<SmeltingFurnaceController>(state, GameViewTag.smeltingFurnace);
                 controller.SetViewActive(true);
                 SelectMaterialController picker = Open<SelectMaterialController>(state, GameViewTag.selectMaterial);
@@ -669,7 +632,7 @@ namespace Game.Tests
                 ServerTests.Pump(logic, () => reward.IsActive());
 
                 Assert.Null(logic.ModuleManager.GetModule<IGenerals>().GetGeneralById(13));
-            }, ServerTests.DataFolder("Screens2Actions"));
+            });
         }
 
         // The new player's cutscene, opened as the game opens it after the avatar is chosen: it
@@ -678,10 +641,8 @@ namespace Game.Tests
         [Fact]
         public void AvatarCutsceneGoesToGuideBattle()
         {
-            ServerTests.WithServer(server =>
+            InGame((state, logic) =>
             {
-                LogicMain logic;
-                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
                 Dictionary<GameStateType, string> scenes = (Dictionary<GameStateType, string>)typeof(GameStateManager)
                     .GetField("_stateSceneMap", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(GameApp.Inst.StateMgr);
                 scenes[GameStateType.Loading] = "Screens2ActionsBattle";
@@ -703,7 +664,7 @@ namespace Game.Tests
                 });
 
                 Assert.Equal(MatchType.MT_GuideShow, ((MatchStateParam)GameApp.Inst.StateMgr.GetCurrentState().GetParam()).mType);
-            }, ServerTests.DataFolder("Screens2Actions"));
+            });
         }
 
         // The training result as the training screen opens it on the spirits got: a click on a
@@ -711,10 +672,8 @@ namespace Game.Tests
         [Fact]
         public void TrainingResultOpensSpiritInfo()
         {
-            ServerTests.WithServer(server =>
+            InGame((state, logic) =>
             {
-                LogicMain logic;
-                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
                 FightSpirit spirit = logic.ModuleManager.GetModule<IFightSpirit>().GetFightSpiritById(61);
                 SpiritualityResultController controller = Open<SpiritualityResultController>(state, GameViewTag.SpiritualityResult);
                 controller.PracticeCount = 10;
@@ -726,7 +685,7 @@ namespace Game.Tests
 
                 Assert.True(info.IsActive());
                 Assert.Contains(Array.ConvertAll(info.GameView<FightSpiritInfoWindow>().GetComponentsInChildren<UILabel>(true), l => l.text), t => t.Contains(spirit.mName));
-            }, ServerTests.DataFolder("Screens2Actions"));
+            });
         }
 
         // The training screen's help button opens the drop preview; a click on a spirit there
@@ -734,10 +693,8 @@ namespace Game.Tests
         [Fact]
         public void TrainingPreviewOpensSpiritInfo()
         {
-            ServerTests.WithServer(server =>
+            InGame((state, logic) =>
             {
-                LogicMain logic;
-                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
                 SpiritualityController training = Open<SpiritualityController>(state, GameViewTag.spirituality);
                 training.SetViewActive(true);
                 SpiritualityGainPreviewController controller = Open<SpiritualityGainPreviewController>(state, GameViewTag.SpiritualityGainPreview);
@@ -748,7 +705,7 @@ namespace Game.Tests
                 Click(controller.GameView<SpiritualityGainPreviewWindow>().GetComponentsInChildren<FightSpiritItem>(true)[0]);
 
                 Assert.True(info.IsActive());
-            }, ServerTests.DataFolder("Screens2Actions"));
+            });
         }
     }
 }
