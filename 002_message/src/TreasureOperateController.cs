@@ -14,7 +14,6 @@ public class TreasureOperateController : GameUIController
     public int menuSelectIndex;
 
     private Treasure mTreasure;
-    private ArrayList mCardList;
     private GeneralsEquipPosType mPosType;
     private bool mIsShowReplaceOrUnload;
     private List<Treasure> mSelectTreasures = new List<Treasure>();
@@ -31,7 +30,6 @@ public class TreasureOperateController : GameUIController
     public void SetShowCard(BaseEquip equip, ArrayList cardList, GeneralsEquipPosType posType)
     {
         mTreasure = equip as Treasure;
-        mCardList = cardList;
         mPosType = posType;
         mSelectTreasures = new List<Treasure>();
         // Only the general info opens it on a book or horse slot, where the treasure is worn.
