@@ -149,8 +149,8 @@ namespace Game.Tests
         }
 
         // The activity menu's half-price shop tab asks the server for its bundles and opens on
-        // them; buying one, confirmed, sends the purchase and the diamonds and bought count come
-        // back.
+        // them; buying one, confirmed, sends the purchase, the diamonds and bought count come
+        // back and the row shows none left to buy.
         [Fact]
         public void LimitShopTabBuysBundle()
         {
@@ -158,6 +158,7 @@ namespace Game.Tests
             {
                 LanguageMgr.languageData.activityLimitShop_goodsName = "Bundle ";
                 LanguageMgr.languageData.VipBoxBuy_BuySuccess = "Bought";
+                LanguageMgr.languageData.activityLimitShop_buyTimes = "{0}/{1}";
                 ActivityMainMenuController menu = WelfareMenu(state, logic);
                 GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.limitShop);
                 GameBaseController confirm = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.containerConfirmBox);
@@ -167,11 +168,14 @@ namespace Game.Tests
                 ServerTests.Pump(logic, () => tab.IsActive());
                 LimitShopItem bundle = tab.GameView<LimitShopWindow>().GetComponentInChildren<LimitShopItem>();
                 Assert.Equal("Bundle 3", bundle.titleLabel.text);
+                Assert.Equal("1/1", bundle.buyTimesLabel.text);
 
                 UICamera.Notify(bundle.buyBtn.gameObject, "OnClick", null);
+                Assert.True(confirm.IsActive());
                 UICamera.Notify(confirm.GameView<ContainerConfirmBoxWindow>().confirmBt.gameObject, "OnClick", null);
                 ServerTests.Pump(logic, () => tip.IsActive());
                 Assert.Equal("Bought", tip.GameView<MessageTipWindow>().innerText.text);
+                Assert.Contains("FF0000", bundle.buyTimesLabel.text);
                 Assert.Equal(300, (int)Module<IUser>(logic).mUserInfo.mDiamond);
                 Assert.Equal(1, Module<IHalfShop>(logic).mHalfShopCommoditys[0].mHasBuyCount);
             });

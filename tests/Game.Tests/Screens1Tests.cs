@@ -546,37 +546,6 @@ namespace Game.Tests
             });
         }
 
-        // The limit shop lists the half-price bundles the server reports; buying one through the
-        // confirm box asks the server, and once answered the row shows none left to buy.
-        [Fact]
-        public void LimitShopBundleIsBought()
-        {
-            WithLobby((logic, state) =>
-            {
-                LanguageMgr.languageData.VipBoxBuy_BuySuccess = "Bought";
-                LanguageMgr.languageData.activityLimitShop_buyTimes = "{0}/{1}";
-                IHalfShop halfShop = logic.ModuleManager.GetModule<IHalfShop>();
-                int listed = -1;
-                halfShop.mOnQueryAllCommodity += ret => listed = ret;
-                halfShop.SendQueryAllCommodityRequest();
-                ServerTests.Pump(logic, () => listed >= 0);
-                GameBaseController shop = OpenController(state, GameViewTag.limitShop);
-                GameBaseController confirm = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.containerConfirmBox);
-                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
-                LimitShopItem row = shop.GameView<LimitShopWindow>().GetComponentInChildren<LimitShopItem>();
-                Assert.Equal("1/2", row.buyTimesLabel.text);
-
-                UICamera.Notify(row.buyBtn.gameObject, "OnClick", null);
-                Assert.True(confirm.IsActive());
-                UICamera.Notify(confirm.GameView<ContainerConfirmBoxWindow>().confirmBt.gameObject, "OnClick", null);
-                ServerTests.Pump(logic, () => tip.IsActive());
-
-                Assert.Equal("Bought", tip.GameView<MessageTipWindow>().innerText.text);
-                Assert.Contains("FF0000", row.buyTimesLabel.text);
-                Assert.Equal(50, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mDiamond);
-            });
-        }
-
         // The month card page's buy button asks the server for the charge info; once answered
         // the charge screen opens.
         [Fact]

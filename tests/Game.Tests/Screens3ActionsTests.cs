@@ -54,7 +54,7 @@ namespace Game.Tests
         [Fact]
         public void LevelUpArenaButtonOpensArena()
         {
-            WithLobby(ArenaTables, (state, logic) =>
+            WithLobby(Screens3Tests.ArenaTables, (state, logic) =>
             {
                 // The state as the state factory makes it.
                 state.StateType = GameStateType.Lobby;
@@ -570,61 +570,10 @@ namespace Game.Tests
             }
         }
 
-        // One first-rank reward tier.
-        static void ArenaTables(GameConfigData config)
-        {
-            ArenaFirstRankRewardTemplate tier = new ArenaFirstRankRewardTemplate();
-            tier.mBeginRank = 1;
-            tier.mEndRank = 10000;
-            tier.mRewardGold = 50;
-            config.arena_rank_template.mFirstRewards.Add(tier);
-        }
-
-        // The lobby of Screens1Tests.OpenLobby, its scene manager the lobby's, with the host's
-        // scene objects, talking to a server that answers from Screens3Actions/data, its modules
-        // built anew over the empty tables (and the main card) the test fills in, the player
-        // logged in.
+        // The lobby of Screens3Tests, its server answering from Screens3Actions/data.
         static void WithLobby(Action<GameConfigData> tables, Action<LobbyStateHandler, LogicMain> test)
         {
-            ServerTests.WithServer(server =>
-            {
-                LogicMain logic;
-                LobbyStateHandler state = Screens1Tests.OpenLobby(server, out logic);
-                Screens1Tests.AddHostSceneObjects();
-                LobbySceneManager lobbyScene = GameApp.Inst.CurrSceneMgr.gameObject.AddComponent<LobbySceneManager>();
-                lobbyScene.loaderRegistHandler = GameApp.Inst.CurrSceneMgr.loaderRegistHandler;
-                GameApp.Inst.CurrSceneMgr = lobbyScene;
-                GameConfigData config = GameServer.Registrations.EmptyConfig();
-                config.arena_rank_template.mRewards.Add(new ArenaRankReward());
-                config.appearanceLib = new RuntimeAppearanceLib(null);
-                GeneralsTemplate main = new GeneralsTemplate();
-                main.mTemplateId = 100;
-                main.mName = "Hero";
-                main.mType = GeneralsType.GT_Main;
-                config.generals_template.mTemplates.Add(main);
-                tables(config);
-                logic.InitModules(config);
-                logic.SetAccountId(42);
-                logic.Start();
-                logic.ModuleManager.NetMgr.SetServerURL("http://127.0.0.1:" + server.Port);
-                IUser user = logic.ModuleManager.GetModule<IUser>();
-                bool loggedIn = false;
-                user.m_uicb = info => loggedIn = true;
-                user.SendLogInRequest();
-                ServerTests.Pump(logic, () => loggedIn);
-                user.m_uicb = null;
-                // Server times in the replies are absolute: the server's clock is this one.
-                TimeUtil.SetServerTime(TimeUtil.GetNowUnixTicks());
-                try
-                {
-                    test(state, logic);
-                }
-                finally
-                {
-                    Resources.UnloadUnusedAssets();
-                    ArtSharedDll.ResourceManagerHolder.Instance = null;
-                }
-            }, ServerTests.DataFolder("Screens3Actions"));
+            Screens3Tests.WithLobby("Screens3Actions", tables, test);
         }
     }
 }

@@ -599,7 +599,7 @@ namespace Game.Tests
         }
 
         // One first-rank reward tier.
-        static void ArenaTables(GameConfigData config)
+        internal static void ArenaTables(GameConfigData config)
         {
             ArenaFirstRankRewardTemplate tier = new ArenaFirstRankRewardTemplate();
             tier.mBeginRank = 1;
@@ -729,6 +729,12 @@ namespace Game.Tests
         // the empty tables the test fills in and the player logged in.
         static void WithLobby(System.Action<GameConfigData> tables, System.Action<LobbyStateHandler, LogicMain> test)
         {
+            WithLobby("Screens3", tables, test);
+        }
+
+        // The same against the replies of the data folder named.
+        internal static void WithLobby(string data, System.Action<GameConfigData> tables, System.Action<LobbyStateHandler, LogicMain> test)
+        {
             ServerTests.WithServer(server =>
             {
                 LogicMain logic;
@@ -768,7 +774,7 @@ namespace Game.Tests
                     Resources.UnloadUnusedAssets();
                     ArtSharedDll.ResourceManagerHolder.Instance = null;
                 }
-            }, ServerTests.DataFolder("Screens3"));
+            }, ServerTests.DataFolder(data));
         }
     }
 }
