@@ -221,7 +221,7 @@ namespace Game.Tests
                 ListArt<DynamicFactionHallMemberItem>(Template<FactionHallWindow>("UI/Prefab/Faction/FactionHallWindow").memberPanel.factionHallMemberContainer, 6, "UI/Prefab/Faction/FactionHallMemberItem");
                 GameBaseController hall = OpenGuildHall(state, logic);
                 FactionHallWindow view = hall.GameView<FactionHallWindow>();
-                view.tabMenu.onSeletItemTriggerHandler(1);
+                Click(view.tabMenu.selectItems[1]);
                 ServerTests.Pump(logic, () => view.memberPanel.gameObject.activeSelf);
                 FactionHallMemberItem lan = view.memberPanel.GetComponentsInChildren<FactionHallMemberItem>()[1];
                 Assert.Equal("Lan", lan.nameLabel.text);
@@ -370,7 +370,7 @@ namespace Game.Tests
                 ListArt<DynamicFactionWaitPassMemberItem>(art.waitPassPanel.factionWaitPassMemberContainer, 6, "UI/Prefab/Faction/FactionWaitPassMemberItem");
                 GameBaseController hall = OpenGuildHall(state, logic);
                 FactionHallWindow view = hall.GameView<FactionHallWindow>();
-                view.tabMenu.onSeletItemTriggerHandler(2);
+                Click(view.tabMenu.selectItems[2]);
                 ServerTests.Pump(logic, () => view.waitPassPanel.gameObject.activeSelf);
                 FactionWaitPassMemberItem applicant = view.waitPassPanel.GetComponentInChildren<FactionWaitPassMemberItem>();
                 Assert.Equal("Yun", applicant.nameLabel.text);
@@ -396,7 +396,7 @@ namespace Game.Tests
                 ListArt<DynamicFactionHallMemberItem>(Template<FactionHallWindow>("UI/Prefab/Faction/FactionHallWindow").memberPanel.factionHallMemberContainer, 6, "UI/Prefab/Faction/FactionHallMemberItem");
                 GameBaseController hall = OpenGuildHall(state, logic);
                 FactionHallWindow view = hall.GameView<FactionHallWindow>();
-                view.tabMenu.onSeletItemTriggerHandler(1);
+                Click(view.tabMenu.selectItems[1]);
                 ServerTests.Pump(logic, () => view.memberPanel.gameObject.activeSelf);
                 // The other member has left meanwhile.
                 Module<IFaction>(logic).mFactionInfo.mBaseInfo.mCurMemberCount = 1;

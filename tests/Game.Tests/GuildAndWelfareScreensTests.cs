@@ -398,7 +398,7 @@ namespace Game.Tests
                 GameBaseController hall = OpenGuildHall(state, logic);
                 FactionHallWindow view = hall.GameView<FactionHallWindow>();
 
-                view.tabMenu.onSeletItemTriggerHandler(1);
+                Click(view.tabMenu.selectItems[1]);
                 ServerTests.Pump(logic, () => view.memberPanel.gameObject.activeSelf);
                 FactionHallMemberItem[] rows = view.memberPanel.GetComponentsInChildren<FactionHallMemberItem>();
                 Assert.Equal(new[] { "Wen", "Lan" }, Array.ConvertAll(rows, r => r.nameLabel.text));

@@ -125,9 +125,9 @@ namespace Game.Tests
             }, ServerTests.DataFolder("MoreScreens2"));
         }
 
-        // The magic weapon bag's strengthen button opens the strengthen screen on the shown weapon;
-        // its strengthen button sends the weapon to the server, and the screen shows the level
-        // the server gives it.
+        // The magic weapon bag lists the weapons; its strengthen button opens the strengthen
+        // screen on the shown weapon, whose strengthen button sends the weapon to the server, and
+        // the screen shows the level the server gives it.
         [Fact]
         public void MagicWeaponStrengthenShowsNewLevel()
         {
@@ -137,6 +137,7 @@ namespace Game.Tests
                 LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
                 MagicWeaponListController list = Open<MagicWeaponListController>(state, GameViewTag.magicWeapoList);
                 list.SetViewActive(true);
+                Assert.Contains(list.GameView<MagicWeaponListWindow>().mgeneralEquipListPanel.GetComponentsInChildren<GeneralBaseTallCardItem>(), i => i.card is MagicWeapon);
                 MagicWeaponReforceController controller = Open<MagicWeaponReforceController>(state, GameViewTag.magicWeaponReforce);
 
                 UICamera.Notify(list.GameView<MagicWeaponListWindow>().mweaponInfoItem.intensifyButton.gameObject, "OnClick", null);

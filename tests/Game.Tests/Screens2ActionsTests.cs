@@ -416,10 +416,13 @@ namespace Game.Tests
                 info.SetShowCardList(general, new ArrayList { general });
                 info.SetViewActive(true);
                 SelectFightSpiritController picker = Open<SelectFightSpiritController>(state, GameViewTag.selectFightSpirit);
-                // The page's fight spirit tab (its tab buttons are blank art here).
-                Array.Find(info.GameView<BagCardInfoWindow>().GetComponentsInChildren<GeneralCardInfoItem>(true), i => i.pageIndex == 0).SelectMenuHandler(2);
+                // The page's fight spirit tab, once its panel has slid in.
+                GeneralCardInfoItem page = Array.Find(info.GameView<BagCardInfoWindow>().GetComponentsInChildren<GeneralCardInfoItem>(true), i => i.pageIndex == 0);
+                Click(page.selectBtMenus.selectItems[2]);
+                GeneralFightSpiritBlockItem slot = null;
+                ServerTests.Pump(logic, () => (slot = Array.Find(page.GetComponentsInChildren<GeneralFightSpiritBlockItem>(true), i => i.posType == GeneralsEquipPosType.GEPT_FightSpirit1)) != null);
 
-                Click(Array.Find(info.GameView<BagCardInfoWindow>().GetComponentsInChildren<GeneralFightSpiritBlockItem>(true), i => i.posType == GeneralsEquipPosType.GEPT_FightSpirit1));
+                Click(slot);
                 Assert.True(picker.IsActive());
                 SelectFightSpiritWindow pickerView = picker.GameView<SelectFightSpiritWindow>();
                 Click(Array.Find(pickerView.GetComponentsInChildren<GeneralBaseTallCardItem>(true), i => i.card is FightSpirit && ((FightSpirit)i.card).mId == 61));
@@ -447,8 +450,8 @@ namespace Game.Tests
                 Click(operate.GameView<FamousGeneralOperateWindow>().dictionaryBtn);
                 Assert.True(controller.IsActive());
                 operate.SetViewActive(false);
-                // The monster tab, Guan Yu's (its tab buttons are blank art here).
-                controller.GameView<FamousGeneralDictionaryWindow>().selectBtMenus.onSeletItemTriggerHandler(2);
+                // The monster tab, Guan Yu's.
+                Click(controller.GameView<FamousGeneralDictionaryWindow>().selectBtMenus.selectItems[2]);
                 Click(controller.GameView<FamousGeneralDictionaryWindow>().GetComponentsInChildren<FamousGeneralCardItem>(true)[0]);
 
                 Assert.True(operate.IsActive());

@@ -244,7 +244,7 @@ namespace Game.Tests
         }
 
         // The strengthen screen of an equipment: the strengthen button sends the request, the
-        // equipment goes up the levels the reply gives, and a strike of two shows.
+        // equipment goes up the levels the reply gives, a strike of two shows, then the level.
         [Fact]
         public void EquipStrengthenShowsStrike()
         {
@@ -264,6 +264,10 @@ namespace Game.Tests
 
                 Assert.Equal(3, equip.mLevel);
                 Assert.Equal("Strike x2", item.reforceShowItem.levelUpLabel.text);
+                // Once the shown rise has played, the panel shows the new level and the screen
+                // takes taps again.
+                Pump(logic, () => !GameApp.Inst.UILockMgr.IsLock());
+                Assert.Equal("3", item.reforceShowItem.normalContainer.levelItem.valueLabel.text);
             }, ServerTests.DataFolder("Screens2"));
         }
 

@@ -79,7 +79,7 @@ namespace Game.Tests
                 ArenaRankingWindow view = controller.GameView<ArenaRankingWindow>();
                 Assert.True(view.IsRanking);
 
-                view.menuComp.onSeletItemTriggerHandler(1);
+                UICamera.Notify(view.menuComp.selectItems[1].gameObject, "OnClick", null);
                 Assert.True(view.IsRanking);
                 ServerTests.Pump(() =>
                 {
