@@ -419,13 +419,11 @@ namespace Game.Tests
             });
         }
 
-        // A lobby building clicked as the lobby's building list reports it, and the screen it
-        // opens once the server has answered.
+        // A lobby building clicked on the lobby's main screen, and the screen it opens once the
+        // server has answered.
         static GameBaseController OpenBuilding(LobbyStateHandler lobby, ArtSharedDll.LobbyMainData.Building building, GameViewTag tag)
         {
-            GameBaseController lobbyMain = lobby.controllerRegister.GetRegistController(GameViewTag.lobbyMain);
-            typeof(LobbyMainController).GetMethod("OnClickBuildingItemHandler", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(lobbyMain, new object[] { building });
+            Screens3Tests.ClickBuilding(lobby, building);
             GameBaseController screen = lobby.controllerRegister.GetRegistController(tag);
             ServerTests.Pump(() => screen.IsActive());
             return screen;
@@ -486,6 +484,10 @@ namespace Game.Tests
                     SceneManagerBase sceneMgr = scene.AddComponent<SceneManagerBase>();
                     GameObject root = new GameObject("UIRoot");
                     root.transform.parent = scene.transform;
+                    root.AddComponent<UIRoot>();
+                    GameObject camera = new GameObject("Main Camera");
+                    camera.tag = "MainCamera";
+                    camera.AddComponent<Camera>();
                     sceneMgr.loaderRegistHandler = root.AddComponent<UILoaderRegistHandler>();
                     sceneMgr.loaderRegistHandler.sceneTag = UILoaderRegistHandler.SceneTag.Lobby;
                     app.CurrSceneMgr = sceneMgr;
@@ -503,7 +505,17 @@ namespace Game.Tests
                     ServerTests.Pump(() => user.mUserInfo.mMainGeneralsCard != null);
                     // Server times in the replies are absolute: the server's clock is this one.
                     TimeUtil.SetServerTime(TimeUtil.GetNowUnixTicks());
-                    test(app, lobby);
+                    // A player past the beginner's guide.
+                    bool guide = GameLocalSetting.haveNewGuide;
+                    GameLocalSetting.haveNewGuide = false;
+                    try
+                    {
+                        test(app, lobby);
+                    }
+                    finally
+                    {
+                        GameLocalSetting.haveNewGuide = guide;
+                    }
                 }, data);
             }
             finally

@@ -716,12 +716,12 @@ namespace Game.Tests
             return art;
         }
 
-        // A lobby building clicked as the lobby's building list reports it.
-        static void ClickBuilding(LobbyStateHandler state, ArtSharedDll.LobbyMainData.Building building)
+        // The lobby's main screen opened over its backdrop, and the marker of one of its buildings
+        // pressed and clicked.
+        internal static void ClickBuilding(GameStateHandlerBase state, ArtSharedDll.LobbyMainData.Building building)
         {
-            GameBaseController lobby = state.controllerRegister.GetRegistController(GameViewTag.lobbyMain);
-            typeof(LobbyMainController).GetMethod("OnClickBuildingItemHandler", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(lobby, new object[] { building });
+            LobbyMainWindow lobby = Screens1Tests.OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+            StartTests.Click(lobby.lobbyBuildingItems.Find(b => b.buildingType == building).gameObject);
         }
 
         // The lobby of Screens1Tests.OpenLobby, its scene manager the lobby's, with the global mask
@@ -765,12 +765,16 @@ namespace Game.Tests
                 user.m_uicb = null;
                 // Server times in the replies are absolute: the server's clock is this one.
                 TimeUtil.SetServerTime(TimeUtil.GetNowUnixTicks());
+                // A player past the beginner's guide.
+                bool guide = GameLocalSetting.haveNewGuide;
+                GameLocalSetting.haveNewGuide = false;
                 try
                 {
                     test(state, logic);
                 }
                 finally
                 {
+                    GameLocalSetting.haveNewGuide = guide;
                     Resources.UnloadUnusedAssets();
                     ArtSharedDll.ResourceManagerHolder.Instance = null;
                 }
