@@ -11,15 +11,6 @@ namespace Game.Tests
     [Collection("EngineIo")]
     public class ArtTests : IDisposable
     {
-        // Loads what the skill FX pool asks for from the resource folder, as the game's loader does.
-        class ResourcesLoader : SkillSystemResourceLoader
-        {
-            public UnityEngine.Object LoadResource(string path)
-            {
-                return Resources.Load(path);
-            }
-        }
-
         private readonly string mOldResources;
 
         public ArtTests()
@@ -27,7 +18,7 @@ namespace Game.Tests
             mOldResources = Environment.GetEnvironmentVariable("UNITY_RESOURCES");
             Environment.SetEnvironmentVariable("UNITY_RESOURCES", TestResources());
             EngineHost.Reset();
-            ResourceManagerHolder.Instance = new SkillSystemResourcePool(new ResourcesLoader());
+            ResourceManagerHolder.Instance = new SkillSystemResourcePool(new ClientSkillSystemResoucesLoader());
         }
 
         public void Dispose()
@@ -277,7 +268,7 @@ namespace Game.Tests
         [Fact]
         public void SkillFxPoolTrimsToOneCopyWithLessMemory()
         {
-            SkillSystemResourcePool pool = new SkillSystemResourcePool(new ResourcesLoader(), SkillSystemResourcePool.EStratigy.LessMemory);
+            SkillSystemResourcePool pool = new SkillSystemResourcePool(new ClientSkillSystemResoucesLoader(), SkillSystemResourcePool.EStratigy.LessMemory);
             GameObject a = pool.GetGameObject("Art/Fx/Spark");
             GameObject b = pool.GetGameObject("Art/Fx/Spark");
             pool.Add("Art/Fx/Spark", a, 1);

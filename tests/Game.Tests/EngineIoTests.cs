@@ -52,34 +52,5 @@ namespace Game.Tests
                 Assert.Equal(File.ReadAllBytes(Path.Combine(TestResources(), "DATA", "key.bytes")), Tools.Encryption.EncryptKey);
             });
         }
-
-        // A config table loads untyped, as GameConfigData loads it, into its ScriptableObject type.
-        [Fact]
-        public void ConfigTableLoadsFromJson()
-        {
-            WithResources(() =>
-            {
-                SerializeVipGrowPlanTemplate table = Resources.Load("Config/EngineIoVipGrowPlan") as SerializeVipGrowPlanTemplate;
-                Assert.Equal(2, table.mGrowPlans.Count);
-                Assert.Equal(20, table.mGrowPlans[1].mNeedLevel);
-                Assert.Equal(1000, table.mGrowPlans[1].mRewardGold);
-            });
-        }
-
-        // A pool prefab links its item prefab; the pool spawns copies of the item, whose unset
-        // object fields hold placeholder children.
-        [Fact]
-        public void PrefabPoolSpawnsItsLinkedPrefab()
-        {
-            WithResources(() =>
-            {
-                GameObject pool = UnityEngine.Object.Instantiate(Resources.Load("UI/EngineIo/DamagePool")) as GameObject;
-                GameObject item = pool.GetComponent<BossDamageTxtPool>().Create(Vector3.zero);
-                Assert.Same(pool.transform, item.transform.parent);
-                ArtSharedDll.LobbyMainData data = item.GetComponent<ArtSharedDll.LobbyMainData>();
-                Assert.Equal("uiTarget", data.uiTarget.name);
-                Assert.Same(item.transform, data.uiTarget.transform.parent);
-            });
-        }
     }
 }

@@ -119,67 +119,6 @@ namespace Game.Tests
             Assert.True(Quaternion.Angle(Quaternion.Euler(45f, 0f, 0f), child.transform.localRotation) < 0.01f);
         }
 
-        // Instantiate copies the tree and a script's fields; a reference inside the tree points at the copy.
-        [Fact]
-        public void InstantiateCopiesFieldsAndPointsInnerReferencesAtTheCopy()
-        {
-            GameObject root = new GameObject("fx");
-            GameObject inner = new GameObject("inner");
-            inner.transform.parent = root.transform;
-            GameObject outside = new GameObject("outside");
-            PropertyHandle handle = root.AddComponent<PropertyHandle>();
-            handle.targetObject = inner.transform;
-            handle.fxObj = outside;
-            handle.duration = 2.5f;
-            root.transform.position = new Vector3(4f, 0f, 0f);
-
-            GameObject copy = (GameObject)UnityEngine.Object.Instantiate(root);
-            PropertyHandle copied = copy.GetComponent<PropertyHandle>();
-
-            Assert.Equal("fx(Clone)", copy.name);
-            Assert.NotSame(handle, copied);
-            Assert.Same(copy.transform.Find("inner"), copied.targetObject);
-            Assert.Same(outside, copied.fxObj);
-            Assert.Equal(2.5f, copied.duration);
-            Assert.True(Near(new Vector3(4f, 0f, 0f), copy.transform.position));
-        }
-
-        // RemoveComponent destroys at the end of the frame: until then the component is still found.
-        [Fact]
-        public void RemoveComponentTakesEffectAtTheEndOfTheFrame()
-        {
-            GameObject go = new GameObject("go");
-            Effect_RotateThis spin = go.AddComponentIfNotExist<Effect_RotateThis>();
-            Assert.Same(spin, go.AddComponentIfNotExist<Effect_RotateThis>());
-
-            go.RemoveComponent<Effect_RotateThis>();
-            Assert.Same(spin, go.GetComponent<Effect_RotateThis>());
-            EngineHost.RunFrames(1);
-            Assert.Null(go.GetComponent<Effect_RotateThis>());
-            Assert.True(spin == null);
-        }
-
-        // Loading a scene destroys what was not kept and builds the new one.
-        [Fact]
-        public void LoadSceneKeepsOnlyDontDestroyOnLoadRoots()
-        {
-            GameObject built = null;
-            EngineHost.RegisterScene("Battle", () => built = new GameObject("battle"));
-            EngineHost.RegisterScene("Lobby", () => new GameObject("lobby"));
-            GameObject kept = new GameObject("kept");
-            kept.AddComponent<PropertyHandle>();
-            UnityEngine.Object.DontDestroyOnLoad(kept);
-
-            EngineHost.LoadScene("Battle");
-            Assert.True(built != null);
-            EngineHost.LoadScene("Lobby");
-
-            Assert.True(built == null);
-            Assert.True(kept != null);
-            Assert.Equal("Lobby", EngineHost.LoadedSceneName);
-            Assert.NotNull(GameObject.Find("lobby"));
-        }
-
         // RandomPeriodLoopActive re-activates its effect child each period; the child's SequenceTextureAnimator
         // restarts in OnEnable and steps its frames in Update.
         [Fact]

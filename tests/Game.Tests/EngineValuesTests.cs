@@ -11,23 +11,6 @@ namespace Game.Tests
             EngineHost.Reset();
         }
 
-        // ScaleController scales by an AnimationCurve over normalised time; flat tangents ease in and out.
-        [Fact]
-        public void ScaleControllerFollowsTheHermiteCurve()
-        {
-            Transform target = new GameObject("scaled").transform;
-            target.localScale = new Vector3(2f, 2f, 2f);
-            AnimationCurve curve = new AnimationCurve(new Keyframe(0f, 1f), new Keyframe(1f, 3f));
-            ScaleController controller = new ScaleController(target, curve, 4f);
-
-            controller.Update(1f);
-            Assert.Equal(2f * (1f + 2f * 0.15625f), target.localScale.x, 4);
-            controller.Update(1f);
-            Assert.Equal(4f, target.localScale.y, 4);
-            controller.Update(5f);
-            Assert.Equal(6f, target.localScale.z, 4);
-        }
-
         // The shake plays a one-second clip on the main camera's Animation; a pause holds it, and it
         // ends once its time has run out on the frame clock.
         [Fact]

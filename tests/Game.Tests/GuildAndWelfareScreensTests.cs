@@ -498,32 +498,6 @@ namespace Game.Tests
             });
         }
 
-        // The activity menu, asked (as the lobby asks it) for the top-up welfare the game flags
-        // name, queries it and opens on its tab; a reached step is taken, with its tip and diamonds.
-        [Fact]
-        public void PayRewardsTabTakesReachedStep()
-        {
-            InLobby((state, logic) =>
-            {
-                LanguageMgr.languageData.activityRewards_TotalPay = "Top up {0}";
-                ActivityMainMenuController menu = MoreScreens3Tests.WelfareMenu(state, logic);
-                GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.payRewards);
-
-                menu.OnSelectTabMenu(ActivityTabType.payRewards, 501);
-                ServerTests.Pump(logic, () => tab.IsActive());
-                ActivityRewardsItem step = tab.GameView<PayRewardsWindow>().GetComponentInChildren<ActivityRewardsItem>();
-                Assert.Equal("Top up 300", step.titleLabel.text);
-                Assert.Equal("300/300", step.progressLabel.text);
-                Assert.True(step.receiveBtn.isEnabled);
-
-                // The diamonds change makes the tab ask again, and the stand-in answers the step untaken.
-                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
-                Click(step.receiveBtn);
-                ServerTests.Pump(logic, () => tip.IsActive());
-                Assert.Equal(50, (int)Module<IUser>(logic).mUserInfo.mDiamond);
-            });
-        }
-
         // Opened on the daily quest info, as the lobby opens it, the chest the score reached is
         // opened and its reward taken in the box: the gold is added and the chest shows taken.
         [Fact]

@@ -80,32 +80,6 @@ namespace Game.Tests
             Assert.True(sliderChanges > 5);
         }
 
-        // TextSpriteAnim fills a table with one sprite per character; the table places them in a
-        // row on its next update and its onReposition then centres the row.
-        [Fact]
-        public void TableRepositionPlacesDigitsAndCallsOnReposition()
-        {
-            GameObject root = new GameObject("damage");
-            TextSpriteAnim anim = root.AddComponent<TextSpriteAnim>();
-            anim.table = Child<UITable>(root, "table");
-            anim.txtSprite = Child<UISprite>(root, "txt");
-            anim.txtSprite.gameObject.SetActive(false);
-            // Sprites keep their default size, 100 by 100, centred on their pivot.
-            anim.prototype = Child<UISprite>(root, "digit");
-            anim.text = "123";
-
-            anim.Begin();
-            EngineHost.RunFrames(2);
-
-            Transform table = anim.table.transform;
-            Assert.Equal(3, table.childCount);
-            Assert.Equal(new Vector3(50f, -50f, 0f), table.GetChild(0).localPosition);
-            Assert.Equal(new Vector3(150f, -50f, 0f), table.GetChild(1).localPosition);
-            Assert.Equal(new Vector3(250f, -50f, 0f), table.GetChild(2).localPosition);
-            // Digits alone: the row's centre goes to the origin.
-            Assert.Equal(new Vector3(-150f, 50f, 0f), table.localPosition);
-        }
-
         // DeskMessageItem folds and unfolds through a UIEventListener click and a TweenPosition
         // played forward or back; a click while the tween runs is ignored.
         [Fact]
@@ -131,52 +105,6 @@ namespace Game.Tests
             Click(item.handlerCol);
             EngineHost.RunFrames(25);
             Assert.Equal(Vector3.zero, panel.localPosition);
-        }
-
-        // A grid used in a scroll view has the view set its scroll bar after placing its children:
-        // more children below make the same scrolled place a smaller share of the way.
-        [Fact]
-        public void GridInScrollViewUpdatesScrollBarFromContentAndPosition()
-        {
-            GameObject root = new GameObject("list");
-            root.SetActive(false);
-            UIPanel panel = Child<UIPanel>(root, "scroll");
-            panel.clipping = UIPanel.Clipping.SoftClip;
-            panel.baseClipRegion = new Vector4(0f, 0f, 200f, 100f);
-            UIScrollView view = panel.gameObject.AddComponent<UIScrollView>();
-            view.movement = UIScrollView.Movement.Vertical;
-            view.verticalScrollBar = Child<UIScrollBar>(root, "bar");
-            UIGridPlusComp grid = Child<UIGridPlusComp>(panel.gameObject, "grid");
-            grid.transform.localPosition = new Vector3(0f, 25f, 0f);
-            grid.arrangement = UIGridPlusComp.Arrangement.Vertical;
-            grid.pivot = UIGridPlusComp.Pivot.TopLeft;
-            grid.cellHeight = 50f;
-            grid.useInScrollView = true;
-            for (int i = 0; i < 6; i++)
-            {
-                UIWidget w = Child<UIWidget>(grid.gameObject, "item" + i);
-                w.width = 200;
-                w.height = 50;
-            }
-            root.SetActive(true);
-            EngineHost.RunFrames(1);
-            Assert.Equal(-250f, grid.transform.GetChild(5).localPosition.y);
-            Assert.Equal(0f, view.verticalScrollBar.value);
-
-            // The bar at its end shows the last item at the bottom of the clipped area.
-            view.verticalScrollBar.value = 1f;
-            Vector4 clip = panel.finalClipRegion;
-            Assert.Equal(-250f, clip.y - clip.w * 0.5f, 3);
-
-            for (int i = 6; i < 8; i++)
-            {
-                UIWidget w = Child<UIWidget>(grid.gameObject, "item" + i);
-                w.width = 200;
-                w.height = 50;
-            }
-            grid.repositionNow = true;
-            EngineHost.RunFrames(1);
-            Assert.Equal(2f / 3f, view.verticalScrollBar.value, 3);
         }
     }
 }

@@ -1,6 +1,3 @@
-using System;
-using System.Linq;
-using System.Text;
 using UnityEngine;
 using Xunit;
 
@@ -37,19 +34,6 @@ namespace Game.Tests
             Assert.Equal(new Vector3(10f, 4f, 0f), go.transform.localPosition);
             Assert.False(ctrl.isPlaying);
             Assert.Equal(1, completed);
-        }
-
-        // Spark.Compression frames LZMA as 5 property bytes and the 8-byte length, then the coded data.
-        [Fact]
-        public void LzmaRoundTripsThroughSparkCompression()
-        {
-            byte[] data = Encoding.UTF8.GetBytes(string.Concat(Enumerable.Repeat("card battle packet 0123456789 ", 200)));
-
-            byte[] packed = Spark.Compression.Compress(data, Spark.Compression.Algorithm.LZMA);
-
-            Assert.True(packed.Length < data.Length);
-            Assert.Equal((long)data.Length, BitConverter.ToInt64(packed, 5));
-            Assert.Equal(data, Spark.Compression.Uncompress(packed, Spark.Compression.Algorithm.LZMA));
         }
     }
 }

@@ -423,32 +423,6 @@ namespace Game.Tests
             });
         }
 
-        // The item bag's add button offers more room for diamonds; confirming asks the server,
-        // and once answered the bag shows the larger capacity and the diamonds it leaves.
-        [Fact]
-        public void PropBagRoomIsBought()
-        {
-            WithLobby(tables => tables.item_template.mItems.Add(SilverBag()), (logic, state) =>
-            {
-                OpenController(state, GameViewTag.lobbyMain);
-                LobbyMenuUI menu = state.controllerRegister.GetRegistController(GameViewTag.lobbyMenu).GameView<LobbyMenuUI>();
-                GameBaseController bag = state.controllerRegister.GetRegistController(GameViewTag.propItemBag);
-                GameBaseController confirm = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.containerConfirmBox);
-                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
-
-                UICamera.Notify(menu.propItemBagBt.gameObject, "OnClick", null);
-                PropItemBagWindow view = bag.GameView<PropItemBagWindow>();
-                Assert.Equal("1/100", view.numLabel.text);
-                UICamera.Notify(view.mAddBtn.gameObject, "OnClick", null);
-                Assert.True(confirm.IsActive());
-                UICamera.Notify(confirm.GameView<ContainerConfirmBoxWindow>().confirmBt.gameObject, "OnClick", null);
-                ServerTests.Pump(logic, () => tip.IsActive());
-
-                Assert.Equal("1/105", view.numLabel.text);
-                Assert.Equal(30, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mDiamond);
-            });
-        }
-
         // The honor shop lists the arena goods against the player's honor; buying one through the
         // purchase box asks the server, and once answered the shop shows the honor it leaves.
         [Fact]

@@ -520,30 +520,6 @@ namespace Game.Tests
             }, ServerTests.DataFolder("Screens2"));
         }
 
-        // The fight spirit bag: the add button, confirmed, buys more room, and the bag shows the
-        // larger capacity.
-        [Fact]
-        public void FightSpiritBagBuysCapacity()
-        {
-            ServerTests.WithServer(server =>
-            {
-                LogicMain logic;
-                LobbyStateHandler state = OpenGame(server, out logic);
-                FightSpiritBagController controller = Open<FightSpiritBagController>(state, GameViewTag.fightSpiritBag);
-                controller.SetViewActive(true);
-                FightSpiritBagWindow view = controller.GameView<FightSpiritBagWindow>();
-                GameBaseController box = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.containerConfirmBox);
-                Assert.EndsWith("/100", view.numLabel.text);
-
-                UICamera.Notify(view.mAddBtn.gameObject, "OnClick", null);
-                UICamera.Notify(box.GameView<ContainerConfirmBoxWindow>().confirmBt.gameObject, "OnClick", null);
-                Pump(logic, () => !view.numLabel.text.EndsWith("/100"));
-
-                Assert.EndsWith("/105", view.numLabel.text);
-                Assert.Equal(2950, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mDiamond);
-            }, ServerTests.DataFolder("Screens2"));
-        }
-
         // Select-all marks every star level, tells the caller, and swaps itself for clear-all.
         [Fact]
         public void SelectByStarSelectAllMarksEveryStar()

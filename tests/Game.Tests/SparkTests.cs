@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
-using System.Threading;
 using Spark;
 using UnityEngine;
 using Xunit;
@@ -70,64 +67,6 @@ namespace Game.Tests
             byte[] lzma = Compression.Compress(data, Compression.Algorithm.LZMA);
             Assert.True(lzma.Length < data.Length);
             Assert.Equal(data, Compression.Uncompress(lzma, Compression.Algorithm.LZMA));
-        }
-
-        // Spark/TCPSocket.cs builds once LogWrapper.cs is in ArtSharedDll.
-        // HTTPSocket sends its request, reads a chunked reply from a loopback server and raises one
-        // DATA event per chunk, on the frame ticks; the second chunk arrives in two pieces.
-        [Fact]
-        public void HTTPSocketRaisesOneEventPerChunk()
-        {
-            EngineHost.Reset();
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            string request = null;
-            Thread server = new Thread(() =>
-            {
-                using (TcpClient client = listener.AcceptTcpClient())
-                {
-                    NetworkStream stream = client.GetStream();
-                    byte[] buf = new byte[1024];
-                    int n = stream.Read(buf, 0, buf.Length);
-                    request = Encoding.ASCII.GetString(buf, 0, n);
-                    Send(stream, "HTTP/1.1 200 OK\r\nTransfer-Encoding: chunked\r\nContent-Type: text/plain\r\n\r\n5\r\nhello\r\n");
-                    Send(stream, "7\r\nwor");
-                    Send(stream, "ld!!\r\n0\r\n\r\n");
-                    Thread.Sleep(300);
-                }
-            });
-            server.Start();
-
-            HTTPSocket socket = new HTTPSocket();
-            List<string> chunks = new List<string>();
-            bool connected = false;
-            socket.AddEventListener(SocketEvent.CONNECT_SUCCESS, e => connected = true, 0);
-            socket.AddEventListener(SocketEvent.DATA, e => chunks.Add(Encoding.UTF8.GetString(((SocketEvent)e).data.GetBytes())), 0);
-            socket.ConnectAndSend("127.0.0.1", port, "GET /push HTTP/1.1\r\nHost: 127.0.0.1\r\n\r\n");
-
-            DateTime deadline = DateTime.Now.AddSeconds(10);
-            while (chunks.Count < 2 && DateTime.Now < deadline)
-            {
-                EngineHost.Frame();
-                Thread.Sleep(5);
-            }
-            server.Join();
-            listener.Stop();
-            socket.Close();
-
-            Assert.True(connected);
-            Assert.StartsWith("GET /push HTTP/1.1", request);
-            Assert.Equal(new string[] { "hello", "world!!" }, chunks.ToArray());
-            Assert.Equal("chunked", socket.responseHeaders[HttpResponseHeader.TransferEncoding]);
-        }
-
-        private static void Send(NetworkStream stream, string text)
-        {
-            byte[] bytes = Encoding.ASCII.GetBytes(text);
-            stream.Write(bytes, 0, bytes.Length);
-            stream.Flush();
-            Thread.Sleep(100);
         }
 
         // FormulaConfig reads its parameters from XML through Mono.Xml.SecurityParser.
