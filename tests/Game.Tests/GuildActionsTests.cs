@@ -33,24 +33,6 @@ namespace Game.Tests
             return logic.ModuleManager.GetModule<T>();
         }
 
-        // The guild the player made (as its leader), its main screen open as the guild list
-        // opens it, over the lobby scene's NGUI root and main camera.
-        static GameBaseController OpenGuildMain(LobbyStateHandler state, LogicMain logic)
-        {
-            IFaction faction = Module<IFaction>(logic);
-            ReadTable(faction, "Faction", "faction");
-            MainGeneral(logic, "Wen");
-            faction.SendCreateFactionRequest("Azure Peak");
-            ServerTests.Pump(logic, () => faction.mFactionInfo != null);
-            GameApp.Inst.CurrSceneMgr.loaderRegistHandler.gameObject.AddComponent<UIRoot>();
-            GameObject camera = new GameObject("Main Camera");
-            camera.tag = "MainCamera";
-            camera.AddComponent<Camera>();
-            GameBaseController main = state.controllerRegister.GetRegistController(GameViewTag.factionMain);
-            main.SetViewActive(true);
-            return main;
-        }
-
         // The leader taps the guild's announcement, types a new one in the editor and confirms:
         // the main screen shows the notice the server keeps.
         [Fact]
@@ -101,17 +83,6 @@ namespace Game.Tests
         {
             InLobby((state, logic) =>
             {
-                // The ranking's art: one page of ten rows in the swipe's grid.
-                FactionRankWindow art = Template<FactionRankWindow>("UI/Prefab/Faction/FactionRankWindow");
-                art.swipeComp.pcc = art.swipeComp.gameObject.AddComponent<UIPageControlComp>();
-                art.swipeComp.pcc.pageSize = 10;
-                art.swipeComp.grid = art.pageGrid.gameObject.AddComponent<UIGrid>();
-                GameObject page = new GameObject("page");
-                page.transform.parent = art.pageGrid.transform;
-                FactionRankContainer rows = page.AddComponent<FactionRankContainer>();
-                rows.container = page.AddComponent<UIGridPlusComp>();
-                rows.itemPool = page.AddComponent<UIPrefabPool>();
-                rows.itemPool.game_Prefab = Resources.Load("UI/Prefab/Faction/FactionListItem") as GameObject;
                 GameBaseController main = OpenGuildMain(state, logic);
                 GameBaseController rank = state.controllerRegister.GetRegistController(GameViewTag.factionRank);
                 GameBaseController search = state.controllerRegister.GetRegistController(GameViewTag.factionSearch);
@@ -142,7 +113,6 @@ namespace Game.Tests
             {
                 LanguageMgr.languageData.faction_applySuc = "Applied";
                 ReadTable(Module<IFaction>(logic), "Faction", "faction");
-                ListArt<DynamicFactionListItem>(Template<FactionListWindow>("UI/Prefab/Faction/FactionListWindow").factionItemContainer, 6, "UI/Prefab/Faction/FactionListItem");
                 // The lobby's guild query, which finds the player in no guild.
                 IFaction faction = Module<IFaction>(logic);
                 int queried = -1;
@@ -178,18 +148,6 @@ namespace Game.Tests
             InLobby((state, logic) =>
             {
                 LanguageMgr.languageData.faction_noteNum = "{0} left";
-                // The board's art: its scrolling table with no pages of rows (the rows have no
-                // prefab), so the board is read from the module.
-                FactionNoteWindow art = Template<FactionNoteWindow>("UI/Prefab/Faction/FactionNoteWindow");
-                art.chatScrollItems = new FactionNoteDynamicScrollItem[0];
-                GameObject table = art.chatDynamicScroll.gameObject;
-                if (table.GetComponent<UIScrollView>() == null)
-                {
-                    table.AddComponent<UIPanel>();
-                    table.AddComponent<UIScrollView>();
-                }
-                (table.GetComponent<UIPageControlComp>() ?? table.AddComponent<UIPageControlComp>()).pageSize = 6;
-                art.chatDynamicScroll.sumObj = table.AddComponent<UIWidget>();
                 GameBaseController main = OpenGuildMain(state, logic);
                 GameBaseController note = state.controllerRegister.GetRegistController(GameViewTag.factionNote);
 
@@ -218,7 +176,6 @@ namespace Game.Tests
             InLobby((state, logic) =>
             {
                 LanguageMgr.languageData.faction_setSuccess = "Appointed";
-                ListArt<DynamicFactionHallMemberItem>(Template<FactionHallWindow>("UI/Prefab/Faction/FactionHallWindow").memberPanel.factionHallMemberContainer, 6, "UI/Prefab/Faction/FactionHallMemberItem");
                 GameBaseController hall = OpenGuildHall(state, logic);
                 FactionHallWindow view = hall.GameView<FactionHallWindow>();
                 Click(view.tabMenu.selectItems[1]);
@@ -257,22 +214,11 @@ namespace Game.Tests
             open.mValue1 = 24 * 3600 - 1;
         }
 
-        // In the guild the player made, the secret realm's info queried and its screen open (as
-        // the guild main screen's building opens it); its current stage opens the boss levels.
+        // In the guild the player made, the secret realm opened from the guild main screen's
+        // building; its current stage opens the boss levels.
         static GameBaseController OpenGuildPveLevels(LobbyStateHandler state, LogicMain logic)
         {
-            IFaction faction = Module<IFaction>(logic);
-            MainGeneral(logic, "Wen");
-            faction.SendCreateFactionRequest("Azure Peak");
-            ServerTests.Pump(logic, () => faction.mFactionInfo != null);
-            IFactionDuplicate pve = Module<IFactionDuplicate>(logic);
-            int queried = -1;
-            pve.mOnQueryFactionDuplicateInfoCb = ret => queried = ret;
-            pve.SendQueryFactionDuplicateInfoRequest();
-            ServerTests.Pump(logic, () => queried == 0);
-            pve.mOnQueryFactionDuplicateInfoCb = null;
-            GameBaseController realm = state.controllerRegister.GetRegistController(GameViewTag.factionPve);
-            realm.SetViewActive(true);
+            GameBaseController realm = OpenGuildBuilding(state, logic, ArtSharedDll.FactioMainData.Building.zongmenMiJing, GameViewTag.factionPve);
             GameBaseController levels = state.controllerRegister.GetRegistController(GameViewTag.factionPveLevels);
             UICamera.Notify(realm.GameView<FactionPveWnd>().listenerCurPve.gameObject, "OnClick", null);
             Assert.True(levels.IsActive());
@@ -286,8 +232,6 @@ namespace Game.Tests
         {
             InLobby(GuildPveRows, (state, logic) =>
             {
-                FactionPveRankWnd art = Template<FactionPveRankWnd>("UI/Prefab/Faction/FactionPveRankWnd");
-                art.swipeComp.pcc = art.pcc;
                 GameBaseController levels = OpenGuildPveLevels(state, logic);
                 FactionPveLevelsWnd view = levels.GameView<FactionPveLevelsWnd>();
                 Assert.Equal("洞口", view.GetComponentInChildren<FactionPveBossItem>().labelName.text);
@@ -366,8 +310,6 @@ namespace Game.Tests
             InLobby((state, logic) =>
             {
                 LanguageMgr.languageData.faction_joinSuccess = "Joined";
-                FactionHallWindow art = Template<FactionHallWindow>("UI/Prefab/Faction/FactionHallWindow");
-                ListArt<DynamicFactionWaitPassMemberItem>(art.waitPassPanel.factionWaitPassMemberContainer, 6, "UI/Prefab/Faction/FactionWaitPassMemberItem");
                 GameBaseController hall = OpenGuildHall(state, logic);
                 FactionHallWindow view = hall.GameView<FactionHallWindow>();
                 Click(view.tabMenu.selectItems[2]);
@@ -393,7 +335,6 @@ namespace Game.Tests
         {
             InLobby((state, logic) =>
             {
-                ListArt<DynamicFactionHallMemberItem>(Template<FactionHallWindow>("UI/Prefab/Faction/FactionHallWindow").memberPanel.factionHallMemberContainer, 6, "UI/Prefab/Faction/FactionHallMemberItem");
                 GameBaseController hall = OpenGuildHall(state, logic);
                 FactionHallWindow view = hall.GameView<FactionHallWindow>();
                 Click(view.tabMenu.selectItems[1]);

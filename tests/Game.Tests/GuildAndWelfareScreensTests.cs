@@ -18,7 +18,7 @@ namespace Game.Tests
 
         // Opens the lobby on the stand-in server with this class's reply data, with the UI lock,
         // the mask panel and the UI camera that the host's scene gives GameApp; afterwards the
-        // loaded prefabs and tables, whose art some tests fill in, are forgotten.
+        // loaded prefabs and tables are forgotten.
         static void InLobby(Action<LobbyStateHandler, LogicMain> test)
         {
             InLobby(null, test);
@@ -100,54 +100,6 @@ namespace Game.Tests
             }
         }
 
-        // The art of a reusing list in its prefab, which the prefab text file does not give: a
-        // scroll view and its bar, pages of pageSize rows, and one page item holding a pool of
-        // the row prefab.
-        internal static TPage ListArt<TPage>(UIDynamicScorllComp list, int pageSize, string rowPrefab) where TPage : UIDynamicScrollItem
-        {
-            GameObject go = list.gameObject;
-            if (go.GetComponent<UIPanel>() == null)
-            {
-                go.AddComponent<UIPanel>();
-            }
-            if (go.GetComponent<UIScrollView>() == null)
-            {
-                GameObject bar = new GameObject("scrollBar");
-                bar.transform.parent = go.transform;
-                go.AddComponent<UIScrollView>().verticalScrollBar = bar.AddComponent<UIScrollBar>();
-            }
-            (go.GetComponent<UIPageControlComp>() ?? go.AddComponent<UIPageControlComp>()).pageSize = pageSize;
-            GameObject pages = new GameObject("pages");
-            pages.transform.parent = go.transform;
-            list.gridPlus = pages.AddComponent<UIGridPlusComp>();
-            GameObject sum = new GameObject("sum");
-            sum.transform.parent = go.transform;
-            list.sumObj = sum.AddComponent<UIWidget>();
-            GameObject page = new GameObject("page");
-            page.transform.parent = pages.transform;
-            page.AddComponent<UIGridPlusComp>();
-            TPage item = page.AddComponent<TPage>();
-            foreach (FieldInfo f in typeof(TPage).GetFields())
-            {
-                if (f.FieldType == typeof(UIPrefabPool))
-                {
-                    UIPrefabPool pool = page.AddComponent<UIPrefabPool>();
-                    pool.game_Prefab = Resources.Load(rowPrefab) as GameObject;
-                    f.SetValue(item, pool);
-                }
-                else if (f.FieldType == typeof(UIGridPlusComp))
-                {
-                    f.SetValue(item, page.GetComponent<UIGridPlusComp>());
-                }
-            }
-            return item;
-        }
-
-        internal static T Template<T>(string url) where T : Component
-        {
-            return (Resources.Load(url) as GameObject).GetComponent<T>();
-        }
-
         // The player's main general, which the lobby has from the login.
         internal static void MainGeneral(LogicMain logic, string name)
         {
@@ -158,26 +110,39 @@ namespace Game.Tests
             user.mUserInfo.mMainGeneralsCard = new GeneralsCard(template, 1, null, Module<IGenerals>(logic), Module<IEquip>(logic), user, 1, 0, 0, Module<IPet>(logic), new List<message.User_GeneralEquips>());
         }
 
-        // In a guild the player made, its hall info queried: the guild main screen's hall
-        // building then opens the hall.
-        internal static GameBaseController OpenGuildHall(LobbyStateHandler state, LogicMain logic)
+        // The guild the player made (as its leader), its main screen open as the guild list
+        // opens it, over the lobby scene's NGUI root and main camera.
+        internal static GameBaseController OpenGuildMain(LobbyStateHandler state, LogicMain logic)
         {
             IFaction faction = Module<IFaction>(logic);
             ReadTable(faction, "Faction", "faction");
             MainGeneral(logic, "Wen");
             faction.SendCreateFactionRequest("Azure Peak");
             ServerTests.Pump(logic, () => faction.mFactionInfo != null);
-            int queried = -1;
-            faction.mOnQueryFactionHallInfoCb = ret => queried = ret;
-            faction.SendQueryFactionHallInfoRequest();
-            ServerTests.Pump(logic, () => queried == 0);
-            // The building options' art: three a page, the page control the one the swipe steps.
-            FactionHallConstructPanel art = Template<FactionHallWindow>("UI/Prefab/Faction/FactionHallWindow").hallPanel;
-            art.pcc.pageSize = 3;
-            art.swipeComp.pcc = art.pcc;
-            GameBaseController hall = state.controllerRegister.GetRegistController(GameViewTag.factionHall);
-            hall.SetViewActive(true);
-            return hall;
+            GameApp.Inst.CurrSceneMgr.loaderRegistHandler.gameObject.AddComponent<UIRoot>();
+            GameObject camera = new GameObject("Main Camera");
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
+            GameBaseController main = state.controllerRegister.GetRegistController(GameViewTag.factionMain);
+            main.SetViewActive(true);
+            return main;
+        }
+
+        // The guild main screen's building of that kind tapped, and the screen it opens on the
+        // server's answer.
+        internal static GameBaseController OpenGuildBuilding(LobbyStateHandler state, LogicMain logic, ArtSharedDll.FactioMainData.Building building, GameViewTag opens)
+        {
+            GameBaseController main = OpenGuildMain(state, logic);
+            GameBaseController screen = state.controllerRegister.GetRegistController(opens);
+            Click(main.GameView<FactionMainWindow>().factionBuildingItems.Find(b => b.buildingType == building));
+            ServerTests.Pump(logic, () => screen.IsActive());
+            return screen;
+        }
+
+        // In a guild the player made, the guild main screen's hall building opens the hall.
+        internal static GameBaseController OpenGuildHall(LobbyStateHandler state, LogicMain logic)
+        {
+            return OpenGuildBuilding(state, logic, ArtSharedDll.FactioMainData.Building.zongmenDaDian, GameViewTag.factionHall);
         }
 
         static void LimitedDrawRows(GameConfigData config)
@@ -191,10 +156,6 @@ namespace Game.Tests
         internal static GameBaseController OpenLimitedDraw(LobbyStateHandler state, LogicMain logic)
         {
             ILimitRefresh limit = Module<ILimitRefresh>(logic);
-            LimitRefreshGeneralWindow art = Template<LimitRefreshGeneralWindow>("UI/Prefab/Activity/LimitRefreshGeneralWindow");
-            art.swipComp.pcc = art.swipComp.gameObject.AddComponent<UIPageControlComp>();
-            art.swipComp.pcc.pageSize = 1;
-            ListArt<ModelCardInfoItem>(art.dyscomp, 1, "UI/Prefab/Activity/GameSmallHeadItem");
             int queried = -1;
             limit.mOnQueryTimeActivityCb = ret => queried = ret;
             limit.SendQueryTimeActivityInfoRequest();
@@ -313,7 +274,6 @@ namespace Game.Tests
             {
                 IFaction faction = Module<IFaction>(logic);
                 ReadTable(faction, "Faction", "faction");
-                ListArt<DynamicFactionListItem>(Template<FactionListWindow>("UI/Prefab/Faction/FactionListWindow").factionItemContainer, 6, "UI/Prefab/Faction/FactionListItem");
                 int queried = -1;
                 faction.mOnQueryFactionInfoCb = ret => queried = ret;
                 faction.SendQueryFactionInfoRequest();
@@ -339,7 +299,6 @@ namespace Game.Tests
             {
                 IFaction faction = Module<IFaction>(logic);
                 ReadTable(faction, "Faction", "faction");
-                ListArt<DynamicFactionListItem>(Template<FactionListWindow>("UI/Prefab/Faction/FactionListWindow").factionItemContainer, 6, "UI/Prefab/Faction/FactionListItem");
                 int queried = -1;
                 faction.mOnQueryFactionInfoCb = ret => queried = ret;
                 faction.SendQueryFactionInfoRequest();
@@ -393,7 +352,6 @@ namespace Game.Tests
         {
             InLobby((state, logic) =>
             {
-                ListArt<DynamicFactionHallMemberItem>(Template<FactionHallWindow>("UI/Prefab/Faction/FactionHallWindow").memberPanel.factionHallMemberContainer, 6, "UI/Prefab/Faction/FactionHallMemberItem");
                 LanguageMgr.languageData.faction_arenaRank = "Arena #{0}";
                 GameBaseController hall = OpenGuildHall(state, logic);
                 FactionHallWindow view = hall.GameView<FactionHallWindow>();
@@ -402,7 +360,7 @@ namespace Game.Tests
                 ServerTests.Pump(logic, () => view.memberPanel.gameObject.activeSelf);
                 FactionHallMemberItem[] rows = view.memberPanel.GetComponentsInChildren<FactionHallMemberItem>();
                 Assert.Equal(new[] { "Wen", "Lan" }, Array.ConvertAll(rows, r => r.nameLabel.text));
-                Assert.Equal("2/20", view.memberPanel.memberNumInfoLabel.text);
+                Assert.Equal("2/25", view.memberPanel.memberNumInfoLabel.text);
             });
         }
 
@@ -414,20 +372,10 @@ namespace Game.Tests
             InLobby((state, logic) =>
             {
                 LanguageMgr.languageData.text_changeSuccess = "Exchanged";
-                IFaction faction = Module<IFaction>(logic);
-                ReadTable(faction, "Faction", "faction");
                 ReadTable(Module<IItem>(logic), "Item", "item_template");
-                MainGeneral(logic, "Wen");
-                faction.SendCreateFactionRequest("Azure Peak");
-                ServerTests.Pump(logic, () => faction.mFactionInfo != null);
+                GameBaseController shop = OpenGuildBuilding(state, logic, ArtSharedDll.FactioMainData.Building.zongmenCangBaoGe, GameViewTag.factionShop);
+                IFaction faction = Module<IFaction>(logic);
                 faction.mFactionInfo.mRemainContribute = 500;
-                ListArt<DynamicPropShopItem>(Template<FactionShopWindow>("UI/Prefab/Faction/FactionShopWindow").propItemContainer, 6, "UI/Prefab/Faction/GeneralShopItem");
-                int queried = -1;
-                faction.mOnQueryFactionSpecialShopInfoCb = ret => queried = ret;
-                faction.SendQueryFactionSpecialShopInfoRequest();
-                ServerTests.Pump(logic, () => queried == 0);
-                GameBaseController shop = state.controllerRegister.GetRegistController(GameViewTag.factionShop);
-                shop.SetViewActive(true);
                 GeneralShopItem offer = shop.GameView<FactionShopWindow>().GetComponentInChildren<GeneralShopItem>();
                 GameBaseController confirm = state.controllerRegister.GetRegistController(GameViewTag.factionPropBuyConfirm);
                 GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
@@ -509,7 +457,6 @@ namespace Game.Tests
                 LanguageMgr.languageData.registerRaw_ReceiveSuccess = "Taken";
                 IDailyQuest daily = Module<IDailyQuest>(logic);
                 ReadTable(daily, "DailyQuest", "daily_quest");
-                ListArt<DynamicDailyQuestItem>(Template<DailyQuestWindows>("UI/Prefab/Activity/DailyQuestWindows").questContainer, 6, "UI/Prefab/Activity/DailyQuestInfoItem");
                 int queried = -1;
                 daily.mOnQueryDailyQuestInfoCb = ret => queried = ret;
                 daily.SendQueryDailyQuestInfoRequest();
@@ -543,7 +490,6 @@ namespace Game.Tests
             {
                 LanguageMgr.languageData.awardC_RCT_ArenaRank = "Arena rank";
                 IRewardCenter center = Module<IRewardCenter>(logic);
-                ListArt<DynamicAwardItem>(Template<AwardCenterWindow>("UI/Prefab/Activity/AwardCenterWindow").awardCenterContiner, 4, "UI/Prefab/Activity/AwardCenterItem");
                 int queried = -1;
                 center.mOnQueryRewardInfoCB = ret => queried = ret;
                 center.SendQueryRewardInfo();
@@ -628,17 +574,7 @@ namespace Game.Tests
             InLobby((state, logic) =>
             {
                 LanguageMgr.languageData.factionVisit_resultTip = "Energy {0} prestige {1} silver {2}";
-                IFaction faction = Module<IFaction>(logic);
-                ReadTable(faction, "Faction", "faction");
-                MainGeneral(logic, "Wen");
-                faction.SendCreateFactionRequest("Azure Peak");
-                ServerTests.Pump(logic, () => faction.mFactionInfo != null);
-                int queried = -1;
-                faction.mOnQueryFactionRespectCb = ret => queried = ret;
-                faction.SendQueryFactionRespectRequest();
-                ServerTests.Pump(logic, () => queried == 0);
-                GameBaseController visit = state.controllerRegister.GetRegistController(GameViewTag.factionVisit);
-                visit.SetViewActive(true);
+                GameBaseController visit = OpenGuildBuilding(state, logic, ArtSharedDll.FactioMainData.Building.zongmenShengDi, GameViewTag.factionVisit);
                 FactionVisitWindow view = visit.GameView<FactionVisitWindow>();
                 Assert.Equal(FactionVisitWindow.State.freeVisit, view.state);
                 GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
@@ -661,9 +597,6 @@ namespace Game.Tests
                 LanguageMgr.languageData.registerRaw_ReceiveSuccess = "Taken";
                 IOpenServer openServer = Module<IOpenServer>(logic);
                 ReadTable(openServer, "OpenServer", "open_server");
-                OpenServiceCarnivalWindow art = Template<OpenServiceCarnivalWindow>("UI/Prefab/Activity/OpenServiceCarnivalWindow");
-                art.redPoints = new[] { new GameObject("red1"), new GameObject("red2"), new GameObject("red3") };
-                ListArt<DynamicOpenServiceCarnivalItem>(art.container, 4, "UI/Prefab/Activity/CarnivalItem");
                 int queried = -1;
                 openServer.mOnQueryInfoCb = ret => queried = ret;
                 openServer.SendQueryInfoRequest();
@@ -773,18 +706,7 @@ namespace Game.Tests
             }, (state, logic) =>
             {
                 LanguageMgr.languageData.factionPve_buy_count_success = "Bought";
-                IFaction faction = Module<IFaction>(logic);
-                MainGeneral(logic, "Wen");
-                faction.SendCreateFactionRequest("Azure Peak");
-                ServerTests.Pump(logic, () => faction.mFactionInfo != null);
-                IFactionDuplicate pve = Module<IFactionDuplicate>(logic);
-                int queried = -1;
-                pve.mOnQueryFactionDuplicateInfoCb = ret => queried = ret;
-                pve.SendQueryFactionDuplicateInfoRequest();
-                ServerTests.Pump(logic, () => queried == 0);
-                pve.mOnQueryFactionDuplicateInfoCb = null;
-                GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.factionPve);
-                controller.SetViewActive(true);
+                GameBaseController controller = OpenGuildBuilding(state, logic, ArtSharedDll.FactioMainData.Building.zongmenMiJing, GameViewTag.factionPve);
                 FactionPveWnd view = controller.GameView<FactionPveWnd>();
                 Assert.Equal("妖王洞", view.labelCurPveName.text);
                 Assert.Equal("0", view.labelRemainCount.text);
@@ -837,13 +759,6 @@ namespace Game.Tests
             {
                 GameBaseController tab = OpenLimitedDraw(state, logic);
                 GameBaseController result = state.controllerRegister.GetRegistController(GameViewTag.limitrefreshGeneralResult);
-                RefreshGeneralResultWindow resultArt = Template<RefreshGeneralResultWindow>(result.GetUILoader()._uiPanePath);
-                resultArt.stars = new GameObject[5];
-                for (int i = 0; i < resultArt.stars.Length; i++)
-                {
-                    resultArt.stars[i] = new GameObject("star" + i);
-                    resultArt.stars[i].transform.parent = resultArt.transform;
-                }
 
                 Click(tab.GameView<LimitRefreshGeneralWindow>().freeBtn);
                 ServerTests.Pump(logic, () => result.IsActive());
@@ -861,9 +776,6 @@ namespace Game.Tests
             InLobby(LimitedDrawRows, (state, logic) =>
             {
                 GameBaseController tab = OpenLimitedDraw(state, logic);
-                LimitRGRankingWindow art = Template<LimitRGRankingWindow>("UI/Prefab/Activity/LimitRGRankingWindow");
-                art.pcc.pageSize = 6;
-                art.swipeComp.pcc = art.pcc;
                 GameBaseController ranking = state.controllerRegister.GetRegistController(GameViewTag.limitRefreshGeneralRank);
 
                 Click(tab.GameView<LimitRefreshGeneralWindow>().rankingBtn);

@@ -58,19 +58,6 @@ namespace Game.Tests
             {
                 LogicMain logic;
                 LobbyStateHandler state = Screens1Tests.OpenLobby(server, out logic);
-                // The prefab file holds blank art; its page control gets six rows a page and is the
-                // one the swipe steps, and each lucky list gets its item pool and grid.
-                GameObject template = Resources.Load("UI/Prefab/Arena/ArenaRankingWindow") as GameObject;
-                ArenaRankingWindow art = template.GetComponent<ArenaRankingWindow>();
-                art.pcc.pageSize = 6;
-                art.swipeComp.pcc = art.pcc;
-                foreach (ArenaLuckyContainer lucky in new[] { art.luckyContainer1, art.luckyContainer2 })
-                {
-                    GameObject pool = new GameObject("itemPool");
-                    pool.transform.parent = lucky.transform;
-                    lucky.itemPool = pool.AddComponent<UIPrefabPool>();
-                    lucky.container = pool.AddComponent<UIGridPlusComp>();
-                }
                 LanguageMgr.languageData.arw_RuleTips = "Lucky ranks at {0} win {1}";
                 LanguageMgr.languageData.arw_2200makeKnow = "Drawn at {0}";
                 ArenaRankingController controller = (ArenaRankingController)state.controllerRegister.GetRegistController(GameViewTag.ArenaRanking);
