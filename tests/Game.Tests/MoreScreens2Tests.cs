@@ -125,29 +125,40 @@ namespace Game.Tests
             }, ServerTests.DataFolder("MoreScreens2"));
         }
 
-        // The magic weapon bag's strengthen button opens the strengthen screen on the shown weapon;
-        // its strengthen button sends the weapon to the server, and the screen shows the level
-        // the server gives it.
+        // The magic weapon bag's strengthen button opens the strengthen screen on the shown weapon
+        // with the upgrade table's cost of its next level (2000 silver, one of its three fragments);
+        // its strengthen button sends the weapon and its fragments, and the screen shows the level,
+        // silver and fragments the server leaves. The next level's 600000 silver are more than the
+        // player holds: the strengthen is refused with the tip.
         [Fact]
-        public void MagicWeaponStrengthenShowsNewLevel()
+        public void MagicWeaponStrengthenTakesCostAndRefusesWithoutSilver()
         {
             ServerTests.WithServer(server =>
             {
                 LogicMain logic;
                 LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                LanguageMgr.languageData.text_lackSliver = "No silver";
                 MagicWeaponListController list = Open<MagicWeaponListController>(state, GameViewTag.magicWeapoList);
                 list.SetViewActive(true);
                 MagicWeaponReforceController controller = Open<MagicWeaponReforceController>(state, GameViewTag.magicWeaponReforce);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
 
                 UICamera.Notify(list.GameView<MagicWeaponListWindow>().mweaponInfoItem.intensifyButton.gameObject, "OnClick", null);
                 Assert.True(controller.IsActive());
                 MagicWeaponReforceWindow view = controller.GameView<MagicWeaponReforceWindow>();
                 Assert.Equal("Lv.1", view.levelLabel.text);
+                Assert.Equal("2000", view.costMoneyLabel.text);
+                Assert.Equal("3/1", view.chipCountLabel.text);
                 UICamera.Notify(view.reforceBtn.gameObject, "OnClick", null);
                 Pump(logic, () => view.levelLabel.text != "Lv.1");
 
                 Assert.Equal("Lv.2", view.levelLabel.text);
+                Assert.Equal("600000", view.costMoneyLabel.text);
+                Assert.Equal("2/2", view.chipCountLabel.text);
                 Assert.Equal(498000, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mMoney);
+                UICamera.Notify(view.reforceBtn.gameObject, "OnClick", null);
+                Assert.True(tip.IsActive());
+                Assert.Equal("No silver", tip.GameView<MessageTipWindow>().innerText.text);
             }, ServerTests.DataFolder("MoreScreens2"));
         }
 
