@@ -178,6 +178,8 @@ namespace Game.Tests
             map[GameStateType.Loading] = map[GameStateType.Match] = map[GameStateType.Summary] = "Match";
             map[GameStateType.BattleSimulator] = "BattleSimulator";
             app.globalloaderRegistHandler = new GameObject("GlobalUIRoot").AddComponent<UILoaderRegistHandler>();
+            // Kept with the app across scenes, as the start keeps its global UI root.
+            app.globalloaderRegistHandler.transform.parent = app.transform;
             app.globalloaderRegistHandler.sceneTag = UILoaderRegistHandler.SceneTag.Global;
             app.globalloaderRegistHandler.RegistViewUI();
             app.InitGlobalUIController();
@@ -233,10 +235,10 @@ namespace Game.Tests
             return app;
         }
 
-        // The pause button stops the fight while the pause screen is open; closing it lets the
-        // fight go on.
+        // The pause button stops the fight while the pause screen is open; its continue button
+        // closes it and the fight goes on.
         [Fact]
-        public void PauseButtonStopsTheFightUntilThePauseScreenCloses()
+        public void PauseButtonStopsTheFightUntilContinue()
         {
             GameApp app = StartBattle(1, null);
             MatchSceneManager match = null;
@@ -244,13 +246,45 @@ namespace Game.Tests
             UICamera.Notify(UnityEngine.Object.FindObjectOfType<BattlePanel2>()._pauseBtn.gameObject, "OnClick", null);
             GameBaseController pause = app.StateMgr.GetCurrentState().controllerRegister.GetRegistController(GameViewTag.battlePause);
             Assert.True(pause.IsActive());
+            BattlePauseWindow view = pause.GameView<BattlePauseWindow>();
+            Assert.Equal(LanguageMgr.languageData.BattlePauseResumeBtn, view.resumeLabel.text);
             int time = match._Logic.GetUpdateTime();
             EngineHost.RunFrames(30);
             Assert.Equal(time, match._Logic.GetUpdateTime());
 
-            pause.SetViewActive(false);
+            UICamera.Notify(view.resumeBtn.gameObject, "OnClick", null);
+            Assert.False(pause.IsActive());
             EngineHost.RunFrames(30);
             Assert.True(match._Logic.GetUpdateTime() > time);
+        }
+
+        // The pause screen's quit button asks first; confirmed, the battle is left for the lobby
+        // and no result comes.
+        [Fact]
+        public void PauseQuitLeavesTheBattleForTheLobby()
+        {
+            bool ended = false;
+            GameApp app = StartBattle(1, (res, r, other) => ended = true);
+            MatchSceneManager match = null;
+            Pump(() => (match = app.CurrSceneMgr as MatchSceneManager) != null && match.Initialized, 2000);
+            UICamera.Notify(UnityEngine.Object.FindObjectOfType<BattlePanel2>()._pauseBtn.gameObject, "OnClick", null);
+            GameBaseController pause = app.StateMgr.GetCurrentState().controllerRegister.GetRegistController(GameViewTag.battlePause);
+            GameBaseController confirm = app.globalControllerRegister.GetRegistController(GameViewTag.containerConfirmBox);
+
+            // The mask the confirm box covers the screen with, and the lobby's scene, which this
+            // app lacks.
+            app.maskPanel = new GameObject("MaskPanel").AddComponent<UIGameMaskPanel>();
+            app.maskPanel.transform.parent = app.transform;
+            FieldInfo scenes = typeof(GameStateManager).GetField("_stateSceneMap", BindingFlags.NonPublic | BindingFlags.Instance);
+            ((Dictionary<GameStateType, string>)scenes.GetValue(app.StateMgr))[GameStateType.Lobby] = "Lobby";
+
+            UICamera.Notify(pause.GameView<BattlePauseWindow>().quitBtn.gameObject, "OnClick", null);
+            Assert.True(confirm.IsActive());
+            UICamera.Notify(confirm.GameView<ContainerConfirmBoxWindow>().confirmBt.gameObject, "OnClick", null);
+            Pump(() => Application.loadedLevelName == "Lobby", 200);
+
+            Assert.Equal(GameStateType.Lobby, app.StateMgr.GetCurrentState().StateType);
+            Assert.False(ended);
         }
 
         // The battle screen shows while a PvE level's battle is fought; the lost battle ends in the
