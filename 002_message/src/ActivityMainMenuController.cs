@@ -47,6 +47,18 @@ public class ActivityMainMenuController : GameUIController
         { ActivityTabType.totalRechargeDays, GameViewTag.activityTotalRechargeDays },
     };
 
+    // The tabs of the tab bar, in its order; the welfare tabs open from the lobby's icons only.
+    private static readonly ActivityTabType[] BarTabs =
+    {
+        ActivityTabType.limitActivity,
+        ActivityTabType.levelAwards,
+        ActivityTabType.growPlan,
+        ActivityTabType.eatPeach,
+        ActivityTabType.seasonCard,
+        ActivityTabType.allPeopleRewards,
+        ActivityTabType.fansCorps,
+    };
+
     public ActivityTabType tabSelectIndexType
     {
         get { return mTabType; }
@@ -56,20 +68,60 @@ public class ActivityMainMenuController : GameUIController
     protected override void OnOpenView()
     {
         ShowMenu(true, OnClickClose);
+        ActivityMainMenuWindow window = GameView<ActivityMainMenuWindow>();
+        UISelectItem[] items = window.menuComp.selectItems;
+        for (int i = 0; i < items.Length && i < BarTabs.Length; i++)
+        {
+            items[i].GetComponentInChildren<UILabel>().text = GetTabName(BarTabs[i]);
+        }
+        window.menuComp.onSeletItemTriggerHandler = OnSelectBarTab;
         RefreshData(checkTabItemState);
         ShowTab();
     }
 
     protected override void OnCloseView()
     {
-        ShowMenu(false);
-        CloseTab();
+        GameView<ActivityMainMenuWindow>().menuComp.onSeletItemTriggerHandler = null;
     }
 
+    /// <summary>
+    /// The tab closes with the menu here; a CloseAllView closes both itself.
+    /// </summary>
     private void OnClickClose()
     {
+        CloseTab();
         SetViewActive(false);
         GetController<LobbyMainController>(GameViewTag.lobbyMain).SetViewActive(true);
+    }
+
+    /// <summary>
+    /// The menu is open already: the opener's handler, which opens it, has done its part.
+    /// </summary>
+    private void OnSelectBarTab(int index)
+    {
+        onSelectPreSendRequestHanlder = null;
+        OnSelectTabMenu(BarTabs[index], -1L);
+    }
+
+    private static string GetTabName(ActivityTabType type)
+    {
+        switch (type)
+        {
+            case ActivityTabType.limitActivity:
+                return LanguageMgr.languageData.activityType_xianshihuodong;
+            case ActivityTabType.levelAwards:
+                return LanguageMgr.languageData.activityType_dengjilibao;
+            case ActivityTabType.growPlan:
+                return LanguageMgr.languageData.activityType_chengzhangjihua;
+            case ActivityTabType.eatPeach:
+                return LanguageMgr.languageData.activityType_pantaoshengyan;
+            case ActivityTabType.seasonCard:
+                return LanguageMgr.languageData.activityType_jikajiangli;
+            case ActivityTabType.allPeopleRewards:
+                return LanguageMgr.languageData.activityType_allPeopleRewards;
+            default:
+                return LanguageMgr.languageData.activityType_fansCrops;
+        }
     }
 
     /// <summary>
@@ -201,6 +253,8 @@ public class ActivityMainMenuController : GameUIController
 
     private void ShowTab()
     {
+        // A welfare tab opened from the lobby has no item on the bar: none is selected.
+        GameView<ActivityMainMenuWindow>().menuComp.selectIndex = System.Array.IndexOf(BarTabs, mTabType);
         GameViewTag tag;
         if (!TabViews.TryGetValue(mTabType, out tag))
         {

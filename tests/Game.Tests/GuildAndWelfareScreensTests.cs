@@ -747,6 +747,35 @@ namespace Game.Tests
             });
         }
 
+        // The lobby's activity button opens the activity menu on its limited activities tab; each
+        // tab of its bar opens its activity's screen in place of the one before.
+        [Fact]
+        public void ActivityTabBarOpensEachTab()
+        {
+            InLobby((state, logic) =>
+            {
+                MainGeneral(logic, "Wen");
+                LobbyMainWindow lobby = Screens1Tests.OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+                GameBaseController menu = state.controllerRegister.GetRegistController(GameViewTag.activityMainMenu);
+                GameBaseController shown = state.controllerRegister.GetRegistController(GameViewTag.limitActivity);
+                Click(lobby.activityBtn);
+                ServerTests.Pump(logic, () => menu.IsActive());
+                Assert.True(shown.IsActive());
+                UISelectItem[] tabs = menu.GameView<ActivityMainMenuWindow>().menuComp.selectItems;
+                GameViewTag[] views = { GameViewTag.activityLevelGift, GameViewTag.grownPlan, GameViewTag.eatPeach, GameViewTag.seasonCard, GameViewTag.allPeopleRewards, GameViewTag.fansCorps };
+
+                for (int i = 0; i < views.Length; i++)
+                {
+                    GameBaseController tab = state.controllerRegister.GetRegistController(views[i]);
+                    Click(tabs[i + 1]);
+                    ServerTests.Pump(logic, () => tab.IsActive());
+                    Assert.False(shown.IsActive());
+                    Assert.True(menu.IsActive());
+                    shown = tab;
+                }
+            });
+        }
+
         // The activity menu opens on its limited activities tab; the arena entry there asks for
         // the arena's opponents and opens the arena in its place, listing them with the player.
         [Fact]
