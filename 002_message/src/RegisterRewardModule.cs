@@ -72,6 +72,7 @@ public class RegisterRewardModule : GameModule, IRegisterReward
         GetModule<IHalfShop>().mHasCanBuyCommodity = notice.half_shop != 0;
         GetModule<IAllPeopleWelfare>().mHasCanRevicedReward = notice.grow_welfare != 0;
         GetModule<ITotalRechargeDays>().SetActivityIDAndHaveReward(notice.accu_charge);
+        GetModule<IChargeRewards>().FreshChargeRewardsStatus(notice.charge_reward);
     }
 
     /// <summary>

@@ -203,29 +203,43 @@ namespace Game.Tests
             });
         }
 
-        // The single top-up tab, its activity's times from the activity list, opens on the
+        // The game flags the lobby asks for name the single top-up activity: its icon shows on the
+        // lobby and opens the activity menu on its tab (its times from the activity list) on the
         // server's steps; the reached step is taken: the tip shows and the gold is added.
         [Fact]
-        public void PayOnceRewardsTakesReachedStep()
+        public void PayOnceRewardsIconOpensTabThatTakesReachedStep()
         {
             WithLobby(config => { }, (state, logic) =>
             {
                 LanguageMgr.languageData.activity_RewardAchieveSuccess = "Taken";
-                Module<ILimitRefresh>(logic).SendQueryTimeActivityInfoRequest();
-                ServerTests.Pump(logic, () => Module<IChargeRewards>(logic).GetChargeRewardActivityById(901) != null);
-                ActivityMainMenuController menu = MoreScreens3Tests.WelfareMenu(state, logic);
-                GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.payOnceRewards);
-                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
-                menu.OnSelectTabMenu(ActivityTabType.payOnceRewards, 901);
-                ServerTests.Pump(logic, () => tab.IsActive());
-                ActivityRewardsItem step = tab.GameView<PayOnceRewardsWindow>().GetComponentInChildren<ActivityRewardsItem>();
-                Assert.True(step.receiveBtn.isEnabled);
+                // A player past the guide: the lobby starts none.
+                bool guide = GameLocalSetting.haveNewGuide;
+                GameLocalSetting.haveNewGuide = false;
+                try
+                {
+                    LobbyMainWindow lobby = Screens1Tests.OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+                    LobbyActivityIconItem icon = null;
+                    ServerTests.Pump(logic, () => (icon = Array.Find(lobby.GetComponentsInChildren<LobbyActivityIconItem>(),
+                        i => i.nameLabel.text == LanguageMgr.languageData.lobby_main_onePayReward)) != null);
+                    GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.payOnceRewards);
+                    GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
 
-                UICamera.Notify(step.receiveBtn.gameObject, "OnClick", null);
-                ServerTests.Pump(logic, () => tip.IsActive());
-                Assert.Equal("Taken", tip.GameView<MessageTipWindow>().innerText.text);
-                // The gold change makes the tab ask again; the stand-in answers the step untaken.
-                Assert.Equal(600, (int)Module<IUser>(logic).mUserInfo.mDiamond);
+                    UICamera.Notify(icon.gameObject, "OnClick", null);
+                    ServerTests.Pump(logic, () => tab.IsActive());
+                    Assert.Equal(901L, ((PayOnceRewardsController)tab).mActivityId);
+                    ActivityRewardsItem step = tab.GameView<PayOnceRewardsWindow>().GetComponentInChildren<ActivityRewardsItem>();
+                    Assert.True(step.receiveBtn.isEnabled);
+
+                    UICamera.Notify(step.receiveBtn.gameObject, "OnClick", null);
+                    ServerTests.Pump(logic, () => tip.IsActive());
+                    Assert.Equal("Taken", tip.GameView<MessageTipWindow>().innerText.text);
+                    // The gold change makes the tab ask again; the stand-in answers the step untaken.
+                    Assert.Equal(600, (int)Module<IUser>(logic).mUserInfo.mDiamond);
+                }
+                finally
+                {
+                    GameLocalSetting.haveNewGuide = guide;
+                }
             });
         }
 
