@@ -1,7 +1,5 @@
-
 /// <summary>
-/// The awakening step of one general; no view class of its own exists, so it only keeps the
-/// general it was opened for and hands the close on to the opener.
+/// The awake stage one general has reached; the close goes back to the opener.
 /// </summary>
 public class AwakeAdvenceController : GameUIController
 {
@@ -11,6 +9,7 @@ public class AwakeAdvenceController : GameUIController
     protected override void OnOpenView()
     {
         ShowMenu(true, OnClickClose);
+        GameView<AwakeAdvenceWindow>().SetData(GetGameModule<IGenerals>().GetGeneralById(generalId));
     }
 
     private void OnClickClose()
