@@ -440,6 +440,8 @@ public enum ConstType
     CT_ExploringFactionBuffRateAndTime = 90, //探索清扫加速Buff倍率与时间        
     CT_ExploringCGCostCashAndLimit = 91,//探索参救费用
     CT_ExploringRobCDAndSubTime = 92,      //探索掠夺等级CD与时间缩短
+    CT_LearnSkillOpenLevel = 93,    //学习技能开放等级
+    CT_SkillBookBreakOpenLevel = 94,    //技能书分解开放等级
    
 
 };

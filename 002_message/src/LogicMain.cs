@@ -54,6 +54,7 @@ public class LogicMain
         mModuleManager.AddModule(new HalfShopModule(mModuleManager));
         mModuleManager.AddModule(new IllegalityWordsModule(mModuleManager, config));
         mModuleManager.AddModule(new ItemModule(mModuleManager, config));
+        mModuleManager.AddModule(new LearnSkillModule(mModuleManager));
         mModuleManager.AddModule(new LimitRefreshGeneralModule(mModuleManager, config));
         mModuleManager.AddModule(new LimitRefreshModule(mModuleManager, config));
         mModuleManager.AddModule(new MagicWeaponDuplicateModule(mModuleManager, config));
@@ -71,6 +72,7 @@ public class LogicMain
         mModuleManager.AddModule(new ReplayModule(mModuleManager));
         mModuleManager.AddModule(new RewardCenterModule(mModuleManager));
         mModuleManager.AddModule(new ShopModule(mModuleManager, config));
+        mModuleManager.AddModule(new SkillBookBreakModule(mModuleManager));
         mModuleManager.AddModule(new SnatchTreasureModule(mModuleManager, config));
         mModuleManager.AddModule(new SystemPublishModule(mModuleManager, config));
         mModuleManager.AddModule(new TestModoule(mModuleManager));

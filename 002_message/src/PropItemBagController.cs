@@ -126,7 +126,7 @@ public class PropItemBagController : GameUIController
     }
 
     /// <summary>
-    /// General chips and equipment chips have bags of their own.
+    /// Chips of every kind are left out of the item bag, as its package size leaves them out.
     /// </summary>
     private List<Item> DeleAllUnShowItem(List<Item> items)
     {
@@ -134,7 +134,8 @@ public class PropItemBagController : GameUIController
         for (int i = 0; i < items.Count; i++)
         {
             Item item = items[i];
-            if (item.mType == ItemType.IT_GeneralsChip || item.mType == ItemType.IT_EquipChip)
+            if (item.mType == ItemType.IT_GeneralsChip || item.mType == ItemType.IT_EquipChip
+                || item.mType == ItemType.IT_MagicWeaponChip || item.mType == ItemType.IT_TreasureChip)
             {
                 continue;
             }

@@ -30,7 +30,7 @@ namespace Game.Tests
                     ++count;
                 }
             }
-            Assert.Equal(58, count);
+            Assert.Equal(60, count);
         }
 
         // The log-in answer fills the user's info and reaches the log-in callback.
