@@ -355,7 +355,7 @@ public class GeneralsModule : GameModule, IGenerals
 			}
 			Equip cur = e as Equip;
 			// * is same equip type
-			if ((pos == GeneralsEquipPosType.GEPT_Armor && cur.mEquipType != EquipType.ET_Armor) 
+			if ((pos == GeneralsEquipPosType.GEPT_Helmet && cur.mEquipType != EquipType.ET_Helmet) 
 				|| (pos == GeneralsEquipPosType.GEPT_Armor && cur.mEquipType != EquipType.ET_Armor)
 					|| (pos == GeneralsEquipPosType.GEPT_Weapon && cur.mEquipType != EquipType.ET_Weapon)
 						|| (pos == GeneralsEquipPosType.GEPT_Necklace && cur.mEquipType != EquipType.ET_Necklace))
@@ -933,7 +933,7 @@ public class GeneralsModule : GameModule, IGenerals
 		int ePos = 0;
 		if (bEquip)
 		{
-			sPos = (int)GeneralsEquipPosType.GEPT_Armor;
+			sPos = (int)GeneralsEquipPosType.GEPT_Helmet;
 			ePos = (int)GeneralsEquipPosType.GEPT_MagicWeapon_Monster;
 		}
 		else

@@ -181,6 +181,43 @@ namespace Game.Tests
             });
         }
 
+        // A general's helmet slot takes a helmet only; the server's answer to a change that takes
+        // off all the equipment empties all four equipment slots.
+        [Fact]
+        public void HelmetSlotRefusesAWeaponAndTakeOffClearsAllSlots()
+        {
+            WithGame(config =>
+            {
+                MainGeneral(config);
+                config.equip_template = (SerializeEquipTemplate)Resources.Load("Config/zh_CN/Equip");
+            }, logic =>
+            {
+                LogIn(logic);
+                IGenerals generals = logic.ModuleManager.GetModule<IGenerals>();
+                IEquip equips = logic.ModuleManager.GetModule<IEquip>();
+                GeneralsCard card = generals.GetGeneralById(1);
+                Equip sword = equips.CreateEquip(11, 1, 701, false);
+                Assert.False(generals.GeneralsCanPutOnEquip(GeneralsEquipPosType.GEPT_Helmet, card, sword));
+                Assert.True(generals.GeneralsCanPutOnEquip(GeneralsEquipPosType.GEPT_Weapon, card, sword));
+
+                GeneralsEquipPosType[] slots = { GeneralsEquipPosType.GEPT_Helmet, GeneralsEquipPosType.GEPT_Necklace, GeneralsEquipPosType.GEPT_Weapon, GeneralsEquipPosType.GEPT_Armor };
+                for (int i = 0; i < slots.Length; ++i)
+                {
+                    card.PutOnEquip(slots[i], equips.CreateEquip(20 + i, 1, 701, false));
+                }
+                int ret = -1;
+                generals.mChangeChangeEquipPosUICb = code => ret = code;
+                generals.SendChangeEquipPosInfo(1, new System.Collections.Generic.List<GeneralsEquipPosInfo>());
+                ServerTests.Pump(logic, () => ret != -1);
+
+                Assert.Equal(0, ret);
+                foreach (GeneralsEquipPosType slot in slots)
+                {
+                    Assert.Null(card.GetEquip(slot));
+                }
+            });
+        }
+
         // The campaign query calls back with the server's result.
         [Fact]
         public void PveInfoQueryCallsBack()
