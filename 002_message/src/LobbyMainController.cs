@@ -1551,6 +1551,7 @@ public class LobbyMainController : GameUIController
             openServer.mOnQueryInfoCb -= OnQueryInfoCb;
             OpenServiceCarnivalController c = GetController<OpenServiceCarnivalController>(GameViewTag.openServerCarnival);
             CloseAllView(GameViewTag.lobbyMenu, GameViewTag.gameGuide);
+            c.onCloseHandler = () => { SetViewActive(true); };
             c.SetViewActive(true);
         }
         else
