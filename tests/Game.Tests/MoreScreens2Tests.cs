@@ -125,11 +125,11 @@ namespace Game.Tests
             }, ServerTests.DataFolder("MoreScreens2"));
         }
 
-        // The magic weapon bag's strengthen button opens the strengthen screen on the shown weapon
-        // with the upgrade table's cost of its next level (2000 silver, one of its three fragments);
-        // its strengthen button sends the weapon and its fragments, and the screen shows the level,
-        // silver and fragments the server leaves. The next level's 600000 silver are more than the
-        // player holds: the strengthen is refused with the tip.
+        // The magic weapon bag lists the weapons; its strengthen button opens the strengthen
+        // screen on the shown weapon with the upgrade table's cost of its next level (2000 silver,
+        // one of its three fragments); its strengthen button sends the weapon and its fragments,
+        // and the screen shows the level, silver and fragments the server leaves. The next level's
+        // 600000 silver are more than the player holds: the strengthen is refused with the tip.
         [Fact]
         public void MagicWeaponStrengthenTakesCostAndRefusesWithoutSilver()
         {
@@ -140,6 +140,7 @@ namespace Game.Tests
                 LanguageMgr.languageData.text_lackSliver = "No silver";
                 MagicWeaponListController list = Open<MagicWeaponListController>(state, GameViewTag.magicWeapoList);
                 list.SetViewActive(true);
+                Assert.Contains(list.GameView<MagicWeaponListWindow>().mgeneralEquipListPanel.GetComponentsInChildren<GeneralBaseTallCardItem>(), i => i.card is MagicWeapon);
                 MagicWeaponReforceController controller = Open<MagicWeaponReforceController>(state, GameViewTag.magicWeaponReforce);
                 GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
 
