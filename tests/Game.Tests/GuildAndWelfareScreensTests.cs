@@ -398,7 +398,7 @@ namespace Game.Tests
                 GameBaseController hall = OpenGuildHall(state, logic);
                 FactionHallWindow view = hall.GameView<FactionHallWindow>();
 
-                view.tabMenu.onSeletItemTriggerHandler(1);
+                Click(view.tabMenu.selectItems[1]);
                 ServerTests.Pump(logic, () => view.memberPanel.gameObject.activeSelf);
                 FactionHallMemberItem[] rows = view.memberPanel.GetComponentsInChildren<FactionHallMemberItem>();
                 Assert.Equal(new[] { "Wen", "Lan" }, Array.ConvertAll(rows, r => r.nameLabel.text));
@@ -718,6 +718,35 @@ namespace Game.Tests
                 Assert.Equal("Extra: Azure Spirit", tip.GameView<MessageTipWindow>().innerText.text);
                 Assert.False(controller.IsActive());
                 Assert.Equal(80, (int)Module<IUser>(logic).mUserInfo.mDiamond);
+            });
+        }
+
+        // The lobby's activity button opens the activity menu on its limited activities tab; each
+        // tab of its bar opens its activity's screen in place of the one before.
+        [Fact]
+        public void ActivityTabBarOpensEachTab()
+        {
+            InLobby((state, logic) =>
+            {
+                MainGeneral(logic, "Wen");
+                LobbyMainWindow lobby = Screens1Tests.OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+                GameBaseController menu = state.controllerRegister.GetRegistController(GameViewTag.activityMainMenu);
+                GameBaseController shown = state.controllerRegister.GetRegistController(GameViewTag.limitActivity);
+                Click(lobby.activityBtn);
+                ServerTests.Pump(logic, () => menu.IsActive());
+                Assert.True(shown.IsActive());
+                UISelectItem[] tabs = menu.GameView<ActivityMainMenuWindow>().menuComp.selectItems;
+                GameViewTag[] views = { GameViewTag.activityLevelGift, GameViewTag.grownPlan, GameViewTag.eatPeach, GameViewTag.seasonCard, GameViewTag.allPeopleRewards, GameViewTag.fansCorps };
+
+                for (int i = 0; i < views.Length; i++)
+                {
+                    GameBaseController tab = state.controllerRegister.GetRegistController(views[i]);
+                    Click(tabs[i + 1]);
+                    ServerTests.Pump(logic, () => tab.IsActive());
+                    Assert.False(shown.IsActive());
+                    Assert.True(menu.IsActive());
+                    shown = tab;
+                }
             });
         }
 
