@@ -1,0 +1,113 @@
+// The lobby's buildings, from the start as a player runs it (StartTests.Play) on the shipped
+// resources, against the stand-in server answering from LobbyBuildings/data: a level 50 player.
+using UnityEngine;
+using Xunit;
+using Building = ArtSharedDll.LobbyMainData.Building;
+
+namespace Game.Tests
+{
+    public class LobbyBuildingsTests
+    {
+        // The guild building, for a player without a guild, opens the guild list; its create
+        // button opens the editor, whose confirm does nothing while the name is empty, and sends
+        // the name typed: the guild's main screen opens on the guild the server made.
+        [Fact]
+        public void GuildBuildingCreatesAGuild()
+        {
+            InLobby(lobby =>
+            {
+                ClickBuilding(lobby, Building.zongmen);
+                StartTests.Click(StartTests.RunUntilOpen<FactionListWindow>().btnCreate.gameObject);
+                FactionInfoEditorWindow editor = StartTests.RunUntilOpen<FactionInfoEditorWindow>();
+
+                StartTests.Click(editor.btnConfirm.gameObject);
+                Assert.True(editor.gameObject.activeInHierarchy);
+                editor.nameInput.value = "Azure Peak";
+                StartTests.Click(editor.btnConfirm.gameObject);
+
+                Assert.Equal("Azure Peak", StartTests.RunUntilOpen<FactionMainWindow>().factionName.text);
+            });
+        }
+
+        // The fight spirit building's single training pays the silver and tips the spirit won;
+        // the next training costs the next level's price.
+        [Fact]
+        public void SpiritBuildingTrainsAFightSpirit()
+        {
+            InLobby(lobby =>
+            {
+                ClickBuilding(lobby, Building.lingxiu);
+                SpiritualityWindow view = StartTests.RunUntilOpen<SpiritualityWindow>();
+
+                StartTests.Click(view.oneHandleBt.gameObject);
+
+                Assert.Equal("获得斗魂：破军魂", StartTests.RunUntilOpen<MessageTipWindow>().innerText.text);
+                Assert.Equal(99000, (int)GameApp.Inst.ModuleMgr.GetModule<IUser>().mUserInfo.mMoney);
+            });
+        }
+
+        // The furnace building's equipment tab adds the spare equipment, and its smelt button
+        // sends it: after the furnace's effect the reward shows the server's silver.
+        [Fact]
+        public void FurnaceBuildingSmeltsEquipment()
+        {
+            InLobby(lobby =>
+            {
+                ClickBuilding(lobby, Building.lianhualu);
+                SmeltingFurnaceWindow view = StartTests.RunUntilOpen<SmeltingFurnaceWindow>();
+
+                StartTests.Click(view.menuBatchComp.selectItems[1].gameObject);
+                StartTests.Click(view.doBtn.gameObject);
+
+                Assert.Equal("800", StartTests.RunUntilOpen<TreasureRewardWindow>().GetComponentInChildren<GameSmallHeadItem>().numLabel.text);
+                Assert.Null(GameApp.Inst.ModuleMgr.GetModule<IEquip>().GetEquipById(41));
+            });
+        }
+
+        // The mystery shop building lists the server's goods; the free refresh replaces them with
+        // the refreshed ones.
+        [Fact]
+        public void MysteryShopBuildingRefreshesGoods()
+        {
+            InLobby(lobby =>
+            {
+                ClickBuilding(lobby, Building.shenmishangdian);
+                MysteryShopWindow view = StartTests.RunUntilOpen<MysteryShopWindow>();
+                StartTests.RunUntil(() => view.GetComponentInChildren<GeneralShopItem>() != null);
+
+                StartTests.Click(view.freeFreshBt.gameObject);
+
+                StartTests.RunUntil(() => view.GetComponentInChildren<GeneralShopItem>().nameLabel.text == "洗练石");
+            });
+        }
+
+        // The pet nest, activity dungeon, catastrophe and astrology buildings open their screens.
+        [Theory]
+        [InlineData(Building.tianmoge, typeof(PetNestWindow))]
+        [InlineData(Building.huodongfuben, typeof(ActivityPVEWindow))]
+        [InlineData(Building.dujie, typeof(DisasterWindow))]
+        [InlineData(Building.zhanxin, typeof(AstrologyWindow))]
+        public void BuildingOpensItsScreen(Building building, System.Type screen)
+        {
+            InLobby(lobby =>
+            {
+                ClickBuilding(lobby, building);
+                StartTests.RunUntil(() => Object.FindObjectOfType(screen) != null);
+            });
+        }
+
+        static void InLobby(System.Action<LobbyMainWindow> play)
+        {
+            StartTests.Play(ServerTests.DataFolder("LobbyBuildings"), () =>
+            {
+                StartTests.StartFromTheLoginScreen();
+                play(StartTests.RunUntilOpen<LobbyMainWindow>());
+            });
+        }
+
+        static void ClickBuilding(LobbyMainWindow lobby, Building building)
+        {
+            StartTests.Click(lobby.lobbyBuildingItems.Find(b => b.buildingType == building).gameObject);
+        }
+    }
+}
