@@ -87,15 +87,7 @@ namespace Game.Tests
         [Fact]
         public void AdvancedStoneUseOpensTheGeneralsBag()
         {
-            WithLobby(tables =>
-            {
-                ItemTemplate stone = new ItemTemplate();
-                stone.mTemplateId = 9;
-                stone.mType = ItemType.IT_AdvancedStone;
-                stone.mName = "Advance stone";
-                stone.mOverCount = 99;
-                tables.item_template.mItems.Add(stone);
-            }, (logic, state) =>
+            WithLobby((logic, state) =>
             {
                 LanguageMgr.languageData.propItem_go_jj = "Go advance";
                 Screens1Tests.OpenController(state, GameViewTag.lobbyMain);
@@ -104,13 +96,15 @@ namespace Game.Tests
                 GameBaseController use = state.controllerRegister.GetRegistController(GameViewTag.propNormalUseConfirm);
                 GameBaseController bag = state.controllerRegister.GetRegistController(GameViewTag.bag);
                 UICamera.Notify(menu.propItemBagBt.gameObject, "OnClick", null);
+                PropBagItem stone = System.Array.Find(propBag.GameView<PropItemBagWindow>().GetComponentsInChildren<PropBagItem>(), i => i.card.mItemType == ItemType.IT_AdvancedStone);
+                UICamera.Notify(stone.baseTallPool.GetComponentInChildren<GeneralBaseTallCardItem>().gameObject, "OnClick", null);
                 PropItemInfoWinodw info = propBag.GameView<PropItemBagWindow>().mPropItemInfoWindow;
 
                 UICamera.Notify(info.ConfirmButton.gameObject, "OnClick", null);
                 Assert.True(use.IsActive());
                 PropNormalUseConfirmWindow box = use.GameView<PropNormalUseConfirmWindow>();
                 Assert.Equal("Go advance", box.btnNameLable.text);
-                Assert.Contains("Advance stone", box.propItemInfoItem.itemNameLabel.text);
+                Assert.Contains("进阶石", box.propItemInfoItem.itemNameLabel.text);
                 UICamera.Notify(box.useBt.gameObject, "OnClick", null);
 
                 Assert.True(bag.IsActive());
@@ -123,28 +117,7 @@ namespace Game.Tests
         [Fact]
         public void GiftBoxRewardHeadShowsItsItemInfo()
         {
-            WithLobby(tables =>
-            {
-                ItemTemplate box = new ItemTemplate();
-                box.mTemplateId = 12;
-                box.mType = ItemType.IT_SelectRewardBox;
-                box.mName = "Gift box";
-                box.mOverCount = 99;
-                SelectRewardBoxRewardInfo scroll = new SelectRewardBoxRewardInfo();
-                scroll.mDropId = 5;
-                scroll.mReward.mRewardType = ResourceType.RT_Item;
-                scroll.mReward.mRewardId = 14;
-                scroll.mReward.mRewardCount = 2;
-                box.mSelectRewards.Add(scroll);
-                tables.item_template.mItems.Add(box);
-                ItemTemplate reward = new ItemTemplate();
-                reward.mTemplateId = 14;
-                reward.mType = ItemType.IT_AddEnergy;
-                reward.mName = "Energy scroll";
-                reward.mDesc = "Restores energy.";
-                reward.mOverCount = 99;
-                tables.item_template.mItems.Add(reward);
-            }, (logic, state) =>
+            WithLobby((logic, state) =>
             {
                 Screens1Tests.OpenController(state, GameViewTag.lobbyMain);
                 LobbyMenuUI menu = state.controllerRegister.GetRegistController(GameViewTag.lobbyMenu).GameView<LobbyMenuUI>();
@@ -152,15 +125,17 @@ namespace Game.Tests
                 GameBaseController gift = state.controllerRegister.GetRegistController(GameViewTag.propGiftBox);
                 GameBaseController info = state.controllerRegister.GetRegistController(GameViewTag.propInfo);
                 UICamera.Notify(menu.propItemBagBt.gameObject, "OnClick", null);
+                PropBagItem box = System.Array.Find(propBag.GameView<PropItemBagWindow>().GetComponentsInChildren<PropBagItem>(), i => i.card.mItemType == ItemType.IT_SelectRewardBox);
+                UICamera.Notify(box.baseTallPool.GetComponentInChildren<GeneralBaseTallCardItem>().gameObject, "OnClick", null);
                 UICamera.Notify(propBag.GameView<PropItemBagWindow>().mPropItemInfoWindow.applyButton.gameObject, "OnClick", null);
                 Assert.True(gift.IsActive());
 
                 UICamera.Notify(gift.GameView<PropGiftBoxWindow>().GetComponentInChildren<GameSmallHeadItem>().gameObject, "OnClick", null);
                 Assert.True(info.IsActive());
                 PropInfoWindow view = info.GameView<PropInfoWindow>();
-                Assert.Contains("Energy scroll", view.propItemInfoItem.itemNameLabel.text);
+                Assert.Contains("体力丹", view.propItemInfoItem.itemNameLabel.text);
                 Assert.Contains(">0</font>", view.propItemInfoItem.itemNameLabel.text);
-                Assert.Equal("Restores energy.", view.propItemInfoItem.desLabel.text);
+                Assert.Equal("使用后体力+60", view.propItemInfoItem.desLabel.text);
                 UICamera.Notify(view.confirmBt.gameObject, "OnClick", null);
                 Assert.False(info.IsActive());
             });
@@ -172,7 +147,7 @@ namespace Game.Tests
         [Fact]
         public void AwakeShopGoodsAreBought()
         {
-            WithLobby(tables => tables.item_template.mItems.Add(Screens1Tests.SilverBag()), (logic, state) =>
+            WithLobby((logic, state) =>
             {
                 LanguageMgr.languageData.VipBoxBuy_BuySuccess = "Bought";
                 IGeneralsAwake awake = logic.ModuleManager.GetModule<IGeneralsAwake>();
@@ -391,6 +366,7 @@ namespace Game.Tests
                 generalsBag.mMaxAddCount = 10;
                 generalsBag.mBuyMoney.Add(70);
                 tables.package_template.mInfos.Add(generalsBag);
+                tables.item_template = (SerializeItemTemplate)Resources.Load("Config/zh_CN/Item");
                 rows(tables);
                 Screens1Tests.ReadTables(logic.ModuleManager.GetModule<IGenerals>(), "mGeneralsConfig", tables);
                 Screens1Tests.ReadTables(logic.ModuleManager.GetModule<IItem>(), "mConfig", tables);

@@ -355,10 +355,7 @@ namespace Game.Tests
         [Fact]
         public void PropBagUseShowsTheServersCount()
         {
-            WithLobby(tables =>
-            {
-                tables.item_template.mItems.Add(SilverBag());
-            }, (logic, state) =>
+            WithLobby((logic, state) =>
             {
                 OpenController(state, GameViewTag.lobbyMain);
                 LobbyMenuUI menu = state.controllerRegister.GetRegistController(GameViewTag.lobbyMenu).GameView<LobbyMenuUI>();
@@ -384,20 +381,7 @@ namespace Game.Tests
         [Fact]
         public void GiftBoxRewardIsChosen()
         {
-            WithLobby(tables =>
-            {
-                ItemTemplate box = new ItemTemplate();
-                box.mTemplateId = 12;
-                box.mType = ItemType.IT_SelectRewardBox;
-                box.mName = "Gift box";
-                box.mOverCount = 99;
-                SelectRewardBoxRewardInfo silver = new SelectRewardBoxRewardInfo();
-                silver.mDropId = 5;
-                silver.mReward.mRewardType = ResourceType.RT_Silver;
-                silver.mReward.mRewardCount = 500;
-                box.mSelectRewards.Add(silver);
-                tables.item_template.mItems.Add(box);
-            }, (logic, state) =>
+            WithLobby((logic, state) =>
             {
                 LanguageMgr.languageData.propItem_recieve_sucess = "Received";
                 OpenController(state, GameViewTag.lobbyMain);
@@ -407,7 +391,9 @@ namespace Game.Tests
                 GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
                 UICamera.Notify(menu.propItemBagBt.gameObject, "OnClick", null);
                 PropItemBagWindow view = bag.GameView<PropItemBagWindow>();
-                Assert.Equal("1/100", view.numLabel.text);
+                Assert.Equal("3/100", view.numLabel.text);
+                PropBagItem boxItem = System.Array.Find(view.GetComponentsInChildren<PropBagItem>(), i => i.card.mItemType == ItemType.IT_SelectRewardBox);
+                UICamera.Notify(boxItem.baseTallPool.GetComponentInChildren<GeneralBaseTallCardItem>().gameObject, "OnClick", null);
 
                 UICamera.Notify(view.mPropItemInfoWindow.applyButton.gameObject, "OnClick", null);
                 Assert.True(gift.IsActive());
@@ -419,29 +405,17 @@ namespace Game.Tests
 
                 Assert.False(gift.IsActive());
                 Assert.Equal("Received", tip.GameView<MessageTipWindow>().innerText.text);
-                Assert.Equal("0/100", view.numLabel.text);
+                Assert.Equal("2/100", view.numLabel.text);
             });
         }
 
         // The honor shop lists the arena goods against the player's honor; buying one through the
-        // purchase box asks the server, and once answered the shop shows the honor it leaves.
+        // purchase box asks the server, and once answered the shop shows the honor it leaves; one
+        // dearer than the honor left is refused.
         [Fact]
         public void HonorShopPurchaseShowsTheHonorLeft()
         {
-            WithLobby(tables =>
-            {
-                tables.item_template.mItems.Add(SilverBag());
-                ArenaShopCommodity goods = new ArenaShopCommodity();
-                goods.mId = 31;
-                goods.mResourceType = ResourceType.RT_Item;
-                goods.mResourceId = 9;
-                goods.mPrice = 20;
-                goods.mDayBuyLimit = 5;
-                tables.arena_shop_template.mCommoditys.Add(goods);
-                ShopShowInfo honorShop = new ShopShowInfo();
-                honorShop.mShopType = ShopType.ST_Arena;
-                tables.shop_template.mShop.Add(honorShop);
-            }, (logic, state) =>
+            WithLobby((logic, state) =>
             {
                 LanguageMgr.languageData.text_changeSuccess = "Exchanged";
                 OpenController(state, GameViewTag.lobbyMain);
@@ -458,6 +432,12 @@ namespace Game.Tests
 
                 Assert.Equal("Exchanged", tip.GameView<MessageTipWindow>().innerText.text);
                 Assert.Equal("80", view.honerResItem.resValueLabel.text);
+
+                // The wash stone costs 500 honour: the purchase box offers no buy.
+                UICamera.Notify(System.Array.Find(view.GetComponentsInChildren<GeneralShopItem>(), g => g.nameLabel.text == "洗练石").gameObject, "OnClick", null);
+                Assert.True(buy.IsActive());
+                Assert.Equal("500", buy.GameView<PropBuyConfirmWindow>().priceResItem.resValueLabel.text);
+                Assert.False(buy.GameView<PropBuyConfirmWindow>().buyBt.isEnabled);
             });
         }
 
@@ -466,13 +446,7 @@ namespace Game.Tests
         [Fact]
         public void PropStackIsSold()
         {
-            WithLobby(tables =>
-            {
-                ItemTemplate silverBag = SilverBag();
-                silverBag.mCanSell = true;
-                silverBag.mSellMoney = 100;
-                tables.item_template.mItems.Add(silverBag);
-            }, (logic, state) =>
+            WithLobby((logic, state) =>
             {
                 OpenController(state, GameViewTag.lobbyMain);
                 LobbyMenuUI menu = state.controllerRegister.GetRegistController(GameViewTag.lobbyMenu).GameView<LobbyMenuUI>();
@@ -499,7 +473,7 @@ namespace Game.Tests
         [Fact]
         public void MysteryShopGoodsAreBought()
         {
-            WithLobby(tables => tables.item_template.mItems.Add(SilverBag()), (logic, state) =>
+            WithLobby((logic, state) =>
             {
                 LanguageMgr.languageData.VipBoxBuy_BuySuccess = "Bought";
                 LobbyMainController lobby = (LobbyMainController)OpenController(state, GameViewTag.lobbyMain);
@@ -572,19 +546,7 @@ namespace Game.Tests
         [Fact]
         public void SilverBagPurchaseTakesTheServersDiamonds()
         {
-            WithLobby(tables =>
-            {
-                tables.item_template.mItems.Add(SilverBag());
-                Commodity silverBag = new Commodity();
-                silverBag.mId = 101;
-                silverBag.mResourceType = ResourceType.RT_Item;
-                silverBag.mResourceId = 9;
-                silverBag.mMoneyType = CurrencyType.CT_Diamond;
-                silverBag.mOtherPrice = 50;
-                silverBag.mHasCountCond = true;
-                silverBag.mOtherBuyCount = 2;
-                tables.shop_template.mItemCommodity.Add(silverBag);
-            }, (logic, state) =>
+            WithLobby((logic, state) =>
             {
                 OpenController(state, GameViewTag.lobbyMain);
                 LobbyMenuUI menu = state.controllerRegister.GetRegistController(GameViewTag.lobbyMenu).GameView<LobbyMenuUI>();
@@ -598,7 +560,7 @@ namespace Game.Tests
                 UICamera.Notify(view.confirmBt.gameObject, "OnClick", null);
                 ServerTests.Pump(logic, () => tip.IsActive());
 
-                Assert.Equal("Silver bag+1", tip.GameView<MessageTipWindow>().innerText.text);
+                Assert.Equal("招财符+1", tip.GameView<MessageTipWindow>().innerText.text);
                 Assert.Equal(250, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mDiamond);
             });
         }
@@ -608,14 +570,7 @@ namespace Game.Tests
         [Fact]
         public void PlayerIsRenamed()
         {
-            WithLobby(tables =>
-            {
-                ItemTemplate card = new ItemTemplate();
-                card.mTemplateId = 13;
-                card.mType = ItemType.IT_ChangeName;
-                card.mOverCount = 99;
-                tables.item_template.mItems.Add(card);
-            }, (logic, state) =>
+            WithLobby((logic, state) =>
             {
                 LobbyMainWindow lobby = OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
                 GameBaseController info = state.controllerRegister.GetRegistController(GameViewTag.lobbyUserInfo);
@@ -735,17 +690,6 @@ namespace Game.Tests
             });
         }
 
-        // The item the log-in reply holds three of.
-        internal static ItemTemplate SilverBag()
-        {
-            ItemTemplate silverBag = new ItemTemplate();
-            silverBag.mTemplateId = 9;
-            silverBag.mType = ItemType.IT_AddMoney;
-            silverBag.mName = "Silver bag";
-            silverBag.mOverCount = 99;
-            return silverBag;
-        }
-
         // The lobby (OpenLobby) against the stand-in server with the Screens1 data folder, the
         // player logged in.
         static void WithLobby(System.Action<LogicMain, LobbyStateHandler> test)
@@ -753,7 +697,8 @@ namespace Game.Tests
             WithLobby(tables => { }, test);
         }
 
-        // The same, the general, item, package and shop tables read anew with rows the test adds.
+        // The same, the general, item, package and shop tables read anew: the game's item, shop and
+        // honour shop tables, and rows the test adds.
         static void WithLobby(System.Action<GameConfigData> rows, System.Action<LogicMain, LobbyStateHandler> test)
         {
             ServerTests.WithServer(server =>
@@ -777,6 +722,9 @@ namespace Game.Tests
                 itemBag.mMaxAddCount = 10;
                 itemBag.mBuyMoney.Add(50);
                 tables.package_template.mInfos.Add(itemBag);
+                tables.item_template = (SerializeItemTemplate)Resources.Load("Config/zh_CN/Item");
+                tables.shop_template = (SerializeShopTemplate)Resources.Load("Config/zh_CN/Shop");
+                tables.arena_shop_template = (SerializeArenaShopTemplate)Resources.Load("Config/zh_CN/ArenaShop");
                 rows(tables);
                 ReadTables(logic.ModuleManager.GetModule<IGenerals>(), "mGeneralsConfig", tables);
                 ReadTables(logic.ModuleManager.GetModule<IItem>(), "mConfig", tables);
