@@ -78,6 +78,38 @@ namespace Game.Tests
             });
         }
 
+        // The settings screen's English button returns to the start, which loads the English tables
+        // and texts and logs in again: the settings screen reads in English; its Chinese button
+        // brings the Chinese back.
+        [Fact]
+        public void LanguageIsSwitchedToEnglishAndBack()
+        {
+            Play(ServerData(), () =>
+            {
+                StartFromTheLoginScreen();
+                Assert.Equal("Language", SwitchLanguage(language => language.engBtn));
+                Assert.Equal(ArtSharedDll.ELocaleType.en, GameApp.Inst.LocaleType);
+                Assert.Equal("语言", SwitchLanguage(language => language.cnBtn));
+            });
+        }
+
+        // From the lobby: the profile's settings, the language button; the start logs in again and
+        // the settings screen's language row shows its title.
+        static string SwitchLanguage(Func<GameSettingLanguage, UIButton> button)
+        {
+            Click(RunUntilOpen<LobbyMainWindow>().headCollider.gameObject);
+            Click(RunUntilOpen<LobbyUserInfoWindow>().settingBt.gameObject);
+            GameSettingItem row = Array.Find(RunUntilOpen<GameSettingWindow>().GetComponentsInChildren<GameSettingItem>(), item => item.language.mOnSetLanguage != null);
+            Click(button(row.language).gameObject);
+            LoginSelectServerWindow login = RunUntilOpen<LoginSelectServerWindow>();
+            RunUntil(() => login.changeServerBtn.isEnabled || login.serverRichText.text != LanguageMgr.languageData.login_wairtForServerList);
+            Click(login.startGameBtn.gameObject);
+            Click(RunUntilOpen<LobbyMainWindow>().headCollider.gameObject);
+            Click(RunUntilOpen<LobbyUserInfoWindow>().settingBt.gameObject);
+            row = Array.Find(RunUntilOpen<GameSettingWindow>().GetComponentsInChildren<GameSettingItem>(), item => item.language.mOnSetLanguage != null);
+            return row.tittleLabel.text;
+        }
+
         internal static void StartFromTheLoginScreen()
         {
             SelectLanguageWindow picker = RunUntilOpen<SelectLanguageWindow>();

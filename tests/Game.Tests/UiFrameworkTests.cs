@@ -179,11 +179,6 @@ namespace Game.Tests
         [Fact]
         public void ControllerOpensAndClosesItsViewThroughTheLoader()
         {
-            // The prefab file links the list of its first language; the template gets two more items.
-            GameObject template = Resources.Load("UI/Prefab/SelectLanguageWindow") as GameObject;
-            UISelectOneComp languages = template.GetComponent<SelectLanguageWindow>().selectComp;
-            Child<LanguageSelectItem>(languages.gameObject, "vi").langType = LanguageSelectItem.LangType.vi_VN;
-            Child<LanguageSelectItem>(languages.gameObject, "en").langType = LanguageSelectItem.LangType.en;
             AwakeGameApp();
             GameObject scene = new GameObject("EntrySceneManager");
             SceneManagerBase sceneMgr = scene.AddComponent<SceneManagerBase>();
@@ -207,7 +202,7 @@ namespace Game.Tests
             ArtSharedDll.ELocaleType? picked = null;
             ((SelectLanguageController)controller).onSelectLangCallHander = locale => picked = locale;
 
-            UICamera.Notify(view.selectComp.selectItems[2].gameObject, "OnClick", null);
+            UICamera.Notify(view.selectComp.selectItems[3].gameObject, "OnClick", null);
             Assert.Equal("Tip", view.titleLabel.text);
             UICamera.Notify(view.confirmBt.gameObject, "OnClick", null);
             Assert.False(controller.IsActive());
