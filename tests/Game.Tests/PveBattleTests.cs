@@ -1,6 +1,6 @@
-// A PvE level played as a player plays it, from the start of the game against the stand-in
-// server (PveBattle/data: the host's player with three soldiers in the formation and the first
-// level open, and the Pve.* answers).
+// A PvE level and a cave played as a player plays them, from the start of the game against the
+// stand-in server (PveBattle/data: the host's player with three soldiers in the formation and the
+// first level open, and the Pve.* answers; host/data: the Cave.* answers).
 using UnityEngine;
 using Xunit;
 
@@ -48,6 +48,32 @@ namespace Game.Tests
                 IPve pve = GameApp.Inst.ModuleMgr.GetModule<IPve>();
                 Assert.True(pve.GetPveLevelById(1, 1, 1).mHasFinish);
                 Assert.False(pve.GetPveLevelById(1, 1, 2).mLocked);
+            });
+        }
+
+        // A cave from the lobby's first building: the exploring screen lists the area's free cave,
+        // whose occupy button starts the fight on the cave's scene; the battle is fought to its
+        // end, the result goes to the server (Cave.finishOccupy), and its answer shows the cave taken.
+        [Fact]
+        public void CaveIsOccupiedAndFoughtToItsFinish()
+        {
+            StartTests.Play(StartTests.ServerData(), () =>
+            {
+                StartTests.StartFromTheLoginScreen();
+                LobbyMainWindow lobby = StartTests.RunUntilOpen<LobbyMainWindow>();
+                StartTests.Click(lobby.buildingItemPrefab.transform.Find("0").gameObject);
+                LobbyEntraceWindow entrances = StartTests.RunUntilOpen<LobbyEntraceWindow>();
+                StartTests.Click(entrances.entraceItemPool.transform.Find("0").gameObject);
+                ExploringWindow exploring = StartTests.RunUntilOpen<ExploringWindow>();
+                StartTests.Click(exploring.cavesPool.transform.Find("0").gameObject);
+                StartTests.Click(StartTests.RunUntilOpen<ExploringCaveWindow>().leftBt.gameObject);
+
+                StartTests.RunUntil(() => Application.loadedLevelName == "Match");
+                MatchStateParam param = (MatchStateParam)GameApp.Inst.StateMgr.GetCurrentState().GetParam();
+                Assert.Equal(MatchType.MT_ExploringPVE, param.mType);
+                Assert.Equal("heifengdong", param.SceneName);
+                ExploringFightResultWindow result = StartTests.RunUntilOpen<ExploringFightResultWindow>();
+                Assert.StartsWith("你成功占领", result.descRichText.text);
             });
         }
     }
