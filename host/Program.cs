@@ -12,9 +12,10 @@ namespace Host
     // Loads the Entry scene, whose GameApp starts the game, and runs the player loop. Standard input
     // stands in for the touch screen, one action a line:
     //   click <object path>     type <object path> <text>     key <KeyCode>     wait <frames>
-    // (an object path may be the end of one: "LoginSelectServerWindow(Clone)/startBtn"). After each
-    // action the display shows the open screens: every active label's text, every button's path.
-    // The loop ends with the input or when the game quits.
+    // (an object path may be the end of one: "LoginSelectServerWindow(Clone)/startBtn"; the second
+    // of several siblings of one name is "name#2"). After each action the display shows the open
+    // screens: every active label's text, every button's path. The loop ends with the input or when
+    // the game quits.
     public static class Program
     {
         static readonly ConcurrentQueue<string> sActions = new ConcurrentQueue<string>();
@@ -183,12 +184,27 @@ namespace Host
 
         static string PathOf(Transform t)
         {
-            string path = t.name;
+            string path = NameOf(t);
             for (Transform p = t.parent; p != null; p = p.parent)
             {
-                path = p.name + "/" + path;
+                path = NameOf(p) + "/" + path;
             }
             return path;
+        }
+
+        // Siblings of one name (the copies of a list's item) are told apart by their place: the
+        // first keeps the name, the second is name#2, the third name#3, ...
+        static string NameOf(Transform t)
+        {
+            int place = 1;
+            for (int i = 0; t.parent != null && t.parent.GetChild(i) != t; i++)
+            {
+                if (t.parent.GetChild(i).name == t.name)
+                {
+                    place++;
+                }
+            }
+            return place > 1 ? t.name + "#" + place : t.name;
         }
 
         // The text a label (UILabel, or the game's own rich-text label) shows.

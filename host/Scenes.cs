@@ -31,6 +31,8 @@ namespace Host
             Component gameApp = Add(app, "GameApp");
             Add(app, "ArtSharedDll.SoundManager");
             Set(gameApp, "StateMgr", Add(app, "GameStateManager"));
+            // The inspector's tick that makes the game open the battle simulator.
+            Set(gameApp, "asBattleSimualtor", Environment.GetEnvironmentVariable("UNITY_BATTLE_SIMULATOR") == "1");
             Set(gameApp, "_debugGUI", Add(app, "DebugGUI"));
             Set(gameApp, "_fpsCounter", Add(app, "FPS"));
             Type languageData = FindType("LanguageData");
@@ -91,32 +93,103 @@ namespace Host
             Wake(MatchManager());
         }
 
-        // The battle simulator's scene: the match scene and the simulator's panel, with nine
-        // slots a side (the formation grid) and three magic-weapon pickers.
+        // The battle simulator's scene: the match scene and, under its UI Root, the simulator's
+        // panel: nine formation slots a side (the enemy's waves paged), the generals' list with its
+        // pages, the picked slot's attributes, weapons and pet, the battle's options and its start.
         static void BuildBattleSimulator()
         {
             Component manager = MatchManager();
-            GameObject simulator = Root("Simulator");
-            Component panel = Add(simulator, "BattleSimulator.BattleSimulator");
+            GameObject simulator = Child((Transform)Get(manager, "viewUIRoot"), "Simulator");
+            MonoBehaviour panel = (MonoBehaviour)Add(simulator, "BattleSimulator.BattleSimulator");
             if (panel != null)
             {
-                Set(panel, "leftSlots", Slots<UIToggle>(simulator.transform, "left", 9));
-                Set(panel, "rightSlots", Slots<UIToggle>(simulator.transform, "right", 9));
-                Set(panel, "mwId", Slots<UIPopupList>(simulator.transform, "mwId", 3));
-                Set(panel, "mwSklLv", Slots<UIInput>(simulator.transform, "mwSklLv", 3));
-                // The head icon grid's item: a toggle showing a general's name and id.
-                GameObject headIcon = Child(simulator.transform, "headIconProtoItem");
-                headIcon.AddComponent<UIToggle>();
+                Transform t = simulator.transform;
+                Set(panel, "leftSlots", Formation(t, "left", panel));
+                Set(panel, "rightSlots", Formation(t, "right", panel));
+                Button(t, "addSlot", panel, "OnAddSlot");
+                Button(t, "delSlot", panel, "OnDelSlot");
+                Button(t, "newEnemyFmt", panel, "OnNewEnemyFmt");
+                Button(t, "delEnemyFmt", panel, "OnDelEnemyFmt");
+                Button(t, "lastEnemyFmt", panel, "OnLastEnemyFmt");
+                Button(t, "nextEnemyFmt", panel, "OnNextEnemyFmt");
+                // The head icon grid's item: a toggle showing a general's name and id, which it
+                // hands on when picked. The page buttons hand on their own label.
+                GameObject headIcon = Child(t, "headIconProtoItem");
                 Child(headIcon.transform, "name").AddComponent<UILabel>();
-                Child(headIcon.transform, "id").AddComponent<UILabel>();
+                Toggle(headIcon, 2, panel, "OnHeadIconSelChanged", new EventDelegate.Parameter(Child(headIcon.transform, "id").AddComponent<UILabel>(), "text"));
                 Set(panel, "headIconProtoItem", headIcon);
+                foreach (string page in new[] { "prev", "next" })
+                {
+                    GameObject button = Child(t, page);
+                    button.AddComponent<UIButton>().onClick.Add(new EventDelegate(panel, "OnCharIdPageChanged", new EventDelegate.Parameter(button.AddComponent<UILabel>(), null)));
+                }
+                Set(panel, "charIdForFinder", Child(t, "charIdForFinder").AddComponent<UIInput>());
+                Button(t, "findTemplateId", panel, "OnFindTemplateId");
+                // The options: auto battle on, speed 1x of 1x and 2x, the level of the reinforcements.
+                Set(panel, "autoBattle", Toggle(Child(t, "autoBattle"), 0, null, null));
+                ((UIToggle)Get(panel, "autoBattle")).startsActive = true;
+                Set(panel, "playSpeed", Toggle(Child(t, "1x"), 3, null, null));
+                ((UIToggle)Get(panel, "playSpeed")).startsActive = true;
+                Toggle(Child(t, "2x"), 3, null, null);
+                Set(panel, "showAssist", Toggle(Child(t, "showAssist"), 0, panel, "OnDisplayGeneralsModeChange"));
+                Set(panel, "levelId", Child(t, "levelId").AddComponent<UIInput>());
+                ((UIInput)Get(panel, "levelId")).value = "0";
+                Set(panel, "mwId", Slots<UIPopupList>(t, "mwId", 3));
+                Set(panel, "mwSklLv", Slots<UIInput>(t, "mwSklLv", 3));
                 // The two formation assets the scene holds.
                 Type formation = FindType("BattleSimulator.BattleFmtData");
                 Set(panel, "leftFmt", Resources.Load("BattleSimulator/LeftFmt", formation));
                 Set(panel, "rightFmt", Resources.Load("BattleSimulator/RightFmt", formation));
                 Fill(panel);
+                // The picked slot's attributes hand their text in, its weapon and pet lists their pick.
+                foreach (UIInput input in t.GetComponentsInChildren<UIInput>(true))
+                {
+                    if (input != Get(panel, "levelId") && input != Get(panel, "charIdForFinder"))
+                    {
+                        input.onSubmit.Add(new EventDelegate(panel, "OnCharAttrSubmit", new EventDelegate.Parameter(input, null)));
+                    }
+                }
+                foreach (UIPopupList list in t.GetComponentsInChildren<UIPopupList>(true))
+                {
+                    if (list != Get(panel, "sceneNamePopupList"))
+                    {
+                        list.onChange.Add(new EventDelegate(panel, "OnWeaponOrPetIdSelected", new EventDelegate.Parameter(list, null)));
+                    }
+                }
+                Button(t, "startBattle", panel, "OnStartBattle");
             }
-            Wake(manager, simulator);
+            Wake(manager);
+        }
+
+        // A side's nine formation slots: toggles of the slot group under the side's object, each
+        // with the label of its general.
+        static UIToggle[] Formation(Transform parent, string side, MonoBehaviour panel)
+        {
+            UIToggle[] slots = Slots<UIToggle>(Child(parent, side).transform, "slot", 9);
+            foreach (UIToggle slot in slots)
+            {
+                Toggle(slot.gameObject, 1, panel, "OnSlotSelChanged");
+                Child(slot.transform, "name").AddComponent<UILabel>();
+            }
+            return slots;
+        }
+
+        // A toggle of the group, tapped as a button, that calls the panel's method when it changes.
+        static UIToggle Toggle(GameObject go, int group, MonoBehaviour panel, string method, params EventDelegate.Parameter[] parameters)
+        {
+            UIToggle toggle = go.GetComponent<UIToggle>() ?? go.AddComponent<UIToggle>();
+            toggle.group = group;
+            go.AddComponent<UIButton>();
+            if (method != null)
+            {
+                toggle.onChange.Add(new EventDelegate(panel, method, parameters));
+            }
+            return toggle;
+        }
+
+        static void Button(Transform parent, string name, MonoBehaviour panel, string method)
+        {
+            Child(parent, name).AddComponent<UIButton>().onClick.Add(new EventDelegate(panel, method));
         }
 
         static Component MatchManager()
@@ -179,9 +252,7 @@ namespace Host
             T[] slots = new T[count];
             for (int i = 0; i < count; i++)
             {
-                GameObject slot = Child(parent, name + i);
-                Child(slot.transform, "name").AddComponent<UILabel>();
-                slots[i] = slot.AddComponent<T>();
+                slots[i] = Child(parent, name + i).AddComponent<T>();
             }
             return slots;
         }

@@ -1,13 +1,52 @@
-// Replaces NGUI: EventDelegate, a callback kept in a list and run by the list's owner.
+// Replaces NGUI: EventDelegate, a callback kept in a list and run by the list's owner; a scene
+// holds one as a script's method by name, with the objects (or their members) handed to it.
+using System;
 using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
 
+[Serializable]
 public class EventDelegate
 {
     public delegate void Callback();
 
+    // An argument: the object itself, or the value of its field or property of that name.
+    [Serializable]
+    public class Parameter
+    {
+        public UnityEngine.Object obj;
+        public string field;
+
+        public Parameter()
+        {
+        }
+
+        public Parameter(UnityEngine.Object obj, string field)
+        {
+            this.obj = obj;
+            this.field = field;
+        }
+
+        public object value
+        {
+            get
+            {
+                if (obj == null || string.IsNullOrEmpty(field))
+                {
+                    return obj;
+                }
+                PropertyInfo property = obj.GetType().GetProperty(field);
+                return property != null ? property.GetValue(obj, null) : obj.GetType().GetField(field).GetValue(obj);
+            }
+        }
+    }
+
     Callback mCallback;
+    [SerializeField] MonoBehaviour mTarget;
+    [SerializeField] string mMethodName;
 
     public bool oneShot = false;
+    public Parameter[] parameters;
 
     public EventDelegate()
     {
@@ -18,18 +57,31 @@ public class EventDelegate
         mCallback = call;
     }
 
+    public EventDelegate(MonoBehaviour target, string methodName, params Parameter[] parameters)
+    {
+        mTarget = target;
+        mMethodName = methodName;
+        this.parameters = parameters;
+    }
+
     public bool isValid
     {
-        get { return mCallback != null; }
+        get { return mCallback != null || (mTarget != null && !string.IsNullOrEmpty(mMethodName)); }
     }
 
     public bool Execute()
     {
-        if (mCallback == null)
+        if (mCallback != null)
+        {
+            mCallback();
+            return true;
+        }
+        if (!isValid)
         {
             return false;
         }
-        mCallback();
+        object[] args = Array.ConvertAll(parameters ?? new Parameter[0], p => p.value);
+        mTarget.GetType().GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(mTarget, args);
         return true;
     }
 
@@ -37,19 +89,19 @@ public class EventDelegate
     {
         if (obj == null)
         {
-            return mCallback == null;
+            return !isValid;
         }
         if (obj is Callback)
         {
             return Equals((Callback)obj, mCallback);
         }
         EventDelegate other = obj as EventDelegate;
-        return other != null && Equals(other.mCallback, mCallback);
+        return other != null && Equals(other.mCallback, mCallback) && other.mTarget == mTarget && other.mMethodName == mMethodName;
     }
 
     public override int GetHashCode()
     {
-        return mCallback != null ? mCallback.GetHashCode() : 0;
+        return mCallback != null ? mCallback.GetHashCode() : mMethodName != null ? mMethodName.GetHashCode() : 0;
     }
 
     // Two callbacks are the same when they call the same method on the same target.

@@ -152,9 +152,8 @@ namespace Game.Tests
         }
 
         // A GameApp as the Entry state leaves it: the tables loaded from the resource folder, the
-        // logic made, the global views registered, a state manager whose current state is the lobby;
-        // or, for the simulator, the logic started as GameApp.InitLogic starts it.
-        internal static GameApp BattleApp(bool simulator = false, GameServer.Server server = null)
+        // logic made, the global views registered, a state manager whose current state is the lobby.
+        internal static GameApp BattleApp(GameServer.Server server = null)
         {
             EngineHost.Reset();
             Host.Scenes.Register();
@@ -176,7 +175,6 @@ namespace Game.Tests
             FieldInfo scenes = typeof(GameStateManager).GetField("_stateSceneMap", BindingFlags.NonPublic | BindingFlags.Instance);
             Dictionary<GameStateType, string> map = (Dictionary<GameStateType, string>)scenes.GetValue(app.StateMgr);
             map[GameStateType.Loading] = map[GameStateType.Match] = map[GameStateType.Summary] = "Match";
-            map[GameStateType.BattleSimulator] = "BattleSimulator";
             app.globalloaderRegistHandler = new GameObject("GlobalUIRoot").AddComponent<UILoaderRegistHandler>();
             app.globalloaderRegistHandler.sceneTag = UILoaderRegistHandler.SceneTag.Global;
             app.globalloaderRegistHandler.RegistViewUI();
@@ -184,12 +182,6 @@ namespace Game.Tests
             LanguageMgr.languageData = Resources.Load<LanguageData>("Locale/zh_CN");
             // A player past the guide: no guide group runs.
             ((GameGuideController)app.globalControllerRegister.GetRegistController(GameViewTag.gameGuide)).groupIndex = -1;
-            if (simulator)
-            {
-                app.asBattleSimualtor = true;
-                app.InitLogic(config);
-                return app;
-            }
             LogicMain logic = new LogicMain();
             logic.InitModules(config);
             logic.SetAccountId(42);
@@ -312,7 +304,7 @@ namespace Game.Tests
         {
             ServerTests.WithServer(server =>
             {
-                GameApp app = BattleApp(false, server);
+                GameApp app = BattleApp(server);
                 IPve pve = app.ModuleMgr.GetModule<IPve>();
                 MethodInfo build = pve.GetType().GetMethod("GetMatchParam", BindingFlags.NonPublic | BindingFlags.Instance);
                 MatchStateParam param = (MatchStateParam)build.Invoke(pve, new object[] { 1, 1, 1, null });
@@ -336,7 +328,7 @@ namespace Game.Tests
         {
             ServerTests.WithServer(server =>
             {
-                GameApp app = BattleApp(false, server);
+                GameApp app = BattleApp(server);
                 ICatchMonsterDuplicate dungeon = app.ModuleMgr.GetModule<ICatchMonsterDuplicate>();
                 IGenerals generals = app.ModuleMgr.GetModule<IGenerals>();
                 // What the dungeon screen does with the answer; the formation (from the server) is
@@ -355,24 +347,55 @@ namespace Game.Tests
             }, ServerTests.DataFolder("Battle"));
         }
 
-        // With GameApp.asBattleSimualtor the game opens the simulator; its start button builds a
-        // battle from the two formations, and the battle's end brings the simulator back.
+        // Started as the host starts it with its battle simulator setting, the game opens the
+        // simulator, whose screen lists the tables' generals; two picked a side fight on the Match
+        // scene, whose end brings the simulator back, where other picks fight another battle.
         [Fact]
-        public void SimulatorStartsABattleFromItsFormations()
+        public void SimulatorFightsTheGeneralsPickedOnItsScreen()
         {
-            GameApp app = BattleApp(true);
+            Environment.SetEnvironmentVariable("UNITY_BATTLE_SIMULATOR", "1");
+            try
+            {
+                StartTests.Play(StartTests.ServerData(), () =>
+                {
+                    StartTests.Click(StartTests.RunUntilOpen<SelectLanguageWindow>().confirmBt.gameObject);
+                    Assert.Equal(PlayerCamp.PC_USER, Fight(new[] { 1, 40002 }, new[] { 40006, 40007 }));
+                    Assert.Equal(PlayerCamp.PC_ENMY, Fight(new[] { 1, 40006 }, new[] { 40002, 40001 }));
+                });
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("UNITY_BATTLE_SIMULATOR", null);
+            }
+        }
+
+        // Taps each general's icon, a slot (the centre, then slot 1) of its side and the add button,
+        // then the start; runs the battle back to the simulator and gives the winner.
+        private static PlayerCamp Fight(int[] home, int[] away)
+        {
             BattleSimulator.BattleSimulator simulator = null;
-            // The simulator's Init opens on the centre slot of the home formation.
-            Pump(() => (simulator = UnityEngine.Object.FindObjectOfType<BattleSimulator.BattleSimulator>()) != null
-                && simulator.leftSlots[4].value, 100);
-            simulator.levelId.value = "0";
-            simulator.OnStartBattle();
+            StartTests.RunUntil(() => (simulator = UnityEngine.Object.FindObjectOfType<BattleSimulator.BattleSimulator>()) != null && simulator.leftSlots[4].value);
+            List<GeneralsTemplate> generals = GameApp.Inst.ModuleMgr.GetModule<IGenerals>().GetAllGeneralsTemplateList();
+            BetterList<Transform> icons = simulator.headIconGrid.GetChildList();
+            Assert.Equal(Math.Min(24, generals.Count), icons.size);
+            Assert.Equal(generals[icons.size - 1].mName, icons[icons.size - 1].FindChild("name").GetComponent<UILabel>().text);
+            for (int i = 0; i < 4; i++)
+            {
+                int id = i < 2 ? home[i] : away[i - 2];
+                UIToggle slot = (i < 2 ? simulator.leftSlots : simulator.rightSlots)[i % 2 == 0 ? 4 : 1];
+                StartTests.Click(icons[generals.FindIndex(g => g.mTemplateId == id)].gameObject);
+                StartTests.Click(slot.gameObject);
+                StartTests.Click(GameObject.Find("addSlot"));
+                Assert.Equal(generals.Find(g => g.mTemplateId == id).mName, slot.transform.FindChild("name").GetComponent<UILabel>().text);
+            }
+            StartTests.Click(GameObject.Find("startBattle"));
 
             MatchSceneManager match = null;
-            Pump(() => (match = app.CurrSceneMgr as MatchSceneManager) != null && match.Initialized, 2000);
-            Assert.Equal(3, match._Logic.mHomeTeam.mFightPlayer[0].GetPlayerAttr().mBaseAttr.mTemplateId);
-            Assert.Equal(4, match._Logic.mAwayTeam.mFightPlayer[0].GetPlayerAttr().mBaseAttr.mTemplateId);
-            Pump(() => app.StateMgr.GetCurrentState().StateType == GameStateType.BattleSimulator && Application.loadedLevelName == "BattleSimulator", 20000);
+            StartTests.RunUntil(() => (match = GameApp.Inst.CurrSceneMgr as MatchSceneManager) != null && match.Initialized);
+            Assert.Equal(home, Array.ConvertAll(match._Logic.mHomeTeam.mFightPlayer.ToArray(), p => p.GetPlayerAttr().mBaseAttr.mTemplateId));
+            StartTests.RunUntil(() => Application.loadedLevelName == "BattleSimulator");
+            Assert.True(match._Logic.MatchHasEnd());
+            return match._Logic.GetWinCamp();
         }
 
         private static PlayerInfo Card(IGenerals generals, int templateId, int grid)

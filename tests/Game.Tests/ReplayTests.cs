@@ -143,7 +143,7 @@ namespace Game.Tests
                 {
                     string login = Path.Combine(data, "User.login.json");
                     File.WriteAllText(login, File.ReadAllText(login).Replace("CHAT_SERVER", "127.0.0.1:" + server.Port));
-                    GameApp app = BattleTests.BattleApp(false, server);
+                    GameApp app = BattleTests.BattleApp(server);
                     LobbyStateHandler lobby = Lobby(app);
                     IUser user = app.ModuleMgr.GetModule<IUser>();
                     user.SendLogInRequest();

@@ -481,7 +481,7 @@ namespace Game.Tests
             {
                 ServerTests.WithServer(server =>
                 {
-                    GameApp app = BattleTests.BattleApp(false, server);
+                    GameApp app = BattleTests.BattleApp(server);
                     GameObject scene = new GameObject("LobbySceneManager");
                     SceneManagerBase sceneMgr = scene.AddComponent<SceneManagerBase>();
                     GameObject root = new GameObject("UIRoot");

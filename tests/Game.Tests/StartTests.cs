@@ -150,7 +150,7 @@ namespace Game.Tests
             }
         }
 
-        static string ServerData()
+        internal static string ServerData()
         {
             for (DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
             {
