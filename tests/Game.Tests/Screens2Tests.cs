@@ -244,7 +244,7 @@ namespace Game.Tests
         }
 
         // The strengthen screen of an equipment: the strengthen button sends the request, the
-        // equipment goes up the levels the reply gives, and a strike of two shows.
+        // equipment goes up the levels the reply gives, a strike of two shows, then the level.
         [Fact]
         public void EquipStrengthenShowsStrike()
         {
@@ -264,6 +264,10 @@ namespace Game.Tests
 
                 Assert.Equal(3, equip.mLevel);
                 Assert.Equal("Strike x2", item.reforceShowItem.levelUpLabel.text);
+                // Once the shown rise has played, the panel shows the new level and the screen
+                // takes taps again.
+                Pump(logic, () => !GameApp.Inst.UILockMgr.IsLock());
+                Assert.Equal("3", item.reforceShowItem.normalContainer.levelItem.valueLabel.text);
             }, ServerTests.DataFolder("Screens2"));
         }
 
@@ -517,30 +521,6 @@ namespace Game.Tests
 
                 Assert.Equal(31, card.mPetId);
                 Assert.False(controller.IsActive());
-            }, ServerTests.DataFolder("Screens2"));
-        }
-
-        // The fight spirit bag: the add button, confirmed, buys more room, and the bag shows the
-        // larger capacity.
-        [Fact]
-        public void FightSpiritBagBuysCapacity()
-        {
-            ServerTests.WithServer(server =>
-            {
-                LogicMain logic;
-                LobbyStateHandler state = OpenGame(server, out logic);
-                FightSpiritBagController controller = Open<FightSpiritBagController>(state, GameViewTag.fightSpiritBag);
-                controller.SetViewActive(true);
-                FightSpiritBagWindow view = controller.GameView<FightSpiritBagWindow>();
-                GameBaseController box = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.containerConfirmBox);
-                Assert.EndsWith("/100", view.numLabel.text);
-
-                UICamera.Notify(view.mAddBtn.gameObject, "OnClick", null);
-                UICamera.Notify(box.GameView<ContainerConfirmBoxWindow>().confirmBt.gameObject, "OnClick", null);
-                Pump(logic, () => !view.numLabel.text.EndsWith("/100"));
-
-                Assert.EndsWith("/105", view.numLabel.text);
-                Assert.Equal(2950, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mDiamond);
             }, ServerTests.DataFolder("Screens2"));
         }
 

@@ -203,29 +203,43 @@ namespace Game.Tests
             });
         }
 
-        // The single top-up tab, its activity's times from the activity list, opens on the
+        // The game flags the lobby asks for name the single top-up activity: its icon shows on the
+        // lobby and opens the activity menu on its tab (its times from the activity list) on the
         // server's steps; the reached step is taken: the tip shows and the gold is added.
         [Fact]
-        public void PayOnceRewardsTakesReachedStep()
+        public void PayOnceRewardsIconOpensTabThatTakesReachedStep()
         {
             WithLobby(config => { }, (state, logic) =>
             {
                 LanguageMgr.languageData.activity_RewardAchieveSuccess = "Taken";
-                Module<ILimitRefresh>(logic).SendQueryTimeActivityInfoRequest();
-                ServerTests.Pump(logic, () => Module<IChargeRewards>(logic).GetChargeRewardActivityById(901) != null);
-                ActivityMainMenuController menu = MoreScreens3Tests.WelfareMenu(state, logic);
-                GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.payOnceRewards);
-                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
-                menu.OnSelectTabMenu(ActivityTabType.payOnceRewards, 901);
-                ServerTests.Pump(logic, () => tab.IsActive());
-                ActivityRewardsItem step = tab.GameView<PayOnceRewardsWindow>().GetComponentInChildren<ActivityRewardsItem>();
-                Assert.True(step.receiveBtn.isEnabled);
+                // A player past the guide: the lobby starts none.
+                bool guide = GameLocalSetting.haveNewGuide;
+                GameLocalSetting.haveNewGuide = false;
+                try
+                {
+                    LobbyMainWindow lobby = Screens1Tests.OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+                    LobbyActivityIconItem icon = null;
+                    ServerTests.Pump(logic, () => (icon = Array.Find(lobby.GetComponentsInChildren<LobbyActivityIconItem>(),
+                        i => i.nameLabel.text == LanguageMgr.languageData.lobby_main_onePayReward)) != null);
+                    GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.payOnceRewards);
+                    GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
 
-                UICamera.Notify(step.receiveBtn.gameObject, "OnClick", null);
-                ServerTests.Pump(logic, () => tip.IsActive());
-                Assert.Equal("Taken", tip.GameView<MessageTipWindow>().innerText.text);
-                // The gold change makes the tab ask again; the stand-in answers the step untaken.
-                Assert.Equal(600, (int)Module<IUser>(logic).mUserInfo.mDiamond);
+                    UICamera.Notify(icon.gameObject, "OnClick", null);
+                    ServerTests.Pump(logic, () => tab.IsActive());
+                    Assert.Equal(901L, ((PayOnceRewardsController)tab).mActivityId);
+                    ActivityRewardsItem step = tab.GameView<PayOnceRewardsWindow>().GetComponentInChildren<ActivityRewardsItem>();
+                    Assert.True(step.receiveBtn.isEnabled);
+
+                    UICamera.Notify(step.receiveBtn.gameObject, "OnClick", null);
+                    ServerTests.Pump(logic, () => tip.IsActive());
+                    Assert.Equal("Taken", tip.GameView<MessageTipWindow>().innerText.text);
+                    // The gold change makes the tab ask again; the stand-in answers the step untaken.
+                    Assert.Equal(600, (int)Module<IUser>(logic).mUserInfo.mDiamond);
+                }
+                finally
+                {
+                    GameLocalSetting.haveNewGuide = guide;
+                }
             });
         }
 
@@ -419,13 +433,11 @@ namespace Game.Tests
             });
         }
 
-        // A lobby building clicked as the lobby's building list reports it, and the screen it
-        // opens once the server has answered.
+        // A lobby building clicked on the lobby's main screen, and the screen it opens once the
+        // server has answered.
         static GameBaseController OpenBuilding(LobbyStateHandler lobby, ArtSharedDll.LobbyMainData.Building building, GameViewTag tag)
         {
-            GameBaseController lobbyMain = lobby.controllerRegister.GetRegistController(GameViewTag.lobbyMain);
-            typeof(LobbyMainController).GetMethod("OnClickBuildingItemHandler", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(lobbyMain, new object[] { building });
+            Screens3Tests.ClickBuilding(lobby, building);
             GameBaseController screen = lobby.controllerRegister.GetRegistController(tag);
             ServerTests.Pump(() => screen.IsActive());
             return screen;
@@ -486,6 +498,10 @@ namespace Game.Tests
                     SceneManagerBase sceneMgr = scene.AddComponent<SceneManagerBase>();
                     GameObject root = new GameObject("UIRoot");
                     root.transform.parent = scene.transform;
+                    root.AddComponent<UIRoot>();
+                    GameObject camera = new GameObject("Main Camera");
+                    camera.tag = "MainCamera";
+                    camera.AddComponent<Camera>();
                     sceneMgr.loaderRegistHandler = root.AddComponent<UILoaderRegistHandler>();
                     sceneMgr.loaderRegistHandler.sceneTag = UILoaderRegistHandler.SceneTag.Lobby;
                     app.CurrSceneMgr = sceneMgr;
@@ -503,7 +519,17 @@ namespace Game.Tests
                     ServerTests.Pump(() => user.mUserInfo.mMainGeneralsCard != null);
                     // Server times in the replies are absolute: the server's clock is this one.
                     TimeUtil.SetServerTime(TimeUtil.GetNowUnixTicks());
-                    test(app, lobby);
+                    // A player past the beginner's guide.
+                    bool guide = GameLocalSetting.haveNewGuide;
+                    GameLocalSetting.haveNewGuide = false;
+                    try
+                    {
+                        test(app, lobby);
+                    }
+                    finally
+                    {
+                        GameLocalSetting.haveNewGuide = guide;
+                    }
                 }, data);
             }
             finally

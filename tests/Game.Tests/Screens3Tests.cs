@@ -58,19 +58,6 @@ namespace Game.Tests
             {
                 LogicMain logic;
                 LobbyStateHandler state = Screens1Tests.OpenLobby(server, out logic);
-                // The prefab file holds blank art; its page control gets six rows a page and is the
-                // one the swipe steps, and each lucky list gets its item pool and grid.
-                GameObject template = Resources.Load("UI/Prefab/Arena/ArenaRankingWindow") as GameObject;
-                ArenaRankingWindow art = template.GetComponent<ArenaRankingWindow>();
-                art.pcc.pageSize = 6;
-                art.swipeComp.pcc = art.pcc;
-                foreach (ArenaLuckyContainer lucky in new[] { art.luckyContainer1, art.luckyContainer2 })
-                {
-                    GameObject pool = new GameObject("itemPool");
-                    pool.transform.parent = lucky.transform;
-                    lucky.itemPool = pool.AddComponent<UIPrefabPool>();
-                    lucky.container = pool.AddComponent<UIGridPlusComp>();
-                }
                 LanguageMgr.languageData.arw_RuleTips = "Lucky ranks at {0} win {1}";
                 LanguageMgr.languageData.arw_2200makeKnow = "Drawn at {0}";
                 ArenaRankingController controller = (ArenaRankingController)state.controllerRegister.GetRegistController(GameViewTag.ArenaRanking);
@@ -79,7 +66,7 @@ namespace Game.Tests
                 ArenaRankingWindow view = controller.GameView<ArenaRankingWindow>();
                 Assert.True(view.IsRanking);
 
-                view.menuComp.onSeletItemTriggerHandler(1);
+                UICamera.Notify(view.menuComp.selectItems[1].gameObject, "OnClick", null);
                 Assert.True(view.IsRanking);
                 ServerTests.Pump(() =>
                 {
@@ -716,12 +703,12 @@ namespace Game.Tests
             return art;
         }
 
-        // A lobby building clicked as the lobby's building list reports it.
-        static void ClickBuilding(LobbyStateHandler state, ArtSharedDll.LobbyMainData.Building building)
+        // The lobby's main screen opened over its backdrop, and the marker of one of its buildings
+        // pressed and clicked.
+        internal static void ClickBuilding(GameStateHandlerBase state, ArtSharedDll.LobbyMainData.Building building)
         {
-            GameBaseController lobby = state.controllerRegister.GetRegistController(GameViewTag.lobbyMain);
-            typeof(LobbyMainController).GetMethod("OnClickBuildingItemHandler", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(lobby, new object[] { building });
+            LobbyMainWindow lobby = Screens1Tests.OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+            StartTests.Click(lobby.lobbyBuildingItems.Find(b => b.buildingType == building).gameObject);
         }
 
         // The lobby of Screens1Tests.OpenLobby, its scene manager the lobby's, with the global mask
@@ -765,12 +752,16 @@ namespace Game.Tests
                 user.m_uicb = null;
                 // Server times in the replies are absolute: the server's clock is this one.
                 TimeUtil.SetServerTime(TimeUtil.GetNowUnixTicks());
+                // A player past the beginner's guide.
+                bool guide = GameLocalSetting.haveNewGuide;
+                GameLocalSetting.haveNewGuide = false;
                 try
                 {
                     test(state, logic);
                 }
                 finally
                 {
+                    GameLocalSetting.haveNewGuide = guide;
                     Resources.UnloadUnusedAssets();
                     ArtSharedDll.ResourceManagerHolder.Instance = null;
                 }
