@@ -1,6 +1,6 @@
 // A PvE level and a cave played as a player plays them, from the start of the game against the
-// stand-in server (PveBattle/data: the host's player with three soldiers in the formation and the
-// first level open, and the Pve.* answers; host/data: the Cave.* answers).
+// stand-in server on host/data (the player with three soldiers in the formation and the first
+// level open, the Pve.* and Cave.* answers).
 using UnityEngine;
 using Xunit;
 
@@ -11,14 +11,16 @@ namespace Game.Tests
         // The lobby's PvE button opens the world map; its first station (the server's count check)
         // the section's stages; the level's challenge button starts it on the server's answer; the
         // battle is fought on the Match scene to its end; the win summary shows the server's
-        // finishChallengeLevel answer, and its back button returns to the lobby on the stage view.
+        // finishChallengeLevel answer, and its back button returns to the lobby on the stage view;
+        // fought again at double speed, it ends in fewer frames.
         [Fact]
         public void LevelIsFoughtFromTheLobbyToItsSummaryAndBack()
         {
-            StartTests.Play(ServerTests.DataFolder("PveBattle"), () =>
+            StartTests.Play(StartTests.ServerData(), () =>
             {
                 StartTests.StartFromTheLoginScreen();
                 LobbyMainWindow lobby = StartTests.RunUntilOpen<LobbyMainWindow>();
+                GameApp.Inst.ModuleMgr.GetModule<IUser>().mUserInfo.mLevel = 6;
                 StartTests.Click(lobby.pveBt.gameObject);
 
                 PVESceneWindow map = StartTests.RunUntilOpen<PVESceneWindow>();
@@ -34,7 +36,9 @@ namespace Game.Tests
                 StartTests.RunUntil(() => Application.loadedLevelName == "Match");
                 MatchStateParam param = (MatchStateParam)GameApp.Inst.StateMgr.GetCurrentState().GetParam();
                 Assert.Equal(MatchType.MT_NormalPve, param.mType);
-                BattleSummaryWinPanel win = StartTests.RunUntilOpen<BattleSummaryWinPanel>();
+                BattleSummaryWinPanel win;
+                // The speed button takes the saved double speed to single (open from level 6).
+                int single = FramesToSummary(out win);
                 Assert.Equal("牛魔王", win.enemyName.text);
                 // The answer's 300 silver counts up on the summary and is the player's.
                 StartTests.RunUntil(() => win.moneyResItem.resValueLabel.text == "300");
@@ -48,7 +52,35 @@ namespace Game.Tests
                 IPve pve = GameApp.Inst.ModuleMgr.GetModule<IPve>();
                 Assert.True(pve.GetPveLevelById(1, 1, 1).mHasFinish);
                 Assert.False(pve.GetPveLevelById(1, 1, 2).mLocked);
+
+                // Fought again, the speed button back to double: the battle ends in fewer frames.
+                StartTests.RunUntil(() => station.mSelectIndex == 0);
+                StartTests.Click(station.GetComponentInChildren<PVESelectionItem>().fightBt.gameObject);
+                StartTests.RunUntil(() => Application.loadedLevelName == "Match");
+                Assert.InRange(FramesToSummary(out win), 1, single - 1);
             });
+        }
+
+        // Frames from the Match scene's load to the win summary, the battle panel's speed button
+        // tapped as soon as it shows.
+        static int FramesToSummary(out BattleSummaryWinPanel win)
+        {
+            int frames = 0;
+            bool tapped = false;
+            BattleSummaryWinPanel found = null;
+            StartTests.RunUntil(() =>
+            {
+                frames++;
+                BattlePanel2 panel = Object.FindObjectOfType<BattlePanel2>();
+                if (!tapped && panel != null && panel._speedBtn.gameObject.activeInHierarchy)
+                {
+                    StartTests.Click(panel._speedBtn.gameObject);
+                    tapped = true;
+                }
+                return (found = Object.FindObjectOfType<BattleSummaryWinPanel>()) != null;
+            });
+            win = found;
+            return frames;
         }
 
         // A cave from the lobby's first building: the exploring screen lists the area's free cave,

@@ -450,9 +450,14 @@ namespace Game.Tests
                 Click(operate.GameView<FamousGeneralOperateWindow>().dictionaryBtn);
                 Assert.True(controller.IsActive());
                 operate.SetViewActive(false);
-                // The monster tab, Guan Yu's.
-                Click(controller.GameView<FamousGeneralDictionaryWindow>().selectBtMenus.selectItems[2]);
-                Click(controller.GameView<FamousGeneralDictionaryWindow>().GetComponentsInChildren<FamousGeneralCardItem>(true)[0]);
+                // Each race's tab shows its famous generals; the monster tab Guan Yu.
+                FamousGeneralDictionaryWindow dictionary = controller.GameView<FamousGeneralDictionaryWindow>();
+                for (int race = 0; race < 3; race++)
+                {
+                    Click(dictionary.selectBtMenus.selectItems[race]);
+                    Assert.NotEmpty(dictionary.GetComponentsInChildren<FamousGeneralCardItem>());
+                }
+                Click(dictionary.GetComponentsInChildren<FamousGeneralCardItem>()[0]);
 
                 Assert.True(operate.IsActive());
                 Assert.False(controller.IsActive());
