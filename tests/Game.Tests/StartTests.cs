@@ -135,9 +135,21 @@ namespace Game.Tests
             FieldInfo map = typeof(Tools.Encryption).GetField("mRotStrMap", BindingFlags.NonPublic | BindingFlags.Static);
             try
             {
-                using (GameServer.Server server = new GameServer.Server(0, serverData, null))
+                // The server answers from a copy of the folder whose chat server is this one.
+                string answers = Path.Combine(data, "answers");
+                Directory.CreateDirectory(answers);
+                foreach (string file in Directory.GetFiles(serverData))
+                {
+                    File.Copy(file, Path.Combine(answers, Path.GetFileName(file)));
+                }
+                using (GameServer.Server server = new GameServer.Server(0, answers, null))
                 {
                     server.Start();
+                    string login = Path.Combine(answers, "User.login.json");
+                    if (File.Exists(login))
+                    {
+                        File.WriteAllText(login, File.ReadAllText(login).Replace("127.0.0.1:8800", "127.0.0.1:" + server.Port));
+                    }
                     // The server read the request key; the game, a process of its own, reads it again
                     // in GameApp.Awake, and InitEncryption may fill its table only once.
                     ((Dictionary<byte, byte>)map.GetValue(null)).Clear();
