@@ -10,7 +10,8 @@ namespace Game.Tests
     {
         // The guild building, for a player without a guild, opens the guild list; its create
         // button opens the editor, whose confirm does nothing while the name is empty, and sends
-        // the name typed: the guild's main screen opens on the guild the server made.
+        // the name typed: the guild's main screen opens on the guild the server made, and its
+        // hall building shows the hall with the server's construction value.
         [Fact]
         public void GuildBuildingCreatesAGuild()
         {
@@ -25,7 +26,10 @@ namespace Game.Tests
                 editor.nameInput.value = "Azure Peak";
                 StartTests.Click(editor.btnConfirm.gameObject);
 
-                Assert.Equal("Azure Peak", StartTests.RunUntilOpen<FactionMainWindow>().factionName.text);
+                FactionMainWindow main = StartTests.RunUntilOpen<FactionMainWindow>();
+                Assert.Equal("Azure Peak", main.factionName.text);
+                StartTests.Click(main.factionBuildingItems.Find(b => b.buildingType == ArtSharedDll.FactioMainData.Building.zongmenDaDian).gameObject);
+                Assert.Equal("50", StartTests.RunUntilOpen<FactionHallWindow>().hallPanel.factionConstructLabel.text);
             });
         }
 
