@@ -207,36 +207,6 @@ public class UIPrefabPool : MonoBehaviour {
 		}
 	}
 
-    /// <summary>
-    /// The first shown copy, or null when none is shown.
-    /// </summary>
-    public T GetFirstSpawn<T>() where T : Component
-    {
-        if (spawnObjects != null)
-        {
-            for (int i = 0; i < spawnObjects.Count; i++)
-            {
-                if (NGUITools.GetActive(spawnObjects[i]))
-                {
-                    return spawnObjects[i].GetComponent<T>();
-                }
-            }
-        }
-        if (spawnOneObject != null && NGUITools.GetActive(spawnOneObject))
-        {
-            return spawnOneObject.GetComponent<T>();
-        }
-        return null;
-    }
-
-    /// <summary>
-    /// True when no copy is shown.
-    /// </summary>
-    public bool IsDspawnAll()
-    {
-        return GetFirstSpawn<Transform>() == null;
-    }
-
 	[ContextMenu("Load To Edit This Prefab")]
 	public GameObject LoadPrefab(){
 		return null;

@@ -12,7 +12,7 @@ namespace GameServer
             string portText = args.Length > 0 ? args[0] : Environment.GetEnvironmentVariable("GAME_SERVER_PORT");
             int port = string.IsNullOrEmpty(portText) ? 8800 : int.Parse(portText);
             string data = args.Length > 1 ? args[1] : Environment.GetEnvironmentVariable("GAME_SERVER_DATA");
-            using (Server server = new Server(port, data, null))
+            using (Server server = new Server(port, data))
             {
                 server.Start();
                 Console.WriteLine("GameServer: {0} acts, listening on http://127.0.0.1:{1}/", server.ActCount, server.Port);

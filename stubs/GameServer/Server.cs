@@ -38,8 +38,7 @@ namespace GameServer
         private Dictionary<string, Registration> mActs;
         private long mPushVersion;
 
-        // sourceFolder is no longer read: the acts come from the modules' own registrations.
-        public Server(int port, string dataFolder, string sourceFolder)
+        public Server(int port, string dataFolder)
         {
             mRequestedPort = port;
             mDataFolder = dataFolder;

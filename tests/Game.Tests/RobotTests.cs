@@ -24,7 +24,7 @@ namespace Game.Tests
             bool initialised = Tools.Encryption.EncryptKey == null;
             string data = Path.Combine(Path.GetTempPath(), "robot-test-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(data);
-            GameServer.Server server = new GameServer.Server(0, data, null);
+            GameServer.Server server = new GameServer.Server(0, data);
             try
             {
                 server.Start();

@@ -101,7 +101,7 @@ namespace Game.Tests
         internal static void WithServer(Action<GameServer.Server> test, string dataFolder = null)
         {
             bool initialised = Tools.Encryption.EncryptKey == null;
-            GameServer.Server server = new GameServer.Server(0, dataFolder ?? DataFolder("Server"), null);
+            GameServer.Server server = new GameServer.Server(0, dataFolder ?? DataFolder("Server"));
             try
             {
                 server.Start();

@@ -103,7 +103,7 @@ namespace Game.Tests
             FieldInfo map = typeof(Tools.Encryption).GetField("mRotStrMap", BindingFlags.NonPublic | BindingFlags.Static);
             try
             {
-                using (GameServer.Server server = new GameServer.Server(0, serverData, null))
+                using (GameServer.Server server = new GameServer.Server(0, serverData))
                 {
                     server.Start();
                     // The server read the request key; the game, a process of its own, reads it again

@@ -73,8 +73,8 @@ namespace Match
 				&& soInfo.subObjInfo.SOType == SubObjectType.Missile
 				&& TypeCaster.TypeCastWithCheck<MissileSubObjectInfo>(soInfo.subObjInfo).subType == MissileSubObjectInfo.MissileSubType.AOE)
 			{
-				// A straight missile flies without a target, so an empty affected list is allowed
-				// here.
+				// An AOE missile strikes an area rather than a target, so an empty affected list is
+				// allowed here.
 				mSkillUnits.AddLast(new SkillUnit(att_pl, sk, affected, sa, mParent, this, soInfo, mwAnimType));
 			}
 			else
