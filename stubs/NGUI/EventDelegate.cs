@@ -18,11 +18,6 @@ public class EventDelegate
         mCallback = call;
     }
 
-    public bool isValid
-    {
-        get { return mCallback != null; }
-    }
-
     public bool Execute()
     {
         if (mCallback == null)

@@ -16,11 +16,6 @@ public class TypewriterEffect : MonoBehaviour
     bool mReset = true;
     bool mActive = false;
 
-    public bool isActive
-    {
-        get { return mActive; }
-    }
-
     // Seconds the whole text takes to show.
     public float TotalTime
     {

@@ -4,7 +4,6 @@ using UnityEngine;
 
 public class UIAtlas : MonoBehaviour
 {
-    [SerializeField] Material material;
     [SerializeField] List<UISpriteData> mSprites = new List<UISpriteData>();
     [SerializeField] UIAtlas mReplacement;
 
@@ -13,17 +12,6 @@ public class UIAtlas : MonoBehaviour
     {
         get { return mReplacement; }
         set { mReplacement = value != this ? value : null; }
-    }
-
-    public Material spriteMaterial
-    {
-        get { return mReplacement != null ? mReplacement.spriteMaterial : material; }
-        set { material = value; }
-    }
-
-    public List<UISpriteData> spriteList
-    {
-        get { return mReplacement != null ? mReplacement.spriteList : mSprites; }
     }
 
     public UISpriteData GetSprite(string name)

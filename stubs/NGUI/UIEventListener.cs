@@ -7,8 +7,6 @@ public class UIEventListener : MonoBehaviour
     public delegate void VoidDelegate(GameObject go);
     public delegate void BoolDelegate(GameObject go, bool state);
 
-    public object parameter;
-
     // The project's NGUI plays this sound on a click; Sound_None is silent.
     public UISound clickSound = UISound.Sound_None;
 

@@ -12,17 +12,7 @@ public class UIGrid : UIWidgetContainer
         Vertical,
     }
 
-    public enum Sorting
-    {
-        None,
-        Alphabetic,
-        Horizontal,
-        Vertical,
-        Custom,
-    }
-
     public Arrangement arrangement = Arrangement.Horizontal;
-    public Sorting sorting = Sorting.None;
     public UIWidget.Pivot pivot = UIWidget.Pivot.TopLeft;
     public int maxPerLine = 0;
     public float cellWidth = 200f;
@@ -30,7 +20,6 @@ public class UIGrid : UIWidgetContainer
     public bool animateSmoothly = false;
     public bool hideInactive = true;
     public OnReposition onReposition;
-    public System.Comparison<Transform> onCustomSort;
 
     protected bool mReposition = false;
 
@@ -60,39 +49,7 @@ public class UIGrid : UIWidgetContainer
                 children.Add(child);
             }
         }
-        if (sorting == Sorting.Alphabetic)
-        {
-            children.Sort(SortByName);
-        }
-        else if (sorting == Sorting.Horizontal)
-        {
-            children.Sort(SortHorizontal);
-        }
-        else if (sorting == Sorting.Vertical)
-        {
-            children.Sort(SortVertical);
-        }
-        else if (sorting == Sorting.Custom && onCustomSort != null)
-        {
-            children.Sort(new BetterList<Transform>.CompareFunc(onCustomSort));
-        }
         return children;
-    }
-
-    public static int SortByName(Transform a, Transform b)
-    {
-        return string.CompareOrdinal(a.name, b.name);
-    }
-
-    public static int SortHorizontal(Transform a, Transform b)
-    {
-        return a.localPosition.x.CompareTo(b.localPosition.x);
-    }
-
-    // Top first.
-    public static int SortVertical(Transform a, Transform b)
-    {
-        return b.localPosition.y.CompareTo(a.localPosition.y);
     }
 
     protected virtual void Start()

@@ -1,4 +1,4 @@
-// Replaces NGUI: UIInput, an editable text shown in a label, with onChange and onSubmit.
+// Replaces NGUI: UIInput, an editable text shown in a label, with onChange.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -9,7 +9,6 @@ public class UIInput : UIWidgetContainer
     public UILabel label;
     public int characterLimit = 0;
     public List<EventDelegate> onChange = new List<EventDelegate>();
-    public List<EventDelegate> onSubmit = new List<EventDelegate>();
 
     [SerializeField] protected string mValue = "";
 
@@ -34,12 +33,6 @@ public class UIInput : UIWidgetContainer
             }
             Run(onChange);
         }
-    }
-
-    // Hands the text in, as the enter key does.
-    public void Submit()
-    {
-        Run(onSubmit);
     }
 
     void Run(List<EventDelegate> list)

@@ -6,7 +6,6 @@ public class UILabel : UIWidget
     public enum Overflow
     {
         ShrinkContent,
-        ClampContent,
         ResizeFreely,
         ResizeHeight,
     }
@@ -16,7 +15,6 @@ public class UILabel : UIWidget
         None,
         Shadow,
         Outline,
-        Outline8,
     }
 
     [SerializeField] string mText = "";

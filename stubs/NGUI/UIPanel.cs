@@ -9,7 +9,6 @@ public class UIPanel : UIRect
         TextureMask,
         AlphaClip,
         SoftClip,
-        ConstrainButDontClip,
     }
 
     [SerializeField] float mAlpha = 1f;
@@ -53,12 +52,6 @@ public class UIPanel : UIRect
     {
         get { return mDepth; }
         set { mDepth = value; }
-    }
-
-    public Clipping clipping
-    {
-        get { return mClipping; }
-        set { mClipping = value; }
     }
 
     public bool hasClipping

@@ -37,12 +37,6 @@ public class UIProgressBar : UIWidgetContainer
         set { mBG = value; }
     }
 
-    public FillDirection fillDirection
-    {
-        get { return mFill; }
-        set { mFill = value; }
-    }
-
     bool isHorizontal
     {
         get { return mFill == FillDirection.LeftToRight || mFill == FillDirection.RightToLeft; }

@@ -17,11 +17,6 @@ public abstract class UIRect : MonoBehaviour
         }
     }
 
-    public GameObject cachedGameObject
-    {
-        get { return gameObject; }
-    }
-
     public abstract float alpha { get; set; }
 
     // Alpha as drawn: this rect's times its parents'.

@@ -6,8 +6,6 @@ public class UIRoot : MonoBehaviour
     public enum Scaling
     {
         Flexible,
-        Constrained,
-        ConstrainedOnMobiles,
     }
 
     public Scaling scalingStyle = Scaling.Flexible;

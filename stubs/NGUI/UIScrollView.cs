@@ -15,7 +15,6 @@ public class UIScrollView : MonoBehaviour
     public enum DragEffect
     {
         None,
-        Momentum,
         MomentumAndSpring,
     }
 
@@ -48,11 +47,6 @@ public class UIScrollView : MonoBehaviour
             }
             return mPanel;
         }
-    }
-
-    public bool isDragging
-    {
-        get { return mPressed; }
     }
 
     // The content's box in the scroll view's own space.

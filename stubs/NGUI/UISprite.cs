@@ -6,10 +6,7 @@ public class UISprite : UIWidget
     public enum Type
     {
         Simple,
-        Sliced,
-        Tiled,
         Filled,
-        Advanced,
     }
 
     [SerializeField] UIAtlas mAtlas;

@@ -9,23 +9,13 @@ public class UITable : UIWidgetContainer
     public enum Direction
     {
         Down,
-        Up,
-    }
-
-    public enum Sorting
-    {
-        None,
-        Alphabetic,
-        Custom,
     }
 
     public int columns = 0;
     public Direction direction = Direction.Down;
-    public Sorting sorting = Sorting.None;
     public bool hideInactive = true;
     public Vector2 padding = Vector2.zero;
     public OnReposition onReposition;
-    public System.Comparison<Transform> onCustomSort;
 
     protected bool mReposition = false;
 
@@ -52,14 +42,6 @@ public class UITable : UIWidgetContainer
             {
                 children.Add(child);
             }
-        }
-        if (sorting == Sorting.Alphabetic)
-        {
-            children.Sort(UIGrid.SortByName);
-        }
-        else if (sorting == Sorting.Custom && onCustomSort != null)
-        {
-            children.Sort(onCustomSort);
         }
         return children;
     }

@@ -4,18 +4,11 @@ using UnityEngine;
 public class UITexture : UIWidget
 {
     [SerializeField] Texture mTexture;
-    [SerializeField] Material mMat;
 
     public Texture mainTexture
     {
         get { return mTexture; }
         set { mTexture = value; }
-    }
-
-    public Material material
-    {
-        get { return mMat; }
-        set { mMat = value; }
     }
 
     // Takes the texture's own size.

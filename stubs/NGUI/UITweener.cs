@@ -29,7 +29,6 @@ public abstract class UITweener : MonoBehaviour
     public bool ignoreTimeScale = true;
     public float delay = 0f;
     public float duration = 1f;
-    public int tweenGroup = 0;
     // When set, the eased factor is mapped through it before it is shown.
     public AnimationCurve animationCurve;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
@@ -52,12 +51,6 @@ public abstract class UITweener : MonoBehaviour
             }
             return mAmountPerDelta;
         }
-    }
-
-    public float tweenFactor
-    {
-        get { return mFactor; }
-        set { mFactor = Mathf.Clamp01(value); }
     }
 
     protected virtual void Update()

@@ -39,8 +39,6 @@ namespace UnityEngine
             }
         }
 
-        public bool animatePhysics { get; set; }
-
         public bool isPlaying
         {
             get
@@ -113,29 +111,11 @@ namespace UnityEngine
             }
         }
 
-        public void RemoveClip(string clipName)
-        {
-            List<AnimationState> states = States;
-            int index = mNames.IndexOf(clipName);
-            if (index >= 0)
-            {
-                mClips.RemoveAt(index);
-                mNames.RemoveAt(index);
-                states.RemoveAt(index);
-            }
-        }
-
         public AnimationClip GetClip(string name)
         {
             ImportClips();
             int index = mNames.IndexOf(name);
             return index >= 0 ? mClips[index] : null;
-        }
-
-        public int GetClipCount()
-        {
-            ImportClips();
-            return mClips.Count;
         }
 
         public bool IsPlaying(string name)
@@ -148,11 +128,6 @@ namespace UnityEngine
         {
             ImportClips();
             return clip != null && Play(DefaultStateName());
-        }
-
-        public bool Play(PlayMode mode)
-        {
-            return Play();
         }
 
         // Stops the other states; a state already playing goes on without rewinding.
@@ -174,34 +149,9 @@ namespace UnityEngine
             return true;
         }
 
-        public bool Play(string animation, PlayMode mode)
-        {
-            return Play(animation);
-        }
-
-        // Nothing is blended in the stand-in, so a cross-fade switches at once.
-        public void CrossFade(string animation)
-        {
-            Play(animation);
-        }
-
         public void CrossFade(string animation, float fadeLength)
         {
             Play(animation);
-        }
-
-        public void CrossFade(string animation, float fadeLength, PlayMode mode)
-        {
-            Play(animation);
-        }
-
-        public void Blend(string animation)
-        {
-            AnimationState s = this[animation];
-            if (s != null && !s.enabled)
-            {
-                s.Play();
-            }
         }
 
         public void Stop()
@@ -218,23 +168,6 @@ namespace UnityEngine
             if (s != null)
             {
                 s.Stop();
-            }
-        }
-
-        public void Rewind()
-        {
-            foreach (AnimationState s in States)
-            {
-                s.time = 0f;
-            }
-        }
-
-        public void Rewind(string name)
-        {
-            AnimationState s = this[name];
-            if (s != null)
-            {
-                s.time = 0f;
             }
         }
 

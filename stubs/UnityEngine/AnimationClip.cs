@@ -19,9 +19,5 @@ namespace UnityEngine
         public float frameRate { get; set; }
 
         public WrapMode wrapMode { get; set; }
-
-        public bool legacy { get; set; }
-
-        public Bounds localBounds { get; set; }
     }
 }

@@ -59,16 +59,6 @@ namespace UnityEngine
             }
         }
 
-        public int length
-        {
-            get { return mKeys.Count; }
-        }
-
-        public Keyframe this[int index]
-        {
-            get { return mKeys[index]; }
-        }
-
         public int AddKey(Keyframe key)
         {
             int index = 0;
@@ -108,17 +98,6 @@ namespace UnityEngine
             key.inTangent = slope;
             key.outTangent = slope;
             mKeys[index] = key;
-        }
-
-        public void MoveKey(int index, Keyframe key)
-        {
-            mKeys.RemoveAt(index);
-            AddKey(key);
-        }
-
-        public void RemoveKey(int index)
-        {
-            mKeys.RemoveAt(index);
         }
 
         public float Evaluate(float time)

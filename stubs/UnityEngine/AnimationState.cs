@@ -21,11 +21,6 @@ namespace UnityEngine
             layer = 0;
         }
 
-        public AnimationClip clip
-        {
-            get { return mClip; }
-        }
-
         public string name { get; set; }
 
         public int layer { get; set; }
@@ -83,16 +78,6 @@ namespace UnityEngine
                 Advance();
                 mTime = value;
             }
-        }
-
-        public float normalizedTime
-        {
-            get
-            {
-                float len = length;
-                return len > 0f ? time / len : 0f;
-            }
-            set { time = value * length; }
         }
 
         internal void Play()

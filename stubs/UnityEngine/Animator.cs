@@ -10,34 +10,9 @@ namespace UnityEngine
         internal float mNormalizedTime;
         internal float mLength;
 
-        public int nameHash
-        {
-            get { return mNameHash; }
-        }
-
-        public int shortNameHash
-        {
-            get { return mNameHash; }
-        }
-
         public float normalizedTime
         {
             get { return mNormalizedTime; }
-        }
-
-        public float length
-        {
-            get { return mLength; }
-        }
-
-        public bool loop
-        {
-            get { return false; }
-        }
-
-        public bool IsName(string name)
-        {
-            return Animator.StringToHash(name) == mNameHash;
         }
     }
 
@@ -45,9 +20,6 @@ namespace UnityEngine
     {
         private const float kStateLength = 1f;
 
-        private readonly Dictionary<int, float> mFloats = new Dictionary<int, float>();
-        private readonly Dictionary<int, int> mInts = new Dictionary<int, int>();
-        private readonly Dictionary<int, bool> mBools = new Dictionary<int, bool>();
         private int mStateHash;
         private float mNormalizedTime;
         private float mStamp;
@@ -70,8 +42,6 @@ namespace UnityEngine
             }
         }
 
-        public bool applyRootMotion { get; set; }
-
         public static int StringToHash(string name)
         {
             int hash = 17;
@@ -90,16 +60,6 @@ namespace UnityEngine
             info.mNormalizedTime = mNormalizedTime;
             info.mLength = kStateLength;
             return info;
-        }
-
-        public void Play(string stateName)
-        {
-            Play(stateName, -1, float.NegativeInfinity);
-        }
-
-        public void Play(string stateName, int layer)
-        {
-            Play(stateName, layer, float.NegativeInfinity);
         }
 
         // A normalizedTime of negative infinity keeps the time when the state is already current.
@@ -123,49 +83,6 @@ namespace UnityEngine
         {
             Advance();
             mNormalizedTime += deltaTime * mSpeed / kStateLength;
-        }
-
-        public void SetFloat(string name, float value)
-        {
-            mFloats[StringToHash(name)] = value;
-        }
-
-        public float GetFloat(string name)
-        {
-            float v;
-            return mFloats.TryGetValue(StringToHash(name), out v) ? v : 0f;
-        }
-
-        public void SetInteger(string name, int value)
-        {
-            mInts[StringToHash(name)] = value;
-        }
-
-        public int GetInteger(string name)
-        {
-            int v;
-            return mInts.TryGetValue(StringToHash(name), out v) ? v : 0;
-        }
-
-        public void SetBool(string name, bool value)
-        {
-            mBools[StringToHash(name)] = value;
-        }
-
-        public bool GetBool(string name)
-        {
-            bool v;
-            return mBools.TryGetValue(StringToHash(name), out v) && v;
-        }
-
-        public void SetTrigger(string name)
-        {
-            SetBool(name, true);
-        }
-
-        public void ResetTrigger(string name)
-        {
-            SetBool(name, false);
         }
 
         // Time counts only while the animator is enabled on an active object, as far as the checks

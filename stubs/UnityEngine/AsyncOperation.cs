@@ -5,26 +5,9 @@ namespace UnityEngine
     {
         internal bool mDone;
         internal float mProgress;
-        bool mAllowSceneActivation = true;
 
         internal AsyncOperation()
         {
-        }
-
-        public bool isDone
-        {
-            get { return mDone; }
-        }
-
-        public float progress
-        {
-            get { return mProgress; }
-        }
-
-        public bool allowSceneActivation
-        {
-            get { return mAllowSceneActivation; }
-            set { mAllowSceneActivation = value; }
         }
 
         internal void Complete()

@@ -18,29 +18,9 @@ namespace UnityEngine
             get { return mLength; }
         }
 
-        public int samples
-        {
-            get { return (int)(mLength * frequency); }
-        }
-
         public int frequency { get; private set; }
 
         public int channels { get; private set; }
-
-        public bool isReadyToPlay
-        {
-            get { return true; }
-        }
-
-        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
-        {
-            AudioClip clip = new AudioClip();
-            clip.name = name;
-            clip.channels = channels;
-            clip.frequency = frequency;
-            clip.mLength = frequency > 0 ? (float)lengthSamples / frequency : 0f;
-            return clip;
-        }
     }
 
     public class AudioSource : Behaviour
@@ -65,23 +45,10 @@ namespace UnityEngine
 
         public bool playOnAwake { get; set; }
 
-        public int priority { get; set; }
-
         public float volume
         {
             get { return mVolume; }
             set { mVolume = Mathf.Clamp01(value); }
-        }
-
-        public float pitch
-        {
-            get { return mPitch; }
-            set
-            {
-                float t = Elapsed();
-                mPitch = value;
-                Restart(t);
-            }
         }
 
         public bool isPlaying
@@ -126,38 +93,10 @@ namespace UnityEngine
             Restart(0f);
         }
 
-        public void Play(ulong delay)
-        {
-            Play();
-        }
-
         public void Stop()
         {
             mPlaying = false;
             mPaused = false;
-        }
-
-        public void Pause()
-        {
-            if (mPlaying && !mPaused)
-            {
-                mPosition = Elapsed();
-                mPaused = true;
-            }
-        }
-
-        public void UnPause()
-        {
-            if (mPaused)
-            {
-                mPaused = false;
-                Restart(mPosition);
-            }
-        }
-
-        // A one-shot sound does not change what the source itself plays.
-        public void PlayOneShot(AudioClip clip)
-        {
         }
 
         public void PlayOneShot(AudioClip clip, float volumeScale)
@@ -218,7 +157,5 @@ namespace UnityEngine
             get { return mVolume; }
             set { mVolume = value; }
         }
-
-        public static bool pause { get; set; }
     }
 }

@@ -68,11 +68,6 @@ namespace UnityEngine
             }
         }
 
-        public static int allCamerasCount
-        {
-            get { return allCameras.Length; }
-        }
-
         public float fieldOfView { get; set; }
         public float nearClipPlane { get; set; }
         public float farClipPlane { get; set; }
@@ -131,11 +126,6 @@ namespace UnityEngine
                 return r.height > 0f ? r.width / r.height : 1f;
             }
             set { mAspect = value; }
-        }
-
-        public void ResetAspect()
-        {
-            mAspect = -1f;
         }
 
         // Camera space looks down -z, as the engine's does; scale plays no part.
@@ -259,14 +249,6 @@ namespace UnityEngine
         }
 
         public void RenderWithShader(Shader shader, string replacementTag)
-        {
-        }
-
-        public void SetReplacementShader(Shader shader, string replacementTag)
-        {
-        }
-
-        public void ResetReplacementShader()
         {
         }
     }

@@ -17,12 +17,6 @@ namespace UnityEngine
         {
             get { return new Bounds(transform.position, Vector3.zero); }
         }
-
-        public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
-        {
-            hitInfo = new RaycastHit();
-            return false;
-        }
     }
 
     public class BoxCollider : Collider

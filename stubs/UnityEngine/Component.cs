@@ -88,11 +88,6 @@ namespace UnityEngine
             return mGameObject.GetComponents<T>();
         }
 
-        public Component[] GetComponents(Type type)
-        {
-            return mGameObject.GetComponents(type);
-        }
-
         public T GetComponentInChildren<T>()
         {
             return mGameObject.GetComponentInChildren<T>();
@@ -112,6 +107,5 @@ namespace UnityEngine
         {
             return mGameObject.GetComponentInParent<T>();
         }
-
     }
 }

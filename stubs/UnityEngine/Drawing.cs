@@ -5,8 +5,6 @@ namespace UnityEngine
     {
         public static Color color { get; set; }
 
-        public static Matrix4x4 matrix { get; set; }
-
         public static void DrawLine(Vector3 from, Vector3 to)
         {
         }
@@ -14,39 +12,17 @@ namespace UnityEngine
         public static void DrawSphere(Vector3 center, float radius)
         {
         }
-
-        public static void DrawWireSphere(Vector3 center, float radius)
-        {
-        }
-
-        public static void DrawCube(Vector3 center, Vector3 size)
-        {
-        }
-
-        public static void DrawWireCube(Vector3 center, Vector3 size)
-        {
-        }
     }
 
     // Nobody clicks the immediate-mode GUI of the stand-in, so its buttons report no click.
     public class GUI
     {
-        public static Color color { get; set; }
-
-        public static bool enabled { get; set; }
-
-        public static int depth { get; set; }
-
         public static bool Button(Rect position, string text)
         {
             return false;
         }
 
         public static void Label(Rect position, string text)
-        {
-        }
-
-        public static void Box(Rect position, string text)
         {
         }
 
@@ -73,10 +49,6 @@ namespace UnityEngine
         {
             return false;
         }
-
-        public static void Label(string text, params GUILayoutOption[] options)
-        {
-        }
     }
 
     public sealed class Graphics
@@ -86,10 +58,6 @@ namespace UnityEngine
         }
 
         public static void Blit(Texture source, RenderTexture dest, Material mat)
-        {
-        }
-
-        public static void Blit(Texture source, RenderTexture dest, Material mat, int pass)
         {
         }
 

@@ -66,16 +66,6 @@ namespace UnityEngine
             sScenes[name] = build;
         }
 
-        public static void LoadScene(int index)
-        {
-            if (index < 0 || index >= sSceneNames.Count)
-            {
-                Warn("Level " + index + " is not registered");
-                return;
-            }
-            LoadScene(sSceneNames[index]);
-        }
-
         public static void LoadScene(string name)
         {
             Action build;

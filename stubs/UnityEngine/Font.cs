@@ -7,9 +7,6 @@ namespace UnityEngine
     public enum FontStyle
     {
         Normal = 0,
-        Bold = 1,
-        Italic = 2,
-        BoldAndItalic = 3
     }
 
     public struct CharacterInfo
@@ -41,24 +38,7 @@ namespace UnityEngine
 
         public string[] fontNames { get; set; }
 
-        public Material material { get; set; }
-
         public int fontSize { get; set; }
-
-        public bool dynamic
-        {
-            get { return true; }
-        }
-
-        public CharacterInfo[] characterInfo
-        {
-            get
-            {
-                CharacterInfo[] all = new CharacterInfo[mGlyphs.Count];
-                mGlyphs.Values.CopyTo(all, 0);
-                return all;
-            }
-        }
 
         // A character the font has: not a control, surrogate, private-use or unassigned code point.
         public bool HasCharacter(char c)
@@ -78,11 +58,6 @@ namespace UnityEngine
         public void RequestCharactersInTexture(string characters)
         {
             RequestCharactersInTexture(characters, 0, FontStyle.Normal);
-        }
-
-        public void RequestCharactersInTexture(string characters, int size)
-        {
-            RequestCharactersInTexture(characters, size, FontStyle.Normal);
         }
 
         // Wide (East Asian) glyphs advance by the size, others by half of it.
@@ -113,11 +88,6 @@ namespace UnityEngine
         public bool GetCharacterInfo(char ch, out CharacterInfo info)
         {
             return GetCharacterInfo(ch, out info, 0, FontStyle.Normal);
-        }
-
-        public bool GetCharacterInfo(char ch, out CharacterInfo info, int size)
-        {
-            return GetCharacterInfo(ch, out info, size, FontStyle.Normal);
         }
 
         public bool GetCharacterInfo(char ch, out CharacterInfo info, int size, FontStyle style)

@@ -1,4 +1,4 @@
-// Stands in for the Unity engine: LayerMask, layer names and bit masks.
+// Stands in for the Unity engine: LayerMask, layer names and their numbers.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -11,26 +11,6 @@ namespace UnityEngine
         {
             "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", ""
         };
-
-        private int mMask;
-
-        public int value
-        {
-            get { return mMask; }
-            set { mMask = value; }
-        }
-
-        public static implicit operator int(LayerMask mask)
-        {
-            return mask.mMask;
-        }
-
-        public static implicit operator LayerMask(int intVal)
-        {
-            LayerMask mask = new LayerMask();
-            mask.mMask = intVal;
-            return mask;
-        }
 
         public static int NameToLayer(string layerName)
         {
@@ -52,28 +32,6 @@ namespace UnityEngine
                 mNames.Add(layerName);
                 return mNames.Count - 1;
             }
-        }
-
-        public static string LayerToName(int layer)
-        {
-            lock (mNames)
-            {
-                return layer >= 0 && layer < mNames.Count ? mNames[layer] : "";
-            }
-        }
-
-        public static int GetMask(params string[] layerNames)
-        {
-            int mask = 0;
-            foreach (string name in layerNames)
-            {
-                int layer = NameToLayer(name);
-                if (layer >= 0)
-                {
-                    mask |= 1 << layer;
-                }
-            }
-            return mask;
         }
     }
 }

@@ -71,12 +71,6 @@ namespace UnityEngine
             set { mRenderQueue = value; }
         }
 
-        public Color color
-        {
-            get { return GetColor("_Color"); }
-            set { SetColor("_Color", value); }
-        }
-
         public Texture mainTexture
         {
             get { return GetTexture("_MainTex"); }
@@ -93,24 +87,6 @@ namespace UnityEngine
         {
             get { return GetTextureScale("_MainTex"); }
             set { SetTextureScale("_MainTex", value); }
-        }
-
-        public string[] shaderKeywords
-        {
-            get { return mKeywords.ToArray(); }
-            set
-            {
-                mKeywords.Clear();
-                if (value != null)
-                {
-                    mKeywords.AddRange(value);
-                }
-            }
-        }
-
-        public int passCount
-        {
-            get { return 1; }
         }
 
         public bool HasProperty(string propertyName)
@@ -140,36 +116,9 @@ namespace UnityEngine
             mFloats[propertyName] = value;
         }
 
-        public float GetFloat(string propertyName)
-        {
-            float f;
-            return mFloats.TryGetValue(propertyName, out f) ? f : 0f;
-        }
-
-        public void SetInt(string propertyName, int value)
-        {
-            SetFloat(propertyName, value);
-        }
-
-        public int GetInt(string propertyName)
-        {
-            return (int)GetFloat(propertyName);
-        }
-
         public void SetVector(string propertyName, Vector4 value)
         {
             mVectors[propertyName] = value;
-        }
-
-        public Vector4 GetVector(string propertyName)
-        {
-            Vector4 v;
-            if (mVectors.TryGetValue(propertyName, out v))
-            {
-                return v;
-            }
-            Color c;
-            return mColors.TryGetValue(propertyName, out c) ? (Vector4)c : Vector4.zero;
         }
 
         public void SetTexture(string propertyName, Texture value)
@@ -203,34 +152,6 @@ namespace UnityEngine
         {
             Vector2 v;
             return mScales.TryGetValue(propertyName, out v) ? v : Vector2.one;
-        }
-
-        public void EnableKeyword(string keyword)
-        {
-            if (!mKeywords.Contains(keyword))
-            {
-                mKeywords.Add(keyword);
-            }
-        }
-
-        public void DisableKeyword(string keyword)
-        {
-            mKeywords.Remove(keyword);
-        }
-
-        public bool IsKeywordEnabled(string keyword)
-        {
-            return mKeywords.Contains(keyword);
-        }
-
-        public bool SetPass(int pass)
-        {
-            return true;
-        }
-
-        public void CopyPropertiesFromMaterial(Material source)
-        {
-            CopyFrom(source);
         }
 
         private void CopyFrom(Material source)

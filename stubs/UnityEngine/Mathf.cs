@@ -6,8 +6,6 @@ namespace UnityEngine
     public struct Mathf
     {
         public const float PI = (float)Math.PI;
-        public const float Infinity = float.PositiveInfinity;
-        public const float NegativeInfinity = float.NegativeInfinity;
         public const float Deg2Rad = PI / 180f;
         public const float Rad2Deg = 180f / PI;
         public static readonly float Epsilon = float.Epsilon;
@@ -15,39 +13,15 @@ namespace UnityEngine
         public static float Sin(float f) { return (float)Math.Sin(f); }
         public static float Cos(float f) { return (float)Math.Cos(f); }
         public static float Tan(float f) { return (float)Math.Tan(f); }
-        public static float Asin(float f) { return (float)Math.Asin(f); }
         public static float Acos(float f) { return (float)Math.Acos(f); }
-        public static float Atan(float f) { return (float)Math.Atan(f); }
-        public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
-        public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
         public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
         public static float Exp(float power) { return (float)Math.Exp(power); }
-        public static float Log(float f) { return (float)Math.Log(f); }
-        public static float Log(float f, float p) { return (float)Math.Log(f, p); }
-        public static float Log10(float f) { return (float)Math.Log10(f); }
         public static float Abs(float f) { return Math.Abs(f); }
         public static int Abs(int value) { return Math.Abs(value); }
         public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
 
         public static float Min(float a, float b) { return a < b ? a : b; }
         public static int Min(int a, int b) { return a < b ? a : b; }
-
-        public static float Min(params float[] values)
-        {
-            if (values.Length == 0)
-            {
-                return 0f;
-            }
-            float m = values[0];
-            for (int i = 1; i < values.Length; i++)
-            {
-                if (values[i] < m)
-                {
-                    m = values[i];
-                }
-            }
-            return m;
-        }
 
         public static int Min(params int[] values)
         {
@@ -76,23 +50,6 @@ namespace UnityEngine
                 return 0f;
             }
             float m = values[0];
-            for (int i = 1; i < values.Length; i++)
-            {
-                if (values[i] > m)
-                {
-                    m = values[i];
-                }
-            }
-            return m;
-        }
-
-        public static int Max(params int[] values)
-        {
-            if (values.Length == 0)
-            {
-                return 0;
-            }
-            int m = values[0];
             for (int i = 1; i < values.Length; i++)
             {
                 if (values[i] > m)
@@ -138,25 +95,6 @@ namespace UnityEngine
             return a + (b - a) * Clamp01(t);
         }
 
-        public static float LerpUnclamped(float a, float b, float t)
-        {
-            return a + (b - a) * t;
-        }
-
-        public static float InverseLerp(float a, float b, float value)
-        {
-            if (a == b)
-            {
-                return 0f;
-            }
-            return Clamp01((value - a) / (b - a));
-        }
-
-        public static float LerpAngle(float a, float b, float t)
-        {
-            return a + DeltaAngle(a, b) * Clamp01(t);
-        }
-
         public static float MoveTowards(float current, float target, float maxDelta)
         {
             if (Abs(target - current) <= maxDelta)
@@ -164,13 +102,6 @@ namespace UnityEngine
                 return target;
             }
             return current + Sign(target - current) * maxDelta;
-        }
-
-        public static float SmoothStep(float from, float to, float t)
-        {
-            t = Clamp01(t);
-            t = t * t * (3f - 2f * t);
-            return from + (to - from) * t;
         }
 
         public static float Repeat(float t, float length)
@@ -182,36 +113,6 @@ namespace UnityEngine
         {
             t = Repeat(t, length * 2f);
             return length - Abs(t - length);
-        }
-
-        public static float DeltaAngle(float current, float target)
-        {
-            float delta = Repeat(target - current, 360f);
-            if (delta > 180f)
-            {
-                delta -= 360f;
-            }
-            return delta;
-        }
-
-        public static bool Approximately(float a, float b)
-        {
-            return Abs(b - a) < Max(1E-06f * Max(Abs(a), Abs(b)), Epsilon * 8f);
-        }
-
-        public static bool IsPowerOfTwo(int value)
-        {
-            return value > 0 && (value & (value - 1)) == 0;
-        }
-
-        public static int NextPowerOfTwo(int value)
-        {
-            int p = 1;
-            while (p < value)
-            {
-                p <<= 1;
-            }
-            return p;
         }
     }
 }

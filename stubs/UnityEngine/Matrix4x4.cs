@@ -98,27 +98,6 @@ namespace UnityEngine
             return new Vector4(this[0, i], this[1, i], this[2, i], this[3, i]);
         }
 
-        public Vector4 GetRow(int i)
-        {
-            return new Vector4(this[i, 0], this[i, 1], this[i, 2], this[i, 3]);
-        }
-
-        public void SetColumn(int i, Vector4 v)
-        {
-            this[0, i] = v.x;
-            this[1, i] = v.y;
-            this[2, i] = v.z;
-            this[3, i] = v.w;
-        }
-
-        public void SetRow(int i, Vector4 v)
-        {
-            this[i, 0] = v.x;
-            this[i, 1] = v.y;
-            this[i, 2] = v.z;
-            this[i, 3] = v.w;
-        }
-
         public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
         {
             float xx = q.x * q.x;
@@ -179,27 +158,6 @@ namespace UnityEngine
             m.m23 = 2f * zFar * zNear / (zNear - zFar);
             m.m32 = -1f;
             return m;
-        }
-
-        public Matrix4x4 transpose
-        {
-            get
-            {
-                Matrix4x4 t = new Matrix4x4();
-                for (int r = 0; r < 4; r++)
-                {
-                    for (int c = 0; c < 4; c++)
-                    {
-                        t[r, c] = this[c, r];
-                    }
-                }
-                return t;
-            }
-        }
-
-        public bool isIdentity
-        {
-            get { return this == identity; }
         }
 
         public Matrix4x4 inverse

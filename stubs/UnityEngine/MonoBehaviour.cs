@@ -15,11 +15,6 @@ namespace UnityEngine
             return EngineHost.StartCoroutine(this, routine, null);
         }
 
-        public Coroutine StartCoroutine(string methodName)
-        {
-            return StartCoroutine(methodName, null);
-        }
-
         public Coroutine StartCoroutine(string methodName, object value)
         {
             IEnumerator routine = EngineHost.Call(this, methodName, value, value != null) as IEnumerator;

@@ -31,19 +31,12 @@ namespace UnityEngine
         public float startLifetime { get; set; }
         public float startSpeed { get; set; }
         public float startSize { get; set; }
-        public float startRotation { get; set; }
         public Color startColor { get; set; }
-        public float gravityModifier { get; set; }
         public float playbackSpeed { get; set; }
         public float emissionRate { get; set; }
         public bool enableEmission { get; set; }
         public int maxParticles { get; set; }
         public ParticleSystemSimulationSpace simulationSpace { get; set; }
-
-        public int particleCount
-        {
-            get { return 0; }
-        }
 
         // A particle system always stands on a renderer of its own.
         public new Renderer renderer
@@ -78,20 +71,6 @@ namespace UnityEngine
             }
         }
 
-        public bool isPaused
-        {
-            get { return mPaused; }
-        }
-
-        public bool isStopped
-        {
-            get
-            {
-                Advance();
-                return !mPlaying;
-            }
-        }
-
         public void Play()
         {
             Play(true);
@@ -109,11 +88,6 @@ namespace UnityEngine
                 ps.mPlaying = true;
                 ps.mPaused = false;
             }
-        }
-
-        public void Stop()
-        {
-            Stop(true);
         }
 
         public void Stop(bool withChildren)
@@ -150,28 +124,6 @@ namespace UnityEngine
 
         public void Clear(bool withChildren)
         {
-        }
-
-        public bool IsAlive()
-        {
-            return IsAlive(true);
-        }
-
-        public bool IsAlive(bool withChildren)
-        {
-            foreach (ParticleSystem ps in Systems(withChildren))
-            {
-                if (ps.isPlaying)
-                {
-                    return true;
-                }
-            }
-            return false;
-        }
-
-        public void Simulate(float t)
-        {
-            Simulate(t, true, true);
         }
 
         public void Simulate(float t, bool withChildren)

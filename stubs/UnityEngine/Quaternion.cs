@@ -22,32 +22,6 @@ namespace UnityEngine
 
         public static Quaternion identity { get { return new Quaternion(0f, 0f, 0f, 1f); } }
 
-        public float this[int index]
-        {
-            get
-            {
-                switch (index)
-                {
-                    case 0: return x;
-                    case 1: return y;
-                    case 2: return z;
-                    case 3: return w;
-                }
-                throw new IndexOutOfRangeException("Invalid Quaternion index");
-            }
-            set
-            {
-                switch (index)
-                {
-                    case 0: x = value; break;
-                    case 1: y = value; break;
-                    case 2: z = value; break;
-                    case 3: w = value; break;
-                    default: throw new IndexOutOfRangeException("Invalid Quaternion index");
-                }
-            }
-        }
-
         public void Set(float newX, float newY, float newZ, float newW)
         {
             x = newX;
@@ -72,15 +46,6 @@ namespace UnityEngine
             float half = angle * Mathf.Deg2Rad * 0.5f;
             float s = (float)Math.Sin(half);
             return new Quaternion(n.x * s, n.y * s, n.z * s, (float)Math.Cos(half));
-        }
-
-        public void ToAngleAxis(out float angle, out Vector3 axis)
-        {
-            Quaternion q = Normalize(this);
-            float cw = Mathf.Clamp(q.w, -1f, 1f);
-            angle = 2f * (float)Math.Acos(cw) * Mathf.Rad2Deg;
-            float s = (float)Math.Sqrt(1f - cw * cw);
-            axis = s < 1E-05f ? Vector3.right : new Vector3(q.x / s, q.y / s, q.z / s);
         }
 
         public static Quaternion Euler(float x, float y, float z)
@@ -230,13 +195,6 @@ namespace UnityEngine
             return new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
         }
 
-        public Quaternion normalized { get { return Normalize(this); } }
-
-        public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
-        {
-            return LerpUnclamped(a, b, Mathf.Clamp01(t));
-        }
-
         public static Quaternion LerpUnclamped(Quaternion a, Quaternion b, float t)
         {
             float sign = Dot(a, b) < 0f ? -1f : 1f;
@@ -245,11 +203,6 @@ namespace UnityEngine
                 a.y + (b.y * sign - a.y) * t,
                 a.z + (b.z * sign - a.z) * t,
                 a.w + (b.w * sign - a.w) * t));
-        }
-
-        public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
-        {
-            return SlerpUnclamped(a, b, Mathf.Clamp01(t));
         }
 
         public static Quaternion SlerpUnclamped(Quaternion a, Quaternion b, float t)
@@ -269,16 +222,6 @@ namespace UnityEngine
             float wa = (float)(Math.Sin((1.0 - t) * theta) / sinTheta);
             float wb = (float)(Math.Sin(t * theta) / sinTheta);
             return Normalize(new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb));
-        }
-
-        public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
-        {
-            float angle = Angle(from, to);
-            if (angle == 0f)
-            {
-                return to;
-            }
-            return SlerpUnclamped(from, to, Math.Min(1f, maxDegreesDelta / angle));
         }
 
         public static Quaternion operator *(Quaternion a, Quaternion b)

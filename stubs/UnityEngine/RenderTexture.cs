@@ -5,9 +5,6 @@ namespace UnityEngine
 {
     public enum RenderTextureFormat
     {
-        ARGB32 = 0,
-        Depth = 1,
-        ARGBHalf = 2,
         Default = 7
     }
 
@@ -34,8 +31,6 @@ namespace UnityEngine
             this.format = format;
         }
 
-        public static RenderTexture active { get; set; }
-
         public int depth { get; set; }
 
         public RenderTextureFormat format { get; set; }
@@ -46,27 +41,13 @@ namespace UnityEngine
             return true;
         }
 
-        public bool IsCreated()
-        {
-            return mCreated;
-        }
-
         public void Release()
         {
             mCreated = false;
         }
 
-        public void DiscardContents()
-        {
-        }
-
         public void MarkRestoreExpected()
         {
-        }
-
-        public static RenderTexture GetTemporary(int width, int height)
-        {
-            return GetTemporary(width, height, 0, RenderTextureFormat.Default);
         }
 
         public static RenderTexture GetTemporary(int width, int height, int depthBuffer)

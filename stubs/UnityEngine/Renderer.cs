@@ -14,28 +14,6 @@ namespace UnityEngine
             set { mEnabled = value; }
         }
 
-        public bool isVisible
-        {
-            get { return mEnabled && gameObject != null && gameObject.activeInHierarchy; }
-        }
-
-        public bool castShadows { get; set; }
-
-        public bool receiveShadows { get; set; }
-
-        public int lightmapIndex { get; set; }
-
-        public int sortingOrder { get; set; }
-
-        public string sortingLayerName { get; set; }
-
-        public int sortingLayerID { get; set; }
-
-        public virtual Bounds bounds
-        {
-            get { return new Bounds(transform.position, Vector3.zero); }
-        }
-
         public Material sharedMaterial
         {
             get { return mMaterials.Length > 0 ? mMaterials[0] : null; }
@@ -120,11 +98,6 @@ namespace UnityEngine
 
     public class SkinnedMeshRenderer : Renderer
     {
-        public Transform rootBone { get; set; }
-
-        public Transform[] bones { get; set; }
-
-        public Bounds localBounds { get; set; }
     }
 
     public class ParticleSystemRenderer : Renderer
@@ -145,8 +118,6 @@ namespace UnityEngine
         public float startWidth { get; set; }
 
         public float endWidth { get; set; }
-
-        public bool autodestruct { get; set; }
     }
 
     public class LineRenderer : Renderer
@@ -159,11 +130,6 @@ namespace UnityEngine
         }
 
         public bool useWorldSpace { get; set; }
-
-        public int positionCount
-        {
-            get { return mPositions.Count; }
-        }
 
         public void SetVertexCount(int count)
         {
@@ -181,30 +147,5 @@ namespace UnityEngine
         {
             mPositions[index] = position;
         }
-
-        public Vector3 GetPosition(int index)
-        {
-            return mPositions[index];
-        }
-
-        public void SetWidth(float start, float end)
-        {
-            startWidth = start;
-            endWidth = end;
-        }
-
-        public void SetColors(Color start, Color end)
-        {
-            startColor = start;
-            endColor = end;
-        }
-
-        public float startWidth { get; set; }
-
-        public float endWidth { get; set; }
-
-        public Color startColor { get; set; }
-
-        public Color endColor { get; set; }
     }
 }

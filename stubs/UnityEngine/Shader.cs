@@ -6,8 +6,6 @@ namespace UnityEngine
     public sealed class Shader : Object
     {
         private static readonly Dictionary<string, Shader> mShaders = new Dictionary<string, Shader>();
-        private static readonly Dictionary<string, int> mPropertyIds = new Dictionary<string, int>();
-        private static readonly Dictionary<string, object> mGlobals = new Dictionary<string, object>();
 
         private Shader()
         {
@@ -20,8 +18,6 @@ namespace UnityEngine
         }
 
         public int renderQueue { get; private set; }
-
-        public int maximumLOD { get; set; }
 
         // Every shader name is found: the shader stands for itself by name.
         public static Shader Find(string name)
@@ -45,40 +41,6 @@ namespace UnityEngine
                 }
                 return shader;
             }
-        }
-
-        public static int PropertyToID(string name)
-        {
-            lock (mPropertyIds)
-            {
-                int id;
-                if (!mPropertyIds.TryGetValue(name, out id))
-                {
-                    id = mPropertyIds.Count + 1;
-                    mPropertyIds[name] = id;
-                }
-                return id;
-            }
-        }
-
-        public static void SetGlobalFloat(string propertyName, float value)
-        {
-            mGlobals[propertyName] = value;
-        }
-
-        public static void SetGlobalColor(string propertyName, Color value)
-        {
-            mGlobals[propertyName] = value;
-        }
-
-        public static void SetGlobalVector(string propertyName, Vector4 value)
-        {
-            mGlobals[propertyName] = value;
-        }
-
-        public static void SetGlobalTexture(string propertyName, Texture value)
-        {
-            mGlobals[propertyName] = value;
         }
     }
 }

@@ -10,24 +10,8 @@ namespace UnityEngine
 
         public Texture2D texture { get; private set; }
         public Rect rect { get; private set; }
-        public Rect textureRect { get { return rect; } }
         public Vector2 pivot { get; private set; }
         public float pixelsPerUnit { get; private set; }
-
-        public Bounds bounds
-        {
-            get
-            {
-                Vector3 size = new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0f);
-                Vector3 center = new Vector3((rect.width / 2f - pivot.x) / pixelsPerUnit, (rect.height / 2f - pivot.y) / pixelsPerUnit, 0f);
-                return new Bounds(center, size);
-            }
-        }
-
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
-        {
-            return Create(texture, rect, pivot, 100f);
-        }
 
         // pivot is given relative to the rect (0..1) and kept in pixels, as the engine keeps it.
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)

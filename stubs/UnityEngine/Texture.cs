@@ -30,12 +30,5 @@ namespace UnityEngine
         public FilterMode filterMode { get; set; }
 
         public int anisoLevel { get; set; }
-
-        public float mipMapBias { get; set; }
-
-        public Vector2 texelSize
-        {
-            get { return new Vector2(mWidth > 0 ? 1f / mWidth : 0f, mHeight > 0 ? 1f / mHeight : 0f); }
-        }
     }
 }

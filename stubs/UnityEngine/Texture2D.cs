@@ -13,11 +13,6 @@ namespace UnityEngine
         {
         }
 
-        public Texture2D(int width, int height)
-            : this(width, height, TextureFormat.RGBA32, true)
-        {
-        }
-
         public Texture2D(int width, int height, TextureFormat format, bool mipmap)
         {
             mWidth = width;
@@ -30,65 +25,6 @@ namespace UnityEngine
 
         public int mipmapCount { get; private set; }
 
-        public static Texture2D whiteTexture
-        {
-            get { return Solid("white", Color.white); }
-        }
-
-        public static Texture2D blackTexture
-        {
-            get { return Solid("black", Color.black); }
-        }
-
-        private static Texture2D Solid(string name, Color c)
-        {
-            Texture2D t = new Texture2D(4, 4, TextureFormat.RGBA32, false);
-            t.name = name;
-            Color[] pixels = new Color[16];
-            for (int i = 0; i < pixels.Length; i++)
-            {
-                pixels[i] = c;
-            }
-            t.SetPixels(pixels);
-            return t;
-        }
-
-        private Color[] Pixels
-        {
-            get
-            {
-                if (mPixels == null || mPixels.Length != mWidth * mHeight)
-                {
-                    mPixels = new Color[Math.Max(0, mWidth * mHeight)];
-                }
-                return mPixels;
-            }
-        }
-
-        public Color GetPixel(int x, int y)
-        {
-            if (mWidth <= 0 || mHeight <= 0)
-            {
-                return Color.black;
-            }
-            x = Mathf.Clamp(x, 0, mWidth - 1);
-            y = Mathf.Clamp(y, 0, mHeight - 1);
-            return Pixels[y * mWidth + x];
-        }
-
-        public void SetPixel(int x, int y, Color color)
-        {
-            if (x >= 0 && y >= 0 && x < mWidth && y < mHeight)
-            {
-                Pixels[y * mWidth + x] = color;
-            }
-        }
-
-        public Color[] GetPixels()
-        {
-            return (Color[])Pixels.Clone();
-        }
-
         public void SetPixels(Color[] colors)
         {
             if (colors == null || colors.Length != mWidth * mHeight)
@@ -98,45 +34,8 @@ namespace UnityEngine
             mPixels = (Color[])colors.Clone();
         }
 
-        public Color32[] GetPixels32()
-        {
-            Color[] pixels = Pixels;
-            Color32[] result = new Color32[pixels.Length];
-            for (int i = 0; i < pixels.Length; i++)
-            {
-                result[i] = pixels[i];
-            }
-            return result;
-        }
-
-        public void SetPixels32(Color32[] colors)
-        {
-            Color[] pixels = new Color[colors.Length];
-            for (int i = 0; i < colors.Length; i++)
-            {
-                pixels[i] = colors[i];
-            }
-            SetPixels(pixels);
-        }
-
         public void Apply()
         {
-        }
-
-        public void Apply(bool updateMipmaps)
-        {
-        }
-
-        public void Apply(bool updateMipmaps, bool makeNoLongerReadable)
-        {
-        }
-
-        public bool Resize(int width, int height)
-        {
-            mWidth = width;
-            mHeight = height;
-            mPixels = null;
-            return true;
         }
 
         // Reads the image's size from a PNG or JPEG header; the pixels stay blank (nothing is decoded

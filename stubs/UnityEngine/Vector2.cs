@@ -17,74 +17,10 @@ namespace UnityEngine
         public static Vector2 zero { get { return new Vector2(0f, 0f); } }
         public static Vector2 one { get { return new Vector2(1f, 1f); } }
         public static Vector2 up { get { return new Vector2(0f, 1f); } }
-        public static Vector2 down { get { return new Vector2(0f, -1f); } }
         public static Vector2 right { get { return new Vector2(1f, 0f); } }
-        public static Vector2 left { get { return new Vector2(-1f, 0f); } }
-
-        public float this[int index]
-        {
-            get
-            {
-                if (index == 0)
-                {
-                    return x;
-                }
-                if (index == 1)
-                {
-                    return y;
-                }
-                throw new IndexOutOfRangeException("Invalid Vector2 index");
-            }
-            set
-            {
-                if (index == 0)
-                {
-                    x = value;
-                }
-                else if (index == 1)
-                {
-                    y = value;
-                }
-                else
-                {
-                    throw new IndexOutOfRangeException("Invalid Vector2 index");
-                }
-            }
-        }
 
         public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
         public float sqrMagnitude { get { return x * x + y * y; } }
-
-        public Vector2 normalized
-        {
-            get
-            {
-                Vector2 v = this;
-                v.Normalize();
-                return v;
-            }
-        }
-
-        public void Set(float newX, float newY)
-        {
-            x = newX;
-            y = newY;
-        }
-
-        public void Normalize()
-        {
-            float m = magnitude;
-            if (m > 1E-05f)
-            {
-                x /= m;
-                y /= m;
-            }
-            else
-            {
-                x = 0f;
-                y = 0f;
-            }
-        }
 
         public static float Dot(Vector2 a, Vector2 b)
         {
@@ -111,11 +47,6 @@ namespace UnityEngine
                 return target;
             }
             return current + d / m * maxDistanceDelta;
-        }
-
-        public static Vector2 Scale(Vector2 a, Vector2 b)
-        {
-            return new Vector2(a.x * b.x, a.y * b.y);
         }
 
         public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }

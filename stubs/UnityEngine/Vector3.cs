@@ -28,35 +28,9 @@ namespace UnityEngine
         public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
         public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
         public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
-        public static Vector3 down { get { return new Vector3(0f, -1f, 0f); } }
         public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
         public static Vector3 left { get { return new Vector3(-1f, 0f, 0f); } }
         public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
-        public static Vector3 back { get { return new Vector3(0f, 0f, -1f); } }
-
-        public float this[int index]
-        {
-            get
-            {
-                switch (index)
-                {
-                    case 0: return x;
-                    case 1: return y;
-                    case 2: return z;
-                }
-                throw new IndexOutOfRangeException("Invalid Vector3 index");
-            }
-            set
-            {
-                switch (index)
-                {
-                    case 0: x = value; break;
-                    case 1: y = value; break;
-                    case 2: z = value; break;
-                    default: throw new IndexOutOfRangeException("Invalid Vector3 index");
-                }
-            }
-        }
 
         public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
         public float sqrMagnitude { get { return x * x + y * y + z * z; } }
@@ -88,11 +62,6 @@ namespace UnityEngine
             return zero;
         }
 
-        public static float Magnitude(Vector3 a)
-        {
-            return a.magnitude;
-        }
-
         public static float SqrMagnitude(Vector3 a)
         {
             return a.sqrMagnitude;
@@ -111,13 +80,6 @@ namespace UnityEngine
         public static Vector3 Scale(Vector3 a, Vector3 b)
         {
             return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
-        }
-
-        public void Scale(Vector3 scale)
-        {
-            x *= scale.x;
-            y *= scale.y;
-            z *= scale.z;
         }
 
         public static float Distance(Vector3 a, Vector3 b)
@@ -151,25 +113,6 @@ namespace UnityEngine
                 return target;
             }
             return current + d / m * maxDistanceDelta;
-        }
-
-        public static Vector3 ClampMagnitude(Vector3 vector, float maxLength)
-        {
-            if (vector.sqrMagnitude > maxLength * maxLength)
-            {
-                return vector.normalized * maxLength;
-            }
-            return vector;
-        }
-
-        public static Vector3 Project(Vector3 vector, Vector3 onNormal)
-        {
-            float sq = Dot(onNormal, onNormal);
-            if (sq < Mathf.Epsilon)
-            {
-                return zero;
-            }
-            return onNormal * (Dot(vector, onNormal) / sq);
         }
 
         public static Vector3 Min(Vector3 a, Vector3 b)
@@ -209,11 +152,6 @@ namespace UnityEngine
         public override string ToString()
         {
             return string.Format("({0:F1}, {1:F1}, {2:F1})", x, y, z);
-        }
-
-        public string ToString(string format)
-        {
-            return string.Format("({0}, {1}, {2})", x.ToString(format), y.ToString(format), z.ToString(format));
         }
     }
 }

@@ -16,11 +16,7 @@ namespace UnityEngine.UI
 
         public Color color { get; set; }
 
-        public Material material { get; set; }
-
         public float fillAmount { get; set; }
-
-        public bool preserveAspect { get; set; }
 
         public bool raycastTarget { get; set; }
 
