@@ -1,4 +1,4 @@
-// Replaces NGUI: UIInput, an editable text shown in a label, with onChange.
+// Replaces NGUI: UIInput, an editable text shown in a label, with onChange and onSubmit.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -9,6 +9,7 @@ public class UIInput : UIWidgetContainer
     public UILabel label;
     public int characterLimit = 0;
     public List<EventDelegate> onChange = new List<EventDelegate>();
+    public List<EventDelegate> onSubmit = new List<EventDelegate>();
 
     [SerializeField] protected string mValue = "";
 
