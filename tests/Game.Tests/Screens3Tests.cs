@@ -495,7 +495,7 @@ namespace Game.Tests
                     return !box.IsActive();
                 });
                 Assert.Equal("tongbaoxiang-kai", chest.boxSprite.spriteName);
-                Assert.Equal("Bandit", view.nameLabel.text);
+                Assert.Equal("牛魔王", view.nameLabel.text);
             });
         }
 
@@ -520,7 +520,7 @@ namespace Game.Tests
                     return result.IsActive();
                 });
                 PVEMultResultWindow resultView = result.GameView<PVEMultResultWindow>();
-                Assert.Equal("Bandit", resultView.npcNameLabel.text);
+                Assert.Equal("牛魔王", resultView.npcNameLabel.text);
                 Assert.Equal("3 runs", resultView.multNumLabel.text);
                 EngineHost.RunFrames((int)(2.5f / EngineHost.FrameDelta));
                 Assert.Equal("300", resultView.moneyAddResItem.resValueLabel.text);
@@ -557,32 +557,12 @@ namespace Game.Tests
             return station.GameView<PVEStationWindow>();
         }
 
-        // One PvE section of one stage with one level, and a silver chest for its first star.
+        // The game's PvE sections and their soldiers: 火焰山's first stage has a silver chest for its
+        // first star.
         static void PveTables(GameConfigData config)
         {
-            PveLevelTemplate level = new PveLevelTemplate();
-            level.mLevelId = 9001;
-            config.pve_template.mLevels.Add(level);
-            PveNpcTemplate npc = new PveNpcTemplate();
-            npc.mNpcId = 11;
-            npc.mName = "Bandit";
-            npc.mCostEnergy = 1;
-            npc.mLevels.Add(9001);
-            config.pve_template.mNpcs.Add(npc);
-            PveSectionTemplate section = new PveSectionTemplate();
-            section.mSectionId = 1;
-            section.mName = "Village";
-            section.mNpcs.Add(11);
-            PveSectionRewardTemplate chest = new PveSectionRewardTemplate();
-            chest.mNeedStar = 1;
-            chest.mRewards.Add(501);
-            section.mStarRewards.Add(chest);
-            config.pve_template.mSections.Add(section);
-            PveRewardTemplate silver = new PveRewardTemplate();
-            silver.mRewardId = 501;
-            silver.mType = ResourceType.RT_Silver;
-            silver.mParam2 = 100;
-            config.pve_template.mRewards.Add(silver);
+            config.pve_template = (SerializePveTemplate)Resources.Load("Config/zh_CN/Pves");
+            config.generals_template.mNpcTemplates.AddRange(((SerializeGeneralsTemplate)Resources.Load("Config/zh_CN/Generals")).mNpcTemplates);
         }
 
         // One first-rank reward tier.
