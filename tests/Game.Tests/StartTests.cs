@@ -142,7 +142,7 @@ namespace Game.Tests
                 {
                     File.Copy(file, Path.Combine(answers, Path.GetFileName(file)));
                 }
-                using (GameServer.Server server = new GameServer.Server(0, answers, null))
+                using (GameServer.Server server = new GameServer.Server(0, answers))
                 {
                     server.Start();
                     string login = Path.Combine(answers, "User.login.json");
