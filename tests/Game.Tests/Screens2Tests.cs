@@ -449,7 +449,7 @@ namespace Game.Tests
         }
 
         // The awakening screen on a general: the awake button sends the request and, the general
-        // having reached a new awakening stage, the stage screen opens on it.
+        // having reached a new awakening stage, the stage screen opens on it and shows the stage.
         [Fact]
         public void CardAwakeOpensStageOnAwakenedGeneral()
         {
@@ -470,6 +470,9 @@ namespace Game.Tests
                 Assert.Equal(1, card.mAwakeInfo.mAwakeAdvancedLevel);
                 Assert.Equal(11, stage.generalId);
                 Assert.False(controller.IsActive());
+                AwakeAdvenceWindow view = stage.GameView<AwakeAdvenceWindow>();
+                Assert.Equal(card.mName, view.nameLabel.text);
+                Assert.Equal(string.Format(LanguageMgr.languageData.cardAwake_advenceResult, 1, card.mAwakeInfo.mAwakeLevel), view.levelLabel.text);
             }, ServerTests.DataFolder("Screens2"));
         }
 

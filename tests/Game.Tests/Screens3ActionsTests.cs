@@ -212,34 +212,24 @@ namespace Game.Tests
             WithLobby(config => { }, (state, logic) =>
             {
                 LanguageMgr.languageData.activity_RewardAchieveSuccess = "Taken";
-                // A player past the guide: the lobby starts none.
-                bool guide = GameLocalSetting.haveNewGuide;
-                GameLocalSetting.haveNewGuide = false;
-                try
-                {
-                    LobbyMainWindow lobby = Screens1Tests.OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
-                    LobbyActivityIconItem icon = null;
-                    ServerTests.Pump(logic, () => (icon = Array.Find(lobby.GetComponentsInChildren<LobbyActivityIconItem>(),
-                        i => i.nameLabel.text == LanguageMgr.languageData.lobby_main_onePayReward)) != null);
-                    GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.payOnceRewards);
-                    GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+                LobbyMainWindow lobby = Screens1Tests.OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+                LobbyActivityIconItem icon = null;
+                ServerTests.Pump(logic, () => (icon = Array.Find(lobby.GetComponentsInChildren<LobbyActivityIconItem>(),
+                    i => i.nameLabel.text == LanguageMgr.languageData.lobby_main_onePayReward)) != null);
+                GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.payOnceRewards);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
 
-                    UICamera.Notify(icon.gameObject, "OnClick", null);
-                    ServerTests.Pump(logic, () => tab.IsActive());
-                    Assert.Equal(901L, ((PayOnceRewardsController)tab).mActivityId);
-                    ActivityRewardsItem step = tab.GameView<PayOnceRewardsWindow>().GetComponentInChildren<ActivityRewardsItem>();
-                    Assert.True(step.receiveBtn.isEnabled);
+                UICamera.Notify(icon.gameObject, "OnClick", null);
+                ServerTests.Pump(logic, () => tab.IsActive());
+                Assert.Equal(901L, ((PayOnceRewardsController)tab).mActivityId);
+                ActivityRewardsItem step = tab.GameView<PayOnceRewardsWindow>().GetComponentInChildren<ActivityRewardsItem>();
+                Assert.True(step.receiveBtn.isEnabled);
 
-                    UICamera.Notify(step.receiveBtn.gameObject, "OnClick", null);
-                    ServerTests.Pump(logic, () => tip.IsActive());
-                    Assert.Equal("Taken", tip.GameView<MessageTipWindow>().innerText.text);
-                    // The gold change makes the tab ask again; the stand-in answers the step untaken.
-                    Assert.Equal(600, (int)Module<IUser>(logic).mUserInfo.mDiamond);
-                }
-                finally
-                {
-                    GameLocalSetting.haveNewGuide = guide;
-                }
+                UICamera.Notify(step.receiveBtn.gameObject, "OnClick", null);
+                ServerTests.Pump(logic, () => tip.IsActive());
+                Assert.Equal("Taken", tip.GameView<MessageTipWindow>().innerText.text);
+                // The gold change makes the tab ask again; the stand-in answers the step untaken.
+                Assert.Equal(600, (int)Module<IUser>(logic).mUserInfo.mDiamond);
             });
         }
 
@@ -261,6 +251,48 @@ namespace Game.Tests
                 Assert.Equal("Tester", view.playerVsInfosItem.selfNameLabel.text);
                 Assert.Equal("Rival", view.playerVsInfosItem.targetNameLabel.text);
                 BattlePump(() => view.honorRes.resValueLabel.text == "40");
+            });
+        }
+
+        // A single snatch of the bandit holding the missing fragment, from the snatching's
+        // fragment and the snatch screen it opens, is fought on the Match scene; its result goes to
+        // the server, whose answer opens the snatch result on the rival, the silver and the
+        // fragment won, and back returns to the lobby on the snatching.
+        [Fact]
+        public void TreasureSnatchIsFoughtToItsResultAndBack()
+        {
+            WithBattle((app, lobby) =>
+            {
+                ISnatchTreasure snatch = app.ModuleMgr.GetModule<ISnatchTreasure>();
+                int queried = -1;
+                snatch.mOnQueryTreasureFormulaInfoCB = ret => queried = ret;
+                snatch.SendQueryTreasureFormulaInfoRequest();
+                ServerTests.Pump(() => queried == 0);
+                GameBaseController carbon = lobby.controllerRegister.GetRegistController(GameViewTag.treasureCarbon);
+                carbon.SetViewActive(true);
+                GameBaseController snatchScreen = lobby.controllerRegister.GetRegistController(GameViewTag.treasureCarbonSnatch);
+                UICamera.Notify(carbon.GameView<TreasureCarbonWindow>().GetComponentsInChildren<TreasurePieceComposeItem>()[0].gameObject, "OnClick", null);
+                ServerTests.Pump(() => snatchScreen.IsActive());
+                TreasureCarbonSnatchItem bandit = snatchScreen.GameView<TreasureCarbonSnatchWindow>().GetComponentsInChildren<TreasureCarbonSnatchItem>()[0];
+                // The lobby's scene, which the battle app's state map lacks, for the way back.
+                FieldInfo scenes = typeof(GameStateManager).GetField("_stateSceneMap", BindingFlags.NonPublic | BindingFlags.Instance);
+                ((Dictionary<GameStateType, string>)scenes.GetValue(app.StateMgr))[GameStateType.Lobby] = "Lobby";
+
+                UICamera.Notify(bandit.mSnatchBtn.gameObject, "OnClick", null);
+                TreasurCarbonResultWindow view = FoughtToSummary(app, GameViewTag.treasureCarbonWin).GameView<TreasurCarbonResultWindow>();
+                Assert.Equal("山贼", view.targetNameLabel.text);
+                Assert.Equal("+300", view.addSliverLabel.text);
+                Assert.Contains("孙子兵法", view.chipLabel.text);
+                Assert.Equal(1, snatch.GetTreasureItem(6101).mCount);
+
+                UICamera.Notify(view.backBtn.gameObject, "OnClick", null);
+                BattlePump(() =>
+                {
+                    GameStateHandlerBase state = app.StateMgr.GetCurrentState();
+                    GameBaseController shown = state.controllerRegister == null ? null : state.controllerRegister.GetRegistController(GameViewTag.treasureCarbon);
+                    return state.StateType == GameStateType.Lobby && shown != null && shown.IsActive();
+                });
+                Assert.Equal("Lobby", Application.loadedLevelName);
             });
         }
 
