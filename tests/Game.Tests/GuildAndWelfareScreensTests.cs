@@ -186,29 +186,21 @@ namespace Game.Tests
             config.generals_template = Resources.Load("Config/zh_CN/Generals") as SerializeGeneralsTemplate;
         }
 
-        // The activity menu opened on the limited draw the server names, as the lobby's activity
-        // button opens it (its art: no page of show generals, one page control for the swipe).
+        // The activity menu opened on the limited draw the server names, from its icon on the
+        // lobby, which the game flags show (its art: no page of show generals, one page control
+        // for the swipe). The lobby needs the player's main general.
         internal static GameBaseController OpenLimitedDraw(LobbyStateHandler state, LogicMain logic)
         {
-            ILimitRefresh limit = Module<ILimitRefresh>(logic);
             LimitRefreshGeneralWindow art = Template<LimitRefreshGeneralWindow>("UI/Prefab/Activity/LimitRefreshGeneralWindow");
             art.swipComp.pcc = art.swipComp.gameObject.AddComponent<UIPageControlComp>();
             art.swipComp.pcc.pageSize = 1;
             ListArt<ModelCardInfoItem>(art.dyscomp, 1, "UI/Prefab/Activity/GameSmallHeadItem");
-            int queried = -1;
-            limit.mOnQueryTimeActivityCb = ret => queried = ret;
-            limit.SendQueryTimeActivityInfoRequest();
-            ServerTests.Pump(logic, () => queried == 0);
-            ActivityMainMenuController menu = (ActivityMainMenuController)state.controllerRegister.GetRegistController(GameViewTag.activityMainMenu);
-            menu.onSelectPreSendRequestHanlder = ok =>
-            {
-                if (ok)
-                {
-                    menu.SetViewActive(true);
-                }
-            };
+            LobbyMainWindow lobby = Screens1Tests.OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+            LobbyActivityIconItem icon = null;
+            ServerTests.Pump(logic, () => (icon = Array.Find(lobby.GetComponentsInChildren<LobbyActivityIconItem>(),
+                i => i.nameLabel.text == LanguageMgr.languageData.activityType_xianshishenjiang)) != null);
             GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.limitRefreshGeneral);
-            menu.OnSelectTabMenu(ActivityTabType.limitRefreshGeneral, -1);
+            Click(icon);
             ServerTests.Pump(logic, () => tab.IsActive());
             return tab;
         }
@@ -749,41 +741,6 @@ namespace Game.Tests
                 }
             });
         }
-
-        // The activity menu opens on its limited activities tab; the arena entry there asks for
-        // the arena's opponents and opens the arena in its place, listing them with the player.
-        [Fact]
-        public void LimitActivityArenaEntryOpensArena()
-        {
-            InLobby(config =>
-            {
-                config.arena_rank_template = (SerializeArenaRankRewardTemplate)Resources.Load("Config/zh_CN/ArenaRankReward");
-                config.generals_template = (SerializeGeneralsTemplate)Resources.Load("Config/zh_CN/Generals");
-                config.appearanceLib = new RuntimeAppearanceLib(null);
-            }, (state, logic) =>
-            {
-                ActivityMainMenuController menu = (ActivityMainMenuController)state.controllerRegister.GetRegistController(GameViewTag.activityMainMenu);
-                menu.onSelectPreSendRequestHanlder = ok =>
-                {
-                    if (ok)
-                    {
-                        menu.SetViewActive(true);
-                    }
-                };
-                MainGeneral(logic, "Wen");
-                menu.OnSelectTabMenu(ActivityTabType.limitActivity, -1);
-                GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.limitActivity);
-                Assert.True(tab.IsActive());
-                GameBaseController arena = state.controllerRegister.GetRegistController(GameViewTag.arena);
-
-                UICamera.Notify(tab.GameView<LimitActivityWindow>().arean_itemClickListener.gameObject, "OnClick", null);
-                ServerTests.Pump(logic, () => arena.IsActive());
-                Assert.False(menu.IsActive());
-                Assert.Equal(120, Module<IArena>(logic).mRank);
-                ArenaItem[] rows = arena.GameView<ArenaWindow>().GetComponentsInChildren<ArenaItem>();
-                Assert.Equal(new[] { "Rival", "Wen" }, Array.ConvertAll(rows, r => r.nameLabel.text));
-            });
-        }
     
         // Opened on the guild PvE info, as the guild main screen's secret realm opens it (its
         // stages from the game's table, open all day, two buys a day for the player's VIP
@@ -864,6 +821,7 @@ namespace Game.Tests
                 config.mwAppLib = new RuntimeAppearanceLib(null);
             }, (state, logic) =>
             {
+                MainGeneral(logic, "Wen");
                 GameBaseController tab = OpenLimitedDraw(state, logic);
                 GameBaseController result = state.controllerRegister.GetRegistController(GameViewTag.limitrefreshGeneralResult);
                 RefreshGeneralResultWindow resultArt = Template<RefreshGeneralResultWindow>(result.GetUILoader()._uiPanePath);
@@ -889,6 +847,7 @@ namespace Game.Tests
         {
             InLobby(LimitedDrawRows, (state, logic) =>
             {
+                MainGeneral(logic, "Wen");
                 GameBaseController tab = OpenLimitedDraw(state, logic);
                 LimitRGRankingWindow art = Template<LimitRGRankingWindow>("UI/Prefab/Activity/LimitRGRankingWindow");
                 art.pcc.pageSize = 6;

@@ -38,12 +38,16 @@ namespace Game.Tests
                 user.SendLogInRequest();
                 ServerTests.Pump(logic, () => loggedIn);
                 user.m_uicb = null;
+                // A player past the beginner's guide.
+                bool guide = GameLocalSetting.haveNewGuide;
+                GameLocalSetting.haveNewGuide = false;
                 try
                 {
                     test(state, logic);
                 }
                 finally
                 {
+                    GameLocalSetting.haveNewGuide = guide;
                     Resources.UnloadUnusedAssets();
                     ArtSharedDll.ResourceManagerHolder.Instance = null;
                 }
@@ -125,18 +129,22 @@ namespace Game.Tests
             });
         }
 
-        // On the task rewards tab, an arena rank task not yet done offers to go: going asks for
-        // the arena's opponents and opens the arena (the game's arena reward rows).
+        // The task rewards tab, opened from its icon on the lobby (the game flags name its
+        // activity): an arena rank task not yet done offers to go, and going asks for the arena's
+        // opponents and opens the arena (the game's arena reward rows).
         [Fact]
         public void TaskRewardsTabGoesToArena()
         {
             InLobby(config => config.arena_rank_template = (SerializeArenaRankRewardTemplate)Resources.Load("Config/zh_CN/ArenaRankReward"), (state, logic) =>
             {
-                ActivityMainMenuController menu = WelfareMenu(state, logic);
                 GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.taskRewards);
                 GameBaseController arena = state.controllerRegister.GetRegistController(GameViewTag.arena);
+                LobbyMainWindow lobby = Screens1Tests.OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+                LobbyActivityIconItem icon = null;
+                ServerTests.Pump(logic, () => (icon = Array.Find(lobby.GetComponentsInChildren<LobbyActivityIconItem>(),
+                    i => i.nameLabel.text == LanguageMgr.languageData.activityType_renwufuli)) != null);
 
-                menu.OnSelectTabMenu(ActivityTabType.taskRewards, 801);
+                UICamera.Notify(icon.gameObject, "OnClick", null);
                 ServerTests.Pump(logic, () => tab.IsActive());
                 ActivityRewardsItem task = tab.GameView<TaskRewardsWindow>().GetComponentInChildren<ActivityRewardsItem>();
                 Assert.False(task.receiveBtn.isEnabled);

@@ -422,6 +422,40 @@ namespace Game.Tests
             });
         }
 
+        // The lobby's activity button opens the activity menu on its limited activities: their
+        // arena entry asks for the opponents and opens the arena in place of every other screen;
+        // the menu opened again, its world boss entry asks for the boss and opens the boss screen.
+        [Fact]
+        public void LimitActivityEntriesOpenArenaAndWorldBoss()
+        {
+            WithLobby(config =>
+            {
+                ArenaTables(config);
+                BossTables(config);
+            }, (state, logic) =>
+            {
+                GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.limitActivity);
+                GameBaseController arena = state.controllerRegister.GetRegistController(GameViewTag.arena);
+                GameBaseController boss = state.controllerRegister.GetRegistController(GameViewTag.boss);
+                LobbyMainWindow lobby = Screens1Tests.OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+                StartTests.Click(lobby.activityBtn.gameObject);
+                ServerTests.Pump(logic, () => tab.IsActive());
+
+                StartTests.Click(tab.GameView<LimitActivityWindow>().arean_itemClickListener.gameObject);
+                ServerTests.Pump(logic, () => arena.IsActive());
+                Assert.False(tab.IsActive());
+                Assert.True(state.controllerRegister.GetRegistController(GameViewTag.lobbyMenu).IsActive());
+
+                lobby = Screens1Tests.OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+                StartTests.Click(lobby.activityBtn.gameObject);
+                ServerTests.Pump(logic, () => tab.IsActive());
+                StartTests.Click(tab.GameView<LimitActivityWindow>().boss_itemClickListener.gameObject);
+                ServerTests.Pump(logic, () => boss.IsActive());
+                Assert.False(tab.IsActive());
+                Assert.False(arena.IsActive());
+            });
+        }
+
         static GameBaseController OpenBoss(LobbyStateHandler state, LogicMain logic)
         {
             ClickBuilding(state, ArtSharedDll.LobbyMainData.Building.shijieboss);
