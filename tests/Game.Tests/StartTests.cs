@@ -78,6 +78,38 @@ namespace Game.Tests
             });
         }
 
+        // The settings screen's English button returns to the start, which loads the English tables
+        // and texts and logs in again: the settings screen reads in English; its Chinese button
+        // brings the Chinese back.
+        [Fact]
+        public void LanguageIsSwitchedToEnglishAndBack()
+        {
+            Play(ServerData(), () =>
+            {
+                StartFromTheLoginScreen();
+                Assert.Equal("Language", SwitchLanguage(language => language.engBtn));
+                Assert.Equal(ArtSharedDll.ELocaleType.en, GameApp.Inst.LocaleType);
+                Assert.Equal("语言", SwitchLanguage(language => language.cnBtn));
+            });
+        }
+
+        // From the lobby: the profile's settings, the language button; the start logs in again and
+        // the settings screen's language row shows its title.
+        static string SwitchLanguage(Func<GameSettingLanguage, UIButton> button)
+        {
+            Click(RunUntilOpen<LobbyMainWindow>().headCollider.gameObject);
+            Click(RunUntilOpen<LobbyUserInfoWindow>().settingBt.gameObject);
+            GameSettingItem row = Array.Find(RunUntilOpen<GameSettingWindow>().GetComponentsInChildren<GameSettingItem>(), item => item.language.mOnSetLanguage != null);
+            Click(button(row.language).gameObject);
+            LoginSelectServerWindow login = RunUntilOpen<LoginSelectServerWindow>();
+            RunUntil(() => login.changeServerBtn.isEnabled || login.serverRichText.text != LanguageMgr.languageData.login_wairtForServerList);
+            Click(login.startGameBtn.gameObject);
+            Click(RunUntilOpen<LobbyMainWindow>().headCollider.gameObject);
+            Click(RunUntilOpen<LobbyUserInfoWindow>().settingBt.gameObject);
+            row = Array.Find(RunUntilOpen<GameSettingWindow>().GetComponentsInChildren<GameSettingItem>(), item => item.language.mOnSetLanguage != null);
+            return row.tittleLabel.text;
+        }
+
         internal static void StartFromTheLoginScreen()
         {
             SelectLanguageWindow picker = RunUntilOpen<SelectLanguageWindow>();
@@ -103,9 +135,21 @@ namespace Game.Tests
             FieldInfo map = typeof(Tools.Encryption).GetField("mRotStrMap", BindingFlags.NonPublic | BindingFlags.Static);
             try
             {
-                using (GameServer.Server server = new GameServer.Server(0, serverData, null))
+                // The server answers from a copy of the folder whose chat server is this one.
+                string answers = Path.Combine(data, "answers");
+                Directory.CreateDirectory(answers);
+                foreach (string file in Directory.GetFiles(serverData))
+                {
+                    File.Copy(file, Path.Combine(answers, Path.GetFileName(file)));
+                }
+                using (GameServer.Server server = new GameServer.Server(0, answers))
                 {
                     server.Start();
+                    string login = Path.Combine(answers, "User.login.json");
+                    if (File.Exists(login))
+                    {
+                        File.WriteAllText(login, File.ReadAllText(login).Replace("127.0.0.1:8800", "127.0.0.1:" + server.Port));
+                    }
                     // The server read the request key; the game, a process of its own, reads it again
                     // in GameApp.Awake, and InitEncryption may fill its table only once.
                     ((Dictionary<byte, byte>)map.GetValue(null)).Clear();
@@ -150,7 +194,7 @@ namespace Game.Tests
             }
         }
 
-        static string ServerData()
+        internal static string ServerData()
         {
             for (DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
             {
