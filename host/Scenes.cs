@@ -29,7 +29,7 @@ namespace Host
 
             GameObject app = Root("GameApp");
             Component gameApp = Add(app, "GameApp");
-            Add(app, "ArtSharedDll.SoundManager");
+            Set(Add(app, "ArtSharedDll.SoundManager"), "uiSoundLib", UISoundLib());
             Set(gameApp, "StateMgr", Add(app, "GameStateManager"));
             // The inspector's tick that makes the game open the battle simulator.
             Set(gameApp, "asBattleSimualtor", Environment.GetEnvironmentVariable("UNITY_BATTLE_SIMULATOR") == "1");
@@ -245,6 +245,36 @@ namespace Host
             Component handler = Add(Child(ui, "UILoader"), "UILoaderRegistHandler");
             Set(handler, "sceneTag", sceneTag);
             return handler;
+        }
+
+        // The sound manager's table of UI sounds: each one's clip, from Sound/UI (Sound_None plays
+        // nothing).
+        static object UISoundLib()
+        {
+            Type sound = FindType("ArtSharedDll.UISound");
+            Type item = FindType("ArtSharedDll.UISoundItem");
+            Type lib = FindType("ArtSharedDll.GameUISoundLib");
+            if (sound == null || item == null || lib == null)
+            {
+                return null;
+            }
+            Array values = Enum.GetValues(sound);
+            Array items = Array.CreateInstance(item, values.Length - 1);
+            int count = 0;
+            foreach (object value in values)
+            {
+                if (Convert.ToInt32(value) == 0)
+                {
+                    continue;
+                }
+                object entry = Activator.CreateInstance(item);
+                Set(entry, "sound", value);
+                Set(entry, "clip", Resources.Load("Sound/UI/" + value, typeof(AudioClip)));
+                items.SetValue(entry, count++);
+            }
+            object table = Activator.CreateInstance(lib);
+            Set(table, "soundList", items);
+            return table;
         }
 
         static T[] Slots<T>(Transform parent, string name, int count) where T : Component

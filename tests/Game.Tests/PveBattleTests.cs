@@ -10,8 +10,9 @@ namespace Game.Tests
     {
         // The lobby's PvE button opens the world map; its first station (the server's count check)
         // the section's stages; the level's challenge button starts it on the server's answer; the
-        // battle is fought on the Match scene to its end; the win summary shows the server's
-        // finishChallengeLevel answer, and its back button returns to the lobby on the stage view.
+        // battle is fought on the Match scene to its end, with its music, sounds and effects; the
+        // win summary shows the server's finishChallengeLevel answer, and its back button returns
+        // to the lobby on the stage view.
         [Fact]
         public void LevelIsFoughtFromTheLobbyToItsSummaryAndBack()
         {
@@ -34,6 +35,12 @@ namespace Game.Tests
                 StartTests.RunUntil(() => Application.loadedLevelName == "Match");
                 MatchStateParam param = (MatchStateParam)GameApp.Inst.StateMgr.GetCurrentState().GetParam();
                 Assert.Equal(MatchType.MT_NormalPve, param.mType);
+                // The art layer: the level's music and the attack's sound play, its hit effect
+                // shows, and the reinforcements' effect and the skill mask are loaded.
+                StartTests.RunUntil(() => Playing("Battle_rexue_1") && Playing("attack"));
+                StartTests.RunUntil(() => System.Array.Exists(Object.FindObjectsOfType<ParticleSystem>(), fx => fx.name == "Effect/Skill/attack_hit(Clone)"));
+                Assert.True(ArtSharedDll.ResourceManagerHolder.Instance.Contains("Effect/Buff/reinforce_enter"));
+                Assert.True(ArtSharedDll.ResourceManagerHolder.Instance.Contains("SkillMaskExtraTex/mask_dark"));
                 BattleSummaryWinPanel win = StartTests.RunUntilOpen<BattleSummaryWinPanel>();
                 Assert.Equal("牛魔王", win.enemyName.text);
                 // The answer's 300 silver counts up on the summary and is the player's.
@@ -49,6 +56,11 @@ namespace Game.Tests
                 Assert.True(pve.GetPveLevelById(1, 1, 1).mHasFinish);
                 Assert.False(pve.GetPveLevelById(1, 1, 2).mLocked);
             });
+        }
+
+        static bool Playing(string clip)
+        {
+            return System.Array.Exists(Object.FindObjectsOfType<AudioSource>(), sound => sound.clip != null && sound.clip.name == clip);
         }
 
         // A cave from the lobby's 幻境 building: the exploring screen lists the area's free cave,
