@@ -10,9 +10,9 @@ namespace Game.Tests
     {
         // The lobby's PvE button opens the world map; its first station (the server's count check)
         // the section's stages; the level's challenge button starts it on the server's answer; the
-        // battle is fought on the Match scene to its end; the win summary shows the server's
-        // finishChallengeLevel answer, and its back button returns to the lobby on the stage view;
-        // fought again at double speed, it ends in fewer frames.
+        // battle is fought on the Match scene to its end, with its music, sounds and effects; the
+        // win summary shows the server's finishChallengeLevel answer, and its back button returns
+        // to the lobby on the stage view; fought again at double speed, it ends in fewer frames.
         [Fact]
         public void LevelIsFoughtFromTheLobbyToItsSummaryAndBack()
         {
@@ -34,11 +34,19 @@ namespace Game.Tests
                 StartTests.Click(easy.fightBt.gameObject);
 
                 StartTests.RunUntil(() => Application.loadedLevelName == "Match");
+                int start = Time.frameCount;
                 MatchStateParam param = (MatchStateParam)GameApp.Inst.StateMgr.GetCurrentState().GetParam();
                 Assert.Equal(MatchType.MT_NormalPve, param.mType);
-                BattleSummaryWinPanel win;
                 // The speed button takes the saved double speed to single (open from level 6).
-                int single = FramesToSummary(out win);
+                TapSpeed(1f);
+                // The art layer: the level's music and the attack's sound play, its hit effect
+                // shows, and the reinforcements' effect and the skill mask are loaded.
+                StartTests.RunUntil(() => Playing("Battle_rexue_1") && Playing("attack"));
+                StartTests.RunUntil(() => System.Array.Exists(Object.FindObjectsOfType<ParticleSystem>(), fx => fx.name == "Effect/Skill/attack_hit(Clone)"));
+                Assert.True(ArtSharedDll.ResourceManagerHolder.Instance.Contains("Effect/Buff/reinforce_enter"));
+                Assert.True(ArtSharedDll.ResourceManagerHolder.Instance.Contains("SkillMaskExtraTex/mask_dark"));
+                BattleSummaryWinPanel win = StartTests.RunUntilOpen<BattleSummaryWinPanel>();
+                int single = Time.frameCount - start;
                 Assert.Equal("牛魔王", win.enemyName.text);
                 // The answer's 300 silver counts up on the summary and is the player's.
                 StartTests.RunUntil(() => win.moneyResItem.resValueLabel.text == "300");
@@ -57,30 +65,25 @@ namespace Game.Tests
                 StartTests.RunUntil(() => station.mSelectIndex == 0);
                 StartTests.Click(station.GetComponentInChildren<PVESelectionItem>().fightBt.gameObject);
                 StartTests.RunUntil(() => Application.loadedLevelName == "Match");
-                Assert.InRange(FramesToSummary(out win), 1, single - 1);
+                start = Time.frameCount;
+                TapSpeed(2f);
+                StartTests.RunUntilOpen<BattleSummaryWinPanel>();
+                Assert.InRange(Time.frameCount - start, 1, single - 1);
             });
         }
 
-        // Frames from the Match scene's load to the win summary, the battle panel's speed button
-        // tapped as soon as it shows.
-        static int FramesToSummary(out BattleSummaryWinPanel win)
+        // The battle panel's speed button, tapped once it shows: the battle plays at that speed.
+        static void TapSpeed(float speed)
         {
-            int frames = 0;
-            bool tapped = false;
-            BattleSummaryWinPanel found = null;
-            StartTests.RunUntil(() =>
-            {
-                frames++;
-                BattlePanel2 panel = Object.FindObjectOfType<BattlePanel2>();
-                if (!tapped && panel != null && panel._speedBtn.gameObject.activeInHierarchy)
-                {
-                    StartTests.Click(panel._speedBtn.gameObject);
-                    tapped = true;
-                }
-                return (found = Object.FindObjectOfType<BattleSummaryWinPanel>()) != null;
-            });
-            win = found;
-            return frames;
+            BattlePanel2 panel = null;
+            StartTests.RunUntil(() => (panel = Object.FindObjectOfType<BattlePanel2>()) != null && panel._speedBtn.gameObject.activeInHierarchy);
+            StartTests.Click(panel._speedBtn.gameObject);
+            Assert.Equal(speed, Time.timeScale);
+        }
+
+        static bool Playing(string clip)
+        {
+            return System.Array.Exists(Object.FindObjectsOfType<AudioSource>(), sound => sound.clip != null && sound.clip.name == clip);
         }
 
         // A cave from the lobby's 幻境 building: the exploring screen lists the area's free cave,
