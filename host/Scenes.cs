@@ -123,17 +123,24 @@ namespace Host
                     GameObject button = Child(t, page);
                     button.AddComponent<UIButton>().onClick.Add(new EventDelegate(panel, "OnCharIdPageChanged", new EventDelegate.Parameter(button.AddComponent<UILabel>(), null)));
                 }
-                Set(panel, "charIdForFinder", Child(t, "charIdForFinder").AddComponent<UIInput>());
+                UIInput finder = Child(t, "charIdForFinder").AddComponent<UIInput>();
+                Set(panel, "charIdForFinder", finder);
                 Button(t, "findTemplateId", panel, "OnFindTemplateId");
-                // The options: auto battle on, speed 1x of 1x and 2x, the level of the reinforcements.
-                Set(panel, "autoBattle", Toggle(Child(t, "autoBattle"), 0, null, null));
-                ((UIToggle)Get(panel, "autoBattle")).startsActive = true;
-                Set(panel, "playSpeed", Toggle(Child(t, "1x"), 3, null, null));
-                ((UIToggle)Get(panel, "playSpeed")).startsActive = true;
+                // The options: auto battle on, speed 1x (of 1x and 2x), level 0 (no reinforcements),
+                // the scene's default place.
+                UIToggle auto = Toggle(Child(t, "autoBattle"), 0, null, null);
+                auto.startsActive = true;
+                Set(panel, "autoBattle", auto);
+                UIToggle speed = Toggle(Child(t, "1x"), 3, null, null);
+                speed.startsActive = true;
+                Set(panel, "playSpeed", speed);
                 Toggle(Child(t, "2x"), 3, null, null);
                 Set(panel, "showAssist", Toggle(Child(t, "showAssist"), 0, panel, "OnDisplayGeneralsModeChange"));
-                Set(panel, "levelId", Child(t, "levelId").AddComponent<UIInput>());
-                ((UIInput)Get(panel, "levelId")).value = "0";
+                UIInput level = Child(t, "levelId").AddComponent<UIInput>();
+                level.value = "0";
+                Set(panel, "levelId", level);
+                UIPopupList scenes = Child(t, "sceneNamePopupList").AddComponent<UIPopupList>();
+                Set(panel, "sceneNamePopupList", scenes);
                 Set(panel, "mwId", Slots<UIPopupList>(t, "mwId", 3));
                 Set(panel, "mwSklLv", Slots<UIInput>(t, "mwSklLv", 3));
                 // The two formation assets the scene holds.
@@ -144,14 +151,14 @@ namespace Host
                 // The picked slot's attributes hand their text in, its weapon and pet lists their pick.
                 foreach (UIInput input in t.GetComponentsInChildren<UIInput>(true))
                 {
-                    if (input != Get(panel, "levelId") && input != Get(panel, "charIdForFinder"))
+                    if (input != level && input != finder)
                     {
                         input.onSubmit.Add(new EventDelegate(panel, "OnCharAttrSubmit", new EventDelegate.Parameter(input, null)));
                     }
                 }
                 foreach (UIPopupList list in t.GetComponentsInChildren<UIPopupList>(true))
                 {
-                    if (list != Get(panel, "sceneNamePopupList"))
+                    if (list != scenes)
                     {
                         list.onChange.Add(new EventDelegate(panel, "OnWeaponOrPetIdSelected", new EventDelegate.Parameter(list, null)));
                     }
