@@ -36,12 +36,6 @@ public class UIInput : UIWidgetContainer
         }
     }
 
-    // Hands the text in, as the enter key does.
-    public void Submit()
-    {
-        Run(onSubmit);
-    }
-
     void Run(List<EventDelegate> list)
     {
         if (current != null)
