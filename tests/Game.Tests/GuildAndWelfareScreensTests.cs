@@ -728,10 +728,8 @@ namespace Game.Tests
             {
                 config.faction = Resources.Load("Config/zh_CN/Faction") as SerializeFactionTemplate;
                 config.faction_duplicate = Resources.Load("Config/zh_CN/FactionDuplicate") as SerializeFactionDuplicateTemplate;
-                ConstConfig open = config.const_template.mConsts.Find(c => c.mKey == ConstType.CT_FactionDuplicateOpenTime);
-                open.mValue = 0;
-                open.mValue1 = 24 * 3600 - 1;
-                config.vip_exp.mInfos[0].mFactionDuplicateChallengeBuyCount = 2;
+                config.const_template = (SerializeConstInfo)Resources.Load("Config/zh_CN/Const");
+                config.vip_exp = (SerializeVipInfo)Resources.Load("Config/zh_CN/VipExp");
             }, (state, logic) =>
             {
                 LanguageMgr.languageData.factionPve_buy_count_success = "Bought";

@@ -506,19 +506,13 @@ namespace Game.Tests
         [Fact]
         public void TakenRewardGoesIntoTheBag()
         {
-            WithGame(config =>
-            {
-                ItemTemplate wash = new ItemTemplate();
-                wash.mTemplateId = 301;
-                wash.mType = ItemType.IT_Wash;
-                config.item_template.mItems.Add(wash);
-            }, logic =>
+            WithGame(config => config.item_template = (SerializeItemTemplate)Resources.Load("Config/zh_CN/Item"), logic =>
             {
                 LogIn(logic);
                 IRewardCenter center = logic.ModuleManager.GetModule<IRewardCenter>();
                 IItem items = logic.ModuleManager.GetModule<IItem>();
                 int added;
-                items.CreateItem(301, 3, out added, false);
+                items.CreateItem(6010, 3, out added, false);
                 int listed = -1;
                 center.mOnQueryRewardInfoCB = code => listed = code;
                 center.SendQueryRewardInfo();
@@ -530,7 +524,7 @@ namespace Game.Tests
                 ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
-                Assert.Equal(5, items.GetItemById(301).mCount);
+                Assert.Equal(5, items.GetItemById(6010).mCount);
                 Assert.Empty(center.mRewards);
             });
         }

@@ -827,8 +827,8 @@ namespace Game.Tests
             return state;
         }
 
-        // Every table present and empty (the XML ones a root with one unread child), with the one
-        // VIP row the user module needs for its cap, an arena reward for the unranked, and a zero
+        // Every table present and empty (the XML ones a root with one unread child), with the game's
+        // VIP rows the user module needs for its cap, an arena reward for the unranked, and a zero
         // row for every constant.
         internal static GameConfigData EmptyConfig()
         {
@@ -844,9 +844,7 @@ namespace Game.Tests
                     f.SetValue(config, "<config><none /></config>");
                 }
             }
-            VipInfo vip = new VipInfo();
-            vip.mLevel = 0;
-            config.vip_exp.mInfos.Add(vip);
+            config.vip_exp = (SerializeVipInfo)Resources.Load("Config/zh_CN/VipExp");
             config.arena_rank_template.mRewards.Add(new ArenaRankReward());
             foreach (ConstType key in System.Enum.GetValues(typeof(ConstType)))
             {

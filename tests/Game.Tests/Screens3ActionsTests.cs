@@ -75,7 +75,7 @@ namespace Game.Tests
         [Fact]
         public void PveSceneSpineSkipOpensStation()
         {
-            WithLobby(PveTables, (state, logic) =>
+            WithLobby(Screens3Tests.PveTables, (state, logic) =>
             {
                 ArtSharedDll.SoundManager.Inst = GameApp.Inst.gameObject.AddComponent<ArtSharedDll.SoundManager>();
                 PVESceneSpineController spine = (PVESceneSpineController)state.controllerRegister.GetRegistController(GameViewTag.pveSceneSpine);
@@ -86,7 +86,7 @@ namespace Game.Tests
                 UICamera.Notify(spine.GameView<PVESceneSpineWindow>()._skipBtn.gameObject, "OnClick", null);
                 Assert.False(spine.IsActive());
                 Assert.True(station.IsActive());
-                Assert.Equal("Village", station.GameView<PVEStationWindow>().stationNameLabel.text);
+                Assert.Equal("火焰山", station.GameView<PVEStationWindow>().stationNameLabel.text);
             });
         }
 
@@ -95,7 +95,7 @@ namespace Game.Tests
         [Fact]
         public void PveClearanceNextStationOpensMap()
         {
-            WithLobby(PveTables, (state, logic) =>
+            WithLobby(Screens3Tests.PveTables, (state, logic) =>
             {
                 PVEStationController station = (PVEStationController)state.controllerRegister.GetRegistController(GameViewTag.pveStation);
                 GameBaseController clearance = state.controllerRegister.GetRegistController(GameViewTag.pveCustoms);
@@ -119,7 +119,7 @@ namespace Game.Tests
         [Fact]
         public void PveSelectionFightStartsBattle()
         {
-            WithLobby(PveTables, (state, logic) =>
+            WithLobby(Screens3Tests.PveTables, (state, logic) =>
             {
                 // The art's difficulty list holds one row.
                 GameObject row = UnityEngine.Object.Instantiate(Resources.Load("UI/Prefab/PVE/PVESelectionItem")) as GameObject;
@@ -142,7 +142,7 @@ namespace Game.Tests
         [Fact]
         public void PveSweepDetailsCloseBackToStation()
         {
-            WithLobby(PveTables, (state, logic) =>
+            WithLobby(Screens3Tests.PveTables, (state, logic) =>
             {
                 GameObject row = UnityEngine.Object.Instantiate(Resources.Load("UI/Prefab/PVE/PVESelectionItem")) as GameObject;
                 row.transform.parent = (Resources.Load("UI/Prefab/PVE/PVEStationWindow") as GameObject).GetComponent<PVEStationWindow>().selectSelectionOneComp.transform;
@@ -164,7 +164,7 @@ namespace Game.Tests
                 UICamera.Notify(details.GameView<PVEMultResultInfoWindow>().closeBt.gameObject, "OnClick", null);
                 Assert.False(details.IsActive());
                 Assert.True(station.IsActive());
-                Assert.Equal("Bandit", station.GameView<PVEStationWindow>().nameLabel.text);
+                Assert.Equal("铁扇公主", station.GameView<PVEStationWindow>().nameLabel.text);
             });
         }
 
@@ -351,25 +351,15 @@ namespace Game.Tests
             });
         }
 
-        // The world boss (its level-1 row given the game's soldier as the boss, its place and a
-        // battle scene), opened from the lobby's boss building while the player fights it, is attacked:
-        // the fight ends on the Match scene, its result goes to the server, and the battle summary
-        // shows the honour the server added.
+        // The world boss (the game's level-1 row: its boss, place and battle scene), opened from the
+        // lobby's boss building while the player fights it, is attacked: the fight ends on the Match
+        // scene, its result goes to the server, and the battle summary shows the honour the server
+        // added.
         [Fact]
         public void BossAttackIsFoughtToTheBattleSummary()
         {
             WithBattle((app, lobby) =>
             {
-                GameConfigData tables = GameServer.Registrations.EmptyConfig();
-                WorldBossTemplate boss = new WorldBossTemplate();
-                boss.mBossLevel = 1;
-                boss.mBossGeneral = 4;
-                boss.mBossHp = "10000";
-                boss.mFightScene = "huoyanshan";
-                boss.mTimeOut = 30;
-                boss.mBossPos = 4;
-                tables.world_boss.mWorldBoss.Add(boss);
-                Screens1Tests.ReadTables(app.ModuleMgr.GetModule<IWorldBoss>(), "mConfig", tables);
                 GameBaseController bossScreen = OpenBuilding(lobby, ArtSharedDll.LobbyMainData.Building.shijieboss, GameViewTag.boss);
 
                 UICamera.Notify(bossScreen.GameView<UIBossWindow>().btFight.gameObject, "OnClick", null);
@@ -572,28 +562,6 @@ namespace Game.Tests
         static T Module<T>(LogicMain logic) where T : class
         {
             return logic.ModuleManager.GetModule<T>();
-        }
-
-        // Two PvE sections of one stage with one level each.
-        static void PveTables(GameConfigData config)
-        {
-            for (int i = 0; i < 2; i++)
-            {
-                PveLevelTemplate level = new PveLevelTemplate();
-                level.mLevelId = 9001 + i;
-                config.pve_template.mLevels.Add(level);
-                PveNpcTemplate npc = new PveNpcTemplate();
-                npc.mNpcId = 11 + i;
-                npc.mName = i == 0 ? "Bandit" : "Wolf";
-                npc.mCostEnergy = 1;
-                npc.mLevels.Add(level.mLevelId);
-                config.pve_template.mNpcs.Add(npc);
-                PveSectionTemplate section = new PveSectionTemplate();
-                section.mSectionId = 1 + i;
-                section.mName = i == 0 ? "Village" : "Forest";
-                section.mNpcs.Add(npc.mNpcId);
-                config.pve_template.mSections.Add(section);
-            }
         }
 
         // The lobby of Screens3Tests, its server answering from Screens3Actions/data.

@@ -367,7 +367,7 @@ namespace Game.Tests
                 Assert.Equal("2500(25.00%)", view.labelDamage.text);
                 Assert.Equal("NO.2", view.labelRank.text);
                 Assert.Equal("Rival", view.labelKill.text);
-                Assert.Equal("Boss chest", view.itemKill.item.nameLabel.text);
+                Assert.Equal("招财符", view.itemKill.item.nameLabel.text);
                 Assert.Equal(UIBossWindow.State.UnOpen, ((UIBossController)boss).curState);
             });
         }
@@ -421,31 +421,14 @@ namespace Game.Tests
             return boss;
         }
 
-        // The boss of level 1, ten thousand life, one reward band (silver) for every rank, and a
-        // chest for its killer.
+        // The game's world boss (牛魔王 of level 1, ten thousand life), its reward band for every
+        // rank and its killer's reward item (招财符).
         static void BossTables(GameConfigData config)
         {
-            WorldBossTemplate boss = new WorldBossTemplate();
-            boss.mBossLevel = 1;
-            boss.mBossGeneral = 100;
-            boss.mBossHp = "10000";
-            config.world_boss.mWorldBoss.Add(boss);
-            WorldBossRankRewardTemplate band = new WorldBossRankRewardTemplate();
-            band.mBeginRank = 1;
-            band.mEndRank = -1;
-            DailyQuestResourceReward silver = new DailyQuestResourceReward();
-            silver.mRewardType = ResourceType.RT_Silver;
-            silver.mRewardCount = 100;
-            band.mItemRewards.Add(silver);
-            config.world_boss.mWorldBossRankReward.Add(band);
-            ConstConfig killItem = config.const_template.mConsts.Find(c => c.mKey == ConstType.CT_WorldBossKillRewardItem);
-            killItem.mValue = 301;
-            killItem.mValue1 = 1;
-            ItemTemplate item = new ItemTemplate();
-            item.mTemplateId = 301;
-            item.mName = "Boss chest";
-            item.mType = ItemType.IT_TreasureBox;
-            config.item_template.mItems.Add(item);
+            config.world_boss = (SerializeWorldBossTemplate)Resources.Load("Config/zh_CN/WorldBoss");
+            config.const_template = (SerializeConstInfo)Resources.Load("Config/zh_CN/Const");
+            config.item_template = (SerializeItemTemplate)Resources.Load("Config/zh_CN/Item");
+            PveTables(config);
         }
 
         // A PvE section's stage picker, opened as the PvE scene opens it for the section clicked:
@@ -559,7 +542,7 @@ namespace Game.Tests
 
         // The game's PvE sections and their soldiers: 火焰山's first stage has a silver chest for its
         // first star.
-        static void PveTables(GameConfigData config)
+        internal static void PveTables(GameConfigData config)
         {
             config.pve_template = (SerializePveTemplate)Resources.Load("Config/zh_CN/Pves");
             config.generals_template.mNpcTemplates.AddRange(((SerializeGeneralsTemplate)Resources.Load("Config/zh_CN/Generals")).mNpcTemplates);
@@ -593,7 +576,7 @@ namespace Game.Tests
             WithLobby(config =>
             {
                 TowerTables(config);
-                config.vip_exp.mInfos[0].mTowerMysticBuyCount = 1;
+                config.vip_exp = (SerializeVipInfo)Resources.Load("Config/zh_CN/VipExp");
             }, (state, logic) =>
             {
                 LanguageMgr.languageData.tower_mysteryFloor = "Mystic floor";
@@ -640,25 +623,11 @@ namespace Game.Tests
             return tower;
         }
 
-        // Three tower floors, each with its boss and level.
+        // The game's three tower floors, each with its boss and level.
         static void TowerTables(GameConfigData config)
         {
-            GeneralsTemplate boss = new GeneralsTemplate();
-            boss.mTemplateId = 501;
-            boss.mName = "Gate keeper";
-            boss.mHead = "head501";
-            config.generals_template.mTemplates.Add(boss);
-            PveLevelTemplate level = new PveLevelTemplate();
-            level.mLevelId = 9001;
-            config.pve_template.mLevels.Add(level);
-            for (int i = 1; i <= 3; i++)
-            {
-                TowerFloorTemplate floor = new TowerFloorTemplate();
-                floor.mFloorId = i;
-                floor.mBossTemplateId = 501;
-                floor.mLevelId = 9001;
-                config.tower.mTowerFloor.Add(floor);
-            }
+            config.tower = (SerializeTowerTemplate)Resources.Load("Config/zh_CN/Tower");
+            PveTables(config);
         }
 
         // The state manager knows a scene for the battle's loading state (one no builder makes, so
