@@ -15,21 +15,28 @@ namespace Game.Tests
         {
         }
 
-        // A TestBot, set up as the robot's start sets it up, logs in through its LoginAction against
-        // the in-process stand-in server: the user module takes in the account from User.login.
+        // A TestPveBot, set up as the robot's start sets it up, against the in-process stand-in
+        // server answering from robot/data: it logs in through its LoginAction, the user module
+        // takes in the account and its PvE section from User.login, and the bot challenges the
+        // section's open level, whose start answer gives the battle.
         [Fact]
-        public void TestBotLogsIn()
+        public void TestPveBotLogsInAndChallengesTheOpenLevel()
         {
             EngineHost.Reset();
             bool initialised = Tools.Encryption.EncryptKey == null;
             string data = Path.Combine(Path.GetTempPath(), "robot-test-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(data);
+            string shipped = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(StartTests.ServerData())), "robot", "data");
+            foreach (string file in Directory.GetFiles(shipped))
+            {
+                File.Copy(file, Path.Combine(data, Path.GetFileName(file)));
+            }
             GameServer.Server server = new GameServer.Server(0, data);
             try
             {
                 server.Start();
-                File.WriteAllText(Path.Combine(data, "User.login.json"),
-                    "{\"info\": {\"user_id\": 1000, \"name\": \"robot1000\", \"level\": 3, \"chat_server\": \"127.0.0.1:" + server.Port + "\"}}");
+                string login = Path.Combine(data, "User.login.json");
+                File.WriteAllText(login, File.ReadAllText(login).Replace("127.0.0.1:8800", "127.0.0.1:" + server.Port));
 
                 GameObject app = new GameObject("GameApp");
                 app.SetActive(false);
@@ -40,15 +47,18 @@ namespace Game.Tests
                 loader.StartCoroutine(Load(config, loader, () => loaded = true));
                 Pump(() => loaded, () => EngineHost.Frame());
 
-                Robot.TestBot bot = new Robot.TestBot();
+                Robot.TestPveBot bot = new Robot.TestPveBot();
                 bot.Init(1000, new System.Random(1), config);
                 bot.Logic.ModuleManager.NetMgr.SetServerURL("http://127.0.0.1:" + server.Port);
+                MatchStateParam battle = null;
+                bot.Logic.ModuleManager.GetModule<IPve>().mOnStartChallengeCB += (ret, param) => battle = param;
                 bot.Start();
-                Pump(() => bot.LoginAct.IsActionDone(), bot.Update);
+                Pump(() => battle != null, bot.Update);
 
                 IUser user = bot.Logic.ModuleManager.GetModule<IUser>();
                 Assert.Equal(1000L, user.mUserInfo.mId);
-                Assert.Equal("robot1000", user.mUserInfo.mName);
+                Assert.Equal("robot", user.mUserInfo.mName);
+                Assert.Equal(1, battle.mLevelId);
             }
             finally
             {
