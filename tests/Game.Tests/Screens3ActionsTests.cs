@@ -121,9 +121,6 @@ namespace Game.Tests
         {
             WithLobby(Screens3Tests.PveTables, (state, logic) =>
             {
-                // The art's difficulty list holds one row.
-                GameObject row = UnityEngine.Object.Instantiate(Resources.Load("UI/Prefab/PVE/PVESelectionItem")) as GameObject;
-                row.transform.parent = (Resources.Load("UI/Prefab/PVE/PVESelectionWindow") as GameObject).transform;
                 PVESelectionController selection = (PVESelectionController)state.controllerRegister.GetRegistController(GameViewTag.pveSelection);
                 PveSection section = Module<IPve>(logic).mPveSections[0];
                 selection.pveSection = section;
@@ -144,8 +141,6 @@ namespace Game.Tests
         {
             WithLobby(Screens3Tests.PveTables, (state, logic) =>
             {
-                GameObject row = UnityEngine.Object.Instantiate(Resources.Load("UI/Prefab/PVE/PVESelectionItem")) as GameObject;
-                row.transform.parent = (Resources.Load("UI/Prefab/PVE/PVEStationWindow") as GameObject).GetComponent<PVEStationWindow>().selectSelectionOneComp.transform;
                 PVEStationController station = (PVEStationController)state.controllerRegister.GetRegistController(GameViewTag.pveStation);
                 GameBaseController result = state.controllerRegister.GetRegistController(GameViewTag.pveMultResult);
                 GameBaseController details = state.controllerRegister.GetRegistController(GameViewTag.pveMultResultInfo);

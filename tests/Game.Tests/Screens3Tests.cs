@@ -132,7 +132,6 @@ namespace Game.Tests
         {
             WithLobby(TowerTables, (state, logic) =>
             {
-                PagedWindow<TowerRankingWindow>("UI/Prefab/Tower/TowerRankingWindow", w => w.pcc, w => w.swipeComp);
                 TowerWindow view = OpenTower(state, logic).GameView<TowerWindow>();
                 TowerRankingController ranking = (TowerRankingController)state.controllerRegister.GetRegistController(GameViewTag.towerRanking);
 
@@ -175,7 +174,6 @@ namespace Game.Tests
         {
             WithLobby(ArenaTables, (state, logic) =>
             {
-                PagedWindow<ArenaRankingWindow>("UI/Prefab/Arena/ArenaRankingWindow", w => w.pcc, w => w.swipeComp);
                 ArenaWindow view = OpenArena(state, logic);
                 GameBaseController ranking = state.controllerRegister.GetRegistController(GameViewTag.ArenaRanking);
 
@@ -378,7 +376,6 @@ namespace Game.Tests
         {
             WithLobby(BossTables, (state, logic) =>
             {
-                PagedWindow<UIBossRankWnd>("UI/Prefab/Boss/UIBossRankWnd", w => w.pcc, w => w.swipeComp);
                 UIBossWindow view = OpenBoss(state, logic).GameView<UIBossWindow>();
                 GameBaseController rank = state.controllerRegister.GetRegistController(GameViewTag.bossRank);
 
@@ -472,10 +469,6 @@ namespace Game.Tests
         {
             WithLobby(PveTables, (state, logic) =>
             {
-                // The art's page grid holds one page of ranks.
-                PVERankWindow art = PagedWindow<PVERankWindow>("UI/Prefab/PVE/PVERankWindow", w => w.swipeComp.pcc, w => w.swipeComp);
-                GameObject page = Object.Instantiate(Resources.Load("UI/Prefab/PVE/PVERankItemContainer")) as GameObject;
-                page.transform.parent = art.swipeComp.grid.transform;
                 PVEStationWindow view = OpenStation(state, logic);
                 GameBaseController rank = state.controllerRegister.GetRegistController(GameViewTag.pveRank);
 
@@ -524,9 +517,6 @@ namespace Game.Tests
             WithLobby(PveTables, (state, logic) =>
             {
                 LanguageMgr.languageData.pveMultResult_multFightCount = "{0} runs";
-                // The art's difficulty list holds one row.
-                GameObject row = Object.Instantiate(Resources.Load("UI/Prefab/PVE/PVESelectionItem")) as GameObject;
-                row.transform.parent = (Resources.Load("UI/Prefab/PVE/PVEStationWindow") as GameObject).GetComponent<PVEStationWindow>().selectSelectionOneComp.transform;
                 PVEStationWindow view = OpenStation(state, logic);
                 GameBaseController result = state.controllerRegister.GetRegistController(GameViewTag.pveMultResult);
 
@@ -551,8 +541,6 @@ namespace Game.Tests
         {
             WithLobby(PveTables, (state, logic) =>
             {
-                GameObject row = Object.Instantiate(Resources.Load("UI/Prefab/PVE/PVESelectionItem")) as GameObject;
-                row.transform.parent = (Resources.Load("UI/Prefab/PVE/PVEStationWindow") as GameObject).GetComponent<PVEStationWindow>().selectSelectionOneComp.transform;
                 PVEStationWindow view = OpenStation(state, logic);
                 AllowBattleStart();
 
@@ -676,15 +664,6 @@ namespace Game.Tests
                 new ArtSharedDll.SkillSystemResourcePool(new ClientSkillSystemResoucesLoader(), ArtSharedDll.SkillSystemResourcePool.EStratigy.LessMemory));
         }
 
-        // A ranking window's page control as its art sets it: six rows a page, and the one its
-        // swipe steps.
-        static T PagedWindow<T>(string url, System.Func<T, UIPageControlComp> pcc, System.Func<T, UISwipeComp> swipe) where T : Component
-        {
-            T art = (Resources.Load(url) as GameObject).GetComponent<T>();
-            pcc(art).pageSize = 6;
-            swipe(art).pcc = pcc(art);
-            return art;
-        }
 
         // The lobby's main screen opened over its backdrop, and the marker of one of its buildings
         // pressed and clicked.
