@@ -172,19 +172,21 @@ namespace Host
         // with the label of its general.
         static UIToggle[] Formation(Transform parent, string side, MonoBehaviour panel)
         {
-            UIToggle[] slots = Slots<UIToggle>(Child(parent, side).transform, "slot", 9);
-            foreach (UIToggle slot in slots)
+            Transform slots = Child(parent, side).transform;
+            UIToggle[] toggles = new UIToggle[9];
+            for (int i = 0; i < toggles.Length; i++)
             {
-                Toggle(slot.gameObject, 1, panel, "OnSlotSelChanged");
+                GameObject slot = Child(slots, "slot" + i);
                 Child(slot.transform, "name").AddComponent<UILabel>();
+                toggles[i] = Toggle(slot, 1, panel, "OnSlotSelChanged");
             }
-            return slots;
+            return toggles;
         }
 
         // A toggle of the group, tapped as a button, that calls the panel's method when it changes.
         static UIToggle Toggle(GameObject go, int group, MonoBehaviour panel, string method, params EventDelegate.Parameter[] parameters)
         {
-            UIToggle toggle = go.GetComponent<UIToggle>() ?? go.AddComponent<UIToggle>();
+            UIToggle toggle = go.AddComponent<UIToggle>();
             toggle.group = group;
             go.AddComponent<UIButton>();
             if (method != null)
