@@ -51,7 +51,7 @@ namespace Game.Tests
             });
         }
 
-        // A cave from the lobby's first building: the exploring screen lists the area's free cave,
+        // A cave from the lobby's 幻境 building: the exploring screen lists the area's free cave,
         // whose occupy button starts the fight on the cave's scene; the battle is fought to its
         // end, the result goes to the server (Cave.finishOccupy), and its answer shows the cave taken.
         [Fact]
@@ -61,7 +61,7 @@ namespace Game.Tests
             {
                 StartTests.StartFromTheLoginScreen();
                 LobbyMainWindow lobby = StartTests.RunUntilOpen<LobbyMainWindow>();
-                StartTests.Click(lobby.buildingItemPrefab.transform.Find("0").gameObject);
+                StartTests.Click(lobby.buildingItemPrefab.transform.Find("4").gameObject);
                 LobbyEntraceWindow entrances = StartTests.RunUntilOpen<LobbyEntraceWindow>();
                 StartTests.Click(entrances.entraceItemPool.transform.Find("0").gameObject);
                 ExploringWindow exploring = StartTests.RunUntilOpen<ExploringWindow>();
