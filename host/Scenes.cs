@@ -29,7 +29,7 @@ namespace Host
 
             GameObject app = Root("GameApp");
             Component gameApp = Add(app, "GameApp");
-            Add(app, "ArtSharedDll.SoundManager");
+            Set(Add(app, "ArtSharedDll.SoundManager"), "uiSoundLib", UISoundLib());
             Set(gameApp, "StateMgr", Add(app, "GameStateManager"));
             // The inspector's tick that makes the game open the battle simulator.
             Set(gameApp, "asBattleSimualtor", Environment.GetEnvironmentVariable("UNITY_BATTLE_SIMULATOR") == "1");
@@ -123,17 +123,24 @@ namespace Host
                     GameObject button = Child(t, page);
                     button.AddComponent<UIButton>().onClick.Add(new EventDelegate(panel, "OnCharIdPageChanged", new EventDelegate.Parameter(button.AddComponent<UILabel>(), null)));
                 }
-                Set(panel, "charIdForFinder", Child(t, "charIdForFinder").AddComponent<UIInput>());
+                UIInput finder = Child(t, "charIdForFinder").AddComponent<UIInput>();
+                Set(panel, "charIdForFinder", finder);
                 Button(t, "findTemplateId", panel, "OnFindTemplateId");
-                // The options: auto battle on, speed 1x of 1x and 2x, the level of the reinforcements.
-                Set(panel, "autoBattle", Toggle(Child(t, "autoBattle"), 0, null, null));
-                ((UIToggle)Get(panel, "autoBattle")).startsActive = true;
-                Set(panel, "playSpeed", Toggle(Child(t, "1x"), 3, null, null));
-                ((UIToggle)Get(panel, "playSpeed")).startsActive = true;
+                // The options: auto battle on, speed 1x (of 1x and 2x), level 0 (no reinforcements),
+                // the scene's default place.
+                UIToggle auto = Toggle(Child(t, "autoBattle"), 0, null, null);
+                auto.startsActive = true;
+                Set(panel, "autoBattle", auto);
+                UIToggle speed = Toggle(Child(t, "1x"), 3, null, null);
+                speed.startsActive = true;
+                Set(panel, "playSpeed", speed);
                 Toggle(Child(t, "2x"), 3, null, null);
                 Set(panel, "showAssist", Toggle(Child(t, "showAssist"), 0, panel, "OnDisplayGeneralsModeChange"));
-                Set(panel, "levelId", Child(t, "levelId").AddComponent<UIInput>());
-                ((UIInput)Get(panel, "levelId")).value = "0";
+                UIInput level = Child(t, "levelId").AddComponent<UIInput>();
+                level.value = "0";
+                Set(panel, "levelId", level);
+                UIPopupList scenes = Child(t, "sceneNamePopupList").AddComponent<UIPopupList>();
+                Set(panel, "sceneNamePopupList", scenes);
                 Set(panel, "mwId", Slots<UIPopupList>(t, "mwId", 3));
                 Set(panel, "mwSklLv", Slots<UIInput>(t, "mwSklLv", 3));
                 // The two formation assets the scene holds.
@@ -144,14 +151,14 @@ namespace Host
                 // The picked slot's attributes hand their text in, its weapon and pet lists their pick.
                 foreach (UIInput input in t.GetComponentsInChildren<UIInput>(true))
                 {
-                    if (input != Get(panel, "levelId") && input != Get(panel, "charIdForFinder"))
+                    if (input != level && input != finder)
                     {
                         input.onSubmit.Add(new EventDelegate(panel, "OnCharAttrSubmit", new EventDelegate.Parameter(input, null)));
                     }
                 }
                 foreach (UIPopupList list in t.GetComponentsInChildren<UIPopupList>(true))
                 {
-                    if (list != Get(panel, "sceneNamePopupList"))
+                    if (list != scenes)
                     {
                         list.onChange.Add(new EventDelegate(panel, "OnWeaponOrPetIdSelected", new EventDelegate.Parameter(list, null)));
                     }
@@ -245,6 +252,36 @@ namespace Host
             Component handler = Add(Child(ui, "UILoader"), "UILoaderRegistHandler");
             Set(handler, "sceneTag", sceneTag);
             return handler;
+        }
+
+        // The sound manager's table of UI sounds: each one's clip, from Sound/UI (Sound_None plays
+        // nothing).
+        static object UISoundLib()
+        {
+            Type sound = FindType("ArtSharedDll.UISound");
+            Type item = FindType("ArtSharedDll.UISoundItem");
+            Type lib = FindType("ArtSharedDll.GameUISoundLib");
+            if (sound == null || item == null || lib == null)
+            {
+                return null;
+            }
+            Array values = Enum.GetValues(sound);
+            Array items = Array.CreateInstance(item, values.Length - 1);
+            int count = 0;
+            foreach (object value in values)
+            {
+                if (Convert.ToInt32(value) == 0)
+                {
+                    continue;
+                }
+                object entry = Activator.CreateInstance(item);
+                Set(entry, "sound", value);
+                Set(entry, "clip", Resources.Load("Sound/UI/" + value, typeof(AudioClip)));
+                items.SetValue(entry, count++);
+            }
+            object table = Activator.CreateInstance(lib);
+            Set(table, "soundList", items);
+            return table;
         }
 
         static T[] Slots<T>(Transform parent, string name, int count) where T : Component
