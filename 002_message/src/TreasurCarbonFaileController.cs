@@ -1,12 +1,12 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// The lost treasure snatch: the view opens when the finish reply comes.
+/// The lost treasure snatch: the view opens on the finish reply; back returns to the snatching.
 /// </summary>
 public class TreasurCarbonFaileController : GameUIController
 {
     private SnatchTreasureTarget mOpp;
-    private List<ResourceRewardInfo> mShowRewards;
+    private MatchOnceAddInfo mExp;
 
     public void RegistCallback()
     {
@@ -16,6 +16,18 @@ public class TreasurCarbonFaileController : GameUIController
     public void UnRegistCallback()
     {
         GetGameModule<ISnatchTreasure>().mOnFinishSnatchTreasureChallengeCB -= OnFinishSnatchTreasureHandler;
+    }
+
+    protected override void OnOpenView()
+    {
+        TreasurCarbonFaileWindow window = GameView<TreasurCarbonFaileWindow>();
+        window.SetData(mOpp, mExp);
+        EventDelegate.Set(window.backBtn.onClick, OnClickBack);
+    }
+
+    protected override void OnCloseView()
+    {
+        EventDelegate.Remove(GameView<TreasurCarbonFaileWindow>().backBtn.onClick, OnClickBack);
     }
 
     private void OnFinishSnatchTreasureHandler(int error_code, int formula_id, int chip_id, SnatchTreasureTarget opp, bool win,
@@ -28,7 +40,14 @@ public class TreasurCarbonFaileController : GameUIController
             return;
         }
         mOpp = opp;
-        mShowRewards = show_rewards;
+        mExp = exp;
         SetViewActive(true);
+    }
+
+    private void OnClickBack()
+    {
+        LobbyStateParam param = new LobbyStateParam();
+        param.ViewTag = GameViewTag.treasureCarbon;
+        GameApp.Inst.StateMgr.SwitchState(GameStateType.Lobby, param);
     }
 }

@@ -263,37 +263,64 @@ namespace Game.Tests
         {
             WithBattle((app, lobby) =>
             {
-                ISnatchTreasure snatch = app.ModuleMgr.GetModule<ISnatchTreasure>();
-                int queried = -1;
-                snatch.mOnQueryTreasureFormulaInfoCB = ret => queried = ret;
-                snatch.SendQueryTreasureFormulaInfoRequest();
-                ServerTests.Pump(() => queried == 0);
-                GameBaseController carbon = lobby.controllerRegister.GetRegistController(GameViewTag.treasureCarbon);
-                carbon.SetViewActive(true);
-                GameBaseController snatchScreen = lobby.controllerRegister.GetRegistController(GameViewTag.treasureCarbonSnatch);
-                UICamera.Notify(carbon.GameView<TreasureCarbonWindow>().GetComponentsInChildren<TreasurePieceComposeItem>()[0].gameObject, "OnClick", null);
-                ServerTests.Pump(() => snatchScreen.IsActive());
-                TreasureCarbonSnatchItem bandit = snatchScreen.GameView<TreasureCarbonSnatchWindow>().GetComponentsInChildren<TreasureCarbonSnatchItem>()[0];
-                // The lobby's scene, which the battle app's state map lacks, for the way back.
-                FieldInfo scenes = typeof(GameStateManager).GetField("_stateSceneMap", BindingFlags.NonPublic | BindingFlags.Instance);
-                ((Dictionary<GameStateType, string>)scenes.GetValue(app.StateMgr))[GameStateType.Lobby] = "Lobby";
-
-                UICamera.Notify(bandit.mSnatchBtn.gameObject, "OnClick", null);
+                FightSnatch(app, lobby);
                 TreasurCarbonResultWindow view = FoughtToSummary(app, GameViewTag.treasureCarbonWin).GameView<TreasurCarbonResultWindow>();
                 Assert.Equal("山贼", view.targetNameLabel.text);
                 Assert.Equal("+300", view.addSliverLabel.text);
                 Assert.Contains("孙子兵法", view.chipLabel.text);
-                Assert.Equal(1, snatch.GetTreasureItem(6101).mCount);
+                Assert.Equal(1, app.ModuleMgr.GetModule<ISnatchTreasure>().GetTreasureItem(6101).mCount);
 
                 UICamera.Notify(view.backBtn.gameObject, "OnClick", null);
-                BattlePump(() =>
-                {
-                    GameStateHandlerBase state = app.StateMgr.GetCurrentState();
-                    GameBaseController shown = state.controllerRegister == null ? null : state.controllerRegister.GetRegistController(GameViewTag.treasureCarbon);
-                    return state.StateType == GameStateType.Lobby && shown != null && shown.IsActive();
-                });
+                BattlePump(() => SnatchingShown(app));
                 Assert.Equal("Lobby", Application.loadedLevelName);
             });
+        }
+
+        // A snatch of a rival far stronger than the player's two generals (data/lost) is lost:
+        // the failed snatch screen names the rival and the silver the server added, and back
+        // returns to the lobby on the snatching.
+        [Fact]
+        public void TreasureSnatchIsLostToItsFailedScreenAndBack()
+        {
+            WithBattle(new[] { "battle", "lost" }, (app, lobby) =>
+            {
+                FightSnatch(app, lobby);
+                TreasurCarbonFaileWindow view = FoughtToSummary(app, GameViewTag.treasureCarbonFaile).GameView<TreasurCarbonFaileWindow>();
+                Assert.Equal("Rival", view.targetNameLabel.text);
+                Assert.Equal("+100", view.addSliverLabel.text);
+
+                UICamera.Notify(view.backBtn.gameObject, "OnClick", null);
+                BattlePump(() => SnatchingShown(app));
+            });
+        }
+
+        // The snatching opened on the formulas the server names; its missing fragment opens the
+        // snatch screen on those holding it, the first of whom the snatch button fights.
+        static void FightSnatch(GameApp app, LobbyStateHandler lobby)
+        {
+            ISnatchTreasure snatch = app.ModuleMgr.GetModule<ISnatchTreasure>();
+            int queried = -1;
+            snatch.mOnQueryTreasureFormulaInfoCB = ret => queried = ret;
+            snatch.SendQueryTreasureFormulaInfoRequest();
+            ServerTests.Pump(() => queried == 0);
+            GameBaseController carbon = lobby.controllerRegister.GetRegistController(GameViewTag.treasureCarbon);
+            carbon.SetViewActive(true);
+            GameBaseController snatchScreen = lobby.controllerRegister.GetRegistController(GameViewTag.treasureCarbonSnatch);
+            UICamera.Notify(carbon.GameView<TreasureCarbonWindow>().GetComponentsInChildren<TreasurePieceComposeItem>()[0].gameObject, "OnClick", null);
+            ServerTests.Pump(() => snatchScreen.IsActive());
+            TreasureCarbonSnatchItem holder = snatchScreen.GameView<TreasureCarbonSnatchWindow>().GetComponentsInChildren<TreasureCarbonSnatchItem>()[0];
+            // The lobby's scene, which the battle app's state map lacks, for the way back.
+            FieldInfo scenes = typeof(GameStateManager).GetField("_stateSceneMap", BindingFlags.NonPublic | BindingFlags.Instance);
+            ((Dictionary<GameStateType, string>)scenes.GetValue(app.StateMgr))[GameStateType.Lobby] = "Lobby";
+            UICamera.Notify(holder.mSnatchBtn.gameObject, "OnClick", null);
+        }
+
+        // The lobby state entered again with the snatching open.
+        static bool SnatchingShown(GameApp app)
+        {
+            GameStateHandlerBase state = app.StateMgr.GetCurrentState();
+            GameBaseController shown = state.controllerRegister == null ? null : state.controllerRegister.GetRegistController(GameViewTag.treasureCarbon);
+            return state.StateType == GameStateType.Lobby && shown != null && shown.IsActive();
         }
 
         // The arena challenges a rival far stronger than the player's two generals (data/lost):
