@@ -1,6 +1,6 @@
 // A PvE level and a cave played as a player plays them, from the start of the game against the
-// stand-in server (PveBattle/data: the host's player with three soldiers in the formation and the
-// first level open, and the Pve.* answers; host/data: the Cave.* answers).
+// stand-in server on host/data (the player with three soldiers in the formation and the first
+// level open, the Pve.* and Cave.* answers).
 using UnityEngine;
 using Xunit;
 
@@ -12,14 +12,15 @@ namespace Game.Tests
         // the section's stages; the level's challenge button starts it on the server's answer; the
         // battle is fought on the Match scene to its end, with its music, sounds and effects; the
         // win summary shows the server's finishChallengeLevel answer, and its back button returns
-        // to the lobby on the stage view.
+        // to the lobby on the stage view; fought again at double speed, it ends in fewer frames.
         [Fact]
         public void LevelIsFoughtFromTheLobbyToItsSummaryAndBack()
         {
-            StartTests.Play(ServerTests.DataFolder("PveBattle"), () =>
+            StartTests.Play(StartTests.ServerData(), () =>
             {
                 StartTests.StartFromTheLoginScreen();
                 LobbyMainWindow lobby = StartTests.RunUntilOpen<LobbyMainWindow>();
+                GameApp.Inst.ModuleMgr.GetModule<IUser>().mUserInfo.mLevel = 6;
                 StartTests.Click(lobby.pveBt.gameObject);
 
                 PVESceneWindow map = StartTests.RunUntilOpen<PVESceneWindow>();
@@ -33,8 +34,11 @@ namespace Game.Tests
                 StartTests.Click(easy.fightBt.gameObject);
 
                 StartTests.RunUntil(() => Application.loadedLevelName == "Match");
+                int start = Time.frameCount;
                 MatchStateParam param = (MatchStateParam)GameApp.Inst.StateMgr.GetCurrentState().GetParam();
                 Assert.Equal(MatchType.MT_NormalPve, param.mType);
+                // The speed button takes the saved double speed to single (open from level 6).
+                TapSpeed(1f);
                 // The art layer: the level's music and the attack's sound play, its hit effect
                 // shows, and the reinforcements' effect and the skill mask are loaded.
                 StartTests.RunUntil(() => Playing("Battle_rexue_1") && Playing("attack"));
@@ -42,6 +46,7 @@ namespace Game.Tests
                 Assert.True(ArtSharedDll.ResourceManagerHolder.Instance.Contains("Effect/Buff/reinforce_enter"));
                 Assert.True(ArtSharedDll.ResourceManagerHolder.Instance.Contains("SkillMaskExtraTex/mask_dark"));
                 BattleSummaryWinPanel win = StartTests.RunUntilOpen<BattleSummaryWinPanel>();
+                int single = Time.frameCount - start;
                 Assert.Equal("牛魔王", win.enemyName.text);
                 // The answer's 300 silver counts up on the summary and is the player's.
                 StartTests.RunUntil(() => win.moneyResItem.resValueLabel.text == "300");
@@ -55,7 +60,25 @@ namespace Game.Tests
                 IPve pve = GameApp.Inst.ModuleMgr.GetModule<IPve>();
                 Assert.True(pve.GetPveLevelById(1, 1, 1).mHasFinish);
                 Assert.False(pve.GetPveLevelById(1, 1, 2).mLocked);
+
+                // Fought again, the speed button back to double: the battle ends in fewer frames.
+                StartTests.RunUntil(() => station.mSelectIndex == 0);
+                StartTests.Click(station.GetComponentInChildren<PVESelectionItem>().fightBt.gameObject);
+                StartTests.RunUntil(() => Application.loadedLevelName == "Match");
+                start = Time.frameCount;
+                TapSpeed(2f);
+                StartTests.RunUntilOpen<BattleSummaryWinPanel>();
+                Assert.InRange(Time.frameCount - start, 1, single - 1);
             });
+        }
+
+        // The battle panel's speed button, tapped once it shows: the battle plays at that speed.
+        static void TapSpeed(float speed)
+        {
+            BattlePanel2 panel = null;
+            StartTests.RunUntil(() => (panel = Object.FindObjectOfType<BattlePanel2>()) != null && panel._speedBtn.gameObject.activeInHierarchy);
+            StartTests.Click(panel._speedBtn.gameObject);
+            Assert.Equal(speed, Time.timeScale);
         }
 
         static bool Playing(string clip)
