@@ -85,12 +85,14 @@ namespace Game.Tests
             });
         }
 
-        // The pet nest, activity dungeon, catastrophe and astrology buildings open their screens.
+        // The pet nest, activity dungeon, catastrophe, astrology and famous general buildings open
+        // their screens.
         [Theory]
         [InlineData(Building.tianmoge, typeof(PetNestWindow))]
         [InlineData(Building.huodongfuben, typeof(ActivityPVEWindow))]
         [InlineData(Building.dujie, typeof(DisasterWindow))]
         [InlineData(Building.zhanxin, typeof(AstrologyWindow))]
+        [InlineData(Building.juxiantai, typeof(FamousGeneralOperateWindow))]
         public void BuildingOpensItsScreen(Building building, System.Type screen)
         {
             InLobby(lobby =>
