@@ -437,8 +437,9 @@ namespace Game.Tests
             });
         }
 
-        // Opened on the daily quest info, as the lobby opens it, the chest the score reached is
-        // opened and its reward taken in the box: the gold is added and the chest shows taken.
+        // Opened on the daily quest info, as the lobby opens it, the list shows the game's quests, and
+        // the chest the score reached is opened and its reward taken in the box: the gold is added
+        // and the chest shows taken.
         [Fact]
         public void DailyQuestChestTakesReward()
         {
@@ -455,6 +456,7 @@ namespace Game.Tests
                 GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.dailyQuest);
                 controller.SetViewActive(true);
                 DailyQuestWindows view = controller.GameView<DailyQuestWindows>();
+                Assert.Equal("征战四方", view.questContainer.GetComponentInChildren<DailyQuestInfoItem>().questNameLable.text);
                 DailyQuestBoxItem chest = view.GetComponentInChildren<DailyQuestBoxItem>();
                 Assert.True(chest.openBoxEffect.activeSelf);
                 GameBaseController box = state.controllerRegister.GetRegistController(GameViewTag.dailyMsgBox);

@@ -384,9 +384,9 @@ namespace Game.Tests
         }
 
         // The world boss (the game's level-1 row: its boss, place and battle scene), opened from the
-        // lobby's boss building while the player fights it, is attacked: the fight ends on the Match
-        // scene, its result goes to the server, and the battle summary shows the honour the server
-        // added.
+        // lobby's boss building while the player fights it, is attacked: on the Match scene the
+        // battle panel names the skill 烈焰斩 when it is cast, the fight ends, its result goes to the
+        // server, and the battle summary shows the honour the server added.
         [Fact]
         public void BossAttackIsFoughtToTheBattleSummary()
         {
@@ -395,6 +395,12 @@ namespace Game.Tests
                 GameBaseController bossScreen = OpenBuilding(lobby, ArtSharedDll.LobbyMainData.Building.shijieboss, GameViewTag.boss);
 
                 UICamera.Notify(bossScreen.GameView<UIBossWindow>().btFight.gameObject, "OnClick", null);
+                ServerTests.Pump(() => Application.loadedLevelName == "Match");
+                BattlePump(() =>
+                {
+                    BattlePanel2 panel = UnityEngine.Object.FindObjectOfType<BattlePanel2>();
+                    return panel != null && panel._skillNameLabel.gameObject.activeInHierarchy && panel._skillNameLabel.text == "烈焰斩";
+                });
                 UIBossBattleSumWnd view = FoughtToSummary(app, GameViewTag.bossBattleSum).GameView<UIBossBattleSumWnd>();
                 Assert.Equal("+20", view.labelAward.text);
             });
