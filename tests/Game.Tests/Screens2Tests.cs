@@ -244,7 +244,8 @@ namespace Game.Tests
         }
 
         // The strengthen screen of an equipment: the strengthen button sends the request, the
-        // equipment goes up the levels the reply gives, a strike of two shows, then the level.
+        // equipment goes up the levels the reply gives, a strike of two shows, then the level; with
+        // too little silver for the next level (the shipped rows' cost) the strengthen is refused.
         [Fact]
         public void EquipStrengthenShowsStrike()
         {
@@ -268,6 +269,15 @@ namespace Game.Tests
                 // takes taps again.
                 Pump(logic, () => !GameApp.Inst.UILockMgr.IsLock());
                 Assert.Equal("3", item.reforceShowItem.normalContainer.levelItem.valueLabel.text);
+
+                // With less silver than the next level costs, the strengthen is refused with the tip.
+                LanguageMgr.languageData.text_lackSliver = "Short of silver";
+                logic.ModuleManager.GetModule<IUser>().SetMoney(100);
+                UICamera.Notify(item.reforceShowItem.reforceBtn.gameObject, "OnClick", null);
+                GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
+                Assert.True(tip.IsActive());
+                Assert.Equal("Short of silver", tip.GameView<MessageTipWindow>().innerText.text);
+                Assert.Equal(3, equip.mLevel);
             }, ServerTests.DataFolder("Screens2"));
         }
 

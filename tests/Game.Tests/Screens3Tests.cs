@@ -544,8 +544,9 @@ namespace Game.Tests
             });
         }
 
-        // The stage picker's fight button of the stage's level sends the challenge, and the
-        // answer's match reaches the lobby scene's switch to the battle.
+        // The stage picker's fight button of the stage's level, with less stamina than the stage's
+        // 6, opens the stamina box and sends no challenge; with the stamina, it sends the challenge,
+        // and the answer's match reaches the lobby scene's switch to the battle.
         [Fact]
         public void PveChallengeStartsBattle()
         {
@@ -555,6 +556,17 @@ namespace Game.Tests
                 row.transform.parent = (Resources.Load("UI/Prefab/PVE/PVEStationWindow") as GameObject).GetComponent<PVEStationWindow>().selectSelectionOneComp.transform;
                 PVEStationWindow view = OpenStation(state, logic);
                 AllowBattleStart();
+                IUser user = logic.ModuleManager.GetModule<IUser>();
+                user.SetEnergyInfo(5, TimeUtil.GetNowUnixTicks());
+                GameBaseController stamina = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.buySingleItem);
+                UICamera.Notify(view.GetComponentInChildren<PVESelectionItem>().fightBt.gameObject, "OnClick", null);
+                ServerTests.Pump(() =>
+                {
+                    logic.Update();
+                    return stamina.IsActive();
+                });
+                Assert.Equal(5, (int)user.mUserInfo.mEnergy);
+                user.SetEnergyInfo(100, TimeUtil.GetNowUnixTicks());
 
                 UICamera.Notify(view.GetComponentInChildren<PVESelectionItem>().fightBt.gameObject, "OnClick", null);
                 MatchStateParam match = PumpToBattle(logic);
