@@ -11,7 +11,8 @@ namespace Game.Tests
         // The guild building, for a player without a guild, opens the guild list; its create
         // button opens the editor, whose confirm does nothing while the name is empty, and sends
         // the name typed: the guild's main screen opens on the guild the server made, and its
-        // hall building shows the hall with the server's construction value.
+        // hall building shows the hall with the server's construction value; back from the hall,
+        // the main screen shows that value too.
         [Fact]
         public void GuildBuildingCreatesAGuild()
         {
@@ -30,6 +31,10 @@ namespace Game.Tests
                 Assert.Equal("Azure Peak", main.factionName.text);
                 StartTests.Click(main.factionBuildingItems.Find(b => b.buildingType == ArtSharedDll.FactioMainData.Building.zongmenDaDian).gameObject);
                 Assert.Equal("50", StartTests.RunUntilOpen<FactionHallWindow>().hallPanel.factionConstructLabel.text);
+                Assert.Equal("0", main.factionConstructValue.text);
+
+                StartTests.Click(StartTests.RunUntilOpen<LobbyMenuUI>().backBt.gameObject);
+                StartTests.RunUntil(() => Object.FindObjectOfType<FactionMainWindow>().factionConstructValue.text == "50");
             });
         }
 
