@@ -1,6 +1,6 @@
 // A PvE level and a cave played as a player plays them, from the start of the game against the
-// stand-in server (PveBattle/data: the host's player with three soldiers in the formation and the
-// first level open, and the Pve.* answers; host/data: the Cave.* answers).
+// stand-in server answering from host/data: the player with three soldiers in the formation, the
+// first level open and the guide done, and the Pve.* and Cave.* answers.
 using UnityEngine;
 using Xunit;
 
@@ -16,7 +16,7 @@ namespace Game.Tests
         [Fact]
         public void LevelIsFoughtFromTheLobbyToItsSummaryAndBack()
         {
-            StartTests.Play(ServerTests.DataFolder("PveBattle"), () =>
+            StartTests.Play(StartTests.ServerData(), () =>
             {
                 StartTests.StartFromTheLoginScreen();
                 LobbyMainWindow lobby = StartTests.RunUntilOpen<LobbyMainWindow>();
@@ -35,6 +35,9 @@ namespace Game.Tests
                 StartTests.RunUntil(() => Application.loadedLevelName == "Match");
                 MatchStateParam param = (MatchStateParam)GameApp.Inst.StateMgr.GetCurrentState().GetParam();
                 Assert.Equal(MatchType.MT_NormalPve, param.mType);
+                // The guide is done, so the battle offers its pause, speed and auto buttons.
+                BattlePanel2 battle = StartTests.RunUntilOpen<BattlePanel2>();
+                Assert.True(battle._pauseBtn.gameObject.activeInHierarchy && battle._speedBtn.gameObject.activeInHierarchy && battle._autoBtn.gameObject.activeInHierarchy);
                 // The art layer: the level's music and the attack's sound play, its hit effect
                 // shows, and the reinforcements' effect and the skill mask are loaded.
                 StartTests.RunUntil(() => Playing("Battle_rexue_1") && Playing("attack"));

@@ -16,8 +16,8 @@ namespace Game.Tests
 
         // First run: language choice, download view and asset check, config load, login screen,
         // SDK sign-in and server list, start (Index.getKey), log in (User.login), and the lobby's
-        // main screen shows the level from the server's reply over its 3D backdrop, and the profile its
-        // head opens shows the name.
+        // main screen shows the level from the server's reply over its 3D backdrop, its chat the
+        // line pushed, and the profile its head opens shows the name.
         [Fact]
         public void PlayerGoesFromTheEntrySceneToTheLobby()
         {
@@ -36,6 +36,10 @@ namespace Game.Tests
                 Click(lobby.headCollider.gameObject);
                 LobbyUserInfoWindow profile = RunUntilOpen<LobbyUserInfoWindow>();
                 Assert.Equal("Hero", profile.nameLabel.text);
+                // The push channel brings the server's chat line, which the lobby's chat shows.
+                Click(lobby.chatBtn.gameObject);
+                ChatWindow chat = RunUntilOpen<ChatWindow>();
+                RunUntil(() => Array.Exists(chat.GetComponentsInChildren<UILabel>(), label => label.text == "Welcome to the world, Hero!"));
             });
         }
 
