@@ -1,6 +1,6 @@
 // A PvE level and a cave played as a player plays them, from the start of the game against the
-// stand-in server on host/data (the player with three soldiers in the formation and the first
-// level open, the Pve.* and Cave.* answers).
+// stand-in server answering from host/data: the player with three soldiers in the formation, the
+// first level open and the guide done, and the Pve.* and Cave.* answers.
 using UnityEngine;
 using Xunit;
 
