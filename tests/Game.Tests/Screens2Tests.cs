@@ -97,7 +97,8 @@ namespace Game.Tests
         }
 
         // The recruit screen lists the draws of the table; a click on the normal draw, free at
-        // first, sends the draw and the drawn general shows on the result screen.
+        // first, sends the draw and the drawn general shows on the result screen. Its other tabs
+        // open the item shop and the VIP box.
         [Fact]
         public void RecruitDrawShowsDrawnGeneral()
         {
@@ -106,6 +107,18 @@ namespace Game.Tests
                 LogicMain logic;
                 LobbyStateHandler state = OpenGame(server, out logic);
                 RefreshGeneralController controller = Open<RefreshGeneralController>(state, GameViewTag.refreshGeneral);
+                // Its item shop and VIP box tabs open those screens on the server's answers (the
+                // lobby's menu bar opens the shop).
+                Open<GameBaseController>(state, GameViewTag.lobbyMenu).SetViewActive(true);
+                GameBaseController shop = Open<GameBaseController>(state, GameViewTag.propItemShop);
+                GameBaseController box = Open<GameBaseController>(state, GameViewTag.vipBox);
+                controller.SetViewActive(true);
+                UICamera.Notify(controller.GameView<RefreshGeneralWindow>().tabMenus.selectItems[1].gameObject, "OnClick", null);
+                Pump(logic, () => shop.IsActive());
+                controller.SetViewActive(true);
+                UICamera.Notify(controller.GameView<RefreshGeneralWindow>().tabMenus.selectItems[2].gameObject, "OnClick", null);
+                Pump(logic, () => box.IsActive());
+
                 controller.SetViewActive(true);
                 RefreshGeneralWindow view = controller.GameView<RefreshGeneralWindow>();
                 RefreshGeneralItem normal = view.itemPool.GetComponentsInChildren<RefreshGeneralItem>(true)[1];
