@@ -54,7 +54,7 @@ namespace Game.Tests
         [Fact]
         public void LevelUpArenaButtonOpensArena()
         {
-            WithLobby(Screens3Tests.ArenaTables, (state, logic) =>
+            WithLobby(config => { }, (state, logic) =>
             {
                 // The state as the state factory makes it.
                 state.StateType = GameStateType.Lobby;
@@ -597,7 +597,6 @@ namespace Game.Tests
             WithLobby(config =>
             {
                 config.limit_refresh_general = Resources.Load("Config/zh_CN/LimitRefresh") as SerializeLimitRefreshTemplate;
-                config.generals_template.mTemplates.AddRange((Resources.Load("Config/zh_CN/Generals") as SerializeGeneralsTemplate).mTemplates);
                 config.mwAppLib = new RuntimeAppearanceLib(null);
             }, (state, logic) =>
             {

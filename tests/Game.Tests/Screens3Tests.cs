@@ -155,7 +155,7 @@ namespace Game.Tests
         [Fact]
         public void ArenaChallengeFromLobbyStartsMatch()
         {
-            WithLobby(ArenaTables, (state, logic) =>
+            WithLobby(config => { }, (state, logic) =>
             {
                 ArenaWindow view = OpenArena(state, logic);
                 Assert.Equal(0, view.arenaItemSelectOneComp.selectIndex);
@@ -172,7 +172,7 @@ namespace Game.Tests
         [Fact]
         public void ArenaRankingShowsServerLadder()
         {
-            WithLobby(ArenaTables, (state, logic) =>
+            WithLobby(config => { }, (state, logic) =>
             {
                 ArenaWindow view = OpenArena(state, logic);
                 GameBaseController ranking = state.controllerRegister.GetRegistController(GameViewTag.ArenaRanking);
@@ -193,7 +193,7 @@ namespace Game.Tests
         [Fact]
         public void ArenaReportListsServerFights()
         {
-            WithLobby(ArenaTables, (state, logic) =>
+            WithLobby(config => { }, (state, logic) =>
             {
                 LanguageMgr.languageData.areaReport_ResultDesc = "{0}: {1}";
                 LanguageMgr.languageData.areaReport_LoserDesc = "lost";
@@ -279,7 +279,7 @@ namespace Game.Tests
                 ExploringReportItem[] rows = report.GameView<ExploringReportWindow>().GetComponentsInChildren<ExploringReportItem>();
                 Assert.Single(rows);
                 Assert.StartsWith("Rival", rows[0].desc.text);
-                Assert.EndsWith(" kept 1/Hill", rows[0].desc.text);
+                Assert.EndsWith(" kept 1/水帘洞", rows[0].desc.text);
             });
         }
 
@@ -327,23 +327,11 @@ namespace Game.Tests
             return (MatchStateParam)GameApp.Inst.StateMgr.GetCurrentState().GetParam();
         }
 
-        // One exploring area of two caves, the second fought through its own level.
+        // The game's exploring area of two caves, each fought through the first PvE level.
         static void CaveTables(GameConfigData config)
         {
-            PveLevelTemplate level = new PveLevelTemplate();
-            level.mLevelId = 9001;
-            config.pve_template.mLevels.Add(level);
-            ExploringTemplate area = new ExploringTemplate();
-            area.exploringTemplateId = 1;
-            for (int i = 0; i < 2; i++)
-            {
-                ExploringNpcTemplate cave = new ExploringNpcTemplate();
-                cave.caveId = 101 + i;
-                cave.name = i == 0 ? "Hill" : "Moster";
-                cave.levelId = 9001;
-                area.npcsList.Add(cave);
-            }
-            config.exploring.mExTempList.Add(area);
+            config.exploring = (SerializeExploringTemplate)Resources.Load("Config/zh_CN/Exploring");
+            PveTables(config);
         }
 
         // The world boss, opened from the lobby's boss building while the player fights it, asks
@@ -414,7 +402,6 @@ namespace Game.Tests
         {
             WithLobby(config =>
             {
-                ArenaTables(config);
                 BossTables(config);
             }, (state, logic) =>
             {
@@ -579,27 +566,18 @@ namespace Game.Tests
         internal static void PveTables(GameConfigData config)
         {
             config.pve_template = (SerializePveTemplate)Resources.Load("Config/zh_CN/Pves");
-            config.generals_template.mNpcTemplates.AddRange(((SerializeGeneralsTemplate)Resources.Load("Config/zh_CN/Generals")).mNpcTemplates);
         }
 
-        // One first-rank reward tier.
-        internal static void ArenaTables(GameConfigData config)
+        // The game's arena rewards: the rank rewards and first-rank tiers.
+        static void ArenaTables(GameConfigData config)
         {
-            ArenaFirstRankRewardTemplate tier = new ArenaFirstRankRewardTemplate();
-            tier.mBeginRank = 1;
-            tier.mEndRank = 10000;
-            tier.mRewardGold = 50;
-            config.arena_rank_template.mFirstRewards.Add(tier);
+            config.arena_rank_template = (SerializeArenaRankRewardTemplate)Resources.Load("Config/zh_CN/ArenaRankReward");
         }
 
-        // The main card, the player's and the rival's.
+        // The game's generals: the player's main card (男主角) and the soldiers.
         static void PlayerTables(GameConfigData config)
         {
-            GeneralsTemplate main = new GeneralsTemplate();
-            main.mTemplateId = 100;
-            main.mName = "Hero";
-            main.mType = GeneralsType.GT_Main;
-            config.generals_template.mTemplates.Add(main);
+            config.generals_template = (SerializeGeneralsTemplate)Resources.Load("Config/zh_CN/Generals");
         }
 
         // With no mystic floor open, the tower's mystic button offers to buy one; confirmed, the
@@ -687,7 +665,7 @@ namespace Game.Tests
 
         // The lobby of Screens1Tests.OpenLobby, its scene manager the lobby's, with the global mask
         // panel, talking to a server that answers from Screens3/data, its modules built anew over
-        // the empty tables the test fills in and the player logged in.
+        // the game's generals and arena rewards and the tables the test loads, the player logged in.
         static void WithLobby(System.Action<GameConfigData> tables, System.Action<LobbyStateHandler, LogicMain> test)
         {
             WithLobby("Screens3", tables, test);
@@ -705,7 +683,7 @@ namespace Game.Tests
                 lobbyScene.loaderRegistHandler = GameApp.Inst.CurrSceneMgr.loaderRegistHandler;
                 GameApp.Inst.CurrSceneMgr = lobbyScene;
                 GameConfigData config = GameServer.Registrations.EmptyConfig();
-                config.arena_rank_template.mRewards.Add(new ArenaRankReward());
+                ArenaTables(config);
                 config.appearanceLib = new RuntimeAppearanceLib(null);
                 PlayerTables(config);
                 tables(config);
