@@ -168,14 +168,7 @@ namespace Game.Tests
         [Fact]
         public void AllPeopleRewardsTakesReachedStep()
         {
-            WithLobby(config =>
-            {
-                AllPeopleWelfareTemplate step = new AllPeopleWelfareTemplate();
-                step.mNeedBuyCount = 10;
-                step.mReward.mRewardType = ResourceType.RT_Gold;
-                step.mReward.mRewardCount = 100;
-                config.all_people_welfare.mAllPeopleWelfares.Add(step);
-            }, (state, logic) =>
+            WithLobby(config => config.all_people_welfare = (SerializeAllPeopleWelfareTemplate)Resources.Load("Config/zh_CN/AllPeopleWelfare"), (state, logic) =>
             {
                 LanguageMgr.languageData.activity_RewardAchieveSuccess = "Taken";
                 IAllPeopleWelfare welfare = Module<IAllPeopleWelfare>(logic);
@@ -428,9 +421,9 @@ namespace Game.Tests
             });
         }
 
-        // The exp panda dungeon (its row given here: the game's first level in a battle scene),
-        // picked on the activity dungeons the lobby opens, is fought and won on the Match scene;
-        // its result goes to the server, and the win summary shows the dungeon and the silver the
+        // The exp panda dungeon (the game's row: fought on the first level's battle scene), picked
+        // on the activity dungeons the lobby opens, is fought and won on the Match scene; its
+        // result goes to the server, and the win summary shows the dungeon and the silver the
         // server added.
         [Fact]
         public void ExpPandaIsFoughtToTheWinSummary()
@@ -438,22 +431,12 @@ namespace Game.Tests
             WithBattle((app, lobby) =>
             {
                 LanguageMgr.languageData.PVE_ExpPanda = "Panda";
-                GameConfigData tables = GameServer.Registrations.EmptyConfig();
-                ActivityDuplicateTemplate panda = new ActivityDuplicateTemplate();
-                panda.mDuplicateId = ActivityDupliacteType.ADT_ExpPanda;
-                panda.mName = "Panda";
-                panda.mNeedLevel = 1;
-                panda.mDayFreeCount = 1;
-                panda.mFightScene = "huoyanshan";
-                tables.activity_duplicate_template.mTemplates.Add(panda);
-                IActivityDuplicate dungeons = app.ModuleMgr.GetModule<IActivityDuplicate>();
-                Screens1Tests.ReadTables(dungeons, "mConfig", tables);
-                dungeons.GetType().GetMethod("InitByConfig", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dungeons, null);
                 ((LobbyMainController)lobby.controllerRegister.GetRegistController(GameViewTag.lobbyMain)).RequestActivityPVEHandler();
                 GameBaseController activities = lobby.controllerRegister.GetRegistController(GameViewTag.ActivityPVE);
                 ServerTests.Pump(() => activities.IsActive());
 
-                UICamera.Notify(activities.GameView<ActivityPVEWindow>().GetComponentInChildren<ActivityPVEItem>().gameObject, "OnClick", null);
+                ActivityPVEItem panda = Array.Find(activities.GameView<ActivityPVEWindow>().GetComponentsInChildren<ActivityPVEItem>(), i => i.m_name.text == "Panda");
+                UICamera.Notify(panda.gameObject, "OnClick", null);
                 ActBattleSummaryWinWindow view = FoughtToSummary(app, GameViewTag.actBattleSummaryWin).GameView<ActBattleSummaryWinWindow>();
                 Assert.Equal("Panda", view.enemyName.text);
                 BattlePump(() => view.moneyResItem.resValueLabel.text == "400");
