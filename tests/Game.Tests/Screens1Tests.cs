@@ -276,13 +276,6 @@ namespace Game.Tests
             WithLobby((logic, state) =>
             {
                 LanguageMgr.languageData.VipBox_haveBuy = "Already bought";
-                VipBoxRewardTemplate row = new VipBoxRewardTemplate();
-                row.mVipLevel = 1;
-                row.mName = "VIP 1 box";
-                logic.ModuleManager.GetModule<IVip>().mVipBoxRewards.Add(new VipBoxReward(row));
-                VipDailyRewardTemplate daily = new VipDailyRewardTemplate();
-                daily.mVipLevel = 1;
-                logic.ModuleManager.GetModule<IVip>().mVipDailyRewards.Add(new VipDailyReward(daily));
                 LobbyMainWindow lobby = OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
                 GameBaseController vip = state.controllerRegister.GetRegistController(GameViewTag.vip);
                 GameBaseController vipBox = state.controllerRegister.GetRegistController(GameViewTag.vipBox);
@@ -293,38 +286,34 @@ namespace Game.Tests
                 UICamera.Notify(vip.GameView<VipWindow>().vipBoxBtn.gameObject, "OnClick", null);
                 ServerTests.Pump(logic, () => vipBox.IsActive());
                 Assert.False(vip.IsActive());
-                VipBoxItem item = vipBox.GameView<PropShopVipBoxWindow>().GetComponentInChildren<VipBoxItem>();
-                Assert.Equal("VIP 1 box", item.nameLabel.text);
+                VipBoxItem item = System.Array.Find(vipBox.GameView<PropShopVipBoxWindow>().GetComponentsInChildren<VipBoxItem>(), i => i.nameLabel.text == "VIP1礼包");
                 UICamera.Notify(item.gameObject, "OnClick", null);
                 Assert.Equal("Already bought", tip.GameView<MessageTipWindow>().innerText.text);
             });
         }
 
-        // A VIP box not yet bought opens the box purchase; buying it asks the server, and once
-        // answered the box shop shows it bought and the diamonds the server leaves.
+        // A VIP box not yet bought (the game's VIP 0 box, 60 gold) opens the box purchase; buying it
+        // asks the server, and once answered the box shop shows it bought and the diamonds the
+        // server leaves.
         [Fact]
         public void VipBoxIsBought()
         {
             WithLobby((logic, state) =>
             {
                 LanguageMgr.languageData.VipBox_haveBuy = "Already bought";
-                VipBoxRewardTemplate row = new VipBoxRewardTemplate();
-                row.mVipLevel = 0;
-                row.mName = "VIP 0 box";
-                row.mNeedGold = 60;
-                logic.ModuleManager.GetModule<IVip>().mVipBoxRewards.Add(new VipBoxReward(row));
                 OpenController(state, GameViewTag.lobbyMain);
                 GameBaseController vipBox = OpenController(state, GameViewTag.vipBox);
                 GameBaseController buy = state.controllerRegister.GetRegistController(GameViewTag.vipBoxBuy);
                 GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
 
-                UICamera.Notify(vipBox.GameView<PropShopVipBoxWindow>().GetComponentInChildren<VipBoxItem>().gameObject, "OnClick", null);
+                System.Func<GameObject> vip0Box = () => System.Array.Find(vipBox.GameView<PropShopVipBoxWindow>().GetComponentsInChildren<VipBoxItem>(), i => i.nameLabel.text == "VIP0礼包").gameObject;
+                UICamera.Notify(vip0Box(), "OnClick", null);
                 Assert.True(buy.IsActive());
                 UICamera.Notify(buy.GameView<VipBoxBuyWindow>().buyBtn.gameObject, "OnClick", null);
                 ServerTests.Pump(logic, () => !buy.IsActive());
 
                 Assert.Equal(40, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mDiamond);
-                UICamera.Notify(vipBox.GameView<PropShopVipBoxWindow>().GetComponentInChildren<VipBoxItem>().gameObject, "OnClick", null);
+                UICamera.Notify(vip0Box(), "OnClick", null);
                 Assert.Equal("Already bought", tip.GameView<MessageTipWindow>().innerText.text);
             });
         }
@@ -697,31 +686,19 @@ namespace Game.Tests
             WithLobby(tables => { }, test);
         }
 
-        // The same, the general, item, package and shop tables read anew: the game's item, shop and
-        // honour shop tables, and rows the test adds.
+        // The same, the general, item, package and shop tables read anew: the game's generals,
+        // package, item, shop and honour shop tables, and the tables the test loads.
         static void WithLobby(System.Action<GameConfigData> rows, System.Action<LogicMain, LobbyStateHandler> test)
         {
             ServerTests.WithServer(server =>
             {
                 LogicMain logic;
                 LobbyStateHandler state = OpenLobby(server, out logic);
-                // The log-in reply's main card is of general template 1.
+                // The log-in reply's main card is of general template 1, the friends' of template 2.
                 GameConfigData tables = EmptyConfig();
-                GeneralsTemplate general = new GeneralsTemplate();
-                general.mTemplateId = 1;
-                tables.generals_template.mTemplates.Add(general);
-                // The friend list's player has the main general of template 501.
-                GeneralsTemplate friendGeneral = new GeneralsTemplate();
-                friendGeneral.mTemplateId = 501;
-                tables.generals_template.mTemplates.Add(friendGeneral);
+                tables.generals_template = (SerializeGeneralsTemplate)Resources.Load("Config/zh_CN/Generals");
                 tables.appearanceLib = new RuntimeAppearanceLib(null);
-                // The item bag's capacity.
-                PackageTemplate itemBag = new PackageTemplate();
-                itemBag.mType = PackageType.PKG_Item;
-                itemBag.mInitValue = 100;
-                itemBag.mMaxAddCount = 10;
-                itemBag.mBuyMoney.Add(50);
-                tables.package_template.mInfos.Add(itemBag);
+                tables.package_template = (SerializePackageInfo)Resources.Load("Config/zh_CN/Package");
                 tables.item_template = (SerializeItemTemplate)Resources.Load("Config/zh_CN/Item");
                 tables.shop_template = (SerializeShopTemplate)Resources.Load("Config/zh_CN/Shop");
                 tables.arena_shop_template = (SerializeArenaShopTemplate)Resources.Load("Config/zh_CN/ArenaShop");
@@ -828,8 +805,8 @@ namespace Game.Tests
         }
 
         // Every table present and empty (the XML ones a root with one unread child), with the game's
-        // VIP rows the user module needs for its cap, an arena reward for the unranked, and a zero
-        // row for every constant.
+        // VIP rows (the user module's caps, the VIP boxes and daily rewards), an arena reward for the
+        // unranked, and a zero row for every constant.
         internal static GameConfigData EmptyConfig()
         {
             GameConfigData config = new GameConfigData();
@@ -845,6 +822,7 @@ namespace Game.Tests
                 }
             }
             config.vip_exp = (SerializeVipInfo)Resources.Load("Config/zh_CN/VipExp");
+            config.vip_reward = (SerializeVipTemplate)Resources.Load("Config/zh_CN/Vip");
             config.arena_rank_template.mRewards.Add(new ArenaRankReward());
             foreach (ConstType key in System.Enum.GetValues(typeof(ConstType)))
             {
