@@ -116,9 +116,16 @@ namespace Game.Tests
             });
         }
 
+        // A tap on the building's marker: the press lights the outline effect of the backdrop's
+        // camera, the release puts it out, and the click goes to the building's handler.
         static void ClickBuilding(LobbyMainWindow lobby, Building building)
         {
-            StartTests.Click(lobby.lobbyBuildingItems.Find(b => b.buildingType == building).gameObject);
+            BuildingOutLinePostEffect outline = Object.FindObjectOfType<AssetSpawner>()._mainCamera.GetComponent<BuildingOutLinePostEffect>();
+            GameObject marker = lobby.lobbyBuildingItems.Find(b => b.buildingType == building).gameObject;
+            UICamera.Notify(marker, "OnPress", true);
+            Assert.True(outline.enabled);
+            StartTests.Click(marker);
+            Assert.False(outline.enabled);
         }
     }
 }
