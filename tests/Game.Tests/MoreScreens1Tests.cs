@@ -29,15 +29,15 @@ namespace Game.Tests
                 UICamera.Notify(menu.bagBt.gameObject, "OnClick", null);
                 Assert.True(bag.IsActive());
                 Logic.BagWindow view = bag.GameView<Logic.BagWindow>();
-                Assert.Equal("1/50", view.numLabel.text);
+                Assert.Equal("1/100", view.numLabel.text);
                 Assert.Single(view.topContainer.GetComponentsInChildren<GeneralBagItem>());
                 UICamera.Notify(view.mAddBtn.gameObject, "OnClick", null);
                 Assert.True(confirm.IsActive());
                 UICamera.Notify(confirm.GameView<ContainerConfirmBoxWindow>().confirmBt.gameObject, "OnClick", null);
-                ServerTests.Pump(logic, () => view.numLabel.text != "1/50");
+                ServerTests.Pump(logic, () => view.numLabel.text != "1/100");
 
-                Assert.Equal("1/55", view.numLabel.text);
-                Assert.Equal(30, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mDiamond);
+                Assert.Equal("1/105", view.numLabel.text);
+                Assert.Equal(50, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mDiamond);
             });
         }
 
@@ -180,7 +180,7 @@ namespace Game.Tests
         [Fact]
         public void ChatDialogInvitesTheSpeaker()
         {
-            WithLobby(tables => tables.generals_template.mTemplates.Add(PalsGeneral()), (logic, state) =>
+            WithLobby((logic, state) =>
             {
                 LanguageMgr.languageData.friend_InviteSuccess = "Invite sent";
                 ChatWindow chat = OpenChatOnPushedLine(logic, state);
@@ -206,21 +206,7 @@ namespace Game.Tests
         [Fact]
         public void PlayerInfoShowsTheSpeakersCardsAndSkills()
         {
-            WithLobby(tables =>
-            {
-                GeneralsTemplate main = PalsGeneral();
-                main.mSkills.Add(601);
-                main.mSkills.Add(602);
-                tables.generals_template.mTemplates.Add(main);
-                GeneralsTemplate guard = new GeneralsTemplate();
-                guard.mTemplateId = 502;
-                guard.mName = "Guard";
-                guard.mSkills.Add(601);
-                guard.mSkills.Add(602);
-                tables.generals_template.mTemplates.Add(guard);
-                tables.generals_template.mSkills.Add(Skill(601, "Fire bolt"));
-                tables.generals_template.mSkills.Add(Skill(602, "Stone wall"));
-            }, (logic, state) =>
+            WithLobby((logic, state) =>
             {
                 ChatWindow chat = OpenChatOnPushedLine(logic, state);
                 GameBaseController dialog = state.controllerRegister.GetRegistController(GameViewTag.chatDialog);
@@ -234,18 +220,9 @@ namespace Game.Tests
                 PlayerInfoItem page = view.GetComponentInChildren<PlayerInfoItem>();
                 Assert.Equal("Pal", page.GetComponentInChildren<GeneralModelInfoItem>().ItemNameLabel.text);
                 GeneralSkillInfoItem[] skills = page.playerSkillInfosItem.GetComponentsInChildren<GeneralSkillInfoItem>();
-                Assert.Equal("Fire bolt", skills[0].skillNameLabel.text);
-                Assert.Equal("Stone wall", skills[1].skillNameLabel.text);
+                Assert.Equal("攻击", skills[0].skillNameLabel.text);
+                Assert.Equal("烈焰斩", skills[1].skillNameLabel.text);
             });
-        }
-
-        static SkillInfo Skill(int id, string name)
-        {
-            SkillInfo skill = new SkillInfo();
-            skill.mId = id;
-            skill.mName = name;
-            skill.mDesc = name + ".";
-            return skill;
         }
 
         // The chat's line from another player, pushed by the server on the push channel the
@@ -272,15 +249,6 @@ namespace Game.Tests
                 return line != null;
             });
             return line;
-        }
-
-        // The chat line's speaker's main general.
-        static GeneralsTemplate PalsGeneral()
-        {
-            GeneralsTemplate general = new GeneralsTemplate();
-            general.mTemplateId = 501;
-            general.mType = GeneralsType.GT_Main;
-            return general;
         }
 
         // The town's fight building opens the entrance screen on its three entries, the PvP one
@@ -349,23 +317,11 @@ namespace Game.Tests
                 System.IO.File.WriteAllText(login, System.IO.File.ReadAllText(login).Replace("\"info\": {", "\"info\": {\n    \"chat_server\": \"127.0.0.1:" + server.Port + "\","));
                 LogicMain logic;
                 LobbyStateHandler state = Screens1Tests.OpenLobby(server, out logic);
-                // The log-in reply's main card is of general template 1.
+                // The log-in reply's main card is of general template 1, the chat speaker's of template 2.
                 GameConfigData tables = Screens1Tests.EmptyConfig();
-                GeneralsTemplate general = new GeneralsTemplate();
-                general.mTemplateId = 1;
-                tables.generals_template.mTemplates.Add(general);
+                tables.generals_template = (SerializeGeneralsTemplate)Resources.Load("Config/zh_CN/Generals");
                 tables.appearanceLib = new RuntimeAppearanceLib(null);
-                // The item bag's and the generals bag's capacities.
-                PackageTemplate itemBag = new PackageTemplate();
-                itemBag.mType = PackageType.PKG_Item;
-                itemBag.mInitValue = 100;
-                tables.package_template.mInfos.Add(itemBag);
-                PackageTemplate generalsBag = new PackageTemplate();
-                generalsBag.mType = PackageType.PKG_GENERAL;
-                generalsBag.mInitValue = 50;
-                generalsBag.mMaxAddCount = 10;
-                generalsBag.mBuyMoney.Add(70);
-                tables.package_template.mInfos.Add(generalsBag);
+                tables.package_template = (SerializePackageInfo)Resources.Load("Config/zh_CN/Package");
                 tables.item_template = (SerializeItemTemplate)Resources.Load("Config/zh_CN/Item");
                 rows(tables);
                 Screens1Tests.ReadTables(logic.ModuleManager.GetModule<IGenerals>(), "mGeneralsConfig", tables);

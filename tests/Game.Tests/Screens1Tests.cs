@@ -644,15 +644,6 @@ namespace Game.Tests
                 {
                     new GameObject("PluginMgr").AddComponent<PluginMgr>();
                     LanguageMgr.languageData.charge_fail = "Purchase failed";
-                    GoldBoxTemplate pack = new GoldBoxTemplate();
-                    pack.mId = 1;
-                    pack.mName = "60 gold";
-                    pack.mPlatformType = ChargePlatformType.CPT_All;
-                    pack.mNeedRmb = 6;
-                    pack.mGold = 60;
-                    pack.mAndroidCommodityId = "gold60";
-                    ICharge chargeModule = logic.ModuleManager.GetModule<ICharge>();
-                    chargeModule.mGoldBox.Add(new GoldBox(pack));
                     IUser user = logic.ModuleManager.GetModule<IUser>();
                     OpenController(state, GameViewTag.lobbyMain);
                     LobbyMenuUI menu = state.controllerRegister.GetRegistController(GameViewTag.lobbyMenu).GameView<LobbyMenuUI>();
@@ -805,8 +796,8 @@ namespace Game.Tests
         }
 
         // Every table present and empty (the XML ones a root with one unread child), with the game's
-        // VIP rows (the user module's caps, the VIP boxes and daily rewards), an arena reward for the
-        // unranked, and a zero row for every constant.
+        // VIP rows (the user module's caps, the VIP boxes and daily rewards) and gold packs, an arena
+        // reward for the unranked, and a zero row for every constant.
         internal static GameConfigData EmptyConfig()
         {
             GameConfigData config = new GameConfigData();
@@ -823,6 +814,7 @@ namespace Game.Tests
             }
             config.vip_exp = (SerializeVipInfo)Resources.Load("Config/zh_CN/VipExp");
             config.vip_reward = (SerializeVipTemplate)Resources.Load("Config/zh_CN/Vip");
+            config.charge = (SerializeChargeTemplate)Resources.Load("Config/zh_CN/Charge");
             config.arena_rank_template.mRewards.Add(new ArenaRankReward());
             foreach (ConstType key in System.Enum.GetValues(typeof(ConstType)))
             {
