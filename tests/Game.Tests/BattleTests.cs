@@ -39,7 +39,7 @@ namespace Game.Tests
                 }
             }
             config.formula = Formula;
-            config.vip_exp.mInfos.Add(new VipInfo());
+            config.vip_exp = (SerializeVipInfo)Resources.Load("Config/zh_CN/VipExp");
             return config;
         }
 

@@ -610,30 +610,16 @@ namespace Game.Tests
             });
         }
 
-        // A single call of the gods (its rows given here: the five cultivation levels and the
-        // spirit called) closes the screen and tips the extra spirit; the gold left is the
-        // server's.
+        // A single call of the gods (the game's five cultivation levels and the spirit called,
+        // 破军魂) closes the screen and tips the extra spirit; the gold left is the server's.
         [Fact]
         public void CallGodsOnceTipsExtraSpirit()
         {
             InLobby((state, logic) =>
             {
                 LanguageMgr.languageData.callgods_ex_get = "Extra: {0}";
-                SerializeCultivationTemplate levels = ScriptableObject.CreateInstance<SerializeCultivationTemplate>();
-                for (int i = 1; i <= 5; i++)
-                {
-                    CultivationTemplate level = new CultivationTemplate();
-                    level.mCultivationLevel = (CultivationLevelType)i;
-                    level.mName = "Level " + i;
-                    levels.mTemplates.Add(level);
-                }
-                ReadTable(Module<ICultivation>(logic), levels, "cultivation_template");
-                SerializeFightSpiritTemplate spirits = ScriptableObject.CreateInstance<SerializeFightSpiritTemplate>();
-                FightSpiritTemplate spirit = new FightSpiritTemplate();
-                spirit.mTemplateId = 301;
-                spirit.mName = "Azure Spirit";
-                spirits.mFightSpirit.Add(spirit);
-                ReadTable(Module<IFightSpirit>(logic), spirits, "fight_spirit_template");
+                ReadTable(Module<ICultivation>(logic), "Cultivation", "cultivation_template");
+                ReadTable(Module<IFightSpirit>(logic), "FightSpirit", "fight_spirit_template");
                 GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.CallGods);
                 controller.SetViewActive(true);
                 CallGodSelectItem once = controller.GameView<CallGodsWindow>().GetComponentsInChildren<CallGodSelectItem>()[0];
@@ -641,7 +627,7 @@ namespace Game.Tests
 
                 UICamera.Notify(once.gameObject, "OnClick", null);
                 ServerTests.Pump(logic, () => tip.IsActive());
-                Assert.Equal("Extra: Azure Spirit", tip.GameView<MessageTipWindow>().innerText.text);
+                Assert.Equal("Extra: 破军魂", tip.GameView<MessageTipWindow>().innerText.text);
                 Assert.False(controller.IsActive());
                 Assert.Equal(80, (int)Module<IUser>(logic).mUserInfo.mDiamond);
             });

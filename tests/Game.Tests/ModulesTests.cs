@@ -268,12 +268,7 @@ namespace Game.Tests
         [Fact]
         public void FriendListIsRebuilt()
         {
-            WithGame(config =>
-            {
-                GeneralsTemplate general = new GeneralsTemplate();
-                general.mTemplateId = 501;
-                config.generals_template.mTemplates.Add(general);
-            }, logic =>
+            WithGame(config => config.generals_template = (SerializeGeneralsTemplate)Resources.Load("Config/zh_CN/Generals"), logic =>
             {
                 LogIn(logic);
                 IFriend friends = logic.ModuleManager.GetModule<IFriend>();
@@ -288,7 +283,7 @@ namespace Game.Tests
                 Assert.Equal(1, friends.mHasChanllengeFriendCount);
                 Friend friend = Assert.Single(friends.mFriendList);
                 Assert.Equal("Pal", friend.mBaseInfo.mName);
-                Assert.Equal(501, friend.mBaseInfo.mMainCard.mTemplateId);
+                Assert.Equal(101, friend.mBaseInfo.mMainCard.mTemplateId);
                 Assert.True(friend.mCanRecive);
                 Assert.False(friend.mCanSend);
             });
@@ -663,16 +658,8 @@ namespace Game.Tests
         {
             WithGame(config =>
             {
-                foreach (int id in new int[] { 501, 502 })
-                {
-                    GeneralsTemplate general = new GeneralsTemplate();
-                    general.mTemplateId = id;
-                    config.generals_template.mTemplates.Add(general);
-                    CardViewTemplate view = new CardViewTemplate();
-                    view.mType = CardViewType.CVT_General;
-                    view.mTemplateId = id;
-                    config.card_view.mTemplates.Add(view);
-                }
+                config.generals_template = (SerializeGeneralsTemplate)Resources.Load("Config/zh_CN/Generals");
+                config.card_view = (SerializeCardViewTemplate)Resources.Load("Config/zh_CN/CardView");
             }, logic =>
             {
                 LogIn(logic);
@@ -1347,12 +1334,7 @@ namespace Game.Tests
         [Fact]
         public void BroadcastBecomesANotice()
         {
-            WithGame(config =>
-            {
-                GeneralsTemplate general = new GeneralsTemplate();
-                general.mTemplateId = 501;
-                config.generals_template.mTemplates.Add(general);
-            }, logic =>
+            WithGame(config => config.generals_template = (SerializeGeneralsTemplate)Resources.Load("Config/zh_CN/Generals"), logic =>
             {
                 ISystemPublish publish = logic.ModuleManager.GetModule<ISystemPublish>();
                 bool told = false;
@@ -1364,7 +1346,7 @@ namespace Game.Tests
 
                 UserIntParamPublishInfo notice = (UserIntParamPublishInfo)Assert.Single(publish.mUserPublishInfos);
                 Assert.Equal("Pal", notice.mUserName);
-                Assert.Equal(501, notice.mUserTemplate.mTemplateId);
+                Assert.Equal(101, notice.mUserTemplate.mTemplateId);
                 Assert.Equal(30, notice.mParam);
             });
         }
