@@ -529,18 +529,10 @@ namespace Game.Tests
         [Fact]
         public void VipBoxesAreMarked()
         {
-            WithGame(config =>
-            {
-                for (int lev = 1; lev <= 3; ++lev)
-                {
-                    VipBoxRewardTemplate box = new VipBoxRewardTemplate();
-                    box.mVipLevel = lev;
-                    config.vip_reward.mBoxRewards.Add(box);
-                }
-            }, logic =>
+            WithGame(config => config.vip_reward = (SerializeVipTemplate)Resources.Load("Config/zh_CN/Vip"), logic =>
             {
                 LogIn(logic);
-                logic.ModuleManager.GetModule<IUser>().mUserInfo.mVipLevel = 2;
+                logic.ModuleManager.GetModule<IUser>().mUserInfo.mVipLevel = 1;
                 IVip vip = logic.ModuleManager.GetModule<IVip>();
                 int ret = -1;
                 vip.mOnQueryVipboxRewardCb = code => ret = code;
@@ -549,8 +541,8 @@ namespace Game.Tests
                 ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
-                Assert.Equal(VipBoxRewardStatus.VBRS_Recived, vip.mVipBoxRewards[0].mStatus);
-                Assert.Equal(VipBoxRewardStatus.VBRS_CanRecive, vip.mVipBoxRewards[1].mStatus);
+                Assert.Equal(VipBoxRewardStatus.VBRS_CanRecive, vip.mVipBoxRewards[0].mStatus);
+                Assert.Equal(VipBoxRewardStatus.VBRS_Recived, vip.mVipBoxRewards[1].mStatus);
                 Assert.Equal(VipBoxRewardStatus.VBRS_CanntRecive, vip.mVipBoxRewards[2].mStatus);
                 Assert.True(vip.mHasCanBuyBox);
             });
@@ -628,13 +620,7 @@ namespace Game.Tests
         [Fact]
         public void ActivityDungeonInfoSetsTheCounts()
         {
-            WithGame(config =>
-            {
-                ActivityDuplicateTemplate dungeon = new ActivityDuplicateTemplate();
-                dungeon.mDuplicateId = ActivityDupliacteType.ADT_ExpTreasure;
-                dungeon.mDayFreeCount = 5;
-                config.activity_duplicate_template.mTemplates.Add(dungeon);
-            }, logic =>
+            WithGame(config => config.activity_duplicate_template = (SerializeActivityDuplicateTemplate)Resources.Load("Config/zh_CN/ActivityDuplicate"), logic =>
             {
                 LogIn(logic);
                 IActivityDuplicate dungeons = logic.ModuleManager.GetModule<IActivityDuplicate>();
@@ -645,7 +631,7 @@ namespace Game.Tests
                 ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
-                ActivityDuplicate got = Assert.Single(dungeons.mActivityDuplicateList);
+                ActivityDuplicate got = dungeons.mActivityDuplicateList.Find(d => d.mDuplicateId == ActivityDupliacteType.ADT_MoneySpinner);
                 Assert.Equal(1, got.mRemainCount);
                 Assert.Equal(3, got.mHasBuyCount);
                 Assert.False(got.mIsOpen);
