@@ -752,16 +752,7 @@ namespace Game.Tests
         [Fact]
         public void CoupleTrainingSetsTheLevel()
         {
-            WithGame(config =>
-            {
-                for (int n = 1; n <= 2; ++n)
-                {
-                    CoupleTrainTemplate train = new CoupleTrainTemplate();
-                    train.mTrainCount = n;
-                    train.mAddExp = 10 * n;
-                    config.couple.mTrains.Add(train);
-                }
-            }, logic =>
+            WithGame(config => config.couple = (SerializeCoupleTemplate)Resources.Load("Config/zh_CN/Couple"), logic =>
             {
                 LogIn(logic);
                 ICouple couple = logic.ModuleManager.GetModule<ICouple>();
@@ -777,7 +768,7 @@ namespace Game.Tests
                 ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
-                Assert.Equal(30, exp);
+                Assert.Equal(20, exp);
                 Assert.Equal(2, couple.mCoupleLevel);
                 Assert.Equal(30, couple.mCoupleExp);
                 Assert.Equal(2, couple.mHasTrainCount);
@@ -856,12 +847,7 @@ namespace Game.Tests
         [Fact]
         public void CultivationGivesSpirits()
         {
-            WithGame(config =>
-            {
-                FightSpiritTemplate spirit = new FightSpiritTemplate();
-                spirit.mTemplateId = 61;
-                config.fight_spirit_template.mFightSpirit.Add(spirit);
-            }, logic =>
+            WithGame(config => config.fight_spirit_template = (SerializeFightSpiritTemplate)Resources.Load("Config/zh_CN/FightSpirit"), logic =>
             {
                 LogIn(logic);
                 ICultivation cultivation = logic.ModuleManager.GetModule<ICultivation>();
@@ -881,7 +867,7 @@ namespace Game.Tests
                 Assert.Equal(4800, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mMoney);
                 FightSpirit spirit = Assert.Single(got);
                 Assert.Same(spirit, logic.ModuleManager.GetModule<IFightSpirit>().GetFightSpiritById(33));
-                Assert.Equal(61, spirit.mTemplate.mTemplateId);
+                Assert.Equal(1101, spirit.mTemplate.mTemplateId);
             });
         }
 
@@ -890,18 +876,12 @@ namespace Game.Tests
         [Fact]
         public void SpiritUpgradeEatsTheMaterials()
         {
-            WithGame(config =>
-            {
-                FightSpiritTemplate spirit = new FightSpiritTemplate();
-                spirit.mTemplateId = 61;
-                spirit.mAddValue = 5;
-                config.fight_spirit_template.mFightSpirit.Add(spirit);
-            }, logic =>
+            WithGame(config => config.fight_spirit_template = (SerializeFightSpiritTemplate)Resources.Load("Config/zh_CN/FightSpirit"), logic =>
             {
                 LogIn(logic);
                 IFightSpirit spirits = logic.ModuleManager.GetModule<IFightSpirit>();
-                FightSpirit main = spirits.CreateFightSpirit(31, 61, 0, 1, false);
-                spirits.CreateFightSpirit(32, 61, 0, 1, false);
+                FightSpirit main = spirits.CreateFightSpirit(31, 1101, 0, 1, false);
+                spirits.CreateFightSpirit(32, 1101, 0, 1, false);
                 int ret = -1;
                 EquipStrengthResult result = null;
                 spirits.mOnFightSpiritUpgradeUICb = (code, res) =>
@@ -926,18 +906,7 @@ namespace Game.Tests
         [Fact]
         public void ExploringAreaGivesTheOwners()
         {
-            WithGame(config =>
-            {
-                ExploringTemplate area = new ExploringTemplate();
-                area.exploringTemplateId = 3;
-                foreach (int id in new int[] { 301, 302 })
-                {
-                    ExploringNpcTemplate cave = new ExploringNpcTemplate();
-                    cave.caveId = id;
-                    area.npcsList.Add(cave);
-                }
-                config.exploring.mExTempList.Add(area);
-            }, logic =>
+            WithGame(config => config.exploring = (SerializeExploringTemplate)Resources.Load("Config/zh_CN/Exploring"), logic =>
             {
                 LogIn(logic);
                 IExploring exploring = logic.ModuleManager.GetModule<IExploring>();
@@ -952,7 +921,7 @@ namespace Game.Tests
                 Assert.Equal("Rival", other.ownerName);
                 Assert.Equal(9L, other.ownerId);
                 ExploringCave mine = exploring.selfExploringCaveDic[1];
-                Assert.Equal(302, mine.caveId);
+                Assert.Equal(102, mine.caveId);
                 Assert.Equal("Tester", mine.ownerName);
                 Assert.Null(exploring.selfExploringCaveDic[2]);
             });
@@ -1123,19 +1092,7 @@ namespace Game.Tests
         [Fact]
         public void OpeningEventSetsTheDays()
         {
-            WithGame(config =>
-            {
-                for (int day = 1; day <= 2; ++day)
-                {
-                    DayOpenServerTemplate row = new DayOpenServerTemplate();
-                    row.mDay = day;
-                    DayOpenServerQuestTemplate quest = new DayOpenServerQuestTemplate();
-                    quest.mId = 10 + day;
-                    quest.mProcess = 5;
-                    row.mQuests.Add(quest);
-                    config.open_server.mDays.Add(row);
-                }
-            }, logic =>
+            WithGame(config => config.open_server = (SerializeDayOpenServerTemplate)Resources.Load("Config/zh_CN/OpenServer"), logic =>
             {
                 LogIn(logic);
                 IOpenServer open = logic.ModuleManager.GetModule<IOpenServer>();
