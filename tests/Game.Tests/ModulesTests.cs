@@ -1211,20 +1211,11 @@ namespace Game.Tests
         [Fact]
         public void MagicWeaponStrengthensToTheLevel()
         {
-            WithGame(config =>
-            {
-                MagicWeaponTemplate weapon = new MagicWeaponTemplate();
-                weapon.mTemplateId = 71;
-                EquipEffect attack = new EquipEffect();
-                attack.mEffectType = GeneralsEffectType.GET_AddAttack;
-                attack.mAddValue = 12;
-                weapon.mEffects.Add(attack);
-                config.magic_weapon_template.mMagicWeapons.Add(weapon);
-            }, logic =>
+            WithGame(config => config.magic_weapon_template = (SerializeMagicWeaponTemplate)Resources.Load("Config/zh_CN/MagicWeaponTemplate"), logic =>
             {
                 LogIn(logic);
                 IMagicWeapon weapons = logic.ModuleManager.GetModule<IMagicWeapon>();
-                MagicWeapon weapon = weapons.CreateMagicWeapon(4, 71, 1, false);
+                MagicWeapon weapon = weapons.CreateMagicWeapon(4, 1001, 1, false);
                 int ret = -1;
                 System.Collections.Generic.List<EquipStrengthResult> result = null;
                 weapons.mOnMagicWeaponStrenthUICb = (code, res) =>
@@ -1323,20 +1314,9 @@ namespace Game.Tests
         {
             WithGame(config =>
             {
-                TreasureTemplate treasure = new TreasureTemplate();
-                treasure.mTemplateId = 81;
-                config.treasure_template.mTreasure.Add(treasure);
-                TreasureFormulaTemplate formula = new TreasureFormulaTemplate();
-                formula.mFormulaId = 1;
-                formula.mTreasureId = 81;
-                foreach (int id in new int[] { 91, 92 })
-                {
-                    ItemTemplate chip = new ItemTemplate();
-                    chip.mTemplateId = id;
-                    config.item_template.mItems.Add(chip);
-                    formula.mChips.Add(id);
-                }
-                config.treasure_formula_template.mTreasureFormula.Add(formula);
+                config.treasure_template = (SerializeTreasureTemplate)Resources.Load("Config/zh_CN/Treasure");
+                config.treasure_formula_template = (SerializeTreasureFormulaTemplate)Resources.Load("Config/zh_CN/TreasureFormula");
+                config.item_template = (SerializeItemTemplate)Resources.Load("Config/zh_CN/Item");
             }, logic =>
             {
                 LogIn(logic);
@@ -1348,8 +1328,8 @@ namespace Game.Tests
                 ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
-                Assert.Equal(2, snatch.GetTreasureItem(91).mCount);
-                Assert.Equal(0, snatch.GetTreasureItem(92).mCount);
+                Assert.Equal(2, snatch.GetTreasureItem(6101).mCount);
+                Assert.Equal(0, snatch.GetTreasureItem(6102).mCount);
             });
         }
 
