@@ -268,7 +268,7 @@ namespace Game.Tests
         [Fact]
         public void FriendListIsRebuilt()
         {
-            WithGame(config => config.generals_template = (SerializeGeneralsTemplate)Resources.Load("Config/zh_CN/Generals"), logic =>
+            WithGame(MainGeneral, logic =>
             {
                 LogIn(logic);
                 IFriend friends = logic.ModuleManager.GetModule<IFriend>();
@@ -644,7 +644,7 @@ namespace Game.Tests
         {
             WithGame(config =>
             {
-                config.generals_template = (SerializeGeneralsTemplate)Resources.Load("Config/zh_CN/Generals");
+                MainGeneral(config);
                 config.card_view = (SerializeCardViewTemplate)Resources.Load("Config/zh_CN/CardView");
             }, logic =>
             {
@@ -784,23 +784,14 @@ namespace Game.Tests
             WithGame(config =>
             {
                 MainGeneral(config);
-                foreach (int id in new int[] { 21, 22 })
-                {
-                    CatastropheTemplate trial = new CatastropheTemplate();
-                    trial.mTemplateId = id;
-                    GeneralsEffect hp = new GeneralsEffect();
-                    hp.mType = GeneralsEffectType.GET_AddHp;
-                    hp.mParam = 50;
-                    trial.mEffects.Add(hp);
-                    config.catastrophe_template.mTemplates.Add(trial);
-                }
+                config.catastrophe_template = (SerializeCatastropheTemplate)Resources.Load("Config/zh_CN/Catastrophe");
             }, logic =>
             {
                 LogIn(logic);
                 IUser user = logic.ModuleManager.GetModule<IUser>();
-                int hp = user.mUserInfo.mMainGeneralsCard.GetHpValue();
+                int captain = user.mUserInfo.mMainGeneralsCard.GetCaptainValue();
                 ICatastrophe trials = logic.ModuleManager.GetModule<ICatastrophe>();
-                Assert.Equal(CatastropheStatus.CS_Open, trials.GetCatastropheById(21).mStatus);
+                Assert.Equal(CatastropheStatus.CS_Open, trials.GetCatastropheById(1).mStatus);
                 int ret = -1;
                 System.Collections.Generic.List<AttrShowAddValue> attrs = null;
                 trials.mOnFinishCatastropheUICb = (code, attr, special) =>
@@ -809,16 +800,16 @@ namespace Game.Tests
                     attrs = attr;
                 };
 
-                trials.SendFinishCatastropheRequest(21);
+                trials.SendFinishCatastropheRequest(1);
                 ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
-                Assert.Equal(CatastropheStatus.CS_Pass, trials.GetCatastropheById(21).mStatus);
-                Assert.Equal(CatastropheStatus.CS_Open, trials.GetCatastropheById(22).mStatus);
+                Assert.Equal(CatastropheStatus.CS_Pass, trials.GetCatastropheById(1).mStatus);
+                Assert.Equal(CatastropheStatus.CS_Open, trials.GetCatastropheById(2).mStatus);
                 Assert.Equal(4500, (int)user.mUserInfo.mMoney);
                 Assert.Equal(4, (int)user.mUserInfo.mCatastropheStar);
-                Assert.Equal(50, Assert.Single(attrs).mAddValue);
-                Assert.Equal(hp + 50, user.mUserInfo.mMainGeneralsCard.GetHpValue());
+                Assert.Equal(10, Assert.Single(attrs).mAddValue);
+                Assert.Equal(captain + 10, user.mUserInfo.mMainGeneralsCard.GetCaptainValue());
             });
         }
 
@@ -927,7 +918,7 @@ namespace Game.Tests
             });
         }
 
-        // Gifts to a famous general set its level and experience, add the new level's effect to
+        // Gifts to a famous general (关羽) set its level and experience, add the new level's effect to
         // the general's card, and set the endurance limit.
         [Fact]
         public void FamousGeneralGiftRaisesTheLevel()
@@ -935,22 +926,13 @@ namespace Game.Tests
             WithGame(config =>
             {
                 MainGeneral(config);
-                for (int lev = 1; lev <= 2; ++lev)
-                {
-                    FamousGeneralLevelInfo level = new FamousGeneralLevelInfo();
-                    level.mQua = 13;
-                    level.mLevel = lev;
-                    GeneralsEffect hp = new GeneralsEffect();
-                    hp.mType = GeneralsEffectType.GET_AddHp;
-                    hp.mParam = 30;
-                    level.mEffect.Add(hp);
-                    config.famous_general_template.mUpgradeInfo.Add(level);
-                }
+                config.famous_general_template = (SerializeFamousGeneralTemplate)Resources.Load("Config/zh_CN/FamousGeneral");
             }, logic =>
             {
                 LogIn(logic);
                 IUser user = logic.ModuleManager.GetModule<IUser>();
-                int hp = user.mUserInfo.mMainGeneralsCard.GetHpValue();
+                GeneralsCard guanYu = logic.ModuleManager.GetModule<IGenerals>().CreateGeneralCard(2, 102, 0, 1, 0, null, false);
+                int hp = guanYu.GetHpValue();
                 IFamousGeneral famous = logic.ModuleManager.GetModule<IFamousGeneral>();
                 int ret = -1;
                 SendFamousGeneralRewardResultInfo info = null;
@@ -960,7 +942,7 @@ namespace Game.Tests
                     info = res;
                 };
 
-                famous.SendGiveFamousGeneralRewardRequest(7, new System.Collections.Generic.List<SendRewardInfo>());
+                famous.SendGiveFamousGeneralRewardRequest(102, new System.Collections.Generic.List<SendRewardInfo>());
                 ServerTests.Pump(logic, () => ret != -1);
 
                 Assert.Equal(0, ret);
@@ -968,7 +950,7 @@ namespace Game.Tests
                 Assert.Equal(2, general.mLevel);
                 Assert.Equal(10, general.mExp);
                 Assert.Equal(40, info.mAddExp);
-                Assert.Equal(hp + 30, user.mUserInfo.mMainGeneralsCard.GetHpValue());
+                Assert.Equal(hp + 30, guanYu.GetHpValue());
                 Assert.Equal(25, (int)user.mUserInfo.mMaxEndurance);
             });
         }
@@ -1058,9 +1040,15 @@ namespace Game.Tests
                 Array.Clear(GameLocalSetting.ggAchievements, 0, GameLocalSetting.ggAchievements.Length);
                 WithGame(config =>
                 {
-                    MainGeneral(config);
-                    // A power of 40000 * 0.15 = 6000: past the 5000 goal, short of 10000.
-                    config.generals_template.mTemplates[0].mHpValue = 40000;
+                    config.appearanceLib = new RuntimeAppearanceLib(null);
+                    config.mwAppLib = new RuntimeAppearanceLib(null);
+                    // A main general stronger than the game's: a power of 40000 * 0.15 = 6000, past
+                    // the 5000 goal, short of 10000.
+                    GeneralsTemplate main = new GeneralsTemplate();
+                    main.mTemplateId = 1;
+                    main.mType = GeneralsType.GT_Main;
+                    main.mHpValue = 40000;
+                    config.generals_template.mTemplates.Add(main);
                 }, logic =>
                 {
                     LogIn(logic);
@@ -1118,12 +1106,7 @@ namespace Game.Tests
             WithGame(config =>
             {
                 MainGeneral(config);
-                GeneralsTemplate drawn = new GeneralsTemplate();
-                drawn.mTemplateId = 501;
-                config.generals_template.mTemplates.Add(drawn);
-                RefreshGeneralTemplate high = new RefreshGeneralTemplate();
-                high.mType = RefreshGeneralType.RGT_High_Level;
-                config.refresh_general.mRefreshGenerals.Add(high);
+                config.refresh_general = (SerializeRefreshGeneralTemplate)Resources.Load("Config/zh_CN/RefreshGeneral");
             }, logic =>
             {
                 LogIn(logic);
@@ -1143,7 +1126,7 @@ namespace Game.Tests
 
                 Assert.Equal(0, ret);
                 Assert.Equal(8, Assert.Single(got).mId);
-                Assert.Equal(501, logic.ModuleManager.GetModule<IGenerals>().GetGeneralById(8).mTemplateId);
+                Assert.Equal(101, logic.ModuleManager.GetModule<IGenerals>().GetGeneralById(8).mTemplateId);
                 Assert.Equal(-1000, cost);
                 IUser user = logic.ModuleManager.GetModule<IUser>();
                 Assert.Equal(4000, (int)user.mUserInfo.mMoney);
@@ -1242,7 +1225,7 @@ namespace Game.Tests
             {
                 LogIn(logic);
                 IGenerals generals = logic.ModuleManager.GetModule<IGenerals>();
-                generals.CreateGeneralCard(2, 7, 0, 1, 0, null, false);
+                generals.CreateGeneralCard(2, 101, 0, 1, 0, null, false);
                 IRefineFurnace furnace = logic.ModuleManager.GetModule<IRefineFurnace>();
                 int ret = -1;
                 System.Collections.Generic.List<ResourceRewardInfo> got = null;
@@ -1268,7 +1251,7 @@ namespace Game.Tests
         [Fact]
         public void BroadcastBecomesANotice()
         {
-            WithGame(config => config.generals_template = (SerializeGeneralsTemplate)Resources.Load("Config/zh_CN/Generals"), logic =>
+            WithGame(MainGeneral, logic =>
             {
                 ISystemPublish publish = logic.ModuleManager.GetModule<ISystemPublish>();
                 bool told = false;
@@ -1375,19 +1358,13 @@ namespace Game.Tests
             user.m_uicb = before;
         }
 
-        // The main general of the log-in reply (card 1 of template 7), with the appearance
-        // libraries a card reads.
+        // The game's generals, the log-in reply's main general among them (card 1 of template 1,
+        // 男主角), with the appearance libraries a card reads.
         private static void MainGeneral(GameConfigData config)
         {
             config.appearanceLib = new RuntimeAppearanceLib(null);
             config.mwAppLib = new RuntimeAppearanceLib(null);
-            GeneralsTemplate main = new GeneralsTemplate();
-            main.mTemplateId = 7;
-            main.mType = GeneralsType.GT_Main;
-            main.mQua = 13;
-            main.mHpValue = 1000;
-            main.mCaptainValue = 99;
-            config.generals_template.mTemplates.Add(main);
+            config.generals_template = (SerializeGeneralsTemplate)Resources.Load("Config/zh_CN/Generals");
         }
         // A GameApp for NetManager's version stamp, and LogicMain with every module over empty
         // tables, talking to the stand-in server for player 42.
