@@ -209,9 +209,7 @@ namespace Game.Tests
             config.faction = Resources.Load("Config/zh_CN/Faction") as SerializeFactionTemplate;
             config.faction_duplicate = Resources.Load("Config/zh_CN/FactionDuplicate") as SerializeFactionDuplicateTemplate;
             config.generals_template = Resources.Load("Config/zh_CN/Generals") as SerializeGeneralsTemplate;
-            ConstConfig open = config.const_template.mConsts.Find(c => c.mKey == ConstType.CT_FactionDuplicateOpenTime);
-            open.mValue = 0;
-            open.mValue1 = 24 * 3600 - 1;
+            config.const_template = Resources.Load("Config/zh_CN/Const") as SerializeConstInfo;
         }
 
         // In the guild the player made, the secret realm opened from the guild main screen's
@@ -262,9 +260,6 @@ namespace Game.Tests
                 StartTests.StartFromTheLoginScreen();
                 StartTests.RunUntilOpen<LobbyMainWindow>();
                 GameModuleManager modules = GameApp.Inst.ModuleMgr;
-                ConstConfig open = modules.GetModule<IUser>().GetConstConfig(ConstType.CT_FactionDuplicateOpenTime);
-                open.mValue = 0;
-                open.mValue1 = 24 * 3600 - 1;
                 IFaction faction = modules.GetModule<IFaction>();
                 faction.SendCreateFactionRequest("Azure Peak");
                 StartTests.RunUntil(() => faction.mFactionInfo != null);

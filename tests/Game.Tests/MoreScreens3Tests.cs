@@ -24,7 +24,7 @@ namespace Game.Tests
                 LobbyStateHandler state = Screens1Tests.OpenLobby(server, out logic);
                 Screens1Tests.AddHostSceneObjects();
                 GameConfigData config = GameServer.Registrations.EmptyConfig();
-                config.arena_rank_template.mRewards.Add(new ArenaRankReward());
+                config.arena_rank_template = (SerializeArenaRankRewardTemplate)Resources.Load("Config/zh_CN/ArenaRankReward");
                 config.appearanceLib = new RuntimeAppearanceLib(null);
                 config.generals_template = (SerializeGeneralsTemplate)Resources.Load("Config/zh_CN/Generals");
                 tables(config);
@@ -135,7 +135,7 @@ namespace Game.Tests
         [Fact]
         public void TaskRewardsTabGoesToArena()
         {
-            InLobby(config => config.arena_rank_template = (SerializeArenaRankRewardTemplate)Resources.Load("Config/zh_CN/ArenaRankReward"), (state, logic) =>
+            InLobby(config => { }, (state, logic) =>
             {
                 GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.taskRewards);
                 GameBaseController arena = state.controllerRegister.GetRegistController(GameViewTag.arena);
