@@ -43,37 +43,13 @@ namespace Game.Tests
             return config;
         }
 
-        private static GeneralsTemplate Template(int id)
-        {
-            GeneralsTemplate t = new GeneralsTemplate();
-            t.mTemplateId = id;
-            t.mType = GeneralsType.GT_Normal;
-            t.mQua = 13;
-            t.mHpValue = 1000;
-            t.mHpAdd = 2;
-            t.mCaptainValue = 99;
-            return t;
-        }
-
         // A card built from the server's User_GeneralCard grows its HP with the card's level, and
         // a fetter on a general that stands in the formation too adds its effect.
         [Fact]
         public void CardFromServerTakesLevelAndOpenFetter()
         {
             GameConfigData config = EmptyConfig();
-            GeneralsTemplate a = Template(101);
-            a.mFetterIndex.Add(9);
-            config.generals_template.mTemplates.Add(a);
-            config.generals_template.mTemplates.Add(Template(102));
-            FetterInfo fetter = new FetterInfo();
-            fetter.mTemplateId = 9;
-            fetter.mType = FetterFinishCond.FFC_InWithGenerals;
-            fetter.mParams.Add(102);
-            GeneralsEffect hp = new GeneralsEffect();
-            hp.mType = GeneralsEffectType.GET_AddHp;
-            hp.mParam = 100;
-            fetter.mEffects.Add(hp);
-            config.generals_template.mFetters.Add(fetter);
+            config.generals_template = (SerializeGeneralsTemplate)Resources.Load("Config/zh_CN/Generals");
 
             LogicMain logic = new LogicMain();
             logic.InitModules(config);
@@ -96,33 +72,26 @@ namespace Game.Tests
             GeneralsCard card = generals.GetGeneralById(1);
             Assert.Equal(3, card.mLevel);
             Assert.True(card.mFatterList[0].mOpen);
-            // 1000 + 2 * 99 / 99 * (13 / 13) * (3 - 1) from the level, + 100 from the fetter.
-            Assert.Equal(1104, card.GetHpValue());
+            // 赵云: 900 + (int)(100 * 99 / 99 * (5 / 13) * (3 - 1)) from the level, + 100 from the
+            // fetter with 关羽.
+            Assert.Equal(1076, card.GetHpValue());
         }
 
-        // The limited refresh table's rank rows are grouped per refresh event.
+        // The limited refresh table's rank rows are grouped per refresh event: the game's event 1
+        // has two rank bands and one score reward, and no other event has any.
         [Fact]
         public void LimitRefreshRankRewardsGroupPerEvent()
         {
             GameConfigData config = EmptyConfig();
-            foreach (int id in new int[] { 1, 2, 1 })
-            {
-                LimitRefreshRankOneRewardTemplate row = new LimitRefreshRankOneRewardTemplate();
-                row.mRefreshId = id;
-                config.limit_refresh_general.mLimitRefreshRankReward.Add(row);
-            }
-            LimitRefreshScoreRewardTemplate score = new LimitRefreshScoreRewardTemplate();
-            score.mRefreshId = 2;
-            score.mRewards.Add(new DailyQuestResourceReward());
-            config.limit_refresh_general.mScoreRewards.Add(score);
+            config.limit_refresh_general = (SerializeLimitRefreshTemplate)Resources.Load("Config/zh_CN/LimitRefresh");
 
             LimitRefreshGeneralConfig limit = new LimitRefreshGeneralConfig();
             limit.Init(config);
 
             Assert.Equal(2, limit.GetLimitRefreshRankRewardTemplate(1).Count);
-            Assert.Single(limit.GetLimitRefreshRankRewardTemplate(2));
-            Assert.Single(limit.GetLimitRefreshScoreRewardTemplate(2));
-            Assert.Null(limit.GetLimitRefreshScoreRewardTemplate(1));
+            Assert.Single(limit.GetLimitRefreshScoreRewardTemplate(1));
+            Assert.Null(limit.GetLimitRefreshRankRewardTemplate(2));
+            Assert.Null(limit.GetLimitRefreshScoreRewardTemplate(2));
         }
     }
 }
