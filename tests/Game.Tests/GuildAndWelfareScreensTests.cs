@@ -100,11 +100,10 @@ namespace Game.Tests
             }
         }
 
-        // The player's main general, which the lobby has from the login.
+        // The player's main general (the game's 男主角), which the lobby has from the login.
         internal static void MainGeneral(LogicMain logic, string name)
         {
-            GeneralsTemplate template = new GeneralsTemplate();
-            template.mName = name;
+            GeneralsTemplate template = ((SerializeGeneralsTemplate)Resources.Load("Config/zh_CN/Generals")).mTemplates.Find(t => t.mTemplateId == 1);
             IUser user = Module<IUser>(logic);
             user.mUserInfo.mName = name;
             user.mUserInfo.mMainGeneralsCard = new GeneralsCard(template, 1, null, Module<IGenerals>(logic), Module<IEquip>(logic), user, 1, 0, 0, Module<IPet>(logic), new List<message.User_GeneralEquips>());
