@@ -8,16 +8,17 @@ namespace Game.Tests
 {
     public class LobbyBuildingsTests
     {
-        // The guild building, for a player without a guild, opens the guild list; its create
-        // button opens the editor, whose confirm does nothing while the name is empty, and sends
-        // the name typed: the guild's main screen opens on the guild the server made, and its
-        // hall building shows the hall with the server's construction value; back from the hall,
-        // the main screen shows that value too.
+        // The player, logged in at VIP 3, is in the lobby. The guild building, for a player without
+        // a guild, opens the guild list; its create button opens the editor, whose confirm does
+        // nothing while the name is empty, and sends the name typed: the guild's main screen opens
+        // on the guild the server made, and its hall building shows the hall with the server's
+        // construction value; back from the hall, the main screen shows that value too.
         [Fact]
         public void GuildBuildingCreatesAGuild()
         {
             InLobby(lobby =>
             {
+                Assert.Equal("3", lobby.vipLevelLabel.text);
                 ClickBuilding(lobby, Building.zongmen);
                 StartTests.Click(StartTests.RunUntilOpen<FactionListWindow>().btnCreate.gameObject);
                 FactionInfoEditorWindow editor = StartTests.RunUntilOpen<FactionInfoEditorWindow>();
