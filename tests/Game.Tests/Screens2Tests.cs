@@ -294,6 +294,30 @@ namespace Game.Tests
             }, ServerTests.DataFolder("Screens2"));
         }
 
+        // The wash of an equipment (the game's 青铜剑, which can be washed) on its strengthen screen:
+        // the wash stone type picked, one wash sends the request, and the answer's stats wait to
+        // be saved, with the stones it leaves.
+        [Fact]
+        public void EquipWashLeavesStatsToSave()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = OpenGame(server, out logic);
+                Equip equip = logic.ModuleManager.GetModule<IEquip>().GetEquipById(41);
+                EquipReforceController controller = Open<EquipReforceController>(state, GameViewTag.equipReforce);
+                controller.SetShowCardIdList(41, false, false, new List<int> { 41 }, 1);
+                controller.SetViewActive(true);
+                EquipWashShowItem wash = Array.Find(controller.GameView<EquipReforceWindow>().container.GetComponentsInChildren<EquipReforceInfoItem>(true), i => i.pageIndex == 0).washShowItem;
+
+                UICamera.Notify(wash.washTypeSelectMenu.selectItems[0].gameObject, "OnClick", null);
+                UICamera.Notify(wash.washOneBt.gameObject, "OnClick", null);
+                Pump(logic, () => equip.mLastWashCount == 1);
+
+                Assert.Equal(3, logic.ModuleManager.GetModule<IItem>().GetItemById(6010).mCount);
+            }, ServerTests.DataFolder("Screens2"));
+        }
+
         // The formation screen as the lobby menu opens it: a click on a general in the list sends
         // the new formation, and the general stands in it with the count shown.
         [Fact]
