@@ -537,7 +537,7 @@ public class SaleEquipController : GameUIController
     private void OnSelectItemHandler(int curItemIndex)
     {
         mSelectIndex = curItemIndex;
-        SaleBagWindow mWindow = GameView<SaleBagWindow>();
+        SaleEquipWindow mWindow = GameView<SaleEquipWindow>();
         mWindow.menuComp.selectIndex = curItemIndex;
         ChangeItemCategory();
     }
