@@ -217,7 +217,7 @@ namespace Game.Tests
         // The lobby (its scene's UI root, main camera and effect pool given, the player past the
         // beginner's guide) with its card map
         // button: it asks the server which cards the player has had, and the card map opens on
-        // the first race's generals with the one owned counted.
+        // the first race's generals with the one owned counted; the demons' tab counts theirs.
         [Fact]
         public void CardMapOpensWithOwnedCount()
         {
@@ -241,7 +241,10 @@ namespace Game.Tests
                     UICamera.Notify(lobby.GameView<LobbyMainWindow>().cardMapBt.gameObject, "OnClick", null);
                     Pump(logic, () => map.IsActive());
 
-                    Assert.Equal("1/[88D52C]1[-]", map.GameView<CardMapWindow>().numTextLabel.text);
+                    CardMapWindow view = map.GameView<CardMapWindow>();
+                    Assert.Equal("1/[88D52C]1[-]", view.numTextLabel.text);
+                    UICamera.Notify(view.generalAndMwTab.selectItems[2].gameObject, "OnClick", null);
+                    Assert.Equal("0/[88D52C]2[-]", view.numTextLabel.text);
                 }
                 finally
                 {
