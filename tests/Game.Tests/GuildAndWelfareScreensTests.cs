@@ -40,7 +40,7 @@ namespace Game.Tests
                 LobbyStateHandler state = Screens1Tests.OpenLobby(server, out logic);
                 if (rows != null)
                 {
-                    GameConfigData config = EmptyConfig();
+                    GameConfigData config = Screens1Tests.EmptyConfig();
                     rows(config);
                     logic = new LogicMain();
                     logic.InitModules(config);
@@ -75,15 +75,10 @@ namespace Game.Tests
             ReadTable(module, Resources.Load("Config/zh_CN/" + table), field);
         }
 
-        // The same with the rows given here, for the tables of screens outside this class.
-        static GameConfigData EmptyConfig()
-        {
-            return (GameConfigData)typeof(Screens1Tests).GetMethod("EmptyConfig", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
-        }
-
+        // The same with the table given here, for the tables of screens outside this class.
         internal static void ReadTable(object module, UnityEngine.Object table, string field)
         {
-            GameConfigData config = EmptyConfig();
+            GameConfigData config = Screens1Tests.EmptyConfig();
             typeof(GameConfigData).GetField(field).SetValue(config, table);
             foreach (FieldInfo held in module.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
             {
