@@ -399,8 +399,8 @@ namespace Game.Tests
         }
 
         // The honor shop lists the arena goods against the player's honor; buying one through the
-        // purchase box asks the server, and once answered the shop shows the honor it leaves; one
-        // dearer than the honor left is refused.
+        // purchase box asks the server, and once answered the shop shows the honor it leaves and
+        // the good's total limit less the one bought; one dearer than the honor left is refused.
         [Fact]
         public void HonorShopPurchaseShowsTheHonorLeft()
         {
@@ -413,6 +413,7 @@ namespace Game.Tests
                 GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
                 HonorShopWindow view = shop.GameView<HonorShopWindow>();
                 Assert.Equal("100", view.honerResItem.resValueLabel.text);
+                Assert.Equal("（最多10）", view.GetComponentInChildren<GeneralShopItem>().descLabel2.text);
 
                 UICamera.Notify(view.GetComponentInChildren<GeneralShopItem>().gameObject, "OnClick", null);
                 Assert.True(buy.IsActive());
@@ -421,6 +422,7 @@ namespace Game.Tests
 
                 Assert.Equal("Exchanged", tip.GameView<MessageTipWindow>().innerText.text);
                 Assert.Equal("80", view.honerResItem.resValueLabel.text);
+                Assert.Equal("（最多9）", view.GetComponentInChildren<GeneralShopItem>().descLabel2.text);
 
                 // The wash stone costs 500 honour: the purchase box offers no buy.
                 UICamera.Notify(System.Array.Find(view.GetComponentsInChildren<GeneralShopItem>(), g => g.nameLabel.text == "洗练石").gameObject, "OnClick", null);

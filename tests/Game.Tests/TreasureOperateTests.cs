@@ -57,7 +57,7 @@ namespace Game.Tests
 
         // The strengthen button of the treasure info opens the operate screen; a material slot
         // opens the picker, the treasure picked there comes back on confirm and is sent as the
-        // feed, and the level of the server's reply shows.
+        // feed, and the level of the server's reply shows with the exp its next level needs.
         [Fact]
         public void StrengthenFeedsPickedTreasureAndShowsNewLevel()
         {
@@ -78,12 +78,14 @@ namespace Game.Tests
                 TreasureOperateWindow view = controller.GameView<TreasureOperateWindow>();
                 UICamera.Notify(view.reforceBtn.gameObject, "OnClick", null);
                 ITreasure treasures = logic.ModuleManager.GetModule<ITreasure>();
-                ServerTests.Pump(logic, () => treasures.GetTreasureById(71).mLevel == 2);
+                ServerTests.Pump(logic, () => treasures.GetTreasureById(71).mLevel == 4);
 
                 message.Treasure_StrengthenTreasureRequest request = (message.Treasure_StrengthenTreasureRequest)sent.Find(m => m is message.Treasure_StrengthenTreasureRequest);
                 Assert.Equal(new List<int> { 72 }, request.consume_ids);
                 Assert.Null(treasures.GetTreasureById(72));
-                Assert.Equal("2", view.GetComponentsInChildren<Logic.CardExpPreviewItem>(true)[0].levelItem.GetComponent<UILabel>().text);
+                Logic.CardExpPreviewItem exp = view.GetComponentsInChildren<Logic.CardExpPreviewItem>(true)[0];
+                Assert.Equal("4", exp.levelItem.GetComponent<UILabel>().text);
+                Assert.Equal("50/[88D52C]1000[-]", exp.expLabel.text);
             }, ServerTests.DataFolder("TreasureOperate"));
         }
 
