@@ -374,6 +374,26 @@ namespace Game.Tests
             });
         }
 
+        // The guild shop's regular tab asks the server for the goods bought and lists the guild's
+        // regular goods, each with what is left of its limit, and the one for a higher shop level
+        // locked.
+        [Fact]
+        public void GuildShopRegularTabListsGoods()
+        {
+            InLobby((state, logic) =>
+            {
+                ReadTable(Module<IItem>(logic), "Item", "item_template");
+                ReadTable(Module<IFaction>(logic), "Faction", "faction");
+                FactionShopWindow view = OpenGuildBuilding(state, logic, ArtSharedDll.FactioMainData.Building.zongmenCangBaoGe, GameViewTag.factionShop).GameView<FactionShopWindow>();
+
+                Click(view.tabMenu.selectItems[1]);
+                ServerTests.Pump(logic, () => view.GetComponentsInChildren<GeneralShopItem>().Length == 3);
+                GeneralShopItem[] goods = view.GetComponentsInChildren<GeneralShopItem>();
+                Assert.Equal(new[] { "体力丹", "洗练石", "进阶石" }, Array.ConvertAll(goods, g => g.nameLabel.text));
+                Assert.Equal(new[] { "今日剩余4", "今日剩余3", "[ff0000]商店Lv.2可兑换[-]" }, Array.ConvertAll(goods, g => g.descLabel.text));
+            });
+        }
+
         // With the sign-in days the game flags give, the lobby's sign-in screen takes today's
         // reward: its row shows it taken.
         [Fact]
