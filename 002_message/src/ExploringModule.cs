@@ -845,7 +845,7 @@ public class ExploringModule :GameModule,IExploring
                 }
                 else
                 {
-                    LogWrapper.LogCritical(GetAreaByCaveId(si.cave.area_id).exploringAreaTemplate.exploringTemplateId+"ssisisis"+si.cave);
+                    LogWrapper.LogCritical(GetAreaByCaveId(si.cave.cave_id).exploringAreaTemplate.exploringTemplateId+"ssisisis"+si.cave);
                     FreashCaveData(mMyExploringCaveDic[key], GetAreaByCaveId(si.cave.cave_id), si.cave);
                 }
             }

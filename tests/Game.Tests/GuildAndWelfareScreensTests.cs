@@ -574,7 +574,8 @@ namespace Game.Tests
         }
 
         // Opened on the guild's visit info, as the guild main screen's shrine opens it, the free
-        // daily visit grants its rewards: the tip tells them and the next visit costs gold.
+        // daily visit grants its rewards: the tip tells them and the next visit costs gold, which
+        // a player below VIP 2 is refused with the error's text.
         [Fact]
         public void GuildVisitGrantsRewards()
         {
@@ -591,6 +592,10 @@ namespace Game.Tests
                 Assert.Contains("Energy 10 prestige 5 silver 2000", tip.GameView<MessageTipWindow>().innerText.text);
                 Assert.Equal(FactionVisitWindow.State.coinVisit, view.state);
                 Assert.Equal(2000, (int)Module<IUser>(logic).mUserInfo.mMoney);
+
+                ReadTable(Module<ICommon>(logic), "ErrorCode", "error_code_desc");
+                Click(view.btnVisit);
+                Assert.Equal("VIP2及以上才能使用金币参拜", tip.GameView<MessageTipWindow>().innerText.text);
             });
         }
 

@@ -88,7 +88,8 @@ namespace Game.Tests
 
         // A cave from the lobby's 幻境 building: the exploring screen lists the area's free cave,
         // whose occupy button starts the fight on the cave's scene; the battle is fought to its
-        // end, the result goes to the server (Cave.finishOccupy), and its answer shows the cave taken.
+        // end, the result goes to the server (Cave.finishOccupy), and its answer shows the cave taken
+        // for the hold's eight hours.
         [Fact]
         public void CaveIsOccupiedAndFoughtToItsFinish()
         {
@@ -109,6 +110,7 @@ namespace Game.Tests
                 Assert.Equal("heifengdong", param.SceneName);
                 ExploringFightResultWindow result = StartTests.RunUntilOpen<ExploringFightResultWindow>();
                 Assert.StartsWith("你成功占领", result.descRichText.text);
+                Assert.Contains("<font name='Arial' >8</font>小时", result.descRichText.text);
             });
         }
     }
