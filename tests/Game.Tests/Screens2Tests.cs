@@ -496,7 +496,8 @@ namespace Game.Tests
         }
 
         // The awakening screen on a general: the awake button sends the request and, the general
-        // having reached a new awakening stage, the stage screen opens on it and shows the stage.
+        // having reached a new awakening stage, the stage screen opens on it and shows the stage
+        // and the talent it unlocks.
         [Fact]
         public void CardAwakeOpensStageOnAwakenedGeneral()
         {
@@ -520,6 +521,7 @@ namespace Game.Tests
                 AwakeAdvenceWindow view = stage.GameView<AwakeAdvenceWindow>();
                 Assert.Equal(card.mName, view.nameLabel.text);
                 Assert.Equal(string.Format(LanguageMgr.languageData.cardAwake_advenceResult, 1, card.mAwakeInfo.mAwakeLevel), view.levelLabel.text);
+                Assert.Equal(string.Format(LanguageMgr.languageData.cardAwake_talentUnlock, "龙胆"), view.talentLabel.text);
             }, ServerTests.DataFolder("Screens2"));
         }
 
