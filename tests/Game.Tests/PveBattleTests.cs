@@ -113,5 +113,27 @@ namespace Game.Tests
                 Assert.Contains("<font name='Arial' >8</font>小时", result.descRichText.text);
             });
         }
+
+        // The pet dungeon, with the player's pet in the formation (PetBattle/data), from the
+        // lobby's 幻境 building: the level is fought with the pet's skills on the dungeon's scene
+        // to the summary on the pet and the experience it won.
+        [Fact]
+        public void PetDungeonIsFoughtWithThePetToItsSummary()
+        {
+            StartTests.Play(ServerTests.DataFolder("PetBattle"), () =>
+            {
+                StartTests.StartFromTheLoginScreen();
+                LobbyMainWindow lobby = StartTests.RunUntilOpen<LobbyMainWindow>();
+                StartTests.Click(lobby.lobbyBuildingItems.Find(item => item.buildingType == ArtSharedDll.LobbyMainData.Building.huanjin).gameObject);
+                StartTests.Click(StartTests.RunUntilOpen<LobbyEntraceWindow>().entraceItemPool.transform.Find("3").gameObject);
+                StartTests.Click(StartTests.RunUntilOpen<PetPveItem>().fightBtn.gameObject);
+
+                StartTests.RunUntil(() => Application.loadedLevelName == "Match");
+                Assert.Equal("huoyanshan", ((MatchStateParam)GameApp.Inst.StateMgr.GetCurrentState().GetParam()).SceneName);
+                PetPveBattleSummaryWindow summary = StartTests.RunUntilOpen<PetPveBattleSummaryWindow>();
+                Assert.Equal("小白虎", summary.petNameLabel.text);
+                Assert.Equal("+60", summary.myCardExpPreviewItem.addLabel.text);
+            });
+        }
     }
 }
