@@ -75,7 +75,8 @@ namespace Game.Tests
         }
 
         // The mystery shop building lists the server's goods; the free refresh replaces them with
-        // the refreshed ones.
+        // the refreshed ones. The free ones used, the gold refreshes show what is left of VIP 3's
+        // eight, and, the answer having left 10 gold, the next is refused for want of gold.
         [Fact]
         public void MysteryShopBuildingRefreshesGoods()
         {
@@ -88,6 +89,44 @@ namespace Game.Tests
                 StartTests.Click(view.freeFreshBt.gameObject);
 
                 StartTests.RunUntil(() => view.GetComponentInChildren<GeneralShopItem>().nameLabel.text == "洗练石");
+                Assert.Contains(">7</font><font name='Arial' color='#1fff34'>/8</font>", view.moneyFreshNumLabel.text);
+                StartTests.Click(view.moneyFreshBt.gameObject);
+                Assert.Equal("你的金币不足了哦~", StartTests.RunUntilOpen<MessageTipWindow>().innerText.text);
+            });
+        }
+
+        // The VIP head opens the VIP screen of the VIP 3 player on the page of its level, one
+        // page for each level up to it.
+        [Fact]
+        public void VipScreenOpensOnThePlayersLevel()
+        {
+            InLobby(lobby =>
+            {
+                StartTests.Click(lobby.vipHeadBtn.gameObject);
+                UIPageControlComp pages = StartTests.RunUntilOpen<VipWindow>().scrollContainer.GetComponent<UIPageControlComp>();
+
+                Assert.Equal(4, pages.pageCount);
+                Assert.Equal(3, pages.pageCurIndex);
+                Assert.Equal(3, ((VipContentVO)pages.GetPageData(3)[0]).curLevel);
+            });
+        }
+
+        // The activity dungeons' money tree is shaken for the server's silver; with no shake left
+        // it offers to buy one for gold, out of VIP 3's four a day.
+        [Fact]
+        public void MoneyTreeOffersItsBuy()
+        {
+            InLobby(lobby =>
+            {
+                ClickBuilding(lobby, Building.huodongfuben);
+                ActivityPVEItem tree = StartTests.RunUntilOpen<ActivityPVEItem>();
+                StartTests.Click(tree.gameObject);
+                MoneyTreeSummaryWindow summary = StartTests.RunUntilOpen<MoneyTreeSummaryWindow>();
+                Assert.Equal("+1000", summary.sliverLabel.text);
+                StartTests.Click(summary.backBtn.gameObject);
+
+                StartTests.Click(tree.gameObject);
+                Assert.Contains("(你是Vip3, 今日可购买4/4次)", StartTests.RunUntilOpen<ContainerConfirmBoxWindow>().contentLabel.text);
             });
         }
 
