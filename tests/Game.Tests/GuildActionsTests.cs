@@ -140,14 +140,16 @@ namespace Game.Tests
         }
 
         // The main screen's note button asks for the message board and opens it; a note typed
-        // there is posted: the board holds it after the server's and the posts left are the
-        // server's.
+        // there is posted: the board holds and shows it after the server's and the posts left are
+        // the server's.
         [Fact]
         public void GuildNotePostsMessage()
         {
             InLobby((state, logic) =>
             {
                 LanguageMgr.languageData.faction_noteNum = "{0} left";
+                // The posters' generals, whose heads the rows show.
+                ReadTable(Module<IGenerals>(logic), "Generals", "generals_template");
                 GameBaseController main = OpenGuildMain(state, logic);
                 GameBaseController note = state.controllerRegister.GetRegistController(GameViewTag.factionNote);
 
@@ -155,8 +157,6 @@ namespace Game.Tests
                 ServerTests.Pump(logic, () => note.IsActive());
                 FactionNoteWindow view = note.GameView<FactionNoteWindow>();
                 Assert.Equal("3 left", view.noteTimeLimit.text);
-                // The input's font, which the filter measures the typed text with.
-                view.labelInputMessage.trueTypeFont = new Font("Arial");
                 view.uiInputMessage.value = "Build the hall";
                 Assert.True(view.btSend.isEnabled);
 
@@ -164,6 +164,9 @@ namespace Game.Tests
                 ServerTests.Pump(logic, () => view.noteTimeLimit.text == "2 left");
                 List<FactionLeaveMessage> board = Module<IFaction>(logic).mFactionInfo.mLeaveMessage;
                 Assert.Equal(new[] { "Lan", "Wen" }, board.ConvertAll(m => m.mName).ToArray());
+                // The board's rows show the two posts.
+                UIFactionNoteMessageItem[] rows = view.GetComponentsInChildren<UIFactionNoteMessageItem>();
+                Assert.Equal(new[] { "Lv. 28", "Lv. 5" }, Array.ConvertAll(rows, r => r.labelLevel.text));
                 Assert.Equal("", view.uiInputMessage.value);
             });
         }
