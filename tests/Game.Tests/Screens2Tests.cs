@@ -524,7 +524,8 @@ namespace Game.Tests
         }
 
         // The famous general screen as the lobby opens it on the general last given to: giving
-        // all gifts at once, confirmed, sends them, the general goes up a level and the heart plays.
+        // all gifts at once, confirmed, sends them, the general goes up a level, the heart plays and
+        // the gift row hides.
         [Fact]
         public void FamousGeneralGiveAllRaisesLevel()
         {
@@ -545,6 +546,8 @@ namespace Game.Tests
 
                 Assert.Equal(1, famous.mFamousGeneralList[0].mLevel);
                 Assert.Null(logic.ModuleManager.GetModule<IItem>().GetItemById(6201));
+                // The gifts given out, their row is hidden.
+                Assert.False(view.giftContainer.gameObject.activeInHierarchy);
             }, ServerTests.DataFolder("Screens2"));
         }
 
