@@ -141,9 +141,9 @@ namespace Game.Tests
             });
         }
 
-        // The general sale screen: its by-star button opens the star picker, whose select-all and
-        // confirm hand stars one to four back; the two generals of those stars, out of the
-        // formation, are sold and gone, and the tip tells the count.
+        // The general sale screen: its by-star button opens the star picker, whose three-star item
+        // and confirm hand that star back; the two generals of three stars, out of the formation,
+        // are sold and gone, and the tip tells the count.
         [Fact]
         public void GeneralSaleSellsGeneralsPickedByStar()
         {
@@ -157,7 +157,7 @@ namespace Game.Tests
 
                 Click(view.selectByStarBt);
                 Assert.True(picker.IsActive());
-                Click(picker.GameView<SelectCardByStarWindow>().selectAllbt);
+                Click(picker.GameView<SelectCardByStarWindow>().GetComponentsInChildren<StarSelectItem>()[2]);
                 Click(picker.GameView<SelectCardByStarWindow>().confirmBt);
                 Assert.False(picker.IsActive());
                 Click(view.confirmBt);

@@ -582,13 +582,8 @@ namespace Game.Tests
         public void SelectByStarSelectAllMarksEveryStar()
         {
             SelectCardByStarWindow view = OpenView<SelectCardByStarWindow>("UI/Prefab/SelectCardByStarWindow");
-            StarSelectItem[] stars = new StarSelectItem[4];
-            for (int i = 0; i < stars.Length; i++)
-            {
-                GameObject child = new GameObject("star" + (i + 1));
-                child.transform.parent = view.transform;
-                stars[i] = child.AddComponent<StarSelectItem>();
-            }
+            StarSelectItem[] stars = view.GetComponentsInChildren<StarSelectItem>();
+            Assert.Equal(4, stars.Length);
             bool? all = null;
             view.onSelectOrCancleAllHanlder = select => all = select;
             view.SetData("generals", "Sell");
