@@ -598,7 +598,8 @@ namespace Game.Tests
         }
 
         // The partner screen as the formation opens it: a click on a general in its list sends
-        // the new partners, and the general stands among them after the reply.
+        // the new partners, the general stands among them after the reply and its head shows in
+        // its slot, also when the screen is opened again.
         [Fact]
         public void PartnerPutsClickedGeneralIn()
         {
@@ -612,6 +613,10 @@ namespace Game.Tests
 
                 Click(item);
                 ServerTests.Pump(logic, () => generals.GetGenerals().Exists(c => c.mPartnerIndex >= 0));
+                controller.SetViewActive(false);
+                controller.SetViewActive(true);
+                PartnerGeneralBlockItem slot = Array.Find(view.GetComponentsInChildren<PartnerGeneralBlockItem>(), b => b.partnerItemState == PartnerGeneralBlockItem.PartnerItemState.full);
+                Assert.NotNull(slot.GetComponentInChildren<GeneralCardHeadItem>());
             });
         }
 
