@@ -56,6 +56,25 @@ namespace Game.Tests
             });
         }
 
+        // Ten trainings at once (the stand-in server answering from SpiritTraining/data: ten
+        // spirits) open the result on the spirits won, and the training screen lists them.
+        [Fact]
+        public void SpiritBuildingTrainsTenAtOnce()
+        {
+            StartTests.Play(ServerTests.DataFolder("SpiritTraining"), () =>
+            {
+                StartTests.StartFromTheLoginScreen();
+                ClickBuilding(StartTests.RunUntilOpen<LobbyMainWindow>(), Building.lingxiu);
+                SpiritualityWindow view = StartTests.RunUntilOpen<SpiritualityWindow>();
+
+                StartTests.Click(view.tenHandleBt.gameObject);
+
+                SpiritualityResultWindow result = StartTests.RunUntilOpen<SpiritualityResultWindow>();
+                Assert.Equal(10, result.GetComponentsInChildren<SpiritualityResultItem>().Length);
+                Assert.Equal(10, view.dsContainer.GetComponentsInChildren<SpiritualityGetItem>().Length);
+            });
+        }
+
         // The furnace building's equipment tab adds the spare equipment, and its smelt button
         // sends it: after the furnace's effect the reward shows the server's silver.
         [Fact]
