@@ -195,6 +195,8 @@ namespace Game.Tests
             {
                 LanguageMgr.languageData.Astrology_AstrologyCount = "{0}/{1}";
                 IAstrology astrology = Module<IAstrology>(logic);
+                // The signs of the day's targets.
+                ReadTable(astrology, "Astrology", "astrology");
                 int queried = -1;
                 astrology.mOnQueryAstrologyInfoCb = ret => queried = ret;
                 astrology.SendQueryAstrologyInfoRequest();

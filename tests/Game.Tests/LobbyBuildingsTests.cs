@@ -75,6 +75,24 @@ namespace Game.Tests
             });
         }
 
+        // The astrology building opens on the day's four targets, signs of the table; a draw
+        // shows the signs drawn, and those among the targets are to be picked.
+        [Fact]
+        public void AstrologyBuildingDrawsSigns()
+        {
+            InLobby(lobby =>
+            {
+                ClickBuilding(lobby, Building.zhanxin);
+                AstrologyWindow view = StartTests.RunUntilOpen<AstrologyWindow>();
+                StartTests.RunUntil(() => view.targetItems[3].iconSprite.spriteName == "tianquan");
+
+                StartTests.Click(view.astrologyBtn.gameObject);
+
+                StartTests.RunUntil(() => view.refreshResultLabel.text == LanguageMgr.languageData.Astrology_clickSelect);
+                Assert.Equal(new[] { "yuheng", "tianxuan", "yuheng", "tianshu", "yuheng" }, System.Array.ConvertAll(view.selectItems, s => s.iconSprite.spriteName));
+            });
+        }
+
         // The furnace building's equipment tab adds the spare equipment, and its smelt button
         // sends it: after the furnace's effect the reward shows the server's silver.
         [Fact]
