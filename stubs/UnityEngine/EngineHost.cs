@@ -109,7 +109,12 @@ namespace UnityEngine
                         }
                     }
                 }
-                CallStarted("FixedUpdate");
+                // One FixedUpdate per fixed step of scaled time passed: none while paused.
+                while (Time.sFixedTime + Time.kFixedStep <= Time.sTime)
+                {
+                    Time.sFixedTime += Time.kFixedStep;
+                    CallStarted("FixedUpdate");
+                }
                 CallStarted("Update");
                 RunInvokes();
                 ResumeCoroutines(false);
@@ -154,6 +159,7 @@ namespace UnityEngine
             sPendingDestroy.Clear();
             sDelayedDestroy.Clear();
             Time.sTime = 0f;
+            Time.sFixedTime = 0f;
             Time.sUnscaledTime = 0f;
             Time.sLevelLoadTime = 0f;
             Time.sFrameCount = 0;

@@ -4,7 +4,9 @@ namespace UnityEngine
     public static class Time
     {
         internal static float sFrameDelta = 1f / 30f;
+        internal const float kFixedStep = 0.02f;
         internal static float sTime;
+        internal static float sFixedTime;
         internal static float sUnscaledTime;
         internal static float sLevelLoadTime;
         internal static int sFrameCount;
@@ -42,10 +44,10 @@ namespace UnityEngine
             set { sTimeScale = value; }
         }
 
-        // One FixedUpdate runs per frame, so the fixed clock is the frame clock.
+        // The time of the latest fixed step (EngineHost.Frame runs one FixedUpdate a step).
         public static float fixedTime
         {
-            get { return sTime; }
+            get { return sFixedTime; }
         }
 
         public static float timeSinceLevelLoad

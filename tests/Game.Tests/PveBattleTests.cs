@@ -12,7 +12,7 @@ namespace Game.Tests
         // the section's stages; the level's challenge button starts it on the server's answer; the
         // battle is fought on the Match scene to its end, with its music, sounds and effects; the
         // win summary shows the server's finishChallengeLevel answer, and its back button returns
-        // to the lobby on the stage view; fought again at double speed, it ends in fewer frames.
+        // to the lobby on the stage view; fought again at double speed, it ends in about half the frames.
         [Fact]
         public void LevelIsFoughtFromTheLobbyToItsSummaryAndBack()
         {
@@ -61,14 +61,16 @@ namespace Game.Tests
                 Assert.True(pve.GetPveLevelById(1, 1, 1).mHasFinish);
                 Assert.False(pve.GetPveLevelById(1, 1, 2).mLocked);
 
-                // Fought again, the speed button back to double: the battle ends in fewer frames.
+                // Fought again, the speed button back to double: the battle ends in about half the frames.
                 StartTests.RunUntil(() => station.mSelectIndex == 0);
                 StartTests.Click(station.GetComponentInChildren<PVESelectionItem>().fightBt.gameObject);
                 StartTests.RunUntil(() => Application.loadedLevelName == "Match");
                 start = Time.frameCount;
                 TapSpeed(2f);
                 StartTests.RunUntilOpen<BattleSummaryWinPanel>();
-                Assert.InRange(Time.frameCount - start, 1, single - 1);
+                // The match steps once a fixed step of scaled time, so at double speed it takes
+                // little more than half the frames.
+                Assert.InRange(Time.frameCount - start, 1, single * 3 / 5);
             });
         }
 
