@@ -12,6 +12,7 @@ namespace Host
     // Loads the Entry scene, whose GameApp starts the game, and runs the player loop. Standard input
     // stands in for the touch screen, one action a line:
     //   click <object path>     type <object path> <text>     key <KeyCode>     wait <frames>
+    //   drag <object path> <dx> <dy>
     // (an object path may be the end of one: "LoginSelectServerWindow(Clone)/startBtn"; the second
     // of several siblings of one name is "name#2"). After each action the display shows the open
     // screens: every active label's text, every button's path. The loop ends with the input or when
@@ -126,6 +127,23 @@ namespace Host
                     }
                     return 0;
                 }
+                case "drag":
+                {
+                    string[] parts = rest.Split(' ');
+                    float dx;
+                    float dy;
+                    if (parts.Length < 3 || !float.TryParse(parts[parts.Length - 2], out dx) || !float.TryParse(parts[parts.Length - 1], out dy))
+                    {
+                        Console.WriteLine("  (drag <path> <dx> <dy>)");
+                        return 0;
+                    }
+                    GameObject go = FindObject(string.Join(" ", parts, 0, parts.Length - 2));
+                    if (go != null)
+                    {
+                        Drag(go, new Vector2(dx, dy));
+                    }
+                    return 0;
+                }
                 case "type":
                 {
                     int space = rest.IndexOf(' ');
@@ -160,9 +178,20 @@ namespace Host
                     return int.TryParse(rest, out frames) && frames > 0 ? frames : 0;
                 }
                 default:
-                    Console.WriteLine("  (actions: click <path>, type <path> <text>, key <KeyCode>, wait <frames>)");
+                    Console.WriteLine("  (actions: click <path>, drag <path> <dx> <dy>, type <path> <text>, key <KeyCode>, wait <frames>)");
                     return 0;
             }
+        }
+
+        // A finger goes down on the object, moves by delta screen pixels and goes up.
+        public static void Drag(GameObject go, Vector2 delta)
+        {
+            UICamera.currentTouch = new UICamera.MouseOrTouch();
+            UICamera.currentTouch.delta = delta;
+            UICamera.Notify(go, "OnPress", true);
+            UICamera.Notify(go, "OnDrag", delta);
+            UICamera.Notify(go, "OnPress", false);
+            UICamera.currentTouch = null;
         }
 
         // The active object whose path from its scene root is the given path or ends with it.

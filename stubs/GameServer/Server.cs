@@ -16,7 +16,8 @@ namespace GameServer
     // - POST /?act=Module.method&...&guide=N: the body, encrypted with Tools.Encryption (and gzipped
     //   before that when Content-Encoding is gzip), is the act's request; the reply is a plain
     //   message.BaseResponse {ret 0, data = the act's response, guid_step = guide}. The response is
-    //   filled from <data>/<act>.json, else left empty.
+    //   filled from <data>/<act>.json, else left empty; a file holding a list answers with its
+    //   entries in turn, the last one from then on.
     // - GET /sub/...: the push channel, chunked, one message.Push_Base per chunk with a rising v: a
     //   Push_Ping at once and every PingInterval, and the pushes in <data>/push.json
     //   ([{"type": PushType number, "message": "Push_...", "data": {...}}]) after the first ping.
@@ -37,6 +38,7 @@ namespace GameServer
         private TcpListener mListener;
         private Dictionary<string, Registration> mActs;
         private long mPushVersion;
+        private readonly Dictionary<string, int> mAnswered = new Dictionary<string, int>();
 
         public Server(int port, string dataFolder)
         {
@@ -198,7 +200,18 @@ namespace GameServer
             }
             using (JsonDocument doc = JsonDocument.Parse(json))
             {
-                return MessageFiller.Create(reg.ResponseType, doc.RootElement);
+                JsonElement answer = doc.RootElement;
+                if (answer.ValueKind == JsonValueKind.Array)
+                {
+                    int answered;
+                    lock (mAnswered)
+                    {
+                        mAnswered.TryGetValue(reg.Act, out answered);
+                        mAnswered[reg.Act] = answered + 1;
+                    }
+                    answer = answer[Math.Min(answered, answer.GetArrayLength() - 1)];
+                }
+                return MessageFiller.Create(reg.ResponseType, answer);
             }
         }
 
