@@ -190,24 +190,29 @@ namespace Game.Tests
             });
         }
 
-        // The partner training screen without training items: the train button pays in gold,
-        // the partner's experience and the gold left are the server's, and the gain shows.
+        // The partner's building, shown once the lobby's backdrop is dragged to its left part (where
+        // the backdrop then rests), opens the partner training (CoupleTrain/data); its train button spends a training item,
+        // and the partner's experience and the gain shown are the server's.
         [Fact]
-        public void PartnerTrainingPaysGoldAndShowsGain()
+        public void PartnerTrainingFromTheLobbySpendsAnItem()
         {
-            InGame((state, logic) =>
+            StartTests.Play(ServerTests.DataFolder("CoupleTrain"), () =>
             {
-                LanguageMgr.languageData.geneLabel_needExp = "Exp";
-                CoupleTrainController controller = Open<CoupleTrainController>(state, GameViewTag.coupleTrain);
-                controller.SetViewActive(true);
-                CoupleTrainWindow view = controller.GameView<CoupleTrainWindow>();
-                ICouple couple = logic.ModuleManager.GetModule<ICouple>();
+                StartTests.StartFromTheLoginScreen();
+                LobbyMainWindow lobby = StartTests.RunUntilOpen<LobbyMainWindow>();
+                GameObject partner = lobby.lobbyBuildingItems.Find(b => b.buildingType == ArtSharedDll.LobbyMainData.Building.yuanhu).gameObject;
+                Assert.False(partner.activeInHierarchy);
 
-                Click(view.trainBt);
-                ServerTests.Pump(logic, () => couple.mCoupleExp == 10);
+                Host.Program.Drag(lobby.lobbyBuildingItems[0].gameObject, new Vector2(9000, 0));
+                StartTests.RunUntil(() => partner.activeInHierarchy);
+                Assert.InRange(lobby.scrollPos, 0.1f, lobby.showPos);
+                StartTests.Click(partner);
+                CoupleTrainWindow view = StartTests.RunUntilOpen<CoupleTrainWindow>();
+                StartTests.Click(view.trainBt.gameObject);
 
-                Assert.Equal(2990, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mDiamond);
+                StartTests.RunUntil(() => view.aniProBar.expLable.text == "10/[88D52C]100[-]");
                 Assert.Contains(">+10<", view.addExpTip.text);
+                Assert.Equal(3, GameApp.Inst.ModuleMgr.GetModule<IItem>().GetItemListByType(ItemType.IT_CoupleTrain)[0].mCount);
             });
         }
 
