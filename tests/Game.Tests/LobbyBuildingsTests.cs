@@ -56,16 +56,17 @@ namespace Game.Tests
             });
         }
 
-        // Ten trainings at once (the stand-in server answering from SpiritTraining/data: ten
-        // spirits) open the result on the spirits won, and the training screen lists them.
+        // After one training, whose spirit joins the won list, ten at once (the server's second
+        // answer: ten spirits) open the result on the spirits won, and the list shows them too.
         [Fact]
-        public void SpiritBuildingTrainsTenAtOnce()
+        public void SpiritBuildingTrainsTenAfterOne()
         {
-            StartTests.Play(ServerTests.DataFolder("SpiritTraining"), () =>
+            InLobby(lobby =>
             {
-                StartTests.StartFromTheLoginScreen();
-                ClickBuilding(StartTests.RunUntilOpen<LobbyMainWindow>(), Building.lingxiu);
+                ClickBuilding(lobby, Building.lingxiu);
                 SpiritualityWindow view = StartTests.RunUntilOpen<SpiritualityWindow>();
+                StartTests.Click(view.oneHandleBt.gameObject);
+                StartTests.RunUntil(() => view.dsContainer.GetComponentsInChildren<SpiritualityGetItem>().Length == 1);
 
                 StartTests.Click(view.tenHandleBt.gameObject);
 
