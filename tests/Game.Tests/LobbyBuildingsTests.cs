@@ -56,6 +56,44 @@ namespace Game.Tests
             });
         }
 
+        // After one training, whose spirit joins the won list, ten at once (the server's second
+        // answer: ten spirits) open the result on the spirits won, and the list shows them too.
+        [Fact]
+        public void SpiritBuildingTrainsTenAfterOne()
+        {
+            InLobby(lobby =>
+            {
+                ClickBuilding(lobby, Building.lingxiu);
+                SpiritualityWindow view = StartTests.RunUntilOpen<SpiritualityWindow>();
+                StartTests.Click(view.oneHandleBt.gameObject);
+                StartTests.RunUntil(() => view.dsContainer.GetComponentsInChildren<SpiritualityGetItem>().Length == 1);
+
+                StartTests.Click(view.tenHandleBt.gameObject);
+
+                SpiritualityResultWindow result = StartTests.RunUntilOpen<SpiritualityResultWindow>();
+                Assert.Equal(10, result.GetComponentsInChildren<SpiritualityResultItem>().Length);
+                Assert.Equal(10, view.dsContainer.GetComponentsInChildren<SpiritualityGetItem>().Length);
+            });
+        }
+
+        // The astrology building opens on the day's four targets, signs of the table; a draw
+        // shows the signs drawn, and those among the targets are to be picked.
+        [Fact]
+        public void AstrologyBuildingDrawsSigns()
+        {
+            InLobby(lobby =>
+            {
+                ClickBuilding(lobby, Building.zhanxin);
+                AstrologyWindow view = StartTests.RunUntilOpen<AstrologyWindow>();
+                StartTests.RunUntil(() => view.targetItems[3].iconSprite.spriteName == "tianquan");
+
+                StartTests.Click(view.astrologyBtn.gameObject);
+
+                StartTests.RunUntil(() => view.refreshResultLabel.text == LanguageMgr.languageData.Astrology_clickSelect);
+                Assert.Equal(new[] { "yuheng", "tianxuan", "yuheng", "tianshu", "yuheng" }, System.Array.ConvertAll(view.selectItems, s => s.iconSprite.spriteName));
+            });
+        }
+
         // The furnace building's equipment tab adds the spare equipment, and its smelt button
         // sends it: after the furnace's effect the reward shows the server's silver.
         [Fact]

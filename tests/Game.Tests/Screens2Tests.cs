@@ -526,7 +526,8 @@ namespace Game.Tests
         }
 
         // The famous general screen as the lobby opens it on the general last given to: giving
-        // all gifts at once, confirmed, sends them, the general goes up a level and the heart plays.
+        // all gifts at once, confirmed, sends them, the general goes up a level, the heart plays and
+        // the gift row hides.
         [Fact]
         public void FamousGeneralGiveAllRaisesLevel()
         {
@@ -547,6 +548,8 @@ namespace Game.Tests
 
                 Assert.Equal(1, famous.mFamousGeneralList[0].mLevel);
                 Assert.Null(logic.ModuleManager.GetModule<IItem>().GetItemById(6201));
+                // The gifts given out, their row is hidden.
+                Assert.False(view.giftContainer.gameObject.activeInHierarchy);
             }, ServerTests.DataFolder("Screens2"));
         }
 
@@ -581,13 +584,8 @@ namespace Game.Tests
         public void SelectByStarSelectAllMarksEveryStar()
         {
             SelectCardByStarWindow view = OpenView<SelectCardByStarWindow>("UI/Prefab/SelectCardByStarWindow");
-            StarSelectItem[] stars = new StarSelectItem[4];
-            for (int i = 0; i < stars.Length; i++)
-            {
-                GameObject child = new GameObject("star" + (i + 1));
-                child.transform.parent = view.transform;
-                stars[i] = child.AddComponent<StarSelectItem>();
-            }
+            StarSelectItem[] stars = view.GetComponentsInChildren<StarSelectItem>();
+            Assert.Equal(4, stars.Length);
             bool? all = null;
             view.onSelectOrCancleAllHanlder = select => all = select;
             view.SetData("generals", "Sell");
