@@ -39,33 +39,19 @@ namespace Game.Tests
             });
         }
 
-        // The fight spirit building's single training pays the silver and tips the spirit won;
-        // the next training costs the next level's price.
+        // One training pays the silver and tips the spirit won, which joins the won list; ten at
+        // once (the server's second answer: ten spirits) open the result on the spirits won, and
+        // the list shows them too.
         [Fact]
-        public void SpiritBuildingTrainsAFightSpirit()
+        public void SpiritBuildingTrainsOneThenTen()
         {
             InLobby(lobby =>
             {
                 ClickBuilding(lobby, Building.lingxiu);
                 SpiritualityWindow view = StartTests.RunUntilOpen<SpiritualityWindow>();
-
                 StartTests.Click(view.oneHandleBt.gameObject);
-
                 Assert.Equal("获得斗魂：破军魂", StartTests.RunUntilOpen<MessageTipWindow>().innerText.text);
                 Assert.Equal(99000, (int)GameApp.Inst.ModuleMgr.GetModule<IUser>().mUserInfo.mMoney);
-            });
-        }
-
-        // After one training, whose spirit joins the won list, ten at once (the server's second
-        // answer: ten spirits) open the result on the spirits won, and the list shows them too.
-        [Fact]
-        public void SpiritBuildingTrainsTenAfterOne()
-        {
-            InLobby(lobby =>
-            {
-                ClickBuilding(lobby, Building.lingxiu);
-                SpiritualityWindow view = StartTests.RunUntilOpen<SpiritualityWindow>();
-                StartTests.Click(view.oneHandleBt.gameObject);
                 StartTests.RunUntil(() => view.dsContainer.GetComponentsInChildren<SpiritualityGetItem>().Length == 1);
 
                 StartTests.Click(view.tenHandleBt.gameObject);
