@@ -197,10 +197,7 @@ namespace Game.Tests
                 IAstrology astrology = Module<IAstrology>(logic);
                 // The signs of the day's targets.
                 ReadTable(astrology, "Astrology", "astrology");
-                int queried = -1;
-                astrology.mOnQueryAstrologyInfoCb = ret => queried = ret;
-                astrology.SendQueryAstrologyInfoRequest();
-                ServerTests.Pump(logic, () => queried == 0);
+                ServerTests.Pump(logic, ScreensOpenTests.AskAstrology(logic));
                 GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.astrology);
                 controller.SetViewActive(true);
                 AstrologyWindow view = controller.GameView<AstrologyWindow>();
