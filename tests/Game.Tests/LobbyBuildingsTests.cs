@@ -98,9 +98,10 @@ namespace Game.Tests
             });
         }
 
-        // The mystery shop building lists the server's goods; the free refresh replaces them with
-        // the refreshed ones. The free ones used, the gold refreshes show what is left of VIP 3's
-        // eight, and, the answer having left 10 gold, the next is refused for want of gold.
+        // The mystery shop building lists the server's goods and shows only the free refresh panel;
+        // the free refresh replaces them with the refreshed ones. The free ones used, only the gold
+        // panel shows what is left of VIP 3's eight, and, the answer having left 10 gold, the next
+        // is refused for want of gold.
         [Fact]
         public void MysteryShopBuildingRefreshesGoods()
         {
@@ -109,10 +110,12 @@ namespace Game.Tests
                 ClickBuilding(lobby, Building.shenmishangdian);
                 MysteryShopWindow view = StartTests.RunUntilOpen<MysteryShopWindow>();
                 StartTests.RunUntil(() => view.GetComponentInChildren<GeneralShopItem>() != null);
+                Assert.False(view.moneyFreshBt.gameObject.activeInHierarchy || view.tokenFreshBt.gameObject.activeInHierarchy);
 
                 StartTests.Click(view.freeFreshBt.gameObject);
 
                 StartTests.RunUntil(() => view.GetComponentInChildren<GeneralShopItem>().nameLabel.text == "洗练石");
+                Assert.False(view.freeFreshBt.gameObject.activeInHierarchy || view.tokenFreshBt.gameObject.activeInHierarchy);
                 Assert.Contains(">7</font><font name='Arial' color='#1fff34'>/8</font>", view.moneyFreshNumLabel.text);
                 StartTests.Click(view.moneyFreshBt.gameObject);
                 Assert.Equal("你的金币不足了哦~", StartTests.RunUntilOpen<MessageTipWindow>().innerText.text);

@@ -141,9 +141,10 @@ namespace Game.Tests
             });
         }
 
-        // The awake bag's shop button opens the awake shop on the goods the server reported;
-        // buying one through the purchase box asks the server, and once answered the shop tips
-        // the purchase and the diamonds are those the server leaves.
+        // The awake bag's shop button opens the awake shop on the goods the server reported, with
+        // only its free refresh panel shown (one free refresh left); buying one through the
+        // purchase box asks the server, and once answered the shop tips the purchase and the
+        // diamonds are those the server leaves.
         [Fact]
         public void AwakeShopGoodsAreBought()
         {
@@ -164,7 +165,9 @@ namespace Game.Tests
                 UICamera.Notify(awakeBag.GameView<AwakeBagWindow>().goShopBtn.gameObject, "OnClick", null);
                 Assert.True(shop.IsActive());
                 Assert.False(awakeBag.IsActive());
-                UICamera.Notify(shop.GameView<AwakeShopWindow>().GetComponentInChildren<GeneralShopItem>().gameObject, "OnClick", null);
+                AwakeShopWindow window = shop.GameView<AwakeShopWindow>();
+                Assert.False(window.moneyFreshBt.gameObject.activeInHierarchy || window.tokenFreshBt.gameObject.activeInHierarchy);
+                UICamera.Notify(window.GetComponentInChildren<GeneralShopItem>().gameObject, "OnClick", null);
                 Assert.True(buy.IsActive());
                 UICamera.Notify(buy.GameView<PropBuyConfirmWindow>().buyBt.gameObject, "OnClick", null);
                 ServerTests.Pump(logic, () => tip.IsActive());
