@@ -41,9 +41,8 @@ namespace ArtSharedDll
             {
                 case AriseSubObjectInfo.AriseSubType.Single:
                 case AriseSubObjectInfo.AriseSubType.Multiple:
-                    // This tests the incoming enumerable, not the list; an empty target collection
-                    // still reaches index 0.
-                    mGO.transform.position = targetAvatar != null ?
+                    // An empty target collection falls back to the destination position.
+                    mGO.transform.position = targetAvatar != null && mTargetAvatarList.Count > 0 ?
                         mTargetAvatarList[0].GetHitPartTransform(mInfo.hitTarget).position :
                         dstPos;
                     break;
