@@ -225,9 +225,9 @@ public class ChainSubObjectCtrl : SubObjectCtrlBase
         HitTargetData htd = null;
         for (int i = 0; i < mHitTargetList.Count; ++i)
         {
-            htd = mHitTargetList[i];
-            if (htd.state == HitTargetData.State.Wait)
+            if (mHitTargetList[i].state == HitTargetData.State.Wait)
             {
+                htd = mHitTargetList[i];
                 htd.timelineHit = new TimeLine(mInfo.eventsAfterHit);
                 htd.movableHitFxTimeline = new TimeLine(mInfo.movableHifFx);
                 htd.effParent = new List<Transform>();
@@ -422,8 +422,10 @@ public class ChainSubObjectCtrl : SubObjectCtrlBase
             switch (t.state)
             {
                 case HitTargetData.State.Init:
+                    allTimelineDone = false;
                     break;
                 case HitTargetData.State.Wait:
+                    allTimelineDone = false;
                     // At most one hit result is returned per frame; if several targets expire
                     // together, the last one checked is reported.
                     t.delayBeforeHit -= dt;
@@ -444,20 +446,20 @@ public class ChainSubObjectCtrl : SubObjectCtrlBase
                     }
                     else
                     {
+                        allTimelineDone = false;
                         UpdateTimeline(t.timelineHit, dt, t.effParent, null);
                         UpdateTimeline(t.movableHitFxTimeline, dt, t.effParent, AbsorbNode);
                     }
                     break;
                 case HitTargetData.State.Dead:
                 default:
-                    // The flag is cleared when a target reaches Dead, so Die needs at least one
-                    // Dead target and the after-all-hit delay gone.
-                    allTimelineDone = false;
+                    // Dead targets leave the flag set, so Die needs every reached target Dead and
+                    // the after-all-hit delay gone.
                     break;
             }
         }
 
-        if (ures != UpdateResult.Hit && !allTimelineDone)
+        if (ures != UpdateResult.Hit && allTimelineDone)
         {
             if (mTimeAfterAllHit < 0)
                 ures = UpdateResult.Die;
