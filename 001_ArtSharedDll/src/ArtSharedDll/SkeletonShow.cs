@@ -41,7 +41,7 @@ namespace ArtSharedDll
 
         void OnDrawGizmos()
         {
-            DrawBone(rootBoneTransform);
+            DrawBone(rootBoneTransform != null ? rootBoneTransform : this.transform);
         }
 
     }
