@@ -117,7 +117,7 @@ namespace ArtSharedDll
                     Transform tempTransParent = parentTf;
                     // The walk stops at the root or at the first ancestor with a non-zero world
                     // scale, so only the zero-scaled part of the chain is touched.
-                    while (tempTransParent.parent != null && tempTransParent.lossyScale == Vector3.zero)
+                    while (tempTransParent != null && tempTransParent.lossyScale == Vector3.zero)
                     {
                         if (tempTransParent.localScale == Vector3.zero)
                         {
@@ -319,10 +319,10 @@ namespace ArtSharedDll
                         LogWrapper.LogError("can't find resource at path : " + path);
                     else
                     {
-                        // Add only stores non-GameObject assets here. A GameObject loaded this way
-                        // goes to mInstancePool, so the next GetResource call for it loads it
+                        // Add only stores non-GameObject assets here. A copy of a GameObject loaded
+                        // this way goes to mInstancePool, so the next GetResource call for it loads it
                         // again.
-                        Add(path, prefab);
+                        Add(path, prefab is GameObject ? Object.Instantiate(prefab) : prefab);
                         return prefab;
                     }
                 }
