@@ -229,6 +229,7 @@ namespace ArtSharedDll
                 CurBGM = null;
                 // With a null fade-in, the current source only fades out and is then destroyed.
                 StartCoroutine(CrossFade(mCurBGMObj, null, CROSS_FADE_DURATION, volume));
+                mCurBGMObj = null;
             }
         }
 
