@@ -64,12 +64,11 @@ namespace ArtSharedDll
                 if (e.triggerTime <= mTime)
                 {
                     if (triggeredEvents == null) triggeredEvents = new List<TimeLineEvent>();
-                    // A skipped event does not advance the cursor, so the following due events are
-                    // added without moving it either and the scan can see them again on the next
-                    // call.
+                    // Every due event advances the cursor, whether it is skipped or added, so the
+                    // scan does not see it again on the next call.
+                    mLastTriggerdEventId = i;
                     if (withoutOnlyOnce && e.onlyTriggerOnce) continue;
                     triggeredEvents.Add(e);
-                    mLastTriggerdEventId++;
                 }
                 else
                 {
