@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -77,7 +78,7 @@ public class BuildingOutLinePostEffect : MonoBehaviour
 			if (m_outterLineMat == null) {
 				// Builds a fixed-colour shader from source text; the colour is baked in, so the
 				// material must be recreated for a new colour.
-				m_outterLineMat = new Material("Shader\"Hidden/SolidBody1\"{SubShader{Pass{Color(" + outterColor.r + "," + outterColor.g + "," + outterColor.b + "," + outterColor.a + ")}}}");
+				m_outterLineMat = new Material("Shader\"Hidden/SolidBody1\"{SubShader{Pass{Color(" + outterColor.r.ToString(CultureInfo.InvariantCulture) + "," + outterColor.g.ToString(CultureInfo.InvariantCulture) + "," + outterColor.b.ToString(CultureInfo.InvariantCulture) + "," + outterColor.a.ToString(CultureInfo.InvariantCulture) + ")}}}");
 				m_outterLineMat.hideFlags = HideFlags.HideAndDontSave;
 				m_outterLineMat.shader.hideFlags = HideFlags.HideAndDontSave;
 			}
