@@ -81,7 +81,7 @@ public class MagicWeaponAnimator
         if (isMainCharMWSkill && mwAnimData.animType != MWAnimType.Weapon_Ranged && mwAnimData.animType != MWAnimType.Weapon_Melee)
         {
             string errmsg = "主角法宝技能只能使用Weapon_Ranged/Melee类型的动画";
-            LogWrapper.LogError(errmsg, avatarApp._appData.AvatarPrefab, mwApp._appData.AvatarPrefab, mwAnimData.animType);
+            LogWrapper.LogError(errmsg, avatarApp._appData.AvatarPrefab, mwApp != null ? (object)mwApp._appData.AvatarPrefab : null, mwAnimData.animType);
         }
 
         switch(mwAnimData.animType)
@@ -144,7 +144,7 @@ public class MagicWeaponAnimator
                             // the cast can still finish.
                             mTargetPos = avatarApp.transform.TransformPoint(Vector3.forward);
                             string errmsg = "没有目标的大招/法宝技能";
-                            LogWrapper.LogWarning(errmsg, avatarApp._appData.AvatarPrefab, mwApp._appData.AvatarPrefab, mwAnimData.animType);
+                            LogWrapper.LogWarning(errmsg, avatarApp._appData.AvatarPrefab, mwApp != null ? (object)mwApp._appData.AvatarPrefab : null, mwAnimData.animType);
                         }
                         else
                         {
@@ -163,7 +163,7 @@ public class MagicWeaponAnimator
                         {
                             mTargetPos = avatarApp.transform.TransformPoint(Vector3.forward);
                             errmsg = "没有目标的大招/法宝技能";
-                            LogWrapper.LogWarning(errmsg, avatarApp._appData.AvatarPrefab, mwApp._appData.AvatarPrefab, mwAnimData.animType);
+                            LogWrapper.LogWarning(errmsg, avatarApp._appData.AvatarPrefab, mwApp != null ? (object)mwApp._appData.AvatarPrefab : null, mwAnimData.animType);
                         }
                         else
                         {
