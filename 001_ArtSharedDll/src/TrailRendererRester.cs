@@ -11,6 +11,7 @@ class TrailRendererRester : MonoBehaviour
         {
             LogWrapper.LogWarning("Trail rester is already invoking");
             CancelInvoke();
+            ResetTrails();
         }
         
         trails = trList;
