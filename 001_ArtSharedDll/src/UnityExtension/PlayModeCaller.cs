@@ -82,7 +82,14 @@ namespace UnityExtension
                         BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Public);
                     if (method != null)
                     {
-                        method.Invoke(null, null);
+                        try
+                        {
+                            method.Invoke(null, null);
+                        }
+                        catch (Exception e)
+                        {
+                            Debug.LogError(e);
+                        }
                     }
                     else
                     {
