@@ -214,7 +214,8 @@ public class ViewDepthEmulator : MonoBehaviour
         if (Application.isPlaying && stageList.Count > 0)
         {
             // 更新音效播放
-            float soundp = newpos.x / stageList[stageList.Count - 1].x * 2f;
+            float lastStageX = stageList[stageList.Count - 1].x;
+            float soundp = lastStageX > 0f ? newpos.x / lastStageX * 2f : 0f;
             for (int i = 0; i < soundList.Count; ++i)
             {
                 StageSound ss = soundList[i];
