@@ -51,11 +51,11 @@ public class ActBattleSummaryWinController : GameUIController
             // rewards is dereferenced here and below, so the module must never pass null.
             LogWrapper.LogInfo("List<ResourceRewardInfo> rewards" + rewards.Count);
             ActBattleSummaryWinWindow window = this.GameView<ActBattleSummaryWinWindow>();
-            // Silver and battle soul go to the resource counters. Silver and general soul are
+            // Silver and general soul go to the resource counters. Silver and general soul are
             // excluded from the icon list, and user experience feeds the experience bar starting
             // from the pre-battle level and experience.
             window.SetData(GetAllNumByType(rewards, ResourceType.RT_Silver),
-                           GetAllNumByType(rewards, ResourceType.RT_BATTLE_SOUL), name,
+                           GetAllNumByType(rewards, ResourceType.RT_GENERAL_SOUL), name,
                            levInfo.mPreLev, 
                            this.GetController<CardLogicController>(GameViewTag.cardLogic).GetRewardsListVO(rewards,
                                    new ResourceType[] { ResourceType.RT_Silver, ResourceType.RT_GENERAL_SOUL }),

@@ -423,8 +423,8 @@ namespace Game.Tests
 
         // The exp panda dungeon (the game's row: fought on the first level's battle scene), picked
         // on the activity dungeons the lobby opens, is fought and won on the Match scene; its
-        // result goes to the server, and the win summary shows the dungeon and the silver the
-        // server added.
+        // result goes to the server, and the win summary shows the dungeon and the silver and
+        // general soul the server added.
         [Fact]
         public void ExpPandaIsFoughtToTheWinSummary()
         {
@@ -440,6 +440,7 @@ namespace Game.Tests
                 ActBattleSummaryWinWindow view = FoughtToSummary(app, GameViewTag.actBattleSummaryWin).GameView<ActBattleSummaryWinWindow>();
                 Assert.Equal("Panda", view.enemyName.text);
                 BattlePump(() => view.moneyResItem.resValueLabel.text == "400");
+                Assert.Equal("50", view.soulResItem.resValueLabel.text);
             });
         }
 
