@@ -25,6 +25,9 @@ public class ActivityPVEWindow : UIBasePane
 	[HideInInspector]
 	public ActivityPVEItem.OnClickAddHandler onClickAddHandler;
 
+	// Position each model loader had before it was first spread out, so repeated calls start from it.
+	private Dictionary<Transform, Vector3> modelBasePositions = new Dictionary<Transform, Vector3>();
+
 	public void SetData(List<ActivityDuplicate> activityList)
 	{
 		List<ActivityPVEItem> activityItemList = new List<ActivityPVEItem>();
@@ -43,8 +46,14 @@ public class ActivityPVEWindow : UIBasePane
 
 			// Model loaders are spread 100 world units apart on x so their cameras don't film each
 			// other, e.g. the third item sits at +200.
-			Vector3 oldPos = activityItemList[i].modelLoader.transform.position;
-			activityItemList[i].modelLoader.transform.position = new Vector3(oldPos.x + 100 * i, oldPos.y, oldPos.z);
+			Transform loaderTrans = activityItemList[i].modelLoader.transform;
+			Vector3 oldPos;
+			if (!modelBasePositions.TryGetValue(loaderTrans, out oldPos))
+			{
+				oldPos = loaderTrans.position;
+				modelBasePositions[loaderTrans] = oldPos;
+			}
+			loaderTrans.position = new Vector3(oldPos.x + 100 * i, oldPos.y, oldPos.z);
 		}	
 
 		// Asks the grid to lay out again once every item has been filled.
