@@ -25,6 +25,12 @@ public class ArenaItem : UISelectItem
 
 	public UILabel powerLabel;
 
+	private bool bgDefaultsSaved;
+	private string defaultBgSpriteName;
+	private int defaultBgWidth;
+	private int defaultBgHeight;
+	private Vector3 defaultBgPosition;
+
 	public void SetData(ArenaUserPreShowInfo info, long curUserId)
 	{
 		// The head item is created once per arena item and reused on every later SetData.
@@ -48,14 +54,29 @@ public class ArenaItem : UISelectItem
 
 		powerLabel.text = UIUtil.GetBitmapNumberWithPrefix(info.mPower, "y");
 
-		// The player's own row gets a different, larger background; nothing sets it back for other
-		// users, so a reused item keeps it.
+		// The player's own row gets a different, larger background; other users get the original
+		// background back, so a reused item does not keep it.
+		if (!bgDefaultsSaved)
+		{
+			defaultBgSpriteName = bgSprite.spriteName;
+			defaultBgWidth = bgSprite.width;
+			defaultBgHeight = bgSprite.height;
+			defaultBgPosition = bgSprite.transform.localPosition;
+			bgDefaultsSaved = true;
+		}
 		if (info.mUserId == curUserId)
 		{
 			bgSprite.spriteName = "jiemiantiao";
 			bgSprite.width = 393;
 			bgSprite.height = 147;
 			bgSprite.transform.localPosition = new Vector3(2.27f,-3.00f);
+		}
+		else
+		{
+			bgSprite.spriteName = defaultBgSpriteName;
+			bgSprite.width = defaultBgWidth;
+			bgSprite.height = defaultBgHeight;
+			bgSprite.transform.localPosition = defaultBgPosition;
 		}
 
 	}

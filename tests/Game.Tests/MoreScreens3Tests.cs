@@ -153,6 +153,15 @@ namespace Game.Tests
                 ServerTests.Pump(logic, () => arena.IsActive());
                 ArenaItem[] rows = arena.GameView<ArenaWindow>().GetComponentsInChildren<ArenaItem>();
                 Assert.Equal(new[] { "Rival", "Tester" }, Array.ConvertAll(rows, r => r.nameLabel.text));
+
+                // The rival fallen below the player, a challenge the server refuses rebuilds the
+                // list: the player's row now shows the rival, on the rival's background.
+                string rivalBg = rows[0].bgSprite.spriteName;
+                IArena arenaModule = logic.ModuleManager.GetModule<IArena>();
+                arenaModule.mArenaRankMatchOppsList[0].mRank = 121;
+                arenaModule.mOnStartArenaChallengeCB(1, null);
+                Assert.Equal(new[] { "Tester", "Rival" }, Array.ConvertAll(rows, r => r.nameLabel.text));
+                Assert.Equal(rivalBg, rows[1].bgSprite.spriteName);
             });
         }
 
