@@ -165,8 +165,7 @@ public class ArenaModule : GameModule , IArena
         GeneralsTemplate temp1 = null;
         GeneralsTemplate temp2 = null;
             // Keeps the two highest-quality non-main generals for the preview. When a new best is
-            // found the previous best moves to second place, but only if a second was already set
-            // and the old best outranked it.
+            // found the previous best moves to second place.
             for (int i = 0; i < cardList.Count; i++)
             {
                 GeneralFormationInfo fi = cardList[i];
@@ -175,7 +174,7 @@ public class ArenaModule : GameModule , IArena
                 {
                     if (card.mQua > maxQua1)
                     {
-                        if (temp2 != null && maxQua1 > maxQua2)
+                        if (temp1 != null)
                         {
                             temp2 = temp1;
                             maxQua2 = maxQua1;
@@ -1144,9 +1143,9 @@ public class ArenaModule : GameModule , IArena
         if (msg.ret == (int)ReturnType.RT_Success)
         {
             Match_Replay replay = mReplayModule.DeserializeMatchReplay(msg.replay);
-            // Dictionary.Add throws if the same replay id arrives twice, for example when two
-            // requests for an uncached id are sent before the first response lands.
-            mReplays.Add(msg.replay_id, replay);
+            // If the same replay id arrives twice, for example when two requests for an uncached
+            // id are sent before the first response lands, the cached entry is replaced.
+            mReplays[msg.replay_id] = replay;
             PlayReplay(replay,MatchType.MT_ReplayArenaLog);
         }
         else
