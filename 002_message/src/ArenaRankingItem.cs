@@ -13,6 +13,7 @@ public class ArenaRankingItem : MonoBehaviour
     public UIPrefabPool headItemContainer;
 	
 	private GeneralCardHeadItem headItem = null;	
+	private ArenaRankPreShowInfo curInfo = null;
 	public OnClickItemHeadHandler onClickItemHeadHandler = null;
 	public delegate void OnClickItemHeadHandler(ArenaRankPreShowInfo card);			
 	
@@ -23,6 +24,7 @@ public class ArenaRankingItem : MonoBehaviour
 	public void SetData(ArenaRankPreShowInfo info,long curUserId,UIGestureDirection.ShowDirection onShowDirectionHandler)
 	{
 		NGUITools.SetActive(effect, curUserId == info.mUserId);
+		curInfo = info;
 		GeneralsTemplate main=info.mMainCard;
 		nameLabel.text = info.mName;
 		nameLabel.color = CardUtil.GetGeneralCardTextColor(main.mQua);
@@ -40,8 +42,8 @@ public class ArenaRankingItem : MonoBehaviour
 			rankingLabel.fontSize = 22;
 		}
 		
-		// The head item is spawned once per row. Its click lambda captures the info from the first
-		// call, so later SetData calls with a different info still report the first one.
+		// The head item is spawned once per row. Its click lambda reads the info from the latest
+		// SetData call.
 		if(headItem == null)
 		{
 			headItem = headItemContainer.SetSpawnCount<GeneralCardHeadItem>();
@@ -56,7 +58,7 @@ public class ArenaRankingItem : MonoBehaviour
 				NGUITools.AddWidgetCollider(go);
 				go.AddComponent<UIDragScrollView>();
 				go.AddComponent<UIGestureDirection>().showDirectionHandler = onShowDirectionHandler;
-				UIEventListener.Get(go).onClick = (GameObject rego) => { onClickItemHeadHandler(info);};
+				UIEventListener.Get(go).onClick = (GameObject rego) => { onClickItemHeadHandler(curInfo);};
 			}
 
 		}
