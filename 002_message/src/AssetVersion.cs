@@ -163,12 +163,19 @@ public static class AssetVersion
 					using (StreamReader f = new StreamReader(ms))
 					{
 						remoteBundleListText = f.ReadToEnd();
+						if (FileUtil.GetMD5Hash(System.Text.Encoding.UTF8.GetBytes(remoteBundleListText)) != assetVersion.bundleInfoListMd5)
+							remoteBundleListText = null;
 					}
 				}
 			}, 15f));
 
 			Dictionary<string, BundleInfo> remoteBundleList = !string.IsNullOrEmpty(remoteBundleListText) ? 
 						JsonMapper.ToObject<Dictionary<string, BundleInfo>>(remoteBundleListText) : null;
+			if (remoteBundleList == null)
+			{
+				LogWrapper.LogError("remote bundle info list does not match the expected md5");
+				yield break;
+			}
 
 			bool showRetryMsgBox = false;
 			while (true)
@@ -308,7 +315,7 @@ public static class AssetVersion
 				{
 					yield return null;
 				}
-				bool suc = Assets.Exists(bundleName);
+				bool suc = Assets.Exists(bundleName, bundleInfo.rawMd5);
 				if(suc)
 				{
 					localBundleList.Add(bundleName, bundleInfo);
