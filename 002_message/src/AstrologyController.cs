@@ -61,11 +61,16 @@ public class AstrologyController : GameUIController
     var win = GameView<AstrologyWindow>();
 
     List<Item> items = GetGameModule<IItem>().GetItemListByType(ItemType.IT_AstrologyCall);
+    int count = 0;
+    foreach (var item in items)
+    {
+      count += item.mCount;
+    }
     var haveCanReceived = RewardListHaveCanReceived(ia.mAstrologyStarRewards);
 
     // Used while selection animation runs: shows the cached all-active targets and the star count
     // captured at click time instead of the module's updated state.
-    win.SetData(allActiveTargetList, ia.mSelectAstrologys, starCount, haveCanReceived, ia.mRemainCallCount, ia.GetOneDayCallCount(), ia.GetActivityAstrologyRewardStar(), ia.mRemainRefreshCount, items.Count, this.GetGameModule<IUser>().mUserInfo.mDiamond, ia.GetGoldRefreshNeedGold(), OnClickSelectStarPic);
+    win.SetData(allActiveTargetList, ia.mSelectAstrologys, starCount, haveCanReceived, ia.mRemainCallCount, ia.GetOneDayCallCount(), ia.GetActivityAstrologyRewardStar(), ia.mRemainRefreshCount, count, this.GetGameModule<IUser>().mUserInfo.mDiamond, ia.GetGoldRefreshNeedGold(), OnClickSelectStarPic);
   }
 
   private bool RewardListHaveCanReceived(List<AstrologyStarReward> rewardList)
