@@ -201,8 +201,8 @@ public class AstrologyModule : GameModule, IAstrology
 	public List<AstrologyStarReward> mAstrologyStarRewards { get; private set; }
 	/// <summary>
 	/// The setter can only move tiers from CannotReceive to CanReceive and never moves them back,
-	/// so a lower star count keeps earlier unlocks. The test is a strict less-than: a tier of 10
-	/// stars unlocks only once the count reaches 11.
+	/// so a lower star count keeps earlier unlocks. A tier unlocks once the count reaches its
+	/// threshold: a tier of 10 stars unlocks at 10.
 	/// </summary>
 	public int mStarCount
 	{
@@ -215,7 +215,7 @@ public class AstrologyModule : GameModule, IAstrology
 			starCount = value;
 			foreach (AstrologyStarReward reward in mAstrologyStarRewards)
 			{
-				if (reward.mStarCount < starCount)
+				if (reward.mStarCount <= starCount)
 				{
 					if (reward.mStatus == AstrologyStarRewardStatus.ASRS_CannotReceive)
 					{
