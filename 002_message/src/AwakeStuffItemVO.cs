@@ -72,19 +72,19 @@ public class AwakeStuffItemVO
 			{
 				mParam = 3;
 			}
-			// Find returns null when no stone template has this param, and the next lines read
-			// from it.
+			// Find returns null when no stone template has this param; the need is then still
+			// listed with nothing owned.
 			ItemTemplate template = itemTemplateListByType.Find((ItemTemplate p) => p.mParam1 == mParam);
 			AwakeStuffItemVO awakeStuffItemVO = new AwakeStuffItemVO();
-			Item itemByTemplateId = module.GetItemByTemplateId(template.mTemplateId);
+			Item itemByTemplateId = (template == null) ? null : module.GetItemByTemplateId(template.mTemplateId);
 			item_Id = ((itemByTemplateId == null) ? 0 : itemByTemplateId.mId);
 			awakeStuffItemVO.mType = AwakeStuffType.AST_Item;
 			awakeStuffItemVO.mNeedNum = mAwakeConf.mConsumeAwakeStoneCount;
 			awakeStuffItemVO.mHaveNum = ((itemByTemplateId == null) ? 0 : itemByTemplateId.mCount);
-			awakeStuffItemVO.mStar = template.mStar;
+			awakeStuffItemVO.mStar = (template == null) ? 0 : template.mStar;
 			awakeStuffItemVO.mQua = -1;
-			awakeStuffItemVO.mHeadUrl = template.mHead;
-			awakeStuffItemVO.mTemplateId = template.mTemplateId;
+			awakeStuffItemVO.mHeadUrl = (template == null) ? string.Empty : template.mHead;
+			awakeStuffItemVO.mTemplateId = (template == null) ? 0 : template.mTemplateId;
 			awakeStuffItemVO.mRace = generalsCard.mRace;
 			awakeStuffItemVO.mId = 0;
 			list.Add(awakeStuffItemVO);
