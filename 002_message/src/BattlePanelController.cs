@@ -704,6 +704,7 @@ public class BattlePanelController : GameUIController
                     LogWrapper.LogError("unknown lianxie status");
                 }
             }
+            NGUITools.SetActive(mPanel._lianxiePrompt.gameObject, en);
         }
 
         if (en)
