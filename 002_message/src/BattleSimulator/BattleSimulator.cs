@@ -160,13 +160,13 @@ namespace BattleSimulator
             if (showAssist.value)
             {
                 // In assist mode the chosen id is stored even when it is 0, which clears the slot
-                // but leaves gt null for the label line below.
+                // and its label.
                 GeneralsTemplate gt = mGenMdl.GetGeneralsTemplate(mCurGenId);
                 CurSlotData.assistGenId = mCurGenId;
                 SaveFmtData();
                 // Group 1 is SLOT_TOGGLE_GROUP; the active toggle is the slot being edited, so its
                 // label shows the new name.
-                UIToggle.GetActiveToggle(1).transform.FindChild("name").GetComponent<UILabel>().text = gt.mName;
+                UIToggle.GetActiveToggle(1).transform.FindChild("name").GetComponent<UILabel>().text = gt != null ? gt.mName : string.Empty;
             }
             else if (mCurGenId > 0)
             {
