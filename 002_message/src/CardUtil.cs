@@ -1228,7 +1228,7 @@ public class CardUtil
                 retMashs.Add(new TreasureCarbonIconMash(0, "4dengfen", new Vector3(0, 0, 0)));
                 retMashs.Add(new TreasureCarbonIconMash(1, "4dengfen", new Vector3(0, 0, -90)));
                 retMashs.Add(new TreasureCarbonIconMash(2, "4dengfen", new Vector3(180, 0, -180)));
-                retMashs.Add(new TreasureCarbonIconMash(0, "4dengfen", new Vector3(0, 0, -270)));            
+                retMashs.Add(new TreasureCarbonIconMash(3, "4dengfen", new Vector3(0, 0, -270)));            
                 break;
             case 6:
                 retMashs.Add(new TreasureCarbonIconMash(0, "6dengfen_1", new Vector3(0, 0, 0)));
