@@ -85,12 +85,15 @@ public class CountDownControl : MonoBehaviour {
 
 	public void StartCounting()
 	{
-		remainTime = from;
 		// Cancels an earlier repeat so a restart never runs two tickers.
 		StopCounting();
+		remainTime = from;
 		// First tick one second after start, then every second; the call is by method name, so
 		// renaming UpdateRemainTime stops it.
-		InvokeRepeating("UpdateRemainTime",1f,1f);
+		if(hasSource || mRemainTime>to)
+		{
+			InvokeRepeating("UpdateRemainTime",1f,1f);
+		}
 	}
 
 	public void StopCounting()
