@@ -95,8 +95,9 @@ public class CoupleTrainController :GameUIController
 
         ICouple coupleModule = this.GetGameModule<ICouple>();
 
-        // mOnOneKeyTrainCb is subscribed in OnOpenView but is not removed here.
+        // Every callback subscribed in OnOpenView is removed here.
         proxy.onGetCurrentLevelExpHandler -= OnGetCurrentLevelExpHandler;
+        coupleModule.mOnOneKeyTrainCb -= OnQuickTrainCBHandler;
         coupleModule.mOnCoupleTrainCb -= OnCoupleTrainCBHandler;
         proxy.onAnimationDoHandler -= OnDoAnimationHandler;
         coupleModule.mOnCoupleTransferCb -= OnCoupleTransferCBHandler;

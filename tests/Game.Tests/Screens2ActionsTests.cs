@@ -192,7 +192,7 @@ namespace Game.Tests
 
         // The partner's building, shown once the lobby's backdrop is dragged to its left part (where
         // the backdrop then rests), opens the partner training (CoupleTrain/data); its train button spends a training item,
-        // and the partner's experience and the gain shown are the server's.
+        // and the partner's experience and the gain shown are the server's; closed, it keeps no handler.
         [Fact]
         public void PartnerTrainingFromTheLobbySpendsAnItem()
         {
@@ -213,6 +213,10 @@ namespace Game.Tests
                 StartTests.RunUntil(() => view.aniProBar.expLable.text == "10/[88D52C]100[-]");
                 Assert.Contains(">+10<", view.addExpTip.text);
                 Assert.Equal(3, GameApp.Inst.ModuleMgr.GetModule<IItem>().GetItemListByType(ItemType.IT_CoupleTrain)[0].mCount);
+
+                // Closed, the screen leaves no handler for a one-key training's answer.
+                GameApp.Inst.StateMgr.GetCurrentState().controllerRegister.GetRegistController(GameViewTag.coupleTrain).SetViewActive(false);
+                Assert.Null(GameApp.Inst.ModuleMgr.GetModule<ICouple>().mOnOneKeyTrainCb);
             });
         }
 
