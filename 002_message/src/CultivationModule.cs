@@ -258,12 +258,18 @@ public class CultivationModule : GameModule,
                 {
                     ResourceRewardInfo inf = mUserModule.ProceeOneRewardInfo(type.spirit);
                     info.mCallCultivation = GetCultivationTemplate((CultivationLevelType)type.spirit_level);
-                    info.mReward = mFightSpiritModule.GetFightSpiritById(inf.mId);
+                    if (inf != null)
+                    {
+                        info.mReward = mFightSpiritModule.GetFightSpiritById(inf.mId);
+                    }
                 }
                 if (type.bonus != null)
                 {
                     ResourceRewardInfo inf = mUserModule.ProceeOneRewardInfo(type.bonus);
-                    info.mExteraReward = mFightSpiritModule.GetFightSpiritById(inf.mId);
+                    if (inf != null)
+                    {
+                        info.mExteraReward = mFightSpiritModule.GetFightSpiritById(inf.mId);
+                    }
                 }
                 reward.Add(info);
             }
