@@ -117,6 +117,7 @@ public class DailyQuestModule : GameModule,
         {
             totalScore = value;
             CheckCanReciveScoreReward();
+            CheckCanRecive();
         }
     }
 

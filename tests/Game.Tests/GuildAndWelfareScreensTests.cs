@@ -451,8 +451,8 @@ namespace Game.Tests
         }
 
         // Opened on the daily quest info, as the lobby opens it, the list shows the game's quests, and
-        // the chest the score reached is opened and its reward taken in the box: the gold is added
-        // and the chest shows taken.
+        // the chest the score reached (a reward to take, for the lobby's red point) is opened and its
+        // reward taken in the box: the gold is added and the chest shows taken.
         [Fact]
         public void DailyQuestChestTakesReward()
         {
@@ -466,6 +466,7 @@ namespace Game.Tests
                 daily.mOnQueryDailyQuestInfoCb = ret => queried = ret;
                 daily.SendQueryDailyQuestInfoRequest();
                 ServerTests.Pump(logic, () => queried == 0);
+                Assert.True(daily.mHasCanReceiveReward);
                 GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.dailyQuest);
                 controller.SetViewActive(true);
                 DailyQuestWindows view = controller.GameView<DailyQuestWindows>();
