@@ -78,6 +78,7 @@ public class DisasterController : GameUIController
         {
             // With no open stage every stage is done, so the window is drawn in its final state
             // with no current stage or handlers.
+            curDisaster = null;
             window.SetData(true, GetGameModule<IUser>().mUserInfo.mMainGeneralsCard, starTotalNum,module.mHasAddAttr,tipNodes,null,null,-1,null,null);
         }
     }
@@ -277,6 +278,11 @@ public class DisasterController : GameUIController
     /// </summary>
     private void OnOneKeyBtnClick()
     {
+        if (curDisaster == null)
+        {
+            ShowMessageTip(LanguageMgr.languageData.disaster_passThis);
+            return;
+        }
         if (starTotalNum < curDisaster.mTemplate.mCostStar)
         {
             ShowMessageTip(LanguageMgr.languageData.disaster_starNoFull);
