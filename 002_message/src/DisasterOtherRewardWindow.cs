@@ -20,7 +20,7 @@ public class DisasterOtherRewardWindow : UIBasePane {
     OnCloseThisView OnCloseThisViewHandler;
     /// <summary>
     /// isNewCard shows the star panel and attribute list, otherwise the bond list. mFatterList
-    /// defaults to null, but both branches read its Count, so callers must pass a list.
+    /// defaults to null, but the bond branch reads its Count, so callers must pass a list there.
     /// </summary>
     public void SetData(bool isNewCard, GeneralsCard mGeneralsCard, OnCloseThisView onCloseThisViewHandler, List<GeneralsFetter> mFatterList=null)
     {
@@ -34,8 +34,8 @@ public class DisasterOtherRewardWindow : UIBasePane {
         NGUITools.SetActive(mStarContainer, isNewCard);
         modelLoader.SetData(mGeneralsCard.mAppearanceData);
         ArrayList attrList = new ArrayList();
-        // A new card with bonds attached still takes the bond branch.
-        if (isNewCard && mFatterList.Count == 0)
+        // A new card always takes the attribute branch, matching the visible star panel.
+        if (isNewCard)
         {
             attrList.Add(new KeyValuePair<string, string>(LanguageMgr.languageData.com_generalQuality, mGeneralsCard.mQua.ToString()));
             attrList.Add(new KeyValuePair<string, string>(LanguageMgr.languageData.com_hpLabel, mGeneralsCard.GetHpValue().ToString()));
