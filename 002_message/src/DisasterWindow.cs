@@ -226,6 +226,10 @@ public class DisasterWindow : UIBasePane
                 }
             }
         }
+        for (int r = 0; r < removeEffect.Count; r++)
+        {
+            allTypes.Remove(removeEffect[r]);
+        }
         // Unmatched effects get new rows up to four in total; new rows show "+0" before animating.
         if (allTypes.Count > 0 && attrItems.Count < 4)
         {
