@@ -302,6 +302,7 @@ public class EquipModule : GameModule, IEquip
 			{
 				EquipStrengthResult er = new EquipStrengthResult();
 				er.mMultiCount = uli.up_level;
+				if (null != e)
 				foreach(EquipEffect ef in e.mEffects)
 				{
 					AttrShowAddValue av = new AttrShowAddValue();
