@@ -418,7 +418,7 @@ public class EquipReforceController : GameUIController
 
     public void SetShowCardIdList(int selectId,bool isShowEquipOperateBtn,bool isShowEquipReplaceOrUnload, List<int> idList = null, int menuSelectIndex = 0)
     {
-        mIdList = idList;
+        mIdList = idList ?? new List<int> { selectId };
         mId = selectId;
         mIsShowEquipOperateBtn = isShowEquipOperateBtn;
         mIsShowReplaceOrUnload = isShowEquipReplaceOrUnload;
@@ -432,7 +432,6 @@ public class EquipReforceController : GameUIController
     {
         IEquip equipModule = this.GetGameModule<IEquip>();
         System.Collections.ArrayList list = new System.Collections.ArrayList();
-        // idList must not be null here, even though SetShowCardIdList defaults it to null.
         for (int i = 0; i < idList.Count; i++)
         {
             Equip equip = equipModule.GetEquipById(idList[i]);
