@@ -62,7 +62,7 @@ public class EquipReforceInfoItem : UIDynamicScrollItem
 		//当为洗练面板时，不是可洗的武器不显示
 		if(onGetCurrentMenuSelectHandler() == 1){
 			if(!mEquip.mCanWash)
-				return;
+				NGUITools.SetActive(washShowItem.gameObject, false);
 		}
 
 		// Swipe handlers are wired once per pooled item, since the same item object is reused for
