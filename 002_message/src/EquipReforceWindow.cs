@@ -109,7 +109,11 @@ public class EquipReforceWindow : UIBasePane
         Equip card = Equip.GetEquipById(list,cardId);
         card.mLevel = card.mLevel + resultInfo.Count;
 
-        GetFirstSpawnEquipReforceInfoItem().UpdateReforceCallback(resultInfo,isAuto);
+        EquipReforceInfoItem infoItem = GetFirstSpawnEquipReforceInfoItem();
+        if (infoItem != null)
+        {
+            infoItem.UpdateReforceCallback(resultInfo,isAuto);
+        }
     }
 
     public void UpdateWashItemCallback(int cardId)
@@ -121,7 +125,11 @@ public class EquipReforceWindow : UIBasePane
         Equip card = Equip.GetEquipById(list,cardId);
 
         container.RefreshItemState();
-        GetFirstSpawnEquipReforceInfoItem().RefreshWashIcon(card);
+        EquipReforceInfoItem infoItem = GetFirstSpawnEquipReforceInfoItem();
+        if (infoItem != null)
+        {
+            infoItem.RefreshWashIcon(card);
+        }
         washContainer.UpdateWashItemCallback();
     }
 
