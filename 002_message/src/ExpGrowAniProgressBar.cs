@@ -43,6 +43,7 @@ public class ExpGrowAniProgressBar : MonoBehaviour
     private float mAniTime = 2;
     private int mLevel;
     private int mCurExp;
+    private int mStartLevel;
 
     private int preHaveAddExp;
     private int preCurExp;
@@ -59,6 +60,7 @@ public class ExpGrowAniProgressBar : MonoBehaviour
     {
         mAddExp = addExp;
         mLevel = level;
+        mStartLevel = level;
         mCurExp = curExp;
 
         if (startWithAni && onGetCurLevUpExpHandler != null)
@@ -70,8 +72,11 @@ public class ExpGrowAniProgressBar : MonoBehaviour
         }
         else
         {
-            AddExpToUp();
-            SetExpLabelAndProgressData(curExp);
+            if (onGetCurLevUpExpHandler != null)
+            {
+                AddExpToUp();
+            }
+            SetExpLabelAndProgressData(mCurExp);
             addLabel.text = "+" + addExp.ToString();
             levelLabel.text = "Lv." + mLevel;
         }
@@ -234,20 +239,22 @@ public class ExpGrowAniProgressBar : MonoBehaviour
     }
 
     /// <summary>
-    /// Works out the level and remainder after the gain without animating. It stops only when the
-    /// threshold is at least the total, so a threshold of 0 or -1 keeps the loop going. Note that
-    /// it sets mCurExp to 0 rather than keeping the leftover.
+    /// Works out the level and remainder after the gain without animating. It stops when the
+    /// threshold is at least the remaining total, or when the threshold is 0 or -1. It sets
+    /// mCurExp to the leftover in the final level.
     /// </summary>
     private void AddExpToUp()
     {
         curUpExp = onGetCurLevUpExpHandler(mLevel);
         LogWrapper.LogInfo(mLevel + "mLevel" + curUpExp);
-        while (curUpExp < mAddExp + mCurExp)
+        int total = mAddExp + mCurExp;
+        while (curUpExp != 0 && curUpExp != -1 && curUpExp < total)
         {
+            total -= curUpExp;
             mLevel++;
             curUpExp = onGetCurLevUpExpHandler(mLevel);
-            mCurExp = 0;
         }
+        mCurExp = total;
     }
 
     /// <summary>
@@ -257,6 +264,7 @@ public class ExpGrowAniProgressBar : MonoBehaviour
     {
         ptv.enabled = false;
         atv.enabled = false;
+        mLevel = mStartLevel;
         AddExpToUp();
         SetExpLabelAndProgressData(mCurExp);
         addLabel.text = "+" + mAddExp.ToString();
