@@ -77,6 +77,7 @@ public class FactionBuildingItem : UIStyleStateItem
     /// </summary>
     public void UpdataBuildingState(bool isOpen)
     {
+        mIsLock = !isOpen;
         if (isOpen)
         {
             mState = StationState.open;
