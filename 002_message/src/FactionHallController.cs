@@ -39,6 +39,8 @@ public class FactionHallController : GameUIController
         factionMoudle.mOnQueryPlayerDetailInfoCb -= OnQueryPlayerInfoCb;
         factionMoudle.mOnChangeRecruitmentCb -= OnOperationCallBack;
         factionMoudle.mOnQuitFactionCb -= OnQuitFactionCb;
+        factionMoudle.mOnQueryFactionMemberInfoCb -= OnQueryFactionMemberInfoCb;
+        factionMoudle.mOnGetJoinApplyCb -= OnGetJoinApplyCb;
         // The two GetUserInfo arguments go to different delegate types, one for the member list
         // and one for the build list.
         gameView.Dispose(OnClickMemberApplyHandler, OnClickApplyMemberHeadHandler, GetUserInfo, OnClickHallMemberHandler,
@@ -139,8 +141,9 @@ public class FactionHallController : GameUIController
 
             // 成员栏
             case 1:
-                // This one-shot subscription is removed only in the success callback. If the
-                // request fails, the handler stays attached and the next visit adds another copy.
+                // This one-shot subscription is removed in the success callback and on close; it is
+                // removed before adding so a failed earlier request does not leave a second copy.
+                factionMoudle.mOnQueryFactionMemberInfoCb -= OnQueryFactionMemberInfoCb;
                 factionMoudle.mOnQueryFactionMemberInfoCb += OnQueryFactionMemberInfoCb;
                 factionMoudle.SendQueryFactionMemberInfoRequest();
 
@@ -150,6 +153,7 @@ public class FactionHallController : GameUIController
 
             // 申请栏
             case 2:
+                factionMoudle.mOnGetJoinApplyCb -= OnGetJoinApplyCb;
                 factionMoudle.mOnGetJoinApplyCb += OnGetJoinApplyCb;
                 factionMoudle.SendGetJoinApplyRequest();
 
