@@ -148,7 +148,7 @@ public class FactionHallInfo
                 if (x.contribute != y.contribute)
                     return y.contribute.CompareTo(x.contribute);
 
-                return 1;
+                return 0;
             });
         for(int i = 0; i < sort.Count; ++i)
         {
