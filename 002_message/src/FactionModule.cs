@@ -143,9 +143,9 @@ public class FactionModule : GameModule, IFaction
 
     public bool IsInFaction()
     {
-        // Any nonzero id counts as being in a guild. That includes -1, which OnLeaveFaction
-        // stores, so the answer depends on which value was set last.
-        if (mFactionInfo != null || mFactionId != 0)
+        // Any positive id counts as being in a guild. The -1 that OnLeaveFaction stores and the
+        // initial 0 both mean no guild.
+        if (mFactionInfo != null || mFactionId > 0)
         {
             return true;
         }
@@ -1357,9 +1357,9 @@ public class FactionModule : GameModule, IFaction
                     BuyCommodityInfo normalInfo = mFactionInfo.mShop.GetNormalCommodityInfo(res.comm_id);
                     if ( null != normalInfo )
                     {
-                        // For normal items, left_count from the response is added to the bought
+                        // For normal items, each successful exchange adds one to the bought
                         // count.
-                        normalInfo.mHasBuyCount += res.left_count;
+                        normalInfo.mHasBuyCount += 1;
                     }
                 }
                 mFactionInfo.mRemainContribute = (int)res.left_construct_value;

@@ -349,6 +349,7 @@ namespace Game.Tests
                 Click(confirm.GameView<ContainerConfirmBoxWindow>().confirmBt);
                 ServerTests.Pump(logic, () => !hall.IsActive());
                 Assert.Null(Module<IFaction>(logic).mFactionInfo);
+                Assert.False(Module<IFaction>(logic).IsInFaction());
                 Assert.True(lobbyMain.IsActive());
             });
         }
