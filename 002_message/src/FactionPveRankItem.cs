@@ -23,6 +23,7 @@ public class FactionPveRankItem : MonoBehaviour
 
     public UIPrefabPool headItemContainer;//设置头像
     private GeneralCardHeadItem headItem;//头像
+    private FactionDuplicateRank headInfo;
 
     public void SetData(FactionDuplicateRank info, long curUserId, UIGestureDirection.ShowDirection onShowDirectionHandler)
     {
@@ -73,7 +74,8 @@ public class FactionPveRankItem : MonoBehaviour
         }
 
         // The head is spawned and its collider, drag and click are wired only once; the click
-        // closure captures the info given on this first call.
+        // uses the info given on the latest call.
+        headInfo = info;
         if (headItem == null)
         {
             headItem = headItemContainer.SetSpawnCount<GeneralCardHeadItem>();
@@ -86,7 +88,7 @@ public class FactionPveRankItem : MonoBehaviour
                 dir.showDirectionHandler = onShowDirectionHandler;
                 UIEventListener.Get(rego).onClick = (GameObject) =>
                 {
-                    onClickItemHeadHandler(info);
+                    onClickItemHeadHandler(headInfo);
                 };
             }
         }
