@@ -132,6 +132,8 @@ public class FactionShopController : GameUIController
         cacheData = true;
         IFaction mFaction = GetGameModule<IFaction>();
         mFaction.mOnQueryFactionNormalShopInfoCb -= OnQueryFactionNormalShopInfoCb;
+        if (retCode == 0 && mTabIndex != 1)
+            return;
         List<Commodity> list = GetShopCommodityList();
         GetController<ShopLogicController>(GameViewTag.shopLogic).GetPropShopItemList(list, dataSource, ShopType.ST_Faction);
         FactionShopWindow mWin = GameView<FactionShopWindow>();

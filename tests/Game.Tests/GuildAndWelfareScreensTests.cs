@@ -393,6 +393,29 @@ namespace Game.Tests
             });
         }
 
+        // Back on the special tab before the regular goods are answered, the answer leaves the
+        // special offers and their countdown showing.
+        [Fact]
+        public void GuildShopRegularAnswerKeepsSpecialTab()
+        {
+            InLobby((state, logic) =>
+            {
+                ReadTable(Module<IItem>(logic), "Item", "item_template");
+                ReadTable(Module<IFaction>(logic), "Faction", "faction");
+                FactionShopWindow view = OpenGuildBuilding(state, logic, ArtSharedDll.FactioMainData.Building.zongmenCangBaoGe, GameViewTag.factionShop).GameView<FactionShopWindow>();
+                bool answered = false;
+                Module<IFaction>(logic).mOnQueryFactionNormalShopInfoCb += code => answered = true;
+
+                Click(view.tabMenu.selectItems[1]);
+                Click(view.tabMenu.selectItems[0]);
+                ServerTests.Pump(logic, () => answered);
+
+                Assert.Equal(0, view.tabMenu.selectIndex);
+                Assert.True(view.specialCountDownLabel.gameObject.activeSelf);
+                Assert.False(view.normalDescTips.gameObject.activeSelf);
+            });
+        }
+
         // With the sign-in days the game flags give, the lobby's sign-in screen takes today's
         // reward: its row shows it taken.
         [Fact]
