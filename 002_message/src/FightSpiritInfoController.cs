@@ -51,7 +51,7 @@ public class FightSpiritInfoController : GameUIController
     protected override void OnOpenView()
     {
         CoverMask(true);
-        base.OnCloseView();
+        base.OnOpenView();
         FightSpiritInfoWindow mCurWin = GameView<FightSpiritInfoWindow>();
         EventDelegate.Set(mCurWin.closeBt.onClick, CloseThisView);
 
