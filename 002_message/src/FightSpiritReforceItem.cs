@@ -107,9 +107,8 @@ public class FightSpiritReforceItem : UIDynamicScrollItem
             attrs = onGetPreViewInfoHandler(mFightSpirit, out addExp, out canUpgradeLevel);
             previewItem.SetData(mFightSpirit.mLevel, canUpgradeLevel, mFightSpirit.mExp, addExp, mFightSpirit.GetLevelUpgradeExp());
             NGUITools.SetActive(attrItem.gameObject, attrs.Count != 0);
-            // attrs[0] is read regardless of attrs.Count, so the preview handler is expected to
-            // return at least one entry.
-            NGUITools.SetActive(addLabel.gameObject, attrs[0].mAddValue != 0f);
+            // The gain label is hidden when the preview handler returns no entries.
+            NGUITools.SetActive(addLabel.gameObject, attrs.Count != 0 && attrs[0].mAddValue != 0f);
             // Number of levels the previewed feed would gain; zero when the selection gives no
             // level-up.
             updateLevelCount = canUpgradeLevel - mFightSpirit.mLevel;
