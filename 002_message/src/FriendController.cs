@@ -388,8 +388,8 @@ public class FriendController : GameUIController
                     ShowMessageTip(LanguageMgr.languageData.friend_EnduranceReceiveOne);
                 }
             }
-            // Reregisters the back action, which from here only closes this view.
-            ShowMenu(true, () => { SetViewActive(false); });
+            // Reregisters the back action, which closes this view and reactivates the lobby main view.
+            ShowMenu(true, () => { SetViewActive(false); GetController<LobbyMainController>(GameViewTag.lobbyMain).SetViewActive(true); });
         }
         else
         {
