@@ -221,7 +221,7 @@ public class GameBaseDropItem : UIWidgetContainer {
 	public void TweenTargeItemShadow() {
 		if(null != shadowItem || isNeedTweenToReturn) {
             curDropItem.shadowItem.transform.position = dragItem.transform.position;
-            curDropItem.shadowItem.dragContainer.AddDragItem(shadowItem);
+            curDropItem.shadowItem.dragContainer.AddDragItem(curDropItem.shadowItem);
             curDropItem.shadowItem.dragContainer.ReturnDragItem();
 			curDropItem.shadowItem.itemData = dragItem.itemData;
             curDropItem.SetDropItemState(DropState.tween);
