@@ -460,7 +460,7 @@ public class GameGuideUI : UIBasePane
     public void NoticeSkipNewFunStepComplete()
     {
         GuideStepConfigItem scItem = GetGuideStepConfigItem();
-        curNewFunStepIndex = guideNewFunConfig.funConfigItems[curNewFunIndex].stepList.Count - 1;
+        mCurNewFunStepIndex = guideNewFunConfig.funConfigItems[curNewFunIndex].stepList.Count - 1;
         bool isLastStep = curNewFunStepIndex + 1 == guideNewFunConfig.funConfigItems[curNewFunIndex].stepList.Count;
         onOneNewFunStepCompleteHandler(
             curNewFunIndex,
@@ -472,7 +472,7 @@ public class GameGuideUI : UIBasePane
             true,
             curNewFunIndex + 1 == guideNewFunConfig.funConfigItems.Count,
             mCompleteNewFunOneGroup,
-            false
+            isLastStep
             );
     }
 
