@@ -49,11 +49,14 @@ public class GameStateManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Peeks one below the top without changing the stack; with only one state, the second Peek
-    /// throws.
+    /// Peeks one below the top without changing the stack; with only one state, it does nothing.
     /// </summary>
     public void BackToLastState()
     {
+        if (_stateStack.Count < 2)
+        {
+            return;
+        }
         GameStateHandlerBase currHandle = _stateStack.Pop();
         GameStateHandlerBase NewHanle = _stateStack.Peek();
         _stateStack.Push(currHandle);
