@@ -769,9 +769,10 @@ public class GeneralsEffectMgr
                         float temp = (fixed32)(mHpAddDamage[i]);
                         // Removal finds an entry whose value cancels the negative one. Adding 0.3
                         // and later passing -0.3 takes out the 0.3 entry.
-                        if (System.Math.Abs(temp + value) < float.Epsilon)
+                        if (System.Math.Abs(temp - (float)(fixed32)(-value)) < float.Epsilon)
                         {
                             mHpAddDamage.RemoveAt(i);
+                            break;
                         }
                     }
                 }
@@ -787,9 +788,10 @@ public class GeneralsEffectMgr
                     for (int i = 0; i < mHpReduceDamage.Count; ++i)
                     {
                         float temp = (fixed32)(mHpReduceDamage[i]);
-                        if (System.Math.Abs(temp + value) < float.Epsilon)
+                        if (System.Math.Abs(temp - (float)(fixed32)(-value)) < float.Epsilon)
                         {
                             mHpReduceDamage.RemoveAt(i);
+                            break;
                         }
                     }
                 }
@@ -805,9 +807,10 @@ public class GeneralsEffectMgr
                     for (int i = 0; i < mBeAttackLowHpAddDamage.Count; ++i)
                     {
                         float temp = (fixed32)(mBeAttackLowHpAddDamage[i]);
-                        if (System.Math.Abs(temp + value) < float.Epsilon)
+                        if (System.Math.Abs(temp - (float)(fixed32)(-value)) < float.Epsilon)
                         {
                             mBeAttackLowHpAddDamage.RemoveAt(i);
+                            break;
                         }
                     }
                 }
@@ -828,6 +831,7 @@ public class GeneralsEffectMgr
                         if (-buffId == (int32)mUseSkillAddBuff[i])
                         {
                             mUseSkillAddBuff.RemoveAt(i);
+                            break;
                         }
                     }
                 }
@@ -846,6 +850,7 @@ public class GeneralsEffectMgr
                         if (-buffId == (int32)mFightAddBuff[i])
                         {
                             mFightAddBuff.RemoveAt(i);
+                            break;
                         }
                     }
                 }
