@@ -140,7 +140,7 @@ public class GeneralAdvenceController : GameUIController
                     List<GeneralsCard> templateIdGeneralList = mGenerals.GetSameTemplateGeneralsList(costResourceInfo.mResourceId);
                     // Only unranked cards outside any grid slot (mGridIndex -1) count as spare and
                     // may be consumed.
-                    List<GeneralsCard> generalList = templateIdGeneralList.FindAll(p => { return p.mAdvancedLevel == 0 && p.mGridIndex == -1; });
+                    List<GeneralsCard> generalList = templateIdGeneralList.FindAll(p => { return p.mAdvancedLevel == 0 && p.mGridIndex == -1 && p.mId != card.mId; });
                     vo.mHaveNum = generalList.Count;
 
                     GeneralsTemplate tp = GetGameModule<IGenerals>().GetGeneralsTemplate(vo.mTemplateId);
