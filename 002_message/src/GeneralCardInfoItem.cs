@@ -360,7 +360,7 @@ public class GeneralCardInfoItem : UIDynamicScrollItem
         if (null == this.mGeneralsCard)
             return;
 
-        this.equipAniShowAttr.Reset();
+        this.fightSpiritAniShowAttr.Reset();
         this.fightSpiritAniShowAttr.AddAttrShow(attrs);
         SetFightSpiritData();
         this.generalSkillInfosItem.SetData(mGeneralsCard, false);
