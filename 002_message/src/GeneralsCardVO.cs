@@ -81,8 +81,7 @@ public class GeneralsCardVO
         mName = generalsTemplate.mName;
         mStar = generalsTemplate.mStar;
         mIsLimit = generalsTemplate.mIsLimit;
-        // Always 0; the advanceLevel argument is not read.
-        mAdvanceLevel = 0;
+        mAdvanceLevel = advanceLevel;
         mLevel = level;
         mMaxLevel = maxLevel;
         mQua = generalsTemplate.mQua;
