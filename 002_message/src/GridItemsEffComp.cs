@@ -106,15 +106,15 @@ public class GridItemsEffComp : MonoBehaviour {
             // 9.
             int itemIndex = (forward == false) ? i : (rowIndex + 1) * column - i % column - 1;
 
-            // In a forward run, reaching the first empty cell of the last row ends the loop; later
-            // cells in that row are skipped.
+            // In a forward run, empty cells of the last row are skipped; the loop goes on to the
+            // remaining cells in that row.
             if(itemIndex > total - 1)
             {
-                return;
+                continue;
             }
             // Only the coroutine at this index gets the finish callback, so effChangeHandle(false)
             // fires once.
-            int animLastIndex = (forward == false) ? total - 1 : (row - 1) * column;
+            int animLastIndex = (forward == false) ? total - 1 : row * column - 1;
 
             if(i == animLastIndex)
             {
