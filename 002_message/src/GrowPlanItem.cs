@@ -29,16 +29,18 @@ public class GrowPlanItem : MonoBehaviour
         {
             case VipGrowPlanStatus.VGPS_CanntRecive:
                 NGUITools.SetActive(getIconSprite.gameObject, false);
+                NGUITools.SetActive(getButton.gameObject, true);
                 getButton.isEnabled = false;
                 break;
             case VipGrowPlanStatus.VGPS_CanRecive:
                 NGUITools.SetActive(getIconSprite.gameObject, false);
+                NGUITools.SetActive(getButton.gameObject, true);
                 getButton.isEnabled = true;
                 break;
             case VipGrowPlanStatus.VGPS_Recived:
                 NGUITools.SetActive(getIconSprite.gameObject, true);
-                // Received hides the button, and the other cases never show it again. A pooled row
-                // reused this way keeps its button hidden.
+                // Received hides the button; the other cases show it again, so a pooled row
+                // reused for another status gets its button back.
                 NGUITools.SetActive(getButton.gameObject, false);
                 break;
         }
