@@ -118,6 +118,7 @@ public class HttpPush : EventDispatcher
 
     public void OpenSocket()
     {
+        connecting = true;
         socket.Connect(host, port);
         mReconnectTime = 0;
     }
@@ -128,8 +129,9 @@ public class HttpPush : EventDispatcher
     }
     public void Close()
     {
-        CloseSocket();
         connecting = false;
+        mReconnectTime = 0;
+        CloseSocket();
     }
     public bool IsSocketConnected()
     {
@@ -244,6 +246,10 @@ public class HttpPush : EventDispatcher
     {
         LogWrapper.LogInfo("Socket: reconnect");
         // Only schedules the reconnect; Update opens the socket once the time is reached.
+        if (!connecting)
+        {
+            return;
+        }
         mReconnectTime = Environment.TickCount + mReconnectTimeDiff;
     }
 
