@@ -49,6 +49,7 @@ public class HalfShopModule : GameModule, IHalfShop
                 HalfShopCommodity comm = CreateHalfShopCommodity( info );
                 mHalfShopCommoditys.Add( comm );
             }
+            CheckStatus();
         }
 
         if ( mOnQueryAllCommodity != null )
