@@ -94,7 +94,7 @@ public class ItemModule : GameModule, IItem
                 return null;
             }
             // The chip creators return null when the linked general, equip or magic weapon
-            // template is missing; the mIsNew write below then throws on that null.
+            // template is missing; no item is added then and null is returned with add_count 0.
             switch (t.mType)
             {
                 case ItemType.IT_GeneralsChip:
@@ -115,6 +115,11 @@ public class ItemModule : GameModule, IItem
                 default:
                     it = CreateNormalItem(t, count);
                     break;
+            }
+            if (it == null)
+            {
+                add_count = 0;
+                return null;
             }
 
             // Equip chips raise only the new-equip event, general chips only the new-general
