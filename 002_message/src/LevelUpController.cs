@@ -115,8 +115,8 @@ public class LevelUpController : GameUIController
 
     void OnQueryTreasureFormulaInfoHandler(int retCode)
     {
-        IMagicWeaponDuplicate module = GetGameModule<IMagicWeaponDuplicate>();
-        module.mOnQueryMagicWeaponDuipicateInfoCb -= OnQueryTreasureFormulaInfoHandler;//暂时用这个
+        ISnatchTreasure module = GetGameModule<ISnatchTreasure>();
+        module.mOnQueryTreasureFormulaInfoCB -= OnQueryTreasureFormulaInfoHandler;//暂时用这个
         if (retCode == 0)
         {
             GameStateManager stateMgr = GameApp.Inst.StateMgr;
