@@ -15,6 +15,7 @@ public class LimitRGRankingItem : MonoBehaviour
     public UIPrefabPool headItemContainer;
 
     GeneralCardHeadItem headItem;
+    long headUserId;
 
     public OnClickItemHeadHandler onClickItemHeadHandler;
 
@@ -27,6 +28,7 @@ public class LimitRGRankingItem : MonoBehaviour
     {
         // The highlight effect shows only on the current user's row.
         NGUITools.SetActive(effect, (curUserId == info.mUserId));
+        headUserId = info.mUserId;
 
         GeneralsTemplate generalTemplate = info.mMainGeneralTemplate;
 
@@ -45,7 +47,7 @@ public class LimitRGRankingItem : MonoBehaviour
         }
 
         // The head item and its collider, drag, gesture and click setup are built only once per
-        // row; later calls only refresh the icon.
+        // row; later calls only refresh the icon and the user id sent on click.
         if (headItem == null)
         {
             headItem = headItemContainer.SetSpawnCount<GeneralCardHeadItem>();
@@ -59,11 +61,10 @@ public class LimitRGRankingItem : MonoBehaviour
                 UIGestureDirection uigd = go.AddComponent<UIGestureDirection>();
                 uigd.showDirectionHandler = onShowDirectionHandler;
 
-                // The lambda keeps the info from the first call, so after reuse a click still
-                // sends that first user's id.
+                // The lambda reads the user id stored by the latest call.
                 UIEventListener.Get(go).onClick = (rego) =>
                 {
-                    onClickItemHeadHandler(info.mUserId);
+                    onClickItemHeadHandler(headUserId);
                 };
             }
         }
