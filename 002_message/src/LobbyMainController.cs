@@ -921,13 +921,13 @@ public class LobbyMainController : GameUIController
     }
 
     /// <summary>
-    /// This handler is registered on ISnatchTreasure, but it unsubscribes from the magic weapon
-    /// module. The snatch-treasure callback stays assigned until the next click replaces it.
+    /// This handler is registered on ISnatchTreasure and unsubscribes from it when the reply
+    /// arrives.
     /// </summary>
     private void OnQueryTreasureFormulaInfoHandler(int retCode)
     {
-        IMagicWeaponDuplicate magicWeaponMD = GetGameModule<IMagicWeaponDuplicate>();
-        magicWeaponMD.mOnQueryMagicWeaponDuipicateInfoCb -= OnQueryTreasureFormulaInfoHandler;
+        ISnatchTreasure snatchMd = GetGameModule<ISnatchTreasure>();
+        snatchMd.mOnQueryTreasureFormulaInfoCB -= OnQueryTreasureFormulaInfoHandler;
         if (0 == retCode)
         {
             CloseAllView(GameViewTag.lobbyMenu, GameViewTag.gameGuide);
