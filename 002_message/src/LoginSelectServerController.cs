@@ -238,6 +238,7 @@ public class LoginSelectServerController : GameUIController
         }
         // srvId and srvName are set right after this call and before SetServerIdCb reports the
         // result.
+        this.timeOfRequest = 0;
         PluginMgr.CallPluginMethod(PluginMethod.SetServerId, this.selectedServer.UnitedServerIdOrRegionId);
 
         PluginMgr.UserInfo.srvId = this.selectedServer.regionId;
@@ -265,7 +266,21 @@ public class LoginSelectServerController : GameUIController
         }
         else
         {
-			PluginMgr.CallPluginMethod(PluginMethod.SetServerId, this.selectedServer.UnitedServerIdOrRegionId);
+            LogWrapper.LogInfo(retMsg);
+            if (this.timeOfRequest >= ALL_REQUEST_TIMES)
+            {
+                MessageBox(string.Empty, LanguageMgr.languageData.login_cannotAchieveServer,
+                () =>
+                {
+                    this.timeOfRequest = 0;
+                    CloseMessageBox();
+                }, false);
+            }
+            else
+            {
+                PluginMgr.CallPluginMethod(PluginMethod.SetServerId, this.selectedServer.UnitedServerIdOrRegionId);
+                this.timeOfRequest++;
+            }
         }
     }
 
