@@ -263,8 +263,9 @@ public class LoginSelectServerYYBController : GameUIController
 		}
 		else
 		{
-			// A failed SetServerId is retried at once with no limit and no message.
-			PluginMgr.CallPluginMethod(PluginMethod.SetServerId, selectedServer.regionId);
+			// A failed SetServerId is reported; pressing start again sends a new request.
+			LogWrapper.LogInfo(retMsg);
+			ShowMessageTip(LanguageMgr.languageData.login_cannotAchieveServer);
 		}
 	}
 
