@@ -1149,6 +1149,14 @@ public class MagicWeaponDuplicateModule : GameModule, IMagicWeaponDuplicate
         // they are kept until the entry is replaced.
         if (user_id == mUserModule.mUserInfo.mId)
         {
+            if (dr == null)
+            {
+                if (mOnQueryQueryRankPlayerInfoCB != null)
+                {
+                    mOnQueryQueryRankPlayerInfoCB(0, mArenaModule.CreateSelfPlayer());
+                }
+                return;
+            }
             if (dr.mDetailInfo == null)
             {
                 dr.mDetailInfo = mArenaModule.CreateSelfPlayer();
