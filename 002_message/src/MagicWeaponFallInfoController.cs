@@ -215,10 +215,10 @@ public class MagicWeaponFallInfoController : GameUIController
 
     private void OnQueryTreasureFormulaInfoHandler(int retCode)
     {
-        IMagicWeaponDuplicate module = GetGameModule<IMagicWeaponDuplicate>();
-        // This removes from the dungeon query callback, while the handler was set on the snatch
-        // module's formula query callback.
-        module.mOnQueryMagicWeaponDuipicateInfoCb -= OnQueryTreasureFormulaInfoHandler;
+        ISnatchTreasure module = GetGameModule<ISnatchTreasure>();
+        // This removes from the snatch module's formula query callback, where the handler was
+        // set.
+        module.mOnQueryTreasureFormulaInfoCB -= OnQueryTreasureFormulaInfoHandler;
         if (retCode == 0)
         {
             CloseAllView(GameViewTag.lobbyMenu);
