@@ -16,6 +16,7 @@ public class MagicWeaponRankingItem : MonoBehaviour
     public UIPrefabPool headItemContainer;
 
     GeneralCardHeadItem headItem;
+    MagicWeaponDuplicateRank curInfo;
 
     public delegate void OnClickItemHeadHandler(MagicWeaponDuplicateRank card);
     public OnClickItemHeadHandler onClickItemHeadHandler;
@@ -24,6 +25,7 @@ public class MagicWeaponRankingItem : MonoBehaviour
     {
         // Highlights the row of the current player.
         NGUITools.SetActive(effect, curUserId == info.mUserId);
+        curInfo = info;
         
         GeneralsTemplate mainGeneralTemplate = info.mMainGeneralTemplate;
         nameLabel.text = info.mUserName;
@@ -39,8 +41,7 @@ public class MagicWeaponRankingItem : MonoBehaviour
             rankNumBgSprite.spriteName = CardUtil.GetItemRankNumBgSpriteName(info.mRank);
             rankingLabel.fontSize = 22;
         }
-        // Created once per item. On later SetData calls the click still reports the info from the
-        // first call, because the closure captured it.
+        // Created once per item. The click reports the info from the latest SetData call.
         if (null == headItem)
         {
             headItem = headItemContainer.SetSpawnCount<GeneralCardHeadItem>();
@@ -55,7 +56,7 @@ public class MagicWeaponRankingItem : MonoBehaviour
                 obj.AddComponent<UIGestureDirection>().showDirectionHandler = onShowDirectionHandler;
                 UIEventListener.Get(obj).onClick = delegate(GameObject rego)
                     {
-                        onClickItemHeadHandler(info);
+                        onClickItemHeadHandler(curInfo);
                     };
             }
         }
