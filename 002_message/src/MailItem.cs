@@ -100,6 +100,9 @@ public class MailItem : MonoBehaviour
                 NGUITools.SetActive(replyBtn.gameObject, false);
                 NGUITools.SetActive(checkBtn.gameObject, false);
                 NGUITools.SetActive(stateSprite.gameObject, false);
+
+                tittleRT.text = string.Empty;
+                infoLabel.text = mMail.mInfo;
                 break;
             case MailType.MT__TYPE_PVP: //竞技排名奖励
                 NGUITools.SetActive(agreeBtn.gameObject, false);

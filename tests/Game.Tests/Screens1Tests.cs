@@ -177,6 +177,24 @@ namespace Game.Tests
             });
         }
 
+        // A friend's answer to a message shows in the mail list with its text and no buttons.
+        [Fact]
+        public void MailMessageAnswerShowsItsText()
+        {
+            WithLobby((logic, state) =>
+            {
+                LobbyMainWindow lobby = OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+                GameBaseController mail = state.controllerRegister.GetRegistController(GameViewTag.mail);
+                UICamera.Notify(lobby.itemMailBtn.gameObject, "OnClick", null);
+                ServerTests.Pump(logic, () => mail.IsActive());
+
+                MailItem answer = System.Array.Find(mail.GameView<MailWindow>().GetComponentsInChildren<MailItem>(), m => m.infoLabel.text == "glad to hear");
+                Assert.NotNull(answer);
+                Assert.False(answer.replyBtn.gameObject.activeSelf);
+                Assert.False(answer.checkBtn.gameObject.activeSelf);
+            });
+        }
+
         // The lobby's friend button asks the server for the friend list; once answered, the
         // friend screen opens on it. A name search asks the server, whose player shows in the
         // search box, and inviting them asks the server, whose answer shows the invite tip.
