@@ -296,7 +296,7 @@ namespace Match
         }
         public override float GetPhyDefenceValue()
         {
-            return (float)mAttrInfo.mBaseAttr.mMagicDefenceValue *
+            return (float)mAttrInfo.mBaseAttr.mPhysicalDefenceValue *
                 (float)(1 + mEffectAttrMgr.GetFloatEffectValue(LogicPlayerFloatEffectType.LPFET_AddPhyDefencePercent));
         }
         public bool CanUpdate()
