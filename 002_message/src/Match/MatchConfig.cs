@@ -80,6 +80,7 @@ namespace Match
                 if (element.Tag == "Round")
                 {
                     MatchRoundInfo roundInfo = new MatchRoundInfo();
+                    if (element.Children != null)
                     foreach (SecurityElement child in element.Children)
                     {
                         if (child.Tag == "player")
