@@ -141,6 +141,34 @@ namespace Game.Tests
             Assert.Equal(HpAfterTenHits(12345), HpAfterTenHits(12345));
         }
 
+        // The damage stats of a side list its mercenary (the general in grid 5) after the others.
+        [Fact]
+        public void DamageStatsListTheMercenaryLast()
+        {
+            WithGameApp();
+            MatchStateParam param = new MatchStateParam(MatchType.MT_NormalPve);
+            param.mTimeOut = 90;
+            param.mIsHome = true;
+            param.EnableSuperSpeed = true;
+            foreach (int grid in new[] { 5, 2, 1 })
+            {
+                PlayerInfo p = General(grid, 1000, 5000);
+                p.mBaseAttr.mName = "grid" + grid;
+                param.mHomeTeam.mRound.mNormalPlayer.Add(p);
+            }
+            MatchInputRound away = new MatchInputRound();
+            away.mNormalPlayer.Add(General(1, 800, 4000));
+            param.mAwayTeam.mRounds.Add(away);
+            MatchLogicManager logic = new MatchLogicManager();
+            logic.Init(param);
+            logic.PlayRound(0);
+
+            // What the end of the match builds for the stats screen.
+            typeof(MatchLogicManager).GetMethod("generateMatchDamageCount", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(logic, null);
+            MatchDamageInfo damages = ((MatchReturnResult)typeof(MatchLogicManager).GetField("mReturnRes", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(logic)).mDanageCount;
+            Assert.Equal(new[] { "grid1", "grid2", "grid5" }, damages.mSelfDamage.ConvertAll(d => d.mName).ToArray());
+        }
+
         // A battle entered as the program enters one (Loading, then Match on the Match scene the
         // host builds) runs frame by frame to its end and hands its result to the callback; the
         // same seed gives the same result.

@@ -552,8 +552,8 @@ namespace Match
             mUserModule = GameApp.Inst.ModuleMgr.GetModule<IUser>();
             mGenerals =  GameApp.Inst.ModuleMgr.GetModule<IGenerals>();
             mSceneManager = GameApp.Inst.CurrSceneMgr as MatchSceneManager;
-            InitTeam(param);
             mType = param.mType;
+            InitTeam(param);
             mTimeOut = param.mTimeOut;
             // These totals live in mConfusedMgr slots 0 to 7, which the constructor allocates.
             mHomeTotalDamage = 0;
@@ -1397,13 +1397,13 @@ namespace Match
             //排序，把雇佣兵那个武将排到最后
             rd.mNorGenerals.Sort(delegate (MatchNormalGeneral x, MatchNormalGeneral y)
             {
-                if (x.mGridIndex == 5)
-                {
-                    return -1;
-                }
-                if (y.mGridIndex == 5)
+                if (x.mGridIndex == 5 && y.mGridIndex != 5)
                 {
                     return 1;
+                }
+                if (y.mGridIndex == 5 && x.mGridIndex != 5)
+                {
+                    return -1;
                 }
                 return x.mGridIndex.CompareTo(y.mGridIndex);
             });
