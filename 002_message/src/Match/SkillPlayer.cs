@@ -62,7 +62,11 @@ namespace Match
 
             // The SkillMethod is registered before the pause is raised, so PauseAnimal can still
             // reach it.
-            mCurSkillMethods.Add(mLogicManager.mSkillMethodManager.AddSkillMethod(this, sk, target, magWeaponAnimator));
+            var skillMethod = mLogicManager.mSkillMethodManager.AddSkillMethod(this, sk, target, magWeaponAnimator);
+            if (skillMethod != null)
+            {
+                mCurSkillMethods.Add(skillMethod);
+            }
             mCanUseSkillTime = GetPlayerAttr().mBaseAttr.mAttackCD;
 
             if (sk.mPause)
