@@ -220,6 +220,7 @@ public class MenuBarItem : MonoBehaviour
 		}
 		else
 		{
+			DisableEffectTween();
 			OnFinishTweenToNormal();
 		}
 	}
