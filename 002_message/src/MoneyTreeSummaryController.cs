@@ -47,7 +47,7 @@ public class MoneyTreeSummaryController : GameUIController
 
 	private void OnClickBackBtn()
 	{		
-		SetViewActive(false);
+		CloseThis();
 	}
 
 	/// <summary>
