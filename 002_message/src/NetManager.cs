@@ -373,13 +373,15 @@ public class NetManager {
             else if (ret == RequestStatus.WS_WWWError)
             {
                 meet_busy = false;
+                UnityEngine.WWW failedWww = req.mWww;
                 if (this.IsIgnoreType(req.mRequestType))
                 {
                     this.HandleIgnoreTimeOut(req);
                 }
                 else if (RequestTimeOutFunc != null)
                     RequestTimeOutFunc(req);
-                req.mWww = null;
+                if (req.mWww == failedWww)
+                    req.mWww = null;
                 m_requests.Remove(firstNext);
             }
             else if (ret == RequestStatus.WS_TimeOut)
@@ -525,7 +527,7 @@ public class NetManager {
                 HandlePublicError(req, retCode);
             }
         }
-        catch (SystemException se)
+        catch (Exception se)
         {
             LogWrapper.LogError("exception " + se.StackTrace);
         }
