@@ -152,6 +152,10 @@ public class OpenServerModule: GameModule,IOpenServer
             foreach(Open_Progress progress in retInfo.processes)
             {
                 IBaseDayOpenServerInfo info = GetDayInfo(progress.id);
+                if(info == null)
+                {
+                    continue;
+                }
                 // Status is set to claimed before progress so the progress setters keep it
                 // claimed.
                 if(progress.taken ==1)
