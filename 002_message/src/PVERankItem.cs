@@ -55,6 +55,11 @@ public class PVERankItem : MonoBehaviour
     private GeneralCardHeadItem headItem;
 
     /// <summary>
+    /// 当前绑定的排名数据
+    /// </summary>
+    private PveRank curInfo;
+
+    /// <summary>
     /// 点击headItem回调
     /// </summary>
     /// <value>The on click item icon handler.</value>
@@ -85,9 +90,9 @@ public class PVERankItem : MonoBehaviour
             rankingLabel.fontSize = 22;
         }
 
-        // The head is created once per pooled row. Its click closure captures the info from that
-        // first call, so rebinding the row later still reports the first player. Rows with no
-        // handler at creation never become clickable.
+        // The head is created once per pooled row. Its click closure reads the info most recently
+        // bound to the row. Rows with no handler at creation never become clickable.
+        curInfo = info;
         if(null==headItem)
         {
             headItem = headItemContainer.SetSpawnCount<GeneralCardHeadItem>();
@@ -98,7 +103,7 @@ public class PVERankItem : MonoBehaviour
                 NGUITools.AddWidgetCollider(headItemObj);
                 UIGestureDirection scview = headItemObj.AddComponent<UIGestureDirection>();
                 scview.showDirectionHandler = onShowDirectionHandler;
-                UIEventListener.Get(headItemObj).onClick = ((GameObject rego) => { onClickItemHeadHandler(info); });
+                UIEventListener.Get(headItemObj).onClick = ((GameObject rego) => { onClickItemHeadHandler(curInfo); });
                 headItemObj.AddComponent<UIDragScrollView>();
             }
         }
