@@ -135,7 +135,7 @@ public class PVESceneController : GameUIController
                     return info.chapterID == mPveSection.mSectionId;
                 });
                 bool playSpineAnimation = true;
-                if (spineSetting!=null&&!playSpineAnimation)
+                if (spineSetting!=null&&playSpineAnimation)
                 {
                     //播放spine动画
                     LobbyMenuController ctrl = GetController<LobbyMenuController>(GameViewTag.lobbyMenu);
