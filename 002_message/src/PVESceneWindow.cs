@@ -448,6 +448,7 @@ public class PVESceneWindow : UIBasePane {
 		else {
 			NGUITools.Destroy(modelGo);
 			modelGo = null;
+			sceneInit = false;
 		}
 	}
 
