@@ -30,6 +30,7 @@ public class PVESelectionWindow : UIBasePane {
     public StarValueItem starValueItem;
 
     public UIWidget scrollHelpWidget;     // 为了重新排列奖励的大小
+    int mScrollHelpBaseHeight = -1;
 
     public UIPrefabPool rewardPool;
     //界面系统
@@ -103,14 +104,15 @@ public class PVESelectionWindow : UIBasePane {
         {
             GameSmallHeadItem item = shItems[i];
             item.SetData(infos[i], onSmallHeadItemClickHandler);
-            // A new drag component is added on every refresh. Refreshing the same pooled item
-            // several times stacks duplicate components.
-            item.gameObject.AddComponent<UIDragScrollView>();
+            // A drag component is added only when the pooled item does not have one yet.
+            if (item.GetComponent<UIDragScrollView>() == null)
+                item.gameObject.AddComponent<UIDragScrollView>();
         }
-        // More than six rewards need a second row, so the scroll helper grows by 98 each time this
-        // runs.
-        if (count > 6)
-            scrollHelpWidget.height += 98;
+        // More than six rewards need a second row, so the scroll helper is 98 taller than its
+        // original height.
+        if (mScrollHelpBaseHeight < 0)
+            mScrollHelpBaseHeight = scrollHelpWidget.height;
+        scrollHelpWidget.height = count > 6 ? mScrollHelpBaseHeight + 98 : mScrollHelpBaseHeight;
 
         rewardContainer.repositionNow = true;
     }
