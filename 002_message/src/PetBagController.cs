@@ -105,9 +105,8 @@ public class PetBagController : GameUIController
         // reorders the module's list for every other reader. In training mode it sorts only the
         // filtered copy.
         this.petList.Sort(new PetComparer(true));
-        // The default selection is taken after sorting and before the equip filter below. So in
-        // equip mode it can be the pet already on the hero, which is then missing from the
-        // displayed list.
+        // The default selection is taken after sorting. In equip mode it is taken again after the
+        // equip filter below, so it is always a pet from the displayed list.
         this.mSelectPet = ((this.petList.Count <= 0) ? null : this.petList[0]);
         switch (this.mCurPetBagModel)
         {
@@ -118,6 +117,7 @@ public class PetBagController : GameUIController
                 {
                     return p.mId != this.mSelectGeneralsCard.mPetId;
                 });
+                this.mSelectPet = ((this.petList.Count <= 0) ? null : this.petList[0]);
                 petBagWindow.SetDataToEquip(this.petList, this.mSelectGeneralsCard, this.mSelectPet,
                     this.GetPetCapacity(), new PetModelInfoItem.OnClickSkillItem(this.OnClickSkillItemHandler),
                     new PetModelInfoItem.OnClickPetMapHandler(this.OnClickPetMapHandler));
