@@ -28,7 +28,7 @@ public class PetChangeHeroWindow : UIBasePane
 
     private void SetAttri()
     {
-        if (attriTexts == null)
+        if (attriTexts == null || attriTexts.Length == 0)
         {
             attriTexts = attriGrid.GetComponentsInChildren<UIRichText>(true);
         }
@@ -38,9 +38,13 @@ public class PetChangeHeroWindow : UIBasePane
         }
         int j = 0;
         // Fills labels in dictionary order; more entries in mWashAttrs than labels under attriGrid
-        // would index past the array.
+        // are not shown.
         foreach(var pair in mPet.mWashAttrs)
         {
+            if (j >= attriTexts.Length)
+            {
+                break;
+            }
             // Stored values are scaled by 10000 and integer division drops the remainder, e.g.
             // 25000 shows as 2 and 9999 as 0.
             attriTexts[j].text = GetAttriText(pair.Key, pair.Value / 10000);
