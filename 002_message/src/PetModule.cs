@@ -143,6 +143,11 @@ public class PetModule : GameModule,IPet
                 nest.mPet.mLevel = level;
             }
         }
+        if (mFightPet != null)
+        {
+            mFightPet.mExp = exp;
+            mFightPet.mLevel = level;
+        }
     }
     /// <summary>
     /// Adds exp across level boundaries until it runs out or max level is reached. With 30/100 exp
