@@ -108,6 +108,8 @@ public class RefreshGeneralModule : GameModule, IRefreshGeneral
             //charallenge 通知 功能解锁动画
             if(ret.multi_gold_count > 0)
                 mHasFirstTenRefresh = true;
+
+            CheckFreeStatus();
         }
 
         if (mOnQueryRefreshGeneralCB != null)
@@ -151,7 +153,7 @@ public class RefreshGeneralModule : GameModule, IRefreshGeneral
             {
                 mItemModule.SetItemInfo(ret.draw_item);
             }
-            // The free flag is recomputed only after a draw; a query response leaves it unchanged.
+            // The free flag is recomputed after a draw and after an info query.
             CheckFreeStatus();
 
             if (ret.draw_type == (int)RefreshGeneralType.RGT_High_Level_Multi)
