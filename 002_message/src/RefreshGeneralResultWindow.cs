@@ -76,6 +76,7 @@ public class RefreshGeneralResultWindow : UIBasePane
         else
         {
             this.btnLabel.text = LanguageMgr.languageData.activity_LimitRGOn_Once;
+            NGUITools.SetActive(this.consumeDesc.gameObject, true);
             this.consumeDesc.text = string.Format(@"<img name='cash'></img><font name='Arial' color='#{1}'>{0}</font>", refreshGeneral.mGoldCost, coinNum < refreshGeneral.mGoldCost ? "ff0000" : "ffe485");
         }
         RefreshGeneralTipsUtil.RefreshPromptDesc(this.bottomRichText, refreshGeneral.mNextHighGeneral);
