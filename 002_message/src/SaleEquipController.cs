@@ -333,8 +333,8 @@ public class SaleEquipController : GameUIController
         EventDelegate.Remove(mWindow.confirmBt.onClick, new EventDelegate.Callback(ConfirmSaleItem));
         EventDelegate.Remove(mWindow.selectByStarBt.onClick, new EventDelegate.Callback(SelectByStarHandler));
 
-        var mLocalGenerals = GetGameModule<IGenerals>();
-        mLocalGenerals.mSellGeneralsCardUICb -= SellGeneralsEquipCallBack;
+        var mLocalEquip = GetGameModule<IEquip>();
+        mLocalEquip.mEquipSellUICb -= SellGeneralsEquipCallBack;
         mWindow.menuComp.onSeletItemTriggerHandler -= OnSelectItemHandler;
 
         var mLocalTreasure = GetGameModule<ITreasure>();
