@@ -37,12 +37,13 @@ public class SaleGeneralEquipItem: UISelectItem
         {
             case BaseEquipType.BET_Equip:
                 Equip e = equip as Equip;
+                NGUITools.SetActive(equipTypeSprite.gameObject, true);
                 equipTypeSprite.spriteName = CardUtil.GetEquipTypeIcon(e.mEquipType);
                 resItem.SetData(e.mSellingPrice, -1);
                 mBaseItem.SetData(e, true, true);
                 break;
-            // Treasures have no equip type icon, so the sprite is hidden; it is not re-shown here
-            // if the cell is later reused for an equip.
+            // Treasures have no equip type icon, so the sprite is hidden; the equip branch shows it
+            // again if the cell is later reused for an equip.
             case BaseEquipType.BET_Treasure:
                 NGUITools.SetActive(equipTypeSprite.gameObject, false);
                 Treasure t = equip as Treasure;
