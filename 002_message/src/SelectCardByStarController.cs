@@ -9,8 +9,7 @@ public class SelectCardByStarController : GameUIController
     private SelectTypeState mSelectTypeState;
     private OperationTypeState mOperationTypeState;
     /// <summary>
-    /// May hold duplicates: select-all appends 1 to 4 without clearing, so selecting a star and
-    /// then all gives that star twice.
+    /// Select-all appends only those of stars 1 to 4 not already present, so each star is held once.
     /// </summary>
     private List<int> selectStarList = new List<int>();
 
@@ -112,7 +111,6 @@ public class SelectCardByStarController : GameUIController
         }
         else
         {
-            // Remove drops one occurrence only, so a star added twice stays selected once.
             this.selectStarList.Remove(star);
         }
     }
@@ -124,7 +122,10 @@ public class SelectCardByStarController : GameUIController
             // Select-all covers stars 1 to 4 only; five-star items are never included.
             for (int i = 0; i < 4; i++)
             {
-                this.selectStarList.Add(i + 1);
+                if (!this.selectStarList.Contains(i + 1))
+                {
+                    this.selectStarList.Add(i + 1);
+                }
             }
         }
         else

@@ -170,6 +170,29 @@ namespace Game.Tests
             });
         }
 
+        // The star picker of the general sale screen: the three-star item, then select-all, then
+        // the three-star item again leave the three-star generals unpicked.
+        [Fact]
+        public void GeneralSaleByStarDropsStarUnpickedAfterSelectAll()
+        {
+            InGame((state, logic) =>
+            {
+                SaleBagController controller = Open<SaleBagController>(state, GameViewTag.saleGeneral);
+                controller.SetViewActive(true);
+                SaleBagWindow view = controller.GameView<SaleBagWindow>();
+                SelectCardByStarController picker = Open<SelectCardByStarController>(state, GameViewTag.selectByStar);
+
+                Click(view.selectByStarBt);
+                SelectCardByStarWindow stars = picker.GameView<SelectCardByStarWindow>();
+                Click(stars.GetComponentsInChildren<StarSelectItem>()[2]);
+                Click(stars.selectAllbt);
+                Click(stars.GetComponentsInChildren<StarSelectItem>()[2]);
+                Click(stars.confirmBt);
+
+                Assert.Equal("0", view.selectNumLabel.text);
+            });
+        }
+
         // The spirit training screen: training once sends the request, the spirit the server
         // gives joins the player's and the tip names it.
         [Fact]
