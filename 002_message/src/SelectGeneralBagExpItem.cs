@@ -63,7 +63,7 @@ public class SelectGeneralBagExpItem : UISelectItem
     /// </summary>
     protected override void OnSelecedHandler(bool select)
     {
-        if (card == null)
+        if (mBaseItem == null || card == null)
             return;
         base.OnSelecedHandler(select);
         NGUITools.SetActive(selectSignSpr.gameObject, select);
@@ -72,7 +72,7 @@ public class SelectGeneralBagExpItem : UISelectItem
 
     protected override void OnDisableHandler()
     {
-        if (card == null)
+        if (mBaseItem == null || card == null)
             return;
         base.OnDisableHandler();
         paitAlls.GrayAllWidgets();
