@@ -240,10 +240,8 @@ public class SelectMaterialController : GameUIController
         isItemClick = true;
         mCurCard = card;
         var window = GameView<SelectMaterialWindow>();
-        if (!UpdateSelectedItems(card, selected))
-        {
-            SetSelectedItems(false);
-        }
+        UpdateSelectedItems(card, selected);
+        SetSelectedItems(false);
         window.SetGeneralInfo(card);
     }
 
@@ -259,10 +257,8 @@ public class SelectMaterialController : GameUIController
         isItemClick = true;
         mCurCard = card;
         var window = GameView<SelectMaterialWindow>();
-        if (!UpdateSelectedItems(card, selected))
-        {
-            SetSelectedItems(true);
-        }
+        UpdateSelectedItems(card, selected);
+        SetSelectedItems(true);
         window.onGetRefineShowAttrHandler = OnGetRefineShowAttrHandler;
         window.getBuffHandler = OnGetBuffInfoHandler;
         window.SetEquipInfo(card, (int)SelectMaterialType);
