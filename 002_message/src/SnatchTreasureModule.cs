@@ -285,7 +285,7 @@ public class SnatchTreasureModule : GameModule, ISnatchTreasure
         }
 
         if(mOnQueryTreasureChipTargetInfoCB != null)
-            mOnQueryTreasureChipTargetInfoCB(0, item != null ? item.mTargets : null);
+            mOnQueryTreasureChipTargetInfoCB(response.ret, item != null ? item.mTargets : null);
     }
 
     // 设置对应配方的相关宝物的信息
@@ -351,12 +351,13 @@ public class SnatchTreasureModule : GameModule, ISnatchTreasure
                 if(round.mPlayers.Count > 0)
                 {
                     // The first player of the first round supplies the main card. The remaining
-                    // players are looked up directly as general template ids.
+                    // players are resolved through their PVE player templates to general templates.
                     PvePlayerTemplate p = mPveModule.GetPvePlayerTemplate(round.mPlayers[0]);
                     t.mMainCard = mGeneralsModule.GetGeneralsTemplate(p.mGeneralsId);
                     for(int i = 1; i < round.mPlayers.Count; ++ i)
                     {
-                        var g = mGeneralsModule.GetGeneralsTemplate(round.mPlayers[i]);
+                        PvePlayerTemplate op = mPveModule.GetPvePlayerTemplate(round.mPlayers[i]);
+                        var g = op != null ? mGeneralsModule.GetGeneralsTemplate(op.mGeneralsId) : null;
                         if (g != null)
                         {
                             t.mOtherGeneralTemplate.Add(g);
@@ -899,9 +900,9 @@ public class SnatchTreasureModule : GameModule, ISnatchTreasure
         if(response.ret == 0)
         {
             Match_Replay replay = mReplayModule.DeserializeMatchReplay(response.replay);
-            // Add throws if this id is already cached, for example when two requests for the same
-            // replay were sent before either reply came back.
-            mReplays.Add(response.replay_id, replay);
+            // If this id is already cached, for example when two requests for the same
+            // replay were sent before either reply came back, the entry is replaced.
+            mReplays[response.replay_id] = replay;
             PlayReplay(replay, MatchType.MT_ReplaySnatchTreasureLog);
         }
         else
