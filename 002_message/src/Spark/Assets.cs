@@ -141,6 +141,7 @@ namespace Spark
                             m_UsedBundles[bundleName] = bundle2;
                             objectLoaded = Load(path, systemTypeInstance, bundle2);
                         });
+                    objectLoaded = Load(path, systemTypeInstance, bundle);
                     return null;
                 }
             }
@@ -174,13 +175,15 @@ namespace Spark
                 {
                     string bundleUrl; int bundleVersion; uint bundleCRC;
                     if (getBundleInfo != null && getBundleInfo(bundleName, out bundleUrl, out bundleVersion, out bundleCRC))
+                    {
                         BundleLoader.Load(bundleUrl, bundleVersion, bundleCRC, (AssetBundle bundle2) =>
                         {
                             m_UsedBundles[bundleName] = bundle2;
                             if (callback != null)
                                 callback(Load(path, systemTypeInstance, bundle2) as T);
                         });
-                    return;
+                        return;
+                    }
                 }
             }
             var t = Load(path, systemTypeInstance, bundle) as T;
