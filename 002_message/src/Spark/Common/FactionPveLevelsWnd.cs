@@ -32,14 +32,25 @@ namespace Spark.Common
         public int progressEffectPanelHeight = 198;
 
         /// <summary>
-        /// Reuses the current items when the count matches; otherwise new children are added
-        /// without removing old ones. itemPosList needs at least count entries.
+        /// Reuses the current items when the count matches; otherwise old ones are destroyed
+        /// and new children are added. itemPosList needs at least count entries.
         /// </summary>
         private void CreateItems(int count)
         {
             if (items != null && items.Length == count)
             {
                 return;
+            }
+
+            if (items != null)
+            {
+                for (int i = 0; i < items.Length; i++)
+                {
+                    if (items[i] != null)
+                    {
+                        NGUITools.Destroy(items[i].gameObject);
+                    }
+                }
             }
 
             items = new FactionPveBossItem[count];
