@@ -82,6 +82,7 @@ namespace Spark
         protected override bool OnClosed()
         {
             m_HeaderReceived = false;
+            m_ContentLength = 0;
             m_ResponseHeaders.Clear();
             m_RecvBuf.length = m_RecvBuf.position = 0;
             m_ChunkedBuf.length = m_ChunkedBuf.position = 0;
@@ -184,12 +185,14 @@ namespace Spark
                 {
                     // The body is dispatched only when the buffered length equals Content-Length
                     // exactly.
-                    m_ChunkedBuf.WriteBytes(data, offset);
+                    m_ChunkedBuf.WriteBytes(data, offset, count - offset);
                     offset = count;
                     if ((int)m_ChunkedBuf.length == m_ContentLength)
                     {
                         // HTTP响应发送完成
                         DispatchResponse();
+                        ClearHeader();
+                        m_ContentLength = 0;
                     }
                 }
             }
