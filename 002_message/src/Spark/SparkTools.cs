@@ -368,7 +368,7 @@ namespace Spark
 
                 foreach (Transform child in root)
                 {
-                    if (child.name == name)
+                    if (child.name == name || (alias != null && alias.ContainsKey(name) && child.name == alias[name]))
                     {
                         root = child;
                         caches[cacheKey = cacheKey + name + "/"] = child;
