@@ -175,6 +175,11 @@ namespace Spark
             {
                 SocketError socketError;
                 int count = socket.EndReceive(result, out socketError);
+                // A receive left over from a replaced or closed socket is ignored.
+                if (socket != m_Socket)
+                {
+                    return;
+                }
                 if (count > 0)
                 {
                     // Copied because m_SocketBuffer is reused by the next BeginReceive.
@@ -210,7 +215,7 @@ namespace Spark
             }
             catch (Exception err)
             {
-                if (err is ObjectDisposedException)
+                if (err is ObjectDisposedException || socket != m_Socket)
                 {
                     return;
                 }
