@@ -92,10 +92,10 @@ public class TestUIController : GameUIController
       switch (mSelectIndex)
       {
          case 0:
-            // Cards with a grid index of -1 count as not placed, and those with a grid index above
-            // 0 count as placed. A grid index of 0 falls into neither list.
+            // Cards with a grid index of -1 count as not placed, and those with a grid index of
+            // 0 or above count as placed.
             unInDataSource = new ArrayList( cards.FindAll(p => p.mGridIndex == -1));
-            inDataSouce = cards.FindAll(p => p.mGridIndex>0);
+            inDataSouce = cards.FindAll(p => p.mGridIndex>=0);
             FilterAndSetData();
             break;
       }
