@@ -134,7 +134,7 @@ public class TestUIWindow : UIBasePane
                 float fbl = 640;
                 if (float.TryParse(heightInput.value, out fbl))
                 {
-                    targetScaleObje.transform.localScale = new Vector3(fbl / 640, fbl / 640);
+                    targetScaleObje.transform.localScale = new Vector3(fbl / 640, fbl / 640, 1f);
                     NGUITools.SetActive(setFblObj, false);
                 }
             });            
