@@ -46,6 +46,7 @@ public class TextAnim : MonoBehaviour
             GameObject.Destroy(childObject);
         }
         this.Split(TextSplitter.SplitMode.CHARS);
+        this.Process();
     }
 
     void Process()
@@ -160,12 +161,13 @@ public class TextAnim : MonoBehaviour
         // Shuffles a copy so blocks keeps its reading order.
         UILabel[] tmpBlocks = new UILabel[blocks.Length];
         Array.Copy(blocks, tmpBlocks, blocks.Length);
-        Array.Sort(tmpBlocks, (UILabel c1, UILabel c2) =>
+        float[] sortKeys = new float[tmpBlocks.Length];
+        for (int i = 0; i < sortKeys.Length; i++)
         {
-            // A random comparer gives an uneven shuffle, and Array.Sort may throw on an
-            // inconsistent comparer.
-            return UnityEngine.Random.value > 0.5f ? 1 : -1;
-        });
+            sortKeys[i] = UnityEngine.Random.value;
+        }
+        // Sorting by one random key per block gives each order an even chance.
+        Array.Sort(sortKeys, tmpBlocks);
 
         foreach (UILabel block in tmpBlocks)
         {
