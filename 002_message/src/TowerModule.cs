@@ -597,7 +597,7 @@ public class TowerModule : GameModule, ITower
             //领取奖励
             f_floor = GetTowerFloorById(tResponse.finish_level);
             //设置最高层级
-            if (mCurFloor.mFloorId > mHistoryFloorNum)
+            if (mCurFloor != null && mCurFloor.mFloorId > mHistoryFloorNum)
             {
                 mHistoryFloorNum = mCurFloor.mFloorId;
             }
