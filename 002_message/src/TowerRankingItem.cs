@@ -11,12 +11,14 @@ public class TowerRankingItem : MonoBehaviour {
     public UIPrefabPool headItemContainer;
 
     GeneralCardHeadItem headItem;
+    TowerFloorRank curInfo;
 
     public delegate void OnClickItemHeadHandler(TowerFloorRank card);
     public OnClickItemHeadHandler onClickItemHeadHandler;
 
     public void SetData(TowerFloorRank info, long curUserId, UIGestureDirection.ShowDirection onShowDirectionHandler)
     {
+        curInfo = info;
         // The highlight effect marks only the current user's row.
         NGUITools.SetActive(effect, curUserId == info.mUserId);
         GeneralsTemplate card = info.mMainGeneralTemplate;
@@ -35,8 +37,8 @@ public class TowerRankingItem : MonoBehaviour {
             rankingLabel.fontSize = 22;
         }
 
-        // The head and its click hook are built once per item. The click closure captures the info
-        // from this first call, so a reused item reports that first player, not the current one.
+        // The head and its click hook are built once per item. The click closure reads the info
+        // stored by the latest call, so a reused item reports the player it currently shows.
         if (null == headItem) 
         {
             headItem = headItemContainer.SetSpawnCount<GeneralCardHeadItem>();
@@ -50,7 +52,7 @@ public class TowerRankingItem : MonoBehaviour {
                 rego.AddComponent<UIGestureDirection>().showDirectionHandler = onShowDirectionHandler;
                 UIEventListener.Get(rego).onClick = (GameObject rgo) =>
                 {
-                    onClickItemHeadHandler(info);
+                    onClickItemHeadHandler(curInfo);
                 };
             }
         }
