@@ -33,6 +33,7 @@ public class TreasureCarbonController : GameUIController
         ISnatchTreasure snatch = GetGameModule<ISnatchTreasure>();
         snatch.mOnQueryLogCB -= mOnQueryLogHandler;
         snatch.mOnAvoidWarCb -= OnAvoidWarHandler;
+        snatch.mOnComposeTreasureCB -= OnComposeTreasureHandler;
         TreasureCarbonWindow pane = GameView<TreasureCarbonWindow>();
         EventDelegate.Remove(pane.mRefuseBattleBtn.onClick, OnRefuseBattlePage);
         EventDelegate.Remove(pane.mReportBtn.onClick, OnOpenReportPage);

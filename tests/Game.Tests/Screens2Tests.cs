@@ -473,6 +473,31 @@ namespace Game.Tests
             }, ServerTests.DataFolder("Screens2"));
         }
 
+        // The compose button pressed and the snatching screen left before the reply: the treasure
+        // is made, and the closed screen leaves the game unlocked.
+        [Fact]
+        public void TreasureComposeAfterLeavingKeepsGameUnlocked()
+        {
+            ServerTests.WithServer(server =>
+            {
+                LogicMain logic;
+                LobbyStateHandler state = OpenGame(server, out logic);
+                ISnatchTreasure snatch = logic.ModuleManager.GetModule<ISnatchTreasure>();
+                int queried = -1;
+                snatch.mOnQueryTreasureFormulaInfoCB = ret => queried = ret;
+                snatch.SendQueryTreasureFormulaInfoRequest();
+                Pump(logic, () => queried == 0);
+                TreasureCarbonController controller = Open<TreasureCarbonController>(state, GameViewTag.treasureCarbon);
+                controller.SetViewActive(true);
+
+                UICamera.Notify(controller.GameView<TreasureCarbonWindow>().mComposeBtn.gameObject, "OnClick", null);
+                controller.SetViewActive(false);
+                Pump(logic, () => logic.ModuleManager.GetModule<ITreasure>().GetTreasureById(71) != null);
+
+                Assert.False(GameApp.Inst.UILockMgr.IsLock());
+            }, ServerTests.DataFolder("Screens2"));
+        }
+
         // The smelting furnace: the quick-add tab for equipment picks the spare equipment, the
         // smelt button sends it, and after the furnace's effect the reward screen opens.
         [Fact]
