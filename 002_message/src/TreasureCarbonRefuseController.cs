@@ -21,7 +21,7 @@ public class TreasureCarbonRefuseController : GameUIController
     protected override void OnOpenView()
     {
         CoverMask(true, null);
-        base.OnCloseView();
+        base.OnOpenView();
         TreasureCarbonRefuseWindow pane = GameView<TreasureCarbonRefuseWindow>();
         EventDelegate.Set(pane.mCloseBtn.onClick, CloseThisView);
         EventDelegate.Set(pane.mDoPropBtn.onClick, OnUseProp);
