@@ -17,20 +17,21 @@ public class TreasureCarbonSnatchWindow : UIBasePane {
         mTitleRichText.text = treasurePiece.mName;
         mTitleRichText.color = CardUtil.GetICardTextColor(treasurePiece.mQua, CardType.CT_Treasure);
 
-        // After this the pool holds infos.Count rows; the first null entry stops filling, so later
-        // rows keep the data they had before.
+        // After this the pool holds infos.Count rows; rows for null entries are hidden and the
+        // rest are filled.
         itemPool.SetSpawnCount<TreasureCarbonSnatchItem>(infos.Count, ref rankingItems);
         for (int i=0;i<rankingItems.Count;i++)
         {
             if (infos[i]!=null)
             {
+                NGUITools.SetActive(rankingItems[i].gameObject, true);
                 rankingItems[i].onClickSnatchBtnHandler = onClickSnatchBtnHandler;
                 rankingItems[i].onClickSnatch10BtnHandler = onClickSnatch10BtnHandler;
                 rankingItems[i].SetData(infos[i],fightCount);
             }
             else
             {
-                break;
+                NGUITools.SetActive(rankingItems[i].gameObject, false);
             }
         }
         container.repositionNow = true;
