@@ -50,7 +50,7 @@ public class TreasureInfoController : GameUIController
         // 跳转到获取界面去
         SetViewActive(false);
         TreasureFallInfoController fallInfoController = GetController<TreasureFallInfoController>(GameViewTag.treasureFallInfo);
-        // The lists may be null when the template overload is called without them, and the
+        // The lists are empty when the template overload is called without them, since the
         // fall-info view reads their Count without a check.
         fallInfoController.SetShowList(mTreasureTemplate,jumpInfoList,sysJumInfoList);
         fallInfoController.SetViewActive(true);
@@ -87,8 +87,8 @@ public class TreasureInfoController : GameUIController
         mTreasureTemplate = tt;
         mTreasure = null;
         mIsCardMap = isCardMap;
-        this.jumpInfoList = jList;
-        this.sysJumInfoList = sysList;
+        this.jumpInfoList = jList ?? new List<PveJumpInfo>();
+        this.sysJumInfoList = sysList ?? new List<int>();
     }
 
     public List<FatterShowInfo> OnGetFetterInfoHandler()
