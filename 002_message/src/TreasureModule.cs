@@ -639,8 +639,8 @@ public class TreasureModule : GameModule, ITreasure
 					}
 				}
 
-				// Refine gains are shown with the upgrade effect list, not the refine effect list.
-				foreach (EquipEffect effect in c.mTemplate.mForceEffect)
+				// Refine gains are shown with the refine effect list.
+				foreach (EquipEffect effect in c.mTemplate.mRefineEffect)
 				{
 					AttrShowAddValue addAttr = new AttrShowAddValue();
 					addAttr.mAttrType = effect.mEffectType;
