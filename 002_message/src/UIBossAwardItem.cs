@@ -8,7 +8,12 @@ public class UIBossAwardItem : MonoBehaviour
 
     public void SetData(GameSmallHeadItemVO vo,int sliver, int honor,GameSmallHeadItem.OnGameSmallHeadItemClick onSmallHeadItemClickHandler)
     {
-        item.SetData(vo,onSmallHeadItemClickHandler);
+        // A null vo (a kill reward without an item) hides the head.
+        NGUITools.SetActive(item.gameObject, vo != null);
+        if (vo != null)
+        {
+            item.SetData(vo,onSmallHeadItemClickHandler);
+        }
         // Puts a "+" sign before each amount, e.g. 150 becomes "+150".
         labelSliver.text = "+" + sliver;
         labelHonor.text = "+" + honor;

@@ -42,7 +42,7 @@ public class UIBossAwardWnd : UIBasePane
             int silver = 0;
             int honor = 0;
             // If a type appears more than once, the last one wins. With no item entry, itemReward
-            // stays null and CreateVO throws.
+            // stays null and no item VO is passed.
             for (int i = 0; i < killRewardList.Count; i++)
             {
                 DailyQuestResourceReward reward = killRewardList[i];
@@ -61,7 +61,7 @@ public class UIBossAwardWnd : UIBasePane
                         break;
                 }
             }
-            itemKill.SetData(CreateVO(itemReward), silver, honor, mOnGameSmallHeadItemClickHandler);
+            itemKill.SetData(itemReward != null ? CreateVO(itemReward) : null, silver, honor, mOnGameSmallHeadItemClickHandler);
         }
     }
 
