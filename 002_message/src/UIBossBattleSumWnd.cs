@@ -33,7 +33,7 @@ public class UIBossBattleSumWnd : UIBasePane
 
             richTxtInfo.align = UIRichText.Direction.Left;
             richTxtInfo.text = string.Format(LanguageMgr.languageData.boss_richTxt_battle_sum3,
-                " <font name='FZY3JW' size='22' color='#", NGUIText.EncodeColor(CardUtil.GetGeneralCardTextColor(endReward.mKillPlayer.mGeneralsTemplate.mQua)), "'>", endReward.mKillPlayer.mName, "</font> ");
+                " <font name='FZY3JW' size='22' color='#", endReward.mKillPlayer.mGeneralsTemplate != null ? NGUIText.EncodeColor(CardUtil.GetGeneralCardTextColor(endReward.mKillPlayer.mGeneralsTemplate.mQua)) : "fee0c5", "'>", endReward.mKillPlayer.mName, "</font> ");
         }
     }
 }
