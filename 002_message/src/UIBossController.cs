@@ -99,6 +99,7 @@ public class UIBossController : GameUIController {
         EventDelegate.Remove(ui.btEncourageGold.onClick, OnClickEncourageGold);
 
         ui.timeRegulator.Stop();
+        ui.timeRegulatorAuto.Stop();
 
         bossModule = null;
         userModule = null;
