@@ -13,6 +13,7 @@ public class UIBossRankItem : MonoBehaviour {
 
     public UIPrefabPool headItemContainer;
     private GeneralCardHeadItem headItem;
+    private WorldBossRank curInfo;
 
     public delegate void OnClickItemHeadHandler(WorldBossRank card);
     public OnClickItemHeadHandler onClickItemHeadHandler;
@@ -24,6 +25,7 @@ public class UIBossRankItem : MonoBehaviour {
     public void SetData(WorldBossRank info , long curUserId , UIGestureDirection.ShowDirection onShowDirectionHandler)
     {
         NGUITools.SetActive(this.effect, (curUserId == info.mUserId));
+        this.curInfo = info;
 
         GeneralsTemplate temp = info.mMainGeneralTemplate;
 
@@ -41,8 +43,7 @@ public class UIBossRankItem : MonoBehaviour {
         }
 
         // The head item and its click wiring are made only the first time, so the handler must be
-        // set before the first SetData; the click closure keeps the first info passed in, even
-        // when later calls bring another rank.
+        // set before the first SetData; the click closure uses the info from the latest call.
         if (null == this.headItem)
         {
             headItem = headItemContainer.SetSpawnCount<GeneralCardHeadItem>();
@@ -55,7 +56,7 @@ public class UIBossRankItem : MonoBehaviour {
                 direction.showDirectionHandler = onShowDirectionHandler;
                 UIEventListener.Get(item).onClick = (rego) =>
                 {
-                    this.onClickItemHeadHandler(info);
+                    this.onClickItemHeadHandler(this.curInfo);
                 };
             }
         }
