@@ -29,6 +29,12 @@ public class UIFullScreenDynamicSpineSpawner : MonoBehaviour {
             return;
         }
 
+        if (mSpineInst != null)
+        {
+            Object.DestroyImmediate(mSpineInst);
+            mSpineInst = null;
+        }
+
         Object res = ResourceManager.LoadResource(mSpinePath);
         if (res == null)
         {
