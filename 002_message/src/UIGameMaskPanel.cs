@@ -24,8 +24,9 @@ public class UIGameMaskPanel : MonoBehaviour
         {
             if (onGameMaskPanelClickHandler != null)
             {
-                onGameMaskPanelClickHandler();
+                ControllerVoidDelegate handler = onGameMaskPanelClickHandler;
                 onGameMaskPanelClickHandler = null;
+                handler();
             }
         };
         SetEventListenerParam();
