@@ -174,7 +174,7 @@ public class UIGridPlusComp : MonoBehaviour
                         // Centred columns: 3 columns at width 200 give x of -200, 0 and 200. In
                         // horizontal layout, width is already reset at each wrap, so the modulo
                         // changes nothing.
-                        v.x = arrangement != Arrangement.Horizontal ? cellWidth * (-(columns - 1) / 2f + width) : (cellWidth * (-(columns - 1) / 2f + (maxPerLine != 0 ? width % maxPerLine : width)));
+                        v.x = arrangement != Arrangement.Horizontal ? cellWidth * (-(columns - 1) / 2f + width) : (cellWidth * (-(columns - 1) / 2f + (maxPerLine > 0 ? width % maxPerLine : width)));
                         break;
                     }
                 case Pivot.TopRight:
