@@ -24,9 +24,11 @@ public class UIModel : MonoBehaviour
       public void SetRenderTextureSize(int width, int height)
       {
             // The texture is always 268x368; width and height only size the widget that shows it.
+            RenderTexture previous = avatarTexture.mainTexture as RenderTexture;
             RenderTexture rt = new RenderTexture(renderTextureWidth, renderTextureHeight, 24);
 			modelLoader.GetComponent<Camera>().targetTexture = rt;
 			avatarTexture.mainTexture = rt;
+			if (previous != null) previous.Release();
 			avatarTexture.width = width;
 			avatarTexture.height = height;
 
@@ -40,9 +42,10 @@ public class UIModel : MonoBehaviour
 			modelLoader.SetData(avatarData, false);
       }
 
-      void Destroy()
+      void OnDestroy()
       {
-			(avatarTexture.mainTexture as RenderTexture).Release();
+			RenderTexture current = avatarTexture.mainTexture as RenderTexture;
+			if (current != null) current.Release();
       }
 
 }
