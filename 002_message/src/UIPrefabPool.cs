@@ -25,7 +25,7 @@ public class UIPrefabPool : MonoBehaviour {
         }
 
         // The copy made by the single-object overload joins the list, so it is reused as index 0.
-        if (null != spawnOneObject)
+        if (null != spawnOneObject && !spawnObjects.Contains(spawnOneObject))
         {
             spawnObjects.Add(spawnOneObject);
         }
@@ -82,7 +82,7 @@ public class UIPrefabPool : MonoBehaviour {
             spawnObjects = new List<GameObject>();
         }
 
-        if (null != spawnOneObject)
+        if (null != spawnOneObject && !spawnObjects.Contains(spawnOneObject))
         {
             spawnObjects.Add(spawnOneObject);
         }
@@ -90,8 +90,11 @@ public class UIPrefabPool : MonoBehaviour {
         yield return null;
         float currentMaxUnit = unitPerFrame;
 
-        // Only the first count copies are visited, so surplus copies from a larger earlier count
-        // stay active.
+        // Surplus copies from a larger earlier count are hidden before the first count copies are visited.
+        for (int j = count; j < spawnObjects.Count; j++)
+        {
+            NGUITools.SetActive(spawnObjects[j], false);
+        }
         for (int i = 0; i < count; )
         {
             if (i >= spawnObjects.Count)
