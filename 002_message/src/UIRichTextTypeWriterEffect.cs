@@ -44,6 +44,13 @@ public class UIRichTextTypeWriterEffect : MonoBehaviour  {
             te = NGUITools.AddMissingComponent<TypewriterEffect>(widget.gameObject);
             te.charsPerSecond = charsPerSecond;
         }
+        else
+        {
+            te = null;
+            NGUITools.SetActive(widget.gameObject, true);
+            TypeWriteEffectComplete();
+            return;
+        }
 
         NGUITools.SetActive(widget.gameObject, true);
 
@@ -55,19 +62,20 @@ public class UIRichTextTypeWriterEffect : MonoBehaviour  {
     void TypeWriteEffectComplete()
     {
         // Unhook before advancing so this part's effect no longer calls back.
-        EventDelegate.Remove(te.onFinished, TypeWriteEffectComplete);
+        if (null != te)
+        {
+            EventDelegate.Remove(te.onFinished, TypeWriteEffectComplete);
+        }
 
         index++;
         if (index < widgets.Length)
         {
-            // Listeners are told as the last part starts, before its reveal runs, so the signal
-            // comes near the end rather than after it.
-            if (index + 1 == widgets.Length)
-            {
-                EventDelegate.Execute(onFinished);
-            }
-
             AddComponentToPlay(widgets, index);
+        }
+        else
+        {
+            // Listeners are told once the last part has been revealed.
+            EventDelegate.Execute(onFinished);
         }
     }
 
