@@ -116,6 +116,10 @@ public class WeaponCarbonItem : UIStyleStateItem
         {
             NGUITools.SetActive(stateLabel.gameObject, false);
         }
+        else
+        {
+            NGUITools.SetActive(stateLabel.gameObject, true);
+        }
 
         // Must run before GetWeaponNum, which reads hadMagicWeapon to choose between the
         // "have/need" and the plain count format.
