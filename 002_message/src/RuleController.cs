@@ -25,7 +25,7 @@ public class RuleController : GameUIController
     protected override void OnOpenView()
     {
         CoverMask(true, null);
-        base.OnCloseView();
+        base.OnOpenView();
         RuleWindow tmpUI = this.GameView<RuleWindow>();
         EventDelegate.Set(tmpUI.closeBt.onClick, new EventDelegate.Callback(this.CloseThisView));
         tmpUI.SetData(title,content);
