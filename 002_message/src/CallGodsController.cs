@@ -27,7 +27,7 @@ public class CallGodsController : GameUIController
     {
         CoverMask(true);
 
-        base.OnCloseView();
+        base.OnOpenView();
 
         CallGodsWindow window = GameView<CallGodsWindow>();
         EventDelegate.Add(window.closeBt.onClick, CloseThisView);
