@@ -522,8 +522,8 @@ public class DailyQuestContoller : GameUIController
     void OnQueryTreasureFormulaInfoHandler(int retCode)
     {
         //显示夺宝小关界面
-        IMagicWeaponDuplicate mIMagicWeaponDuplicate = GetGameModule<IMagicWeaponDuplicate>();
-        mIMagicWeaponDuplicate.mOnQueryMagicWeaponDuipicateInfoCb -= OnQueryTreasureFormulaInfoHandler;
+        ISnatchTreasure mISnatchTreasure = GetGameModule<ISnatchTreasure>();
+        mISnatchTreasure.mOnQueryTreasureFormulaInfoCB -= OnQueryTreasureFormulaInfoHandler;
         if (retCode == 0)
         {
             CloseAllView(GameViewTag.lobbyMenu);
