@@ -237,9 +237,9 @@ public class ExploringModule :GameModule,IExploring
                 return;
             }
             Match_Replay replay = this.replayModule.DeserializeMatchReplay(res.replay);
-            // Add needs an id that is not cached yet. SendLookReportRequest only asks the server
-            // for ids missing from mReplays, and later plays them from here.
-            mReplays.Add(res.replay_id, replay);
+            // SendLookReportRequest only asks the server for ids missing from mReplays, and later
+            // plays them from here; an id that arrives twice replaces the cached entry.
+            mReplays[res.replay_id] = replay;
             // This is kept as the current replay so PlayAgain can run it again.
             mFightReplay = replay;
             PlayReplay(replay,MatchType.MT_ExploringPVPReportReplay,res.replay_id);
