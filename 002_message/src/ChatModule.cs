@@ -303,10 +303,10 @@ public class ChatModule : GameModule,IChat
         if(res.ret == (int)message.MsgRet.SC_OK)
         {
             message.Match_Replay replay = mReplayModule.DeserializeMatchReplay(res.replay);
-            // Key format must match GetCacheReplay, e.g. id 42 from source 3 gives "42_3". Add
-            // throws if the key is already present.
+            // Key format must match GetCacheReplay, e.g. id 42 from source 3 gives "42_3". A key
+            // already present is replaced.
             string key = res.replayId.ToString() + "_" + res.replayFrom.ToString();
-            mCacheReplays.Add(key, replay);
+            mCacheReplays[key] = replay;
             PlayReplay(replay);
         }
         else
