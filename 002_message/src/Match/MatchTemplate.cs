@@ -5,8 +5,8 @@ using Spark;
 namespace Match
 {
     /// <summary>
-    /// Combat attributes of one unit. Most stat getters return the stored value times 5 while HHHHH
-    /// is true. Setters always store the raw value, so toggling HHHHH changes what is read without
+    /// Combat attributes of one unit. Most stat getters return the stored value times 5 while mIsBoosted
+    /// is true. Setters always store the raw value, so toggling mIsBoosted changes what is read without
     /// touching what is stored.
     /// </summary>
     public class PlayerBaseAttrInfo
@@ -74,40 +74,40 @@ namespace Match
         long initHp = 0;
         /// <summary>
         /// This getter applies the boost. Never write a value read here back through the setter
-        /// while HHHHH is true, or it is boosted again: 1000 stored reads as 5000, and writing that
+        /// while mIsBoosted is true, or it is boosted again: 1000 stored reads as 5000, and writing that
         /// back makes it read as 25000.
         /// </summary>
         public long mInitHp
         {
-            get { return ZZZZ(initHp); }
+            get { return BoostInt64(initHp); }
             set { initHp = value; }
         }
 
         int64 maxHP = 0;
         public int64 mMaxHP
         {
-            get { return ZZZZ(maxHP); }
+            get { return BoostInt64(maxHP); }
             set { maxHP = value; }
         }
         public fixed32 mRoundAddHp { get; set; }
         int32 attackValue = 0;
         public int32 mAttackValue
         {
-			get { return YYYY(attackValue); }
+			get { return BoostInt32(attackValue); }
             set { attackValue = value; }
         }
 
         int32 magicDefenceValue = 0;
         public int32 mMagicDefenceValue
         {
-            get { return YYYY(magicDefenceValue); }
+            get { return BoostInt32(magicDefenceValue); }
             set { magicDefenceValue = value; }
         }
 
         int32 physicalDefenceValue = 0;
         public int32 mPhysicalDefenceValue
         {
-			get { return YYYY(physicalDefenceValue); }
+			get { return BoostInt32(physicalDefenceValue); }
             set { physicalDefenceValue = value; }
         }
 
@@ -116,74 +116,74 @@ namespace Match
         int32 crit = 0;
         public int32 mCrit
         {
-			get { return YYYY(crit); }
+			get { return BoostInt32(crit); }
             set { crit = value; }
         }
 
         int32 antiCrit = 0;
         public int32 mAntiCrit
         {
-			get { return YYYY(antiCrit); }
+			get { return BoostInt32(antiCrit); }
             set { antiCrit = value; }
         }
 
         /// <summary>
-        /// Unlike its neighbours, mParry is a plain auto-property that HHHHH does not scale.
+        /// Unlike its neighbours, mParry is a plain auto-property that mIsBoosted does not scale.
         /// </summary>
         public int32 mParry { get; set; }
 
 		int32 miss = 0;
         public int32 mMiss
         {
-			get { return YYYY(miss);}
+			get { return BoostInt32(miss);}
             set { miss = value; }
         }
 
 		int32 finalDamage = 0;
         public int32 mFinalDamage
         {
-			get { return YYYY(finalDamage); }
+			get { return BoostInt32(finalDamage); }
             set { finalDamage = value; }
         }
 
 		int32 finalMissDamage = 0;
         public int32 mFinalMissDamage
         {
-			get { return YYYY(finalMissDamage); }
+			get { return BoostInt32(finalMissDamage); }
 			set { finalMissDamage = value; }
         }
 
 		int32 hitAdd = 0;
 		public int32 mHitAdd
 		{
-			get { return YYYY(hitAdd); }
+			get { return BoostInt32(hitAdd); }
 			set { hitAdd = value; }
 		}
 
 		fixed32 monsterAddDamage = 0;
         public fixed32 mMonsterAddDamage
         {
-			get { return XXXX(monsterAddDamage); }
+			get { return BoostFixed32(monsterAddDamage); }
             set { monsterAddDamage = value; }
         }
 
 		fixed32 godAddDamage = 0;
         public fixed32 mGodAddDamage
         {
-			get { return XXXX(godAddDamage); }
+			get { return BoostFixed32(godAddDamage); }
             set { godAddDamage = value; }
         }
 
 		fixed32 buddhaAddDamage = 0;
         public fixed32 mBuddhaAddDamage
         {
-			get { return XXXX(buddhaAddDamage); }
+			get { return BoostFixed32(buddhaAddDamage); }
             set { buddhaAddDamage = value; }
         }
 
         /// <summary>
         /// mNeutralAddDamage, mMonsterReduceDamage and mNeutralReduceDamage are read exactly as
-        /// set; HHHHH does not scale them.
+        /// set; mIsBoosted does not scale them.
         /// </summary>
         public fixed32 mNeutralAddDamage { get; set; }
 
@@ -192,14 +192,14 @@ namespace Match
         fixed32 godReduceDamage = 0;
         public fixed32 mGodReduceDamage
         {
-			get { return XXXX(godReduceDamage); }
+			get { return BoostFixed32(godReduceDamage); }
             set { godReduceDamage = value; }
         }
 
         fixed32 buddhaReduceDamage = 0;
         public fixed32 mBuddhaReduceDamage
         {
-			get { return XXXX(buddhaReduceDamage); }
+			get { return BoostFixed32(buddhaReduceDamage); }
             set { buddhaReduceDamage = value; }
         }
 
@@ -208,39 +208,39 @@ namespace Match
         fixed32 phyAddDamage = 0;
         public fixed32 mPhyAddDamage
         {
-			get { return XXXX(phyAddDamage); }
+			get { return BoostFixed32(phyAddDamage); }
             set { phyAddDamage = value; }
         }
 
         fixed32 magicAddDamage = 0;
         public fixed32 mMagicAddDamage
         {
-			get { return XXXX(magicAddDamage); }
+			get { return BoostFixed32(magicAddDamage); }
             set { magicAddDamage = value; }
         }
 
         fixed32 phyReduceDamage = 0;
         public fixed32 mPhyReduceDamage
         {
-			get { return XXXX(phyReduceDamage); }
+			get { return BoostFixed32(phyReduceDamage); }
             set { phyReduceDamage = value; }
         }
 
         fixed32 magicReduceDamage = 0;
         public fixed32 mMagicReduceDamage
         {
-			get { return XXXX(magicReduceDamage); }
+			get { return BoostFixed32(magicReduceDamage); }
             set { magicReduceDamage = value; }
         }
 
         fixed32 addDamage = 0;
         public fixed32 mAddDamage
         {
-			get { return XXXX(addDamage); }
+			get { return BoostFixed32(addDamage); }
             set { addDamage = value; }
         }
 		/// <summary>
-		/// These are also returned as stored, with no HHHHH scaling.
+		/// These are also returned as stored, with no mIsBoosted scaling.
 		/// </summary>
 		public fixed32 mReduceDamage { get; set; }
 		public GeneralsRace mRace { get; set; }
@@ -256,24 +256,24 @@ namespace Match
 
 
         /// <summary>
-        /// Scales fixed32 stats by a factor of 1, or 5 when HHHHH is true, so 0.2 stored reads as
+        /// Scales fixed32 stats by a factor of 1, or 5 when mIsBoosted is true, so 0.2 stored reads as
         /// 1.0.
         /// </summary>
-        fixed32 XXXX(fixed32 what)
+        fixed32 BoostFixed32(fixed32 what)
         {
             var x = 1.0f;
-            if (HHHHH)
+            if (mIsBoosted)
                 x = 5;
             return x * what;
         }
 		/// <summary>
-		/// Scales int32 stats by 5 when HHHHH is true. The product is checked, so for a 32-bit int
+		/// Scales int32 stats by 5 when mIsBoosted is true. The product is checked, so for a 32-bit int
 		/// any stored value above 429,496,729 throws OverflowException instead of wrapping to a
 		/// negative stat.
 		/// </summary>
-		public int32 YYYY(int32 loc) 
+		public int32 BoostInt32(int32 loc) 
 		{
-			if (HHHHH) {
+			if (mIsBoosted) {
 				return checked (loc * 5);
 } 
             return loc; 
@@ -282,29 +282,29 @@ namespace Match
 		/// <summary>
 		/// Applies the same 5x boost to 64-bit HP values, also checked against overflow.
 		/// </summary>
-		public int64 ZZZZ(int64 d)
+		public int64 BoostInt64(int64 d)
 		{
-			if (HHHHH){
+			if (mIsBoosted){
 				return checked (d * 5);
 				}
              return d; }
 
 			/// <summary>
-			/// Gives the same result as ZZZZ; only the operand order differs.
+			/// Gives the same result as BoostInt64; only the operand order differs.
 			/// </summary>
-			public int64 AAAA(int64 d)
+			public int64 BoostInt64FactorFirst(int64 d)
 		{
-			if (HHHHH){
+			if (mIsBoosted){
 				return checked (5 * d);
 				}
             return d; }
 		/// <summary>
-		/// Works in the opposite direction: with HHHHH true it divides by 3 using integer division,
+		/// Works in the opposite direction: with mIsBoosted true it divides by 3 using integer division,
 		/// which truncates toward zero, so 10 gives 3 and -10 gives -3.
 		/// </summary>
-		public int32 BBBB(int32 d)
+		public int32 ShrinkInt32(int32 d)
 		{
-			if(HHHHH)
+			if(mIsBoosted)
 			{
 				return d / 3;
 			}
@@ -318,7 +318,7 @@ namespace Match
         fixed32 highHpAddDamage = 0;
         public fixed32 mHighHpAddDamage
         {
-			get { return XXXX(highHpAddDamage); }
+			get { return BoostFixed32(highHpAddDamage); }
             set { highHpAddDamage = value; }
         }
 		public fixed32 mLowHpReduceDamage { get; set; }
@@ -328,7 +328,7 @@ namespace Match
         fixed32 damageToHp = 0;
         public fixed32 mDamageToHp
         {
-			get { return XXXX(damageToHp); }
+			get { return BoostFixed32(damageToHp); }
             set { damageToHp = value; }
         }
 		public List<fixed32> mBeAttackLowHpAddDamage { get; set; }
@@ -340,7 +340,7 @@ namespace Match
         /// Every scaling helper above reads this flag on each call and nothing is cached, so a
         /// change takes effect on the next read.
         /// </summary>
-        public bool HHHHH;
+        public bool mIsBoosted;
     }
 
     public class PlayerSkillInfo
