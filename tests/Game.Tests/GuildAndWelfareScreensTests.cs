@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Guild, welfare and activity screens (screens part 3), each opened through its controller
+    // Guild, welfare and activity screens, each opened through its controller
     // in the lobby, its action sent through NetManager to the stand-in server, whose replies come
     // from GuildAndWelfareScreens/data.
     public class GuildAndWelfareScreensTests
@@ -37,10 +37,10 @@ namespace Game.Tests
             ServerTests.WithServer(server =>
             {
                 LogicMain logic;
-                LobbyStateHandler state = Screens1Tests.OpenLobby(server, out logic);
+                LobbyStateHandler state = ShopAndSocialScreensTests.OpenLobby(server, out logic);
                 if (rows != null)
                 {
-                    GameConfigData config = Screens1Tests.EmptyConfig();
+                    GameConfigData config = ShopAndSocialScreensTests.EmptyConfig();
                     rows(config);
                     logic = new LogicMain();
                     logic.InitModules(config);
@@ -49,7 +49,7 @@ namespace Game.Tests
                     logic.ModuleManager.NetMgr.SetServerURL("http://127.0.0.1:" + server.Port);
                     typeof(GameApp).GetField("_Logic", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(GameApp.Inst, logic);
                 }
-                Screens1Tests.AddHostSceneObjects();
+                ShopAndSocialScreensTests.AddHostSceneObjects();
                 try
                 {
                     test(state, logic);
@@ -78,7 +78,7 @@ namespace Game.Tests
         // The same with the table given here, for the tables of screens outside this class.
         internal static void ReadTable(object module, UnityEngine.Object table, string field)
         {
-            GameConfigData config = Screens1Tests.EmptyConfig();
+            GameConfigData config = ShopAndSocialScreensTests.EmptyConfig();
             typeof(GameConfigData).GetField(field).SetValue(config, table);
             foreach (FieldInfo held in module.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
             {
@@ -149,7 +149,7 @@ namespace Game.Tests
         // lobby, which the game flags show. The lobby needs the player's main general.
         internal static GameBaseController OpenLimitedDraw(LobbyStateHandler state, LogicMain logic)
         {
-            LobbyMainWindow lobby = Screens1Tests.OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+            LobbyMainWindow lobby = ShopAndSocialScreensTests.OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
             LobbyActivityIconItem icon = null;
             ServerTests.Pump(logic, () => (icon = Array.Find(lobby.GetComponentsInChildren<LobbyActivityIconItem>(),
                 i => i.nameLabel.text == LanguageMgr.languageData.activityType_xianshishenjiang)) != null);
@@ -683,7 +683,7 @@ namespace Game.Tests
             InLobby((state, logic) =>
             {
                 MainGeneral(logic, "Wen");
-                LobbyMainWindow lobby = Screens1Tests.OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+                LobbyMainWindow lobby = ShopAndSocialScreensTests.OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
                 GameBaseController menu = state.controllerRegister.GetRegistController(GameViewTag.activityMainMenu);
                 GameBaseController shown = state.controllerRegister.GetRegistController(GameViewTag.limitActivity);
                 Click(lobby.activityBtn);
@@ -744,7 +744,7 @@ namespace Game.Tests
             InLobby((state, logic) =>
             {
                 LanguageMgr.languageData.activityRewards_TotalLogin = "Log in {0} days";
-                ActivityMainMenuController menu = MoreScreens3Tests.WelfareMenu(state, logic);
+                ActivityMainMenuController menu = TrialAndRewardScreensTests.WelfareMenu(state, logic);
                 GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.loadRewards);
 
                 menu.OnSelectTabMenu(ActivityTabType.loadRewards, 601);

@@ -7,7 +7,7 @@ using Xunit;
 namespace Game.Tests
 {
     // The treasure operate screen (strengthen and refine) on the running game of
-    // Screens2Tests.OpenGame, its server answering from TreasureOperate/data: the player holds two
+    // GrowthScreensTests.OpenGame, its server answering from TreasureOperate/data: the player holds two
     // treasures of template 1202 (71 at level 1, 72 unfed) and five treasure essences.
     public class TreasureOperateTests
     {
@@ -64,7 +64,7 @@ namespace Game.Tests
             ServerTests.WithServer(server =>
             {
                 LogicMain logic;
-                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                LobbyStateHandler state = GrowthScreensTests.OpenGame(server, out logic);
                 TreasureOperateController controller = OpenFromBag(state, info => info.reforceBtn);
                 SelectTreaureExpController picker = Open<SelectTreaureExpController>(state, GameViewTag.selectTreasureExp);
                 List<ProtoBuf.IExtensible> sent = Sent(logic);
@@ -98,7 +98,7 @@ namespace Game.Tests
             ServerTests.WithServer(server =>
             {
                 LogicMain logic;
-                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                LobbyStateHandler state = GrowthScreensTests.OpenGame(server, out logic);
                 TreasureOperateController controller = OpenFromBag(state, info => info.refineBtn);
                 GameBaseController success = Open<GameBaseController>(state, GameViewTag.treasureRefineSuccess);
                 List<ProtoBuf.IExtensible> sent = Sent(logic);
@@ -123,7 +123,7 @@ namespace Game.Tests
             ServerTests.WithServer(server =>
             {
                 LogicMain logic;
-                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                LobbyStateHandler state = GrowthScreensTests.OpenGame(server, out logic);
                 GeneralsCard general = logic.ModuleManager.GetModule<IGenerals>().GetGeneralById(11);
                 general.PutOnEquip(GeneralsEquipPosType.GEPT_Book, logic.ModuleManager.GetModule<ITreasure>().GetTreasureById(71));
                 BagCardInfoController info = Open<BagCardInfoController>(state, GameViewTag.bagCardInfo);

@@ -8,11 +8,11 @@ using Object = UnityEngine.Object;
 
 namespace Game.Tests
 {
-    // Screens part 2, each loaded from its prefab under 002_message/Resources as its UILoaderXml
+    // The growth screens, each loaded from its prefab under 002_message/Resources as its UILoaderXml
     // entry names it.
-    public class Screens2Tests
+    public class GrowthScreensTests
     {
-        public Screens2Tests()
+        public GrowthScreensTests()
         {
             EngineHost.Reset();
             LanguageData texts = ScriptableObject.CreateInstance<LanguageData>();
@@ -39,12 +39,12 @@ namespace Game.Tests
             done();
         }
 
-        // The lobby of Screens1Tests.OpenLobby with the UI lock and mask panel the start makes, its
+        // The lobby of ShopAndSocialScreensTests.OpenLobby with the UI lock and mask panel the start makes, its
         // LogicMain built over the game's own tables (002_message/Resources/Config) and logged in
-        // with Screens2/data/User.login.json, as the game starts it.
+        // with GrowthScreens/data/User.login.json, as the game starts it.
         internal static LobbyStateHandler OpenGame(GameServer.Server server, out LogicMain logic)
         {
-            LobbyStateHandler state = Screens1Tests.OpenLobby(server, out logic);
+            LobbyStateHandler state = ShopAndSocialScreensTests.OpenLobby(server, out logic);
             GameApp.Inst.UILockMgr = new GameObject("UILock").AddComponent<UILock>();
             GameApp.Inst.maskPanel = new GameObject("MaskPanel").AddComponent<UIGameMaskPanel>();
             GameConfigData config = new GameConfigData();
@@ -129,7 +129,7 @@ namespace Game.Tests
 
                 Assert.NotNull(logic.ModuleManager.GetModule<IGenerals>().GetGeneralById(501));
                 Assert.Equal("赵云", result.GameView<RefreshGeneralResultWindow>().cardNameLabel.text);
-            }, ServerTests.DataFolder("Screens2"));
+            }, ServerTests.DataFolder("GrowthScreens"));
         }
 
         // The strengthen screen, opened on a general as the card's info screen opens it: auto-pick
@@ -155,7 +155,7 @@ namespace Game.Tests
 
                 Assert.Null(generals.GetGeneralById(12));
                 Assert.Equal("10", item.cardExpPreviewItem.levelItem.GetComponent<UILabel>().text);
-            }, ServerTests.DataFolder("Screens2"));
+            }, ServerTests.DataFolder("GrowthScreens"));
         }
 
         // The compose screen of an awake equipment, its materials held: the compose button sends the
@@ -182,7 +182,7 @@ namespace Game.Tests
                 Assert.Equal(1, (int)awake.GetAwakeEquipByTemplateId(802).mCount);
                 Assert.Contains("Made <gradient", tip.GameView<MessageTipWindow>().innerText.text);
                 Assert.Contains("青龙刀", tip.GameView<MessageTipWindow>().innerText.text);
-            }, ServerTests.DataFolder("Screens2"));
+            }, ServerTests.DataFolder("GrowthScreens"));
         }
 
         // The wash screen of a pet: washing once sends the request with the wash pills held, and
@@ -206,7 +206,7 @@ namespace Game.Tests
 
                 Assert.Equal("Washed 1", wash.lastWashCountLabel.text);
                 Assert.Equal(4, logic.ModuleManager.GetModule<IItem>().GetItemById(6005).mCount);
-            }, ServerTests.DataFolder("Screens2"));
+            }, ServerTests.DataFolder("GrowthScreens"));
         }
 
         // The magic weapon bag's challenge button asks for the weapon dungeons; on the reply the
@@ -228,7 +228,7 @@ namespace Game.Tests
 
                 Assert.False(controller.IsActive());
                 Assert.Equal("4", carbon.GameView<WeaponCarbonWindow>().ChallengeNumValue.text);
-            }, ServerTests.DataFolder("Screens2"));
+            }, ServerTests.DataFolder("GrowthScreens"));
         }
 
         // The advance screen, opened on a general as its info screen opens it: the advance button
@@ -253,7 +253,7 @@ namespace Game.Tests
                 Assert.Equal(1, card.mAdvancedLevel);
                 Assert.False(controller.IsActive());
                 Assert.Equal("+1", result.GameView<GeneralAdvenceResultWindow>().infoItem.advanceLevText.text);
-            }, ServerTests.DataFolder("Screens2"));
+            }, ServerTests.DataFolder("GrowthScreens"));
         }
 
         // The strengthen screen of an equipment: the strengthen button sends the request, the
@@ -291,7 +291,7 @@ namespace Game.Tests
                 Assert.True(tip.IsActive());
                 Assert.Equal("Short of silver", tip.GameView<MessageTipWindow>().innerText.text);
                 Assert.Equal(3, equip.mLevel);
-            }, ServerTests.DataFolder("Screens2"));
+            }, ServerTests.DataFolder("GrowthScreens"));
         }
 
         // The wash of an equipment (the game's 青铜剑, which can be washed) on its strengthen screen:
@@ -315,7 +315,7 @@ namespace Game.Tests
                 Pump(logic, () => equip.mLastWashCount == 1);
 
                 Assert.Equal(3, logic.ModuleManager.GetModule<IItem>().GetItemById(6010).mCount);
-            }, ServerTests.DataFolder("Screens2"));
+            }, ServerTests.DataFolder("GrowthScreens"));
         }
 
         // The formation screen as the lobby menu opens it: a click on a general in the list sends
@@ -338,7 +338,7 @@ namespace Game.Tests
                 Pump(logic, () => generals.GetGenerals().Exists(c => c.mGridIndex > 0));
 
                 Assert.Contains(">1/", view.generalsNumLabel.text);
-            }, ServerTests.DataFolder("Screens2"));
+            }, ServerTests.DataFolder("GrowthScreens"));
         }
 
         // The fight spirit strengthen screen: a spare spirit picked from the list as feed, the
@@ -365,7 +365,7 @@ namespace Game.Tests
 
                 Assert.Null(spirits.GetFightSpiritById(62));
                 Assert.Contains("up<", view.levelUpLabel.text);
-            }, ServerTests.DataFolder("Screens2"));
+            }, ServerTests.DataFolder("GrowthScreens"));
         }
 
         // The equipment sale screen as the equipment bag opens it: a picked equipment, the sell
@@ -395,7 +395,7 @@ namespace Game.Tests
 
                 Assert.Null(equips.GetEquipById(41));
                 Assert.Contains("Sold <font name='Arial'>1</font>", tip.GameView<MessageTipWindow>().innerText.text);
-            }, ServerTests.DataFolder("Screens2"));
+            }, ServerTests.DataFolder("GrowthScreens"));
         }
 
         // The skill taming screen of a pet: the tame button spends a book and the skill offered
@@ -418,7 +418,7 @@ namespace Game.Tests
 
                 Assert.Equal("横扫千军", view.newSkillItem.mSkillNameLabel.text);
                 Assert.Equal(1, logic.ModuleManager.GetModule<IItem>().GetItemById(6006).mCount);
-            }, ServerTests.DataFolder("Screens2"));
+            }, ServerTests.DataFolder("GrowthScreens"));
         }
 
         // The pet nest screen: the chest of a nest with its egg ready is opened, the pet grows and
@@ -442,7 +442,7 @@ namespace Game.Tests
 
                 Assert.Equal(2, (int)logic.ModuleManager.GetModule<IPet>().GetPetById(31).mLevel);
                 Assert.Equal(3020, (int)user.mUserInfo.mDiamond);
-            }, ServerTests.DataFolder("Screens2"));
+            }, ServerTests.DataFolder("GrowthScreens"));
         }
 
         // The treasure snatching screen, its fragments asked for first as the daily quests do: the
@@ -470,7 +470,7 @@ namespace Game.Tests
                 Assert.Equal("孙子兵法", view.mTreasureNameLabel.text);
                 Assert.Equal("孙子兵法", logic.ModuleManager.GetModule<ITreasure>().GetTreasureById(71).mName);
                 Assert.False(view.mComposeBtn.isEnabled);
-            }, ServerTests.DataFolder("Screens2"));
+            }, ServerTests.DataFolder("GrowthScreens"));
         }
 
         // The compose button pressed and the snatching screen left before the reply: the treasure
@@ -495,7 +495,7 @@ namespace Game.Tests
                 Pump(logic, () => logic.ModuleManager.GetModule<ITreasure>().GetTreasureById(71) != null);
 
                 Assert.False(GameApp.Inst.UILockMgr.IsLock());
-            }, ServerTests.DataFolder("Screens2"));
+            }, ServerTests.DataFolder("GrowthScreens"));
         }
 
         // The smelting furnace: the quick-add tab for equipment picks the spare equipment, the
@@ -517,7 +517,7 @@ namespace Game.Tests
                 Pump(logic, () => reward.IsActive());
 
                 Assert.Null(logic.ModuleManager.GetModule<IEquip>().GetEquipById(41));
-            }, ServerTests.DataFolder("Screens2"));
+            }, ServerTests.DataFolder("GrowthScreens"));
         }
 
         // The awakening screen on a general: the awake button sends the request and, the general
@@ -547,7 +547,7 @@ namespace Game.Tests
                 Assert.Equal(card.mName, view.nameLabel.text);
                 Assert.Equal(string.Format(LanguageMgr.languageData.cardAwake_advenceResult, 1, card.mAwakeInfo.mAwakeLevel), view.levelLabel.text);
                 Assert.Equal(string.Format(LanguageMgr.languageData.cardAwake_talentUnlock, "龙胆"), view.talentLabel.text);
-            }, ServerTests.DataFolder("Screens2"));
+            }, ServerTests.DataFolder("GrowthScreens"));
         }
 
         // The famous general screen as the lobby opens it on the general last given to: giving
@@ -575,7 +575,7 @@ namespace Game.Tests
                 Assert.Null(logic.ModuleManager.GetModule<IItem>().GetItemById(6201));
                 // The gifts given out, their row is hidden.
                 Assert.False(view.giftContainer.gameObject.activeInHierarchy);
-            }, ServerTests.DataFolder("Screens2"));
+            }, ServerTests.DataFolder("GrowthScreens"));
         }
 
         // The pet bag opened to guard a general, as the general's screen opens it: the main button
@@ -601,7 +601,7 @@ namespace Game.Tests
 
                 Assert.Equal(31, card.mPetId);
                 Assert.False(controller.IsActive());
-            }, ServerTests.DataFolder("Screens2"));
+            }, ServerTests.DataFolder("GrowthScreens"));
         }
 
         // Select-all marks every star level, tells the caller, and swaps itself for clear-all.
@@ -648,7 +648,7 @@ namespace Game.Tests
             ServerTests.WithServer(server =>
             {
                 LogicMain logic;
-                LobbyStateHandler state = Screens1Tests.OpenLobby(server, out logic);
+                LobbyStateHandler state = ShopAndSocialScreensTests.OpenLobby(server, out logic);
                 LanguageMgr.languageData.AstrologyReward_UpgradeSuccess = "Reward tier up";
                 GameBaseController controller = state.controllerRegister.GetRegistController(GameViewTag.astrologyReward);
                 controller.SetViewActive(true);

@@ -6,11 +6,11 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // More of screens part 2 on the running game of Screens2Tests.OpenGame, its server answering
-    // from MoreScreens2/data.
-    public class MoreScreens2Tests
+    // Weapon, pet and snatch screens on the running game of GrowthScreensTests.OpenGame, its server answering
+    // from WeaponPetAndSnatchScreens/data.
+    public class WeaponPetAndSnatchScreensTests
     {
-        public MoreScreens2Tests()
+        public WeaponPetAndSnatchScreensTests()
         {
             EngineHost.Reset();
             LanguageMgr.languageData = ScriptableObject.CreateInstance<LanguageData>();
@@ -58,19 +58,19 @@ namespace Game.Tests
             ServerTests.WithServer(server =>
             {
                 LogicMain logic;
-                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                LobbyStateHandler state = GrowthScreensTests.OpenGame(server, out logic);
                 state.SetParam(new LobbyStateParam());
                 TreasureCarbonSnatchItem[] rows = OpenSnatch(state, logic);
                 Assert.Equal("山贼", rows[0].mNameLabel.text);
-                Screens3Tests.AllowBattleStart();
+                FightScreensTests.AllowBattleStart();
 
                 UICamera.Notify(rows[0].mSnatchBtn.gameObject, "OnClick", null);
-                MatchStateParam match = Screens3Tests.PumpToBattle(logic);
+                MatchStateParam match = FightScreensTests.PumpToBattle(logic);
 
                 Assert.Equal(MatchType.MT_SnatchTreasure_Npc, match.mType);
                 Assert.Equal(9101, match.mLevelId);
                 Assert.Equal("山贼", match.mTargetName);
-            }, ServerTests.DataFolder("MoreScreens2"));
+            }, ServerTests.DataFolder("WeaponPetAndSnatchScreens"));
         }
 
         // Ten snatches of the bandit at once: the server's rounds show on the result screen, the
@@ -81,7 +81,7 @@ namespace Game.Tests
             ServerTests.WithServer(server =>
             {
                 LogicMain logic;
-                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                LobbyStateHandler state = GrowthScreensTests.OpenGame(server, out logic);
                 LanguageMgr.languageData.snatchResultLabel = "{0} {1} {2}";
                 TreasureCarbonSnatchItem[] rows = OpenSnatch(state, logic);
                 IUser user = logic.ModuleManager.GetModule<IUser>();
@@ -96,7 +96,7 @@ namespace Game.Tests
                 Assert.Contains("孙子兵法", rounds[1].snatchedChipLabel.text);
                 Assert.Equal(silver + 500, user.mUserInfo.mMoney);
                 Assert.Equal(1, logic.ModuleManager.GetModule<ISnatchTreasure>().GetTreasureItem(6101).mCount);
-            }, ServerTests.DataFolder("MoreScreens2"));
+            }, ServerTests.DataFolder("WeaponPetAndSnatchScreens"));
         }
 
         // The weapon dungeon's screen as the dungeon list opens it: its rank button (which the
@@ -108,7 +108,7 @@ namespace Game.Tests
             ServerTests.WithServer(server =>
             {
                 LogicMain logic;
-                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                LobbyStateHandler state = GrowthScreensTests.OpenGame(server, out logic);
                 WeaponCarbonInfoController info = Open<WeaponCarbonInfoController>(state, GameViewTag.weaponCarbonInfo);
                 info.Carbon = logic.ModuleManager.GetModule<IMagicWeaponDuplicate>().mNormalDuplicateList[0];
                 info.SetViewActive(true);
@@ -122,7 +122,7 @@ namespace Game.Tests
                 Assert.Equal(new[] { "Rival", "Tester" }, Array.ConvertAll(rows, r => r.nameLabel.text));
                 Assert.Equal("900", rows[0].scoreLabel.text);
                 Assert.Equal("乾坤幻境", view.duplicateNameLabel.text);
-            }, ServerTests.DataFolder("MoreScreens2"));
+            }, ServerTests.DataFolder("WeaponPetAndSnatchScreens"));
         }
 
         // The magic weapon bag lists the weapons; its strengthen button opens the strengthen
@@ -136,7 +136,7 @@ namespace Game.Tests
             ServerTests.WithServer(server =>
             {
                 LogicMain logic;
-                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                LobbyStateHandler state = GrowthScreensTests.OpenGame(server, out logic);
                 LanguageMgr.languageData.text_lackSliver = "No silver";
                 MagicWeaponListController list = Open<MagicWeaponListController>(state, GameViewTag.magicWeapoList);
                 list.SetViewActive(true);
@@ -160,7 +160,7 @@ namespace Game.Tests
                 UICamera.Notify(view.reforceBtn.gameObject, "OnClick", null);
                 Assert.True(tip.IsActive());
                 Assert.Equal("No silver", tip.GameView<MessageTipWindow>().innerText.text);
-            }, ServerTests.DataFolder("MoreScreens2"));
+            }, ServerTests.DataFolder("WeaponPetAndSnatchScreens"));
         }
 
         // The pet nest's item on the nest's pet, as the nest lays it out.
@@ -179,7 +179,7 @@ namespace Game.Tests
             ServerTests.WithServer(server =>
             {
                 LogicMain logic;
-                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                LobbyStateHandler state = GrowthScreensTests.OpenGame(server, out logic);
                 PetNestItem item = OpenNest(state);
                 PetAdvenceController controller = Open<PetAdvenceController>(state, GameViewTag.petAdvence);
                 GameBaseController result = Open<GameBaseController>(state, GameViewTag.petAdvenceResult);
@@ -193,7 +193,7 @@ namespace Game.Tests
 
                 Assert.Equal("青龙", result.GameView<PetAdvenceResultWindow>().petNameLabel.text);
                 Assert.Equal(2, (int)logic.ModuleManager.GetModule<IPet>().GetPetById(33).mAdvancedLevel);
-            }, ServerTests.DataFolder("MoreScreens2"));
+            }, ServerTests.DataFolder("WeaponPetAndSnatchScreens"));
         }
 
         // The nest's evolve-map button opens the evolution chain on the nest's pet.
@@ -203,7 +203,7 @@ namespace Game.Tests
             ServerTests.WithServer(server =>
             {
                 LogicMain logic;
-                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                LobbyStateHandler state = GrowthScreensTests.OpenGame(server, out logic);
                 PetNestItem item = OpenNest(state);
                 PetAdvenceMapController map = Open<PetAdvenceMapController>(state, GameViewTag.petAdvenceMap);
 
@@ -211,7 +211,7 @@ namespace Game.Tests
 
                 Assert.True(map.IsActive());
                 Assert.Equal(33, map.mainPet.mId);
-            }, ServerTests.DataFolder("MoreScreens2"));
+            }, ServerTests.DataFolder("WeaponPetAndSnatchScreens"));
         }
 
         // The lobby (its scene's UI root, main camera and effect pool given, the player past the
@@ -224,7 +224,7 @@ namespace Game.Tests
             ServerTests.WithServer(server =>
             {
                 LogicMain logic;
-                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                LobbyStateHandler state = GrowthScreensTests.OpenGame(server, out logic);
                 ArtSharedDll.ResourceManagerHolder.Instance = new ArtSharedDll.SkillSystemResourcePool(new ClientSkillSystemResoucesLoader(), ArtSharedDll.SkillSystemResourcePool.EStratigy.LessMemory);
                 GameApp.Inst.CurrSceneMgr.loaderRegistHandler.gameObject.AddComponent<UIRoot>();
                 GameObject camera = new GameObject("Main Camera");
@@ -251,7 +251,7 @@ namespace Game.Tests
                     GameLocalSetting.haveNewGuide = guide;
                     ArtSharedDll.ResourceManagerHolder.Instance = null;
                 }
-            }, ServerTests.DataFolder("MoreScreens2"));
+            }, ServerTests.DataFolder("WeaponPetAndSnatchScreens"));
         }
     }
 }

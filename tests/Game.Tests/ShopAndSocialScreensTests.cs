@@ -4,11 +4,11 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Screens part 1, each loaded from its prefab under 002_message/Resources as its UILoaderXml
+    // The shop and social screens, each loaded from its prefab under 002_message/Resources as its UILoaderXml
     // entry names it.
-    public class Screens1Tests
+    public class ShopAndSocialScreensTests
     {
-        public Screens1Tests()
+        public ShopAndSocialScreensTests()
         {
             EngineHost.Reset();
         }
@@ -690,7 +690,7 @@ namespace Game.Tests
             });
         }
 
-        // The lobby (OpenLobby) against the stand-in server with the Screens1 data folder, the
+        // The lobby (OpenLobby) against the stand-in server with the ShopAndSocialScreens data folder, the
         // player logged in.
         static void WithLobby(System.Action<LogicMain, LobbyStateHandler> test)
         {
@@ -737,7 +737,7 @@ namespace Game.Tests
                     PluginMgr.purchaseCb = purchaseCb;
                     ArtSharedDll.ResourceManagerHolder.Instance = null;
                 }
-            }, ServerTests.DataFolder("Screens1"));
+            }, ServerTests.DataFolder("ShopAndSocialScreens"));
         }
 
         // What the host's scene builders make: the lobby's NGUI root and main camera, the UI lock and

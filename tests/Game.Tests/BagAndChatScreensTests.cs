@@ -4,11 +4,11 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Screens part 1, the rest: each opened in the logged-in lobby against the stand-in server with
-    // the MoreScreens1 data folder.
-    public class MoreScreens1Tests
+    // The bag and chat screens: each opened in the logged-in lobby against the stand-in server with
+    // the BagAndChatScreens data folder.
+    public class BagAndChatScreensTests
     {
-        public MoreScreens1Tests()
+        public BagAndChatScreensTests()
         {
             EngineHost.Reset();
         }
@@ -21,7 +21,7 @@ namespace Game.Tests
         {
             WithLobby((logic, state) =>
             {
-                Screens1Tests.OpenController(state, GameViewTag.lobbyMain);
+                ShopAndSocialScreensTests.OpenController(state, GameViewTag.lobbyMain);
                 LobbyMenuUI menu = state.controllerRegister.GetRegistController(GameViewTag.lobbyMenu).GameView<LobbyMenuUI>();
                 GameBaseController bag = state.controllerRegister.GetRegistController(GameViewTag.bag);
                 GameBaseController confirm = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.containerConfirmBox);
@@ -56,7 +56,7 @@ namespace Game.Tests
                 // confirm away.
                 bool flags = false;
                 logic.ModuleManager.GetModule<IRegisterReward>().mOnQueryGameFlagCB += ret => flags = true;
-                LobbyMainWindow lobby = Screens1Tests.OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+                LobbyMainWindow lobby = ShopAndSocialScreensTests.OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
                 ServerTests.Pump(logic, () => flags);
                 GameBaseController mail = state.controllerRegister.GetRegistController(GameViewTag.mail);
                 GameBaseController confirm = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.gameCanotLoadConfirm);
@@ -90,7 +90,7 @@ namespace Game.Tests
             WithLobby((logic, state) =>
             {
                 LanguageMgr.languageData.propItem_go_jj = "Go advance";
-                Screens1Tests.OpenController(state, GameViewTag.lobbyMain);
+                ShopAndSocialScreensTests.OpenController(state, GameViewTag.lobbyMain);
                 LobbyMenuUI menu = state.controllerRegister.GetRegistController(GameViewTag.lobbyMenu).GameView<LobbyMenuUI>();
                 GameBaseController propBag = state.controllerRegister.GetRegistController(GameViewTag.propItemBag);
                 GameBaseController use = state.controllerRegister.GetRegistController(GameViewTag.propNormalUseConfirm);
@@ -119,7 +119,7 @@ namespace Game.Tests
         {
             WithLobby((logic, state) =>
             {
-                Screens1Tests.OpenController(state, GameViewTag.lobbyMain);
+                ShopAndSocialScreensTests.OpenController(state, GameViewTag.lobbyMain);
                 LobbyMenuUI menu = state.controllerRegister.GetRegistController(GameViewTag.lobbyMenu).GameView<LobbyMenuUI>();
                 GameBaseController propBag = state.controllerRegister.GetRegistController(GameViewTag.propItemBag);
                 GameBaseController gift = state.controllerRegister.GetRegistController(GameViewTag.propGiftBox);
@@ -156,8 +156,8 @@ namespace Game.Tests
                 awake.mOnQueryAwakeShopInfoCb += ret => listed = ret;
                 awake.SendQueryAwakeShopInfoRequest();
                 ServerTests.Pump(logic, () => listed >= 0);
-                Screens1Tests.OpenController(state, GameViewTag.lobbyMain);
-                GameBaseController awakeBag = Screens1Tests.OpenController(state, GameViewTag.cardAwakeBag);
+                ShopAndSocialScreensTests.OpenController(state, GameViewTag.lobbyMain);
+                GameBaseController awakeBag = ShopAndSocialScreensTests.OpenController(state, GameViewTag.cardAwakeBag);
                 GameBaseController shop = state.controllerRegister.GetRegistController(GameViewTag.awakeShop);
                 GameBaseController buy = state.controllerRegister.GetRegistController(GameViewTag.propBuyConfirm);
                 GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
@@ -232,7 +232,7 @@ namespace Game.Tests
         // log-in reply's chat server opened, in the chat screen the lobby's chat button opens.
         static ChatWindow OpenChatOnPushedLine(LogicMain logic, LobbyStateHandler state)
         {
-            LobbyMainWindow lobby = Screens1Tests.OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+            LobbyMainWindow lobby = ShopAndSocialScreensTests.OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
             GameBaseController chat = state.controllerRegister.GetRegistController(GameViewTag.chat);
             IChat chatModule = logic.ModuleManager.GetModule<IChat>();
             ServerTests.Pump(logic, () => chatModule.GetChannelMessages(ChatChannel.CC_World).Count > 0);
@@ -263,7 +263,7 @@ namespace Game.Tests
             WithLobby(tables => tables.arena_rank_template = (SerializeArenaRankRewardTemplate)Resources.Load("Config/zh_CN/ArenaRankReward"), (logic, state) =>
             {
                 LanguageMgr.languageData.lobby_arana = "Arena";
-                LobbyMainWindow lobby = Screens1Tests.OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+                LobbyMainWindow lobby = ShopAndSocialScreensTests.OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
                 GameBaseController entrance = state.controllerRegister.GetRegistController(GameViewTag.lobbyEntrance);
                 GameBaseController arena = state.controllerRegister.GetRegistController(GameViewTag.arena);
                 LobyyBuildingItem building = lobby.lobbyBuildingItems.Find(b => b.buildingType == ArtSharedDll.LobbyMainData.Building.lingtaiyanwu);
@@ -281,7 +281,7 @@ namespace Game.Tests
             });
         }
 
-        // The lobby (Screens1Tests.OpenLobby) against the stand-in server with this data folder,
+        // The lobby (ShopAndSocialScreensTests.OpenLobby) against the stand-in server with this data folder,
         // the player logged in.
         static void WithLobby(System.Action<LogicMain, LobbyStateHandler> test)
         {
@@ -294,9 +294,9 @@ namespace Game.Tests
         {
             // A copy of the data folder whose log-in reply names the stand-in server as the chat
             // server, whose push channel the user module opens.
-            string data = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "MoreScreens1-" + System.Guid.NewGuid().ToString("N"));
+            string data = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "BagAndChatScreens-" + System.Guid.NewGuid().ToString("N"));
             System.IO.Directory.CreateDirectory(data);
-            foreach (string file in System.IO.Directory.GetFiles(ServerTests.DataFolder("MoreScreens1")))
+            foreach (string file in System.IO.Directory.GetFiles(ServerTests.DataFolder("BagAndChatScreens")))
             {
                 System.IO.File.Copy(file, System.IO.Path.Combine(data, System.IO.Path.GetFileName(file)));
             }
@@ -319,23 +319,23 @@ namespace Game.Tests
                 string login = System.IO.Path.Combine(data, "User.login.json");
                 System.IO.File.WriteAllText(login, System.IO.File.ReadAllText(login).Replace("\"info\": {", "\"info\": {\n    \"chat_server\": \"127.0.0.1:" + server.Port + "\","));
                 LogicMain logic;
-                LobbyStateHandler state = Screens1Tests.OpenLobby(server, out logic);
+                LobbyStateHandler state = ShopAndSocialScreensTests.OpenLobby(server, out logic);
                 // The log-in reply's main card is of general template 1, the chat speaker's of template 2.
-                GameConfigData tables = Screens1Tests.EmptyConfig();
+                GameConfigData tables = ShopAndSocialScreensTests.EmptyConfig();
                 tables.generals_template = (SerializeGeneralsTemplate)Resources.Load("Config/zh_CN/Generals");
                 tables.appearanceLib = new RuntimeAppearanceLib(null);
                 tables.package_template = (SerializePackageInfo)Resources.Load("Config/zh_CN/Package");
                 tables.item_template = (SerializeItemTemplate)Resources.Load("Config/zh_CN/Item");
                 rows(tables);
-                Screens1Tests.ReadTables(logic.ModuleManager.GetModule<IGenerals>(), "mGeneralsConfig", tables);
-                Screens1Tests.ReadTables(logic.ModuleManager.GetModule<IItem>(), "mConfig", tables);
-                Screens1Tests.ReadTables(logic.ModuleManager.GetModule<IUser>(), "mConfig", tables);
-                Screens1Tests.ReadTables(logic.ModuleManager.GetModule<IShop>(), "mConfig", tables);
-                Screens1Tests.ReadTables(logic.ModuleManager.GetModule<IArena>(), "mConfig", tables);
+                ShopAndSocialScreensTests.ReadTables(logic.ModuleManager.GetModule<IGenerals>(), "mGeneralsConfig", tables);
+                ShopAndSocialScreensTests.ReadTables(logic.ModuleManager.GetModule<IItem>(), "mConfig", tables);
+                ShopAndSocialScreensTests.ReadTables(logic.ModuleManager.GetModule<IUser>(), "mConfig", tables);
+                ShopAndSocialScreensTests.ReadTables(logic.ModuleManager.GetModule<IShop>(), "mConfig", tables);
+                ShopAndSocialScreensTests.ReadTables(logic.ModuleManager.GetModule<IArena>(), "mConfig", tables);
                 IUser user = logic.ModuleManager.GetModule<IUser>();
                 user.SendLogInRequest();
                 ServerTests.Pump(logic, () => user.mUserInfo.mMainGeneralsCard != null);
-                Screens1Tests.AddHostSceneObjects();
+                ShopAndSocialScreensTests.AddHostSceneObjects();
                 // A player past the beginner's guide.
                 bool guide = GameLocalSetting.haveNewGuide;
                 GameLocalSetting.haveNewGuide = false;

@@ -4,12 +4,12 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // More screens of part 3 (trials, money tree), each opened through its controller in the
+    // The trial, money tree and reward screens, each opened through its controller in the
     // lobby after a log-in, its action sent through NetManager to the stand-in server, whose
-    // replies come from MoreScreens3/data.
-    public class MoreScreens3Tests
+    // replies come from TrialAndRewardScreens/data.
+    public class TrialAndRewardScreensTests
     {
-        public MoreScreens3Tests()
+        public TrialAndRewardScreensTests()
         {
             EngineHost.Reset();
         }
@@ -21,8 +21,8 @@ namespace Game.Tests
             ServerTests.WithServer(server =>
             {
                 LogicMain logic;
-                LobbyStateHandler state = Screens1Tests.OpenLobby(server, out logic);
-                Screens1Tests.AddHostSceneObjects();
+                LobbyStateHandler state = ShopAndSocialScreensTests.OpenLobby(server, out logic);
+                ShopAndSocialScreensTests.AddHostSceneObjects();
                 GameConfigData config = GameServer.Registrations.EmptyConfig();
                 config.arena_rank_template = (SerializeArenaRankRewardTemplate)Resources.Load("Config/zh_CN/ArenaRankReward");
                 config.appearanceLib = new RuntimeAppearanceLib(null);
@@ -51,7 +51,7 @@ namespace Game.Tests
                     Resources.UnloadUnusedAssets();
                     ArtSharedDll.ResourceManagerHolder.Instance = null;
                 }
-            }, ServerTests.DataFolder("MoreScreens3"));
+            }, ServerTests.DataFolder("TrialAndRewardScreens"));
         }
         static T Module<T>(LogicMain logic) where T : class
         {
@@ -139,7 +139,7 @@ namespace Game.Tests
             {
                 GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.taskRewards);
                 GameBaseController arena = state.controllerRegister.GetRegistController(GameViewTag.arena);
-                LobbyMainWindow lobby = Screens1Tests.OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+                LobbyMainWindow lobby = ShopAndSocialScreensTests.OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
                 LobbyActivityIconItem icon = null;
                 ServerTests.Pump(logic, () => (icon = Array.Find(lobby.GetComponentsInChildren<LobbyActivityIconItem>(),
                     i => i.nameLabel.text == LanguageMgr.languageData.activityType_renwufuli)) != null);

@@ -7,28 +7,28 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // The main actions of the screens of part 2 that no other test drives, each on the running game
-    // of Screens2Tests.OpenGame, its server answering from Screens2Actions/data: the player (level
+    // The main actions of the growth screens that no other test drives, each on the running game
+    // of GrowthScreensTests.OpenGame, its server answering from GrowthActions/data: the player (level
     // 35, the first stage open) leads with general 10 and holds generals 11, 12 and 13 (Guan Yu,
     // five stars), pets 31 (in the nest) and 32, equipment 41, magic weapon 51, fight spirits 61
     // and 62 and partner 121.
-    public class Screens2ActionsTests
+    public class GrowthActionsTests
     {
-        public Screens2ActionsTests()
+        public GrowthActionsTests()
         {
             EngineHost.Reset();
             LanguageMgr.languageData = ScriptableObject.CreateInstance<LanguageData>();
         }
 
-        // The running game of Screens2Tests.OpenGame against this class's replies.
+        // The running game of GrowthScreensTests.OpenGame against this class's replies.
         static void InGame(System.Action<LobbyStateHandler, LogicMain> test)
         {
             ServerTests.WithServer(server =>
             {
                 LogicMain logic;
-                LobbyStateHandler state = Screens2Tests.OpenGame(server, out logic);
+                LobbyStateHandler state = GrowthScreensTests.OpenGame(server, out logic);
                 test(state, logic);
-            }, ServerTests.DataFolder("Screens2Actions"));
+            }, ServerTests.DataFolder("GrowthActions"));
         }
 
         static T Open<T>(LobbyStateHandler state, GameViewTag tag) where T : GameBaseController
@@ -690,7 +690,7 @@ namespace Game.Tests
             {
                 Dictionary<GameStateType, string> scenes = (Dictionary<GameStateType, string>)typeof(GameStateManager)
                     .GetField("_stateSceneMap", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(GameApp.Inst.StateMgr);
-                scenes[GameStateType.Loading] = "Screens2ActionsBattle";
+                scenes[GameStateType.Loading] = "GrowthActionsBattle";
                 typeof(GameApp).GetProperty("DefaultSkillFxMgr").SetValue(GameApp.Inst,
                     new ArtSharedDll.SkillSystemResourcePool(new ClientSkillSystemResoucesLoader(), ArtSharedDll.SkillSystemResourcePool.EStratigy.LessMemory));
                 // A new player's guide, at its start.

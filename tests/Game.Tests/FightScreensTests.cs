@@ -5,11 +5,11 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Screens part 3 (PvE, arena, tower, cave, world boss, guild, activities, battle), each view
+    // The fight screens (PvE, arena, tower, cave, world boss, guild, activities, battle), each view
     // loaded from the prefab its UILoaderXml entry names.
-    public class Screens3Tests
+    public class FightScreensTests
     {
-        public Screens3Tests()
+        public FightScreensTests()
         {
             EngineHost.Reset();
         }
@@ -57,7 +57,7 @@ namespace Game.Tests
             ServerTests.WithServer(server =>
             {
                 LogicMain logic;
-                LobbyStateHandler state = Screens1Tests.OpenLobby(server, out logic);
+                LobbyStateHandler state = ShopAndSocialScreensTests.OpenLobby(server, out logic);
                 LanguageMgr.languageData.arw_RuleTips = "Lucky ranks at {0} win {1}";
                 LanguageMgr.languageData.arw_2200makeKnow = "Drawn at {0}";
                 ArenaRankingController controller = (ArenaRankingController)state.controllerRegister.GetRegistController(GameViewTag.ArenaRanking);
@@ -408,7 +408,7 @@ namespace Game.Tests
                 GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.limitActivity);
                 GameBaseController arena = state.controllerRegister.GetRegistController(GameViewTag.arena);
                 GameBaseController boss = state.controllerRegister.GetRegistController(GameViewTag.boss);
-                LobbyMainWindow lobby = Screens1Tests.OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+                LobbyMainWindow lobby = ShopAndSocialScreensTests.OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
                 StartTests.Click(lobby.activityBtn.gameObject);
                 ServerTests.Pump(logic, () => tab.IsActive());
 
@@ -417,7 +417,7 @@ namespace Game.Tests
                 Assert.False(tab.IsActive());
                 Assert.True(state.controllerRegister.GetRegistController(GameViewTag.lobbyMenu).IsActive());
 
-                lobby = Screens1Tests.OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+                lobby = ShopAndSocialScreensTests.OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
                 StartTests.Click(lobby.activityBtn.gameObject);
                 ServerTests.Pump(logic, () => tab.IsActive());
                 StartTests.Click(tab.GameView<LimitActivityWindow>().boss_itemClickListener.gameObject);
@@ -649,7 +649,7 @@ namespace Game.Tests
         {
             Dictionary<GameStateType, string> scenes = (Dictionary<GameStateType, string>)typeof(GameStateManager)
                 .GetField("_stateSceneMap", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(GameApp.Inst.StateMgr);
-            scenes[GameStateType.Loading] = "Screens3Battle";
+            scenes[GameStateType.Loading] = "FightScreensBattle";
             typeof(GameApp).GetProperty("DefaultSkillFxMgr").SetValue(GameApp.Inst,
                 new ArtSharedDll.SkillSystemResourcePool(new ClientSkillSystemResoucesLoader(), ArtSharedDll.SkillSystemResourcePool.EStratigy.LessMemory));
         }
@@ -659,16 +659,16 @@ namespace Game.Tests
         // pressed and clicked.
         internal static void ClickBuilding(GameStateHandlerBase state, ArtSharedDll.LobbyMainData.Building building)
         {
-            LobbyMainWindow lobby = Screens1Tests.OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+            LobbyMainWindow lobby = ShopAndSocialScreensTests.OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
             StartTests.Click(lobby.lobbyBuildingItems.Find(b => b.buildingType == building).gameObject);
         }
 
-        // The lobby of Screens1Tests.OpenLobby, its scene manager the lobby's, with the global mask
-        // panel, talking to a server that answers from Screens3/data, its modules built anew over
+        // The lobby of ShopAndSocialScreensTests.OpenLobby, its scene manager the lobby's, with the global mask
+        // panel, talking to a server that answers from FightScreens/data, its modules built anew over
         // the game's generals and arena rewards and the tables the test loads, the player logged in.
         static void WithLobby(System.Action<GameConfigData> tables, System.Action<LobbyStateHandler, LogicMain> test)
         {
-            WithLobby("Screens3", tables, test);
+            WithLobby("FightScreens", tables, test);
         }
 
         // The same against the replies of the data folder named.
@@ -677,8 +677,8 @@ namespace Game.Tests
             ServerTests.WithServer(server =>
             {
                 LogicMain logic;
-                LobbyStateHandler state = Screens1Tests.OpenLobby(server, out logic);
-                Screens1Tests.AddHostSceneObjects();
+                LobbyStateHandler state = ShopAndSocialScreensTests.OpenLobby(server, out logic);
+                ShopAndSocialScreensTests.AddHostSceneObjects();
                 LobbySceneManager lobbyScene = GameApp.Inst.CurrSceneMgr.gameObject.AddComponent<LobbySceneManager>();
                 lobbyScene.loaderRegistHandler = GameApp.Inst.CurrSceneMgr.loaderRegistHandler;
                 GameApp.Inst.CurrSceneMgr = lobbyScene;

@@ -7,14 +7,14 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // The main actions of the screens of part 3 that no other test drives, each screen opened in
+    // The main actions of the fight screens that no other test drives, each screen opened in
     // the lobby as its caller opens it, its action sent through NetManager to the stand-in server,
-    // whose replies come from Screens3Actions/data; the challenges are fought on the Match scene
+    // whose replies come from FightActions/data; the challenges are fought on the Match scene
     // with the game's tables (data/battle) to their summary screens.
     [Collection("EngineHost")]
-    public class Screens3ActionsTests : IDisposable
+    public class FightActionsTests : IDisposable
     {
-        public Screens3ActionsTests()
+        public FightActionsTests()
         {
             EngineHost.Reset();
         }
@@ -33,7 +33,7 @@ namespace Game.Tests
             WithLobby(config => { }, (state, logic) =>
             {
                 LanguageMgr.languageData.activity_RewardAchieveSuccess = "Taken";
-                ActivityMainMenuController menu = MoreScreens3Tests.WelfareMenu(state, logic);
+                ActivityMainMenuController menu = TrialAndRewardScreensTests.WelfareMenu(state, logic);
                 GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.loadRewards);
                 GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
                 menu.OnSelectTabMenu(ActivityTabType.loadRewards, 601);
@@ -75,7 +75,7 @@ namespace Game.Tests
         [Fact]
         public void PveSceneSpineSkipOpensStation()
         {
-            WithLobby(Screens3Tests.PveTables, (state, logic) =>
+            WithLobby(FightScreensTests.PveTables, (state, logic) =>
             {
                 ArtSharedDll.SoundManager.Inst = GameApp.Inst.gameObject.AddComponent<ArtSharedDll.SoundManager>();
                 PVESceneSpineController spine = (PVESceneSpineController)state.controllerRegister.GetRegistController(GameViewTag.pveSceneSpine);
@@ -95,7 +95,7 @@ namespace Game.Tests
         [Fact]
         public void PveClearanceNextStationOpensMap()
         {
-            WithLobby(Screens3Tests.PveTables, (state, logic) =>
+            WithLobby(FightScreensTests.PveTables, (state, logic) =>
             {
                 PVEStationController station = (PVEStationController)state.controllerRegister.GetRegistController(GameViewTag.pveStation);
                 GameBaseController clearance = state.controllerRegister.GetRegistController(GameViewTag.pveCustoms);
@@ -119,17 +119,17 @@ namespace Game.Tests
         [Fact]
         public void PveSelectionFightStartsBattle()
         {
-            WithLobby(Screens3Tests.PveTables, (state, logic) =>
+            WithLobby(FightScreensTests.PveTables, (state, logic) =>
             {
                 PVESelectionController selection = (PVESelectionController)state.controllerRegister.GetRegistController(GameViewTag.pveSelection);
                 PveSection section = Module<IPve>(logic).mPveSections[0];
                 selection.pveSection = section;
                 selection.PveNpc = section.mNpcs[0];
                 selection.SetViewActive(true);
-                Screens3Tests.AllowBattleStart();
+                FightScreensTests.AllowBattleStart();
 
                 UICamera.Notify(selection.GameView<PVESelectionWindow>().GetComponentInChildren<PVESelectionItem>().fightBt.gameObject, "OnClick", null);
-                MatchStateParam match = Screens3Tests.PumpToBattle(logic);
+                MatchStateParam match = FightScreensTests.PumpToBattle(logic);
                 Assert.Equal(MatchType.MT_NormalPve, match.mType);
             });
         }
@@ -139,7 +139,7 @@ namespace Game.Tests
         [Fact]
         public void PveSweepDetailsCloseBackToStation()
         {
-            WithLobby(Screens3Tests.PveTables, (state, logic) =>
+            WithLobby(FightScreensTests.PveTables, (state, logic) =>
             {
                 PVEStationController station = (PVEStationController)state.controllerRegister.GetRegistController(GameViewTag.pveStation);
                 GameBaseController result = state.controllerRegister.GetRegistController(GameViewTag.pveMultResult);
@@ -176,7 +176,7 @@ namespace Game.Tests
                 welfare.mOnQueryAllPeopleWelfareCb = ret => queried = ret;
                 welfare.SendQueryAllPeopleWelfareRequest();
                 ServerTests.Pump(logic, () => queried == 0);
-                ActivityMainMenuController menu = MoreScreens3Tests.WelfareMenu(state, logic);
+                ActivityMainMenuController menu = TrialAndRewardScreensTests.WelfareMenu(state, logic);
                 GameBaseController tab = state.controllerRegister.GetRegistController(GameViewTag.allPeopleRewards);
                 GameBaseController tip = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.messageTip);
                 menu.OnSelectTabMenu(ActivityTabType.allPeopleRewards, -1);
@@ -200,7 +200,7 @@ namespace Game.Tests
             WithLobby(config => { }, (state, logic) =>
             {
                 LanguageMgr.languageData.activity_RewardAchieveSuccess = "Taken";
-                LobbyMainWindow lobby = Screens1Tests.OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
+                LobbyMainWindow lobby = ShopAndSocialScreensTests.OpenController(state, GameViewTag.lobbyMain).GameView<LobbyMainWindow>();
                 LobbyActivityIconItem icon = null;
                 ServerTests.Pump(logic, () => (icon = Array.Find(lobby.GetComponentsInChildren<LobbyActivityIconItem>(),
                     i => i.nameLabel.text == LanguageMgr.languageData.lobby_main_onePayReward)) != null);
@@ -471,7 +471,7 @@ namespace Game.Tests
         // server has answered.
         static GameBaseController OpenBuilding(LobbyStateHandler lobby, ArtSharedDll.LobbyMainData.Building building, GameViewTag tag)
         {
-            Screens3Tests.ClickBuilding(lobby, building);
+            FightScreensTests.ClickBuilding(lobby, building);
             GameBaseController screen = lobby.controllerRegister.GetRegistController(tag);
             ServerTests.Pump(() => screen.IsActive());
             return screen;
@@ -499,7 +499,7 @@ namespace Game.Tests
 
         // The game as BattleTests.BattleApp leaves it (the game's tables, the Match scene for
         // battles) on the lobby state with its controllers and views, talking to a server that
-        // answers from Screens3Actions/data with the replies of data/battle over them (the
+        // answers from FightActions/data with the replies of data/battle over them (the
         // player's four generals of the game's tables), the player logged in.
         static void WithBattle(Action<GameApp, LobbyStateHandler> test)
         {
@@ -509,7 +509,7 @@ namespace Game.Tests
         // The same with the replies of more data subfolders over them, in order.
         static void WithBattle(string[] variants, Action<GameApp, LobbyStateHandler> test)
         {
-            string source = ServerTests.DataFolder("Screens3Actions");
+            string source = ServerTests.DataFolder("FightActions");
             string data = Path.Combine(Path.GetTempPath(), "screens3-actions-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(data);
             foreach (string file in Directory.GetFiles(source))
@@ -607,10 +607,10 @@ namespace Game.Tests
             return logic.ModuleManager.GetModule<T>();
         }
 
-        // The lobby of Screens3Tests, its server answering from Screens3Actions/data.
+        // The lobby of FightScreensTests, its server answering from FightActions/data.
         static void WithLobby(Action<GameConfigData> tables, Action<LobbyStateHandler, LogicMain> test)
         {
-            Screens3Tests.WithLobby("Screens3Actions", tables, test);
+            FightScreensTests.WithLobby("FightActions", tables, test);
         }
     }
 }
