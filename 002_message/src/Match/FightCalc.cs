@@ -6,7 +6,7 @@ namespace Match
 {
     public class FightCalc
     {
-        private const float c = 0.5f;
+        private const float ControlCatchBonus = 0.5f;
         private LogicPlayer mAttackPlayer;
         private LogicPlayer mHostPlayer;
         private MatchSkill mSkillInfo;
@@ -267,7 +267,7 @@ namespace Match
             float controlParam = 0f;
             if (mHostPlayer.IsInControl())
             {
-                controlParam = c;
+                controlParam = ControlCatchBonus;
             }
             // The cast to int truncates, so any chance below 1 percent yields 0 and the catch can
             // never succeed.
