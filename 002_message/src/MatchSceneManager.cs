@@ -163,14 +163,14 @@ public class MatchSceneManager : SceneManagerBase
                 if (mPlayerAvatarCtrl[i] != null)
                 {
                     // A fixed 0.02s step per tick is used in place of Time.fixedDeltaTime.
-                    mPlayerAvatarCtrl[i].DoUpdate(0.02f);
+                    mPlayerAvatarCtrl[i].DoUpdate(MatchLogicManager.UPDATE_DELTA);
                 }
             }
             for (int i = 0; i < mEnemyAvatarCtrl.Length; ++i)
             {
                 if (mEnemyAvatarCtrl[i] != null)
                 {
-                    mEnemyAvatarCtrl[i].DoUpdate(0.02f);
+                    mEnemyAvatarCtrl[i].DoUpdate(MatchLogicManager.UPDATE_DELTA);
                 }
             }
         }

@@ -63,8 +63,7 @@ namespace Match
 
             // Each call advances a fixed 20 ms regardless of real frame time, so skill timing is
             // tied to the call rate and not to wall-clock time.
-            int driveTime = 20;
-            return Drive(driveTime);
+            return Drive(MatchLogicManager.mUpdateInterfal);
         }
 
         public void Pause(bool pause)

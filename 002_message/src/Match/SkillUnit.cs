@@ -98,7 +98,7 @@ namespace Match
             SubObjectCtrlBase.UpdateResult updateRet;
             // Sub-objects also advance by a fixed 0.02 s, the same as the 20 ms drive step in
             // SkillMethod.
-            List<AvatarAppearance> targetHit = mSubObj.Update(0.02f, out updateRet);
+            List<AvatarAppearance> targetHit = mSubObj.Update(MatchLogicManager.UPDATE_DELTA, out updateRet);
             switch (updateRet)
             {
                 case SubObjectCtrlBase.UpdateResult.Continue:
