@@ -256,9 +256,9 @@ namespace Match
             }
             if (attPer >= 0)
             {
-                // Each entry packs a step and a value as step + value/100. For example, 20.05
-                // gives assum 20 and param 0.05. At 55% HP, (100-55)/20 = 2 steps, so it adds
-                // 0.10. The float-to-int cast truncates, so 20.05 stored slightly low loses the
+                // Each entry packs a step and a percentage as step + percentage/10000. For example,
+                // 20.0005 gives assum 20 and param 0.05. At 55% HP, (100-55)/20 = 2 steps, so it adds
+                // 0.10. The float-to-int cast truncates, so 20.0005 stored slightly low loses the
                 // last hundredth. An entry below 1 has assum 0 and the integer division throws.
                 List<Spark.fixed32> addList = attPl.GetPlayerAttr().mBaseAttr.mHpAddDamage;
                 using (List<Spark.fixed32>.Enumerator enumerator = addList.GetEnumerator())
@@ -294,8 +294,8 @@ namespace Match
             }
             if (defPer >= 0)
             {
-                // This uses the same step + value/100 packing, but applies the flat value once for
-                // each threshold the defender's HP percent is below. For example, 30.10 adds 0.10
+                // This uses the same step + percentage/10000 packing, but applies the flat value once for
+                // each threshold the defender's HP percent is below. For example, 30.0010 adds 0.10
                 // when the defender is at 29% or less. This list is read from the attacker.
                 List<Spark.fixed32> addList = attPl.GetPlayerAttr().mBaseAttr.mBeAttackLowHpAddDamage;
                 using (List<Spark.fixed32>.Enumerator enumerator = addList.GetEnumerator())
