@@ -46,17 +46,17 @@ public class LocalNotificationMgr
 			if (moduleBoss != null)
 			{
 			    // 世界boss, 时间提前2分钟提示
-			    int nLeftTime;
-			    int nOpenHour;
-			    moduleBoss.GetOpenTime(out nLeftTime, out nOpenHour);
-			    // Fires two minutes before the boss opens; 3720 seconds left becomes 3600, so 1
-			    // hour 0 minutes.
-			    nLeftTime = nLeftTime - 120;
+			    int nOpenTime;
+			    int nEndTime;
+			    moduleBoss.GetOpenTime(out nOpenTime, out nEndTime);
+			    // Fires two minutes before the boss opens; 75600 seconds (21:00) becomes 75480, so
+			    // 20:58.
+			    nOpenTime = nOpenTime - 120;
 			    // The result is used as a clock hour today, not an offset from now, and at 24 or
 			    // above the DateTime constructor throws.
-			    int bossLeftHour = nLeftTime / 3600;
-			    int bossLeftMin = (nLeftTime % 3600) / 60;
-			    PushLocalNotify(4, LanguageMgr.languageData.notify_boss, bossLeftHour, true, bossLeftMin);
+			    int bossOpenHour = nOpenTime / 3600;
+			    int bossOpenMin = (nOpenTime % 3600) / 60;
+			    PushLocalNotify(4, LanguageMgr.languageData.notify_boss, bossOpenHour, true, bossOpenMin);
 			}
 		}
 	}
