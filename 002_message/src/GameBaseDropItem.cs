@@ -226,9 +226,9 @@ public class GameBaseDropItem : UIWidgetContainer {
 			curDropItem.shadowItem.itemData = dragItem.itemData;
             curDropItem.SetDropItemState(DropState.tween);
 
-            // Target is converted into the space of the shadow container's parent, not the
-            // container itself.
-            TweenPosition tp = TweenPosition.Begin(curDropItem.shadowItem.gameObject, curDropItem.shadowItem.moveDur, curDropItem.shadowItem.dragContainer.transform.parent.worldToLocalMatrix.MultiplyPoint3x4(curDropItem.transform.position));
+            // Target is converted into the space of the shadow container, which AddDragItem made
+            // the shadow's parent.
+            TweenPosition tp = TweenPosition.Begin(curDropItem.shadowItem.gameObject, curDropItem.shadowItem.moveDur, curDropItem.shadowItem.dragContainer.transform.worldToLocalMatrix.MultiplyPoint3x4(curDropItem.transform.position));
             tp.method = curDropItem.shadowItem.easeType;
             // FinishTweenShadow reads curDropItem when the tween ends; a new press clears it
             // first, skipping the cleanup.
