@@ -232,6 +232,37 @@ namespace Game.Tests
             Assert.True(oneShot.isPlaying);
         }
 
+        // Driven the way ViewDepthEmulator drives the lobby's stage sounds, one Update a frame.
+        [Fact]
+        public void SoundObjectPlaysOnceAndReplaysAtItsVolume()
+        {
+            SoundManager sound = new GameObject("SoundManager").AddComponent<SoundManager>();
+            SoundObject so = sound.PlaySound(Resources.Load<AudioClip>("Sound/UI/click"), SoundLoopMode.Once, 0.5f, 0.05f);
+            // The delay runs out partway through a frame, so the clip ends a little before the
+            // lifetime does; the one-shot is not started again.
+            bool finished = false;
+            while (!finished)
+            {
+                EngineHost.Frame();
+                finished = so.Update(Time.deltaTime);
+            }
+            Assert.False(so.Sound.isPlaying);
+
+            // A fade-out ends silent and stopped; a replay starts at the volume the sound was made
+            // with, and a fade-in returns to it.
+            so.Fade(false, 0.5f);
+            EngineHost.RunFrames(20);
+            Assert.Equal(0f, so.Sound.volume);
+            Assert.False(so.Sound.isPlaying);
+            so.Play();
+            EngineHost.Frame();
+            so.Update(Time.deltaTime);
+            Assert.Equal(0.5f, so.Sound.volume);
+            so.Fade(true, 0.5f);
+            EngineHost.RunFrames(20);
+            Assert.Equal(0.5f, so.Sound.volume);
+        }
+
         [Fact]
         public void SkillFxPoolAddsGetsAndRemoves()
         {

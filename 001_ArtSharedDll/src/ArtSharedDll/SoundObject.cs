@@ -39,7 +39,7 @@ namespace ArtSharedDll
             Paused = true;
             isPlayingBeforePaused = false;
             lifeTime = interval = delay = 0;
-            originVolume = Sound.volume;
+            Sound.volume = originVolume = PlayData.volume;
 
             if (fadingRoutine != null)
             {
@@ -72,7 +72,7 @@ namespace ArtSharedDll
                 manager.StopCoroutine(fadingRoutine);
                 fadingRoutine = null;
             }
-            // Fading out ends with Stop; fading in returns to the volume the source had at Init.
+            // Fading out ends with Stop; fading in returns to the volume the sound was made with.
             fadingRoutine = _Fade(fadeIn ? 0 : originVolume, fadeIn ? originVolume : 0, duration, !fadeIn);
             manager.StartCoroutine(fadingRoutine);
         }
@@ -131,7 +131,7 @@ namespace ArtSharedDll
                         Sound.Play();
                     }
                 }
-                else if (lifeTime < maxLife)
+                else if (lifeTime < maxLife && (PlayData.loopMode == SoundLoopMode.Repeat || lifeTime <= PlayData.delay))
                 {
                     // In Repeat mode, once a play ends the clip is played again after interval
                     // seconds, e.g. interval 0.5 gives a half-second gap.
