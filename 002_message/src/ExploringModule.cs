@@ -639,12 +639,11 @@ public class ExploringModule :GameModule,IExploring
     {
         LogWrapper.LogCritical("rob repsonse");
         Cave_RobBattleFinishResponse res = retMsg as Cave_RobBattleFinishResponse;
-        // res.cave is read before ret is checked, so this handler expects every rob-finish
-        // response to carry the cave.
-        ExploringArea area = GetAreaByCaveId(res.cave.cave_id);
-        ExploringCave c = GetAreaCave(area,res.cave.cave_id);
+        // res.cave is read only when ret is 0; a failed rob finish may come without the cave.
         if (res.ret == 0)
         {
+            ExploringArea area = GetAreaByCaveId(res.cave.cave_id);
+            ExploringCave c = GetAreaCave(area,res.cave.cave_id);
             FreashCaveData(c, area, res.cave);
         }
         // Silver from the response is applied whatever ret is.
@@ -1046,6 +1045,7 @@ public class ExploringModule :GameModule,IExploring
         // MT_ExploringPVPReportReplay. Both end in OnReplayPlayEndCB.
         if (mReplays.ContainsKey(replayId))
         {
+            mFightReplay = mReplays[replayId];
             this.PlayReplay(mReplays[replayId], MatchType.MT_ExploringPVPReply, replayId);
         }
         else

@@ -467,6 +467,30 @@ namespace Game.Tests
             });
         }
 
+        // The rival's cave (data/cave), picked on the exploring screen of the lobby's 幻境
+        // building, is robbed: the fight against its owner is fought on the Match scene, its result
+        // goes to the server, whose answer is an error without the cave, and the cave fight result
+        // screen shows the rob void for the server's error.
+        [Fact]
+        public void CaveRobFinishFailedWithoutCaveShowsTheServerError()
+        {
+            WithBattle(new[] { "battle", "cave" }, (app, lobby) =>
+            {
+                GameBaseController entrances = OpenBuilding(lobby, ArtSharedDll.LobbyMainData.Building.huanjin, GameViewTag.lobbyEntrance);
+                GameBaseController exploring = lobby.controllerRegister.GetRegistController(GameViewTag.exploring);
+                GameBaseController cave = lobby.controllerRegister.GetRegistController(GameViewTag.exploringCave);
+                UICamera.Notify(entrances.GameView<LobbyEntraceWindow>().entraceItemPool.transform.Find("0").gameObject, "OnClick", null);
+                ServerTests.Pump(() => exploring.IsActive());
+                UICamera.Notify(exploring.GameView<ExploringWindow>().cavesPool.transform.Find("0").gameObject, "OnClick", null);
+                ServerTests.Pump(() => cave.IsActive());
+
+                UICamera.Notify(cave.GameView<ExploringCaveWindow>().rightBt.gameObject, "OnClick", null);
+                ExploringFightResultWindow view = FoughtToSummary(app, GameViewTag.exploringFightResult).GameView<ExploringFightResultWindow>();
+                Assert.Equal("Rival", view.playerVsItem.targetNameLabel.text);
+                Assert.Equal(LanguageMgr.languageData.exploringFgihtResult_self_rob_serError, view.descRichText.text);
+            });
+        }
+
         // A lobby building clicked on the lobby's main screen, and the screen it opens once the
         // server has answered.
         static GameBaseController OpenBuilding(LobbyStateHandler lobby, ArtSharedDll.LobbyMainData.Building building, GameViewTag tag)

@@ -120,6 +120,43 @@ namespace Game.Tests
             });
         }
 
+        // Two cave reports looked at, the second's replay (of the fight as Other's) fetched after
+        // the first's, then the first looked at again from the replays kept: the result screen's
+        // replay button plays again the first's fight, the one last looked at.
+        [Fact]
+        public void CaveReportLookedAtAgainIsTheOnePlayedAgain()
+        {
+            WithReplayServer((app, lobby, won) =>
+            {
+                IExploring exploring = app.ModuleMgr.GetModule<IExploring>();
+                int answer = -1;
+                exploring.mOnGetReportDataCb = ret => answer = ret;
+                exploring.SendGetExploringReportRequest();
+                ServerTests.Pump(() => answer == 0);
+                exploring.SendLookReportRequest(5);
+                Assert.Equal("Tester", CavePlayedToResult(app).playerVsItem.selfNameLabel.text);
+                exploring.SendLookReportRequest(7);
+                Assert.Equal("Other", CavePlayedToResult(app).playerVsItem.selfNameLabel.text);
+                exploring.SendLookReportRequest(5);
+                ExploringFightResultWindow view = CavePlayedToResult(app);
+                Assert.Equal("Tester", view.playerVsItem.selfNameLabel.text);
+
+                UICamera.Notify(view.replayBt.gameObject, "OnClick", null);
+                Assert.Equal("Tester", CavePlayedToResult(app).playerVsItem.selfNameLabel.text);
+            });
+        }
+
+        // A cave replay asked for, once the state it leaves (a summary) is left, fought on the
+        // Match scene to the Summary state's cave fight result screen.
+        static ExploringFightResultWindow CavePlayedToResult(GameApp app)
+        {
+            ServerTests.Pump(() => app.StateMgr.GetCurrentState().StateType != GameStateType.Summary);
+            GameBaseController result = null;
+            Pump(() => app.StateMgr.GetCurrentState().StateType == GameStateType.Summary
+                && (result = app.StateMgr.GetCurrentState().controllerRegister.GetRegistController(GameViewTag.exploringFightResult)).IsActive());
+            return result.GameView<ExploringFightResultWindow>();
+        }
+
         // The replay's battle on the Match scene, run to the Summary state's result screen.
         static ArenaReplayResultWindow PlayedToResult()
         {
@@ -159,7 +196,8 @@ namespace Game.Tests
 
         // An arena fight (one general of row 3 against two of row 4) fought to its end on the Match
         // scene; the replay it records, gzipped and in base64, takes the place of REPLAY in a copy
-        // of the data folder's answers.
+        // of the data folder's answers, and the same replay with the home side named Other that of
+        // REPLAY2.
         static string DataWithReplay(out bool won)
         {
             GameApp app = BattleTests.BattleApp();
@@ -188,11 +226,17 @@ namespace Game.Tests
             {
                 ProtoBuf.Serializer.Serialize(gzip, end.mReplay);
             }
+            end.mReplay.home_player.user_name = "Other";
+            MemoryStream otherBytes = new MemoryStream();
+            using (GZipOutputStream gzip = new GZipOutputStream(otherBytes))
+            {
+                ProtoBuf.Serializer.Serialize(gzip, end.mReplay);
+            }
             string folder = Path.Combine(Path.GetTempPath(), "replay-tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             foreach (string file in Directory.GetFiles(ServerTests.DataFolder("Replay")))
             {
-                string text = File.ReadAllText(file).Replace("REPLAY", Convert.ToBase64String(bytes.ToArray()));
+                string text = File.ReadAllText(file).Replace("REPLAY2", Convert.ToBase64String(otherBytes.ToArray())).Replace("REPLAY", Convert.ToBase64String(bytes.ToArray()));
                 File.WriteAllText(Path.Combine(folder, Path.GetFileName(file)), text);
             }
             EngineHost.Reset();
