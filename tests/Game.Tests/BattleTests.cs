@@ -111,6 +111,31 @@ namespace Game.Tests
             Assert.Equal(1000, (int)away.mCurHP);
         }
 
+        // A crit-add effect (what a crit buff adds) is a fraction of the whole roll: 0.5 on an
+        // attacker with no crit of its own makes about half of a hundred hits crits (30 damage, a
+        // normal hit 20).
+        [Fact]
+        public void CritAddEffectOfAHalfCritsAboutHalfTheHits()
+        {
+            MatchLogicManager logic = Match(7);
+            LogicPlayer home = logic.mHomeTeam.mRoundList[0].mNorGenerals[0];
+            LogicPlayer away = logic.mAwayTeam.mRoundList[0].mNorGenerals[0];
+            home.mEffectAttrMgr.AddFloatEffectValue(LogicPlayerFloatEffectType.LPFET_CritAdd, 0.5f);
+            SkillInfo info = new SkillInfo();
+            info.mEffectType = SkillEffectType.SET_PhysicalDamage;
+            info.mSkillPara = 0.02f;
+            FightCalc calc = new FightCalc(new System.Random(1), logic);
+            calc.Init(home, away, new MatchSkill(info), new SkillComputeAttr { mAttackValue = 1000 });
+            int crits = 0;
+            for (int i = 0; i < 100; ++i)
+            {
+                long hp = away.mCurHP;
+                calc.DoSkillProcess();
+                crits += hp - away.mCurHP == 30 ? 1 : 0;
+            }
+            Assert.InRange(crits, 30, 70);
+        }
+
         // The players a skill reaches (what SkillMethod hands its units): a circle around the
         // target takes the enemies within its radius and leaves the far one out.
         [Fact]

@@ -320,9 +320,9 @@ namespace Match
             }
             else
             {
-                // CritAdd is a fraction, so multiplying by 100 puts it on the same scale as the
-                // other terms before they are compared with the roll.
-                crit = (int)(mAttackAttr.mCrit + mSkillInfo.mCritical - mHostPlayer.GetPlayerAttr().mBaseAttr.mAntiCrit + 100.0f * mAttackPlayer.mEffectAttrMgr.GetFloatEffectValue(LogicPlayerFloatEffectType.LPFET_CritAdd));
+                // CritAdd is a fraction, so multiplying by RandBase puts it on the roll's 0..9999
+                // scale with the other terms: 0.1 adds 1000 of its 10000.
+                crit = (int)(mAttackAttr.mCrit + mSkillInfo.mCritical - mHostPlayer.GetPlayerAttr().mBaseAttr.mAntiCrit + FormulaConfig.RandBase * mAttackPlayer.mEffectAttrMgr.GetFloatEffectValue(LogicPlayerFloatEffectType.LPFET_CritAdd));
             }
 
             if (crit < 0)
