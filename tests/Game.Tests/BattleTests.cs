@@ -136,6 +136,22 @@ namespace Game.Tests
             Assert.InRange(crits, 30, 70);
         }
 
+        // The absorb delay runs on match time: of the 2 s an absorbed kill sets, one second of
+        // match updates (50 of 20 ms) leaves 1 s for the match end to wait.
+        [Fact]
+        public void AbsorbDelayCountsDownWithMatchTime()
+        {
+            GameApp app = StartBattle(1, null);
+            MatchSceneManager match = null;
+            Pump(() => (match = app.CurrSceneMgr as MatchSceneManager) != null && match.Initialized, 2000);
+            match._Logic.SetAbsorbHeroDelay(2f);
+            for (int i = 0; i < 50; ++i)
+            {
+                match._Logic.Update();
+            }
+            Assert.Equal(1f, match._Logic.GetAbsorbHeroDelay(), 3);
+        }
+
         // The players a skill reaches (what SkillMethod hands its units): a circle around the
         // target takes the enemies within its radius and leaves the far one out.
         [Fact]

@@ -13,19 +13,19 @@ namespace Match
     {
         public void SetAbsorbHeroDelay(float delay = 2f)
         {
-            // The delay in seconds becomes a count of Update calls, at 1000 per second. With
-            // mUpdateCount at 500 and the default delay of 2, the end count is 2500.
-            mAbsorbEndUpdateCount = mUpdateCount + (int)(delay * 1000);
+            // The delay in seconds becomes a count of Update calls, 50 per second (mUpdateInterfal
+            // is 20 ms). With mUpdateCount at 500 and the default delay of 2, the end count is 600.
+            mAbsorbEndUpdateCount = mUpdateCount + (int)(delay * 1000 / mUpdateInterfal);
         }
         public float GetAbsorbHeroDelay()
         {
-            // The remaining delay reads back in the same scale. With the end at 2500 and the count
-            // at 1500, it returns 1.0. It returns 0 once the count has reached or passed the end,
-            // never a negative value.
+            // The remaining updates read back as seconds. With the end at 600 and the count at 550,
+            // it returns 1.0. It returns 0 once the count has reached or passed the end, never a
+            // negative value.
             if (mAbsorbEndUpdateCount <= mUpdateCount)
                 return 0;
             else
-                return (mAbsorbEndUpdateCount - mUpdateCount) / 1000f;
+                return (mAbsorbEndUpdateCount - mUpdateCount) * mUpdateInterfal / 1000f;
         }
         /// <summary>
         /// 比赛update次数, 理论上一次update增加20ms的时间
