@@ -6,6 +6,7 @@ using ArtSharedDll;
 using Match;
 using UnityEngine;
 using Xunit;
+using EffectType = Match.EffectType;
 
 namespace Game.Tests
 {
@@ -134,6 +135,24 @@ namespace Game.Tests
                 crits += hp - away.mCurHP == 30 ? 1 : 0;
             }
             Assert.InRange(crits, 30, 70);
+        }
+
+        // A damage buff hits with its caster's attack: the home general's 200 less the away
+        // general's defence of 50, times the formula's a of 0.5, takes 75 of its 800 HP (its own
+        // attack of 100 would take 25).
+        [Fact]
+        public void DamageBuffHitsWithItsCastersAttack()
+        {
+            GameApp app = StartBattle(1, null);
+            MatchSceneManager match = null;
+            Pump(() => (match = app.CurrSceneMgr as MatchSceneManager) != null && match.Initialized, 2000);
+            LogicPlayer home = match._Logic.mHomeTeam.mRoundList[0].mNorGenerals[0];
+            LogicPlayer away = match._Logic.mAwayTeam.mRoundList[0].mNorGenerals[0];
+            BuffInfo buff = new BuffInfo();
+            buff.mFxName = "trigger_reduce_hp";
+            buff.mEffects.Add(new Effect { mType = EffectType.ET_PhysicalDamage, mParam = 1f });
+            away.AddBuff(home, buff, 1, 0f);
+            Assert.Equal(725, (int)away.mCurHP);
         }
 
         // The absorb delay runs on match time: of the 2 s an absorbed kill sets, one second of

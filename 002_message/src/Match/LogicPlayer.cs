@@ -747,9 +747,8 @@ namespace Match
                 }
             }
             BuffCalcPlayerInfo info = new BuffCalcPlayerInfo();
-            // Attack value comes from this combatant, the receiver. Every other stat here is taken
-            // from the attacker.
-            info.mAttackValue = GetAttackValue();
+            // Every stat here, the attack value included, is taken from the attacker.
+            info.mAttackValue = att.GetAttackValue();
             info.mCritPort = att.mAttrInfo.mBaseAttr.mCrit;
             info.mHitAdd = att.mAttrInfo.mBaseAttr.mHitAdd;
             info.mFinalDamage = att.mAttrInfo.mBaseAttr.mFinalDamage;
