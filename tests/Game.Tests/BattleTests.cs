@@ -6,6 +6,7 @@ using ArtSharedDll;
 using Match;
 using UnityEngine;
 using Xunit;
+using EffectType = Match.EffectType;
 
 namespace Game.Tests
 {
@@ -109,6 +110,65 @@ namespace Game.Tests
             away.mEffectAttrMgr.AddFloatEffectValue(LogicPlayerFloatEffectType.LPFET_AddBeAttackDamage, 1f);
             calc.DoSkillProcess();
             Assert.Equal(1000, (int)away.mCurHP);
+        }
+
+        // A crit-add effect (what a crit buff adds) is a fraction of the whole roll: 0.5 on an
+        // attacker with no crit of its own makes about half of a hundred hits crits (30 damage, a
+        // normal hit 20).
+        [Fact]
+        public void CritAddEffectOfAHalfCritsAboutHalfTheHits()
+        {
+            MatchLogicManager logic = Match(7);
+            LogicPlayer home = logic.mHomeTeam.mRoundList[0].mNorGenerals[0];
+            LogicPlayer away = logic.mAwayTeam.mRoundList[0].mNorGenerals[0];
+            home.mEffectAttrMgr.AddFloatEffectValue(LogicPlayerFloatEffectType.LPFET_CritAdd, 0.5f);
+            SkillInfo info = new SkillInfo();
+            info.mEffectType = SkillEffectType.SET_PhysicalDamage;
+            info.mSkillPara = 0.02f;
+            FightCalc calc = new FightCalc(new System.Random(1), logic);
+            calc.Init(home, away, new MatchSkill(info), new SkillComputeAttr { mAttackValue = 1000 });
+            int crits = 0;
+            for (int i = 0; i < 100; ++i)
+            {
+                long hp = away.mCurHP;
+                calc.DoSkillProcess();
+                crits += hp - away.mCurHP == 30 ? 1 : 0;
+            }
+            Assert.InRange(crits, 30, 70);
+        }
+
+        // A damage buff hits with its caster's attack: the home general's 200 less the away
+        // general's defence of 50, times the formula's a of 0.5, takes 75 of its 800 HP (its own
+        // attack of 100 would take 25).
+        [Fact]
+        public void DamageBuffHitsWithItsCastersAttack()
+        {
+            GameApp app = StartBattle(1, null);
+            MatchSceneManager match = null;
+            Pump(() => (match = app.CurrSceneMgr as MatchSceneManager) != null && match.Initialized, 2000);
+            LogicPlayer home = match._Logic.mHomeTeam.mRoundList[0].mNorGenerals[0];
+            LogicPlayer away = match._Logic.mAwayTeam.mRoundList[0].mNorGenerals[0];
+            BuffInfo buff = new BuffInfo();
+            buff.mFxName = "trigger_reduce_hp";
+            buff.mEffects.Add(new Effect { mType = EffectType.ET_PhysicalDamage, mParam = 1f });
+            away.AddBuff(home, buff, 1, 0f);
+            Assert.Equal(725, (int)away.mCurHP);
+        }
+
+        // The absorb delay runs on match time: of the 2 s an absorbed kill sets, one second of
+        // match updates (50 of 20 ms) leaves 1 s for the match end to wait.
+        [Fact]
+        public void AbsorbDelayCountsDownWithMatchTime()
+        {
+            GameApp app = StartBattle(1, null);
+            MatchSceneManager match = null;
+            Pump(() => (match = app.CurrSceneMgr as MatchSceneManager) != null && match.Initialized, 2000);
+            match._Logic.SetAbsorbHeroDelay(2f);
+            for (int i = 0; i < 50; ++i)
+            {
+                match._Logic.Update();
+            }
+            Assert.Equal(1f, match._Logic.GetAbsorbHeroDelay(), 3);
         }
 
         // The players a skill reaches (what SkillMethod hands its units): a circle around the
