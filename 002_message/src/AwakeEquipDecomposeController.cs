@@ -71,7 +71,7 @@ public class AwakeEquipDecomposeController : GameUIController
         if (resCode == 0)
         {
             SoundManager.PlayUISound(UISound.Trigger_DaoJu);
-            SetViewActive(false);
+            OnCloseThis();
             ShowMessageTip(string.Format(LanguageMgr.languageData.cardAwake_decompose, addValue));
         }
         else

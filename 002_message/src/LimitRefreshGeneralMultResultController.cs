@@ -141,9 +141,9 @@ public class LimitRefreshGeneralMultResultController : GameUIController
     void RefreshGeneralHandler()
     {
         ILimitRefresh limitRefreshMoudle = GetGameModule<ILimitRefresh>();
-        // Only the diamond balance is checked here; score is not considered, unlike the single
-        // result view.
-        if (mRefreshGeneral.mGoldCost > GetGameModule<IUser>().mUserInfo.mDiamond)
+        // The top-up prompt appears only when the player lacks diamonds and cannot pay with score
+        // either, as in the single result view. Otherwise a gold-or-score draw is sent.
+        if (mRefreshGeneral.mGoldCost > GetGameModule<IUser>().mUserInfo.mDiamond && !mRefreshGeneral.mCanScoreRefresh)
             ShowPayMessageWinow();
         else
             limitRefreshMoudle.SendRefreshGeneralRequest(LimitRefreshType.LRT_GoldAndScore);

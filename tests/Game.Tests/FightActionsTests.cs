@@ -602,6 +602,47 @@ namespace Game.Tests
             });
         }
 
+        // The ten-draw result's one-draw button, for a player short of the gold for one draw
+        // whom the server lets draw on score: no top-up prompt, the draw goes to the server and
+        // the one-draw result shows the silver won.
+        [Fact]
+        public void LimitedDrawTenResultRedrawsOnScore()
+        {
+            WithLobby(config =>
+            {
+                config.limit_refresh_general = Resources.Load("Config/zh_CN/LimitRefresh") as SerializeLimitRefreshTemplate;
+                config.mwAppLib = new RuntimeAppearanceLib(null);
+            }, (state, logic) =>
+            {
+                GameBaseController tab = GuildAndWelfareScreensTests.OpenLimitedDraw(state, logic);
+                GameBaseController picker = state.controllerRegister.GetRegistController(GameViewTag.limitRefreshGeneralSelect);
+                GameBaseController result = state.controllerRegister.GetRegistController(GameViewTag.limitrefreshGeneralMultResult);
+                GameBaseController single = state.controllerRegister.GetRegistController(GameViewTag.limitrefreshGeneralResult);
+                GameBaseController box = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.containerConfirmBox);
+                Module<IUser>(logic).SetDiamond(6000);
+                UICamera.Notify(tab.GameView<LimitRefreshGeneralWindow>().goldBtn.gameObject, "OnClick", null);
+                UICamera.Notify(picker.GameView<LimitRefreshGeneralSelectWindow>().GetComponentsInChildren<LimitRefreshGeneralSelectItem>()[1].gameObject, "OnClick", null);
+                ServerTests.Pump(logic, () => result.IsActive());
+                RefreshGeneralMultResultWindow view = result.GameView<RefreshGeneralMultResultWindow>();
+                // The end event of each card's turning clip, in turn, as the engine sends it; each
+                // card first takes its index, which the game's card row (a pick group) gives it and
+                // the stand-in's row of this view does not.
+                MultCardItem[] cards = view.GetComponentsInChildren<MultCardItem>();
+                for (int i = 0; i < cards.Length; i++)
+                {
+                    cards[i].itemIndex = i;
+                    cards[i].gameObject.SendMessage("OnAnimationPlayToEnd", null, SendMessageOptions.DontRequireReceiver);
+                }
+                // Less gold than the one draw's 280.
+                Module<IUser>(logic).SetDiamond(100);
+
+                UICamera.Notify(view.refreshGeneralBtn.gameObject, "OnClick", null);
+                Assert.False(box.IsActive());
+                ServerTests.Pump(logic, () => single.IsActive());
+                Assert.Equal("700", single.GameView<RefreshGeneralResultWindow>().gameResourceItem.resValueLabel.text);
+            });
+        }
+
         static T Module<T>(LogicMain logic) where T : class
         {
             return logic.ModuleManager.GetModule<T>();

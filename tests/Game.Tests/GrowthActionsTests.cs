@@ -93,7 +93,8 @@ namespace Game.Tests
 
         // The awake bag: a click on the awake equipment opens its detail, whose break button
         // opens the decompose screen; its button sends one piece, the count drops, the god soul
-        // is the server's and the tip tells the soul gained.
+        // is the server's and the tip tells the soul gained; the detail comes back showing the
+        // count left.
         [Fact]
         public void AwakeEquipDecomposedFromBag()
         {
@@ -115,6 +116,8 @@ namespace Game.Tests
                 Assert.Equal(2, (int)logic.ModuleManager.GetModule<IGeneralsAwake>().GetAwakeEquipByTemplateId(802).mCount);
                 Assert.Equal(120, (int)logic.ModuleManager.GetModule<IUser>().mUserInfo.mGodSoul);
                 Assert.StartsWith("Soul +", Tip().GameView<MessageTipWindow>().innerText.text);
+                Assert.True(detail.IsActive());
+                Assert.Contains(">2</font>", detail.GameView<AwakeEquipDetailWindow>().propItemInfoItem.itemNameLabel.text);
             });
         }
 
