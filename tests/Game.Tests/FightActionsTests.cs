@@ -648,14 +648,10 @@ namespace Game.Tests
                 UICamera.Notify(picker.GameView<LimitRefreshGeneralSelectWindow>().GetComponentsInChildren<LimitRefreshGeneralSelectItem>()[1].gameObject, "OnClick", null);
                 ServerTests.Pump(logic, () => result.IsActive());
                 RefreshGeneralMultResultWindow view = result.GameView<RefreshGeneralMultResultWindow>();
-                // The end event of each card's turning clip, in turn, as the engine sends it; each
-                // card first takes its index, which the game's card row (a pick group) gives it and
-                // the stand-in's row of this view does not.
-                MultCardItem[] cards = view.GetComponentsInChildren<MultCardItem>();
-                for (int i = 0; i < cards.Length; i++)
+                // The end event of each card's turning clip, in turn, as the engine sends it.
+                foreach (MultCardItem card in view.GetComponentsInChildren<MultCardItem>())
                 {
-                    cards[i].itemIndex = i;
-                    cards[i].gameObject.SendMessage("OnAnimationPlayToEnd", null, SendMessageOptions.DontRequireReceiver);
+                    card.gameObject.SendMessage("OnAnimationPlayToEnd", null, SendMessageOptions.DontRequireReceiver);
                 }
                 // Less gold than the one draw's 280.
                 Module<IUser>(logic).SetDiamond(100);
