@@ -598,7 +598,7 @@ namespace Game.Tests
 
         // The limited draw tab's gold button offers the gold draws; the ten-draw picked goes to
         // the server, whose answer closes the picker and opens the ten-draw result on the cards
-        // drawn, with the silver won and the gold left.
+        // drawn, with the silver won and the gold left; its one-draw button draws on score.
         [Fact]
         public void LimitedDrawGoldPickerDrawsTen()
         {
@@ -623,39 +623,19 @@ namespace Game.Tests
                 Assert.Equal(3480, (int)Module<IUser>(logic).mUserInfo.mDiamond);
                 Assert.Equal("500", result.GameView<RefreshGeneralMultResultWindow>().silverNum.resValueLabel.text);
                 Assert.Equal(2, result.GameView<RefreshGeneralMultResultWindow>().GetComponentsInChildren<MultCardItem>().Length);
-            });
-        }
 
-        // The ten-draw result's one-draw button, for a player short of the gold for one draw
-        // whom the server lets draw on score: no top-up prompt, the draw goes to the server and
-        // the one-draw result shows the silver won.
-        [Fact]
-        public void LimitedDrawTenResultRedrawsOnScore()
-        {
-            WithLobby(config =>
-            {
-                config.limit_refresh_general = Resources.Load("Config/zh_CN/LimitRefresh") as SerializeLimitRefreshTemplate;
-                config.mwAppLib = new RuntimeAppearanceLib(null);
-            }, (state, logic) =>
-            {
-                GameBaseController tab = GuildAndWelfareScreensTests.OpenLimitedDraw(state, logic);
-                GameBaseController picker = state.controllerRegister.GetRegistController(GameViewTag.limitRefreshGeneralSelect);
-                GameBaseController result = state.controllerRegister.GetRegistController(GameViewTag.limitrefreshGeneralMultResult);
+                // The cards turned (the end event of each card's turning clip, as the engine sends
+                // it), the one-draw button of a player short of the gold for one draw (280), whom
+                // the server lets draw on score: no top-up prompt, the draw goes to the server and
+                // the one-draw result shows the silver won.
+                RefreshGeneralMultResultWindow view = result.GameView<RefreshGeneralMultResultWindow>();
                 GameBaseController single = state.controllerRegister.GetRegistController(GameViewTag.limitrefreshGeneralResult);
                 GameBaseController box = GameApp.Inst.globalControllerRegister.GetRegistController(GameViewTag.containerConfirmBox);
-                Module<IUser>(logic).SetDiamond(6000);
-                UICamera.Notify(tab.GameView<LimitRefreshGeneralWindow>().goldBtn.gameObject, "OnClick", null);
-                UICamera.Notify(picker.GameView<LimitRefreshGeneralSelectWindow>().GetComponentsInChildren<LimitRefreshGeneralSelectItem>()[1].gameObject, "OnClick", null);
-                ServerTests.Pump(logic, () => result.IsActive());
-                RefreshGeneralMultResultWindow view = result.GameView<RefreshGeneralMultResultWindow>();
-                // The end event of each card's turning clip, in turn, as the engine sends it.
                 foreach (MultCardItem card in view.GetComponentsInChildren<MultCardItem>())
                 {
                     card.gameObject.SendMessage("OnAnimationPlayToEnd", null, SendMessageOptions.DontRequireReceiver);
                 }
-                // Less gold than the one draw's 280.
                 Module<IUser>(logic).SetDiamond(100);
-
                 UICamera.Notify(view.refreshGeneralBtn.gameObject, "OnClick", null);
                 Assert.False(box.IsActive());
                 ServerTests.Pump(logic, () => single.IsActive());

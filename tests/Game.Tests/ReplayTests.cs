@@ -110,37 +110,19 @@ namespace Game.Tests
 
                 UICamera.Notify(report.GameView<ExploringReportWindow>().GetComponentInChildren<ExploringReportItem>().gameObject, "OnClick", null);
                 ServerTests.Pump(() => Application.loadedLevelName == "Match");
-                GameBaseController result = null;
-                Pump(() => app.StateMgr.GetCurrentState().StateType == GameStateType.Summary
-                    && (result = app.StateMgr.GetCurrentState().controllerRegister.GetRegistController(GameViewTag.exploringFightResult)).IsActive());
-                ExploringFightResultWindow view = result.GameView<ExploringFightResultWindow>();
+                ExploringFightResultWindow view = CavePlayedToResult(app);
                 Assert.Equal("Tester", view.playerVsItem.selfNameLabel.text);
                 Assert.Equal("Rival", view.playerVsItem.targetNameLabel.text);
                 Assert.Equal(won, view.winEffectObj.activeSelf);
-            });
-        }
 
-        // Two cave reports looked at, the second's replay (of the fight as Other's) fetched after
-        // the first's, then the first looked at again from the replays kept: the result screen's
-        // replay button plays again the first's fight, the one last looked at.
-        [Fact]
-        public void CaveReportLookedAtAgainIsTheOnePlayedAgain()
-        {
-            WithReplayServer((app, lobby, won) =>
-            {
-                IExploring exploring = app.ModuleMgr.GetModule<IExploring>();
-                int answer = -1;
-                exploring.mOnGetReportDataCb = ret => answer = ret;
-                exploring.SendGetExploringReportRequest();
-                ServerTests.Pump(() => answer == 0);
-                exploring.SendLookReportRequest(5);
-                Assert.Equal("Tester", CavePlayedToResult(app).playerVsItem.selfNameLabel.text);
+                // The second report's replay (of the fight as Other's) fetched, then the first
+                // looked at again from the replays kept: the result screen's replay button plays
+                // again the first's fight, the one last looked at.
                 exploring.SendLookReportRequest(7);
                 Assert.Equal("Other", CavePlayedToResult(app).playerVsItem.selfNameLabel.text);
                 exploring.SendLookReportRequest(5);
-                ExploringFightResultWindow view = CavePlayedToResult(app);
+                view = CavePlayedToResult(app);
                 Assert.Equal("Tester", view.playerVsItem.selfNameLabel.text);
-
                 UICamera.Notify(view.replayBt.gameObject, "OnClick", null);
                 Assert.Equal("Tester", CavePlayedToResult(app).playerVsItem.selfNameLabel.text);
             });
